@@ -1,0 +1,8 @@
+//----------------------------------
+// GameLogic
+//----------------------------------
+public class CFightIntitateSortUnitData
+{
+    public long roleID;
+    public int intitate;
+}

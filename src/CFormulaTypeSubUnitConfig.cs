@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct CFormulaTypeSubUnitConfig
+{
+    public int nMaterialID;
+    public int nMaterialCount;
+}

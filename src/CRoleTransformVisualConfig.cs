@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using Config;
+
+/// <summary>
+/// Transform visual rows keyed by nID; a duplicate ID overwrites the earlier row.
+/// </summary>
+public class CRoleTransformVisualConfig : SingletonConfig<CRoleTransformVisualConfig>, IConfigLoader
+{
+    public const int ROLE_TYPE_GENERALS = 1;
+    public const int ROLE_TYPE_ARMY = 2;
+    public string strFileName = "role_transform_visual.csv";
+    private Dictionary<int, CRoleTransformVisualUnitConfig> mapConfig = new Dictionary<int, CRoleTransformVisualUnitConfig>();
+
+
+    public CRoleTransformVisualConfig()
+    {
+    }
+
+    public bool IsNeedConvertEncoding()
+    {
+        return true;
+    }
+
+    public void LoaderConfig()
+    {
+        LoadConfigData(strFileName);
+    }
+
+    public void LoaderSuccess(string strFileName, byte[] buf)
+    {
+        CSVFileHelper csvFileHelper = new CSVFileHelper();
+        bool flag = csvFileHelper.open(buf);
+        if (!flag)
+        {
+            return;
+        }
+        // Cleared only after a successful parse, so bad data keeps the old table.
+        mapConfig.Clear();
+        foreach (KeyValuePair<int, CSVFileHelper.stTrunkData> data in csvFileHelper.mapData)
+        {
+            CRoleTransformVisualUnitConfig unit = new CRoleTransformVisualUnitConfig();
+            unit.Init(data.Value);
+            AppendData(unit);
+        }
+    }
+
+    public void AppendData(CRoleTransformVisualUnitConfig unit)
+    {
+        if (mapConfig.ContainsKey(unit.nID))
+        {
+            mapConfig[unit.nID] = unit;
+        }
+        else
+        {
+            mapConfig.Add(unit.nID, unit);
+        }
+    }
+
+    /// <summary>
+    /// Returns null for an unknown ID.
+    /// </summary>
+    public CRoleTransformVisualUnitConfig GetData(int id)
+    {
+        if (mapConfig.ContainsKey(id))
+        {
+            return mapConfig[id];
+        }
+        return null;
+    }
+
+}

@@ -1,0 +1,7 @@
+using ProtoBuf;
+
+public enum FightHudMainPanelRolePopLifeInstantStateType
+{
+    None,
+    Dodge             //闪避
+}

@@ -1,0 +1,288 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Boss result panel. The progress bar plays a chain of tweens: it stops at each milestone award in
+/// turn, then finishes at the real damage share.
+/// </summary>
+public class FightResultPanelSubBoss : MonoBehaviour
+{
+	private const int kMaxBossAward = 3;
+
+	private const float fSpeed = 2f;
+
+	private const int MAX_AWARD_INDEX = 5;
+
+	private FightResultPanelSubBossAwardItem uiSubAward1;
+
+	private FightResultPanelSubBossAwardItem uiSubAward2;
+
+	private FightResultPanelSubBossAwardItem uiSubAward3;
+
+	private FightResultPanelSubBossAwardItem uiSubAward4;
+
+	private FightResultPanelSubBossAwardItem uiSubAward5;
+
+	private UILabel uiLabelRank;
+
+	private UILabel uiLabelDamage;
+
+	private UILabel m_labelKillTime;
+
+	private UISprite uiSpriteAwardBG;
+
+	private UISprite uiSpriteAwardFG;
+
+	private GameObject goExit;
+
+	private float fPrecentTotal;
+
+	private int nAwardIndexCur;
+
+	private int nAwardIndexAward;
+
+	/// <summary>
+	/// This is the full bar width taken from the scene, which stands for 100% progress.
+	/// </summary>
+	private int nAwardFGWidthInit;
+
+	private CommonAward[] m_arrayAward = new CommonAward[3];
+
+	private void Awake()
+	{
+		uiLabelRank = base.transform.FindChild("Point1/Rank").GetComponent<UILabel>();
+		uiLabelDamage = base.transform.FindChild("Point2/Damage").GetComponent<UILabel>();
+		Utils.AttachComponentByPath(ref m_labelKillTime, base.transform, "Point2/LabelKillTime");
+		m_labelKillTime.alpha = 0f;
+		uiSpriteAwardBG = base.transform.FindChild("Award/Background").GetComponent<UISprite>();
+		uiSpriteAwardFG = base.transform.FindChild("Award/Foreground").GetComponent<UISprite>();
+		nAwardFGWidthInit = uiSpriteAwardFG.width;
+		Transform transform = base.transform.FindChild("Award/Container");
+		uiSubAward1 = transform.FindChild("AwardItem1").GetComponent<FightResultPanelSubBossAwardItem>();
+		uiSubAward2 = transform.FindChild("AwardItem2").GetComponent<FightResultPanelSubBossAwardItem>();
+		uiSubAward3 = transform.FindChild("AwardItem3").GetComponent<FightResultPanelSubBossAwardItem>();
+		uiSubAward4 = transform.FindChild("AwardItem4").GetComponent<FightResultPanelSubBossAwardItem>();
+		uiSubAward5 = transform.FindChild("AwardItem5").GetComponent<FightResultPanelSubBossAwardItem>();
+		goExit = base.transform.FindChild("ExitTip").gameObject;
+		for (int i = 0; i < 3; i++)
+		{
+			string inPath = $"Point3/Award_{i + 1}";
+			Utils.AttachComponentByPath(ref m_arrayAward[i], base.transform, inPath);
+		}
+		EventDispatcher.GameWorld.Regist("DestroyUIPanel", OnDestroyUI);
+	}
+
+	private void OnDestroy()
+	{
+		EventDispatcher.GameWorld.UnRegist("DestroyUIPanel", OnDestroyUI);
+	}
+
+	public void UpdateUI()
+	{
+		// This resets the chain state and empties the bar before each run.
+		nAwardIndexCur = 0;
+		nAwardIndexAward = 0;
+		uiSpriteAwardFG.width = 0;
+		CAwardUnitConfig uniqueAwardByTypeID = CConfig.Award.GetUniqueAwardByTypeID(16);
+		if (uniqueAwardByTypeID != null)
+		{
+			List<AwardInfo> awardList = uniqueAwardByTypeID.GetAwardList(false);
+			for (int i = 0; i < 3; i++)
+			{
+				if (i < awardList.Count)
+				{
+					m_arrayAward[i].InitAward(awardList[i].awardTypeID, awardList[i].awardValue, false, false);
+				}
+				else
+				{
+					Utils.SetActiveSafety(m_arrayAward[i].gameObject, false);
+				}
+			}
+		}
+		CMyBossResultUnitData bossResult = CData.duplicate.GetBossResult();
+		if (bossResult != null)
+		{
+			uiLabelRank.text = bossResult.iRank.ToString();
+			uiLabelDamage.text = bossResult.iTotalDamage.ToString();
+			// Damage of 750 against 1000 life gives 0.75. The clamp keeps overkill at the full
+			// bar. A total life of zero gives infinity, and the clamp turns that into 1.
+			fPrecentTotal = (float)bossResult.iTotalDamage * 1f / (float)bossResult.iBossTotalLife;
+			fPrecentTotal = Mathf.Clamp01(fPrecentTotal);
+			if (bossResult.iTotalDamage >= bossResult.iBossTotalLife && CFightStage.singleton != null)
+			{
+				float num = CFightStage.singleton.fightTime;
+				if (num < 0f)
+				{
+					num = 0f;
+				}
+				// The kill time is rounded up to whole seconds and shown as mm:ss, so 61.2 seconds
+				// becomes 01:02.
+				int num2 = Mathf.CeilToInt(num);
+				m_labelKillTime.text = $"{num2 / 60:d2}:{num2 % 60:d2}";
+				m_labelKillTime.alpha = 1f;
+			}
+			else
+			{
+				m_labelKillTime.alpha = 0f;
+			}
+		}
+		CAwardUnitConfig uniqueAwardByTypeID2 = CConfig.Award.GetUniqueAwardByTypeID(42);
+		// Markers are spaced over the background width less 50. Milestone data0 is in tenths of a
+		// percent, so dividing by 10 turns 500 into 50%.
+		int nWidth = uiSpriteAwardBG.width - 50;
+		if (uniqueAwardByTypeID2 != null)
+		{
+			uiSubAward1.UpdateUI(nWidth, uniqueAwardByTypeID2.data0 / 10);
+		}
+		CAwardUnitConfig uniqueAwardByTypeID3 = CConfig.Award.GetUniqueAwardByTypeID(43);
+		if (uniqueAwardByTypeID3 != null)
+		{
+			uiSubAward2.UpdateUI(nWidth, uniqueAwardByTypeID3.data0 / 10);
+		}
+		CAwardUnitConfig uniqueAwardByTypeID4 = CConfig.Award.GetUniqueAwardByTypeID(44);
+		if (uniqueAwardByTypeID4 != null)
+		{
+			uiSubAward3.UpdateUI(nWidth, uniqueAwardByTypeID4.data0 / 10);
+		}
+		CAwardUnitConfig uniqueAwardByTypeID5 = CConfig.Award.GetUniqueAwardByTypeID(45);
+		if (uniqueAwardByTypeID5 != null)
+		{
+			uiSubAward4.gameObject.SetActive(true);
+			uiSubAward4.UpdateUI(nWidth, uniqueAwardByTypeID5.data0 / 10);
+		}
+		else
+		{
+			uiSubAward4.gameObject.SetActive(false);
+		}
+		CAwardUnitConfig uniqueAwardByTypeID6 = CConfig.Award.GetUniqueAwardByTypeID(46);
+		if (uniqueAwardByTypeID6 != null)
+		{
+			uiSubAward5.gameObject.SetActive(true);
+			uiSubAward5.UpdateUI(nWidth, uniqueAwardByTypeID6.data0 / 10);
+		}
+		else
+		{
+			uiSubAward5.gameObject.SetActive(false);
+		}
+		// Award types 42–46 map to milestones 1–5. The highest key earned sets how many milestone
+		// stops the bar plays, so key 44 gives 3.
+		Dictionary<int, List<AwardInfo>>.Enumerator enumerator = CGlobalData.awardListBoss.GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			KeyValuePair<int, List<AwardInfo>> current = enumerator.Current;
+			int num3 = current.Key - 42 + 1;
+			if (num3 > nAwardIndexAward)
+			{
+				nAwardIndexAward = num3;
+			}
+		}
+		goExit.SetActive(false);
+		CheckAwardItem();
+	}
+
+	private void CheckAwardItem()
+	{
+		if (nAwardIndexCur >= nAwardIndexAward)
+		{
+			CheckAllTweenFinish();
+			return;
+		}
+		CAwardUnitConfig uniqueAwardByTypeID = CConfig.Award.GetUniqueAwardByTypeID(42 + nAwardIndexCur);
+		if (uniqueAwardByTypeID == null)
+		{
+			CheckAllTweenFinish();
+			return;
+		}
+		// data0 is in thousandths of the full bar, so 500 fills half of it.
+		float num = (float)uniqueAwardByTypeID.data0 * 0.001f;
+		num = Mathf.Clamp01(num);
+		int width = uiSpriteAwardFG.width;
+		int num2 = Mathf.RoundToInt((float)nAwardFGWidthInit * num);
+		TweenWidth tweenWidth = uiSpriteAwardFG.GetComponent<TweenWidth>();
+		if (null == tweenWidth)
+		{
+			tweenWidth = uiSpriteAwardFG.gameObject.AddComponent<TweenWidth>();
+		}
+		tweenWidth.from = width;
+		tweenWidth.to = num2;
+		// The speed is two seconds per full bar width. A tween from 0 to half the width lasts 1s,
+		// and a shrink would give a negative duration.
+		tweenWidth.duration = (float)(num2 - width) * 2f / (float)nAwardFGWidthInit;
+		tweenWidth.onFinished.Clear();
+		tweenWidth.onFinished.Add(new EventDelegate(OnTweenFinish));
+		tweenWidth.ResetToBeginning();
+		tweenWidth.PlayForward();
+	}
+
+	/// <summary>
+	/// The milestone's award is revealed after the bar reaches it. If an award panel opens, the
+	/// chain pauses until that panel is destroyed.
+	/// </summary>
+	private void OnTweenFinish()
+	{
+		bool flag = false;
+		switch (nAwardIndexCur)
+		{
+		case 0:
+			flag = uiSubAward1.UpdateAward(42);
+			break;
+		case 1:
+			flag = uiSubAward2.UpdateAward(43);
+			break;
+		case 2:
+			flag = uiSubAward3.UpdateAward(44);
+			break;
+		case 3:
+			flag = uiSubAward4.UpdateAward(45);
+			break;
+		case 4:
+			flag = uiSubAward5.UpdateAward(46);
+			break;
+		}
+		nAwardIndexCur++;
+		if (!flag)
+		{
+			CheckAwardItem();
+		}
+	}
+
+	private void CheckAllTweenFinish()
+	{
+		// The earned list is cleared only here, after every milestone has been shown.
+		CGlobalData.awardListBoss.Clear();
+		// This tween is skipped once all five milestones have been played, which leaves the bar at
+		// the last milestone position.
+		if (nAwardIndexCur < 5)
+		{
+			int width = uiSpriteAwardFG.width;
+			int num = Mathf.RoundToInt((float)nAwardFGWidthInit * fPrecentTotal);
+			TweenWidth tweenWidth = uiSpriteAwardFG.GetComponent<TweenWidth>();
+			if (null == tweenWidth)
+			{
+				tweenWidth = uiSpriteAwardFG.gameObject.AddComponent<TweenWidth>();
+			}
+			tweenWidth.from = width;
+			tweenWidth.to = num;
+			tweenWidth.duration = (float)(num - width) * 2f / (float)nAwardFGWidthInit;
+			tweenWidth.onFinished.Clear();
+			tweenWidth.ResetToBeginning();
+			tweenWidth.PlayForward();
+		}
+		goExit.SetActive(true);
+		EventDispatcher.GameWorld.DispatchEvent("fightHudPanelResultTweenFinish");
+	}
+
+	/// <summary>
+	/// Panel ID 1514 is the award popup opened by UpdateAward. Closing it resumes the milestone
+	/// chain.
+	/// </summary>
+	private object OnDestroyUI(params object[] objs)
+	{
+		int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
+		if (paramValue == 1514)
+		{
+			CheckAwardItem();
+		}
+		return null;
+	}
+}

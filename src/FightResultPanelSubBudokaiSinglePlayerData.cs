@@ -1,0 +1,11 @@
+using UnityEngine;
+using DataType;
+
+
+public struct FightResultPanelSubBudokaiSinglePlayerData
+{
+    public string strName;
+    public int[] arrayTeamRoleType;    
+    public int nOldScore;
+    public int nNowScore;
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+using Network;
+
+
+using DataType;
+
+
+#region LogLevel
+public enum LogLevel
+{
+    RELEASE = 0,
+    ERROR = 1,
+    WARNING = 5,
+    DEBUG = 10,
+}
+#endregion

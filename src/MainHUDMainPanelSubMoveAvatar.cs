@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Same swipe detection as the avatar view, but without click handling.
+/// </summary>
+public class MainHUDMainPanelSubMoveAvatar : MonoBehaviour
+{
+    private const float MOVE_LIMIT = 20.0f;
+
+    int m_nTouchID;
+    bool m_bPressed;
+    Vector3 m_vPosLast;
+    Vector3 m_vPosNow;
+
+    void OnPress(bool pressed)
+    {
+        if( pressed )
+        {
+            if( !m_bPressed )
+            {
+                m_nTouchID = UICamera.currentTouchID;
+                m_vPosNow = Input.mousePosition;
+                m_vPosLast = Input.mousePosition;
+                m_bPressed = true;
+            }
+        }
+        else
+        {
+            m_bPressed = false;
+            float fDistX = m_vPosLast.x - m_vPosNow.x;
+            if( Mathf.Abs( fDistX ) > MOVE_LIMIT )
+            {
+                int nDir = fDistX > 0 ? 1 : -1;
+                EventDispatcher.GameWorld.DispatchEvent("strMainHUDMainPanelChangeAvatar", nDir);
+            }
+        }
+    }
+    void OnDrag(Vector2 delta)
+    {
+        if (m_nTouchID == UICamera.currentTouchID)
+        {
+            m_vPosLast = Input.mousePosition;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Network
+{
+	/// <summary>
+	/// City prefect action with two int parameters.
+	/// </summary>
+	public class CMsgCityPrefectOpt : NetMsgBase
+	{
+		public CMsgCityPrefectOpt ()
+		{
+		}
+		public CMsgCityPrefectOpt (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (byte ucType, int nData1, int nData2 = 0)
+		{
+			if (!Init (1051)) {
+				return false;
+			}
+			WriteByte (ucType);
+			WriteInt (nData1);
+			// Written even when left at 0, so the size stays fixed.
+			WriteInt (nData2);
+			return true;
+		}
+	}
+}

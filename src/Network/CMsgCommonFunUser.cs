@@ -1,0 +1,22 @@
+namespace Network
+{
+	/// <summary>
+	/// Common-feature query with an empty body.
+	/// </summary>
+	public class CMsgCommonFunUser : NetMsgBase
+	{
+		public CMsgCommonFunUser ()
+		{
+		}
+		public CMsgCommonFunUser (NetPacket m) : base (m)
+		{
+		}
+		public bool Create ()
+		{
+			if (!Init (1451)) {
+				return false;
+			}
+			return true;
+		}
+	}
+}

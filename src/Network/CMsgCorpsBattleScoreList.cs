@@ -1,0 +1,23 @@
+namespace Network
+{
+	/// <summary>
+	/// Asks for the guild score list of one castle.
+	/// </summary>
+	public class CMsgCorpsBattleScoreList : NetMsgBase
+	{
+		public CMsgCorpsBattleScoreList ()
+		{
+		}
+		public CMsgCorpsBattleScoreList (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (int nCastleID)
+		{
+			if (!Init (1065)) {
+				return false;
+			}
+			WriteInt (nCastleID);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,27 @@
+namespace Network
+{
+	/// <summary>
+	/// Castle list query. A zero byte sits between the type and the occupy flag.
+	/// </summary>
+	public class CMsgCorpsCastleListInfo : NetMsgBase
+	{
+		public CMsgCorpsCastleListInfo ()
+		{
+		}
+		public CMsgCorpsCastleListInfo (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (byte ucType, int nCastleID, byte ucOccupyFlag = 0)
+		{
+			if (!Init (1062)) {
+				return false;
+			}
+			WriteByte (ucType);
+			WriteByte (0);
+			WriteByte (ucOccupyFlag);
+			// The castle ID goes last, after three bytes.
+			WriteInt (nCastleID);
+			return true;
+		}
+	}
+}

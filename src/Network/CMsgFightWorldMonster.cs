@@ -1,0 +1,23 @@
+namespace Network
+{
+	/// <summary>
+	/// Starts a fight with one world monster.
+	/// </summary>
+	public class CMsgFightWorldMonster : NetMsgBase
+	{
+		public CMsgFightWorldMonster ()
+		{
+		}
+		public CMsgFightWorldMonster (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (int nMonsterID)
+		{
+			if (!Init (1519)) {
+				return false;
+			}
+			WriteInt (nMonsterID);
+			return true;
+		}
+	}
+}

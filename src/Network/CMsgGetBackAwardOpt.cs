@@ -1,0 +1,24 @@
+namespace Network
+{
+	/// <summary>
+	/// Claims a missed reward for one feature.
+	/// </summary>
+	public class CMsgGetBackAwardOpt : NetMsgBase
+	{
+		public CMsgGetBackAwardOpt ()
+		{
+		}
+		public CMsgGetBackAwardOpt (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (byte ucType, int nFunOpenID)
+		{
+			if (!Init (1480)) {
+				return false;
+			}
+			WriteByte (ucType);
+			WriteInt (nFunOpenID);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Network
+{
+	/// <summary>
+	/// Defines no Create method.
+	/// </summary>
+	public class CMsgGongXunOpt : NetMsgBase
+	{
+		public CMsgGongXunOpt ()
+		{
+		}
+	}
+}

@@ -1,0 +1,23 @@
+namespace Network
+{
+	/// <summary>
+	/// Chapter info query by type.
+	/// </summary>
+	public class CMsgQueryChapterInfo : NetMsgBase
+	{
+		public CMsgQueryChapterInfo ()
+		{
+		}
+		public CMsgQueryChapterInfo (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (byte ucType)
+		{
+			if (!Init (1457)) {
+				return false;
+			}
+			WriteByte (ucType);
+			return true;
+		}
+	}
+}

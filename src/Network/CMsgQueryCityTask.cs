@@ -1,0 +1,22 @@
+namespace Network
+{
+	/// <summary>
+	/// City task query with an empty body.
+	/// </summary>
+	public class CMsgQueryCityTask : NetMsgBase
+	{
+		public CMsgQueryCityTask ()
+		{
+		}
+		public CMsgQueryCityTask (NetPacket m) : base (m)
+		{
+		}
+		public bool Create ()
+		{
+			if (!Init (1444)) {
+				return false;
+			}
+			return true;
+		}
+	}
+}

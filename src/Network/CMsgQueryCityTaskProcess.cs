@@ -1,0 +1,23 @@
+namespace Network
+{
+	/// <summary>
+	/// Asks for the progress of one published city task.
+	/// </summary>
+	public class CMsgQueryCityTaskProcess : NetMsgBase
+	{
+		public CMsgQueryCityTaskProcess ()
+		{
+		}
+		public CMsgQueryCityTaskProcess (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (int nPublishID)
+		{
+			if (!Init (1445)) {
+				return false;
+			}
+			WriteInt (nPublishID);
+			return true;
+		}
+	}
+}

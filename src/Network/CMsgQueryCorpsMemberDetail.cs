@@ -1,0 +1,25 @@
+namespace Network
+{
+	/// <summary>
+	/// Query of guild member details, selected by operation code.
+	/// </summary>
+	public class CMsgQueryCorpsMemberDetail : NetMsgBase
+	{
+		public CMsgQueryCorpsMemberDetail ()
+		{
+		}
+		public CMsgQueryCorpsMemberDetail (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (byte ucOperate, long nCorpsID)
+		{
+			if (!Init (1439)) {
+				return false;
+			}
+			// The operation byte precedes the 8-byte guild ID.
+			WriteByte (ucOperate);
+			WriteInt64 (nCorpsID);
+			return true;
+		}
+	}
+}

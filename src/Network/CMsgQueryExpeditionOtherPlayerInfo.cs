@@ -1,0 +1,23 @@
+namespace Network
+{
+	/// <summary>
+	/// Asks for other players' info in one expedition dungeon.
+	/// </summary>
+	public class CMsgQueryExpeditionOtherPlayerInfo : NetMsgBase
+	{
+		public CMsgQueryExpeditionOtherPlayerInfo ()
+		{
+		}
+		public CMsgQueryExpeditionOtherPlayerInfo (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (int nDuplicateID)
+		{
+			if (!Init (1470)) {
+				return false;
+			}
+			WriteInt (nDuplicateID);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,26 @@
+namespace Network
+{
+	/// <summary>
+	/// Asks for a hero's attributes within a dungeon type.
+	/// </summary>
+	public class CMsgQueryGeneralsAttr : NetMsgBase
+	{
+		public CMsgQueryGeneralsAttr ()
+		{
+		}
+		public CMsgQueryGeneralsAttr (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (long nUserID, long nRoleID, int nDuplicateType)
+		{
+			if (!Init (1440)) {
+				return false;
+			}
+			// User ID, then role ID, then dungeon type: 8 + 8 + 4 bytes.
+			WriteInt64 (nUserID);
+			WriteInt64 (nRoleID);
+			WriteInt (nDuplicateType);
+			return true;
+		}
+	}
+}

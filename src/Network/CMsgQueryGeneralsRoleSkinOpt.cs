@@ -1,0 +1,27 @@
+namespace Network
+{
+    public class CMsgQueryGeneralsRoleSkinOpt : NetMsgBase
+    {
+        public CMsgQueryGeneralsRoleSkinOpt()
+            : base()
+        {
+        }
+        public CMsgQueryGeneralsRoleSkinOpt(NetPacket m)
+            : base(m)
+        {
+        }
+        /// <summary>
+        /// The body is only the 64-bit general ID.
+        /// </summary>
+        public bool Create(long lGeneralID)
+        {
+            if (Init(1463) == false)
+            {
+                return false;
+            }
+            WriteInt64(lGeneralID);
+            return true;
+        }
+        // END GC_QUERY_GENERALS_ROLE_SKIN_OPT END CMsgQueryGeneralsRoleSkinOpt
+    }
+}

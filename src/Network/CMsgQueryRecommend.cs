@@ -1,0 +1,24 @@
+namespace Network
+{
+	/// <summary>
+	/// Recommendation query with an empty body.
+	/// </summary>
+	public class CMsgQueryRecommend : NetMsgBase
+	{
+		public CMsgQueryRecommend ()
+		{
+		}
+		
+		public CMsgQueryRecommend (NetPacket np) : base (np)
+		{
+		}
+		
+		public bool Create ()
+		{
+			if (!Init (1461)) {
+				return false;
+			}
+			return true;
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+namespace Network
+{
+	/// <summary>
+	/// Asks for red-dot state for a list of categories.
+	/// </summary>
+	public class CMsgQueryRedDotInfo : NetMsgBase
+	{
+		public CMsgQueryRedDotInfo ()
+		{
+		}
+		public CMsgQueryRedDotInfo (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (List<byte> list)
+		{
+			if (!Init (1059)) {
+				return false;
+			}
+			// The count is cut to one byte, and the loop sends only that many entries.
+			byte b = (byte)list.Count;
+			WriteByte (b);
+			for (byte b2 = 0; b2 < b; b2 += 1) {
+				WriteByte (list [(int)b2]);
+				// Each entry is the category byte followed by a zero int.
+				WriteInt (0);
+			}
+			return true;
+		}
+	}
+}

@@ -1,0 +1,25 @@
+namespace Network
+{
+	public class CMsgQuerySignInDays : NetMsgBase
+	{
+		public CMsgQuerySignInDays()
+			: base()
+		{
+		}
+		public CMsgQuerySignInDays(NetPacket m)
+			: base(m)
+		{
+		}
+		/// <summary>
+		/// Query with no body.
+		/// </summary>
+		public bool Create()
+		{
+			if (Init(1419) == false) {
+				return false;
+			}
+			return true;
+		}
+		// END CS_SIGNINS_GET END CMsgQuerySignInDays
+	}
+}

@@ -1,0 +1,23 @@
+namespace Network
+{
+	/// <summary>
+	/// Asks for purchase records of one shop type.
+	/// </summary>
+	public class CMsgQueryUserBuyShop : NetMsgBase
+	{
+		public CMsgQueryUserBuyShop ()
+		{
+		}
+		public CMsgQueryUserBuyShop (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (byte ucShopType)
+		{
+			if (!Init (1462)) {
+				return false;
+			}
+			WriteByte (ucShopType);
+			return true;
+		}
+	}
+}

@@ -1,0 +1,24 @@
+namespace Network
+{
+	/// <summary>
+	/// Reports the device ID to the server.
+	/// </summary>
+	public class CMsgSetClientOpt : NetMsgBase
+	{
+		public CMsgSetClientOpt ()
+		{
+		}
+		public CMsgSetClientOpt (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (string strDeviceID)
+		{
+			if (!Init (1048)) {
+				return false;
+			}
+			// Uses the mid-length string writer, unlike the fixed fields elsewhere.
+			WriteMidString (strDeviceID, NetDefine.PAGE_CODE);
+			return true;
+		}
+	}
+}

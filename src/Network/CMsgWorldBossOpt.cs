@@ -1,0 +1,27 @@
+namespace Network
+{
+	/// <summary>
+	/// World boss action: a type byte and three ints, always all written.
+	/// </summary>
+	public class CMsgWorldBossOpt : NetMsgBase
+	{
+		public CMsgWorldBossOpt ()
+		{
+		}
+		public CMsgWorldBossOpt (NetPacket m) : base (m)
+		{
+		}
+		public bool Create (byte ucType, int nData1, int nData2, int nData3)
+		{
+			if (!Init (1038)) {
+				return false;
+			}
+			// 13 body bytes in all.
+			WriteByte (ucType);
+			WriteInt (nData1);
+			WriteInt (nData2);
+			WriteInt (nData3);
+			return true;
+		}
+	}
+}
