@@ -1,4 +1,3 @@
-using CConfig;
 using MyExtensionMethod;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using Module.Log;
 
 /// <summary>
 /// One entry in the artifact list. It shows the icon, lock state and refine progress, and pops a

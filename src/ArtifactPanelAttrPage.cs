@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using Module.Log;
 
 /// <summary>
 /// Refine page for the current artifact. It shows the stone stock, attribute bars, refine costs,

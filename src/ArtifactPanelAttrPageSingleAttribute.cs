@@ -233,24 +233,24 @@ public class ArtifactPanelAttrPageSingleAttribute : MonoBehaviour {
     }
 
     private void StartTweenChange() {
-        Utils.StartUITween<TweenScale>(m_tsChange, null, playForward:true, resetOnPlay:true, needDisable:false);
+        Utils.StartUITween<TweenScale>(m_tsChange, null, true, true, false);
     }
 
     private void StopTweenChange() {
-        Utils.StopUITween<TweenScale>(m_tsChange, null, playForward:true, resetOnPlay:true, needDisable:false);
+        Utils.StopUITween<TweenScale>(m_tsChange, null, true, true, false);
     }
 
     //++ 保存属性改变的动画
     private void StartTweenSaveChange(EventDelegate onFinish) {
-        Utils.StartUITween<TweenPosition>(m_tpSaveChange,   onFinish,   playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StartUITween<TweenScale>(m_tsSaveChange,      null,       playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StartUITween<TweenAlpha>(m_taSaveChange,      null,       playForward:true, resetOnPlay:true, needDisable:false);
+        Utils.StartUITween<TweenPosition>(m_tpSaveChange,   onFinish,   true, true, false);
+        Utils.StartUITween<TweenScale>(m_tsSaveChange,      null,       true, true, false);
+        Utils.StartUITween<TweenAlpha>(m_taSaveChange,      null,       true, true, false);
     }
 
     private void StopTweenSaveChange() {
-        Utils.StopUITween<TweenPosition>(m_tpSaveChange,    null, playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StopUITween<TweenScale>(m_tsSaveChange,       null, playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StopUITween<TweenAlpha>(m_taSaveChange,       null, playForward:true, resetOnPlay:true, needDisable:false);
+        Utils.StopUITween<TweenPosition>(m_tpSaveChange,    null, true, true, false);
+        Utils.StopUITween<TweenScale>(m_tsSaveChange,       null, true, true, false);
+        Utils.StopUITween<TweenAlpha>(m_taSaveChange,       null, true, true, false);
     }
 
     //++ 保存属性数值改变时，有提高，有降低
@@ -262,14 +262,14 @@ public class ArtifactPanelAttrPageSingleAttribute : MonoBehaviour {
         }
         
         Utils.SetActiveSafety(m_spriteFrame, true);
-        Utils.StartUITween<TweenScale>(m_tsSaveFrame,   null, playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StartUITween<TweenAlpha>(m_taSaveFrame,   null, playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StartUITween<TweenScale> (m_tsSaveValue,  null, playForward:true, resetOnPlay:true, needDisable:false);
+        Utils.StartUITween<TweenScale>(m_tsSaveFrame,   null, true, true, false);
+        Utils.StartUITween<TweenAlpha>(m_taSaveFrame,   null, true, true, false);
+        Utils.StartUITween<TweenScale> (m_tsSaveValue,  null, true, true, false);
 
         if (bGreaterThanZero) {
             Utils.SetActiveSafety(m_SpriteProgressAnim, true);
-            Utils.StartUITween<TweenPosition>(m_tpSaveProgressAnim, null, playForward:true, resetOnPlay:true, needDisable:false);
-            Utils.StartUITween<TweenAlpha>(m_taSaveProgressAnim,    null, playForward:true, resetOnPlay:true, needDisable:false);
+            Utils.StartUITween<TweenPosition>(m_tpSaveProgressAnim, null, true, true, false);
+            Utils.StartUITween<TweenAlpha>(m_taSaveProgressAnim,    null, true, true, false);
         }
     }
 
@@ -277,10 +277,10 @@ public class ArtifactPanelAttrPageSingleAttribute : MonoBehaviour {
         Utils.SetActiveSafety(m_spriteFrame,        false);
         Utils.SetActiveSafety(m_SpriteProgressAnim, false);
 
-        Utils.StopUITween<TweenScale> (m_tsSaveValue,           null, playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StopUITween<TweenScale> (m_tsSaveFrame,           null, playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StopUITween<TweenAlpha> (m_taSaveFrame,           null, playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StopUITween<TweenPosition> (m_tpSaveProgressAnim, null, playForward:true, resetOnPlay:true, needDisable:false);
-        Utils.StopUITween<TweenAlpha> (m_taSaveProgressAnim,    null, playForward:true, resetOnPlay:true, needDisable:false);
+        Utils.StopUITween<TweenScale> (m_tsSaveValue,           null, true, true, false);
+        Utils.StopUITween<TweenScale> (m_tsSaveFrame,           null, true, true, false);
+        Utils.StopUITween<TweenAlpha> (m_taSaveFrame,           null, true, true, false);
+        Utils.StopUITween<TweenPosition> (m_tpSaveProgressAnim, null, true, true, false);
+        Utils.StopUITween<TweenAlpha> (m_taSaveProgressAnim,    null, true, true, false);
     }
 }

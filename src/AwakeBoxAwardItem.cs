@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CConfig;
+using static CConfig;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Network;

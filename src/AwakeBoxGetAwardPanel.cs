@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using CConfig;
-using Common;
 using Network;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using CConfig;
-using Common;
+using static CConfig;
 using Network;
 using UnityEngine;
 

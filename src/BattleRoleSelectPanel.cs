@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 using Network;
-using Protocol;
 
 /// <summary>
 /// Hero line-up picker shared by many modes. Every branch reads

@@ -205,11 +205,11 @@ public class BigMapPanel : MonoBehaviour
         UpdateUI();
 
         // Any open mode other than CityGovernor falls back to the world map tab.
-        if(CGlobalData.nBigMapOpenModel == (int)EBigMapOpenModel.WorldMap)
+        if(CGlobalData.nBigMapOpenModel == CommonDefine.BIG_MAP_OPEN_MODEL_MAP)
         {
             OnClickBtnWorldMap(null);
         }
-        else if (CGlobalData.nBigMapOpenModel == (int)EBigMapOpenModel.CityGovernor)
+        else if (CGlobalData.nBigMapOpenModel == CommonDefine.BIG_MAP_OPEN_MODEL_CITY_LIST)
         {
             OnClickBtnGovernor(null);
         }

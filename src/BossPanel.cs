@@ -1,8 +1,4 @@
-using Engine;
-using Engine.Utility;
 using UnityEngine;
-using ProtoBuf;
-using Faith;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,8 +1,4 @@
-using Engine;
-using Engine.Utility;
 using UnityEngine;
-using ProtoBuf;
-using Faith;
 
 /// <summary>
 /// Three combat boosts, picked with tick marks and paid for as a group. Slot and bit order is crit

@@ -382,7 +382,7 @@ public class CCityInfoData : Singleton<CCityInfoData>
 	}
 
 	//当前主将占领城池
-	public List<OccupyCityInfo> GetMyOccupationCityList(bool isOnlyOffice)
+	public List<OccupyCityInfo> GetMyOccupationCityList(bool isOnlyOffice = false)
 	{
 		Dictionary<int, OccupyCityInfo> ideList = new Dictionary<int, OccupyCityInfo>();
 		foreach (KeyValuePair<long, GuardRoleInfo> kvp in dictGuardRoleList)
@@ -1332,7 +1332,7 @@ public class CCityInfoData : Singleton<CCityInfoData>
 	}
 
 	// 根据奖励类型获取世界奖励列表
-	public List<AwardInfo> GetWorldPrize(CWorldPrizeData.WORLD_PRIZE_TYPE prizeType, int nCityID, int nOfficalIdx, int nAwardAmount)
+	public List<AwardInfo> GetWorldPrize(CWorldPrizeData.WORLD_PRIZE_TYPE prizeType, int nCityID, int nOfficalIdx, int nAwardAmount = 0)
 	{
 		List<AwardInfo> awardList = new List<AwardInfo>();
 		if (prizeType == CWorldPrizeData.WORLD_PRIZE_TYPE.PRIZE_TYPE_NORMAL)

@@ -1,5 +1,4 @@
 using System;
-using CEvent;
 using Network;
 
 public class CTeamBossTeamateSubUnitData

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CEvent;
 using Network;
-using SG;
 
 public class CWorldBossDamageRankSubUnitData
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ICSharpCode.SharpZipLib.Zip;
-using GameCmd;
 
 
 /// <summary>

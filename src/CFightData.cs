@@ -1509,7 +1509,7 @@ public class CFightData : Singleton<CFightData>
     /// The time-check and replay messages go out before the result check. The winner is the
     /// attacker on a win and the first enemy player otherwise, which is 0 against monsters.
     /// </summary>
-    public void SendBattleCheckMsg(bool bWin)
+    public void SendBattleCheckMsg(bool bWin = false)
     {
         if (!m_isFightReplay)
         {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataTable;
 
 public class CFightRole : CStageActivityUnit 
 {
@@ -2620,7 +2619,7 @@ public class CFightRole : CStageActivityUnit
 		}
 	}
 	
-	public void AddStatus(int statusID, CFightRole attackRole, CWuSkillUnitConfig skillCfg)
+	public void AddStatus(int statusID, CFightRole attackRole = null, CWuSkillUnitConfig skillCfg = null)
 	{
 		// Statuses apply only to living, shown, in-use roles. Destroyable objects and
 		// constructions never receive them.

@@ -6,6 +6,9 @@ public partial class CFightStage : CStage
 	public const int AUTO_FIGHT_TYPE_NULL	        = 0;                      //不自动战斗
 	public const int AUTO_FIGHT_TYPE_HALF        	= 1;                      //自动战斗一半
 	public const int AUTO_FIGHT_TYPE_ALL        	= 2;                      //自动战斗全部
+	// CFightRole tests "any auto fight" as AUTO_FIGHT_TYPE_ENHANCE || AUTO_FIGHT_TYPE_NORMAL
+	public const int AUTO_FIGHT_TYPE_NORMAL = AUTO_FIGHT_TYPE_HALF;
+	public const int AUTO_FIGHT_TYPE_ENHANCE = AUTO_FIGHT_TYPE_ALL;
 	
 	UnityEngine.GameObject m_fightContainer;
 	UnityEngine.GameObject m_operaContainer;
@@ -396,7 +399,7 @@ public partial class CFightStage : CStage
     }
 	
 	//创建角色战饰
-    void CreateRoleAttendantList(CFightRole role, List<CFightRoleUnitData> list, bool addCreate)
+    void CreateRoleAttendantList(CFightRole role, List<CFightRoleUnitData> list, bool addCreate = false)
 	{
 		int length = list.Count;
 		for(int i = 0; i < length; i++)

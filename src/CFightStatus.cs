@@ -1,10 +1,5 @@
-using Engine;
-using Engine.Impl;
-using Engine.Utility;
 using UnityEngine;
 using System.Collections.Generic;
-using GCGame.Table;
-using GCGame;
 
 /// <summary>
 /// Shield status. Its absorb pool lives in the inherited life field, and the same amount is

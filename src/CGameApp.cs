@@ -73,7 +73,7 @@ public class CGameApp : MonoBehaviour
 
     public void InitAssetsLoadLimit()
     {
-        if (SystemCheck.SystemDefinitionType.eMemory == SystemCheck.GetSystemDefinitionType())
+        if (CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_HIGH == SystemCheck.GetSystemDefinitionType())
         {
             nAssetsLoadLimit = UNLOAD_UNUSED_ASSETS_HIGH;
             nAssetsLoadRoleLimit = UNLOAD_UNUSED_ASSETS_ROLE_HIGH;

@@ -1,5 +1,3 @@
-using ClientCommon;
-using CommonData;
 
 public class CGuildWarSubBattleOverData
 {

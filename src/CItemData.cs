@@ -1483,7 +1483,7 @@ public class CItemData : Singleton<CItemData>
     /// <summary>
     /// CShopItemSubUnitConfig.nID,CShopItemSubUnitConfig.nItemTypeID,Buy Number
     /// </summary>
-    public void BuyShopItem(byte shop_type, int item_id,int nItemTypeID, int nBuyTimes = 1)
+    public void BuyShopItem(byte shop_type, int item_id,int nItemTypeID = 0, int nBuyTimes = 1)
     {
         CMsgShopItem msg = new CMsgShopItem();
         msg.Create(LIMIT_SHOP_BUY_TYPE.LIMIT_SHOP_BUY_TYPE_ITEM_BUY, shop_type, item_id, nItemTypeID, nBuyTimes);

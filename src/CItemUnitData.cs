@@ -8,6 +8,23 @@ using System.Collections.Generic;
 /// </summary>
 public class CItemUnitData
 {
+	// Equipment slots in the order of the role panel's icons; the values are nPosition's
+	// (CItemData.POS_*): 7 is the god weapon (POS_ARTIFACT), 8-11 the four treasure slots.
+	public enum POSITION_TYPE
+	{
+		WEAPON = 1,
+		DRESS,
+		SHOES,
+		HAT,
+		NECKLACE,
+		BELT,
+		GOD_WEAPON,
+		FAIRY,
+		MAGIC,
+		TREASURE,
+		INHONOUR,
+	}
+
 	public long								nItemID;
 	public int								nItemTypeID;
 	public long								nOwnerID;

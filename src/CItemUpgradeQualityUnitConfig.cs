@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
-using Protocol;
-using ServerEnum;
 
 ///内容配置数据类
  public class CItemUpgradeQualityUnitConfig

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ProtoTable;
 
 //宝物洗练消耗道具配置
 

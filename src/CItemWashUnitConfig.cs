@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ProtoTable;
 
 /// <summary>
 /// One reroll and limit-break row for an item type: stat caps, reroll costs, top and bottom bounds

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ResData;
-using ProtoBuf;
 
 /// <summary>
 /// Runs queued loading steps in order, one at a time, each time OnTimer is called. A queue still

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ResData;
-using ProtoBuf;
 
 /// <summary>
 /// Creates model loaders for loading-time avatars and scripted events. It tracks the pending ids

@@ -103,7 +103,7 @@ public class CLoginPage : MonoBehaviour
     public void OnBtnLogout(GameObject go)
     {
         // With no login there is nothing to log out, so the button does nothing.
-        if (sdkLogin.GetLoginMode() == CSDKLogin.LOGIN_MODE.LOGIN_MODE_NONE)
+        if (sdkLogin.GetLoginMode() == CSDKLogin.LOGIN_MODE.NO_LOGIN)
         {
             return;
         }
@@ -165,7 +165,7 @@ public class CLoginPage : MonoBehaviour
         curMode = mode;
         curAccount = account;
 
-        if (mode == CSDKLogin.LOGIN_MODE.LOGIN_MODE_NONE)
+        if (mode == CSDKLogin.LOGIN_MODE.NO_LOGIN)
         {
             Utils.SetActiveSafety(goNoLogin, true);
             Utils.SetActiveSafety(goLabelGuest, false);
@@ -229,7 +229,7 @@ public class CLoginPage : MonoBehaviour
 
 
         // The logout sprite is "logout2" only while no one is logged in.
-        if (mode == CSDKLogin.LOGIN_MODE.LOGIN_MODE_NONE)
+        if (mode == CSDKLogin.LOGIN_MODE.NO_LOGIN)
         {
             uiSpriteLogout.spriteName = "logout2";
         }

@@ -1,4 +1,3 @@
-using ProtoTable;
 
 /// <summary>
 /// One lucky-draw prize row: the draw type, the prize item and its count, a points value, a level

@@ -1,4 +1,3 @@
-using ProtoTable;
 
 /// <summary>
 /// One map wall row: a model with its own position and angle, a separate placement box with

@@ -1,4 +1,3 @@
-using ProtoTable;
 
 /// <summary>
 /// One portal row: a model and radius at a position in a source map, and the target map with the

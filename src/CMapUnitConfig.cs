@@ -1,5 +1,3 @@
-using GameClient;
-using ProtoTable;
 using UnityEngine;
 
 /// <summary>

@@ -21,7 +21,7 @@ public class CEventModel
 /// Plays one cutscene prefab under this object. While it runs, the UI root and the stage camera are
 /// hidden; both are restored once the "Run" state has played through.
 /// </summary>
-public class CNewbieGuideEvent : UnityEngine.MonoBehaviour
+public partial class CNewbieGuideEvent : UnityEngine.MonoBehaviour
 {
     private UnityEngine.Animator animatorEvent = null;                          // 动画
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonDefine;
 
 /// <summary>
 /// Scripted effect that tells the stage director its action is done exactly once, either on request

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonDefine;
 
 /// <summary>
 /// Plays a named animation and reports to the stage director when one pass of it has ended, then

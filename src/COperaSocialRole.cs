@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonDefine;
 using System.IO;
 
 /// <summary>

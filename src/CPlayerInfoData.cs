@@ -1331,7 +1331,7 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
         string time = Utils.GetServerTimeStamp().ToString();
         string device = CSDKInterface.singleton.GetDeviceSign();
         string strAddedZipMd5 = string.Empty;
-        IntPtr zipMd5Ptr = CSDKInterface.SELLALIN_GetZipMD5(device, time, nAccountID.ToString());
+        IntPtr zipMd5Ptr = CSDKInterface.LTHD_GetZipMD5(device, time, nAccountID.ToString());
         // The native call returns an ANSI C string pointer, which is copied into a managed string.
         strAddedZipMd5 = Marshal.PtrToStringAnsi(zipMd5Ptr);
 		
@@ -1590,7 +1590,7 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 				continue;
 			}
 
-			if (nChannel == CommonDefine.CHAT_CHANNEL_TYPE.CHAT_CHANNEL_TYPE_UNKONW)
+			if (nChannel == CommonDefine.CHAT_CHANNEL_TYPE.CHAT_CHANNEL_TYPE_ALL)
 			{
 				lstResultChat.Add(chat);
 			}

@@ -61,7 +61,7 @@ public class CResManager : MonoBehaviour
 
     public void InitAssetsLoadLimit()
     {
-        if (SystemCheck.GetSystemDefinitionType() == SystemDefinitionType.Type_High)
+        if (SystemCheck.GetSystemDefinitionType() == CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_HIGH)
         {
             this.nResLoadLimit = CResManager.UNLOAD_UNUSED_ASSETS_HIGH;
             this.nResCacheLimit = CResManager.MAX_UIRESIFNO_CACHE_AMOUNT_HIGH;

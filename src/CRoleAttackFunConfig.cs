@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ProtoBuf;
-using game_main;
 
 /// <summary>
 /// Loads role_attack_fun.csv and indexes each row by its nID; the hit-type constants name the

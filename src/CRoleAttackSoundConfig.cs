@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ProtoBuf;
-using game_main;
 
 /// <summary>
 /// Loads role_attack_sound.csv and indexes each row by its nID so that attack sounds can be looked

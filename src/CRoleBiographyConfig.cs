@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ProtoBuf;
-using game_main;
 
 /// <summary>
 /// Loads generals_biographies.csv keyed by role type rather than row ID, so there is one biography

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Network;
-using CommonDefine;
+using static CommonDefine;
 using System;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ProtoBuf;
-using game_main;
 using UnityEngine;
 
 /// <summary>

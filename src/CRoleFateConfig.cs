@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ProtoBuf;
-using game_main;
 
 /// <summary>
 /// Loads per-role bond lists into a two-level map, first by bond type and then by role.

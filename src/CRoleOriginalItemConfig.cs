@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Config;
 
 /// <summary>
 /// Holds the starting-item rows of the role table, indexed twice: by role type ID and by partner

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Config;
 
 /// <summary>
 /// Skill order rows keyed by nID; a duplicate ID overwrites the earlier row.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Config;
 
 /// <summary>
 /// Skins are grouped by nRoleID; each role keeps every skin row in file order, duplicates included.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Config;
 
 /// <summary>
 /// Cost rows are kept in a list in file order; lookup is a linear scan on cost type and level.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Config;
 
 /// <summary>
 /// Rows are keyed by VIP level; a duplicate level overwrites the earlier row.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Config;
 
 /// <summary>
 /// Each row is one star step of a role. Rows are kept by ID and also grouped by partner type; these

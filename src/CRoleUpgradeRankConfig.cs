@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Table of rank rows keyed by nID, loaded from dict_generals_rank.csv; a later row with the same

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Star upgrade rows keyed by nRoleTypeID, so each role type keeps one row and the last duplicate

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Visual rows keyed by nID, loaded from role_visual.csv; duplicates overwrite.

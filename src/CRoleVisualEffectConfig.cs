@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Visual effect rows keyed by nID, loaded from role_visual_effect.csv; a later duplicate ID

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Fight effect rows keyed by nID, loaded from role_visual_fight_effect.csv; a later duplicate ID

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Display position, rotation, camera angle and scale per view type, keyed by nType with values in

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Weapon rows keyed by nID, laid out as GeneralType*10000 + RankLevel*100 + Star; general 12, rank

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Scene rows keyed by nID, loaded from scene.csv; a later duplicate ID replaces the earlier row.

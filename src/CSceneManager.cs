@@ -701,7 +701,7 @@ public class CSceneManager : Singleton<CSceneManager>
                 // class. The saved flag stops this from running again.
                 if (!CLocalDataManager.singleton.IsInitQualitySystem())
                 {
-                    if (SystemCheck.GetSystemDefinitionType() == SystemCheck.SYSTEM_DEFINITION_TYPE.SYSTEM_DEFINITION_TYPE_HIGH)
+                    if (SystemCheck.GetSystemDefinitionType() == CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_HIGH)
                     {
                         CLocalDataManager.singleton.SaveDefinitionChange(CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_HIGH);
                     }

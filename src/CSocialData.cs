@@ -136,7 +136,7 @@ public class CSocialData : Singleton<CSocialData>
     }
 
     // 进入地图 从静态文件读的社交地图
-    public void EnterMap(int nMapID , short usLinkID)
+    public void EnterMap(int nMapID , short usLinkID = 0)
     {
         if (CSocialRole.controlRole != null)
         {
@@ -830,49 +830,4 @@ public class CSocialData : Singleton<CSocialData>
         CData.social.MinAttackAsk(CGlobalData.nPlayerOperaUesrID);
     }
 
-}
-
-public class CMapPlayerUnitData
-{
-    public long nPlayerID;              //player ID
-    public int nPosX;                   //X坐标
-    public int nPosY;                   //Y坐标
-    public int nPosZ;                   //Z坐标
-    public short usDirection;           //朝向
-    public byte ucStatus;               //状态
-    public int nGeneralsTypeID;         //将军皮肤类型ID
-    public int nGeneralsSkinID;         //武将换肤
-    public int nCorpsID;                //帮派ID
-    public int nVipLev;                 //VIP等级
-    public int nUserLev;                //用户等级
-    public int nTitle;				    //玩家称号
-    public int nMountID;                //坐骑id
-    public string strPlayerName;        //玩家名字
-    public string strCorpName;          //帮派名字
-}
-
-public class CMinItemUnitData
-{
-    public int nItemTypeID;     //物品ID
-    public int nAmount;         //物品数量
-}
-
-public class CMinPlayerListUnitData
-{
-    public long n64UserID;
-    public byte ucLev;
-    public byte ucVipLev;
-    public int nForce;
-    public string strPlayerName;
-}
-
-public class CMinRevengePlayerListUnitData
-{
-    public long n64UserID;
-    public int nLookface;
-    public int nForce;
-    public int nFightTime;
-    public int nTypeID;
-    public int nAmount;
-    public string strPlayerName;
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonDefine;
 
 /// <summary>
 /// Family resource boss marker that asks for its panel each time the player's role walks into

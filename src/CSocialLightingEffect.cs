@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonDefine;
 
 public class CSocialLightingEffect : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Ixlarel.Asset;
-using Ixlarel.Assets.SubAssetMgr;
 
 /// <summary>
 /// Stage for the shared world and guild maps. It runs either a scripted opera or the normal social

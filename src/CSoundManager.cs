@@ -1,4 +1,3 @@
-using TelneTro.Data.GameMode;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -40,6 +40,22 @@ public class CStageDefine : MonoBehaviour {
 	/// </summary>
 	public static string ROLE_ANIMATOR_STATUS_SKILL_CAST = "xuli";
 
+	// CFightRole compares its animation status (the code AnimatorPlay records) under these names.
+	public const int ROLE_ANIMATOR_STAND_STATUS = CStageActivityUnit.ANIMATION_STATUS_STAND;
+	public const int ROLE_ANIMATOR_RUN_STATUS = CStageActivityUnit.ANIMATION_STATUS_RUN;
+	public const int ROLE_ANIMATOR_ATTACK_STATUS_ONE = CStageActivityUnit.ANIMATION_STATUS_ATTACK1;
+	public const int ROLE_ANIMATOR_ATTACK_STATUS_TWO = CStageActivityUnit.ANIMATION_STATUS_ATTACK2;
+	public const int ROLE_ANIMATOR_ATTACK_STATUS_THREE = CStageActivityUnit.ANIMATION_STATUS_ATTACK3;
+	public const int ROLE_ANIMATOR_SKILL_ATTACK_STATUS_ONE = CStageActivityUnit.ANIMATION_STATUS_SKILL_ATTACK1;
+	public const int ROLE_ANIMATOR_SKILL_ATTACK_STATUS_TWO = CStageActivityUnit.ANIMATION_STATUS_SKILL_ATTACK2;
+	public const int ROLE_ANIMATOR_SKILL_ATTACK_STATUS_THREE = CStageActivityUnit.ANIMATION_STATUS_SKILL_ATTACK3;
+	public const int ROLE_ANIMATOR_UNDERATTACK_STATUS = CStageActivityUnit.ANIMATOR_STATUS_UNDERATTACK;
+	public const int ROLE_ANIMATOR_SKILL_CAST_STATUS = CStageActivityUnit.ANIMATION_STATUS_SKILL_CAST;
+	// No animator state records these two (transform visual and shapeshift play none), so the
+	// checks against them never match.
+	public const int ROLE_ANIMATOR_TRANSFORM_VISUAL_STATUS = -1;
+	public const int ROLE_ANIMATOR_SHAPESHIFT_STATUS = -2;
+
 	/// <summary>
 	/// Update intervals in seconds.
 	/// </summary>

@@ -1,7 +1,6 @@
 using System.Linq;
 using Network;
 using System;
-using CEvent;
 using UnityEngine;
 
 public class CTaskUnitData

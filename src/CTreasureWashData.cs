@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Module.Log;
 
 public class CTreasureWashData : Singleton<CCorpsData>
 {

@@ -1,4 +1,3 @@
-using CEvent;
 using UnityEngine;
 using Network;
 

@@ -158,7 +158,7 @@ public partial class CUIManager : MonoBehaviour
     /// </summary>
     public void InitAssetsLoadLimit()
     {
-        if (SystemCheck.GetSystemDefinitionType() == DEVICE_DEFINITION_TYPE.DEVICE_DEFINITION_TYPE_HIGH)
+        if (SystemCheck.GetSystemDefinitionType() == CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_HIGH)
         {
             nUIPanelDestroyLimit = UNLOAD_UNUSED_ASSETS_HIGH;
             nMaxUIeffectCacheAmount = MAX_UIEFFECT_CACHE_AMOUNT_HIGH;
@@ -1650,7 +1650,7 @@ public partial class CUIManager : MonoBehaviour
     /// <param name="goParent"></param>
     /// <param name="strEffectName"></param>
     /// <returns> Load Number</returns>
-    public int LoadUIEffectToScene(GameObject goParent, string strEffectName, bool bTop)
+    public int LoadUIEffectToScene(GameObject goParent, string strEffectName, bool bTop = false)
     {
         // The counter wraps at 2,100,000,000, below int.MaxValue (2,147,483,647), so load numbers
         // stay non-negative. Callers match LoadUIEffectComplete on this number.
@@ -2181,7 +2181,7 @@ public partial class CUIManager : MonoBehaviour
                 }
                 if (objEffectClone != null)
                 {
-                    if (Singleton<CLocalDataManager>.singleton.GetDefiniton() == DEVICE_DEFINITION_TYPE.DEVICE_DEFINITION_TYPE_HIGH)
+                    if (Singleton<CLocalDataManager>.singleton.GetDefiniton() == CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_HIGH)
                     {
                         // 默认开启高级特效
                         Transform transHighTransform = objEffectClone.transform.FindChild("Effect/High");
@@ -2407,7 +2407,7 @@ public partial class CUIManager : MonoBehaviour
         if (objEffectNew != null)
         {
             // 设置默认高级
-            if (Singleton<CLocalDataManager>.singleton.GetDefiniton() == DEVICE_DEFINITION_TYPE.DEVICE_DEFINITION_TYPE_HIGH)
+            if (Singleton<CLocalDataManager>.singleton.GetDefiniton() == CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_HIGH)
             {
                 Transform highTransform = objEffectNew.transform.FindChild("Effect/High");
                 if (highTransform != null)

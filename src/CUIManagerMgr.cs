@@ -331,7 +331,7 @@ public partial class CUIManager : MonoBehaviour
         HideUIByType(nUIType, lstExceptUIPanelID);
     }
 
-    public void HideUIByType(UI_TYPE nUIType, List<int> lstExceptUIPanelID)
+    public void HideUIByType(UI_TYPE nUIType, List<int> lstExceptUIPanelID = null)
     {
         List<int> lstHideFlag = new List<int>();
         foreach (KeyValuePair<int, GameObject> kvp in dictUIPanel)
@@ -386,7 +386,7 @@ public partial class CUIManager : MonoBehaviour
     /// Destroying by type also drops that type from the pending scene recovery, so destroyed panels
     /// do not come back after a scene change.
     /// </summary>
-    public void DestroyUIByType(UI_TYPE nUIType, List<int> lstExceptUIPanelID)
+    public void DestroyUIByType(UI_TYPE nUIType, List<int> lstExceptUIPanelID = null)
     {
         List<int> lstDestroyFlag = new List<int>();
         foreach (KeyValuePair<int, GameObject> kvp in dictUIPanel)

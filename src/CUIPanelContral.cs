@@ -74,7 +74,7 @@ public class CUIPanelContral {
         }
 
         // 打开方式默认为 大地图界面
-        CGlobalData.nBigMapOpenModel = (int)CommonDefine.BIG_MAP_PANEL_OPEN_MODEL.BIG_MAP_OPEN_MODEL_MAP;
+        CGlobalData.nBigMapOpenModel = CommonDefine.BIG_MAP_OPEN_MODEL_MAP;
 
         CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_BIG_MAP);
 
@@ -598,7 +598,7 @@ public class CUIPanelContral {
     /// <summary>
     /// 显示战斗前剧情对话界面
     /// </summary>
-    static public void ShowDramaDialogPanel(int nDialogID, bool bFightOperaDramaDialog)
+    static public void ShowDramaDialogPanel(int nDialogID, bool bFightOperaDramaDialog = false)
     {
         ShowCommonTalkDialogPanel(nDialogID, bFightOperaDramaDialog);
     }
@@ -1565,7 +1565,7 @@ public class CUIPanelContral {
         }
 
         // 打开方式默认为 大地图界面
-        CGlobalData.nBigMapOpenModel = (int)CommonDefine.BIG_MAP_PANEL_OPEN_MODEL.BIG_MAP_OPEN_MODEL_MAP;
+        CGlobalData.nBigMapOpenModel = CommonDefine.BIG_MAP_OPEN_MODEL_MAP;
 
         CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_BIG_MAP);
     }
@@ -1579,7 +1579,7 @@ public class CUIPanelContral {
         }
 
         // 打开方式为 城市列表界面
-        CGlobalData.nBigMapOpenModel = (int)CommonDefine.BIG_MAP_PANEL_OPEN_MODEL.BIG_MAP_OPEN_MODEL_CITY_LIST;
+        CGlobalData.nBigMapOpenModel = CommonDefine.BIG_MAP_OPEN_MODEL_CITY_LIST;
 
         CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_BIG_MAP);
     }
@@ -1595,7 +1595,7 @@ public class CUIPanelContral {
         }
 
         // 打开方式默认为 大地图界面
-        CGlobalData.nBigMapOpenModel = (int)CommonDefine.BIG_MAP_PANEL_OPEN_MODEL.BIG_MAP_OPEN_MODEL_MAP;
+        CGlobalData.nBigMapOpenModel = CommonDefine.BIG_MAP_OPEN_MODEL_MAP;
 
         CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_BIG_MAP);
     }

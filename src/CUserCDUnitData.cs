@@ -1,5 +1,4 @@
 using Network;
-using CEvent;
 
 public class CUserCDUnitData
 {

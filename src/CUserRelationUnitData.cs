@@ -1,4 +1,3 @@
-using CEvent;
 using Network;
 
 public class CUserRelationUnitData

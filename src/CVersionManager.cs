@@ -122,7 +122,7 @@ class CVersionManager : Singleton<CVersionManager> {
     public string GetAppVersion()
     {
 #if UNITY_EDITOR
-        return CGameApp.singleton.GetAppVersion();
+        return CurrentBundleVersion.version;
 #else
         return NPBinding.System.CurrentBundleVersion.version;
 #endif

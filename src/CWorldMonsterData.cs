@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Module.Log;
 using Network;
 
 /// <summary>

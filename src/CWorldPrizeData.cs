@@ -1,8 +1,6 @@
 using UnityEngine;
-using GameNet;
 using Network;
 
-using CEvent;
 
 /// <summary>
 /// /世界中奖数据

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Network;
-using CEvent;
 
 /// <summary>
 /// 巡游英雄占坑数据

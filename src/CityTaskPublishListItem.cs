@@ -134,11 +134,11 @@ public class CityTaskPublishListItem : MonoBehaviour, ICell<CCityTaskUnitData>
                 m_result.text = CConfig.CString.GetStr("city_task_state_success");
             }
 
-            m_btnDelete.cachedGameObject.SetActive(isDelete);
+            m_btnDelete.gameObject.SetActive(isDelete);
             m_btnDelete.isGrayModel = isDeleteGrep;
             m_btnDelete.isEnabled = !isDeleteGrep;
 
-            m_btnAward.cachedGameObject.SetActive(isAward);
+            m_btnAward.gameObject.SetActive(isAward);
             m_btnAward.isGrayModel = isAwardGrep;
             m_btnAward.isEnabled = !isAwardGrep;
 

@@ -248,9 +248,9 @@ public class CoinCriclePanel : MonoBehaviour
             int num2 = 0;
             this.m_nLeftTimeSec = 0;
             CData.active.GetActivityInfo((int)this.m_activityType.nID, ref flag, ref num, ref num2, ref this.m_nLeftTimeSec);
-            running_time = Utils.getMonthDayFormatTimeBySec((long)num);
+            running_time = Utils.getMonthDayFormatTimeBySec(num);
             running_time += " - ";
-            running_time += Utils.getMonthDayFormatTimeBySec((long)num2);
+            running_time += Utils.getMonthDayFormatTimeBySec(num2);
             this.m_labelTime.text = running_time;
             if (this.m_nLeftTimeSec > 0)
             {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FENTEDOR.Data;
 
 /// <summary>
 /// One row of the first consecutive-login list, with up to four prize slots and a claim button.

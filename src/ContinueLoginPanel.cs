@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FENTEDOR.Data;
-using FENTEDOR.Net.Client.Active;
 
 
 /// <summary>

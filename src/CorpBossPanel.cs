@@ -1,5 +1,3 @@
-using Protocol;
-using ProtocolBody;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

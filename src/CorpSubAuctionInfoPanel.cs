@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using U3D_Render.Common;
 using UnityEngine;
-using DataCenter;
 
 /// <summary>
 /// Live auction list for the guild: reuses pooled cells laid out top-down, and shows the bonus pool
@@ -188,7 +186,7 @@ public class CorpSubAuctionInfoPanel : MonoBehaviour
     /// Finds the auction's item type, then refreshes the limit display on every cell of that same
     /// type, since the limit is shared per type.
     /// </summary>
-    public void UpdateLmtNum(long nID, bool bRefreshOnTime, bool bHasAuctioned, bool bAuctionBySelf)
+    public void UpdateLmtNum(long nID, bool bRefreshOnTime, bool bHasAuctioned, bool bAuctionBySelf = false)
     {
         int nItemTypeID = 0;
         for (int i = 0; i < m_cellList.Count; i++)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DataCenter;
 
 /// <summary>
 /// Paged auction history popup: four records per page, rebuilt from the log list whenever the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataCenter;
 
 /// <summary>
 /// Guild creation dialog; it checks premium currency first, then VIP level, before sending the

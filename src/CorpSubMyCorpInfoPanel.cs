@@ -123,7 +123,7 @@ public class CorpSubMyCorpInfoPanel :MonoBehaviour
         m_btnFamily = transform.FindChild("CorpInfo/BtnFamily").GetComponent<ExButton>();
         // The campfire button's visibility comes from the global lock; the click handler
         // separately checks whether the player has the function open.
-        m_btnFamily.SetActiveSafety(!CConfig.FunOpen.IsLocked((int)COMMON_FUN_OPEN.FAMILY_FIRE));
+        Utils.SetActiveSafety(m_btnFamily, !CConfig.FunOpen.IsLocked((int)COMMON_FUN_OPEN.FAMILY_FIRE));
         Utils.UIOnClick(m_btnFamily.gameObject, OnClickBtnFamily);
 
         //弹劾btn

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// One mine-type button; its flag index picks the shop item sent on click, and its pick count

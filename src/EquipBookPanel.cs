@@ -1,8 +1,6 @@
-using Thrift.Collections;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Picker for one enhancement book, listed in a wrapped scroll view that reuses at most ten rows.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FastBuf;
 
 /// <summary>
 /// Right-hand detail view of the equipment screen. It is driven only by GameWorld events, and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FastBuf;
 
 /// <summary>
 /// Collects the items picked for batch selling, keyed by item ID so the same item cannot be added

@@ -47,7 +47,7 @@ public class EventRet
 /// Maps event names to handler lists. A handler added twice runs twice, and one Remove takes out
 /// only one of its copies.
 /// </summary>
-public class EventDispatcher
+public partial class EventDispatcher
 {
     private Dictionary<string, List<MyEventHandler>> listeners = new Dictionary<string, List<MyEventHandler>>();
 

@@ -1,4 +1,3 @@
-using ProtoBuf;
 
 public enum FightHudMainPanelRolePopLifeInstantStateType
 {

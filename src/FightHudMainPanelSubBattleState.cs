@@ -1,5 +1,4 @@
 using System;
-using BehaviorNode;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// Boss life bar split into nStage equal segments; only the current segment is drawn, and it drains

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// Life bar for the rescued ally: the slider shows life at once and ProNew tweens toward it.

@@ -1,5 +1,3 @@
-using Engine;
-using Engine.Utility;
 using UnityEngine;
 
 /// <summary>
@@ -148,7 +146,7 @@ public class FightHudMainPanelSubSkill : MonoBehaviour
     private object OnFighDataShowSkill(params object[] objs)
     {
         // 自动战斗不控制技能按钮交互
-        if (CFightStage.singleton.autoFightType != CFightStage.EAUTO_FIGHT_TYPE.NULL)
+        if (CFightStage.singleton.autoFightType != CFightStage.AUTO_FIGHT_TYPE_NULL)
         {
             return null;
         }
@@ -290,7 +288,7 @@ public class FightHudMainPanelSubSkill : MonoBehaviour
     private object OnFighDataShowEffectAttack(params object[] objs)
     {
         // 自动战斗不控制技能按钮交互
-        if (CFightStage.singleton.autoFightType != CFightStage.EAUTO_FIGHT_TYPE.NULL)
+        if (CFightStage.singleton.autoFightType != CFightStage.AUTO_FIGHT_TYPE_NULL)
         {
             return null;
         }
@@ -370,7 +368,7 @@ public class FightHudMainPanelSubSkill : MonoBehaviour
     private object OnFighDataLockAttack(params object[] objs)
     {
         // 自动战斗时该界面不受用户控制
-        if (CFightStage.singleton.autoFightType != CFightStage.EAUTO_FIGHT_TYPE.NULL)
+        if (CFightStage.singleton.autoFightType != CFightStage.AUTO_FIGHT_TYPE_NULL)
         {
             // Under auto fight nothing can be clicked, so the tutorial step is completed at once
             // instead of pausing.

@@ -281,7 +281,7 @@ public class FightHudMainPanelSubSkillItem : MonoBehaviour {
     /// <summary>
     /// 更新UI
     /// </summary>
-    public void UpdateUI(int nRoleIndex, long nRoleID, int nIndex, int nSkillID, bool bZhenYiSkill) {
+    public void UpdateUI(int nRoleIndex, long nRoleID, int nIndex, int nSkillID, bool bZhenYiSkill = false) {
         // Reapplies the current visibility to the widget so a UI reset does not leave a stale
         // alpha.
         bActive = m_bActive; // 防止重置UI界面后状态改变

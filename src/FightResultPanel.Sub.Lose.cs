@@ -1,4 +1,3 @@
-using Process;
 using UnityEngine;
 
 /// <summary>

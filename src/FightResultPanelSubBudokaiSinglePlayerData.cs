@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataType;
 
 
 public struct FightResultPanelSubBudokaiSinglePlayerData

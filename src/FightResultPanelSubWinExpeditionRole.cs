@@ -51,7 +51,7 @@ public class FightResultPanelSubWinExpeditionRole : MonoBehaviour
 		}		
 	}
 
-	public void UpdateUI(long roleId, int addExp,bool bShowDead)
+	public void UpdateUI(long roleId, int addExp,bool bShowDead = false)
 	{
 		CreateUI();
 

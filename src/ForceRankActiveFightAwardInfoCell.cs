@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// Reward cell for a threshold goal: shows the required value and up to four reward icons.

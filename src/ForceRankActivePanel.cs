@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Window hosting two ranking tabs (combat power and spending) over one shared ForceRankPanel; only

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// Reward cell for a placement range: shows the rank span, its rewards, and highlights the tier

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// One leaderboard row: rank badge, player name, value, and up to three team portraits for the

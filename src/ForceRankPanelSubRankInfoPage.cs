@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// Leaderboard page of the ranking event: one recycled row per ranked player, refilled for the

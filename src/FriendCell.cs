@@ -139,11 +139,11 @@ public class FriendCell : MonoBehaviour
 		{
 			if (m_goApply != null)
 			{
-				Utils.SetActiveSafety(m_goApply, isActive: false);
+				Utils.SetActiveSafety(m_goApply, false);
 			}
 			if (m_goStrength != null)
 			{
-				Utils.SetActiveSafety(m_goStrength, isActive: true);
+				Utils.SetActiveSafety(m_goStrength, true);
 				if (userData.ucStrengthFlag1 == 2 || userData.ucStrengthFlag1 == 1)
 				{
 					m_btnGive.normalSprite.spriteName = "haveGiven";
@@ -183,13 +183,13 @@ public class FriendCell : MonoBehaviour
 			}
 			if (isBlackList)
 			{
-				Utils.SetActiveSafety(m_goApply, isActive: false);
-				Utils.SetActiveSafety(m_goStrength, isActive: false);
-				Utils.SetActiveSafety(m_btnDel.gameObject, isActive: true);
+				Utils.SetActiveSafety(m_goApply, false);
+				Utils.SetActiveSafety(m_goStrength, false);
+				Utils.SetActiveSafety(m_btnDel.gameObject, true);
 			}
 			else
 			{
-				Utils.SetActiveSafety(m_btnDel.gameObject, isActive: false);
+				Utils.SetActiveSafety(m_btnDel.gameObject, false);
 			}
 			saveData = userData;
 			txtFriendName.text = saveData.strTargetUserName;
@@ -221,11 +221,11 @@ public class FriendCell : MonoBehaviour
 			{
 				if (CData.playerInfo.isHaveFirendChat(userData.targetUserID))
 				{
-					Utils.SetActiveSafety(m_tranChatFlag.gameObject, isActive: true);
+					Utils.SetActiveSafety(m_tranChatFlag.gameObject, true);
 				}
 				else
 				{
-					Utils.SetActiveSafety(m_tranChatFlag.gameObject, isActive: false);
+					Utils.SetActiveSafety(m_tranChatFlag.gameObject, false);
 				}
 			}
 		}
@@ -275,11 +275,11 @@ public class FriendCell : MonoBehaviour
 		SetData(userData);
 		if (m_goApply != null)
 		{
-			Utils.SetActiveSafety(m_goApply, isActive: true);
+			Utils.SetActiveSafety(m_goApply, true);
 		}
 		if (m_goStrength != null)
 		{
-			Utils.SetActiveSafety(m_goStrength, isActive: false);
+			Utils.SetActiveSafety(m_goStrength, false);
 		}
 	}
 

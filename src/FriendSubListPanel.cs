@@ -93,8 +93,8 @@ public class FriendSubListPanel : MonoBehaviour
 		btnAgree.onClick.Add(new EventDelegate(onBtnAgree));
 		btnOneKeyDel = base.transform.FindChild("friendList/btnDel").GetComponent<ExButton>();
 		btnOneKeyDel.onClick.Add(new EventDelegate(onBtnOneKeyDel));
-		btnFriend.UpdateSaveBase(saveBase: true);
-		btnUsers.UpdateSaveBase(saveBase: true);
+		btnFriend.UpdateSaveBase(true);
+		btnUsers.UpdateSaveBase(true);
 		btnFriend.SetButtonLabelColor(CommonDefine.COL_FONT_PAGE);
 		btnUsers.SetButtonLabelColor(CommonDefine.COL_FONT_PAGE);
 		btnBlackList.SetButtonLabelColor(CommonDefine.COL_FONT_PAGE);
@@ -160,11 +160,11 @@ public class FriendSubListPanel : MonoBehaviour
 	{
 		if (CData.userRelation.GetApplyFriendCount() > 0)
 		{
-			Utils.SetActiveSafety(m_goApplyFlag, isActive: true);
+			Utils.SetActiveSafety(m_goApplyFlag, true);
 		}
 		else
 		{
-			Utils.SetActiveSafety(m_goApplyFlag, isActive: false);
+			Utils.SetActiveSafety(m_goApplyFlag, false);
 		}
 	}
 
@@ -172,11 +172,11 @@ public class FriendSubListPanel : MonoBehaviour
 	{
 		if (CData.playerInfo.GetUnReadFriendChat().Count > 0)
 		{
-			Utils.SetActiveSafety(m_goFriendFlag, isActive: true);
+			Utils.SetActiveSafety(m_goFriendFlag, true);
 		}
 		else
 		{
-			Utils.SetActiveSafety(m_goFriendFlag, isActive: false);
+			Utils.SetActiveSafety(m_goFriendFlag, false);
 		}
 	}
 
@@ -193,11 +193,11 @@ public class FriendSubListPanel : MonoBehaviour
 		btnBlackList.isLocked = false;
 		btnBlackList.ChangeSpriteName("sUnChoose");
 		btnBlackList.SetButtonLabelColor(CommonDefine.COL_FONT_PAGE);
-		Utils.SetActiveSafety(btnGive.gameObject, isActive: true);
-		Utils.SetActiveSafety(btnReceive.gameObject, isActive: true);
-		Utils.SetActiveSafety(btnRefues.gameObject, isActive: false);
-		Utils.SetActiveSafety(btnAgree.gameObject, isActive: false);
-		Utils.SetActiveSafety(btnOneKeyDel.gameObject, isActive: false);
+		Utils.SetActiveSafety(btnGive.gameObject, true);
+		Utils.SetActiveSafety(btnReceive.gameObject, true);
+		Utils.SetActiveSafety(btnRefues.gameObject, false);
+		Utils.SetActiveSafety(btnAgree.gameObject, false);
+		Utils.SetActiveSafety(btnOneKeyDel.gameObject, false);
 		ShowMyFriend();
 		HideFriendChat();
 	}
@@ -231,11 +231,11 @@ public class FriendSubListPanel : MonoBehaviour
 		btnBlackList.isLocked = false;
 		btnBlackList.ChangeSpriteName("sUnChoose");
 		btnBlackList.SetButtonLabelColor(CommonDefine.COL_FONT_PAGE);
-		Utils.SetActiveSafety(btnGive.gameObject, isActive: false);
-		Utils.SetActiveSafety(btnReceive.gameObject, isActive: false);
-		Utils.SetActiveSafety(btnRefues.gameObject, isActive: true);
-		Utils.SetActiveSafety(btnAgree.gameObject, isActive: true);
-		Utils.SetActiveSafety(btnOneKeyDel.gameObject, isActive: false);
+		Utils.SetActiveSafety(btnGive.gameObject, false);
+		Utils.SetActiveSafety(btnReceive.gameObject, false);
+		Utils.SetActiveSafety(btnRefues.gameObject, true);
+		Utils.SetActiveSafety(btnAgree.gameObject, true);
+		Utils.SetActiveSafety(btnOneKeyDel.gameObject, false);
 		ShowApplyList();
 		HideFriendChat();
 	}
@@ -257,11 +257,11 @@ public class FriendSubListPanel : MonoBehaviour
 		btnBlackList.isLocked = true;
 		btnBlackList.ChangeSpriteName("sChoose");
 		btnBlackList.SetButtonLabelColor(CommonDefine.COL_FONT_NORMAL);
-		Utils.SetActiveSafety(btnGive.gameObject, isActive: false);
-		Utils.SetActiveSafety(btnReceive.gameObject, isActive: false);
-		Utils.SetActiveSafety(btnRefues.gameObject, isActive: false);
-		Utils.SetActiveSafety(btnAgree.gameObject, isActive: false);
-		Utils.SetActiveSafety(btnOneKeyDel.gameObject, isActive: true);
+		Utils.SetActiveSafety(btnGive.gameObject, false);
+		Utils.SetActiveSafety(btnReceive.gameObject, false);
+		Utils.SetActiveSafety(btnRefues.gameObject, false);
+		Utils.SetActiveSafety(btnAgree.gameObject, false);
+		Utils.SetActiveSafety(btnOneKeyDel.gameObject, true);
 		ShowBlackListUsers();
 		HideFriendChat();
 	}
@@ -285,9 +285,9 @@ public class FriendSubListPanel : MonoBehaviour
 		{
 			txtTips.cachedGameObject.SetActive(value: false);
 		}
-		Utils.SetActiveSafety(txtAmount.gameObject, isActive: true);
-		Utils.SetActiveSafety(txtApplyAmount.gameObject, isActive: false);
-		Utils.SetActiveSafety(txtBlackAmount.gameObject, isActive: false);
+		Utils.SetActiveSafety(txtAmount.gameObject, true);
+		Utils.SetActiveSafety(txtApplyAmount.gameObject, false);
+		Utils.SetActiveSafety(txtBlackAmount.gameObject, false);
 		txtAmount.text = allFriend.Count + "/" + CConfig.Config.baseFriendLimit;
 	}
 
@@ -364,9 +364,9 @@ public class FriendSubListPanel : MonoBehaviour
 		{
 			txtTips.cachedGameObject.SetActive(value: false);
 		}
-		Utils.SetActiveSafety(txtAmount.gameObject, isActive: false);
-		Utils.SetActiveSafety(txtApplyAmount.gameObject, isActive: true);
-		Utils.SetActiveSafety(txtBlackAmount.gameObject, isActive: false);
+		Utils.SetActiveSafety(txtAmount.gameObject, false);
+		Utils.SetActiveSafety(txtApplyAmount.gameObject, true);
+		Utils.SetActiveSafety(txtBlackAmount.gameObject, false);
 		txtApplyAmount.text = friendApplyList.Count + "/" + CConfig.Config.nApplyFriendMaxCount;
 	}
 
@@ -388,9 +388,9 @@ public class FriendSubListPanel : MonoBehaviour
 		{
 			txtTips.cachedGameObject.SetActive(value: false);
 		}
-		Utils.SetActiveSafety(txtAmount.gameObject, isActive: false);
-		Utils.SetActiveSafety(txtApplyAmount.gameObject, isActive: false);
-		Utils.SetActiveSafety(txtBlackAmount.gameObject, isActive: true);
+		Utils.SetActiveSafety(txtAmount.gameObject, false);
+		Utils.SetActiveSafety(txtApplyAmount.gameObject, false);
+		Utils.SetActiveSafety(txtBlackAmount.gameObject, true);
 		txtBlackAmount.text = allBlackList.Count + "/" + CConfig.Config.nBlackAmountLimit;
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SoltaLia;
 
 /// <summary>
 /// Side panel for one shop fragment item: shows the item, a hero progress page and the price, and

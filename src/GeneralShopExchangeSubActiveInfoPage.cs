@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SoltaLia;
 
 //通过点券进入的有将未激活界面
 public class GeneralShopExchangeSubActiveInfoPage : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SoltaLia;
 
 public class GeneralShopExchangeSubUpgradeStarPage : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommonDefine;
 
 /// <summary>
 /// 城门攻防指令

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetSerizlizer;
 
 /// <summary>
 /// Join panel for attacking the target castle or defending the held castle; polls that castle's

@@ -1,7 +1,4 @@
 using UnityEngine;
-using ProtoTable;
-using Protocol;
-using ServerEnum;
 
 ///内容配置数据类
  public class CHonorRankUnitConfig

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
-using ProtoBuf.Meta;
 
 /// <summary>
 /// Tooltip row for one item drop source: icon, title with remaining attempts, description, and a

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
-using ProtoBuf.Meta;
 
 /// <summary>
 /// Description block of the item tooltip that reports its own height for layout.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
-using ProtoBuf.Meta;
 using System.Collections.Generic;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine;
 using Network;
 
 
-using DataType;
 
 
 #region LogLevel

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Config;
 using Network;
 
 // 抽装备道具1次

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Config;
 
 // 抽装备道具10次
 // 显示十次抽取结果

@@ -409,7 +409,7 @@ public class LotteryEquipPanel : MonoBehaviour
         m_goLotteryEffect.SetActive(true);
         m_goMain.SetActive(false);
         m_timerTimeOut.Startup(LOTTERY_TIME_OUT_SECOND);
-        EventDispatcher.GameWorld.DispatchEvent<bool>("MainHUDMainTopPanelShieldClick", true);
+        EventDispatcher.GameWorld.DispatchEvent("MainHUDMainTopPanelShieldClick", true);
         // Also cancels the pending CheckOne and UpdateTenDiscountStatus invokes. The one-second
         // discount refresh only starts again when those methods are called later.
         CancelInvoke();
@@ -479,7 +479,7 @@ public class LotteryEquipPanel : MonoBehaviour
         m_goLotteryEffect.SetActive(true);
         m_goMain.SetActive(false);
         m_timerTimeOut.Startup(LOTTERY_TIME_OUT_SECOND);
-        EventDispatcher.GameWorld.DispatchEvent<bool>("MainHUDMainTopPanelShieldClick", true);
+        EventDispatcher.GameWorld.DispatchEvent("MainHUDMainTopPanelShieldClick", true);
         CancelInvoke();
         Invoke("SendLotteryTen", 2.0f);
     }
@@ -539,7 +539,7 @@ public class LotteryEquipPanel : MonoBehaviour
             return null;
         }
 
-        EventDispatcher.GameWorld.DispatchEvent<bool>("MainHUDMainTopPanelShieldClick", false);
+        EventDispatcher.GameWorld.DispatchEvent("MainHUDMainTopPanelShieldClick", false);
 
         m_timerTimeOut.Clear();
         m_bCanLottery = true;

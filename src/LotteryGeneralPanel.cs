@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using Games.Role;
 
 public class LotteryGeneralPanel : MonoBehaviour {
 	/// <summary>

@@ -1,4 +1,3 @@
-using Logic.Wedding;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Logic.Wedding;
 using System.Collections.Generic;
 using UnityEngine;
 

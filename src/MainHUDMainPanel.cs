@@ -1,6 +1,3 @@
-using JaldeLio;
-using JaldeLio.Table;
-using JaldeLio.UI;
 using Network;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CLogin;
 /// <summary>
 /// Top status bar. Other panels drive it through GameWorld events rather than direct calls, so it
 /// stays a single shared instance whose depth and return button follow whichever panel last asked

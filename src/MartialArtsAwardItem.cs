@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Network;
-using Engine.Utility;
 
 /// <summary>
 /// 这个界面是指每个物品项，由4个物品信息组成

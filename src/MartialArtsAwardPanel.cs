@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
 using Network;
 using System.Collections.Generic;
 /// <summary>

@@ -1,5 +1,3 @@
-using GF.UI.Core;
-using GF.UI.Control;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -105,7 +105,7 @@ public class MinBagPanel : MonoBehaviour {
                     awardShow.gameObject.SetActive(true);
                     if (i < m_listItem.Count && i >= 0)
                     {
-                        awardShow.InitAward(m_listItem[i].nItemTypeID, m_listItem[i].nAmount, false, false, isShowNum:false);
+                        awardShow.InitAward(m_listItem[i].nItemTypeID, m_listItem[i].nAmount, false, false, false);
                     }
                     else
                     {

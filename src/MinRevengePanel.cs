@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoBuf;
 
 /// <summary>
 /// Lists players who raided you, one row per list entry, filled through a wrapping scroll view that

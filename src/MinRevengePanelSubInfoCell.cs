@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// One revenge row; it remembers the raider's ID and name for the profile query.

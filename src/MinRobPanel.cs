@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoBuf;
 
 /// <summary>
 /// Lists rival miners to raid, with a refresh button on a per-second countdown.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// One rival row; clicking rob stores the rival's ID globally before starting the fight.

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TelneTro.Data.GameMovie;
-using TelneTro.Data.Scripts;
-using TelneTro.Data.WorldDungeonDropConfig;
 
 public class OperateActivePanelSubLayout105 : OperateActivePanelSubLayout
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
-using DataTable;
 
 /// <summary>
 /// Event panel with three tabs (exchange, free, top-up), a once-per-second countdown and the

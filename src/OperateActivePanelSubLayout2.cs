@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
-using DataTable;
 
 /// <summary>
 /// Reward list for event progress. Rows come from a reusable cell pool, and row effects play only

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
-using DataTable;
 
 /// <summary>
 /// Reward list for tasks that must be done a given number of times. Each task row is paired with

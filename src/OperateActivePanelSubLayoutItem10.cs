@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoBuf;
-using TelneTro.Data.PlayerRecharge;
 
 // 活动界面 - 活动签到界面 - 每日签到奖励记录子界面（档位领取类型）
 public class OperateActivePanelSubLayoutItem10 : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoBuf;
 
 /// <summary>
 /// Row bound to a task rather than an activity tier: it claims through task completion and offers a

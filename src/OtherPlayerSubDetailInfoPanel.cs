@@ -1,6 +1,3 @@
-using Bitmap;
-using Game.UI;
-using Module.Log;
 using Network;
 using UnityEngine;
 using UnityEngine.SceneManagement;

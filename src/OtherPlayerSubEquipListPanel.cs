@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Bitmap;
-using Game.UI;
 using UnityEngine;
 
 /// <summary>

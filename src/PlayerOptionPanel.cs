@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using EConfigNameDefine = ConfigNameConstDefine;
 
 /// <summary>
 /// Settings panel: binds its widgets once in Awake, refreshes player data when the PlayerInfo panel

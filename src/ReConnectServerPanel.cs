@@ -1,6 +1,4 @@
 using UnityEngine;
-using Proto;
-using UIWidgets;
 
 /// <summary>
 /// A reconnect dialog that counts down 30 seconds per automatic retry and allows manual retries.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Proto;
 using System.Security.Cryptography;
 
 /// <summary>

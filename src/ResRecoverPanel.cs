@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FENTEDOR.Data;
 
 /// <summary>
 /// 资源找回界面

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FENTEDOR.Data;
 
 /// <summary>
 /// One recoverable reward: its name, remaining times, up to six prizes and the exchange cost.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoTable;
 
 /// <summary>
 /// Day tab button: shows the day name, whether it is open, over, or not started, and a badge with

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FENTEDOR.Data;
 
 /// <summary>
 /// One day in the daily sign-in grid, with its own claim button besides the prize click.

@@ -122,7 +122,7 @@ public class SingletonConfig<T> where T : IConfigLoader, new()
 		{
 			// The archive password comes from native code as an ANSI string. It is set before the
 			// first GetNextEntry.
-			string password = Marshal.PtrToStringAnsi(CSDKInterface.SELLALIN_GetZipEncode());
+			string password = Marshal.PtrToStringAnsi(CSDKInterface.LTHD_GetZipEncode());
 
             isStream.Password = password;
 

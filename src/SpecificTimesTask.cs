@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Network;
-using ProtoObject;
 #if !LOGIC_SERVER
-using DataCenter;
 #endif
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Top-level screen switching between the no-team and team subpanels.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Team view holding up to three teammate slots, fight cooldown, remaining attempts and

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Network;
-using ClientServerCommon;
 
 public class TreasureActivePanel : MonoBehaviour
 {

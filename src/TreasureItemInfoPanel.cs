@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Treasure item screen with three tabs: star upgrade, forging and attribute reroll ("wash"). Only

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module.Log;
 using MyExtensionMethod;
 using System.Collections.Generic;
 

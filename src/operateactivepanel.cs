@@ -4,7 +4,6 @@ using UnityEngine;
 
 using Network;
 
-using PMainPlayer = Network.OtherPlayersData;
 
 /// <summary>
 /// 运营活动

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using ProtoBuf;
 
-using DataType;
 
 using Network;
 

@@ -1,4 +1,3 @@
-using ProtoBuf;
 using UnityEngine;
 
 namespace MyExtensionMethod

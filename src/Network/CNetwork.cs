@@ -7,21 +7,6 @@ namespace Network
 {
     #region Client Define
 
-    // 网络状态
-    public enum NET_STATUS
-    {
-        /// <summary>
-        /// CONNTFAIL and DISCONNT have explicit values of 5 and 4. The status is stored as int, so
-        /// comparisons are made by these values.
-        /// </summary>
-        NOCNNT,							// 未连接
-        CONNETING,						// 正在连接
-        CONNETDONE,						// 连接完成
-        CONNTED,						// 已连接
-        CONNTFAIL = 5,					// 连接失败
-        DISCONNT = 4,					// 连接断开
-    };
-
     public class NetClient
     {
         private string m_strIp;										// 服务器IP

@@ -10,8 +10,8 @@ namespace Network
     enum MSGID_TYPE
     {
         /// <summary>
-        /// MSG_BASE is 1000, so MSG_LOGIN is 1001 and MSG_PLAYER_MAP_OPT is 1010; the next explicit
-        /// value, 1011, continues the same run without a gap.
+        /// MSG_BASE is 1000, so MSG_LOGIN is 1001 and MSG_PLAYER_MAP_OPT is 1009 (CMsgPlayerMapOpt
+        /// sends 1009); the next explicit value, 1011, leaves 1010 unused.
         /// </summary>
         MSG_BASE = 1000,   //基础
         MSG_LOGIN, //登陆请求
@@ -24,8 +24,8 @@ namespace Network
         MSG_MAP_PLAYER_LIST, //地图玩家信息
         MSG_PLAYER_MAP_OPT, //玩家地图操作信息
         /// <summary>
-        /// Pinned to 1011, which the implicit sequence already reaches; if an entry is added above,
-        /// this value stays fixed and collides with whatever implicit member lands on 1011.
+        /// Pinned to 1011, one past the implicit sequence (which ends at 1009); an entry added above
+        /// takes 1010, and a second one would collide with this value.
         /// </summary>
         MSG_ACTION = 1011, //Action
         MSG_DUPLICATE_OPT,
@@ -83,15 +83,16 @@ namespace Network
         MSG_REGISTER, //注册
 
         /// <summary>
-        /// With MSG_QUERY_GENERALS_LEFT_LIFE at 1055, the explicit 1056 on MSG_CORPS_BOSS_OPT
-        /// follows on directly; adding an entry here would create a duplicate value.
+        /// MSG_QUERY_GENERALS_LEFT_LIFE is 1054 (CMsgQueryGeneralsLeftLife sends 1054) and the
+        /// explicit 1056 on MSG_CORPS_BOSS_OPT leaves 1055 unused; a second entry added here would
+        /// create a duplicate value.
         /// </summary>
         MSG_QUERY_WORLD_BOSS_LAST_KILLER_INFO, //查询世界Boss最后一击
         MSG_QUERY_GENERALS_LEFT_LIFE, //查询剩余将领血量
 
         /// <summary>
         /// Explicit 1056 restarts the run; the entries after it count on up to
-        /// MSG_CORPS_BATTLE_QUERY_ONCE at 1070.
+        /// MSG_CORPS_BATTLE_QUERY_ONCE at 1071 (CMsgCorpsBattleQueryOnce sends 0x042F).
         /// </summary>
         MSG_CORPS_BOSS_OPT = 1056, //工会Boss
         MSG_CORPS_BOSS_DAMAGE_LIST, //工会Boss

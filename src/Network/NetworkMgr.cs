@@ -2939,7 +2939,7 @@ namespace Network
                             }
                             else
                             {
-                                CUIPanelContral.ShowTipByKey(CStringDefine.tips_compose_fail);
+                                CUIPanelContral.ShowTipByKey(CStringDefine.STR_TIPS_COMPOSE_FAIL);
                             }
                             EventDispatcher.GameWorld.DispatchEvent(CDepotEvent.EventName.actTreasureComposeFail, fragmentList);
                         }//Sell Equip Batch
@@ -3055,7 +3055,7 @@ namespace Network
                     }
                 case MSGID_TYPE.MSG_LEAGUE_MATCH_RIVAL:
                     {
-                        stRivalGenerals data = NetMsgFactory.parseRivalGenerals(msg);
+                        List<int> data = NetMsgFactory.parseRivalGenerals(msg);
                         CData.martialArts.UpdateWatchRival(data);
 
                         EventDispatcher.GameWorld.DispatchEvent(CMartialArtsEvent.EventName.strLeagueRivalMatch);
@@ -3451,11 +3451,11 @@ namespace Network
                         }
                         else if (data.nState == 3)
                         {
-                            CUIPanelContral.ShowTipByKey(CStringDefine.arena_battle_cd_time_enough);
+                            CUIPanelContral.ShowTipByKey(CStringDefine.STR_ARENA_BATTLE_CD_TIME_ENOUGH);
                         }
                         else if (data.nState == 4)
                         {
-                            CUIPanelContral.ShowTipByKey(CStringDefine.active_over);
+                            CUIPanelContral.ShowTipByKey(CStringDefine.ACTIVE_OVER);
                         }
                         break;
                     }
@@ -3523,11 +3523,11 @@ namespace Network
                         }
                         else if (data.ucActType == (int)CDTimeType.CORPS_RESOURCE_BOSS_BATTLE_IS_EXIST)
                         {
-                            CUIPanelContral.ShowTipByKey(CStringDefine.corp_res_boss_is_batting);
+                            CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_RES_BOSS_IS_BATTING);
                         }
                         else if (data.ucActType == (int)CDTimeType.CORPS_RESOURCE_BOSS_BATTLE_NOT_EXIST)
                         {
-                            CUIPanelContral.ShowTipByKey(CStringDefine.corp_res_boss_battleing);
+                            CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_RES_BOSS_BATTLEING);
                         }
                         else if (data.ucActType == (int)CDTimeType.CORPS_RESOURCE_BOSS_PVP_BATTLE_WIN)
                         {
@@ -3539,7 +3539,7 @@ namespace Network
                         }
                         else if (data.ucActType == (int)CDTimeType.CORPS_RESOURCE_PVP_BATTLE_NO_SCORE)
                         {
-                            CUIPanelContral.ShowTipByKey(CStringDefine.corp_res_boss_no_score);
+                            CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_RES_BOSS_NO_SCORE);
                             CData.corps.QueryCorpsResourceCanFight();
                         }
                         else if (data.ucActType == (int)CDTimeType.CORPS_RESOURCE_SCORE_SYNC)
@@ -3600,7 +3600,7 @@ namespace Network
                         stRedPacket data = NetMsgFactory.parseRedPacket(msg);
                         if (data.ucActType == 2)
                         {
-                            CUIPanelContral.ShowTipByKey(CStringDefine.corp_red_packet_send_success);
+                            CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_RED_PACKET_SEND_SUCCESS);
                             CData.corps.QueryMyRedPacket();
                             CData.corps.QueryCorpRedPacket();
                             EventDispatcher.GameWorld.DispatchEvent(CCorpEvent.EventName.strCorpRedPacketActPay);
@@ -3652,7 +3652,7 @@ namespace Network
                         {
                             if (data.ucRes == 0)
                             {
-                                CUIPanelContral.ShowTipByKey(CStringDefine.corp_auction_price_success);
+                                CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_AUCTION_ONE_PRICE_SUCCESS);
                                 CData.corps.DelAuctionItemData(data.n64Data);
                                 EventDispatcher.GameWorld.DispatchEvent(CCorpEvent.EventName.strCorpAuctionActAutionOnce, data.n64Data);
                             }
@@ -3678,7 +3678,7 @@ namespace Network
                         {
                             if (data.ucRes == 0)
                             {
-                                CUIPanelContral.ShowTipByKey(CStringDefine.corp_auction_act_auction_success);
+                                CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_AUCTION_ACT_AUCTION_SUCCESS);
                                 // A positive nData means some of the item is still on sale, so the
                                 // entry is updated. Zero removes it.
                                 if (data.nData > 0)
@@ -3737,7 +3737,7 @@ namespace Network
                         // auctions.
                         if (data.ucRes == 2) //拍卖品已被拍走
                         {
-                            CUIPanelContral.ShowTipByKey(CStringDefine.corp_auction_item_has_gone);
+                            CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_AUCTION_ITEM_HAS_GONE);
                             CData.corps.DelAuctionItemData(data.n64Data);
                             // The removed item's id is passed as 0 here. Listeners receive 0
                             // rather than the id in n64Data.
@@ -3745,7 +3745,7 @@ namespace Network
                         }
                         else if (data.ucRes == 1) //拍卖时间已过
                         {
-                            CUIPanelContral.ShowTipByKey(CStringDefine.corp_auction_is_over);
+                            CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_AUCTION_IS_OVER);
                             CData.corps.QueryAuctionItemLst();
                         }
                         else if (data.ucRes == 4) //自篮对同一物品的拍卖个数超过限制
@@ -3755,7 +3755,7 @@ namespace Network
                             if (CData.corps.selectAuctionData != null)
                             {
                                 int num = CConfig.auctions.GetBuyLimitByItemTypeID(CData.corps.selectAuctionData.nItemTypeID);
-                                CUIPanelContral.ShowTipByKey(CStringDefine.corp_auction_buy_limit, num);
+                                CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_AUCTION_BUY_LIMIT, num);
                             }
                         }
                         break;

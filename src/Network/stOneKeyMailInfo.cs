@@ -14,6 +14,6 @@ namespace Network
          /// <summary>
          /// Starts empty and never null.
          /// </summary>
-         public System.Collections.Generic.List<Network.AwardInfo> awardList = new System.Collections.Generic.List <Network.AwardInfo>();
+         public System.Collections.Generic.List<AwardInfo> awardList = new System.Collections.Generic.List <AwardInfo>();
     }
 }

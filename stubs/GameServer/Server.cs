@@ -1,0 +1,131 @@
+// Stand-in for the game's servers (not the real server): HTTP (server list, config, notice, version)
+// and the TCP game server, both on 127.0.0.1. Start(port): HTTP on port, TCP on port + 1.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace GameServer
+{
+    public class Server
+    {
+        private HttpListener m_http;
+        private TcpListener m_tcp;
+        private Thread m_httpThread;
+        private Thread m_tcpThread;
+        private readonly List<GameSession> m_sessions = new List<GameSession>();
+        private volatile bool m_running;
+
+        public int HttpPort { get; private set; }
+        public int TcpPort { get; private set; }
+
+        /// <summary>The one player record; its Account is the account that logs in.</summary>
+        public Player Player = new Player();
+
+        public void Start(int port)
+        {
+            Start(port, port + 1);
+        }
+
+        public void Start(int httpPort, int tcpPort)
+        {
+            HttpPort = httpPort;
+            TcpPort = tcpPort;
+
+            m_tcp = new TcpListener(IPAddress.Loopback, tcpPort);
+            m_tcp.Start();
+            m_http = new HttpListener();
+            m_http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
+            m_http.Start();
+            m_running = true;
+
+            HttpSite site = new HttpSite(this);
+            m_httpThread = new Thread(() => HttpLoop(site));
+            m_httpThread.IsBackground = true;
+            m_httpThread.Start();
+            m_tcpThread = new Thread(TcpLoop);
+            m_tcpThread.IsBackground = true;
+            m_tcpThread.Start();
+            Log("http://127.0.0.1:" + httpPort + "/ and tcp 127.0.0.1:" + tcpPort + ", account '" + Player.Account + "'");
+        }
+
+        public void Stop()
+        {
+            m_running = false;
+            try { m_http.Stop(); m_http.Close(); } catch (Exception) { }
+            try { m_tcp.Stop(); } catch (Exception) { }
+            lock (m_sessions)
+            {
+                foreach (GameSession s in m_sessions)
+                {
+                    s.Close();
+                }
+                m_sessions.Clear();
+            }
+            m_httpThread.Join(2000);
+            m_tcpThread.Join(2000);
+        }
+
+        public void Log(string line)
+        {
+            Console.WriteLine("[GameServer] " + line);
+        }
+
+        void HttpLoop(HttpSite site)
+        {
+            while (m_running)
+            {
+                HttpListenerContext ctx;
+                try
+                {
+                    ctx = m_http.GetContext();
+                }
+                catch (Exception)
+                {
+                    break;
+                }
+                try
+                {
+                    site.Serve(ctx);
+                }
+                catch (Exception e)
+                {
+                    Log("http: " + e.Message);
+                }
+            }
+        }
+
+        void TcpLoop()
+        {
+            while (m_running)
+            {
+                TcpClient client;
+                try
+                {
+                    client = m_tcp.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    break;
+                }
+                Log("tcp: client connected");
+                GameSession session = new GameSession(this, client);
+                lock (m_sessions)
+                {
+                    m_sessions.Add(session);
+                }
+                Thread t = new Thread(() =>
+                {
+                    session.Run();
+                    lock (m_sessions)
+                    {
+                        m_sessions.Remove(session);
+                    }
+                });
+                t.IsBackground = true;
+                t.Start();
+            }
+        }
+    }
+}

@@ -1,0 +1,246 @@
+// Stand-in for the Unity player (not the engine): does the player's part and no more. It builds the
+// first scene, LoginScene (one object with the LoginScene script, whose inspector fields name the
+// manager prefabs), runs frames with UnityEngine.StandIn.Host until the game quits or the given
+// frames/seconds have passed, and prints the log. The GameServer stand-in runs beside it.
+// Start: dotnet run --project stubs/Player -- [options]  (the SDK runs "mono Player.exe" for net48)
+//   Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME]
+//          [--platform N] [--frames N] [--seconds S]
+// Each option is a setting (UnityEngine.StandIn.Settings; also STANDIN_<NAME> in the environment):
+//   --data DataPath              the app's folder; its files are DIR/assets/... (default <exe dir>/Data)
+//   --persistent PersistentDataPath   the app's own storage (default <exe dir>/Persistent)
+//   --port ServerPort            the GameServer's HTTP port (TCP: N+1), where string.csv's URLs point (9500)
+//   --no-server Server=off       don't start the GameServer stand-in
+//   --account Account            typed into the base platform's account field when it waits ("test"; "" = none)
+//   --platform GetPlatform       the Android bridge's platform answer (9999: the base platform)
+//   --frames Frames / --seconds Seconds   how long to run (300 frames at 30 a second; seconds 0 = no limit)
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+namespace Player
+{
+    public static class Program
+    {
+        // LoginScene's inspector fields and the prefab each names, with the class the prefab carries.
+        static readonly string[,] Managers =
+        {
+            { "objGameApp", "GameApp", "CGameApp" },
+            { "objUIManager", "UIManager", "CUIManager" },
+            { "objSoundManager", "SoundManager", "CSoundManager" },
+            { "objMovieManager", "MovieManager", "CMovieManager" },
+            { "objLoadingManager", "LoadingManager", "CLoadingManager" },
+            { "objResManager", "ResManager", "CResManager" },
+            { "objNewbieGuideManager", "NewbieGuideManager", "CNewbieGuideManager" },
+            { "objSDKInterface", "SDKInterface", "CSDKInterface" },
+        };
+
+        // Registered UI panel names (CUIRegister) whose prefab holds a class of another name.
+        static readonly string[,] PanelClasses =
+        {
+            { "CommonHelpPanel", "CommHelpPanel" },
+            { "CommonClearCDTimePanel", "CommClearCDTimePanel" },
+            { "CommonCostPanel", "CommCostPanel" },
+            { "UICommBuyPanel", "CommBuyTimesPanel" },
+            { "UICommTalkDialogPanel", "CommonTalkDialogPanel" },
+            { "UIItemExchangePanel", "ItemExchangePanel" },
+            { "UIDuplicateInfoPanel", "DuplicateInfoPanel" },
+            { "SignDaysPanel", "SignDayPanel" },
+            { "BossDamageListPanel", "BossDamageRankPanel" },
+            { "EquipDownStarTipPanel", "EquipDownStarPanel" },
+            { "RechangePanel", "RechargePanel" },
+            { "FightHUDMainPanel", "FightHudMainPanel" },
+        };
+
+        static readonly Dictionary<string, string> Options = new Dictionary<string, string>
+        {
+            { "--data", "DataPath" }, { "--persistent", "PersistentDataPath" }, { "--port", "ServerPort" },
+            { "--account", "Account" }, { "--platform", "GetPlatform" }, { "--frames", "Frames" }, { "--seconds", "Seconds" },
+        };
+
+        static GameServer.Server server;
+        static Type loginScene;
+        static GameObject firstScene;
+        static float lastTap = -10f;
+        static bool unpacked, panelUp;
+
+        public static int Main(string[] args)
+        {
+            try
+            {
+                Build(args);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("[Player] " + e.Message);
+                return 2;
+            }
+            Run(int.Parse(Settings.Get("Frames", "300")), float.Parse(Settings.Get("Seconds", "0"), System.Globalization.CultureInfo.InvariantCulture));
+            if (server != null)
+                server.Stop();
+            return 0;
+        }
+
+        // Takes the settings, starts the GameServer stand-in and loads the scene "LoginScene".
+        public static void Build(params string[] args)
+        {
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--no-server")
+                    Settings.Values["Server"] = "off";
+                else if (Options.ContainsKey(args[i]) && i + 1 < args.Length)
+                    Settings.Values[Options[args[i]]] = args[++i];
+                else
+                    throw new ArgumentException("unknown option " + args[i] + "; usage: Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME] [--platform N] [--frames N] [--seconds S]");
+            }
+            string exeDir = AppDomain.CurrentDomain.BaseDirectory;
+            Set("DataPath", Path.Combine(exeDir, "Data"));
+            Set("PersistentDataPath", Path.Combine(exeDir, "Persistent"));
+            Set("GetPlatform", "9999");
+            int port = int.Parse(Set("ServerPort", "9500"));
+
+            for (int i = 0; i < Managers.GetLength(0); i++)
+                Host.PrefabClassNames[Managers[i, 1]] = Managers[i, 2];
+            for (int i = 0; i < PanelClasses.GetLength(0); i++)
+                Host.PrefabClassNames[PanelClasses[i, 0]] = PanelClasses[i, 1];
+            loginScene = System.Reflection.Assembly.Load("Assembly-CSharp").GetType("LoginScene");
+            var missing = new List<string>();
+            if (loginScene == null)
+                missing.Add("LoginScene");
+            for (int i = 0; i < Managers.GetLength(0); i++)
+                if (Host.PlaceholderPrefab(Managers[i, 1]).GetComponent(Managers[i, 2]) == null)
+                    missing.Add(Managers[i, 2]);
+            if (missing.Count > 0)
+                throw new InvalidOperationException("not in the build (src/Game.csproj): " + string.Join(", ", missing.ToArray()));
+
+            Log("data " + Application.dataPath + ", persistent data " + Application.persistentDataPath);
+            PointAtPort(Path.Combine(Application.dataPath, "assets/Config/Config.zip"), port);
+            PointAtPort(Path.Combine(Application.persistentDataPath, "Version/Config/Config.zip"), port);
+            if (Settings.Get("Server", "on") != "off")
+            {
+                server = new GameServer.Server();
+                server.Start(port);
+            }
+            Host.RegisterScene("LoginScene", BuildLoginScene);
+            // The player's first scene gets no OnLevelWasLoaded (the game relies on it: LoginScene.Start
+            // does that scene's OnSceneLoaded), so its object wakes only after the load has sent it.
+            Host.LoadScene("LoginScene");
+            firstScene.SetActive(true);
+
+            var awake = new List<string>();
+            foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+                awake.Add(mb.gameObject.name + " (" + mb.GetType().Name + ")");
+            Log("awake: " + string.Join(", ", awake.ToArray()));
+        }
+
+        // The scene's one object: LoginScene, its fields set before its Awake, as the scene file holds them.
+        static void BuildLoginScene()
+        {
+            var prefabs = new GameObject[Managers.GetLength(0)];
+            for (int i = 0; i < prefabs.Length; i++)
+                prefabs[i] = Host.PlaceholderPrefab(Managers[i, 1]);
+            Component gameApp = prefabs[0].GetComponent("CGameApp");
+            string version = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Version.txt"));
+            gameApp.GetType().GetField("assetVersion").SetValue(gameApp, new TextAsset(version) { name = "Version" });
+            if (prefabs[2].GetComponents<AudioSource>().Length == 0)
+                prefabs[2].AddComponent<AudioSource>();
+
+            var scene = new GameObject("LoginScene");
+            scene.SetActive(false);
+            Component script = scene.AddComponent(loginScene);
+            for (int i = 0; i < prefabs.Length; i++)
+                loginScene.GetField(Managers[i, 0]).SetValue(script, prefabs[i]);
+            if (firstScene == null)
+                firstScene = scene;
+            else
+                scene.SetActive(true);
+        }
+
+        // Runs frames, paced at Host.DefaultDeltaTime, until the count, the seconds or the game's quit.
+        public static void Run(int frames, float seconds)
+        {
+            string account = Settings.Get("Account", "test");
+            var clock = Stopwatch.StartNew();
+            int frame = 0;
+            while (frame < frames && !Host.QuitRequested && (seconds <= 0 || clock.Elapsed.TotalSeconds < seconds))
+            {
+                Host.Step();
+                frame++;
+                if (frame == 1)
+                    Log("first frame: Start sent");
+                Watch(account);
+                int wait = (int)(frame * Host.DefaultDeltaTime * 1000 - clock.ElapsedMilliseconds);
+                if (wait > 0)
+                    Thread.Sleep(wait);
+            }
+            Log("stopped after " + frame + " frames, " + clock.Elapsed.TotalSeconds.ToString("0.0") + " s" + (Host.QuitRequested ? " (the game quit)" : ""));
+        }
+
+        // Reports what the log alone does not show, and taps the account field's button as a user
+        // would once the panel waits for it (no loading or unpacking shown); again after 2 s if the
+        // game was not yet ready for it.
+        static void Watch(string account)
+        {
+            if (!unpacked && File.Exists(Path.Combine(Application.persistentDataPath, "Version/DecompressFile.ver")))
+            {
+                unpacked = true;
+                Log("the app's files are unpacked in " + Path.Combine(Application.persistentDataPath, "Version"));
+            }
+            if (!panelUp && GameObject.Find("UserLoginPanel") != null)
+            {
+                panelUp = true;
+                Log("login panel up");
+            }
+            GameObject panel = GameObject.Find("UserLoginPanel/AccountPanel");
+            if (string.IsNullOrEmpty(account) || panel == null || Time.time - lastTap < 2f
+                || GameObject.Find("UserLoginPanel/LoadingPanel") != null || GameObject.Find("UserLoginPanel/DecompressFilePanel") != null)
+                return;
+            lastTap = Time.time;
+            panel.transform.Find("Input/UserNameInput").GetComponent<UIInput>().value = account;
+            panel.transform.Find("BtnLogin").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Log("account '" + account + "' entered");
+        }
+
+        // string.csv's URLs name the GameServer's port: point them at the chosen one, in the app's
+        // Config.zip and in its unpacked copy (entries are gb18030 text, as the game reads them).
+        static void PointAtPort(string zipPath, int port)
+        {
+            if (!File.Exists(zipPath))
+                return;
+            Encoding gb18030 = Encoding.GetEncoding("gb18030");
+            using (var zip = new ZipArchive(File.Open(zipPath, FileMode.Open), ZipArchiveMode.Update))
+            {
+                ZipArchiveEntry entry = zip.GetEntry("string.csv");
+                if (entry == null)
+                    return;
+                string text;
+                using (var reader = new StreamReader(entry.Open(), gb18030))
+                    text = reader.ReadToEnd();
+                string pointed = Regex.Replace(text, @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + port + "/");
+                if (pointed == text)
+                    return;
+                entry.Delete();
+                using (var writer = new StreamWriter(zip.CreateEntry("string.csv").Open(), gb18030))
+                    writer.Write(pointed);
+                Log("string.csv in " + zipPath + " now points at port " + port);
+            }
+        }
+
+        // The setting as given (option, environment), else the default; kept in Settings.Values.
+        static string Set(string name, string defaultValue)
+        {
+            return Settings.Values[name] = Settings.Get(name, defaultValue);
+        }
+
+        static void Log(string line)
+        {
+            Console.WriteLine("[Player] " + line);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+// Stand-in for Unity's navigation types NavMeshAgent, NavMeshPath, NavMesh and NavMeshHit (not
+// the engine). No nav-mesh is baked here: the ground counts as open and flat everywhere, so a
+// path is the straight line to the target, a sampled position is the position itself and a
+// nav-mesh raycast meets no edge. The agent holds its settings and destination; it is not moved.
+namespace UnityEngine
+{
+    public class NavMeshAgent : Behaviour
+    {
+        private bool pathSet;
+        private Vector3 target;
+
+        public float speed { get; set; } = 3.5f;
+        public float angularSpeed { get; set; } = 120f;
+        public float acceleration { get; set; } = 8f;
+        public float radius { get; set; } = 0.5f;
+
+        public bool hasPath { get { return pathSet; } }
+
+        public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
+
+        public float remainingDistance
+        {
+            get { return pathSet ? Vector3.Distance(transform.position, target) : 0f; }
+        }
+
+        public bool SetDestination(Vector3 target)
+        {
+            this.target = target;
+            pathSet = true;
+            return true;
+        }
+
+        public void Stop()
+        {
+            pathSet = false;
+        }
+
+        public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
+        {
+            path.corners = new[] { transform.position, targetPosition };
+            return true;
+        }
+
+        // Open ground: nothing blocks the way, the hit is the target point.
+        public bool Raycast(Vector3 targetPosition, out NavMeshHit hit)
+        {
+            hit = new NavMeshHit { position = targetPosition, distance = Vector3.Distance(transform.position, targetPosition) };
+            return false;
+        }
+    }
+
+    public class NavMeshPath
+    {
+        public Vector3[] corners { get; internal set; } = new Vector3[0];
+    }
+
+    public static class NavMesh
+    {
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+        {
+            hit = new NavMeshHit { position = sourcePosition, hit = true };
+            return true;
+        }
+    }
+
+    public struct NavMeshHit
+    {
+        public Vector3 position { get; set; }
+        public float distance { get; set; }
+        public bool hit { get; set; }
+    }
+
+    // Stand-in for Unity's NavMeshPathStatus (not the engine).
+    public enum NavMeshPathStatus
+    {
+        PathComplete = 0,
+        PathPartial = 1,
+        PathInvalid = 2
+    }
+}

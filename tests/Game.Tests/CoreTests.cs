@@ -1,0 +1,82 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// The game's core classes: its polled timers and its singletons (event keys: CoreTests.cs.pending),
+// and the iTween moves its fights rest on.
+[Collection("Host")]
+public class CoreTests
+{
+    [Fact]
+    public void TimerFiresOnceOrRepeats()
+    {
+        Host.Reset();
+        CTimer once = new CTimer();
+        once.Startup(1f);
+        Host.Step(0.5f);
+        Assert.False(once.TimeOver());
+        Host.Step(0.6f);
+        Assert.True(once.TimeOver());
+        Assert.False(once.TimeOver());
+        Assert.False(once.IsActive());
+
+        CTimer repeat = new CTimer();
+        repeat.Startup(1f, true);
+        Host.Step(1.1f);
+        Assert.True(repeat.TimeOver());
+        Assert.False(repeat.TimeOver());
+        Host.Step(1.1f);
+        Assert.True(repeat.TimeOver());
+        Assert.True(repeat.IsActive());
+
+        // ToNextTime restarts the round; IsTimeOut only looks.
+        CTimer tick = new CTimer();
+        tick.Startup(1f);
+        Host.Step(1.1f);
+        Assert.True(tick.IsTimeOut());
+        Assert.True(tick.ToNextTime());
+        Assert.False(tick.IsTimeOut());
+        tick.Clear();
+        Host.Step(1.1f);
+        Assert.False(tick.ToNextTime());
+    }
+
+    class Made
+    {
+        public static int count;
+        public Made() { count++; }
+    }
+
+    [Fact]
+    public void SingletonIsMadeOnceUntilReleased()
+    {
+        Made first = Singleton<Made>.singleton;
+        Assert.Same(first, Singleton<Made>.singleton);
+        Assert.Equal(1, Made.count);
+
+        Singleton<Made>.ReleaseInstance();
+        Assert.NotSame(first, Singleton<Made>.singleton);
+        Assert.Equal(2, Made.count);
+    }
+
+    class MoveDone : MonoBehaviour
+    {
+        public bool done;
+        void OnDone() { done = true; }
+    }
+
+    [Fact]
+    public void TweenMovesOverItsTimeThenCallsBack()
+    {
+        Host.Reset();
+        GameObject go = new GameObject("moved");
+        MoveDone receiver = go.AddComponent<MoveDone>();
+        iTween.MoveTo(go, iTween.Hash("position", new Vector3(3f, 0f, 0f), "easetype", iTween.EaseType.linear, "time", 1f, "onComplete", "OnDone"));
+        Host.Step(0.5f);
+        Assert.InRange(go.transform.position.x, 1.4f, 1.6f);
+        Assert.False(receiver.done);
+        Host.Step(0.6f);
+        Assert.Equal(3f, go.transform.position.x);
+        Assert.True(receiver.done);
+    }
+}
