@@ -187,7 +187,7 @@ public class AwakeBoxPanel : MonoBehaviour {
         if ( null == m_activityRank ) {
             return;
         }
-        CRoleTypeUnitConfig config = RoleType.GetRoleTypeByID( m_activityRank.nData );
+        CRoleTypeUnitConfig config = CConfig.RoleType.GetRoleTypeByID( m_activityRank.nData );
         if ( null != config ) {
             CRoleUnitData roleInfo = CData.role.GetRoleByTypeID( config.nID );
             if ( null != roleInfo ) {

@@ -2226,4 +2226,15 @@ public class CCorpsData : Singleton<CCorpsData>
     }
     #endregion
 
+
+    // Level-up table row of the corps (CConfig.LevUp.GetEXPByType): CLevUpConfig.LEVUPEXP_TYPE_CORPS.
+    public const int CORP_LEVUP_TYPE_COEFFICIENT = CLevUpConfig.LEVUPEXP_TYPE_CORPS;    // 5
+
+    // Member positions (CCorpsMemberUnitData.nPosition), as CStringUtils.GetCorpPosition names
+    // them: 1 leader, 2 deputy leader.
+    public enum POS
+    {
+        CAPTAIN = 1,
+        PRESIDENT = 2,
+    }
 }

@@ -2638,4 +2638,43 @@ public class CDuplicateData : Singleton<CDuplicateData>
     {
         return m_bCanJoinBossActive;
     }
+
+    // Duplicate types (CDuplicateTypeUnitConfig.nType / CData.fight.GetDuplicateType()) as the fight
+    // result screens switch on them: the numbers of CDuplicateTypeConfig.DUPLICATE_TYPE_*. The
+    // elite duplicate is the rank duplicate (3), the world mission the action task (20) and the
+    // guild territory mission the city task (21); the city battle, the country war and the martial
+    // arts have no type there and take the free numbers 29, 31 and 32.
+    public const int DUPLICATE_TYPE_NORMAL = CDuplicateTypeConfig.DUPLICATE_TYPE_NORMAL;                       // 0
+    public const int DUPLICATE_TYPE_ESSENCE = CDuplicateTypeConfig.DUPLICATE_TYPE_ESSENSE;                     // 1
+    public const int DUPLICATE_TYPE_TEAM_TERRITORY = CDuplicateTypeConfig.DUPLICATE_TYPE_TEAM_ACTIVITY;        // 4
+    public const int DUPLICATE_TYPE_BAGUA = CDuplicateTypeConfig.DUPLICATE_TYPE_BGMZ_NORMAL_DOOR;              // 5
+    public const int DUPLICATE_TYPE_TREASURE = CDuplicateTypeConfig.DUPLICATE_TYPE_TREASURE_CHALLENGE;         // 8
+    public const int DUPLICATE_TYPE_NMRQ = CDuplicateTypeConfig.DUPLICATE_TYPE_MAN_ZU;                         // 9
+    public const int DUPLICATE_TYPE_ARENA = CDuplicateTypeConfig.DUPLICATE_TYPE_ARENA;                         // 10
+    public const int DUPLICATE_TYPE_BOSS = CDuplicateTypeConfig.DUPLICATE_TYPE_SINGLE_BOSS;                    // 11
+    public const int DUPLICATE_TYPE_WORLD_BOSS = CDuplicateTypeConfig.DUPLICATE_TYPE_WORLD_BOSS;               // 12
+    public const int DUPLICATE_TYPE_FIRST_WORLD = CDuplicateTypeConfig.DUPLICATE_TYPE_FIRST_WORLD;             // 14
+    public const int DUPLICATE_TYPE_WHEELWAR = CDuplicateTypeConfig.DUPLICATE_TYPE_WHEEL_WAR;                  // 15
+    public const int DUPLICATE_TYPE_MINE = CDuplicateTypeConfig.DUPLICATE_TYPE_MINE;                           // 19
+    public const int DUPLICATE_TYPE_WORLD_MISSION = CDuplicateTypeConfig.DUPLICATE_TYPE_ACTION_TASK;           // 20
+    public const int DUPLICATE_TYPE_BUDOKAI = CDuplicateTypeConfig.DUPLICATE_TYPE_BUDOKAI;                     // 22
+    public const int DUPLICATE_TYPE_MONSTER_INVASION = CDuplicateTypeConfig.DUPLICATE_TYPE_WORLD_ACTIVITY_MONSTER; // 23
+    public const int DUPLICATE_TYPE_FAMILY_BOSS = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_BOSS;             // 24
+    public const int DUPLICATE_TYPE_FAMILY_MISSION = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_TASK;          // 25
+    public const int DUPLICATE_TYPE_CORP_RES_BOSS = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_RES_BOSS;       // 26
+    public const int DUPLICATE_TYPE_CORP_PVP = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_RES_PVP;             // 27
+    public const int DUPLICATE_TYPE_GUILD_WAR = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_PVP;                // 28
+    public const int DUPLICATE_TYPE_FIGHT_CITY = 29;
+    public const int DUPLICATE_TYPE_EXPEDITION = CDuplicateTypeConfig.DUPLICATE_TYPE_EXPEDITION;               // 30
+    public const int DUPLICATE_TYPE_COUNTRY = 31;
+    public const int DUPLICATE_TYPE_MARTIAL = 32;
+    public const int DUPLICATE_TYPE_GUILD_TERRITORY_MISSION = CDuplicateTypeConfig.DUPLICATE_TYPE_CITY_TASK;   // 21
+
+    public enum DUPLICATE_TYPE
+    {
+        DUPLICATE_TYPE_ELITE = CDuplicateTypeConfig.DUPLICATE_TYPE_RANK_ACTIVITY,                   // 3
+        DUPLICATE_TYPE_CITY = CDuplicateTypeConfig.DUPLICATE_TYPE_CITY_GUARD,                       // 6
+        DUPLICATE_TYPE_WORLD_BOSS = CDuplicateTypeConfig.DUPLICATE_TYPE_WORLD_BOSS,                 // 12
+        DUPLICATE_TYPE_GUILD_TERRITORY_MISSION = CDuplicateTypeConfig.DUPLICATE_TYPE_CITY_TASK,     // 21
+    }
 }

@@ -1067,4 +1067,30 @@ public class CDuplicateTypeUnitConfig
             return id;
         }
     }
+
+	// Battle types of a duplicate (CData.fight.GetDuplicateBattleType()): the numbers in the names,
+	// CDuplicateTypeConfig.DUPLICATE_BATTLE_TYPE_PURSUIT / _ESCORT.
+	public const int DUPLICATE_TYPE13_PURSUIT = CDuplicateTypeConfig.DUPLICATE_BATTLE_TYPE_PURSUIT;	// 13
+	public const int DUPLICATE_TYPE14_ESCORT = CDuplicateTypeConfig.DUPLICATE_BATTLE_TYPE_ESCORT;		// 14
+	// Boss fights FightHudMainPanelSubLifeRoleBoss tells apart (the numbers in the names).
+	public const int DUPLICATE_TYPE11_WORLD_BOSS = 11;
+	public const int DUPLICATE_TYPE12_WORLD_BOSS_INNER = 12;
+
+	// Duplicate types (CData.fight.GetDuplicateType()) CLoadingManager picks a loading tip by:
+	// CDuplicateTypeConfig.DUPLICATE_TYPE_*, matched by the tip each gets (the red cloud mountain is
+	// the expedition; the three family resource fights are the family boss/res boss/res PVP types).
+	public enum DUPLICATE_TYPE
+	{
+		MILITARY = CDuplicateTypeConfig.DUPLICATE_TYPE_RANK_ACTIVITY,			// 3
+		TEAMBOSS = CDuplicateTypeConfig.DUPLICATE_TYPE_TEAM_ACTIVITY,			// 4
+		ACTIVITYBG = CDuplicateTypeConfig.DUPLICATE_TYPE_BGMZ_NORMAL_DOOR,		// 5
+		ACTIVITYTREASURE = CDuplicateTypeConfig.DUPLICATE_TYPE_TREASURE_CHALLENGE,	// 8
+		ACTIVITYWAR = CDuplicateTypeConfig.DUPLICATE_TYPE_MAN_ZU,				// 9, NMRQ
+		ROLEPVP = CDuplicateTypeConfig.DUPLICATE_TYPE_ARENA,					// 10
+		OFFLINEPVP = CDuplicateTypeConfig.DUPLICATE_TYPE_SINGLE_BOSS,			// 11
+		FAMILYRES3 = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_BOSS,			// 24
+		FAMILYRES1 = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_RES_BOSS,		// 26
+		FAMILYRES2 = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_RES_PVP,		// 27
+		REDCLOUDMOUTAIN = CDuplicateTypeConfig.DUPLICATE_TYPE_EXPEDITION,		// 30
+	}
 }

@@ -289,4 +289,41 @@ public class CNewbieGuideUnitConfig
         // Desc is the last column read; any columns after it in the row are ignored.
         m_strDesc = td.GetValue(nColumn++);
     }
+
+    // Kinds of a tutorial step and of its soft (optional) trigger, as CNewbieGuideManager reads
+    // them from a row (nNewbieType, nSoftTritggerType, nSoftCancelType, nFunOpenScene). The code gives
+    // no numbers: each list is numbered from 1 in the order the manager handles it, 0 being an
+    // empty column.
+    public enum NEWBIE_GUIDE_TYPE
+    {
+        NEWBIE_GUIDE_TYPE_UI_PANEL = 1,
+        NEWBIE_GUIDE_TYPE_SCENE_OBJ = 2,
+        NEWBIE_GUIDE_TYPE_ACTIVE = 3,
+        NEWBIE_GUIDE_TYPE_EVENT = 4,
+        NEWBIE_GUIDE_TYPE_DIRECT = 5,
+        NEWBIE_GUIDE_TYPE_DYNAMIC = 6,
+        NEWBIE_GUIDE_TYPE_EVENT_XXX_DUPLICATE_WIN = 7,
+        NEWBIE_GUIDE_TYPE_EVENT_XXX_ROLE_ACTIVE = 8,
+        NEWBIE_GUIDE_TYPE_EVENT_XXX_LOTTERY_GENERALS = 9,
+    }
+
+    public enum SOFT_TRIGGER_TYPE
+    {
+        SOFT_TRIGGER_FUNOPEN = 1,
+        SOFT_TRIGGER_LEV = 2,
+        SOFT_TRIGGER_DUPLICATE = 3,
+    }
+
+    public enum SOFT_CANCEL_TYPE
+    {
+        SOFT_CANCEL_DUPLICATE = 1,
+        SOFT_CANCEL_ESSENSE_DUPLICATE = 2,
+        SOFT_CANCEL_SOFT_ID = 3,
+    }
+
+    public enum NEWBIE_GUIDE_FUN_OPEN_SCENE
+    {
+        NEWBIE_GUIDE_FUN_OPEN_SCENE_NORMAL = 1,
+        NEWBIE_GUIDE_FUN_OPEN_SCENE_WORLD = 2,
+    }
 }

@@ -1743,7 +1743,7 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 	/// </summary>
 	public void SyncPlayerInfo( Network.stPlayerAttribChange playerAttribChange )
 	{
-		switch( playerAttribChange.usAttribType )
+		switch( (ushort)playerAttribChange.usAttribType )
 		{
 		case (ushort)CommonDefine.PLAYER_INFO_CHANGE_TYPE.PLAYER_INFO_CHANGE_TYPE_COIN:
 			{

@@ -443,4 +443,53 @@ public class CTaskTemplateConfig : SingletonConfig<CTaskTemplateConfig>, IConfig
 		}
 		return nAchieveTotalScore;
 	}
+
+	// Task types CTaskUnitData tells apart (nTaskType): the grow-up task is TASK_TYPE_GROW (9) and
+	// the map event TYPE_MAP_EVENT (5); the others have no code above and take the free 10
+	// ("code 10 is not defined") and then 15, 16.
+	public enum TASK_TYPE
+	{
+		TASK_EVENT = TYPE_MAP_EVENT,
+		TASK_GROWING_UP = TASK_TYPE_GROW,
+		TASK_GROWING_UP1 = 10,
+		TASK_THROWING_UP_ROAD = 15,
+		TASK_ACTIVITY = 16,
+	}
+
+	// Requirement types (nRequireType) of those tasks whose progress CTaskUnitData.isFinish reads
+	// from nData2. The code gives no numbers: each task type's list is numbered from 1.
+	public enum TASK_REQUIRE_TYPE
+	{
+		// TASK_GROWING_UP1
+		TASK_REQUIRE_POINT = 1,
+		TASK_REQUIRE_FAST2_USER_BUILDING_LEVEL = 2,
+		TASK_REQUIRE_ARMY_TRAIN = 3,
+		TASK_REQUIRE_ARMY_LEVEL = 4,
+		TASK_REQUIRE_AUTO_BUILD_LEVEL = 5,
+		TASK_REQUIRE_FAST_BUILD_LEVEL = 6,
+		TASK_REQUIRE_UNIVERSITY = 7,
+		TASK_REQUIRE_ARMY_FORGE = 8,
+		TASK_REQUIRE_ROLE_FORGE = 9,
+		TASK_REQUIRE_SALTY = 10,
+		// TASK_THROWING_UP_ROAD
+		POWER_TOP_ATTACK_MODE = 1,
+		POWER_TOP_ATTACK_MODE_TEAM = 2,
+		POWER_TOP_ATTACK_ISLEAGUE_WAR = 3,
+		POWER_TOP_ATTACK_ISBOSS = 4,
+		POWER_TOP_ATTACK_ISMEETTING = 5,
+		POWER_TOP_ATTACK_ISDAY = 6,
+		POWER_TOP_ATTACK_ISBIGHER = 7,
+		POWER_TOP_ATTACK_ISROLERANK = 8,
+		POWER_TOP_STRONG_ISEQUIP = 9,
+		POWER_TOP_STRONG_ISTREASURE = 10,
+		POWER_TOP_STRONG_UNLOCK = 11,
+		POWER_TOP_9 = 12,
+		// TASK_ACTIVITY
+		TASK_REQUIRE_ACTIVITY_SUNDAY_BANQUET = 1,
+		TASK_REQUIRE_ACTIVITY_COPPER_TEEMNG = 2,
+		TASK_REQUIRE_ACTIVITY_CONSUMING_BONUS = 3,
+		TASK_REQUIRE_ACTIVITY_BIRTHDAY_BANQUET = 4,
+		TASK_REQUIRE_ACTIVITY_VIP_LUCKYDRAW = 5,
+		TASK_REQUIRE_ACTIVITY_FOOLSDAY = 6,
+	}
 }

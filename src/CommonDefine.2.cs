@@ -10,7 +10,15 @@ public enum UI_TYPE
     UI_TYPE_TOP,                //常驻的UI窗口（每个Scene均要附带此类型的UI窗口）
     UI_TYPE_TIP,                //小提示用窗口
     UI_TYPE_NEWBIEGUIDE,        //新手引导用
-    UI_TYPE_MODEL               //模态窗口（可随时覆盖所有窗口和引导在所有UI最上层而遮罩lock触控）
+    UI_TYPE_MODEL,              //模态窗口（可随时覆盖所有窗口和引导在所有UI最上层而遮罩lock触控）
+    // Used by CUIManager (depth bands: loading 400000, HUD tips 300000; battle panels share the
+    // normal band) and CNewbieGuideManager (pop-ups and message boxes). Not given numbers by the
+    // code: they follow the ones above.
+    UI_TYPE_BATTLE,
+    UI_TYPE_LOADING,
+    UI_TYPE_HUD_TIP,
+    UI_TYPE_POP,
+    UI_TYPE_MSGBOX
 }
 
 public enum UI_DEPTH

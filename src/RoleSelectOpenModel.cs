@@ -33,3 +33,18 @@ public enum ROLE_BATTLE_SELECT_PANEL_OPEN_MODE
 {
     ROLE_BATTLE_SELECT_PANEL_OPEN_MODE_MILITRAY_DUPLICATE = OPEN_MODEL.COMMON_PHALANX_TEAM_SET,
 }
+
+/// <summary>
+/// Lineup sizes of the role select screen: a main lineup holds CommonDefine.MAX_ESTABLISH_AMOUNT
+/// heroes (the code only uses attackers + defenders); a city master lineup holds
+/// CommonDefine.MAX_CITY_MASTER_ESTABLISH_AMOUNT, slots 1 .. MAIN_NUM being the main team and the
+/// rest the defenders.
+/// </summary>
+public static class GuardDefineBase
+{
+    public const int MAIN_COPY_ROLE_POS_ATTACKER_NUM = 3;     // CommonDefine.MAX_ESTABLISH_AMOUNT
+    public const int MAIN_COPY_ROLE_POS_DEFENDER_NUM = 0;
+    public const int MASTER_COPY_ROLE_POS_NUM = 6;           // CommonDefine.MAX_CITY_MASTER_ESTABLISH_AMOUNT
+    public const int MASTER_COPY_ROLE_POS_MAIN_NUM = 3;      // CommonDefine.MAX_ESTABLISH_AMOUNT
+    public const int MASTER_COPY_ROLE_POS_DEFENDER_NUM = MASTER_COPY_ROLE_POS_NUM - MASTER_COPY_ROLE_POS_MAIN_NUM;
+}

@@ -4370,4 +4370,15 @@ public class Utils
 
         return strResult;
     }
+
+    // First parameter index of an event's params (EventDispatcher.GetParamValue).
+    public const int NUMBER_ZERO = 0;
+    // No id / no value (a rank that leaves the icon's rank unchanged, an owner id no item has).
+    public const int INVALID_ID = -1;
+
+    // Operate activity jumps (Utils.JumpPanel drop types, DROP_UI_TYPE).
+    public enum EOperateMenuType
+    {
+        Operate_Legion = (int)DROP_UI_TYPE.DROP_UI_TYPE_CORP,    // 206
+    }
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The game's core classes: its polled timers and its singletons (event keys: CoreTests.cs.pending),
-// and the iTween moves its fights rest on.
+// The game's core classes: its polled timers, its singletons, its event keys, and the iTween moves
+// its fights rest on.
 [Collection("Host")]
 public class CoreTests
 {
@@ -78,5 +78,21 @@ public class CoreTests
         Host.Step(0.6f);
         Assert.Equal(3f, go.transform.position.x);
         Assert.True(receiver.done);
+    }
+
+    [Fact]
+    public void EventKeysReachTheirListeners()
+    {
+        EventDispatcher dispatcher = new EventDispatcher();
+        int tweenFinished = 0, talentSync = 0;
+        // Listeners as the game registers them: a literal, and another key of the same value.
+        dispatcher.Regist("fightHudPanelResultTweenFinish", objs => { tweenFinished++; return null; });
+        dispatcher.Regist(EventName.TalentSync, objs => { talentSync += (int)objs[0]; return null; });
+
+        dispatcher.DispatchEvent(ENUM_GamwWorld_Event.strTypeFightHudPanelResultTweenFinish);
+        dispatcher.DispatchEvent(EventName.strTalentSync, 5, 0);
+
+        Assert.Equal(1, tweenFinished);
+        Assert.Equal(5, talentSync);
     }
 }

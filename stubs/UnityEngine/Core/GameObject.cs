@@ -186,7 +186,8 @@ namespace UnityEngine
             return null;
         }
 
-        // Calls the method of that name (any access level) on every component of the object.
+        // Calls the method of that name (any access level) on every component of the object;
+        // an inactive object gets no message, as in Unity.
         public void SendMessage(string methodName) { Send(methodName, null, false, SendMessageOptions.RequireReceiver); }
 
         public void SendMessage(string methodName, object value) { Send(methodName, value, true, SendMessageOptions.RequireReceiver); }
@@ -197,6 +198,8 @@ namespace UnityEngine
 
         void Send(string methodName, object value, bool hasValue, SendMessageOptions options)
         {
+            if (!activeInHierarchy)
+                return;
             if (!Messages.SendToObject(this, methodName, value, hasValue) && options == SendMessageOptions.RequireReceiver)
                 Host.Log("SendMessage " + methodName + " has no receiver on " + name + "!");
         }

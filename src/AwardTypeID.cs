@@ -1,0 +1,8 @@
+/// <summary>
+/// AwardTypeID, as its callers use it (CTaskData). The code gives no numbers for these:
+/// they are numbered in the order the callers use them.
+/// </summary>
+public enum AwardTypeID
+{
+	IntergralTypeID = 0,
+}

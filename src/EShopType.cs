@@ -1,0 +1,8 @@
+/// <summary>
+/// EShopType, as its callers use it (CShopData). The code gives no numbers for these:
+/// they are numbered in the order the callers use them.
+/// </summary>
+public enum EShopType
+{
+	SHOP_DIAMOND = 0,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// GamePlayerInfoFunType, as its callers use it (CTaskData). The code gives no numbers for these:
+/// they are numbered in the order the callers use them.
+/// </summary>
+public enum GamePlayerInfoFunType
+{
+	CityTask = 0,
+}

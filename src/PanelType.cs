@@ -1,0 +1,8 @@
+/// <summary>
+/// PanelType, as its callers use it (EquipPanelSellContainer). The code gives no numbers for these:
+/// they are numbered in the order the callers use them.
+/// </summary>
+public enum PanelType
+{
+	RMB = 0,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// enMinOccupyOpt, as its callers use it (CSocialData). The code gives no numbers for these:
+/// they are numbered in the order the callers use them.
+/// </summary>
+public enum enMinOccupyOpt
+{
+	OPT_ATTACK = 0,
+}

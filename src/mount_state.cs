@@ -1,0 +1,8 @@
+/// <summary>
+/// mount_state, as its callers use it (AppearanceAndMountPanelSubMount). The code gives no numbers for these:
+/// they are numbered in the order the callers use them.
+/// </summary>
+public enum mount_state
+{
+	SETTED = 0,
+}
