@@ -1,9 +1,9 @@
 /// <summary>
-/// ATTACK_DAMAGE_TYPE, as its callers use it (FightHudMainPanelSubLifeRolePopLifeCN, FightHudMainPanelSubLifeRolePopLifeN). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Damage types of a hit (FightHudMainPanelSubLifeRolePopLifeN): 1 physical, 2 magic, as
+/// CFightAmbitSkill compares roleDamageType.
 /// </summary>
 public enum ATTACK_DAMAGE_TYPE
 {
-	PHYSICAL = 0,
-	MAGIC = 1,
+	PHYSICAL = 1,
+	MAGIC = 2,
 }

@@ -1,15 +1,16 @@
 /// <summary>
-/// CAsynBattleData, as its callers use it (CFightStage.2). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Win and lose conditions of a battle (CBattleWinUnitConfig / CBattleLoseUnitConfig nType) that
+/// CFightStage checks by the fight time. CFightStage's win check handles 1, 2 and 4-8, leaving 3
+/// to the time check; the lose list is taken to number the same way (2 is losing a protected ally).
 /// </summary>
 public static class CAsynBattleData
 {
 	public enum eLOSEMETHOD
 	{
-		TIME = 0,
+		TIME = 3,
 	}
 	public enum eWINMETHOD
 	{
-		TIME = 0,
+		TIME = 3,
 	}
 }

@@ -491,6 +491,13 @@ public class CAwardUnitConfig
         return awardInfo;
     }
 
+
+    // Award table type of the league rank awards (MartialArtsRulePanel): the weekly settlement,
+    // CAwardConfig.AWARD_TYPE_LEAGUE_WEEK.
+    public enum AWARD_TYPE
+    {
+        AWARD_TYPE_LEAGUE_RANK = CAwardConfig.AWARD_TYPE_LEAGUE_WEEK,    // 69
+    }
 }
 
 /// <summary>

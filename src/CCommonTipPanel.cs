@@ -1,14 +1,14 @@
 /// <summary>
-/// CCommonTipPanel, as its callers use it (MainHUDMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Simple tip panel models MainHUDMainPanel opens (CUIPanelContral.ShowSimpleTipPanel), as
+/// SimpleTipsPanel reads them: 1 strength, 2 energy, 3 coins, 4 gold (CommonDefine.ESimpleTipType).
 /// </summary>
 public static class CCommonTipPanel
 {
 	public enum Type
 	{
-		TYPE_MONEY = 0,
-		TYPE_EMONEY = 1,
+		TYPE_STRENGTH = 1,
 		TYPE_SHOUSTRENGTH = 2,
-		TYPE_STRENGTH = 3,
+		TYPE_MONEY = 3,
+		TYPE_EMONEY = 4,
 	}
 }

@@ -274,4 +274,24 @@ class CConfig
     static public CAuctionsConfig auctions { get { return SingletonConfig<CAuctionsConfig>.singleton; } }
     
     
+
+    // Map entering mode of CSocialData.EnterMap (usLinkID): the plain 0 that the other calls
+    // entering the same corps fire map pass.
+    public enum SOCIAL_ENTER_MAP_FROM
+    {
+        SOCIAL_MAP_MERGE = 0,
+    }
+
+    // Function id of the role marriage page: CFunOpenConfig.FUN_TYPE_ROLE_MARRIAGE.
+    public static class FunIDOpenLvTab
+    {
+        public const int emFun_RoleMarriageInfo = CFunOpenConfig.FUN_TYPE_ROLE_MARRIAGE;    // 2004
+    }
+
+    // Activity type id of the repeat (second) first-charge, the activity FirstChargePanel claims
+    // beside the first charge (18): 100.
+    public enum TYPE_RECHARGE
+    {
+        TYPE_REPEAT_RECHARGE = 100,
+    }
 }

@@ -6866,4 +6866,43 @@ public class CFightRole : CStageActivityUnit
 		}
 		return 0;
 	}
+
+	// Sides of a role (roleFront): 0 is none/any side (CFightStage's lookups), 1 the player's side,
+	// 2 the enemy (CFightStage.4: the pursued enemy is front 2).
+	public enum ROLE_IN_BATTLE_COMP
+	{
+		SELF_COMP = 1,
+		ENEMY_COMP = 2,
+	}
+
+	// hideInfo: the life bar is shown only for INFO_ON, a role's default (0).
+	public enum ROLE_HIDE_TYPE
+	{
+		INFO_ON = 0,
+	}
+
+	// roleAbility: 0 a plain role, 3 one waiting for rescue (FightHudMainPanelSubRole); the guard
+	// target has no number in the code: 1.
+	public enum ROLE_ABILITY
+	{
+		GUARD = 1,
+	}
+
+	// Monster features (feature, from CMonsterDataUnitConfig.nFeature): CMonsterDataConfig's
+	// FEATURE_TYPE_* (1 attacks without moving, 2 neither moves nor attacks, 3 moves without
+	// attacking), as CFightRole's move checks (1, 2) and attack checks (3, 2) pair them.
+	public const int FEATURE_UNMOVE = CMonsterDataConfig.FEATURE_TYPE_ATTACK_NO_MOVE;			// 1
+	public const int FEATURE_NON_INVINCIBLE = CMonsterDataConfig.FEATURE_TYPE_NO_ATTACK_NO_MOVE;	// 2
+	public const int FEATURE_UNATTACK = CMonsterDataConfig.FEATURE_TYPE_MOVE_NO_ATTACK;		// 3
+
+	// Skill slot of the third skill (CFightRoleSkill treats index 3 apart).
+	public const int ROLE_SKILL_3_INDEX = 3;
+
+	// Battle types of a duplicate (CData.fight.GetDuplicateBattleType()): CDuplicateTypeConfig's
+	// DUPLICATE_BATTLE_TYPE_* (the guard is the defended NPC, the rescues the rescued role / NPC).
+	public const int DUPLICATE_BATTLE_TYPE_GUARD = CDuplicateTypeConfig.DUPLICATE_BATTLE_TYPE_DEFINE_NPC;				// 3
+	public const int DUPLICATE_BATTLE_TYPE_WAIT_RESCUE_TEAMMATE = CDuplicateTypeConfig.DUPLICATE_BATTLE_TYPE_RESCUE_ROLE;	// 10
+	public const int DUPLICATE_BATTLE_TYPE_WAIT_RESCUE_MONSTER = CDuplicateTypeConfig.DUPLICATE_BATTLE_TYPE_RESCUE_NPC;	// 11
+	public const int DUPLICATE_BATTLE_TYPE_PURSUIT = CDuplicateTypeConfig.DUPLICATE_BATTLE_TYPE_PURSUIT;				// 13
+	public const int DUPLICATE_BATTLE_TYPE_ESCORT = CDuplicateTypeConfig.DUPLICATE_BATTLE_TYPE_ESCORT;				// 14
 }

@@ -723,4 +723,7 @@ public class CFightRoleAttack
     {
         return m_soundVolume;
     }
+
+	// Hit counter value of a skill's first hit (CFightRole counts the hits from 1).
+	public const int FIRST_HIT_TIME = 1;
 }

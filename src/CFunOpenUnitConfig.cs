@@ -195,4 +195,12 @@ public class CFunOpenUnitConfig
         // and must advance the index here.
         m_showTwist = td.GetValueI(nIndex);
     }
+
+    // Function ids the role attribute page checks: CFunOpenConfig's (the god weapon slot is the
+    // equipment god weapon function).
+    public enum SYSTEM
+    {
+        EQUIP_STRENGTH = 2007,	// CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH
+        POSITION_1 = 2014,	// CFunOpenConfig.FUN_TYPE_EQUIP_GOD_WEAPON
+    }
 }

@@ -1152,4 +1152,7 @@ public class CGlobalData
     public static int nDuplicateShowModel = 0;//0 来至于副本界面 1 来至于大世界界面 2 来至于日常任务
     public static bool bSkipModelFromItemSource = false;
 
+
+    // The essence duplicate mode of nDuplicateModel: CommonDefine.DUPLICATE_MODEL.
+    public const int DUPLICATE_MODEL_ESSENCE = (int)CommonDefine.DUPLICATE_MODEL.DUPLICATE_MODEL_ESSENCE;
 }

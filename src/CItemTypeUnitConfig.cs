@@ -483,4 +483,11 @@ using UnityEngine;
  {
      return nAmountLimit > 1;
  }
+
+    // Item type id UIItemEffect gives the general's frame effect to: the award type of a general,
+    // CommonDefine.AWARD_TYPE_GENERALS (UIRoleIconObject passes 7).
+    public enum ITEM_TYPE_ID
+    {
+        GENERALS_TYPE = CommonDefine.AWARD_TYPE_GENERALS,    // 7
+    }
 }

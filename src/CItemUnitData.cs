@@ -941,4 +941,10 @@ public class CItemUnitData
         }
         return result;
     }
+
+    // Item type id of the talent points shown as a cost: CommonDefine.AWARD_TYPE_TALENT_POINT.
+    public enum ITEM_TYPE
+    {
+        TALENT = CommonDefine.AWARD_TYPE_TALENT_POINT,    // 23
+    }
 }

@@ -1706,4 +1706,10 @@ public class CSDKInterface : MonoBehaviour
     }
 
 
+
+    // Submit data types of SynSubmitData (RealSynSubmitData: 0 login, 1 role created, 2 level up, 3 logout).
+    public enum SubmitSdkDate
+    {
+        ECREATE_ROLE = 1,
+    }
 }

@@ -916,4 +916,10 @@ public class CSceneManager : Singleton<CSceneManager>
             strSceneLoadedTip = string.Empty;
         }
     }
+
+    // HUD model the top panel shows the strength bar for: the normal HUD (CommonDefine.HUD_MODEL_TYPE).
+    public enum EHUDModelType
+    {
+        Strength = (int)CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL,
+    }
 }

@@ -294,4 +294,23 @@ public class CStageDefine : MonoBehaviour {
 	/// </summary>
 	public static float STAGE_WORLD_BOSS_SCALE_Y = 2.5f;
 	public static float STAGE_WORLD_BOSS_SCALE_Z = 2f;
+
+	// Nav mesh area mask of walkable ground: the 1 the other NavMesh.SamplePosition calls pass.
+	public const int OBSTACLE_WALK_ABLE = 1;
+
+	// Action types of a life change (CFightRole.Up / CFightStage.AppendFightRoleDamageData) that the
+	// code names: the numbered ones it passes are 1 attack, 2 skill, 3 status, 4 rebound, 5 vampire,
+	// 6, 7, 12 and 13; these take the free numbers in order.
+	public const int DAMAGE_TYPE_KILL = 8;
+	public const int DAMAGE_TYPE_SURVIVAL_TIME_KILL = 9;
+	public const int DAMAGE_TYPE_CALL_ROLE_KILL = 10;
+	public const int DAMAGE_TYPE_FULL_HP_ENLARGE = 11;
+	public const int DAMAGE_TYPE_RELIVE = 14;
+
+	// Model quality of an opera role (CSocialStage.ActionCreateOperaRole); the code gives no number:
+	// 0 is the plain model, the opera model 1.
+	public enum ROLE_MODEL_QUALITY_ENUM
+	{
+		ROLE_MODEL_QUALITY_OPERA = 1,
+	}
 }

@@ -86,11 +86,11 @@ public class CTimeCountDown : MonoBehaviour
                 if (m_isCN)
                 {
                     // The cast truncates, so 59.7 seconds shows as 59.
-                    timeLabel.text = Lib.Utility.Utils.FormatTimeBySec((int)nValurTime, string.Empty);
+                    timeLabel.text = Utils.FormatTimeBySec((int)nValurTime, string.Empty);
                 }
                 else
                 {
-                    timeLabel.text = Lib.Utility.Utils.FormatMinuteTimeBySec((int)nValurTime);
+                    timeLabel.text = Utils.FormatMinuteTimeBySec((int)nValurTime);
                 }
                 timeLabel.gameObject.SetActive(true);
             }

@@ -2636,5 +2636,30 @@ public partial class CUIManager : MonoBehaviour
         return null;
     }
     #endregion
+
+    // Panel ids some panels compare with under other names: the enUIPanelID / CUIIDDefine numbers
+    // of the same panels.
+    public enum CPanelId
+    {
+        CP_BuyProactivePanel = (int)enUIPanelID.ProactiveBuyPanel,       // 1523
+        CP_SimpleTipsPanel = (int)enUIPanelID.SimpleTipsPanel,           // 1560
+        CP_BuyStrenthPanel = (int)enUIPanelID.StrengthBuyPanel,          // 6005
+    }
+
+    public enum UI_PANEL_DEFINE
+    {
+        UI_HONOR_BUY_PANEL = (int)enUIPanelID.HonorBuyPanel,             // 1125
+    }
+
+    public enum eUIPanelSetting
+    {
+        SevenCarnival = (int)enUIPanelID.SevenCarnivalPanel,             // 3013
+    }
+
+    public enum enumPanelID
+    {
+        GetPlayerLevelUp = (int)enUIPanelID.PlayerLevelUpPanel,          // 1107
+        roleStarSuccess = (int)enUIPanelID.RoleUpgradeStarSuccessPanel,  // 1620
+    }
 }
 #endregion

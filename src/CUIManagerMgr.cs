@@ -844,7 +844,7 @@ public partial class CUIManager : MonoBehaviour
 
     public void CheckAndShowUIHUD()
     {
-        if (Singleton<CSceneManager>.singleton.GetHUDModelType() == HUD_MODEL_TYPE.HUD_MODEL_TYPE_ROLE)
+        if (Singleton<CSceneManager>.singleton.GetHUDModelType() == CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_ROLE)
         {
             ShowUIHUD();
         }

@@ -2560,4 +2560,15 @@ public class CUIPanelContral {
         CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_GUILD_WAR_SET_COMMAND);
     }
     #endregion
+
+    // Drop jump to the shop screen's corps tab (Utils.JumpPanel: DROP_UI_TYPE_SHOP, DROP_SHOP_TYPE_CORP).
+    public enum PANEL
+    {
+        PANEL_MALL = (int)DROP_UI_TYPE.DROP_UI_TYPE_SHOP,          // 7
+    }
+
+    public enum SHOPSUBBTN
+    {
+        GUILD_SHOP = (int)DROP_SHOP_TYPE.DROP_SHOP_TYPE_CORP,      // 3
+    }
 }

@@ -12,6 +12,9 @@ public class CWorldPrizeData
     {
         PRIZE_TYPE_NORMAL = 1,      //平常俸禄
         PRIZE_TYPE_GARRISON = 2,    //驻守俸禄
+        // First of the prefect's occupation-time boxes (CityBarrackPanelSubInfoGovernor counts the
+        // boxes up from it); not numbered by the code: the next one.
+        PRIZE_TYPE_OCCUPY_TIME_2 = 3,
     }
 
 

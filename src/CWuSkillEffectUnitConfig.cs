@@ -471,4 +471,20 @@ public class CWuSkillEffectUnitConfig
 		// containing backslash-n keeps the two characters.
 		this.m_strDes = this.m_strDes.Replace("\\n", "\n");
 	}
+
+	// Damage types of a skill effect (nDamageType): 1 physical, 2 magic, 3 ignoring defence, as
+	// CFightAmbitSkill compares them.
+	public enum DAMAGE_TYPE
+	{
+		DAMAGE_TYPE_PHYSICAL = 1,
+		DAMAGE_TYPE_MAGIC = 2,
+		DAMAGE_TYPE_REAL = 3,
+	}
+
+	// Skill kind (nType) of a heal; the code gives no number: the one after CFightSkillEffect's
+	// SKILL_TYPE_* (1-8).
+	public enum SKILL_TYPE
+	{
+		SKILL_TYPE_RECOVERY3 = 9,
+	}
 }

@@ -563,6 +563,9 @@ public class CommonDefine
 		,CHAT_CHANNEL_TYPE_FRIEND = 5
 		,CHAT_CHANNEL_TYPE_SYSTEM = 6
 		,CHAT_CHANNEL_TYPE_VIRTUAL = 7
+		// Team and guild chat (UIChatModel leaves them out of the main chat); not numbered by the code.
+		,CHAT_CHANNEL_TYPE_TEAM = 8
+		,CHAT_CHANNEL_TYPE_GANG = 9
 	}
 	
 	public enum CHAT_TWIST
@@ -710,7 +713,9 @@ public class CommonDefine
 	public enum DUPLICATE_WIPE_MODEL
 	{
 		DUPLICATE_WIPE_MODEL_NORMAL = 0,
-		DUPLICATE_WIPE_MODEL_SKIP = 1
+		DUPLICATE_WIPE_MODEL_SKIP = 1,
+		// Back to the duplicate main screen after the wipe (CUIPanelContral); not numbered by the code.
+		DUPLICATE_WIPE_MODEL_GO_TO_DUPLICATE_MAIN = 2
 	}
 	
 	// 阵形类型
@@ -900,6 +905,9 @@ public class CommonDefine
 	{
 		HUD_MODEL_TYPE_NORMAL = 0
 		,HUD_MODEL_TYPE_WORLD = 1
+		// The HUD with the role bars (CUIManager.CheckAndShowUIHUD): the normal HUD, the only other one
+		// CSceneManager is set to.
+		,HUD_MODEL_TYPE_ROLE = HUD_MODEL_TYPE_NORMAL
 	}
 	
 	// CGlobalData.nEventPageIndex for MapRumourPanel: 0 opens its event tab; 1 asks for the timed tab
@@ -1091,5 +1099,339 @@ public class CommonDefine
 		BAG = CUIIDDefine.UI_BAG_PANEL_ID,
 		BGMZ_CHOOSE_PANEL = CUIIDDefine.UI_BGMZ_CHOOSE_PANEL_ID,
 		RECHARGE = CUIIDDefine.UI_RECHANGE_PANEL
+	}
+
+	// ---- Members the callers name and CommonDefine lacked (values from the code's own numbers
+	// ---- where it has them, else the next free numbers; see each comment).
+
+	// Award channel of a common prize message (stAwardCommonPrize.nAwardType), as CGlobalData
+	// switches on it: the award table types of CAwardConfig (the boss encouragement channels are
+	// its AWARD_TYPE_BOSS_DAMAGE_PRIZE_1..5 = 42..46, which CGlobalData writes as numbers). Channels
+	// CAwardConfig names take its number; the others take numbers CAwardConfig leaves free.
+	public enum COMMON_PRIZE_CHANNEL_TYPE
+	{
+		 COMMON_PRIZE_CHANNEL_TYPE_DUPLICATE = 1	// CAwardConfig.AWARD_TYPE_DUPLICATE_STAR
+		,COMMON_PRIZE_CHANNEL_TYPE_LOGINAWARD = 3	// CAwardConfig.AWARD_TYPE_SIGN_DAYS
+		,COMMON_PRIZE_CHANNEL_TYPE_ESSENCE_DUPLICATE = 14
+		,COMMON_PRIZE_CHANNEL_TYPE_ESSENCE_FIRSTPASS = 17
+		,COMMON_PRIZE_CHANNEL_TYPE_DUPLICATE_RANK = 29	// CAwardConfig.AWARD_TYPE_RANK_DUPLICATE_PRIZE
+		,COMMON_PRIZE_CHANNEL_TYPE_TEAM_DUPLICATE = 30	// CAwardConfig.AWARD_TYPE_TEAM_DUPLICATE_PRIZE
+		,COMMON_PRIZE_CHANNEL_TYPE_TEAM_DUPLICATE_EX = 31	// CAwardConfig.AWARD_TYPE_TEAM_DUPLICATE_EXTRA_PRIZE
+		,COMMON_PRIZE_CHANNEL_TYPE_BATTLE_CITY_OCCUPY = 33	// CAwardConfig.AWARD_TYPE_OCCUPY_CITY_ACHIEVEMENT_PRIZE
+		,COMMON_PRIZE_CHANNEL_TYPE_BATTLE_CITY_ACTIVE_END_OKAY = 34	// CAwardConfig.AWARD_TYPE_OCCUPY_CITY_EVERY_DAY_PRIZE
+		,COMMON_PRIZE_CHANNEL_TYPE_WORLD_BOSS = 41	// CAwardConfig.AWARD_TYPE_WORLD_BOSS_JOIN
+		,COMMON_PRIZE_CHANNEL_TYPE_BOX = 47
+		,COMMON_PRIZE_CHANNEL_TYPE_TREASURE_CHALLENGE = 48	// CAwardConfig.AWARD_TYPE_TREASURE_CHALLENGE_BOX
+		,COMMON_PRIZE_CHANNEL_TYPE_TREASURE_DUPLICATE_FIRST_PASS = 49	// CAwardConfig.AWARD_TYPE_TREASURE_CHALLENGE_FIRST_PRIZE
+		,COMMON_PRIZE_CHANNEL_TYPE_DUPLICATE_FIRSTPASS = 50	// CAwardConfig.AWARD_TYPE_DUPLICATE_TREASURE_PRIZE
+		,COMMON_PRIZE_CHANNEL_TYPE_BOX2 = 54
+		,COMMON_PRIZE_CHANNEL_TYPE_CITYCALLBOX = 59	// CAwardConfig.AWARD_TYPE_CITY_PREFECTER_BOX
+		,COMMON_PRIZE_CHANNEL_TYPE_CITY_DENFENSE_RESULT = 60
+		,COMMON_PRIZE_CHANNEL_WORLD_PRIZE_DRAW = 63	// CAwardConfig.AWARD_TYPE_WORLD_PRIZE_NORMAL
+		,COMMON_PRIZE_CHANNEL_TYPE_TREASURE_DUPLICATE = 65
+		,COMMON_PRIZE_CHANNEL_TYPE_UNIVERSE_DUPLICATE_FIRSTPASS = 66
+		,COMMON_PRIZE_CHANNEL_TYPE_UPGRADE_CORPS_TECH = 67
+		,COMMON_PRIZE_CHANNEL_TYPE_BUDOKAI = 71	// CAwardConfig.AWARD_TYPE_BUDOKAI_BATTLE_PRIZE
+		,COMMON_PRIZE_CHANNEL_TYPE_CORPS_BOSS = 83	// CAwardConfig.AWARD_TYPE_CORPS_BOSS_DAMAGE_RANK
+		,COMMON_PRIZE_CHANNEL_TYPE_FAMILY_BOSS_PANEL = 85	// CAwardConfig.AWARD_TYPE_CORPS_BOSS_JOIN
+		,COMMON_PRIZE_CHANNEL_TYPE_BATTLE_CITY_PERSONAL_OKAY = 86
+		,COMMON_PRIZE_CHANNEL_TYPE_BATTLE_CITY_OCCUPY_BOSS = 88
+		,COMMON_PRIZE_CHANNEL_TYPE_BATTLE_CITY_OCCUPY_OFFICER = 94
+		,COMMON_PRIZE_CHANNEL_TYPE_REBELLION_KILL_SN = 95
+		,COMMON_PRIZE_CHANNEL_TYPE_BATTLE_CITY_OCCUPY_ROLE = 96
+		,COMMON_PRIZE_CHANNEL_RTASK_LEVEL = 97
+		,COMMON_PRIZE_CHANNEL_RTASK_WING = 98
+		,COMMON_PRIZE_CHANNEL_TYPE_COMMAND = 99
+	}
+
+	// Shop types CUIPanelContral opens the shop screen on (CGlobalData.nowShopType):
+	// CShopItemConfig.SHOP_TYPE_* (the equipment shop is the equipment convert shop, YJ the other-
+	// world land shop, the four magic shops the four space-time shops).
+	public enum SHOP_TYPE
+	{
+		 SHOP_TYPE_ARENA = 1	// CShopItemConfig.SHOP_TYPE_ARENA
+		,SHOP_TYPE_CORP = 7	// CShopItemConfig.SHOP_TYPE_CORPS
+		,SHOP_TYPE_TREASURE_ACTIVE = 8	// CShopItemConfig.SHOP_TYPE_TREASURE_CHALLENGE
+		,SHOP_TYPE_PEERAGE = 10	// CShopItemConfig.SHOP_TYPE_PEERAGE
+		,SHOP_TYPE_MAGIC_1 = 11	// CShopItemConfig.SHOP_TYPE_SPACE_TIME_1
+		,SHOP_TYPE_MAGIC_2 = 12	// CShopItemConfig.SHOP_TYPE_SPACE_TIME_2
+		,SHOP_TYPE_MAGIC_3 = 13	// CShopItemConfig.SHOP_TYPE_SPACE_TIME_3
+		,SHOP_TYPE_MAGIC = 14	// CShopItemConfig.SHOP_TYPE_SPACE_TIME_4
+		,SHOP_TYPE_ROLE_GENERAL = 15	// CShopItemConfig.SHOP_TYPE_GENERALS_FRAGMENT_CONVERT
+		,SHOP_TYPE_EQUIPMENT = 18	// CShopItemConfig.SHOP_TYPE_EQUIP_CONVERT
+		,SHOP_TYPE_YJ = 29	// CShopItemConfig.SHOP_TYPE_LAND
+	}
+	// Shop level that locks no item (CGlobalData.nowShopLevel; items above it are locked).
+	public const int MAX_SHOP_LEVEL = 999;
+
+	// Bag tabs (CGlobalData.nBagPageType; 0, the default, is the whole bag: CItemData filters
+	// only for other values). The other tabs are numbered in BagPanel's order.
+	public enum BagPage
+	{
+		 TYPE_ALL = 0
+		,TYPE_FRAGEMNT = 1
+		,TYPE_BOX = 2
+		,TYPE_GEM = 3
+		,TYPE_MATERIAL = 4
+	}
+
+	// Task types and requirement types MainHUDMainPanel acts on (CTaskTemplateUnitConfig nTaskType /
+	// nRequireType): CTaskTemplateConfig's TYPE_* and ACTION_TASK_* codes (the special task is the
+	// action task, the duplicate task the regular duplicate; the build task is taken as the main
+	// task; the five collection kinds are its 200-204 in order).
+	public enum TaskType
+	{
+		 TaskTypeBuild = 1	// CTaskTemplateConfig.TYPE_MAIN
+		,TaskTypeDuplicate = 2	// CTaskTemplateConfig.TYPE_FEED
+		,TaskTypeSpecial = 4	// CTaskTemplateConfig.TYPE_ACTION
+	}
+	public enum TaskRequireType
+	{
+		 TaskRequireTypeTree = 200	// CTaskTemplateConfig.ACTION_TASK_COLLECT_HUNTING
+		,TaskRequireTypeWood = 201	// CTaskTemplateConfig.ACTION_TASK_COLLECT_FISH
+		,TaskRequireTypeCultivateTeach = 202	// CTaskTemplateConfig.ACTION_TASK_COLLECT_TREATMENT
+		,TaskRequireTypeCultivateBattle = 203	// CTaskTemplateConfig.ACTION_TASK_COLLECT_ARSON
+		,TaskRequireTypeCultivateEnjoy = 204	// CTaskTemplateConfig.ACTION_TASK_COLLECT_PICK
+		,TaskRequireTypeTalk = 300	// CTaskTemplateConfig.ACTION_TASK_TALK_COMMON
+		,TaskRequireTypeAnswer = 302	// CTaskTemplateConfig.ACTION_TASK_TALK_QUESTION
+		,TaskRequireTypeDuplicate = 400	// CTaskTemplateConfig.ACTION_TASK_BATTLE_COMMON
+		,TaskRequireTypeItem = 500	// CTaskTemplateConfig.ACTION_TASK_ITEM
+	}
+	// Map event tasks MainHUDMainPanel counts (CTaskTemplateConfig.MAP_EVENT_*).
+	public enum ActionTaskType
+	{
+		 ActionTaskTypeTrade = 1006	// CTaskTemplateConfig.MAP_EVENT_TRADE
+		,ActionTaskTypeWine = 1008	// CTaskTemplateConfig.MAP_EVENT_PUB
+	}
+
+	// Rank screen's first page (CGlobalData.rankPanelDefaultPage): the rank types (RankType /
+	// CRankData.RANK_TYPE_*). The league page is its first board, honour the first honour board,
+	// peerage the merit board, level the level board, general force the partner boards.
+	public enum RANK_TYPE
+	{
+		 RANK_TYPE_GENERAL_LEVEL = 2	// CRankData.RANK_TYPE_LEVEL
+		,RANK_TYPE_TREASURE_ACTIVE = 3	// CRankData.RANK_TYPE_TREASURE_ACTIVE
+		,RANK_TYPE_GENERAL_PEERAGE = 4	// CRankData.RANK_TYPE_GONG_XUN
+		,RANK_TYPE_ARENA = 6	// CRankData.RANK_TYPE_ARENA
+		,RANK_TYPE_GENERAL_HONOUR = 14	// CRankData.RANK_TYPE_HONOR_LAND
+		,RANK_TYPE_LEAGUE = 23	// CRankData.RANK_TYPE_LEAGUE_BRONZE
+		,RANK_TYPE_GENERAL_FORCE = 28	// CRankData.RANK_TYPE_GENERAL_FORCE
+	}
+
+	// Role avatar stage (RoleAvatarPanel): the single-role show types, which are also the row types
+	// of CConfig.RoleVisualPos. 0 is none (the panel's default); the code gives no other numbers:
+	// they follow in the order RoleAvatarPanel declares its shows; the first-load pose is row 0.
+	// MAX_NORMAL is kept above all of them (no type gets the extra voice).
+	public const int STAGE_ROLE_AVATAR_TYPE_INDEX_FIRST_LOAD = 0;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_NONE = 0;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_OPEN = 1;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_GENERALMAPAVATER = 2;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_LUCKYDRAW = 3;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_FIRSTPAY = 4;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_CONTINUELOGIN = 5;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_WORLDNEWBIEGUIDE = 6;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_OTHER = 7;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_ARMY = 8;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_NEWBIEGUIDE = 9;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_BOSS = 10;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_WORLD_BOSS = 11;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_CORP_RES_BOSS = 12;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_MILIDUP_BOSS = 13;
+	public const int STAGE_ROLE_AVATAR_MOUNT_TYPE_INDEX = 14;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_ARTIFACT = 15;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_CITYGUARD = 16;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_MYSTERYSHOP = 17;
+	public const int STAGE_ROLE_AVATAR_SINGLE_CHANGE_GENERAL_SKIN = 18;
+	public const int STAGE_ROLE_AVATAR_SINGLE_APPEARANCE = 19;
+	public const int STAGE_ROLE_AVATAR_SINGLE_ACCUMULATION = 20;
+	public const int STAGE_ROLE_AVATAR_SINGLE_TYPE_MAX_NORMAL = 100;
+
+	// Equipment positions (CItemUnitData.nPosition): the treasure slots are 8-11
+	// (CConfigConfig.GetTreasurePositionOpenStar), the god weapon 7 (the artifact position the item
+	// code treats apart); the armour is taken as the slot after the treasures.
+	public enum EIttemEqumentType
+	{
+		 ITEM_POS_TYPE_TREASURE_1 = 8
+		,ITEM_POS_TYPE_TREASURE_2 = 9
+		,ITEM_POS_TYPE_TREASURE_3 = 10
+		,ITEM_POS_TYPE_TREASURE_4 = 11
+		,ITEM_POS_TYPE_ARMOR = 12
+	}
+	public enum R_Equip_Pos
+	{
+		 R_EQUIP_POS_GODWEAPON = 7
+	}
+	// Item page types (CItemTypeUnitConfig.nPageType): 1 equipment, 3 the general fragments
+	// (ShopItemCell: soul stones), 13 the equipment fragments (UIDuplicateSubDuplicatePoint),
+	// 17 the treasures (CItemUnitData.IsTreasure).
+	public enum ITEM_TYPE
+	{
+		 ITEM_TYPE_EQUIPMENT = 1
+		,ITEM_TYPE_ROLE_PIECE = 3
+		,ITEM_TYPE_WEAPON_PIECE = 13
+	}
+	public enum EItemType
+	{
+		 ITEM_TYPE_TREASURE = 17
+	}
+	// Award type of coins in a material list ("type 1 is gold coins", CRoleUnitData).
+	public enum ItemSerialize
+	{
+		 ITEM_SERIALIZE_MONEY = AWARD_TYPE_MONEY
+	}
+	// Currency of the military duplicate shown by MilitrayDuplicateMainPanel; not numbered by the
+	// code: the award type after AWARD_TYPE_TALENT_POINT.
+	public enum MONEY_ID
+	{
+		 MONEY_MILITRAY_DUPLI = 24
+	}
+
+	// Simple tip panel models (CGlobalData.simpleTipsPanelOpenModel), as SimpleTipsPanel reads them:
+	// 1 strength, 2 energy, 3 coins, 4 gold.
+	public enum ESimpleTipType
+	{
+		 Strength = 1
+		,Proactive = 2
+		,Money1 = 3
+		,Money2 = 4
+	}
+
+	// Confirm dialog types (ShowConfirmDialog); not numbered by the code.
+	public enum CONFIRM_DIALOG_TYPE
+	{
+		 CONFIRM_DIALOG_TYPE_OK_CANCEL = 0
+		,CONFIRM_DIALOG_TYPE_ONLY_OK = 1
+		,CONFIRM_DIALOG_TYPE_RECHARGE_CANCEL = 2
+	}
+
+	// Function ids: CFunOpenConfig's (the coin function is the coin buy, the strategist boss the
+	// role boss, the city occupation its first occupy function), and for the occupation CD clear
+	// the VIP function config id of the city occupation (CFunCostConfig).
+	public enum FUN_OPEN
+	{
+		 FUN_COIN = 2007	// CFunCostConfig.FUN_CONFIG_TYPE_PLAYER_COIN_BUY
+		,FUN_MILITRAY_DUPLICATE = 3005	// CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE
+	}
+	public enum FUN_OPEN_TYPE
+	{
+		 FUN_OPEN_TYPE_CITY_OCCUPY = (int)FUN_USER_TYPE.FUN_USER_TYPE_OCCUPY_CITY_BUY_TIMES			// 16, a use counter
+		,FUN_OPEN_TYPE_STRATEGIST_BOSS = 3004	// CFunOpenConfig.FUN_TYPE_ROLE_BOSS
+		,FUN_OPEN_TYPE_CITY_OCCUPY_CLEAR_CD = 3005	// CFunCostConfig.FUN_CONFIG_TYPE_CITY_OCCUPY
+	}
+	public const int CORPS_RECRUIT_FUN_ID = 3017;	// CFunCostConfig.FUN_CONFIG_TYPE_CORPS_LUCKY_DRAW_TIMES
+
+	// Jump to the world from the HUD (Utils.JumpPanel: DROP_UI_TYPE_SOCIAL 6, whose parameters 0
+	// and 6 both need the world function; the province map takes the unchecked 11).
+	public enum MainHUDMainPanelJumpMainPage
+	{
+		 MainHUDMainPanelJumpMainPageActionI = 6
+	}
+	public enum MainHUDMainPanelJumpMainPageActionI_Sub
+	{
+		 MainHUDMainPanelJumpMainPageActionISubMainPage = 0
+		,MainHUDMainPanelJumpMainPageActionISubWorld = 6
+		,MainHUDMainPanelJumpMainPageActionISubMapProvince = 11
+	}
+
+	// Lucky draw types of the expedition awards (optAward.nLuckyDrawType; 1 is the item draw and
+	// 1001-2000 the BaGua draws): not numbered by the code, the next free numbers after 2000.
+	public enum LUCK_DRAW_TYPE
+	{
+		 LUCK_DRAW_TYPE_EXPEDITION_STAR = 2001
+		,LUCK_DRAW_TYPE_EXPEDITION_TOP = 2002
+		,LUCK_DRAW_TYPE_EXPEDITION_PASS_AWARD = 2003
+		,LUCK_DRAW_TYPE_EXPEDITION_RANK_EX = 2004
+	}
+	public enum LUCK_DRAW_ITEM_TYPE
+	{
+		 LUCK_DRAW_ITEM_TYPE_ITEM = 1
+	}
+
+	// Award table type of a BaGua (BGMZ) duplicate: CAwardConfig.AWARD_TYPE_BGMZ_ONE_DUPLICATE_PRIZE.
+	public enum BaseAwardType
+	{
+		 BAGUA_MISSION_SINGLE = 36	// CAwardConfig.AWARD_TYPE_BGMZ_ONE_DUPLICATE_PRIZE
+	}
+	// Config row of the BGMZ sweep price: CConfigConfig.CONFIG_TYPE_BGMZ_SWEEP.
+	public enum CONFIG
+	{
+		 PRAY_PRICE_SWEEP_ADVENTURE = 145	// CConfigConfig.CONFIG_TYPE_BGMZ_SWEEP
+	}
+
+	// Open models of the corps join, treasure and role info screens and the talk dialogue: the
+	// corps join models are CORP_LIST_OPEN_MODEL_JOIN / _DISPLAY; the talk dialogue's default is 0
+	// (CommonTalkDialogPanel); the others are not numbered by the code and count from 1.
+	public enum NOW_CORP_JOIN_PANEL_OPEN_MODEL
+	{
+		 NOW_CORP_JOIN_OPEN_MODEL_JOIN = CORP_LIST_OPEN_MODEL_JOIN			// 1
+		,NOW_CORP_JOIN_OPEN_MODEL_LIST = CORP_LIST_OPEN_MODEL_DISPLAY		// 2
+	}
+	public enum NOW_SELECT_TREASURE_ACTION
+	{
+		 NOW_SELECT_TREASURE_ACTION_FORGING = 1
+		,NOW_SELECT_TREASURE_ACTION_UPGRADE = 2
+		,NOW_SELECT_TREASURE_ACTION_WASH = 3
+	}
+	public enum WEAPON_PANEL_OPEN_MODEL
+	{
+		 WEAPON_PANEL_OPEN_MODEL_LIST = 1
+		,WEAPON_PANEL_OPEN_MODEL_FORGING = 2
+	}
+	public enum ROLE_INFO_DISPLAY_MODEL
+	{
+		 ROLE_INFO_DISPLAY_MODEL_VIEW_CHANGE = 1
+	}
+	public enum TALKDIALOG__PANELDISPLAY_MODEL
+	{
+		 TALKDIALOG_PANELDISPLAY_MODEL_ACTION = 1
+		,TALKDIALOG_PANELDISPLAY_MODEL_WORLD_MAP = 2
+	}
+
+	// Duplicate types (CDuplicateTypeUnitConfig.nType): CDuplicateTypeConfig's normal and essence.
+	public enum COMMON_DUPLICATE_TYPE
+	{
+		 COMMON_DUPLICATE_TYPE_NORMAL = 0	// CDuplicateTypeConfig.DUPLICATE_TYPE_NORMAL
+		,COMMON_DUPLICATE_TYPE_ESSENCE = 1	// CDuplicateTypeConfig.DUPLICATE_TYPE_ESSENSE
+	}
+	// Duplicate screen models (CGlobalData.nDuplicateModel): DUPLICATE_MODEL's numbers; heaven
+	// follows them.
+	public enum DUPLICATE_DISPLAY_MODEL
+	{
+		 DUPLICATE_DISPLAY_MODEL_NORMAL = (int)DUPLICATE_MODEL.DUPLICATE_MODEL_NORMAL		// 0
+		,DUPLICATE_DISPLAY_MODEL_ESSENCE = (int)DUPLICATE_MODEL.DUPLICATE_MODEL_ESSENCE	// 1
+	}
+	public const int DUPLICATE_MODEL_HEAVEN = 2;
+	// Stage number of a chapter id (the code writes ChapterID % 100 everywhere else).
+	public const int DUPLICATE_CHAPTER_ID_MOD_COUNT = 100;
+
+	// Activity ids of the force and cost rank activities (MainHUDMainPanel / CActiveData read them
+	// as 24 and 26); a config without a time type has 0.
+	public enum ActivityType
+	{
+		 ActivityTypeForceRank = 24
+		,ActivityTypeCostRank = 26
+	}
+	public enum ActivityTimeType
+	{
+		 ActivityTimeTypeInvalid = 0
+	}
+
+	// Corps join settings (nJointType) and boss type; not numbered by the code.
+	public const int CORPS_JOINT_AUTOMATIC = 1;
+	public const int CORPS_JOINT_VERIFY = 2;
+	public enum CORPS_BOSS_TYPE
+	{
+		 CORPS_BOSS_TYPE_NORMAL = 1
+	}
+	// City kinds whose names MainHUDMainPanel colours; not numbered by the code.
+	public enum CityType
+	{
+		 Color_CityType_City = 1
+		,Color_CityType_Special = 2
+	}
+	// A friend's online flag: any value but 0 is online (CUserRelationData).
+	public enum USER_RELATION_ONLINE_STATUS
+	{
+		 USER_RELATION_ONLINE = 1
 	}
 }

@@ -1,11 +1,11 @@
 /// <summary>
-/// CorpsBattleOptType, as its callers use it (CGuildWarData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Guild war requests of CGuildWarData (CMsgCorpsBattle): the server's codes, Network.stCorpsBattle.TYPE
+/// (1 enter the castle battle, 2 fight a guard, 4 set a flag, 5 the occupier's flag).
 /// </summary>
 public enum CorpsBattleOptType
 {
-	CorpsBattleOpt_AttackCastle = 0,
-	CorpsBattleOpt_AttackGuard = 1,
-	CorpsBattleOpt_SetFlag = 2,
-	CorpsBattleOpt_SetCastleFlag = 3,
+	CorpsBattleOpt_AttackCastle = (int)Network.stCorpsBattle.TYPE.TYPE_JOIN_BATTLE,
+	CorpsBattleOpt_AttackGuard = (int)Network.stCorpsBattle.TYPE.TYPE_FIGHT,
+	CorpsBattleOpt_SetFlag = (int)Network.stCorpsBattle.TYPE.TYPE_SET_FLAG,
+	CorpsBattleOpt_SetCastleFlag = (int)Network.stCorpsBattle.TYPE.TYPE_SET_OCCUPY_FLAG,
 }

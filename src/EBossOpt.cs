@@ -1,13 +1,14 @@
 /// <summary>
-/// EBossOpt, as its callers use it (CDuplicateData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Personal boss requests of CDuplicateData (CMsgBossOpt, 1022): the server's operation codes,
+/// Network.stBossOpt.TYPE, which NetworkMgr's reply handler reads back (1 boss info, 6 buff,
+/// 7 bought fight times).
 /// </summary>
 public enum EBossOpt
 {
-	BO_QueryRoleBossData = 0,
-	BO_BuyFightTimes = 1,
-	BO_BuyBuff = 2,
-	BO_QueryBossDamage = 3,
-	BO_QueryBossDamageList = 4,
-	BO_JoinFight = 5,
+	BO_QueryRoleBossData = (int)Network.stBossOpt.TYPE.TYPE_QUERY_FIGHT_TIMES,		// 1
+	BO_QueryBossDamage = (int)Network.stBossOpt.TYPE.TYPE_QUERY_DETAIL_DAMAGE,		// 2
+	BO_QueryBossDamageList = (int)Network.stBossOpt.TYPE.TYPE_QUERY_DAMAGE_LIST,		// 3
+	BO_JoinFight = (int)Network.stBossOpt.TYPE.TYPE_FIGHT_BOSS,						// 4
+	BO_BuyBuff = (int)Network.stBossOpt.TYPE.TYPE_BOSS_EXCITE,						// 6
+	BO_BuyFightTimes = (int)Network.stBossOpt.TYPE.TYPE_BOSS_BUY_FIGHT_TIMES,		// 7
 }

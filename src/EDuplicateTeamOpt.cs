@@ -1,16 +1,16 @@
 /// <summary>
-/// EDuplicateTeamOpt, as its callers use it (CDuplicateData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Team duplicate requests of CDuplicateData (CMsgDuplicateTeamOpt): the server's codes,
+/// Network.stDuplicateTeamOpt.TYPE.
 /// </summary>
 public enum EDuplicateTeamOpt
 {
-	EDTO_CreateTeam = 0,
-	EDTO_JoinTeam = 1,
-	EDTO_LeaveTeam = 2,
-	EDTO_FightStart = 3,
-	EDTO_QueryTimes = 4,
-	EDTO_BuyTimes = 5,
-	EDTO_InviteFriend = 6,
-	EDTO_RefuseTeam = 7,
-	EDTO_QueryMyTeamID = 8,
+	EDTO_CreateTeam = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_CREATE_TEAM,				// 1
+	EDTO_JoinTeam = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_JOIN_TEAM,					// 2
+	EDTO_LeaveTeam = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_LEAVE_TEAM,				// 3
+	EDTO_FightStart = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_START_TEAM_BATTLE,		// 4
+	EDTO_QueryTimes = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_QUERY_LEFT_TIMES,		// 5
+	EDTO_InviteFriend = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_INVITATE_FRIEND,		// 6
+	EDTO_RefuseTeam = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_REFUSE_JOIN_TEAM,		// 8
+	EDTO_QueryMyTeamID = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_MY_JOIN_TEAM_ID,		// 9
+	EDTO_BuyTimes = (int)Network.stDuplicateTeamOpt.TYPE.TYPE_BUY_FIGHT_TIMES,			// 12
 }

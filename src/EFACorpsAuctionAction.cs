@@ -1,9 +1,9 @@
 /// <summary>
-/// EFACorpsAuctionAction, as its callers use it (CorpMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Corps auction actions CorpMainPanel reads back (stCorpAuction.ucAction) beside
+/// Network.stCorpAuction.ACT's 0-3: not numbered by the code, the next free codes 4 and 5.
 /// </summary>
 public enum EFACorpsAuctionAction
 {
-	corpsAuctionAction_Time = 0,
-	corpsAuctionAction_Bonus = 1,
+	corpsAuctionAction_Time = 4,
+	corpsAuctionAction_Bonus = 5,
 }

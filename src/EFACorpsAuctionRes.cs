@@ -1,9 +1,9 @@
 /// <summary>
-/// EFACorpsAuctionRes, as its callers use it (CorpMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Results of a corps auction action (stCorpAuction.ucRes): Network.stCorpAuction.TYPE_RES (0 success;
+/// the time action's refusal is its time-over result, 1).
 /// </summary>
 public enum EFACorpsAuctionRes
 {
-	corpsAuctionRes_Lmtd = 0,
-	corpsAuctionRes_Success = 1,
+	corpsAuctionRes_Success = (int)Network.stCorpAuction.TYPE_RES.SUCCESS,
+	corpsAuctionRes_Lmtd = (int)Network.stCorpAuction.TYPE_RES.TIME_OVER,
 }

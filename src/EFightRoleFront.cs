@@ -1,10 +1,10 @@
 /// <summary>
-/// EFightRoleFront, as its callers use it (CFightStage.2). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Sides of a fight role (roleFront) as CFightStage looks roles up: none (any side) is 0, as its
+/// other lookups write it; 1 the player's side, 2 the enemy.
 /// </summary>
 public enum EFightRoleFront
 {
-	enemy = 0,
+	none = 0,
 	friend = 1,
-	none = 2,
+	enemy = 2,
 }

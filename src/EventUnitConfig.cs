@@ -274,6 +274,13 @@ public class CEventUnitConfig
         m_strAction = td.GetValue( nIndex++ );
         m_strDesc = td.GetValue( nIndex++ );
     }
+
+    // Event type that runs an opera fight event by its action name (CFightOperaTrigger: 1400,
+    // ActionRunEvent), whose assets CLoadingModelLoadManager loads first.
+    public enum EVENT_TYPE
+    {
+        OPERAFIGHTTRIGGER = 1400,
+    }
 }
 
 

@@ -235,4 +235,11 @@ public class ExDragButton : ExButton
     public VoidDelegateEventHandler onReleaseEvent = null;
     public VoidDelegateEventHandler onClickEvent = null;
 
+
+    // Tips display models as RoleGrowUpSubTalentInfoCell sets them (an int): Max, past the click
+    // (1) and hold (2) models, shows no tips.
+    public static class emExDragButtonTipsDisplayModel
+    {
+        public const int Max = 3;
+    }
 }

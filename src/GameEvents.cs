@@ -587,6 +587,12 @@ public class CUserCDTimeEvent
     {
         public const string QueryUserBuyItemSuccess = "QueryUserBuyItemSuccess";
     }
+
+    // Cooldown types in the CD list (NetworkMgr, MSG_USER_CD_TIME_OPT): the CD config rows.
+    public enum CDTimeType
+    {
+        CD_TIME_TYPE_WORLD_MONSTER = 907,   // CConfigConfig.CONFIG_TYPE_CD_WORLD_MONSTER
+    }
 }
 
 public class CUserRelationEvent

@@ -1,6 +1,5 @@
 /// <summary>
-/// Games, as its callers use it (LotteryGeneralPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Shop and activity ids of the general lottery (LotteryGeneralPanel).
 /// </summary>
 public static class Games
 {
@@ -8,17 +7,24 @@ public static class Games
 	{
 		public static class Shop
 		{
+			/// <summary>
+			/// Shop opened by the exchange button (CGlobalData.nowShopType, with the drop jump to
+			/// the general exchange): CShopItemConfig's general fragment exchange.
+			/// </summary>
 			public enum ENUM_SHOP_TYPE
 			{
-				MONEY = 0,
+				MONEY = 15,	// CShopItemConfig.SHOP_TYPE_GENERALS_FRAGMENT_CONVERT
 			}
 		}
 	}
 	public static class Role
 	{
+		/// <summary>
+		/// Activity of the ten-draw discount: 41, as LotteryGeneralPanelTen reads it.
+		/// </summary>
 		public enum TimeActiveType
 		{
-			luckDrawGeneralDiscount = 0,
+			luckDrawGeneralDiscount = 41,
 		}
 	}
 }

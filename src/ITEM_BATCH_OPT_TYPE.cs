@@ -1,6 +1,6 @@
 /// <summary>
-/// ITEM_BATCH_OPT_TYPE, as its callers use it (CItemData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Batch item requests of CItemData (CMsgItemBatchOpt): the server's codes, Network.stItemBatchOpt.TYPE
+/// (0 sell, 1 disassemble, 2 strengthen, 3 equip, 4 unequip).
 /// </summary>
 public static class ITEM_BATCH_OPT_TYPE
 {

@@ -1,10 +1,10 @@
 /// <summary>
-/// LIMIT_SHOP_BUY_TYPE, as its callers use it (CItemData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Shop item requests of CItemData (CMsgShopItem, 1429): the server's actions,
+/// Network.stShopItemOpt.TYPE (1 refresh, 2 buy, 3 the new-server rush buy).
 /// </summary>
 public static class LIMIT_SHOP_BUY_TYPE
 {
-	public const int LIMIT_SHOP_BUY_TYPE_ITEM_BUY = 0;
-	public const int LIMIT_SHOP_BUY_TYPE_NEW_SVR_RUSH_ITEM_BUY = 1;
-	public const int LIMIT_SHOP_BUY_TYPE_ITEM_REFRESH = 2;
+	public const int LIMIT_SHOP_BUY_TYPE_ITEM_REFRESH = (int)Network.stShopItemOpt.TYPE.ACT_SHOP_ITEM_REFRESH;
+	public const int LIMIT_SHOP_BUY_TYPE_ITEM_BUY = (int)Network.stShopItemOpt.TYPE.ACT_SHOP_ITEM_BUY;
+	public const int LIMIT_SHOP_BUY_TYPE_NEW_SVR_RUSH_ITEM_BUY = (int)Network.stShopItemOpt.TYPE.ACT_SHOP_NEW_SYR_BUY;
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// RED_PACKET_TYPE, as its callers use it (CCorpsData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Red packet requests of CCorpsData (MSG_RED_BAG): the server's actions, Network.stRedPacket.TYPE
+/// (0 mine, 1 the corps', 2 pay, 3 split, 4 query a split), in the same order.
 /// </summary>
 public enum RED_PACKET_TYPE
 {

@@ -1,9 +1,9 @@
 /// <summary>
-/// RoleFrontType, as its callers use it (FightHudMainPanelSubLifeRolePopLifeCN, FightHudMainPanelSubLifeRoleNormal, FightHudMainPanelSubLifeRolePopLifeN). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Sides of a fight role (roleFront), as CFightStage uses them: 1 the player's side, 2 the enemy
+/// (0 is none).
 /// </summary>
 public enum RoleFrontType
 {
-	eRoleFrontType_Enemy = 0,
 	eRoleFrontType_Self = 1,
+	eRoleFrontType_Enemy = 2,
 }

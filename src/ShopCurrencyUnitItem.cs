@@ -83,4 +83,16 @@ public class ShopCurrencyUnitItem : MonoBehaviour {
             }
         }
     }
+
+    // Unit types of the prices GeneralShopExchangeItemPanel shows: the ids SetUnitType draws
+    // (CommonDefine's AWARD_TYPE_ codes: 1 coins, 2 gold, 4 arena, 13 treasure challenge, 20 corps
+    // donation).
+    public enum eShopCurrencyType
+    {
+        gold = CommonDefine.AWARD_TYPE_MONEY,                           // 1
+        diamond = CommonDefine.AWARD_TYPE_EMONEY,                       // 2
+        honor_point = CommonDefine.AWARD_TYPE_ARENA,                    // 4
+        treasure_hunting_coin = CommonDefine.AWARD_TYPE_TREASURE_CHALLENGE, // 13
+        moneyActivePoint = CommonDefine.AWARD_TYPE_CORPS_DONATE,        // 20
+    }
 }

@@ -1,10 +1,11 @@
 /// <summary>
-/// TreasureActionType, as its callers use it (TreasureItemInfoPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Treasure screen actions (CGlobalData.nowSelectTreasureAction) TreasureItemInfoPanel opens on:
+/// the numbers of CommonDefine.NOW_SELECT_TREASURE_ACTION that CUIPanelContral sets (not numbered
+/// by the code: 1 forging, 2 upgrade, 3 wash).
 /// </summary>
 public static class TreasureActionType
 {
-	public const int TREASURE_ACTION_FORGING = 0;
-	public const int TREASURE_ACTION_LEVELUP = 1;
-	public const int TREASURE_ACTION_WASH = 2;
+	public const int TREASURE_ACTION_FORGING = (int)CommonDefine.NOW_SELECT_TREASURE_ACTION.NOW_SELECT_TREASURE_ACTION_FORGING;
+	public const int TREASURE_ACTION_LEVELUP = (int)CommonDefine.NOW_SELECT_TREASURE_ACTION.NOW_SELECT_TREASURE_ACTION_UPGRADE;
+	public const int TREASURE_ACTION_WASH = (int)CommonDefine.NOW_SELECT_TREASURE_ACTION.NOW_SELECT_TREASURE_ACTION_WASH;
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// TreasureChallenge, as its callers use it (CDuplicateData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Treasure challenge requests (CMsgTreasureChallengeOpt) of CDuplicateData: the server's codes,
+/// Network.stTreasureChallengeOpt.TYPE (0 query .. 9 monster life reset, in the same order).
 /// </summary>
 public enum TreasureChallenge
 {

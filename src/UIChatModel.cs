@@ -105,8 +105,8 @@ public class UIChatModel : MonoBehaviour
             {
                 switch (data.ucChannel)
                 {
-                    case CHAT_CHANNEL_TYPE.CHAT_CHANNEL_TYPE_TEAM:
-                    case CHAT_CHANNEL_TYPE.CHAT_CHANNEL_TYPE_GANG:
+                    case (byte)CHAT_CHANNEL_TYPE.CHAT_CHANNEL_TYPE_TEAM:
+                    case (byte)CHAT_CHANNEL_TYPE.CHAT_CHANNEL_TYPE_GANG:
                         continue;
                 }
                 if (!CData.playerInfo.IsShieldUser(data.nSendAccountID))

@@ -1,14 +1,15 @@
 /// <summary>
-/// WorldBossOpt, as its callers use it (CDuplicateData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// World boss requests of CDuplicateData: the server's operation codes, Network.stWorldBossOpt.OPT_TYPE
+/// (1 boss appearance/info, 2 time and life left, 3 damage ranking, 4 fight, 5/6 coin/gold
+/// encouragement, 7 encouragement bonus).
 /// </summary>
 public enum WorldBossOpt
 {
-	e_WorldBossCmd_QueryInfo = 0,
-	e_WorldBossCmd_QueryStatus = 1,
-	e_WorldBossCmd_QueryDamageRank = 2,
-	e_WorldBossCmd_Fight = 3,
-	e_WorldBossCmd_NormalInspire = 4,
-	e_WorldBossCmd_SpecialInspire = 5,
-	e_WorldBossCmd_QueryInspire = 6,
+	e_WorldBossCmd_QueryInfo = (int)Network.stWorldBossOpt.OPT_TYPE.TYPE_BOSS_APPEAR,
+	e_WorldBossCmd_QueryStatus = (int)Network.stWorldBossOpt.OPT_TYPE.TYPE_QUERY_LEFT_INFO,
+	e_WorldBossCmd_QueryDamageRank = (int)Network.stWorldBossOpt.OPT_TYPE.TYPE_QUERY_DAMAGE_LIST,
+	e_WorldBossCmd_Fight = (int)Network.stWorldBossOpt.OPT_TYPE.TYPE_FIGHT_BOSS,
+	e_WorldBossCmd_NormalInspire = (int)Network.stWorldBossOpt.OPT_TYPE.TYPE_MONEY_EXCITE,
+	e_WorldBossCmd_SpecialInspire = (int)Network.stWorldBossOpt.OPT_TYPE.TYPE_EMONEY_EXCITE,
+	e_WorldBossCmd_QueryInspire = (int)Network.stWorldBossOpt.OPT_TYPE.TYPE_QUERY_EXCITE_ADDITION,
 }

@@ -1,6 +1,7 @@
 /// <summary>
-/// eDamageType, as its callers use it (CFightCalculate). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Damage types of a role or skill effect (roleDamageType, nDamageType) as CFightCalculate reads
+/// them: 1 physical, 2 magic (CFightAmbitSkill: 3 ignores defence); 0, a row without one, is the
+/// system damage that takes no attack/defence calculation.
 /// </summary>
 public enum eDamageType
 {

@@ -1,8 +1,8 @@
 /// <summary>
-/// eRoleFront, as its callers use it (CFightRoleSkill). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Side of a fight role (roleFront) whose skills the auto fight casts (CFightRoleSkill): the
+/// player's side, 1 (CFightStage: 1 own side, 2 enemy).
 /// </summary>
 public enum eRoleFront
 {
-	Attack = 0,
+	Attack = 1,
 }

@@ -1,11 +1,10 @@
 /// <summary>
-/// emAwardPrizeType, as its callers use it (FightResultPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// emAwardPrizeType, as its callers use it (FightResultPanel): the reward codes of CommonDefine.
 /// </summary>
 public enum emAwardPrizeType
 {
-	AwardPrizeType_Exp = 0,
-	AwardPrizeType_Money = 1,
-	AwardPrizeType_CommonExp = 2,
-	AwardPrizeType_Item_Begin = 3,
+	AwardPrizeType_Exp = CommonDefine.AWARD_TYPE_EXP,
+	AwardPrizeType_Money = CommonDefine.AWARD_TYPE_MONEY,
+	AwardPrizeType_CommonExp = CommonDefine.AWARD_TYPE_FIGHT_GENERALS_EXP,
+	AwardPrizeType_Item_Begin = CommonDefine.AWARD_TYPE_ITEM_BEGIN,
 }

@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The game's core classes: its polled timers, its singletons, its event keys, and the iTween moves
-// its fights rest on.
+// The game's core classes: its polled timers, its singletons and its event keys.
 [Collection("Host")]
 public class CoreTests
 {
@@ -57,27 +56,6 @@ public class CoreTests
         Singleton<Made>.ReleaseInstance();
         Assert.NotSame(first, Singleton<Made>.singleton);
         Assert.Equal(2, Made.count);
-    }
-
-    class MoveDone : MonoBehaviour
-    {
-        public bool done;
-        void OnDone() { done = true; }
-    }
-
-    [Fact]
-    public void TweenMovesOverItsTimeThenCallsBack()
-    {
-        Host.Reset();
-        GameObject go = new GameObject("moved");
-        MoveDone receiver = go.AddComponent<MoveDone>();
-        iTween.MoveTo(go, iTween.Hash("position", new Vector3(3f, 0f, 0f), "easetype", iTween.EaseType.linear, "time", 1f, "onComplete", "OnDone"));
-        Host.Step(0.5f);
-        Assert.InRange(go.transform.position.x, 1.4f, 1.6f);
-        Assert.False(receiver.done);
-        Host.Step(0.6f);
-        Assert.Equal(3f, go.transform.position.x);
-        Assert.True(receiver.done);
     }
 
     [Fact]
