@@ -1,8 +1,7 @@
 /// <summary>
-/// ActiveType, as its callers use it (EmoneyCriclePanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Activity id of the gold lucky circle (57, as MainHUDMainPanel reads it).
 /// </summary>
 public enum ActiveType
 {
-	LUCK_DRAW_CRICLE_EMONEY = 0,
+	LUCK_DRAW_CRICLE_EMONEY = 57,
 }

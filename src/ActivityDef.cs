@@ -1,9 +1,8 @@
 /// <summary>
-/// ActivityDef, as its callers use it (ForceRankActivePanel, ForceRankPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Activity ids 23 and 25 (their names; CActiveData also reads 25 as the force rank activity).
 /// </summary>
 public enum ActivityDef
 {
-	ACTIVITYTYPE23 = 0,
-	ACTIVITYTYPE25 = 1,
+	ACTIVITYTYPE23 = 23,
+	ACTIVITYTYPE25 = 25,
 }

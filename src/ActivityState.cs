@@ -1,9 +1,9 @@
 /// <summary>
-/// ActivityState, as its callers use it (MapTimerActivePanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// States of a fixed activity, as CFixAcitivityUnitConfig.GetState returns them (0 not open,
+/// 1 open, 2 closed, 3 about to start).
 /// </summary>
 public enum ActivityState
 {
-	ACT_START = 0,
-	ACT_END = 1,
+	ACT_START = 1,
+	ACT_END = 2,
 }

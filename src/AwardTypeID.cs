@@ -1,8 +1,7 @@
 /// <summary>
-/// AwardTypeID, as its callers use it (CTaskData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Award type of the task integral: CommonDefine.AWARD_TYPE_TASK_INTEGRAL (3).
 /// </summary>
 public enum AwardTypeID
 {
-	IntergralTypeID = 0,
+	IntergralTypeID = 3,
 }

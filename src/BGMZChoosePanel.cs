@@ -315,7 +315,7 @@ public class BGMZChoosePanel : MonoBehaviour {
         if (CData.playerInfo.nEMoney >= nSweepCost) {
             CData.duplicate.SweepFightBGMZ(nDuplicateID);
         } else {
-            Utils.JumpPanel((int)CommonDefine.PanelID.RECHARGE);
+            Utils.JumpPanel((int)DROP_UI_TYPE.DROP_UI_TYPE_RECHARGE, (int)DROP_RECHARGE_TYPE.DROP_RECHARGE_TYPE_PAY);
         }
 
         

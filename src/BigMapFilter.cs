@@ -12,6 +12,11 @@ public class BigMapFilter
         MyCityFlag,
 
         Max,
+
+        // City types (CCityTypeUnitConfig.nType) that BigMapSubSelectInfo tells apart: 1 is the
+        // ordinary city that the city list shows (BigMapSubCityListItem), 2 the capital.
+        AttackCity = 1,
+        Capital = 2,
     }
 
     public enum EventFilter

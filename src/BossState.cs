@@ -1,8 +1,7 @@
 /// <summary>
-/// BossState, as its callers use it (CTaskData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// World boss status (CDuplicateData: 1 started, 2 dead): killed is 2.
 /// </summary>
 public enum BossState
 {
-	KILLED = 0,
+	KILLED = 2,
 }

@@ -2506,7 +2506,7 @@ public class CDuplicateData : Singleton<CDuplicateData>
                 CQueryLuckyDrawLogUnitData unitData = new CQueryLuckyDrawLogUnitData();
                 unitData.nLuckyDrawID = (int)(log.subList[i].nLuckDrawID);
                 unitData.nNum = (int)(log.subList[i].nNum);
-                unitData.ucFragment = (int)(log.subList[i].ucFragment);
+                unitData.ucFragment = (byte)(log.subList[i].ucFragment);
                 listQueryLuckyDrawLog.Add(unitData);
             }
         }

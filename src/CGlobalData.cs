@@ -924,7 +924,7 @@ public class CGlobalData
                             CRoleTypeUnitConfig pRoleConfig = CConfig.RoleType.GetRoleTypeByID(unit.awardValue);
                             if (pRoleConfig != null)
                             {
-								CUIPanelContral.AddTextTipsByKey("commonAwardTypeItem", CStringUtils.GetRoleName(pRoleConfig.nID));
+								CUIPanelContral.AddTextTipsByKey("commonAwardTypeItem", CStringUtils.GetRoleName(pRoleConfig.nID, 3));
                             }
                         }
                         break;
@@ -935,7 +935,7 @@ public class CGlobalData
                             {
 								// Here awardValue is both the role type ID used for the lookup and
 								// the number passed to the notice.
-								CUIPanelContral.AddTextTipsByKey("commonAwardTypeItem", CStringUtils.GetRoleName(pRoleConfig.nID), unit.awardValue);
+								CUIPanelContral.AddTextTipsByKey("commonAwardTypeItem", CStringUtils.GetRoleName(pRoleConfig.nID, 3), unit.awardValue);
                             }
                             
                         }

@@ -1,11 +1,11 @@
 /// <summary>
-/// CInitShopData, as its callers use it (CTaskData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Recharge screen page of a drop jump (Utils.JumpPanel with DROP_UI_TYPE_RECHARGE): the first
+/// recharge, DROP_RECHARGE_TYPE_FIRST (2).
 /// </summary>
 public static class CInitShopData
 {
 	public enum InitShopType
 	{
-		FIRST_RECHARGE = 0,
+		FIRST_RECHARGE = 2,
 	}
 }

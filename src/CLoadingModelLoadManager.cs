@@ -73,7 +73,7 @@ public class CLoadingModelLoadManager : Singleton<CLoadingModelLoadManager>
         if (!Singleton<CSceneManager>.singleton.IsInLoadingScene())
             return;
 
-        var iter = CData.role.nowSaveDuplicateAttRoleList.GetEnumerator();
+        var iter = ((IEnumerable<long>)CData.role.nowSaveDuplicateAttRoleList).GetEnumerator();
         while (iter.MoveNext())
         {
             // An id of 0 is treated as an empty slot.

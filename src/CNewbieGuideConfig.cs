@@ -199,7 +199,7 @@ public class CNewbieGuideConfig : SingletonConfig<CNewbieGuideConfig>, IConfigLo
      * 根据 1: 类型 2:类型数值 查找对应的练功
      * 如果nTriggerType = 3 等级练功，那么数值是通过 大于本级 且 不强制走上一等练功的情况
      */
-    public List<int> GetSoftIDByTrigger(int nTriggerType, int nTriggerData, int nTriggerDataLast)
+    public List<int> GetSoftIDByTrigger(int nTriggerType, int nTriggerData, int nTriggerDataLast = 0)
     {
         List<int> list = null;
         foreach (KeyValuePair<int, int> var in mapSoft)

@@ -1,10 +1,10 @@
 /// <summary>
-/// CONFIG_ID, as its callers use it (WanHuaYanPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Config rows of the three WanHuaYan strength gifts (WanHuaYanPanel reads their opening time and
+/// amount with CConfig.Config.GetConfigUnit): CConfigConfig.CONFIG_TYPE_WANHUAYAN1..3_ID.
 /// </summary>
 public enum CONFIG_ID
 {
-	Acitve_Present_Stenth_Config_OpenMin1 = 0,
-	Acitve_Present_Stenth_Config_OpenMin2 = 1,
-	Acitve_Present_Stenth_Config_OpenMin3 = 2,
+	Acitve_Present_Stenth_Config_OpenMin1 = 219,
+	Acitve_Present_Stenth_Config_OpenMin2 = 220,
+	Acitve_Present_Stenth_Config_OpenMin3 = 221,
 }

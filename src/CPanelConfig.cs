@@ -1,12 +1,11 @@
 /// <summary>
-/// CPanelConfig, as its callers use it (EquipUpgradeStarPanel, ExitGamePanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids of the equipment upgrade star panel (1611) and the exit panel (1051), CUIIDDefine.
 /// </summary>
 public static class CPanelConfig
 {
 	public enum ID
 	{
-		UI_Equip_UpgradeStar = 0,
-		UI_Set_ExitPanel = 1,
+		UI_Equip_UpgradeStar = 1611,
+		UI_Set_ExitPanel = 1051,
 	}
 }

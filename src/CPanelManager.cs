@@ -1,11 +1,10 @@
 /// <summary>
-/// CPanelManager, as its callers use it (ChangeGeneralSkinPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of ChangeGeneralSkinPanel (1121, CUIIDDefine).
 /// </summary>
 public static class CPanelManager
 {
 	public enum PANEL_ID
 	{
-		GENERAL_SKIN_PANEL = 0,
+		GENERAL_SKIN_PANEL = 1121,
 	}
 }

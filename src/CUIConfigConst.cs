@@ -1,8 +1,7 @@
 /// <summary>
-/// CUIConfigConst, as its callers use it (CommonBuyPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of CommonBuyPanel (1625, CUIIDDefine).
 /// </summary>
 public static class CUIConfigConst
 {
-	public const int COMM_BUY_PANEL = 0;
+	public const int COMM_BUY_PANEL = 1625;
 }

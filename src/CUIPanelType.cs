@@ -1,9 +1,8 @@
 /// <summary>
-/// CUIPanelType, as its callers use it (LuckDrawCriclePanel, Mail). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids of LuckDrawCriclePanel (3017) and the mail screen (1507): CUIIDDefine / enUIPanelID.
 /// </summary>
 public enum CUIPanelType
 {
-	MAIN_LUCK_DRAW_CIRCLE = 0,
-	MAIN_MAIL_PANEL = 1,
+	MAIN_LUCK_DRAW_CIRCLE = 3017,
+	MAIN_MAIL_PANEL = 1507,
 }

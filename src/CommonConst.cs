@@ -1,11 +1,10 @@
 /// <summary>
-/// CommonConst, as its callers use it (ShopMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Use counter of the mystery shop refreshes: CommonDefine.FUN_USER_TYPE.FUN_USER_TYPE_MYSTER_SHOP (48).
 /// </summary>
 public static class CommonConst
 {
 	public enum FUN_TIMES_TYPE
 	{
-		FUN_TIMES_TYPE_SMYSTER_REFRUSH = 0,
+		FUN_TIMES_TYPE_SMYSTER_REFRUSH = 48,
 	}
 }

@@ -1093,12 +1093,11 @@ public class CommonDefine
 		,AWARD_POLICY_ENUM_TREASUREPHYSIC = AWARD_TYPE_TREASURE_CHALLENGE
 	}
 	
-	// Panel ids (the CUIIDDefine numbers) that BagPanel, BGMZChoosePanel and their jumps compare with.
+	// Panel ids (the CUIIDDefine numbers) that BagPanel and BGMZChoosePanel compare with.
 	public enum PanelID
 	{
 		BAG = CUIIDDefine.UI_BAG_PANEL_ID,
-		BGMZ_CHOOSE_PANEL = CUIIDDefine.UI_BGMZ_CHOOSE_PANEL_ID,
-		RECHARGE = CUIIDDefine.UI_RECHANGE_PANEL
+		BGMZ_CHOOSE_PANEL = CUIIDDefine.UI_BGMZ_CHOOSE_PANEL_ID
 	}
 
 	// ---- Members the callers name and CommonDefine lacked (values from the code's own numbers

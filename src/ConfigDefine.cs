@@ -1,11 +1,10 @@
 /// <summary>
-/// ConfigDefine, as its callers use it (ContinueLoginPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of ContinueLoginPanel (1118, CUIIDDefine).
 /// </summary>
 public static class ConfigDefine
 {
 	public enum PANEL_ID
 	{
-		CONTINUE_LOGIN_PANEL = 0,
+		CONTINUE_LOGIN_PANEL = 1118,
 	}
 }

@@ -1,8 +1,8 @@
 /// <summary>
-/// Constants, as its callers use it (LotteryEquipExtremePanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Item type id of the equipment fragments (the 200004 ShopCurrencyUnitItem draws as equipment
+/// fragments).
 /// </summary>
 public static class Constants
 {
-	public const int EItemID_EquipFragment = 0;
+	public const int EItemID_EquipFragment = 200004;
 }

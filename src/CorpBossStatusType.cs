@@ -1,8 +1,7 @@
 /// <summary>
-/// CorpBossStatusType, as its callers use it (CorpBossPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Corps boss status (CDuplicateData: 1 started, 2 dead): begun is 1.
 /// </summary>
 public enum CorpBossStatusType
 {
-	CORP_BOSS_STATUS_BEGIN = 0,
+	CORP_BOSS_STATUS_BEGIN = 1,
 }

@@ -1,9 +1,9 @@
 /// <summary>
-/// CorpsBattleGuardOptType, as its callers use it (CGuildWarData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Tower guard queries of CGuildWarData (CMsgCorpsBattleTowerGuard): Network.stCorpsBattleTowerGuard.TYPE
+/// (1 one tower, 2 my guards).
 /// </summary>
 public enum CorpsBattleGuardOptType
 {
-	CorpsBattleOpt_Single = 0,
-	CorpsBattleOpt_All = 1,
+	CorpsBattleOpt_Single = (int)Network.stCorpsBattleTowerGuard.TYPE.TYPE_QUERY_ONE_TOWER,
+	CorpsBattleOpt_All = (int)Network.stCorpsBattleTowerGuard.TYPE.TYPE_QUERY_MY_GUARD,
 }

@@ -1,9 +1,9 @@
 /// <summary>
-/// CorpsBattleGuardSlotOptType, as its callers use it (CGuildWarData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Guard slot requests of CGuildWarData (CMsgCorpsBattleGeneralsOpt): Network.stCorpsBattleGeneralsOpt.TYPE
+/// (1 set the generals, 2 take them off).
 /// </summary>
 public enum CorpsBattleGuardSlotOptType
 {
-	CorpsBattleOpt_Set = 0,
-	CorpsBattleOpt_Reset = 1,
+	CorpsBattleOpt_Set = (int)Network.stCorpsBattleGeneralsOpt.TYPE.TYPE_SET_CORPS_BATTLE_GENERALS,
+	CorpsBattleOpt_Reset = (int)Network.stCorpsBattleGeneralsOpt.TYPE.TYPE_QUIT_CORPS_BATTLE_GENERALS,
 }

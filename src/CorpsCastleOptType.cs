@@ -1,9 +1,9 @@
 /// <summary>
-/// CorpsCastleOptType, as its callers use it (CGuildWarData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Castle list queries of CGuildWarData (CMsgCorpsCastleListInfo): Network.stCorpsCastleList.TYPE
+/// (1 the list, 2 one castle).
 /// </summary>
 public enum CorpsCastleOptType
 {
-	CorpsCastleOpt_All = 0,
-	CorpsCastleOpt_Single = 1,
+	CorpsCastleOpt_All = 1,		// Network.stCorpsCastleList.TYPE.TYPE_QUERY_CASTLE_LIST
+	CorpsCastleOpt_Single = 2,	// Network.stCorpsCastleList.TYPE.TYPE_QUERY_SINGLE_CASTLE
 }

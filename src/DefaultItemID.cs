@@ -1,8 +1,7 @@
 /// <summary>
-/// DefaultItemID, as its callers use it (CommonBuySubHasTimePage). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Item type id of the gold (emoney) cost: CommonDefine.AWARD_TYPE_EMONEY (2).
 /// </summary>
 public enum DefaultItemID
 {
-	E_MONEY = 0,
+	E_MONEY = 2,
 }

@@ -1,12 +1,12 @@
 /// <summary>
-/// DefineConst, as its callers use it (CorpSubRedPacketViewPanel, EquipUpgradeStarPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// The red packet view panel's id (CorpSubRedPacketViewPanel, 6116 in CUIIDDefine) and the highest
+/// equipment star EquipUpgradeStarPanel draws (CommonDefine.MAX_STAR, 5).
 /// </summary>
 public static class DefineConst
 {
 	public enum UI_PANEL_TYPEID
 	{
-		SyndicateFiredPaperViewPanel = 0,
+		SyndicateFiredPaperViewPanel = 6116,
 	}
-	public const int MAX_EQUIP_STAR_LEVEL = 0;
+	public const int MAX_EQUIP_STAR_LEVEL = CommonDefine.MAX_STAR;
 }

@@ -1,6 +1,5 @@
 /// <summary>
-/// Defines, as its callers use it (GuildWarSubBattleFieldPanel, GuildWarSubAwardPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// First event parameter index (EventDispatcher.GetParamValue).
 /// </summary>
 public static class Defines
 {

@@ -1,8 +1,8 @@
 /// <summary>
-/// EDataType, as its callers use it (CorpSubGiftPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Use counter of the corps gift (CorpSubGiftPanel). Not in CommonDefine.FUN_USER_TYPE: a free
+/// counter id (82 is EFunctionType's).
 /// </summary>
 public static class EDataType
 {
-	public const int EDT_FunOpenCorpGift = 0;
+	public const int EDT_FunOpenCorpGift = 83;
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// EEquipPosType, as its callers use it (CGuiZhenData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Equipment position of the god weapon (CommonDefine.R_Equip_Pos: 7).
 /// </summary>
 public enum EEquipPosType
 {
-	EquipWeaponPos = 0,
+	EquipWeaponPos = 7,
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// EFixActivityState, as its callers use it (CSocialData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Open state of a fixed activity (CFixAcitivityUnitConfig.GetState: 1 open).
 /// </summary>
 public enum EFixActivityState
 {
-	STATE_BEGIN = 0,
+	STATE_BEGIN = 1,
 }

@@ -1,13 +1,15 @@
 /// <summary>
-/// EFunctionType, as its callers use it (CorpMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// CorpMainPanel's pages (CGlobalData.nowCorpOpenPage): CommonDefine.CORP_PAGE_INDEX (1 info,
+/// 3 activities, 5 auction, 6 red packets; CorpMainPanel's own PageTask is 4), and the use counters it
+/// reads: the corps tasks done (CommonDefine.FUN_USER_TYPE 13); the corps boss counter has no number
+/// in the code: the free 82.
 /// </summary>
 public enum EFunctionType
 {
-	dayCorpTask = 0,
-	DuplicateCorpBossMaxTime = 1,
-	myGuildInfo = 2,
+	dayCorpTask = 13,
+	DuplicateCorpBossMaxTime = 82,
+	myGuildInfo = 1,
 	activity_4 = 3,
-	kindAction = 4,
-	redCorpPacket = 5,
+	kindAction = 5,
+	redCorpPacket = 6,
 }

@@ -1,14 +1,15 @@
 /// <summary>
-/// EItemDropType, as its callers use it (ItemTipsSubHelpPage, ItemTipsPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Drop types of an item's source (CItemDropSubUnitConfig.nDropType), as Utils.JumpPanel numbers
+/// them (DROP_UI_TYPE): 3 activities, 4/5 normal/elite duplicates, 17/18 their wipe (sweep) forms,
+/// which the code treats like 4 and 5, 7 shops, 202 peerage (honour).
 /// </summary>
 public enum EItemDropType
 {
-	NormalDuplicateWipe = 0,
-	EssenceDuplicateWipe = 1,
-	ManualActivity = 2,
-	Shop = 3,
-	Honour = 4,
-	NormalDuplicate = 5,
-	EssenceDuplicate = 6,
+	NormalDuplicateWipe = 17,
+	EssenceDuplicateWipe = 18,
+	ManualActivity = 3,
+	Shop = 7,
+	Honour = 202,
+	NormalDuplicate = 4,
+	EssenceDuplicate = 5,
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// EItemSpecific, as its callers use it (EquipExpItemSelectPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Specific type of an artifact (CItemTypeUnitConfig.nSpecificType 7; CItemUnitData: page 1, specific 7).
 /// </summary>
 public enum EItemSpecific
 {
-	ES_ARTIFACT = 0,
+	ES_ARTIFACT = 7,
 }

@@ -1,8 +1,8 @@
 /// <summary>
-/// EItemSpecificType, as its callers use it (TreasureItemListCell). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Base of the treasure specific types (CItemTypeUnitConfig.GetPositionName: treasures are above 10;
+/// TreasureItemListCell draws sprite x1, x2 ... for 11, 12 ...).
 /// </summary>
 public enum EItemSpecificType
 {
-	Treasure = 0,
+	Treasure = 10,
 }

@@ -1,8 +1,11 @@
+namespace Network
+{
 /// <summary>
-/// EMysteryShopAction, as its callers use it (CShopData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Mystery shop request of CShopData: Network.stMysteryShopOpt.TYPE's query (3). In namespace Network,
+/// where CShopData names it (Network.EMysteryShopAction, and unqualified under using Network).
 /// </summary>
 public enum EMysteryShopAction
 {
-	QUERY = 0,
+	QUERY = (int)stMysteryShopOpt.TYPE.OPERATE_MYSTERY_SHOP_QUERY,
+}
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// ENUM_ACTIVE_TYPE, as its callers use it (LotteryEquipExtremePanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Activity id of the extreme equipment draw: 50, as its name says.
 /// </summary>
 public enum ENUM_ACTIVE_TYPE
 {
-	ENUM_ACTIVE_Active_50 = 0,
+	ENUM_ACTIVE_Active_50 = 50,
 }

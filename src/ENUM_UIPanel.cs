@@ -1,11 +1,12 @@
 /// <summary>
-/// ENUM_UIPanel, as its callers use it (HonorPanel, ItemExchangePanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids HonorPanel compares and opens (CUIIDDefine / enUIPanelID): the honor screen (1124),
+/// the boss screen (1112), the item exchange (1575); the equipment amount panel has no panel of its
+/// name: left at a small number.
 /// </summary>
 public enum ENUM_UIPanel
 {
-	UIPanel_HonorShopPanel = 0,
-	UIPanel_BossMainPanel = 1,
+	UIPanel_HonorShopPanel = 1124,
+	UIPanel_BossMainPanel = 1112,
 	UIPanel_EquipAmountPanel = 2,
-	UIPanel_ItemExchangePanel = 3,
+	UIPanel_ItemExchangePanel = 1575,
 }

@@ -1,9 +1,9 @@
 /// <summary>
-/// ENUM_WINDOW, as its callers use it (WorldMonsterMapPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids WorldMonsterMapPanel compares: its own (1626, CUIIDDefine); the server list has no panel
+/// of its name: left at a small number.
 /// </summary>
 public enum ENUM_WINDOW
 {
-	ENUM_WINDOW_WORLD_MONSTER = 0,
+	ENUM_WINDOW_WORLD_MONSTER = 1626,
 	ENUM_WINDOW_SELECT_SERVERLIST = 1,
 }

@@ -1,18 +1,18 @@
 /// <summary>
-/// EPanelId, as its callers use it (MilitrayDuplicateMainPanel, MinBagPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids (CUIIDDefine / enUIPanelID): the military duplicate (1537), the mini bag (6104), the
+/// corps history (1570) and the shop (1520).
 /// </summary>
 public enum EPanelId
 {
-	UIMilitrayDuplicateMainPanel = 0,
-	UIMinBagPanel = 1,
+	UIMilitrayDuplicateMainPanel = 1537,
+	UIMinBagPanel = 6104,
 }
 /// <summary>
-/// EPanelID, as its callers use it (CorpSubHistoryInfoPanel, ShopMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// EPanelID, as its callers use it (CorpSubHistoryInfoPanel, ShopMainPanel): the CUIIDDefine ids of
+/// those panels.
 /// </summary>
 public enum EPanelID
 {
-	CorpHistoryInfo = 0,
-	Shop = 1,
+	CorpHistoryInfo = 1570,
+	Shop = 1520,
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// EResPanelID, as its callers use it (phalanxPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id phalanxPanel compares: the phalanx panel (6030, CUIIDDefine).
 /// </summary>
 public enum EResPanelID
 {
-	ResPanelMultiPhalanxSetting = 0,
+	ResPanelMultiPhalanxSetting = 6030,
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// EUIPanel, as its callers use it (CDuplicateData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of the team boss panel (1114, CUIIDDefine).
 /// </summary>
 public enum EUIPanel
 {
-	EUIP_TeamBossMainPanel = 0,
+	EUIP_TeamBossMainPanel = 1114,
 }

@@ -1,12 +1,13 @@
 /// <summary>
-/// EUIPanelIndex, as its callers use it (RoleGrowUpMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids (CUIIDDefine / enUIPanelID) RoleGrowUpMainPanel reacts to: the growth screen (1102) and
+/// the box award panel (1516). The others have no panel of their name: left at small numbers no
+/// panel id uses.
 /// </summary>
 public enum EUIPanelIndex
 {
-	RoleGrowUpPanel = 0,
+	RoleGrowUpPanel = 1102,
 	TestPanel = 1,
-	BoxPanel = 2,
+	BoxPanel = 1516,
 	RoleExtendPanel = 3,
 	ItemGetPanel = 4,
 	UseItemGenerationEquipment = 5,

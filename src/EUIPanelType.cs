@@ -1,8 +1,7 @@
 /// <summary>
-/// EUIPanelType, as its callers use it (CorpBossPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id CorpBossPanel compares: the world boss panel (1116, CUIIDDefine).
 /// </summary>
 public enum EUIPanelType
 {
-	UIPANLE_WORLD_BOSS = 0,
+	UIPANLE_WORLD_BOSS = 1116,
 }

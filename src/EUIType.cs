@@ -1,8 +1,7 @@
 /// <summary>
-/// EUIType, as its callers use it (ItemTipsPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of ItemTipsPanel (1515, CUIIDDefine).
 /// </summary>
 public enum EUIType
 {
-	ItemTipsUI = 0,
+	ItemTipsUI = 1515,
 }

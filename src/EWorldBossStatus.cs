@@ -1,8 +1,7 @@
 /// <summary>
-/// EWorldBossStatus, as its callers use it (BigMapPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// World boss status (CDuplicateData: 1 started, 2 dead): running is 1.
 /// </summary>
 public enum EWorldBossStatus
 {
-	EWBS_RUNNING = 0,
+	EWBS_RUNNING = 1,
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// E_USE_FUN_TYPE, as its callers use it (CorpSubDonationPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Use counter of the corps donations: CommonDefine.FUN_USER_TYPE.FUN_USER_TYPE_CORPS_DONATE_TIMES (35).
 /// </summary>
 public static class E_USE_FUN_TYPE
 {
-	public const int E_FUN_CORP_DONATION = 0;
+	public const int E_FUN_CORP_DONATION = 35;
 }

@@ -1,10 +1,10 @@
 /// <summary>
-/// EnQueryDisplayType, as its callers use it (CRoleData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Other-player queries of CRoleData (MSG_QUERY_DISPLAY): Network.stOthersGeneralsOpt.TYPE
+/// (0 generals, 1 player, 3 simple player).
 /// </summary>
 public enum EnQueryDisplayType
 {
-	QD_GENERALS = 0,
-	QD_PLAYER = 1,
-	QD_SIMPLE_PLAYER = 2,
+	QD_GENERALS = (int)Network.stOthersGeneralsOpt.TYPE.QUERY_DISPLAY_GENERALS,
+	QD_PLAYER = (int)Network.stOthersGeneralsOpt.TYPE.QUERY_DISPLAY_PLAYER,
+	QD_SIMPLE_PLAYER = (int)Network.stOthersGeneralsOpt.TYPE.QUERY_DISPLAY_SIMPLE_PLAYER,
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// Enum_ItemClass, as its callers use it (RoleGrowUpPageTreasureListPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Item page of the treasures (17, CItemUnitData.IsTreasure).
 /// </summary>
 public enum Enum_ItemClass
 {
-	EIC_Treasure = 0,
+	EIC_Treasure = 17,
 }

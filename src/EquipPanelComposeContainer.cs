@@ -462,7 +462,7 @@ public class EquipPanelComposeContainer : MonoBehaviour
 		if (composeQuality >= 0
 			&& composeQuality <= 4)
 		{
-			List<int> pageOrder = CConfig.ItemType.GetComposeRandomBook((eItemQualityType)composeQuality, m_nSelectItemTypeID);
+			List<int> pageOrder = CConfig.ItemType.GetComposeRandomBook(composeQuality, m_nSelectItemTypeID);
 			EventDispatcher.GameWorld.DispatchEvent("EquipShowEquipBookChoose", pageOrder, m_nSelectItemTypeID);
 		}
 	}

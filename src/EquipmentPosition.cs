@@ -1,8 +1,7 @@
 /// <summary>
-/// EquipmentPosition, as its callers use it (EquipStrengthenPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Equipment position of the artifact (7, the position the item code treats apart).
 /// </summary>
 public enum EquipmentPosition
 {
-	ePOSITION_ARTIFACT = 0,
+	ePOSITION_ARTIFACT = 7,
 }

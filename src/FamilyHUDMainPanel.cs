@@ -585,7 +585,7 @@ public class FamilyHUDMainPanel :MonoBehaviour
     private void ShowBossLevel()
     {
         int nDuplicateID = CData.duplicate.GetCorpBossDuplicateID();
-        DuplicateTypeInfo info = CConfig.DuplicateType.GetDuplicateTypeByID(nDuplicateID);
+        CDuplicateTypeUnitConfig info = CConfig.DuplicateType.GetDuplicateTypeByID(nDuplicateID);
 
         if(null != info)
         {

@@ -155,7 +155,7 @@ public class FightResultPanelSubWinTreasure : MonoBehaviour
                         // Assumes the monster list from config has at least as many entries as
                         // strBuff, as it is indexed with the same i.
                         CMonsterDataUnitConfig monsterDataConfig = CConfig.MonsterData.GetMonsterTypeByID(lstMonsterConfig[i].nMonsterID);
-                        lstImgFightMonster[i].roleLevel = (uint)monsterDataConfig.nLevel;
+                        lstImgFightMonster[i].roleLevel = monsterDataConfig.nLevel;
                     }
                     else
                     {

@@ -1,10 +1,9 @@
 /// <summary>
-/// FormClassID, as its callers use it (GuildWarSubBattleInfoPanel, GuildWarSubAwardPanel, GuildWarSubBattleFieldPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids of the guild war sub panels (CUIIDDefine / enUIPanelID).
 /// </summary>
 public enum FormClassID
 {
-	FormGuildWarSubAwardPanel = 0,
-	FormGuildWarSubBattleField = 1,
-	FormGuildWarSubBattleInfo = 2,
+	FormGuildWarSubAwardPanel = 6209,
+	FormGuildWarSubBattleField = 6212,
+	FormGuildWarSubBattleInfo = 6206,
 }

@@ -1,12 +1,12 @@
 /// <summary>
-/// GalvoLixRoleEquipmentIndex, as its callers use it (RoleGrowUpMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Role equipment slots of RoleGrowUpMainPanel: the treasure slots 8-11 (CConfigConfig.GetTreasurePositionOpenStar);
+/// the unlock slot has no number in the code: the next one, 12.
 /// </summary>
 public enum GalvoLixRoleEquipmentIndex
 {
-	RoleEquipmentIndexFirstTreasure = 0,
-	RoleEquipmentIndexSecondTreasure = 1,
-	RoleEquipmentIndexThreeTreasure = 2,
-	RoleEquipmentIndexFourTreasure = 3,
-	RoleEquipmentIndexTreasureUnlock = 4,
+	RoleEquipmentIndexFirstTreasure = 8,
+	RoleEquipmentIndexSecondTreasure = 9,
+	RoleEquipmentIndexThreeTreasure = 10,
+	RoleEquipmentIndexFourTreasure = 11,
+	RoleEquipmentIndexTreasureUnlock = 12,
 }

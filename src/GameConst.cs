@@ -1,11 +1,10 @@
 /// <summary>
-/// GameConst, as its callers use it (PlayerOptionPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of PlayerOptionPanel (1501, CUIIDDefine).
 /// </summary>
 public static class GameConst
 {
 	public enum EPanelID
 	{
-		PlayerInfoId = 0,
+		PlayerInfoId = 1501,
 	}
 }

@@ -1,6 +1,5 @@
 /// <summary>
-/// GlobalDefine, as its callers use it (CGuildWarData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Guild war tower ids (nTowerID): 0-6, as the guild war panels check them (0 <= id <= 6).
 /// </summary>
 public static class GlobalDefine
 {

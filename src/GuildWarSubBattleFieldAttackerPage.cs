@@ -58,7 +58,7 @@ public class GuildWarSubBattleFieldAttackerPage : MonoBehaviour
 
 		m_wrapContent.onInitializeItem = new ScrollViewWrapContent.OnInitializeItem(OnInitializeItem);
 		// The template is hidden first so that only the copies made here show up as rows.
-		m_wrapContent.InitChilds<GuildWarSubBattleFieldTeamItem>(m_teamItem, 1, 6, 0, iHeight, false);
+		m_wrapContent.InitChilds<GuildWarSubBattleFieldTeamItem>(m_teamItem.gameObject, 1, 6, 0, iHeight, false);
 		
 		m_wrapContent.InitWrapInfo(iHeight, string.Empty);
 

@@ -60,7 +60,7 @@ public class GuildWarSubBattleFieldDefenderPage : MonoBehaviour
 
 		m_wrapContent.onInitializeItem = new ScrollViewWrapContent.OnInitializeItem(OnInitializeItem);
 		// The template item is hidden and acts only as the source for the wrap rows.
-		m_wrapContent.InitChilds<GuildWarSubBattleFieldTeamItem>(m_teamItem, 1, 6, 0, iHeight, false);
+		m_wrapContent.InitChilds<GuildWarSubBattleFieldTeamItem>(m_teamItem.gameObject, 1, 6, 0, iHeight, false);
 		
 		m_wrapContent.InitWrapInfo(iHeight, string.Empty);
 		

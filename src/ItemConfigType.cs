@@ -1,9 +1,8 @@
 /// <summary>
-/// ItemConfigType, as its callers use it (UITreasureItemObject). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Treasure item pages (CItemTypeUnitConfig.nPageType): 17 and 18, CItemUnitData.IsTreasure's pages.
 /// </summary>
 public enum ItemConfigType
 {
-	ICT_BAOWU = 0,
-	ICT_GUIZI = 1,
+	ICT_BAOWU = 17,
+	ICT_GUIZI = 18,
 }

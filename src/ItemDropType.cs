@@ -1,9 +1,9 @@
 /// <summary>
-/// ItemDropType, as its callers use it (ItemTipsHelpCell). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Drop types of an item's source (CItemDropSubUnitConfig.nDropType): Utils.JumpPanel's duplicate
+/// jumps, DROP_UI_TYPE_COMMON_DUPLICATE (4) and DROP_UI_TYPE_ELITE_DUPLICATE (5).
 /// </summary>
 public enum ItemDropType
 {
-	ITEM_DROP_TYPE_DUPLICATE_NORMAL = 0,
-	ITEM_DROP_TYPE_DUPLICATE_ELITE = 1,
+	ITEM_DROP_TYPE_DUPLICATE_NORMAL = 4,
+	ITEM_DROP_TYPE_DUPLICATE_ELITE = 5,
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// ItemParentType, as its callers use it (EquipPanelEquipContainer). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Item page of the equipment fragments (13, UIDuplicateSubDuplicatePoint.IsEquipFragmentAward).
 /// </summary>
 public enum ItemParentType
 {
-	Fragment = 0,
+	Fragment = 13,
 }

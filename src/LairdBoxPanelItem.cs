@@ -65,7 +65,7 @@ public class LairdBoxPanelItem : MonoBehaviour {
             // Rewards are spaced 80 units to the right of the hidden template, so the third one (i
             // = 2) lands at +160.
             item.transform.localPosition = new Vector3(m_awardItem.transform.localPosition.x + i * 80, m_awardItem.transform.localPosition.y);
-            item.InitAward(positionList[i]);
+            item.InitAward(positionList[i], 1);
         }
     }
 }

@@ -71,7 +71,7 @@ public class LotteryEquipExtremePanel : MonoBehaviour
 
         // The exchange area only shows when the equipment-replace function is unlocked. This check
         // runs once, in Awake.
-        bool isLocked = CConfig.FunOpen.IsLocked((int)Network.EFunctionOpen.EFO_EquipmentReplace);
+        bool isLocked = CConfig.FunOpen.IsLocked((int)EFunctionOpen.EFO_EquipmentReplace);
         if (isLocked)
         {
             m_goExchange.SetActive(false);

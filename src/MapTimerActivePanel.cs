@@ -366,17 +366,17 @@ public class MapTimerActivePanel : MonoBehaviour
         if (config.nAwardItem_1 != 0)
         {
             m_awardItem_1.gameObject.SetActive(true);
-            m_awardItem_1.InitAward(config.nAwardItem_1);
+            m_awardItem_1.InitAward(config.nAwardItem_1, 1);
         }
         if (config.nAwardItem_2 != 0)
         {
             m_awardItem_2.gameObject.SetActive(true);
-            m_awardItem_2.InitAward(config.nAwardItem_2);
+            m_awardItem_2.InitAward(config.nAwardItem_2, 1);
         }
         if (config.nAwardItem_3 != 0)
         {
             m_awardItem_3.gameObject.SetActive(true);
-            m_awardItem_3.InitAward(config.nAwardItem_3);
+            m_awardItem_3.InitAward(config.nAwardItem_3, 1);
         }
 
         // Join is only shown for a running activity whose function is open; a locked function

@@ -1,8 +1,8 @@
 /// <summary>
-/// MiscDefine, as its callers use it (GameActiveItem). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Colour tag of the blue status text of GameActiveItem (the NGUI colour prefix it formats in front
+/// of the times): the blue of CStringUtils.GetStringByQuality.
 /// </summary>
 public static class MiscDefine
 {
-	public const int MAIN_UI_TEXT_EFFECT_BLUE = 0;
+	public const string MAIN_UI_TEXT_EFFECT_BLUE = "[00a2ff]";
 }

@@ -136,9 +136,9 @@ public class OperateActiveRecruitItem : MonoBehaviour
             m_roleIcon.SetIconEffect(false);
             //显示标题
             string strTitle = roleType.strName;
-            // Overrides the config name with the localized role name; the activity description
+            // Overrides the plain name with the name coloured by its quality; the activity description
             // must hold a {0} placeholder for it.
-            strTitle = CStringUtils.GetRoleName(roleType.nID);
+            strTitle = CStringUtils.GetRoleName(roleType.nID, 3);
             strTitle = string.Format(activityType.strDesc, strTitle);
             m_uiLabelTitle.text = strTitle;
             //显示奖励
@@ -225,7 +225,7 @@ public class OperateActiveRecruitItem : MonoBehaviour
 
     void OnBtnRecruit()
     {
-        Utils.JumpPanel(EOperateBtnFunction.EOBF_Recruit);
+        Utils.JumpPanel((int)DROP_UI_TYPE.DROP_UI_TYPE_LOTTERY, 0);
     }
 
     /// <summary>

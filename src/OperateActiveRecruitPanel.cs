@@ -202,7 +202,7 @@ public class OperateActiveRecruitPanel : OperateActivePanelSubLayout
     object OnUpdateUI(params object[] objs)
     {
         int nPanelID = EventDispatcher.GetParamValue<int>((int)eParams.Eve_Para1, objs);
-        if (nPanelID == (int)UIPanel.PANEL_OPERATEACTIVEPANEL && this.gameObject.activeSelf)
+        if (nPanelID == (int)enUIPanelID.OperateActivePanel && this.gameObject.activeSelf)
         {
             UpdateActive();
         }

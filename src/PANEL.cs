@@ -1,8 +1,7 @@
 /// <summary>
-/// PANEL, as its callers use it (SignPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of SignPanel (1115, CUIIDDefine).
 /// </summary>
 public enum PANEL
 {
-	SIGN_PANEL = 0,
+	SIGN_PANEL = 1115,
 }

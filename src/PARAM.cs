@@ -1,6 +1,5 @@
 /// <summary>
-/// PARAM, as its callers use it (FamilyHUDMainPanel, FamilySubFireAward). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Event parameter indexes (EventDispatcher.GetParamValue): 0, 1, 2.
 /// </summary>
 public static class PARAM
 {

@@ -1,6 +1,5 @@
 /// <summary>
-/// PARAM_INDEX, as its callers use it (GuildWarSubBattleFieldReportPage). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// First event parameter index (EventDispatcher.GetParamValue).
 /// </summary>
 public static class PARAM_INDEX
 {

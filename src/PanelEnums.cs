@@ -1,12 +1,11 @@
 /// <summary>
-/// PanelEnums, as its callers use it (CTaskData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Drop jumps of the task go buttons (Utils.JumpPanel): the recharge screens, DROP_UI_TYPE_RECHARGE.
 /// </summary>
 public static class PanelEnums
 {
 	public enum PanelDef
 	{
-		UIPrivilege = 0,
-		InitShop = 1,
+		UIPrivilege = 8,
+		InitShop = 8,
 	}
 }

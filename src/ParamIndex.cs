@@ -1,6 +1,5 @@
 /// <summary>
-/// ParamIndex, as its callers use it (RoleGrowUpPageTalentPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Event parameter indexes of the talent upgrade event: old talent 0, new talent 1.
 /// </summary>
 public static class ParamIndex
 {

@@ -1,8 +1,7 @@
 /// <summary>
-/// RES, as its callers use it (TreasureItemInfoPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of TreasureItemInfoPanel (1601, CUIIDDefine).
 /// </summary>
 public enum RES
 {
-	COMMTREASUREINFOPANEL = 0,
+	COMMTREASUREINFOPANEL = 1601,
 }

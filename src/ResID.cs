@@ -1,8 +1,7 @@
 /// <summary>
-/// ResID, as its callers use it (RankMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of RankMainPanel (1509, CUIIDDefine).
 /// </summary>
 public enum ResID
 {
-	UI_RankPanlePanel = 0,
+	UI_RankPanlePanel = 1509,
 }

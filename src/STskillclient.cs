@@ -1,6 +1,5 @@
 /// <summary>
-/// STskillclient, as its callers use it (CFightSkillArea). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// False as the int flag of CFightStage.SetRoleUnderSkillAttack.
 /// </summary>
 public static class STskillclient
 {

@@ -1,10 +1,10 @@
 /// <summary>
-/// SYS_PROMPTS_UI, as its callers use it (TitleMainPanel, TipPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids of TipPanel (6004) and TitleMainPanel (1630), CUIIDDefine; the title upgrade tips have
+/// no panel of their name: left at a small number.
 /// </summary>
 public enum SYS_PROMPTS_UI
 {
-	TIP_PANEL = 0,
-	TITLE_MAIN = 1,
+	TIP_PANEL = 6004,
+	TITLE_MAIN = 1630,
 	TITLE_UPGRADE_TIPS = 2,
 }

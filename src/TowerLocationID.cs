@@ -1,6 +1,6 @@
 /// <summary>
-/// TowerLocationID, as its callers use it (GuildWarSubBattleInfoPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Guild war towers (ids 0-6, GlobalDefine.TOWER_ID) in the order GuildWarSubBattleInfoPanel lists
+/// them (the same as CDefinGuildWar's).
 /// </summary>
 public enum TowerLocationID
 {

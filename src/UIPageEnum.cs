@@ -1,8 +1,7 @@
 /// <summary>
-/// UIPageEnum, as its callers use it (GuildWarSubBattleFieldReportPage). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of the guild war battle field panel (6212, CUIIDDefine).
 /// </summary>
 public enum UIPageEnum
 {
-	PAGEGuildSubWarBattleField = 0,
+	PAGEGuildSubWarBattleField = 6212,
 }

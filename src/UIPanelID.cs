@@ -1,9 +1,9 @@
 /// <summary>
-/// UIPanelID, as its callers use it (RedCloudMountainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids RedCloudMountainPanel compares: its own (6020, CUIIDDefine); the reward pop-up has no
+/// panel of its name: left at a small number.
 /// </summary>
 public enum UIPanelID
 {
-	ID_RedCloudExpedition = 0,
+	ID_RedCloudExpedition = 6020,
 	ID_PopReward = 1,
 }

@@ -224,7 +224,7 @@ public class UITreasureItemObject : MonoBehaviour
         if(tmpButton != null)
         {
             tmpButton.showTips = false;
-            tmpButton.SetTipsData(0, 0);
+            tmpButton.SetTipsData(0, 0, 1);
         }
     }
 

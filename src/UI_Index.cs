@@ -1,8 +1,7 @@
 /// <summary>
-/// UI_Index, as its callers use it (FriendMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of FriendMainPanel (1508, CUIIDDefine).
 /// </summary>
 public enum UI_Index
 {
-	UI_Index_FriendMain = 0,
+	UI_Index_FriendMain = 1508,
 }

@@ -1,9 +1,9 @@
 /// <summary>
-/// UI_PANEL_TYPE, as its callers use it (FightResultPanel.Sub.Lose). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids the lost-fight screen reopens after the scene load: the first charge panel (1119); the
+/// VIP gift sub page has no panel of its name: left at a small number.
 /// </summary>
 public enum UI_PANEL_TYPE
 {
-	FirstPay = 0,
+	FirstPay = 1119,
 	SubPanelPayVipGift = 1,
 }

@@ -1,8 +1,7 @@
 /// <summary>
-/// UiID, as its callers use it (Battle). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel id of the equipment quality upgrade panel (1612, CUIIDDefine).
 /// </summary>
 public enum UiID
 {
-	ID_equip_quality_upgrade = 0,
+	ID_equip_quality_upgrade = 1612,
 }

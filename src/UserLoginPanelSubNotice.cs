@@ -167,7 +167,7 @@ public class UserLoginPanelSubNotice : MonoBehaviour
                             pageContentUTF = pageChildrenSE.Text;
                             // Content text is URL-decoded before it is stored; title text is used
                             // as it is.
-                            pageContent = Network.UrlDecode(pageContentUTF);
+                            pageContent = WWW.UnEscapeURL(pageContentUTF);
                         }
                     }
 

@@ -1,9 +1,9 @@
 /// <summary>
-/// _multipleWheelWarStep, as its callers use it (FightHudMainPanelSubInfoCityMaster). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Steps of the multiple wheel war (FightHudMainPanelSubInfoCityMaster):
+/// CDuplicateTypeConfig.MULTIPLE_WHEEL_WAR_STEP_ONE / _TWO.
 /// </summary>
 public enum _multipleWheelWarStep
 {
-	STEP_1 = 0,
-	STEP_2 = 1,
+	STEP_1 = 1,
+	STEP_2 = 2,
 }

@@ -1,6 +1,5 @@
 /// <summary>
-/// eParams, as its callers use it (OperateActiveRecruitPanel, OperateActiveRushShopDayItem). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// First event parameter index (EventDispatcher.GetParamValue).
 /// </summary>
 public enum eParams
 {

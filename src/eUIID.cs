@@ -1,13 +1,13 @@
 /// <summary>
-/// eUIID, as its callers use it (TitlePrivilageListPanel, TitleTypeInfoPanel, TitleUpgradeResultPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Panel ids of the title screens (CUIIDDefine / enUIPanelID: TitlePrivilageListPanel 1632,
+/// TitleTypeInfoPanel 1633, TitleUpgradeResultPanel 1631).
 /// </summary>
 public static class eUIID
 {
 	public enum UTUIName
 	{
-		Privilage = 0,
-		TitleTypeInfo = 1,
-		TitleResult = 2,
+		Privilage = 1632,
+		TitleTypeInfo = 1633,
+		TitleResult = 1631,
 	}
 }

@@ -1,8 +1,8 @@
 /// <summary>
-/// enMinOccupyOpt, as its callers use it (CSocialData). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// Mine occupation request of CSocialData (CMsgMinOccupy): the attack, which the server answers as
+/// "battle start", 1 (NetworkMgr's MSG_MIN_OCCUPY handler: 0 battle progress, 1 battle start).
 /// </summary>
 public enum enMinOccupyOpt
 {
-	OPT_ATTACK = 0,
+	OPT_ATTACK = 1,
 }

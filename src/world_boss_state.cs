@@ -1,8 +1,7 @@
 /// <summary>
-/// world_boss_state, as its callers use it (MapTimerActivePanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// World boss status (CDuplicateData: 1 started, 2 dead): killed is 2.
 /// </summary>
 public enum world_boss_state
 {
-	WBS_KILLED = 0,
+	WBS_KILLED = 2,
 }

@@ -11,7 +11,16 @@ namespace Network
 		public CMsgNewGuideOpt (NetPacket m) : base (m)
 		{
 		}
-		public bool Create (byte ucActionType, int nActionData)
+		/// <summary>
+		/// Actions as the reply echoes them (stNewGuideOpt.TYPE): query, name choice, guide duplicate over.
+		/// </summary>
+		public enum OP_TYPE
+		{
+			OP_TYPE_NEWGUIDE_QUERY_FLAG = 0,		// ACT_NEW_GUIDE_QUERY
+			OP_TYPE_NEWGUIDE_CHOOSE_NAME = 1,		// ACT_NEW_GUIDE_GENERALS_RECRUIT_NAME
+			OP_TYPE_NEWGUIDE_OVER_COPYSCENE = 6,	// ACT_NEW_GUIDE_OVER_DUPLICATE
+		}
+		public bool Create (byte ucActionType, int nActionData = 0)
 		{
 			if (!Init (1031)) {
 				return false;

@@ -73,4 +73,7 @@ public class UIPanel : UIRect
 
     /// <summary>Nothing is drawn here: there are no draw calls to rebuild.</summary>
     public void RebuildAllDrawCalls() { }
+
+    /// <summary>Nothing is drawn here: a forced redraw has nothing to do.</summary>
+    public void Refresh() { }
 }

@@ -41,6 +41,12 @@ namespace UnityEngine
 
         public bool isDone { get { return done; } }
 
+        // Undoes URL escaping (%XX as UTF-8, '+' as a space).
+        public static string UnEscapeURL(string s)
+        {
+            return WebUtility.UrlDecode(s);
+        }
+
         public override bool keepWaiting { get { return !done; } }
 
         // null when the fetch worked, else what went wrong.

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Application (not the engine): folders of this machine given by
-// settings (DataPath, PersistentDataPath, StreamingAssetsPath), level loading and quitting.
+// settings (DataPath, PersistentDataPath), level loading and quitting.
 using System;
 using System.IO;
 using UnityEngine.StandIn;

@@ -45,6 +45,14 @@ namespace UnityEngine
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
+        public Collider collider { get { return GetComponent<Collider>(); } }
+
+        public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
+
+        public Camera camera { get { return GetComponent<Camera>(); } }
+
+        public GUIText guiText { get { return GetComponent<GUIText>(); } }
+
         public bool CompareTag(string tag) { return owner.CompareTag(tag); }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
