@@ -2,6 +2,9 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
+// The game keeps its state in statics (singletons, the player loop): tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // The game's core classes: its polled timers, its singletons and its event keys.
 [Collection("Host")]
 public class CoreTests
