@@ -145,6 +145,7 @@ public class UserLoginPanelSubNotice : MonoBehaviour
                 {
                     //创建按钮
                     GameObject goPageItem = NGUITools.AddChild(scrollViewPage.transform.gameObject, goPageBtn);
+                    goPageItem.SetActive(true);
                     UserLoginPanelSubNoticePageItem uiPageBtn = goPageItem.AddComponent<UserLoginPanelSubNoticePageItem>();
             
                     // Falls back to the element's ToString() text when the page has no title

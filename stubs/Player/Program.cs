@@ -1,7 +1,9 @@
 // Stand-in for the Unity player (not the engine): does the player's part and no more. It builds the
 // first scene, LoginScene (one object with the LoginScene script, whose inspector fields name the
 // manager prefabs), runs frames with UnityEngine.StandIn.Host until the game quits or the given
-// frames/seconds have passed, and prints the log. The GameServer stand-in runs beside it.
+// frames/seconds have passed, and prints the log. The GameServer stand-in runs beside it. A map
+// scene (map.csv) holds only its camera; the loading scene is empty: the game's code builds the rest.
+// With an account it logs in as a user would (account field, notice, login button) into the city.
 // Start: dotnet run --project stubs/Player -- [options]  (the SDK runs "mono Player.exe" for net48)
 //   Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME]
 //          [--platform N] [--frames N] [--seconds S]
@@ -10,7 +12,7 @@
 //   --persistent PersistentDataPath   the app's own storage (default <exe dir>/Persistent)
 //   --port ServerPort            the GameServer's HTTP port (TCP: N+1), where string.csv's URLs point (9500)
 //   --no-server Server=off       don't start the GameServer stand-in
-//   --account Account            typed into the base platform's account field when it waits ("test"; "" = none)
+//   --account Account            typed into the base platform's account field when it waits, then logs in ("test"; "" = none)
 //   --platform GetPlatform       the Android bridge's platform answer (9999: the base platform)
 //   --frames Frames / --seconds Seconds   how long to run (300 frames at 30 a second; seconds 0 = no limit)
 using System;
@@ -58,6 +60,23 @@ namespace Player
             { "FightHUDMainPanel", "FightHudMainPanel" },
         };
 
+        // Panels whose opening the log reports: the login screen, and the city's HUD and avatar.
+        static readonly string[,] Panels =
+        {
+            { "UserLoginPanel", "login panel" },
+            { "MainHUDMainPanel", "MainHUDMainPanel" },
+            { "RoleAvatarPanel", "RoleAvatarPanel" },
+        };
+
+        // Config tables (Config.zip's CSV files) whose loading the log reports.
+        static readonly KeyValuePair<string, Func<bool>>[] Configs =
+        {
+            new KeyValuePair<string, Func<bool>>("string.csv", SingletonConfig<CStringConfig>.IsLoadConfig),
+            new KeyValuePair<string, Func<bool>>("config.csv", SingletonConfig<CConfigConfig>.IsLoadConfig),
+            new KeyValuePair<string, Func<bool>>("stage_config.csv", SingletonConfig<CStageConfigConfig>.IsLoadConfig),
+            new KeyValuePair<string, Func<bool>>("map.csv", SingletonConfig<CMapConfig>.IsLoadConfig),
+        };
+
         static readonly Dictionary<string, string> Options = new Dictionary<string, string>
         {
             { "--data", "DataPath" }, { "--persistent", "PersistentDataPath" }, { "--port", "ServerPort" },
@@ -68,7 +87,9 @@ namespace Player
         static Type loginScene;
         static GameObject firstScene;
         static float lastTap = -10f;
-        static bool unpacked, panelUp;
+        static bool unpacked;
+        static readonly HashSet<string> panelsUp = new HashSet<string>(), configsLoaded = new HashSet<string>();
+        static int loginStep;
 
         public static int Main(string[] args)
         {
@@ -82,9 +103,16 @@ namespace Player
                 return 2;
             }
             Run(int.Parse(Settings.Get("Frames", "300")), float.Parse(Settings.Get("Seconds", "0"), System.Globalization.CultureInfo.InvariantCulture));
+            Stop();
+            return 0;
+        }
+
+        // Stops the GameServer stand-in that Build started, if any.
+        public static void Stop()
+        {
             if (server != null)
                 server.Stop();
-            return 0;
+            server = null;
         }
 
         // Takes the settings, starts the GameServer stand-in and loads the scene "LoginScene".
@@ -109,6 +137,8 @@ namespace Player
                 Host.PrefabClassNames[Managers[i, 1]] = Managers[i, 2];
             for (int i = 0; i < PanelClasses.GetLength(0); i++)
                 Host.PrefabClassNames[PanelClasses[i, 0]] = PanelClasses[i, 1];
+            // A panel prefab's root holds a UIPanel, the UIRect its scripts ask for.
+            Host.PlaceholderComponents[typeof(UIRect)] = typeof(UIPanel);
             loginScene = System.Reflection.Assembly.Load("Assembly-CSharp").GetType("LoginScene");
             var missing = new List<string>();
             if (loginScene == null)
@@ -128,6 +158,8 @@ namespace Player
                 server.Start(port);
             }
             Host.RegisterScene("LoginScene", BuildLoginScene);
+            foreach (string mapScene in MapScenes(Path.Combine(Application.dataPath, "assets/Config/Config.zip")))
+                Host.RegisterScene(mapScene, BuildMapScene);
             // The player's first scene gets no OnLevelWasLoaded (the game relies on it: LoginScene.Start
             // does that scene's OnSceneLoaded), so its object wakes only after the load has sent it.
             Host.LoadScene("LoginScene");
@@ -150,6 +182,13 @@ namespace Player
             gameApp.GetType().GetField("assetVersion").SetValue(gameApp, new TextAsset(version) { name = "Version" });
             if (prefabs[2].GetComponents<AudioSource>().Length == 0)
                 prefabs[2].AddComponent<AudioSource>();
+            // UI/UIRoot's "Camera" child is the UI's camera: a Camera with NGUI's UICamera.
+            GameObject uiCamera = ((GameObject)Resources.Load("UI/UIRoot")).transform.Find("Camera").gameObject;
+            if (uiCamera.GetComponents<UICamera>().Length == 0)
+            {
+                uiCamera.AddComponent<Camera>();
+                uiCamera.AddComponent<UICamera>();
+            }
 
             var scene = new GameObject("LoginScene");
             scene.SetActive(false);
@@ -162,6 +201,37 @@ namespace Player
                 scene.SetActive(true);
         }
 
+        // A map scene (map.csv's scene column, loaded by its number) holds the map's art, which is not
+        // written, and its camera, which the game's own code (CSocialStage) finds by its tag.
+        static void BuildMapScene()
+        {
+            new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+        }
+
+        static List<string> MapScenes(string zipPath)
+        {
+            var scenes = new List<string>();
+            if (!File.Exists(zipPath))
+                return scenes;
+            using (var zip = new ZipArchive(File.OpenRead(zipPath)))
+            {
+                ZipArchiveEntry entry = zip.GetEntry("map.csv");
+                if (entry == null)
+                    return scenes;
+                using (var reader = new StreamReader(entry.Open(), Encoding.GetEncoding("gb18030")))
+                {
+                    int column = Array.IndexOf(reader.ReadLine().Split(','), "scene");
+                    for (string line = reader.ReadLine(); line != null && column >= 0; line = reader.ReadLine())
+                    {
+                        string[] cells = line.Split(',');
+                        if (cells.Length > column && cells[column].Length > 0 && !scenes.Contains(cells[column]))
+                            scenes.Add(cells[column]);
+                    }
+                }
+            }
+            return scenes;
+        }
+
         // Runs frames, paced at Host.DefaultDeltaTime, until the count, the seconds or the game's quit.
         public static void Run(int frames, float seconds)
         {
@@ -172,7 +242,7 @@ namespace Player
             {
                 Host.Step();
                 frame++;
-                if (frame == 1)
+                if (Time.frameCount == 1)
                     Log("first frame: Start sent");
                 Watch(account);
                 int wait = (int)(frame * Host.DefaultDeltaTime * 1000 - clock.ElapsedMilliseconds);
@@ -182,9 +252,10 @@ namespace Player
             Log("stopped after " + frame + " frames, " + clock.Elapsed.TotalSeconds.ToString("0.0") + " s" + (Host.QuitRequested ? " (the game quit)" : ""));
         }
 
-        // Reports what the log alone does not show, and taps the account field's button as a user
-        // would once the panel waits for it (no loading or unpacking shown); again after 2 s if the
-        // game was not yet ready for it.
+        // Reports what the log alone does not show, and plays the user's part on the login panel once
+        // it waits (no loading or unpacking shown): types the account into the base platform's field
+        // and taps its button, closes the notice that follows the version check, then taps the main
+        // panel's login button; each step again after 2 s if the game was not yet ready for it.
         static void Watch(string account)
         {
             if (!unpacked && File.Exists(Path.Combine(Application.persistentDataPath, "Version/DecompressFile.ver")))
@@ -192,19 +263,50 @@ namespace Player
                 unpacked = true;
                 Log("the app's files are unpacked in " + Path.Combine(Application.persistentDataPath, "Version"));
             }
-            if (!panelUp && GameObject.Find("UserLoginPanel") != null)
+            foreach (KeyValuePair<string, Func<bool>> config in Configs)
             {
-                panelUp = true;
-                Log("login panel up");
+                if (!configsLoaded.Contains(config.Key) && config.Value())
+                {
+                    configsLoaded.Add(config.Key);
+                    Log("config " + config.Key + " loaded (frame " + Time.frameCount + ")");
+                }
             }
-            GameObject panel = GameObject.Find("UserLoginPanel/AccountPanel");
-            if (string.IsNullOrEmpty(account) || panel == null || Time.time - lastTap < 2f
+            for (int i = 0; i < Panels.GetLength(0); i++)
+            {
+                // Shown: active and at the origin (CUIManager parks a loaded panel it hides far off).
+                GameObject panel = GameObject.Find(Panels[i, 0]) ?? GameObject.Find(Panels[i, 0] + "(Clone)");
+                if (!panelsUp.Contains(Panels[i, 0]) && panel != null && panel.transform.localPosition == Vector3.zero)
+                {
+                    panelsUp.Add(Panels[i, 0]);
+                    Log(Panels[i, 1] + " up (frame " + Time.frameCount + ")");
+                }
+            }
+            if (string.IsNullOrEmpty(account) || Time.time - lastTap < 2f
                 || GameObject.Find("UserLoginPanel/LoadingPanel") != null || GameObject.Find("UserLoginPanel/DecompressFilePanel") != null)
                 return;
+            GameObject accountPanel = GameObject.Find("UserLoginPanel/AccountPanel");
+            GameObject notice = GameObject.Find("UserLoginPanel/NoticePanel/sprMask");
+            GameObject enter = GameObject.Find("UserLoginPanel/MainPanel/BottomWidget/BtnLogin");
+            if (accountPanel != null)
+            {
+                accountPanel.transform.Find("Input/UserNameInput").GetComponent<UIInput>().value = account;
+                Tap(accountPanel.transform.Find("BtnLogin").gameObject, "account '" + account + "' entered");
+                loginStep = 1;
+            }
+            else if (loginStep == 1 && notice != null)
+            {
+                Tap(notice, "notice closed");
+                loginStep = 2;
+            }
+            else if (loginStep == 2 && enter != null)
+                Tap(enter, "login pressed");
+        }
+
+        static void Tap(GameObject button, string what)
+        {
             lastTap = Time.time;
-            panel.transform.Find("Input/UserNameInput").GetComponent<UIInput>().value = account;
-            panel.transform.Find("BtnLogin").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            Log("account '" + account + "' entered");
+            button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Log(what);
         }
 
         // string.csv's URLs name the GameServer's port: point them at the chosen one, in the app's

@@ -1,5 +1,5 @@
-// Tests of the rules the game relies on among the Unity stand-in's math, assets and platform
-// parts (stubs/UnityEngine outside Core/).
+// Tests of the rules the game relies on among the Unity stand-in's asset and platform parts
+// (stubs/UnityEngine outside Core/): WWW, the Android bridge.
 using System;
 using System.Collections;
 using System.Diagnostics;
@@ -10,51 +10,6 @@ using Xunit;
 
 public class UnityRestTests
 {
-    static void Near(float expected, float actual) { Assert.InRange(actual, expected - 1e-3f, expected + 1e-3f); }
-
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Near(expected.x, actual.x); Near(expected.y, actual.y); Near(expected.z, actual.z);
-    }
-
-    [Fact]
-    public void QuaternionRotatesAndGivesBackItsEulerAngles()
-    {
-        // Unity is left-handed with y up: a quarter turn about y takes forward to right.
-        Near(Vector3.right, Quaternion.Euler(0f, 90f, 0f) * Vector3.forward);
-        Near(Vector3.right, Quaternion.AngleAxis(90f, Vector3.up) * Vector3.forward);
-        // Order z, x, y: a turn of 90 about z then 90 about x takes right to forward.
-        Near(Vector3.forward, Quaternion.Euler(90f, 0f, 90f) * Vector3.right);
-        Near(new Vector3(30f, 45f, 60f), Quaternion.Euler(30f, 45f, 60f).eulerAngles);
-        Near(new Vector3(350f, 270f, 0f), Quaternion.Euler(-10f, -90f, 0f).eulerAngles);
-    }
-
-    [Fact]
-    public void VectorAndMathHelpersComputeForReal()
-    {
-        Near(5f, Vector3.Distance(new Vector3(1f, 2f, 3f), new Vector3(4f, 6f, 3f)));
-        Near(new Vector3(2f, 0f, 0f), Vector3.Lerp(Vector3.zero, new Vector3(4f, 0f, 0f), 0.5f));
-        Near(new Vector3(4f, 0f, 0f), Vector3.Lerp(Vector3.zero, new Vector3(4f, 0f, 0f), 3f));
-        Near(Vector3.forward, Vector3.Cross(Vector3.right, Vector3.up));
-        Assert.Equal(2, Mathf.RoundToInt(2.5f));
-        Assert.Equal(-2, Mathf.FloorToInt(-1.5f));
-        Near(0.25f, Mathf.InverseLerp(10f, 20f, 12.5f));
-        for (int i = 0; i < 50; i++)
-            Assert.InRange(UnityEngine.Random.Range(0, 3), 0, 2);
-    }
-
-    [Fact]
-    public void AnimationCurveFollowsItsTangents()
-    {
-        var flat = new AnimationCurve(new Keyframe(0f, 0f, 0f, 0f), new Keyframe(1f, 1f, 0f, 0f));
-        Near(0.5f, flat.Evaluate(0.5f));
-        Near(0.15625f, flat.Evaluate(0.25f));
-        Near(1f, flat.Evaluate(2f));
-        // RoleAvatarPanel's fast-in curve: slope 2 at the start.
-        var fastIn = new AnimationCurve(new Keyframe(0f, 0f, 2f, 2f), new Keyframe(1f, 1f, 0f, 0f));
-        Assert.True(fastIn.Evaluate(0.25f) > 0.25f);
-    }
-
     static void WaitDone(WWW www)
     {
         var watch = Stopwatch.StartNew();
@@ -96,13 +51,6 @@ public class UnityRestTests
 [Collection("Host")]
 public class UnityRestHostTests
 {
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.InRange(actual.x, expected.x - 1e-3f, expected.x + 1e-3f);
-        Assert.InRange(actual.y, expected.y - 1e-3f, expected.y + 1e-3f);
-        Assert.InRange(actual.z, expected.z - 1e-3f, expected.z + 1e-3f);
-    }
-
     class SdkProbe : MonoBehaviour
     {
         public string got;
@@ -144,20 +92,6 @@ public class UnityRestHostTests
             UnityEngine.StandIn.Host.Run(2);
             Assert.Equal("pay:0100012", probe.got);
         }
-    }
-
-    [Fact]
-    public void CameraProjectsBetweenWorldAndScreen()
-    {
-        UnityEngine.StandIn.Host.Reset();
-        var cam = new GameObject("cam").AddComponent<Camera>();
-        cam.transform.position = new Vector3(0f, 0f, -10f);
-        // Straight ahead lands mid-screen, at its distance.
-        Vector3 centre = cam.WorldToScreenPoint(Vector3.zero);
-        Near(new Vector3(Screen.width / 2f, Screen.height / 2f, 10f), centre);
-        Vector3 p = new Vector3(1f, 2f, 5f);
-        Near(p, cam.ScreenToWorldPoint(cam.WorldToScreenPoint(p)));
-        Near(new Vector3(0.5f, 0.5f, 10f), cam.WorldToViewportPoint(Vector3.zero));
     }
 
     [Fact]

@@ -118,8 +118,11 @@ namespace UnityEngine
             Component found = FindComponent(type);
             if (found != null)
                 return found;
-            if (isPlaceholder && !isDestroyed && Component.CanCreate(type))
-                return AddComponent(type);
+            Type grown;
+            if (!Host.PlaceholderComponents.TryGetValue(type, out grown))
+                grown = type;
+            if (isPlaceholder && !isDestroyed && Component.CanCreate(grown))
+                return AddComponent(grown);
             return null;
         }
 
@@ -157,7 +160,12 @@ namespace UnityEngine
         {
             var result = new List<Component>();
             transformRef.CollectInChildren(type, includeInactive, result, true);
-            return result.Count > 0 ? result[0] : null;
+            if (result.Count > 0)
+                return result[0];
+            // A placeholder grows it on a blank child named after the type, as the prefab would have held it.
+            if (isPlaceholder && !isDestroyed && Component.CanCreate(type) && (includeInactive || isAsset || activeInHierarchy))
+                return transformRef.FindPath(type.Name, true).gameObject.AddComponent(type);
+            return null;
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

@@ -37,6 +37,9 @@ namespace UnityEngine.StandIn
         // Prefab names whose class has another name (e.g. "CommonHelpPanel" -> "CommHelpPanel"), filled by the host.
         public static readonly Dictionary<string, string> PrefabClassNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
+        // The component a placeholder grows when asked for an abstract type (e.g. NGUI's UIRect -> UIPanel), filled by the host.
+        public static readonly Dictionary<Type, Type> PlaceholderComponents = new Dictionary<Type, Type>();
+
         // Consulted first by Resources.Load(path, type); returns null to leave it to the placeholder.
         public static Func<string, Type, Object> AssetLoader;
 
