@@ -104,6 +104,8 @@ namespace Player
             }
             Run(int.Parse(Settings.Get("Frames", "300")), float.Parse(Settings.Get("Seconds", "0"), System.Globalization.CultureInfo.InvariantCulture));
             Stop();
+            // The player ends the process, with the game's threads (its network receive thread) in it.
+            Environment.Exit(0);
             return 0;
         }
 
