@@ -1,10 +1,6 @@
 // Tests of the Player (stubs/Player, a stand-in for the Unity player, not the engine): the first
 // scene, started in-process, unpacks the app's files and brings up the login panel; logged in on
 // the account field against the GameServer stand-in, it reaches the city.
-// Pending: needs LoginScene, CGameApp, CUIManager, CSoundManager, CMovieManager, CLoadingManager,
-// CResManager, CNewbieGuideManager, CSDKInterface, UserLoginPanel (and what they call) in the build,
-// and in Game.Tests.csproj <ProjectReference Include="../../stubs/Player/Player.csproj" /> and
-// <Import Project="../../stubs/native/native.targets" /> (libZipEncode.so beside the tests).
 // One run per process: LoginScene keeps static "created" flags. It never quits (CGameApp's
 // OnApplicationQuit kills the process).
 using System;
