@@ -85,7 +85,6 @@ namespace Player
 
         static GameServer.Server server;
         static Type loginScene;
-        static GameObject firstScene;
         static float lastTap = -10f;
         static bool unpacked;
         static readonly HashSet<string> panelsUp = new HashSet<string>(), configsLoaded = new HashSet<string>();
@@ -162,10 +161,7 @@ namespace Player
             Host.RegisterScene("LoginScene", BuildLoginScene);
             foreach (string mapScene in MapScenes(Path.Combine(Application.dataPath, "assets/Config/Config.zip")))
                 Host.RegisterScene(mapScene, BuildMapScene);
-            // The player's first scene gets no OnLevelWasLoaded (the game relies on it: LoginScene.Start
-            // does that scene's OnSceneLoaded), so its object wakes only after the load has sent it.
             Host.LoadScene("LoginScene");
-            firstScene.SetActive(true);
 
             var awake = new List<string>();
             foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
@@ -197,10 +193,7 @@ namespace Player
             Component script = scene.AddComponent(loginScene);
             for (int i = 0; i < prefabs.Length; i++)
                 loginScene.GetField(Managers[i, 0]).SetValue(script, prefabs[i]);
-            if (firstScene == null)
-                firstScene = scene;
-            else
-                scene.SetActive(true);
+            scene.SetActive(true);
         }
 
         // A map scene (map.csv's scene column, loaded by its number) holds the map's art, which is not
