@@ -1,14 +1,34 @@
 // Stand-in for the game's servers (not the real server): one client's TCP connection, answering the
-// login and the queries the client's loading waits for; every other message is logged with its id.
+// login and the queries the client's loading waits for; each area's handlers (stubs/GameServer/<Area>.cs,
+// methods marked [Handles]) answer its jobs' messages; every other message is logged with its id.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
 
 namespace GameServer
 {
-    public class GameSession
+    /// <summary>Marks a GameSession method (MsgReader) as the answer to a message id, or to one act of it
+    /// (the body's first byte, the act or type byte of most requests). The reader starts at the body's start.</summary>
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public class HandlesAttribute : Attribute
     {
+        public readonly short MsgId;
+        public readonly int Act;
+
+        public HandlesAttribute(short msgId, int act = -1)
+        {
+            MsgId = msgId;
+            Act = act;
+        }
+    }
+
+    public partial class GameSession
+    {
+        // The [Handles] methods of every area's file, by (message id, act or -1).
+        static readonly Dictionary<KeyValuePair<short, int>, MethodInfo> Handlers = FindHandlers();
+
         // Message ids (the client's MSGID_TYPE).
         public const short MSG_LOGIN = 1001;
         public const short MSG_PLAYER_INFO = 1002;
@@ -109,6 +129,23 @@ namespace GameServer
                 m_server.Log("tcp: message " + msgId + " (" + body.Length + " bytes) before login, not answered");
                 return;
             }
+            MethodInfo handler;
+            if ((body.Length > 0 && Handlers.TryGetValue(new KeyValuePair<short, int>(msgId, body[0]), out handler))
+                || Handlers.TryGetValue(new KeyValuePair<short, int>(msgId, -1), out handler))
+            {
+                try
+                {
+                    lock (m_server.Player)
+                    {
+                        handler.Invoke(this, new object[] { r });
+                    }
+                }
+                catch (TargetInvocationException e)
+                {
+                    m_server.Log("tcp: message " + msgId + ": " + e.InnerException);
+                }
+                return;
+            }
             switch (msgId)
             {
                 case MSG_PLAYER_MAP_OPT:
@@ -124,6 +161,19 @@ namespace GameServer
                     m_server.Log("tcp: message " + msgId + " (" + body.Length + " bytes) not answered");
                     break;
             }
+        }
+
+        static Dictionary<KeyValuePair<short, int>, MethodInfo> FindHandlers()
+        {
+            var found = new Dictionary<KeyValuePair<short, int>, MethodInfo>();
+            foreach (MethodInfo m in typeof(GameSession).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                foreach (HandlesAttribute h in m.GetCustomAttributes(typeof(HandlesAttribute), false))
+                {
+                    found.Add(new KeyValuePair<short, int>(h.MsgId, h.Act), m);
+                }
+            }
+            return found;
         }
 
         // CMsgLogin: int peer IP, byte type (0 login, 5 reconnect), string

@@ -1,9 +1,10 @@
-// Stand-in for the game's servers (not the real server): the one player record it keeps.
+// Stand-in for the game's servers (not the real server): the one player record it keeps; each area's
+// file (stubs/GameServer/<Area>.cs) adds the state its jobs need.
 using System;
 
 namespace GameServer
 {
-    public class Player
+    public partial class Player
     {
         // Newbie-guide flags the client tests (CNewbieGuideManager.NEW_GUIDE_FLAG): all set means
         // recruit, first duplicate and guild-war guides are done, so login goes to the city map.

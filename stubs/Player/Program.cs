@@ -3,10 +3,11 @@
 // manager prefabs), runs frames with UnityEngine.StandIn.Host until the game quits or the given
 // frames/seconds have passed, and prints the log. The GameServer stand-in runs beside it. A map
 // scene (map.csv) holds only its camera; the loading scene is empty: the game's code builds the rest.
-// With an account it logs in as a user would (account field, notice, login button) into the city.
+// With an account it logs in as a user would (account field, notice, login button) into the city;
+// with a script it then plays the user's taps (Script.cs). The log names each panel shown and hidden.
 // Start: dotnet run --project stubs/Player -- [options]  (the SDK runs "mono Player.exe" for net48)
 //   Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME]
-//          [--platform N] [--frames N] [--seconds S]
+//          [--platform N] [--frames N] [--seconds S] [--script FILE]
 // Each option is a setting (UnityEngine.StandIn.Settings; also STANDIN_<NAME> in the environment):
 //   --data DataPath              the app's folder; its files are DIR/assets/... (default <exe dir>/Data)
 //   --persistent PersistentDataPath   the app's own storage (default <exe dir>/Persistent)
@@ -14,7 +15,10 @@
 //   --no-server Server=off       don't start the GameServer stand-in
 //   --account Account            typed into the base platform's account field when it waits, then logs in ("test"; "" = none)
 //   --platform GetPlatform       the Android bridge's platform answer (9999: the base platform)
-//   --frames Frames / --seconds Seconds   how long to run (300 frames at 30 a second; seconds 0 = no limit)
+//   --frames Frames / --seconds Seconds   how long to run (300 frames at 30 a second; seconds 0 = no limit;
+//                                with a script, until its last step and a few frames after it)
+//   --script Script              the steps run once the city is up (at once with --account ""); a step
+//                                that finds no object makes the exit code 1
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -81,6 +85,7 @@ namespace Player
         {
             { "--data", "DataPath" }, { "--persistent", "PersistentDataPath" }, { "--port", "ServerPort" },
             { "--account", "Account" }, { "--platform", "GetPlatform" }, { "--frames", "Frames" }, { "--seconds", "Seconds" },
+            { "--script", "Script" },
         };
 
         static GameServer.Server server;
@@ -89,6 +94,8 @@ namespace Player
         static bool unpacked;
         static readonly HashSet<string> panelsUp = new HashSet<string>(), configsLoaded = new HashSet<string>();
         static int loginStep;
+        static Stopwatch clock = Stopwatch.StartNew();
+        static int paced;
 
         public static int Main(string[] args)
         {
@@ -101,11 +108,14 @@ namespace Player
                 Console.Error.WriteLine("[Player] " + e.Message);
                 return 2;
             }
-            Run(int.Parse(Settings.Get("Frames", "300")), float.Parse(Settings.Get("Seconds", "0"), System.Globalization.CultureInfo.InvariantCulture));
+            string script = Settings.Get("Script", "");
+            Run(int.Parse(Settings.Get("Frames", script.Length > 0 ? "100000" : "300")), float.Parse(Settings.Get("Seconds", "0"), System.Globalization.CultureInfo.InvariantCulture),
+                script.Length > 0 ? File.ReadAllLines(script) : null);
             Stop();
             // The player ends the process, with the game's threads (its network receive thread) in it.
-            Environment.Exit(0);
-            return 0;
+            int code = Script.Failures > 0 ? 1 : 0;
+            Environment.Exit(code);
+            return code;
         }
 
         // Stops the GameServer stand-in that Build started, if any.
@@ -126,7 +136,7 @@ namespace Player
                 else if (Options.ContainsKey(args[i]) && i + 1 < args.Length)
                     Settings.Values[Options[args[i]]] = args[++i];
                 else
-                    throw new ArgumentException("unknown option " + args[i] + "; usage: Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME] [--platform N] [--frames N] [--seconds S]");
+                    throw new ArgumentException("unknown option " + args[i] + "; usage: Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME] [--platform N] [--frames N] [--seconds S] [--script FILE]");
             }
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
             Set("DataPath", Path.Combine(exeDir, "Data"));
@@ -227,24 +237,45 @@ namespace Player
             return scenes;
         }
 
-        // Runs frames, paced at Host.DefaultDeltaTime, until the count, the seconds or the game's quit.
-        public static void Run(int frames, float seconds)
+        // Runs frames, paced at Host.DefaultDeltaTime, until the count, the seconds or the game's quit;
+        // with script lines, runs them once the city is up (at once with no account), then a few frames.
+        public static void Run(int frames, float seconds, string[] script = null)
         {
-            string account = Settings.Get("Account", "test");
-            var clock = Stopwatch.StartNew();
-            int frame = 0;
-            while (frame < frames && !Host.QuitRequested && (seconds <= 0 || clock.Elapsed.TotalSeconds < seconds))
+            clock = Stopwatch.StartNew();
+            paced = 0;
+            Script.Frame = Frame;
+            int start = Time.frameCount;
+            while (Time.frameCount - start < frames && !Host.QuitRequested && (seconds <= 0 || clock.Elapsed.TotalSeconds < seconds))
             {
-                Host.Step();
-                frame++;
-                if (Time.frameCount == 1)
-                    Log("first frame: Start sent");
-                Watch(account);
-                int wait = (int)(frame * Host.DefaultDeltaTime * 1000 - clock.ElapsedMilliseconds);
-                if (wait > 0)
-                    Thread.Sleep(wait);
+                Frame();
+                if (script != null && (string.IsNullOrEmpty(Settings.Get("Account", "test")) || InCity()))
+                {
+                    Script.Run(script);
+                    script = null;
+                    frames = Math.Min(frames, Time.frameCount - start + Script.SettleFrames);
+                }
             }
-            Log("stopped after " + frame + " frames, " + clock.Elapsed.TotalSeconds.ToString("0.0") + " s" + (Host.QuitRequested ? " (the game quit)" : ""));
+            Log("stopped after " + (Time.frameCount - start) + " frames, " + clock.Elapsed.TotalSeconds.ToString("0.0") + " s" + (Host.QuitRequested ? " (the game quit)" : ""));
+        }
+
+        /// <summary>The city is up: its HUD and avatar panels shown.</summary>
+        public static bool InCity()
+        {
+            return panelsUp.Contains("MainHUDMainPanel") && panelsUp.Contains("RoleAvatarPanel");
+        }
+
+        // One frame, paced at Host.DefaultDeltaTime, with the log's watch and the login's taps.
+        static void Frame()
+        {
+            Host.Step();
+            paced++;
+            if (Time.frameCount == 1)
+                Log("first frame: Start sent");
+            Watch(Settings.Get("Account", "test"));
+            Script.WatchPanels();
+            int wait = (int)(paced * Host.DefaultDeltaTime * 1000 - clock.ElapsedMilliseconds);
+            if (wait > 0)
+                Thread.Sleep(wait);
         }
 
         // Reports what the log alone does not show, and plays the user's part on the login panel once

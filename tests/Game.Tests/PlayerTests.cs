@@ -1,45 +1,31 @@
-// Tests of the Player (stubs/Player, a stand-in for the Unity player, not the engine): the first
-// scene, started in-process, unpacks the app's files and brings up the login panel; logged in on
-// the account field against the GameServer stand-in, it reaches the city.
-// One run per process: LoginScene keeps static "created" flags. It never quits (CGameApp's
-// OnApplicationQuit kills the process).
-using System;
-using System.IO;
-using UnityEngine;
-using UnityEngine.StandIn;
+// The Player's script (stubs/Player, the user's hands and eyes): from the city, a tap on the HUD's shop
+// button goes through the game's own handler to the shop panel, whose labels the eyes show; a step
+// whose object never comes fails.
+using Player;
 using Xunit;
 
+[Collection("City")]
 public class PlayerTests
 {
-    // Active and at the origin (CUIManager parks a loaded panel it hides far off).
-    static bool Shown(string panel)
+    [Fact]
+    public void ScriptOpensTheShopFromTheCityAndShowsIt()
     {
-        GameObject go = GameObject.Find(panel + "(Clone)");
-        return go != null && go.transform.localPosition == Vector3.zero;
+        Assert.True(Script.Run(new[]
+        {
+            "# open the shop and read it",
+            "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnShop",
+            "wait ShopMainPanel",
+        }));
+        Assert.Contains("CurrencyUnit1", Script.Show("ShopMainPanel(Clone)"));
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
     [Fact]
-    public void FirstSceneUnpacksShowsLoginPanelAndLogsIntoTheCity()
+    public void StepWithAWrongPathFails()
     {
-        string persistent = Path.Combine(Path.GetTempPath(), "PlayerTests-" + Guid.NewGuid().ToString("N"));
-        try
-        {
-            Player.Program.Build("--persistent", persistent, "--port", "9540");
-            Player.Program.Run(90, 0);
-            Assert.NotNull(GameObject.Find("UserLoginPanel"));
-            Assert.True(File.Exists(Path.Combine(persistent, "Version/Config/Config.zip")));
-            for (int i = 0; i < 10 && !(Shown("MainHUDMainPanel") && Shown("RoleAvatarPanel")); i++)
-                Player.Program.Run(30, 0);
-            Assert.Equal("1", Host.LoadedSceneName);
-            Assert.True(Shown("MainHUDMainPanel") && Shown("RoleAvatarPanel"));
-        }
-        finally
-        {
-            Player.Program.Stop();
-            Host.Reset();
-            Settings.Values.Clear();
-            if (Directory.Exists(persistent))
-                Directory.Delete(persistent, true);
-        }
+        int before = Script.Failures;
+        Assert.False(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/NoSuchButton" }));
+        Assert.Equal(before + 1, Script.Failures);
     }
 }

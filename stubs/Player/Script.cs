@@ -1,0 +1,216 @@
+// Stand-in for the person at the screen (not part of the game): the hands and eyes the Player lends a
+// script of steps, run once the city is up (--script FILE, setting Script). One step a line, "#" starts
+// a comment:
+//   tap PATH          a tap on the object at PATH (GameObject.Find's path): NGUI's press, release, click
+//   type PATH TEXT    TEXT typed into the UIInput at PATH
+//   wait PANEL        until the registered panel PANEL (CUIRegister) is shown
+//   show PATH         what a user sees under PATH: active labels' text, toggles' state, sprites' names
+//   frames N          N frames
+// A step waits up to WaitFrames frames for its object to exist and be active; one that never comes
+// prints "[Player] step N: PATH not found" and the run goes on. The job tests call the same steps.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+namespace Player
+{
+    public static class Script
+    {
+        // How long a step waits for its object (5 s at 30 frames a second), and the frames after a tap
+        // or typing in which the game's answer (and the server's) comes in.
+        public const int WaitFrames = 150;
+        public const int SettleFrames = 15;
+
+        /// <summary>Runs a frame; Program.Run's loop sets it to its paced step (the log's watch in it).</summary>
+        public static Action Frame = () => UnityEngine.StandIn.Host.Step();
+
+        /// <summary>Steps that did not find their object.</summary>
+        public static int Failures;
+
+        static readonly Dictionary<int, bool> shown = new Dictionary<int, bool>();
+
+        /// <summary>Runs FILE's lines in order; false when a step did not find its object.</summary>
+        public static bool Run(string[] lines)
+        {
+            int before = Failures;
+            for (int i = 0; i < lines.Length; i++)
+            {
+                string line = lines[i];
+                int hash = line.IndexOf('#');
+                if (hash >= 0)
+                    line = line.Substring(0, hash);
+                line = line.Trim();
+                if (line.Length == 0)
+                    continue;
+                string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                string result = Step(words[0], words.Length > 1 ? words[1] : "", words.Length > 2 ? words[2] : "");
+                if (result == null)
+                    Log("step " + (i + 1) + ": " + (words.Length > 1 ? words[1] : "") + " not found");
+                else if (result.Length > 0)
+                    Console.WriteLine(result);
+            }
+            return Failures == before;
+        }
+
+        /// <summary>One step; what it prints ("" for none), or null when its object never came.</summary>
+        public static string Step(string verb, string path, string text)
+        {
+            switch (verb)
+            {
+                case "tap":
+                    return Tap(path) ? "" : null;
+                case "type":
+                    return Type(path, text) ? "" : null;
+                case "wait":
+                    return Wait(path) ? "" : null;
+                case "show":
+                    return Show(path);
+                case "frames":
+                    Frames(int.Parse(path));
+                    return "";
+                default:
+                    throw new ArgumentException("unknown step '" + verb + "'");
+            }
+        }
+
+        /// <summary>A user's tap: NGUI sends the object press, release and click.</summary>
+        public static bool Tap(string path)
+        {
+            GameObject go = Await(path);
+            if (go == null)
+                return false;
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            if (go != null && go.activeInHierarchy)
+                go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Frames(SettleFrames);
+            return true;
+        }
+
+        /// <summary>TEXT typed into the UIInput at PATH.</summary>
+        public static bool Type(string path, string text)
+        {
+            GameObject go = Await(path);
+            UIInput input = go != null ? Held<UIInput>(go.transform) : null;
+            if (input == null)
+                return Fail();
+            input.value = text;
+            Frames(SettleFrames);
+            return true;
+        }
+
+        /// <summary>Until the registered panel is shown (CUIManager's own test: active, at the origin).</summary>
+        public static bool Wait(string panel)
+        {
+            for (int i = 0; i <= WaitFrames; i++)
+            {
+                int id = PanelId(panel);
+                if (id != 0 && CUIManager.singleton.IsUIPanelVisiableByID(id))
+                    return true;
+                Frame();
+            }
+            return Fail();
+        }
+
+        /// <summary>What a user sees under PATH, one line each, with its path under PATH; null when absent.</summary>
+        public static string Show(string path)
+        {
+            GameObject root = Await(path);
+            if (root == null)
+                return null;
+            var text = new StringBuilder();
+            ShowUnder(root.transform, "", text);
+            return text.ToString().TrimEnd('\n');
+        }
+
+        public static void Frames(int n)
+        {
+            for (int i = 0; i < n; i++)
+                Frame();
+        }
+
+        static void ShowUnder(Transform t, string under, StringBuilder text)
+        {
+            if (!t.gameObject.activeSelf)
+                return;
+            UILabel label = Held<UILabel>(t);
+            UIToggle toggle = Held<UIToggle>(t);
+            UISprite sprite = Held<UISprite>(t);
+            string at = under.Length == 0 ? "." : under;
+            if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
+                text.Append(at).Append(": ").Append(label.text).Append('\n');
+            if (toggle != null && toggle.enabled)
+                text.Append(at).Append(": ").Append(toggle.value ? "on" : "off").Append('\n');
+            if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
+                text.Append(at).Append(": sprite ").Append(sprite.spriteName).Append('\n');
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform child = t.GetChild(i);
+                ShowUnder(child, under.Length == 0 ? child.name : under + "/" + child.name, text);
+            }
+        }
+
+        // The component the object holds; the eyes grow none on a placeholder (GetComponent would).
+        static T Held<T>(Transform t) where T : Component
+        {
+            T[] held = t.gameObject.GetComponents<T>();
+            return held.Length > 0 ? held[0] : null;
+        }
+
+        // The object at PATH once it exists and is active, running frames meanwhile; null after WaitFrames.
+        static GameObject Await(string path)
+        {
+            for (int i = 0; i <= WaitFrames; i++)
+            {
+                GameObject go = GameObject.Find(path);
+                if (go != null)
+                    return go;
+                Frame();
+            }
+            Fail();
+            return null;
+        }
+
+        static bool Fail()
+        {
+            Failures++;
+            return false;
+        }
+
+        static int PanelId(string name)
+        {
+            foreach (enUIPanelID id in Enum.GetValues(typeof(enUIPanelID)))
+            {
+                CUINameRegister register = CUIManager.singleton.GetUINameRegisterByID((int)id);
+                if (register != null && register.strUIName == name)
+                    return (int)id;
+            }
+            return 0;
+        }
+
+        /// <summary>Logs each registered panel when it is shown and when it is hidden again.</summary>
+        public static void WatchPanels()
+        {
+            if (CUIManager.singleton == null)
+                return;
+            foreach (enUIPanelID id in Enum.GetValues(typeof(enUIPanelID)))
+            {
+                CUINameRegister register = CUIManager.singleton.GetUINameRegisterByID((int)id);
+                if (register == null)
+                    continue;
+                bool up = CUIManager.singleton.IsUIPanelVisiableByID((int)id);
+                bool was;
+                shown.TryGetValue((int)id, out was);
+                if (up != was)
+                    Log("panel " + register.strUIName + (up ? " shown" : " hidden") + " (frame " + Time.frameCount + ")");
+                shown[(int)id] = up;
+            }
+        }
+
+        static void Log(string line)
+        {
+            Console.WriteLine("[Player] " + line);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+// The one logged-in game of a test run (the game keeps its state in statics): the Player builds the
+// first scene in-process against the GameServer stand-in, logs in as a user does and waits for the
+// city. Job tests join the collection "City" and act from there with the Player's script steps
+// (Player.Script), leaving the city as they found it (their panels closed).
+using System;
+using System.IO;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class CityFixture : IDisposable
+{
+    public readonly string Persistent = Path.Combine(Path.GetTempPath(), "CityFixture-" + Guid.NewGuid().ToString("N"));
+
+    public CityFixture()
+    {
+        Player.Program.Build("--persistent", Persistent, "--port", "9540");
+        for (int i = 0; i < 20 && !Player.Program.InCity(); i++)
+            Player.Program.Run(30, 0);
+        // The login unpacked the app's files and went through the loading scene into the city's map.
+        if (!File.Exists(Path.Combine(Persistent, "Version/Config/Config.zip")) || Host.LoadedSceneName != "1" || !Player.Program.InCity())
+            throw new InvalidOperationException("the Player did not log into the city");
+    }
+
+    public void Dispose()
+    {
+        Player.Program.Stop();
+        Host.Reset();
+        Settings.Values.Clear();
+        if (Directory.Exists(Persistent))
+            Directory.Delete(Persistent, true);
+    }
+}
+
+[CollectionDefinition("City")]
+public class CityCollection : ICollectionFixture<CityFixture>
+{
+}
