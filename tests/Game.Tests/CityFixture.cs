@@ -13,7 +13,8 @@ public class CityFixture : IDisposable
 
     public CityFixture()
     {
-        Player.Program.Build("--persistent", Persistent, "--port", "9540");
+        // The GameServer's port: STANDIN_SERVERPORT where several test runs share the machine.
+        Player.Program.Build("--persistent", Persistent, "--port", Environment.GetEnvironmentVariable("STANDIN_SERVERPORT") ?? "9540");
         for (int i = 0; i < 20 && !Player.Program.InCity(); i++)
             Player.Program.Run(30, 0);
         // The login unpacked the app's files and went through the loading scene into the city's map.
