@@ -89,6 +89,8 @@ namespace Player
         };
 
         static GameServer.Server server;
+        // The GameServer stand-in Build started (null when off): a test may make its world act.
+        public static GameServer.Server Server { get { return server; } }
         static Type loginScene;
         static float lastTap = -10f;
         static bool unpacked;

@@ -1,0 +1,179 @@
+// Social jobs run from the city as a user runs them: chat, mail, friends, rankings, inspecting a
+// player. The GameServer stand-in's world (Player.Program.Server) holds the other players and the
+// mails; a test's own call makes the world act (another player speaks, a mail arrives).
+using System.Collections.Generic;
+using GameServer;
+using Player;
+using UnityEngine;
+using Xunit;
+
+[Collection("City")]
+public class SocialTests
+{
+    const string Hud = "MainHUDMainPanel(Clone)/BottomLeftContainer";
+    const string Chat = "ChatPanel(Clone)/Anchor-Left/GameObject";
+    const string MailPanel = "MailMainPanel(Clone)";
+    const string FirstMail = MailPanel + "/PanelMain/Scroll View/MailCellPrefab(Clone)";
+
+    static Server World { get { return Player.Program.Server; } }
+
+    static long s_nextMailId = 700;
+
+    // ---- chat ----
+
+    static void OpenChat(string tab)
+    {
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/UIChatModel/BtnChat", "wait ChatPanel", "tap " + Chat + "/" + tab }));
+    }
+
+    static void CloseChat()
+    {
+        if (GameObject.Find(Chat) != null)
+            Script.Tap(Chat + "/HidePanel/hide");
+    }
+
+    // What the tip shows after a refusal (the tip's load closes the chat panel, as the game does).
+    static string Tip()
+    {
+        Script.Frames(2);
+        return Script.Show("TipPanel(Clone)");
+    }
+
+    [Fact]
+    public void WorldChatLineComesBackToTheListAndTheHudStrip()
+    {
+        OpenChat("world");
+        Script.Frames(100);                                     // past the world channel's 3 s
+        Assert.True(Script.Run(new[] { "type " + Chat + "/Input hello world", "tap " + Chat + "/send" }));
+        Assert.Contains("MyContent/RichText: hello world", Script.Show(Chat + "/ChatListNormal"));
+        Assert.Contains("hello world", Script.Show(Hud + "/UIChatModel"));
+        CloseChat();
+    }
+
+    [Fact]
+    public void PrivateLineGoesToItsAddresseeAndComesBackFiltered()
+    {
+        OpenChat("person");
+        Assert.True(Script.Run(new[]
+        {
+            "type " + Chat + "/ChatListPerson/PersionInfo/Input Guan Yu",
+            "type " + Chat + "/Input well met idiot",
+            "tap " + Chat + "/send",
+        }));
+        Assert.Contains("MyContent/RichText: well met ***", Script.Show(Chat + "/ChatListPerson"));
+        Assert.Contains(new KeyValuePair<long, string>(20001, "well met idiot"), World.Player.ChatSent);
+        CloseChat();
+    }
+
+    [Fact]
+    public void IncomingLinesOfOtherPlayersAreListed()
+    {
+        World.Say(World.FindOther("Zhang Fei"), 1, "rally at the gate");
+        World.Say(World.FindOther("Ma Chao"), 3, "a word in private");
+        Script.Frames(5);
+        string strip = Script.Show(Hud + "/UIChatModel");
+        Assert.Contains("rally at the gate", strip);
+        Assert.Contains("a word in private", strip);
+        OpenChat("person");
+        Assert.Contains("OtherContent/RichText: a word in private", Script.Show(Chat + "/ChatListPerson"));
+        CloseChat();
+    }
+
+    [Fact]
+    public void ChatRefusals()
+    {
+        // an empty line, a second world line within 3 s (the send button counts down), the corps channel without a corps
+        OpenChat("world");
+        Assert.True(Script.Tap(Chat + "/send"));
+        Assert.Contains("Type a message first.", Tip());
+        OpenChat("world");
+        Script.Frames(100);
+        Script.Run(new[] { "type " + Chat + "/Input first", "tap " + Chat + "/send", "type " + Chat + "/Input second", "tap " + Chat + "/send" });
+        Assert.Contains("Label: Send (", Script.Show(Chat + "/send"));   // greyed while it counts down
+        Assert.Contains("Input: second", Script.Show(Chat));
+        OpenChat("crop");
+        Assert.Contains("Join a corps to use the corps channel.", Tip());
+        // private lines: to nobody, to oneself, to a name the world does not know
+        OpenChat("person");
+        Script.Run(new[] { "type " + Chat + "/ChatListPerson/PersionInfo/Input ", "type " + Chat + "/Input hi", "tap " + Chat + "/send" });
+        Assert.Contains("Choose whom to write to.", Tip());
+        OpenChat("person");
+        Script.Run(new[] { "type " + Chat + "/ChatListPerson/PersionInfo/Input StandIn", "type " + Chat + "/Input hi", "tap " + Chat + "/send" });
+        Assert.Contains("You cannot write to yourself.", Tip());
+        OpenChat("person");
+        Script.Run(new[] { "type " + Chat + "/ChatListPerson/PersionInfo/Input Nobody", "type " + Chat + "/Input hi", "tap " + Chat + "/send" });
+        Assert.Contains("That player does not exist.", Tip());
+        CloseChat();
+    }
+
+    // ---- mail ----
+
+    static Mail NewMail(string title, int itemType, int amount)
+    {
+        Mail m = new Mail { Id = s_nextMailId++, Sender = "System", Title = title, Content = title + " for you.", SendTime = GameServer.Player.UnixNow() };
+        m.Items.Add(new KeyValuePair<int, int>(itemType, amount));
+        World.Deliver(m);
+        Script.Frames(5);
+        return m;
+    }
+
+    static void OpenMail()
+    {
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/BtnMail", "wait MailMainPanel" }));
+    }
+
+    static void CloseMail()
+    {
+        if (GameObject.Find(MailPanel + "/MainInfoPanel/PanelMain") != null)
+            Script.Tap(MailPanel + "/MainInfoPanel/PanelMain/btnClose");
+        Script.Tap(MailPanel + "/PanelMain/btnClose");
+    }
+
+    [Fact]
+    public void MailListShowsTheBox()
+    {
+        NewMail("Spring supplies", GameServer.Player.MailItemType1, 1);
+        OpenMail();
+        Assert.Contains("txtMailName: Spring supplies", Script.Show(MailPanel + "/PanelMain"));
+        CloseMail();
+    }
+
+    [Fact]
+    public void ReadingAMailShowsItsContent()
+    {
+        NewMail("Orders", GameServer.Player.MailItemType2, 1);
+        OpenMail();
+        long id = CData.mail.GetAllMail()[0].nID;
+        Assert.True(Script.Tap(FirstMail));
+        Assert.Contains(World.Player.Mails.Find(m => m.Id == id).Content, Script.Show(MailPanel + "/MainInfoPanel"));
+        CloseMail();
+    }
+
+    [Fact]
+    public void TakingAnAttachmentMovesItIntoTheBag()
+    {
+        NewMail("Rations", GameServer.Player.MailItemType1, 3);
+        OpenMail();
+        long id = CData.mail.GetAllMail()[0].nID;
+        Mail mail = World.Player.Mails.Find(m => m.Id == id);
+        int before = CData.item.GetAmountByTypeID(mail.Items[0].Key);
+        Assert.True(Script.Tap(FirstMail));
+        Assert.True(Script.Tap(MailPanel + "/MainInfoPanel/PanelMain/btnGift"));
+        Assert.Null(CData.mail.GetMailByID(id));
+        Assert.DoesNotContain(mail, World.Player.Mails);
+        Assert.Equal(before + mail.Items[0].Value, CData.item.GetAmountByTypeID(mail.Items[0].Key));
+        CloseMail();
+    }
+
+    [Fact]
+    public void TakingAllAttachmentsEmptiesTheBoxIntoTheBag()
+    {
+        NewMail("Tribute", GameServer.Player.MailItemType2, 4);
+        OpenMail();
+        Assert.True(Script.Tap(MailPanel + "/PanelMain/btnOneKeyAward"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Empty(CData.mail.GetAllMail());
+        Assert.DoesNotContain(World.Player.Mails, m => m.HasAttachment);
+        CloseMail();
+    }
+}
