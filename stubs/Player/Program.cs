@@ -19,6 +19,7 @@
 //                                with a script, until its last step and a few frames after it)
 //   --script Script              the steps run once the city is up (at once with --account ""); a step
 //                                that finds no object makes the exit code 1
+//   (setting only) Views         the prefab views' folder (default <exe dir>/Views, copied from Views/ at build)
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -142,6 +143,7 @@ namespace Player
             Set("DataPath", Path.Combine(exeDir, "Data"));
             Set("PersistentDataPath", Path.Combine(exeDir, "Persistent"));
             Set("GetPlatform", "9999");
+            Host.ViewFolder = Set("Views", Path.Combine(exeDir, "Views"));
             int port = int.Parse(Set("ServerPort", "9500"));
 
             for (int i = 0; i < Managers.GetLength(0); i++)

@@ -40,6 +40,9 @@ namespace UnityEngine.StandIn
         // The component a placeholder grows when asked for an abstract type (e.g. NGUI's UIRect -> UIPanel), filled by the host.
         public static readonly Dictionary<Type, Type> PlaceholderComponents = new Dictionary<Type, Type>();
 
+        // The folder of the prefab views (<Prefab>.txt, see PrefabViews.cs), set by the host; null: none.
+        public static string ViewFolder;
+
         // Consulted first by Resources.Load(path, type); returns null to leave it to the placeholder.
         public static Func<string, Type, Object> AssetLoader;
 
@@ -124,7 +127,7 @@ namespace UnityEngine.StandIn
         }
 
         // For tests: drops every object, coroutine, invoke and pending load, and resets the clock.
-        // The host's configuration (scenes, PrefabClassNames, AssetLoader, Settings) stays.
+        // The host's configuration (scenes, PrefabClassNames, ViewFolder, AssetLoader, Settings) stays.
         public static void Reset()
         {
             foreach (GameObject go in liveObjects)

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources (not the engine). No art is here: Load gives a blank
 // placeholder. A prefab "X" ("UI/X.gui", "UI/X") carries the game's MonoBehaviour named X (ignoring
-// case, or as Host.PrefabClassNames maps it), and grows the children and components asked of it.
+// case, or as Host.PrefabClassNames maps it) and the children and scripts its view names (PrefabViews.cs),
+// and grows the children and components asked of it.
 // Other asset types come from Host.AssetLoader, else as a blank instance of the type.
 using System;
 using System.Collections.Generic;
@@ -59,6 +60,7 @@ namespace UnityEngine
                 Type script = ScriptType(name);
                 if (script != null)
                     prefab.AddComponent(script);
+                PrefabViews.Build(prefab, name, ClassType);
                 return prefab;
             }
             finally
@@ -73,6 +75,12 @@ namespace UnityEngine
             string className;
             if (!Host.PrefabClassNames.TryGetValue(prefabName, out className))
                 className = prefabName;
+            return ClassType(className);
+        }
+
+        // The game's (or NGUI's) MonoBehaviour class of that name, ignoring case.
+        static Type ClassType(string className)
+        {
             Type type;
             System.Reflection.Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
             if (scriptTypes != null && (scriptTypes.TryGetValue(className, out type) || assemblies.Length == scannedAssemblies))

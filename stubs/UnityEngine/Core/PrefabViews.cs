@@ -1,0 +1,51 @@
+// Part of the Unity stand-in (not the engine): prefab views. A real prefab holds child objects that
+// carry the game's scripts; a placeholder prefab has no art and only grows what the code asks for,
+// so where the scripts of a prefab are never looked up (a panel with no class of its name, sub-panels,
+// list cells, a tagged joystick), the prefab's view names them: one text file a prefab, <Prefab>.txt
+// in Host.ViewFolder (the Player sets it: Views/ beside the game's data). Resources builds the view
+// into the placeholder when it makes it, so the scripts exist before any of them wakes (Awake comes
+// at Instantiate: parents before children, siblings in the order of their first line).
+// Format, one object a line, '#' starts a comment:
+//     PATH  [Class ...]  [tag=TAG]
+// PATH is the child's path under the prefab's root ("a/b", made with its parents), "." the root itself;
+// each Class is a MonoBehaviour of the game (or NGUI) by name, added in the line's order.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine.StandIn
+{
+    internal static class PrefabViews
+    {
+        // Builds the view of the prefab named prefabName (if there is one) into the placeholder root.
+        internal static void Build(GameObject root, string prefabName, Func<string, Type> scriptType)
+        {
+            string file = Host.ViewFolder == null ? null : Path.Combine(Host.ViewFolder, prefabName + ".txt");
+            if (file == null || !File.Exists(file))
+                return;
+            int number = 0;
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                number++;
+                int hash = raw.IndexOf('#');
+                string[] words = (hash < 0 ? raw : raw.Substring(0, hash)).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0)
+                    continue;
+                Transform target = words[0] == "." ? root.transform : root.transform.FindPath(words[0], true);
+                for (int i = 1; i < words.Length; i++)
+                {
+                    if (words[i].StartsWith("tag="))
+                    {
+                        target.gameObject.tag = words[i].Substring(4);
+                        continue;
+                    }
+                    Type type = scriptType(words[i]);
+                    if (type == null)
+                        Host.Log("[View] " + file + ":" + number + ": no class " + words[i]);
+                    else if (target.gameObject.FindComponent(type) == null)
+                        target.gameObject.AddComponent(type);
+                }
+            }
+        }
+    }
+}
