@@ -22,8 +22,11 @@ namespace UnityEngine.StandIn
                 mb.awoken = true;
                 Messages.Call(mb, "Awake");
             }
-            if (mb.enabledFlag && !mb.isDestroyed && mb.gameObject.activeInHierarchy)
+            if (mb.enabledFlag && !mb.isDestroyed && mb.gameObject.activeInHierarchy && !mb.enableSent)
+            {
+                mb.enableSent = true;
                 Messages.Call(mb, "OnEnable");
+            }
         }
 
         internal static void ChangeActive(GameObject go, bool value)
@@ -69,8 +72,11 @@ namespace UnityEngine.StandIn
         static void Disable(MonoBehaviour mb)
         {
             Scheduler.StopAll(mb);
-            if (mb.awoken && mb.enabledFlag)
+            if (mb.awoken && mb.enabledFlag && mb.enableSent)
+            {
+                mb.enableSent = false;
                 Messages.Call(mb, "OnDisable");
+            }
         }
 
         internal static void EnabledChanged(Behaviour b)
@@ -80,8 +86,11 @@ namespace UnityEngine.StandIn
                 return;
             if (b.enabledFlag)
                 Wake(mb);
-            else if (mb.awoken)
+            else if (mb.awoken && mb.enableSent)
+            {
+                mb.enableSent = false;
                 Messages.Call(mb, "OnDisable");
+            }
         }
 
         // Start (which may be a coroutine), once, before the first Update.
@@ -98,8 +107,11 @@ namespace UnityEngine.StandIn
         {
             if (mb.isDestroyed)
                 return;
-            if (wasActive && mb.awoken && mb.enabledFlag)
+            if (wasActive && mb.awoken && mb.enabledFlag && mb.enableSent)
+            {
+                mb.enableSent = false;
                 Messages.Call(mb, "OnDisable");
+            }
             if (mb.awoken)
                 Messages.Call(mb, "OnDestroy");
         }

@@ -9,6 +9,8 @@ namespace UnityEngine
     {
         internal bool awoken;
         internal bool started;
+        // OnEnable was sent and no OnDisable since: a walk that meets it again sends none.
+        internal bool enableSent;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Scheduler.Start(this, routine); }
 
