@@ -8,7 +8,8 @@
 // Format, one object a line, '#' starts a comment:
 //     PATH  [Class ...]  [tag=TAG]
 // PATH is the child's path under the prefab's root ("a/b", made with its parents), "." the root itself;
-// each Class is a MonoBehaviour of the game (or NGUI) by name, added in the line's order.
+// each Class is a MonoBehaviour of the game (or NGUI) by name (ignoring case), added in the line's order
+// after the class of the prefab's name; one the object already holds is not added again.
 using System;
 using System.Collections.Generic;
 using System.IO;
