@@ -65,6 +65,7 @@ namespace UnityEngine.StandIn
             copy.layer = source.layer;
             copy.activeSelfFlag = source.activeSelfFlag;
             copy.isPlaceholder = source.isPlaceholder;
+            copy.closedChildren = source.closedChildren;
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.transform.localPosition = source.transform.localPosition;

@@ -14,6 +14,8 @@ namespace UnityEngine
         internal bool isAsset;
         // A placeholder from Resources.Load (or grown under one): missing children and components appear when asked for.
         internal bool isPlaceholder;
+        // A placeholder's object whose children are only those its prefab's view names: none grows under it.
+        internal bool closedChildren;
         internal bool keptOnLoad;
         Transform transformRef;
         string tagValue = "Untagged";
@@ -163,7 +165,7 @@ namespace UnityEngine
             if (result.Count > 0)
                 return result[0];
             // A placeholder grows it on a blank child named after the type, as the prefab would have held it.
-            if (isPlaceholder && !isDestroyed && Component.CanCreate(type) && (includeInactive || isAsset || activeInHierarchy))
+            if (isPlaceholder && !closedChildren && !isDestroyed && Component.CanCreate(type) && (includeInactive || isAsset || activeInHierarchy))
                 return transformRef.FindPath(type.Name, true).gameObject.AddComponent(type);
             return null;
         }

@@ -6,10 +6,12 @@
 // into the placeholder when it makes it, so the scripts exist before any of them wakes (Awake comes
 // at Instantiate: parents before children, siblings in the order of their first line).
 // Format, one object a line, '#' starts a comment:
-//     PATH  [Class ...]  [tag=TAG]
+//     PATH  [Class ...]  [tag=TAG]  [closed]
 // PATH is the child's path under the prefab's root ("a/b", made with its parents), "." the root itself;
 // each Class is a MonoBehaviour of the game (or NGUI) by name (ignoring case), added in the line's order
-// after the class of the prefab's name; one the object already holds is not added again.
+// after the class of the prefab's name; one the object already holds is not added again. "closed": the
+// object's children are only those the view names, none grows under it (FindChild of another gives
+// null, as the code that probes for optional children expects of the real prefab).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +27,7 @@ namespace UnityEngine.StandIn
             if (file == null || !File.Exists(file))
                 return;
             int number = 0;
+            var closed = new List<GameObject>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 number++;
@@ -35,6 +38,11 @@ namespace UnityEngine.StandIn
                 Transform target = words[0] == "." ? root.transform : root.transform.FindPath(words[0], true);
                 for (int i = 1; i < words.Length; i++)
                 {
+                    if (words[i] == "closed")
+                    {
+                        closed.Add(target.gameObject);
+                        continue;
+                    }
                     if (words[i].StartsWith("tag="))
                     {
                         target.gameObject.tag = words[i].Substring(4);
@@ -47,6 +55,8 @@ namespace UnityEngine.StandIn
                         target.gameObject.AddComponent(type);
                 }
             }
+            foreach (GameObject go in closed)
+                go.closedChildren = true;
         }
     }
 }

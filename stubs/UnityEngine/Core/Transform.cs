@@ -96,7 +96,7 @@ namespace UnityEngine
                 }
                 if (next == null)
                 {
-                    if (!grow || !current.gameObject.isPlaceholder)
+                    if (!grow || !current.gameObject.isPlaceholder || current.gameObject.closedChildren)
                         return null;
                     next = current.GrowChild(part);
                 }
