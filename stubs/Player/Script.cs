@@ -80,10 +80,20 @@ namespace Player
             GameObject go = Await(path);
             if (go == null)
                 return false;
+            // NGUI's touch on the object, its press and release, then the click: UICamera's global
+            // click hook first, the object's own OnClick, and the fork's postfix hook after it.
+            UICamera.currentTouch.current = UICamera.currentTouch.pressed = UICamera.hoveredObject = go;
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             if (go != null && go.activeInHierarchy)
+            {
+                if (UICamera.onClick != null)
+                    UICamera.onClick(go);
                 go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                if (UICamera.onClickPostfix != null)
+                    UICamera.onClickPostfix(go);
+            }
+            UICamera.currentTouch.current = UICamera.currentTouch.pressed = UICamera.hoveredObject = null;
             Frames(SettleFrames);
             return true;
         }
