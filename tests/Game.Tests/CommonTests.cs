@@ -42,4 +42,39 @@ public class CommonTests
         Assert.Contains("Privileges opens at level 40", Script.Show("TipPanel(Clone)"));
         Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel" }));
     }
+
+    [Fact]
+    public void TheConfirmDialogShowsTheCallersTextAndRunsItsHandlers()
+    {
+        string ran = "";
+        // A caller (e.g. a friend's removal) asks for a confirmation: its text, its OK and Cancel.
+        CUIPanelContral.ShowConfirmDialogWithOKCancel("Remove", "Remove Ann from your friends?", () => ran += "ok", () => ran += "cancel");
+        Assert.True(Script.Wait("CommonConfirmPanel"));
+        Assert.Contains("PanelMain/content: Remove Ann from your friends?", Script.Show("CommonConfirmPanel(Clone)"));
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnCancel"));
+        Script.Frames(2);
+        Assert.Equal("cancel", ran);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(6001));
+
+        CUIPanelContral.ShowConfirmDialogWithOKCancel("Remove", "Remove Ann from your friends?", () => ran += "ok", () => ran += "cancel");
+        Assert.True(Script.Wait("CommonConfirmPanel"));
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK"));
+        Script.Frames(2);
+        Assert.Equal("cancelok", ran);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(6001));
+    }
+
+    [Fact]
+    public void TheStaminaBuyDialogShowsTheTablesPriceAndCancelCloses()
+    {
+        // config.csv type 3 (cap 999, 120 a buy), fun_config 300100 (2 buys at VIP 0), fun_config_cost 3001000 (50 gold).
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/SP/BtnAdd", "wait CommonBuyPanel" }));
+        string shown = Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes");
+        Assert.Contains("txtTitle: VIP 0: 2 buys left today", shown);
+        Assert.Contains("txtInfo: Buy 120 stamina?", shown);
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnCancel"));
+        Script.Frames(2);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(1625));
+    }
 }
