@@ -54,6 +54,8 @@ namespace GameServer
             new OtherPlayer { Id = 20002, Name = "Zhang Fei", Level = 38, Vip = 1, Power = 41000, Face = 3, Online = true },
             new OtherPlayer { Id = 20003, Name = "Zhao Yun", Level = 35, Vip = 0, Power = 36000, Face = 4, Online = false },
             new OtherPlayer { Id = 20004, Name = "Ma Chao", Level = 27, Vip = 2, Power = 24000, Face = 5, Online = true },
+            new OtherPlayer { Id = 20005, Name = "Huang Zhong", Level = 45, Vip = 4, Power = 58000, Face = 6, Online = true },
+            new OtherPlayer { Id = 20006, Name = "Lu Bu", Level = 50, Vip = 6, Power = 75000, Face = 7, Online = false },
         };
 
         public OtherPlayer FindOther(long id)
@@ -314,6 +316,284 @@ namespace GameServer
             }
             Send(MSG_ITEM_LIST_INFO, w);
         }
+
+        public const short MSG_QUERY_FRIEND_APPLY_LIST = 1060;
+        public const short MSG_USER_RELATION_OPT = 1414;
+        public const short MSG_QUERY_USER_RELATION = 1415;
+        public const short MSG_QUERY_USER_INFO = 1416;
+        public const short MSG_QUERY_RECOMMEND = 1461;
+
+        // stUserRelationOpt.TYPE (the request's and the answer's first byte).
+        const byte REL_ADD = 1, REL_DEL = 2, REL_GIVE = 5, REL_GIVE_ALL = 6, REL_DRAW = 7, REL_DRAW_ALL = 8,
+            REL_APPLY = 9, REL_APPLY_FAIL_FULL = 10, REL_ADD_FAIL = 12, REL_QUERY_APPLY = 13, REL_AGREE_ALL = 14,
+            REL_REFUSE_ALL = 15, REL_BLACK_CLEAR = 17, REL_ADD_ALREADY_BLACK = 18, REL_AGREE = 19, REL_REFUSE = 20;
+        // Relation types: 0 friend, 1 blacklist.
+        const byte REL_FRIEND = 0, REL_BLACK = 1;
+        const int RelationRowsPerFrame = 18;
+        // Stamina a friend's gift gives (config row 182, data 1).
+        const int FriendStaminaGift = 1;
+
+        // stUserRelationInfo of another player, as the relation answers and list rows carry it.
+        static MsgWriter RelationInfo(MsgWriter w, byte op, byte rel, OtherPlayer o, Friend f)
+        {
+            w.Byte(op).Byte(rel).Fixed(o != null ? o.Name : string.Empty, NameSize).Int64(o != null ? o.Id : 0);
+            w.Int(o != null ? o.Face : 0).Int(o != null ? o.Level : 0).Int(o != null ? o.Vip : 0);
+            w.Byte(o != null && o.Online ? 1 : 0).Byte(0);
+            w.Byte(f != null ? f.Given : 0).Byte(f != null ? f.Waiting : 0);
+            w.Int(0).Int(o != null ? o.Power : 0);
+            return w;
+        }
+
+        void SendRelation(byte op, byte rel, OtherPlayer o, Friend f = null)
+        {
+            Send(MSG_USER_RELATION_OPT, RelationInfo(new MsgWriter(), op, rel, o, f));
+        }
+
+        // A list of players as stUserRelationList (relation type, end flag, name, rows), in frames.
+        void SendRelationList(short msgId, byte rel, string name, List<OtherPlayer> list, Func<OtherPlayer, Friend> friendOf)
+        {
+            int at = 0;
+            do
+            {
+                int n = Math.Min(RelationRowsPerFrame, list.Count - at);
+                MsgWriter w = new MsgWriter().Byte(rel).Byte(at + n >= list.Count ? 1 : 0).Fixed(name, NameSize).Byte(n);
+                for (int i = at; i < at + n; i++)
+                {
+                    RelationInfo(w, 0, rel, list[i], friendOf(list[i]));
+                }
+                Send(msgId, w);
+                at += n;
+            }
+            while (at < list.Count);
+        }
+
+        List<OtherPlayer> OthersOf(List<long> ids)
+        {
+            List<OtherPlayer> list = new List<OtherPlayer>();
+            foreach (long id in ids)
+            {
+                OtherPlayer o = m_server.FindOther(id);
+                if (o != null)
+                {
+                    list.Add(o);
+                }
+            }
+            return list;
+        }
+
+        // CMsgQueryUserRelationListOpt: byte relation type: the friends or the blacklist.
+        [Handles(MSG_QUERY_USER_RELATION)]
+        void OnRelationList(MsgReader r)
+        {
+            byte rel = r.Byte();
+            Player p = m_server.Player;
+            if (rel == REL_BLACK)
+            {
+                SendRelationList(MSG_QUERY_USER_RELATION, rel, string.Empty, OthersOf(p.Black), o => null);
+                return;
+            }
+            SendRelationList(MSG_QUERY_USER_RELATION, REL_FRIEND, string.Empty, OthersOf(p.Friends.ConvertAll(f => f.Id)), o => p.FindFriend(o.Id));
+        }
+
+        // CMsgQueryUserInfo: name[16]: the players whose names hold it (not the player).
+        [Handles(MSG_QUERY_USER_INFO)]
+        void OnSearchPlayer(MsgReader r)
+        {
+            string name = ReadFixed(r, NameSize);
+            Player p = m_server.Player;
+            List<OtherPlayer> found = m_server.Others.FindAll(o => name.Length > 0 && o.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0);
+            SendRelationList(MSG_QUERY_USER_INFO, REL_FRIEND, name, found, o => p.FindFriend(o.Id));
+        }
+
+        // CMsgQueryRecommend: online players who are neither friends nor blocked. stQueryRecommend.
+        [Handles(MSG_QUERY_RECOMMEND)]
+        void OnRecommend(MsgReader r)
+        {
+            Player p = m_server.Player;
+            List<OtherPlayer> list = m_server.Others.FindAll(o => o.Online && p.FindFriend(o.Id) == null && !p.Black.Contains(o.Id));
+            MsgWriter w = new MsgWriter().Byte(list.Count);
+            foreach (OtherPlayer o in list)
+            {
+                w.Fixed(o.Name, NameSize).Int64(o.Id).Int(o.Face).Int(o.Level).Int(o.Vip).Byte(1);
+            }
+            Send(MSG_QUERY_RECOMMEND, w);
+        }
+
+        // CMsgUserRelationOpt: byte op, byte relation type, name[16], long id, 3 ints. Each op
+        // changes the player's relations and answers with stUserRelationInfo (op, the other player).
+        [Handles(MSG_USER_RELATION_OPT)]
+        void OnRelationOpt(MsgReader r)
+        {
+            byte op = r.Byte();
+            byte rel = r.Byte();
+            string name = ReadFixed(r, NameSize);
+            long id = r.Int64();
+            Player p = m_server.Player;
+            OtherPlayer o = id != 0 ? m_server.FindOther(id) : m_server.FindOther(name);
+            switch (op)
+            {
+                case REL_QUERY_APPLY:
+                {
+                    List<OtherPlayer> list = OthersOf(p.Applications);
+                    MsgWriter w = new MsgWriter().Int(list.Count).Byte(1);
+                    foreach (OtherPlayer a in list)
+                    {
+                        w.Int64(a.Id).Int(a.Face).Int(a.Level).Int(a.Vip).Int(Player.UnixNow()).Int(a.Online ? 1 : 0).Fixed(a.Name, NameSize);
+                    }
+                    Send(MSG_QUERY_FRIEND_APPLY_LIST, w);
+                    return;
+                }
+                case REL_APPLY:
+                    // Refused: not a player of the world (12), in the player's blacklist (18),
+                    // already a friend or already asked (10).
+                    if (o == null)
+                    {
+                        SendRelation(REL_ADD_FAIL, REL_FRIEND, null);
+                    }
+                    else if (p.Black.Contains(o.Id))
+                    {
+                        SendRelation(REL_ADD_ALREADY_BLACK, REL_FRIEND, o);
+                    }
+                    else if (p.FindFriend(o.Id) != null || p.Applied.Contains(o.Id))
+                    {
+                        SendRelation(REL_APPLY_FAIL_FULL, REL_FRIEND, o);
+                    }
+                    else
+                    {
+                        p.Applied.Add(o.Id);
+                        SendRelation(REL_APPLY, REL_FRIEND, o);
+                    }
+                    return;
+                case REL_AGREE:
+                case REL_REFUSE:
+                    if (o != null && p.Applications.Remove(o.Id) && op == REL_AGREE && p.FindFriend(o.Id) == null)
+                    {
+                        p.Friends.Add(new Friend { Id = o.Id });
+                    }
+                    SendRelation(op, REL_FRIEND, o);
+                    return;
+                case REL_AGREE_ALL:
+                case REL_REFUSE_ALL:
+                    foreach (long a in p.Applications)
+                    {
+                        if (op == REL_AGREE_ALL && p.FindFriend(a) == null)
+                        {
+                            p.Friends.Add(new Friend { Id = a });
+                        }
+                    }
+                    p.Applications.Clear();
+                    SendRelation(op, REL_FRIEND, null);
+                    return;
+                case REL_DEL:
+                    if (rel == REL_BLACK)
+                    {
+                        p.Black.Remove(id);
+                    }
+                    else
+                    {
+                        p.Friends.RemoveAll(f => f.Id == id);
+                    }
+                    SendRelation(op, rel, o);
+                    return;
+                case REL_BLACK_CLEAR:
+                    p.Black.Clear();
+                    SendRelation(op, REL_BLACK, null);
+                    return;
+                case REL_ADD:
+                    // Blocking a player: a friend stops being one.
+                    if (o == null)
+                    {
+                        SendRelation(REL_ADD_FAIL, rel, null);
+                    }
+                    else if (p.Black.Contains(o.Id))
+                    {
+                        SendRelation(REL_ADD_ALREADY_BLACK, rel, o);
+                    }
+                    else
+                    {
+                        p.Black.Add(o.Id);
+                        p.Friends.RemoveAll(f => f.Id == o.Id);
+                        SendRelation(REL_ADD, REL_BLACK, o);
+                    }
+                    return;
+                case REL_GIVE:
+                case REL_GIVE_ALL:
+                    // Stamina to one friend or to every friend not yet given to today.
+                    foreach (Friend f in p.Friends)
+                    {
+                        if ((op == REL_GIVE_ALL || f.Id == id) && f.Given == 0)
+                        {
+                            f.Given = 1;
+                        }
+                    }
+                    SendRelation(op, REL_FRIEND, o);
+                    return;
+                case REL_DRAW:
+                case REL_DRAW_ALL:
+                {
+                    // Stamina waiting from one friend or from all: it goes to the player; the answer
+                    // carries the amount collected (in the VIP field, as the client reads it).
+                    int got = 0;
+                    foreach (Friend f in p.Friends)
+                    {
+                        if ((op == REL_DRAW_ALL || f.Id == id) && f.Waiting == 1)
+                        {
+                            f.Waiting = 2;
+                            got += FriendStaminaGift;
+                        }
+                    }
+                    p.Strength += got;
+                    MsgWriter w = new MsgWriter().Byte(op).Byte(REL_FRIEND).Fixed(o != null ? o.Name : string.Empty, NameSize).Int64(id);
+                    w.Int(0).Int(0).Int(got).Byte(0).Byte(0).Byte(0).Byte(0).Int(0).Int(0);
+                    Send(MSG_USER_RELATION_OPT, w);
+                    return;
+                }
+                default:
+                    m_server.Log("tcp: message " + MSG_USER_RELATION_OPT + " op " + op + " not answered");
+                    return;
+            }
+        }
+
+        public const short MSG_QUERY_RANK_REC = 1417;
+        const int RankRowsPerFrame = 6;
+        const byte RANK_FORCE = 1;
+
+        // CMsgQueryRankRec: byte board. stRankList: the world's players and the player in order of
+        // the board's value (power on board 1, level on the others), the player's place, rows of
+        // (rank, value, value2, id, face, level, corps members, corps limit, name[16], corps[16],
+        // 3 heroes (id, type, face, level, rank)), in frames.
+        [Handles(MSG_QUERY_RANK_REC)]
+        void OnRankQuery(MsgReader r)
+        {
+            byte board = r.Byte();
+            Player p = m_server.Player;
+            OtherPlayer me = new OtherPlayer { Id = p.Id, Name = p.Name, Level = p.Level, Vip = p.Vip, Face = p.Face, Power = p.Power };
+            List<OtherPlayer> rows = new List<OtherPlayer>(m_server.Others);
+            rows.Add(me);
+            Func<OtherPlayer, int> value = o => board == RANK_FORCE ? o.Power : o.Level;
+            rows.Sort((a, b) => value(b).CompareTo(value(a)));
+            int mine = rows.IndexOf(me) + 1;
+            int at = 0;
+            do
+            {
+                int n = Math.Min(RankRowsPerFrame, rows.Count - at);
+                MsgWriter w = new MsgWriter().Byte(board).Int(0).Int(0).Byte(at + n >= rows.Count ? 1 : 0).Int(mine).Int(mine).Byte(n);
+                for (int i = at; i < at + n; i++)
+                {
+                    OtherPlayer o = rows[i];
+                    w.Int(i + 1).Int(value(o)).Int(0).Int64(o.Id).Int(o.Face).Int(o.Level).Int(0).Int(0);
+                    w.Fixed(o.Name, NameSize).Fixed(string.Empty, NameSize);
+                    for (int h = 0; h < 3; h++)
+                    {
+                        OtherHero hero = h < o.Heroes.Count ? o.Heroes[h] : null;
+                        w.Int64(hero != null ? hero.Id : 0).Int(hero != null ? hero.TypeId : 0).Int(0).Int(hero != null ? hero.Level : 0).Int(hero != null ? hero.Star : 0);
+                    }
+                }
+                Send(MSG_QUERY_RANK_REC, w);
+                at += n;
+            }
+            while (at < rows.Count);
+        }
     }
 
     /// <summary>A stack of items in the player's bag.</summary>
@@ -324,8 +604,36 @@ namespace GameServer
         public int Amount;
     }
 
+    /// <summary>A friend of the player: Given 1 once stamina went to them today; Waiting 1 while
+    /// stamina from them waits to be collected, 2 once collected.</summary>
+    public class Friend
+    {
+        public long Id;
+        public byte Given;
+        public byte Waiting;
+    }
+
     public partial class Player
     {
+        /// <summary>Friends, the blacklist, applications to the player and the player's own.</summary>
+        public readonly List<Friend> Friends = new List<Friend>
+        {
+            new Friend { Id = 20001, Waiting = 1 },
+            new Friend { Id = 20002, Waiting = 1 },
+            new Friend { Id = 20003 },
+        };
+        public readonly List<long> Black = new List<long> { 20006 };
+        public readonly List<long> Applications = new List<long> { 20004, 20005 };
+        public readonly List<long> Applied = new List<long>();
+
+        /// <summary>The player's power, as the power board ranks it.</summary>
+        public int Power = 30000;
+
+        public Friend FindFriend(long id)
+        {
+            return Friends.Find(f => f.Id == id);
+        }
+
         /// <summary>The player's mails: one with items, one with money, one letter.</summary>
         public readonly List<Mail> Mails = new List<Mail>
         {

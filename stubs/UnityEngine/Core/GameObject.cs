@@ -90,8 +90,27 @@ namespace UnityEngine
                 if (required.m_Type0 != null && !required.m_Type0.IsAbstract && FindComponent(required.m_Type0) == null)
                     AddComponent(required.m_Type0);
             Component c = AttachComponent(componentType);
+            if (isPlaceholder)
+                WireOwnWidgets(c);
             Lifecycle.Added(c);
             return c;
+        }
+
+        // A placeholder's script gets, in its public widget fields (an NGUI UIWidget type) that the
+        // prefab would have wired, the object's own widget of that type, grown as asked for (e.g. a
+        // one-image button's sprite).
+        void WireOwnWidgets(Component c)
+        {
+            if (!(c is MonoBehaviour))
+                return;
+            foreach (System.Reflection.FieldInfo f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            {
+                bool widget = false;
+                for (Type t = f.FieldType; t != null && !widget; t = t.BaseType)
+                    widget = t.Name == "UIWidget";
+                if (widget && !f.FieldType.IsAbstract && f.GetValue(c) == null)
+                    f.SetValue(c, GetComponent(f.FieldType));
+            }
         }
 
         // Creates the component on this object without sending it any message.
