@@ -56,6 +56,10 @@ namespace GameServer
             new OtherPlayer { Id = 20004, Name = "Ma Chao", Level = 27, Vip = 2, Power = 24000, Face = 5, Online = true },
             new OtherPlayer { Id = 20005, Name = "Huang Zhong", Level = 45, Vip = 4, Power = 58000, Face = 6, Online = true },
             new OtherPlayer { Id = 20006, Name = "Lu Bu", Level = 50, Vip = 6, Power = 75000, Face = 7, Online = false },
+            new OtherPlayer { Id = 20007, Name = "Sun Ce", Level = 25, Vip = 1, Power = 22000, Face = 8, Online = true },
+            new OtherPlayer { Id = 20008, Name = "Zhou Yu", Level = 24, Vip = 0, Power = 21000, Face = 9, Online = true },
+            new OtherPlayer { Id = 20009, Name = "Lu Meng", Level = 23, Vip = 0, Power = 20000, Face = 10, Online = true },
+            new OtherPlayer { Id = 20010, Name = "Gan Ning", Level = 22, Vip = 2, Power = 19000, Face = 11, Online = true },
         };
 
         public OtherPlayer FindOther(long id)
@@ -89,6 +93,22 @@ namespace GameServer
                 Player.Mails.Add(m);
             }
             Broadcast(GameSession.MSG_MAIL_BRIEF_LIST, GameSession.MailRows(new List<Mail> { m }, 0, 1, true));
+        }
+
+        /// <summary>Another player asks to be the player's friend; the client is told (relation op 9
+        /// aimed at the player).</summary>
+        public void Apply(OtherPlayer from)
+        {
+            lock (Player)
+            {
+                if (!Player.Applications.Contains(from.Id))
+                {
+                    Player.Applications.Add(from.Id);
+                }
+            }
+            MsgWriter w = new MsgWriter().Byte(9).Byte(0).Fixed(from.Name, GameSession.NameSize).Int64(Player.Id);
+            w.Int(from.Face).Int(from.Level).Int(from.Vip).Byte(from.Online ? 1 : 0).Byte(0).Byte(0).Byte(0).Int(0).Int(from.Power);
+            Broadcast(GameSession.MSG_USER_RELATION_OPT, w);
         }
 
         /// <summary>Another player speaks: a line in a channel (1 world, 3 private, 5 friend: to the

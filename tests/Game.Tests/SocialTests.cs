@@ -176,4 +176,171 @@ public class SocialTests
         Assert.DoesNotContain(World.Player.Mails, m => m.HasAttachment);
         CloseMail();
     }
+
+    // ---- friends ----
+
+    const string Friends = "FriendMainPanel(Clone)";
+    const string FriendList = Friends + "/Anchor-Left/FriendList";
+    const string FirstCell = FriendList + "/friendList/Scroll View/FriendCell(Clone)";
+    const string AddPanel = Friends + "/AddFriendPanel/PanelMain";
+
+    static void OpenFriends(string tab = null)
+    {
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/BtnFriend", "wait FriendMainPanel" }));
+        if (tab != null)
+            Assert.True(Script.Tap(FriendList + "/btnList/" + tab));
+    }
+
+    static void CloseFriends()
+    {
+        if (GameObject.Find(AddPanel) != null)
+            Script.Tap(AddPanel + "/btnClose");
+        Script.Tap(Friends + "/sprMask");
+    }
+
+    static void Confirm()
+    {
+        Assert.True(Script.Wait("CommonConfirmPanel"));
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK"));
+    }
+
+    [Fact]
+    public void FriendListsShowFriendsApplicationsAndBlacklist()
+    {
+        OpenFriends();
+        string friends = Script.Show(FriendList);
+        Assert.Contains("txtName: Guan Yu", friends);
+        Assert.Contains("txtAmount: " + World.Player.Friends.Count + "/50", friends);
+        World.Apply(World.FindOther("Lu Meng"));
+        Assert.True(Script.Tap(FriendList + "/btnList/BtnOther"));
+        Assert.Contains("txtName: Lu Meng", Script.Show(FriendList));
+        Assert.True(Script.Tap(FriendList + "/btnList/BtnBlackList"));
+        Assert.Contains("txtBlackAmount: " + World.Player.Black.Count + "/20", Script.Show(FriendList));
+        CloseFriends();
+    }
+
+    [Fact]
+    public void SearchFindsAPlayerByName()
+    {
+        OpenFriends();
+        Assert.True(Script.Run(new[] { "tap " + FriendList + "/btnList/BtnFind", "type " + AddPanel + "/TalkInput/Input Zhou", "tap " + AddPanel + "/TalkInput/btnSearch" }));
+        string found = Script.Show(AddPanel + "/friendList");
+        Assert.Contains("txtName: Zhou Yu", found);
+        Assert.DoesNotContain("Guan Yu", found);
+        CloseFriends();
+    }
+
+    [Fact]
+    public void RecommendedPlayersAreOnlineStrangers()
+    {
+        OpenFriends();
+        Assert.True(Script.Tap(FriendList + "/btnList/BtnFind"));
+        Assert.Contains("txtName: Sun Ce", Script.Show(AddPanel + "/friendList"));
+        Assert.DoesNotContain(CData.userRelation.GetRecommendUsers(), u => u.strTargetUserName == "Guan Yu" || u.strTargetUserName == "Zhao Yun");
+        CloseFriends();
+    }
+
+    [Fact]
+    public void ApplyingAsFriendSendsTheRequest()
+    {
+        OpenFriends();
+        Assert.True(Script.Run(new[] { "tap " + FriendList + "/btnList/BtnFind", "type " + AddPanel + "/TalkInput/Input Gan Ning", "tap " + AddPanel + "/TalkInput/btnSearch" }));
+        Assert.True(Script.Tap(AddPanel + "/friendList/Scroll View/FriendCell(Clone)/btnAdd"));
+        Confirm();
+        Assert.Contains(20010L, World.Player.Applied);
+        Assert.Contains("Your request has been sent.", Tip());
+        // asking again is refused
+        Assert.True(Script.Tap(AddPanel + "/friendList/Scroll View/FriendCell(Clone)/btnAdd"));
+        Confirm();
+        Assert.Contains("You have already asked this player.", Tip());
+        CloseFriends();
+    }
+
+    [Fact]
+    public void AcceptingAnApplicationMakesAFriend()
+    {
+        World.Apply(World.FindOther("Ma Chao"));
+        OpenFriends("BtnOther");
+        long id = CData.userRelation.GetFriendApplyList()[0].lUserID;
+        Assert.True(Script.Tap(FirstCell + "/apply/btnR"));
+        Script.Frames(5);
+        Assert.DoesNotContain(id, World.Player.Applications);
+        Assert.NotNull(CData.userRelation.GetFriendInfoByID(id));
+        CloseFriends();
+    }
+
+    [Fact]
+    public void RefusingAllApplicationsEmptiesTheList()
+    {
+        World.Apply(World.FindOther("Huang Zhong"));
+        OpenFriends("BtnOther");
+        Assert.True(Script.Tap(FriendList + "/friendList/btnRefues"));
+        Script.Frames(5);
+        Assert.Empty(World.Player.Applications);
+        Assert.Empty(CData.userRelation.GetFriendApplyList());
+        Assert.Null(CData.userRelation.GetFriendInfoByID(20005));
+        CloseFriends();
+    }
+
+    [Fact]
+    public void GivingStaminaToAllFriendsMarksThemGiven()
+    {
+        OpenFriends();
+        Assert.True(Script.Tap(FriendList + "/friendList/btnGive"));
+        Assert.Contains("Stamina sent.", Tip());
+        Assert.All(World.Player.Friends, f => Assert.Equal(1, f.Given));
+        OpenFriends();
+        Assert.Contains("strength/btnGive: sprite haveGiven", Script.Show(FirstCell));
+        CloseFriends();
+    }
+
+    [Fact]
+    public void CollectingStaminaFromFriendsAddsIt()
+    {
+        int before = World.Player.Strength;
+        int waiting = World.Player.Friends.FindAll(f => f.Waiting == 1).Count;
+        OpenFriends();
+        Assert.True(Script.Tap(FriendList + "/friendList/btnReceive"));
+        Assert.Contains("You collected " + waiting + " stamina.", Tip());
+        Assert.Equal(before + waiting, World.Player.Strength);
+        Script.Tap(Friends + "/sprMask");
+        // nothing is left to collect
+        OpenFriends();
+        Assert.True(Script.Tap(FriendList + "/friendList/btnReceive"));
+        Assert.Contains("No stamina is waiting for you.", Tip());
+        CloseFriends();
+    }
+
+    [Fact]
+    public void ClearingTheBlacklistUnblocksEveryone()
+    {
+        OpenFriends("BtnBlackList");
+        Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
+        Confirm();
+        Assert.Contains("The blacklist is cleared.", Tip());
+        Assert.Empty(World.Player.Black);
+        Assert.Equal(0, CData.userRelation.GetBlackListCount());
+        // an empty blacklist has nothing to clear
+        OpenFriends("BtnBlackList");
+        Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
+        Assert.Contains("Your blacklist is empty.", Tip());
+        CloseFriends();
+    }
+
+    // ---- rankings ----
+
+    const string Rank = "RankMainPanel(Clone)/MainPanel";
+
+    [Fact]
+    public void RankingsListThePlayersByLevelAndPower()
+    {
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnRank", "wait RankMainPanel",
+            "tap " + Rank + "/ButtonList/BtnRolesTotal", "tap " + Rank + "/ButtonList/RolesButtons/BtnRoleLevel" }));
+        string board = Script.Show(Rank + "/RankList");
+        Assert.Contains("0/0/BtnRoleInfo/txt: Lu Bu", board);
+        Assert.Contains("sprTitle/rank: 6", board);
+        Assert.True(Script.Tap(Rank + "/ButtonList/RolesButtons/BtnRoleForce"));
+        Assert.Contains("txtFight/value: 75000", Script.Show(Rank + "/RankList"));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
 }
