@@ -50,17 +50,23 @@ namespace GameServer
         /// <summary>The other players of the world.</summary>
         public readonly List<OtherPlayer> Others = new List<OtherPlayer>
         {
-            new OtherPlayer { Id = 20001, Name = "Guan Yu", Level = 42, Vip = 3, Power = 52000, Face = 2, Online = true },
+            new OtherPlayer { Id = 20001, Name = "Guan Yu", Level = 42, Vip = 3, Power = 52000, Face = 2, Online = true,
+                Heroes = { new OtherHero { Id = 30001, TypeId = HeroType1, Level = 40, Star = 3 }, new OtherHero { Id = 30002, TypeId = HeroType2, Level = 38, Star = 2 } } },
             new OtherPlayer { Id = 20002, Name = "Zhang Fei", Level = 38, Vip = 1, Power = 41000, Face = 3, Online = true },
             new OtherPlayer { Id = 20003, Name = "Zhao Yun", Level = 35, Vip = 0, Power = 36000, Face = 4, Online = false },
             new OtherPlayer { Id = 20004, Name = "Ma Chao", Level = 27, Vip = 2, Power = 24000, Face = 5, Online = true },
             new OtherPlayer { Id = 20005, Name = "Huang Zhong", Level = 45, Vip = 4, Power = 58000, Face = 6, Online = true },
-            new OtherPlayer { Id = 20006, Name = "Lu Bu", Level = 50, Vip = 6, Power = 75000, Face = 7, Online = false },
+            new OtherPlayer { Id = 20006, Name = "Lu Bu", Level = 50, Vip = 6, Power = 75000, Face = 7, Online = false,
+                Heroes = { new OtherHero { Id = 30011, TypeId = HeroType2, Level = 50, Star = 5 }, new OtherHero { Id = 30012, TypeId = HeroType1, Level = 48, Star = 4 } } },
             new OtherPlayer { Id = 20007, Name = "Sun Ce", Level = 25, Vip = 1, Power = 22000, Face = 8, Online = true },
             new OtherPlayer { Id = 20008, Name = "Zhou Yu", Level = 24, Vip = 0, Power = 21000, Face = 9, Online = true },
             new OtherPlayer { Id = 20009, Name = "Lu Meng", Level = 23, Vip = 0, Power = 20000, Face = 10, Online = true },
             new OtherPlayer { Id = 20010, Name = "Gan Ning", Level = 22, Vip = 2, Power = 19000, Face = 11, Online = true },
         };
+
+        // Hero types of the other players' heroes (dict_generals_type ids).
+        public const int HeroType1 = 1001;
+        public const int HeroType2 = 1002;
 
         public OtherPlayer FindOther(long id)
         {
@@ -613,6 +619,49 @@ namespace GameServer
                 at += n;
             }
             while (at < rows.Count);
+        }
+
+        public const short MSG_QUERY_DISPLAY = 1422;
+        public const short MSG_OTHER_GENERALS_INFO = 1423;
+        public const short MSG_OTHER_PLAYER_INFO = 1424;
+        const byte QD_GENERALS = 0;
+
+        // CMsgQueryDisplay: byte kind (0 a hero, 1 the player, 3 the player's card), int line-up
+        // type, long player id, long data (the hero's id for kind 0). A player the world does not
+        // hold gets no answer.
+        [Handles(MSG_QUERY_DISPLAY)]
+        void OnQueryDisplay(MsgReader r)
+        {
+            byte kind = r.Byte();
+            r.Int();
+            long id = r.Int64();
+            long data = r.Int64();
+            OtherPlayer o = m_server.FindOther(id);
+            if (o == null)
+            {
+                m_server.Log("tcp: message " + MSG_QUERY_DISPLAY + " for unknown player " + id + " not answered");
+                return;
+            }
+            if (kind == QD_GENERALS)
+            {
+                OtherHero h = o.Heroes.Find(x => x.Id == data);
+                if (h == null)
+                {
+                    return;
+                }
+                // stOthersGeneralsInfo: the hero, no gear rows.
+                Send(MSG_OTHER_GENERALS_INFO, new MsgWriter().Int64(h.Id).Int(h.TypeId).Int(h.Level).Int(0).Int(o.Power / Math.Max(1, o.Heroes.Count))
+                    .Int(h.Star).Int(0).Int(0).Byte(1).Byte(0));
+                return;
+            }
+            // stOthersPlayerInfo: the player and its heroes (id, type, face, level, rank).
+            MsgWriter w = new MsgWriter().Byte(kind).Int64(o.Id).Int(o.Level).Int(0).Int(o.Face).Int(o.Power).Int(0).Int(o.Vip).Int(0).Int(0);
+            w.Fixed(string.Empty, NameSize).Byte(1).Byte(o.Heroes.Count);
+            foreach (OtherHero h in o.Heroes)
+            {
+                w.Int64(h.Id).Int(h.TypeId).Int(0).Int(h.Level).Int(h.Star);
+            }
+            Send(MSG_OTHER_PLAYER_INFO, w);
         }
     }
 

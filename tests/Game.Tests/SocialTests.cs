@@ -343,4 +343,23 @@ public class SocialTests
         Assert.Contains("txtFight/value: 75000", Script.Show(Rank + "/RankList"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
+
+    // ---- inspect ----
+
+    [Fact]
+    public void InspectingARankedPlayerShowsHisHeroes()
+    {
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnRank", "wait RankMainPanel",
+            "tap " + Rank + "/ButtonList/BtnRolesTotal", "tap " + Rank + "/ButtonList/RolesButtons/BtnRoleLevel" }));
+        Assert.True(Script.Tap(Rank + "/RankList/ListObject/Scroll View/GameObject/0/0/BtnRoleInfo"));
+        Assert.True(Script.Wait("OtherPlayerInfoPanel"));
+        string card = Script.Show("OtherPlayerInfoPanel(Clone)");
+        Assert.Contains("PlayerInfo/txtPlayerName: Lu Bu", card);
+        Assert.Contains("PlayerInfo/txtPlayerForce: 75000", card);
+        Assert.Equal(20006, CGlobalData.nowDisplayOtherPlayer.nAccountID);
+        Assert.Equal(2, CGlobalData.nowDisplayOtherPlayer.roleList.Count);
+        Assert.Equal(1001, CGlobalData.nowDisplayOtherPlayer.roleList[1].nGeneralsTypeID);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait RankMainPanel",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
 }
