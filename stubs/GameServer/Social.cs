@@ -117,6 +117,24 @@ namespace GameServer
             Broadcast(GameSession.MSG_USER_RELATION_OPT, w);
         }
 
+        /// <summary>Another player accepts the player's application: they are friends, and the client is
+        /// told (relation op 1, a friend). False when the player had not asked.</summary>
+        public bool Accept(OtherPlayer by)
+        {
+            lock (Player)
+            {
+                if (!Player.Applied.Remove(by.Id))
+                {
+                    return false;
+                }
+                Player.Friends.Add(new Friend { Id = by.Id });
+            }
+            MsgWriter w = new MsgWriter().Byte(1).Byte(0).Fixed(by.Name, GameSession.NameSize).Int64(by.Id);
+            w.Int(by.Face).Int(by.Level).Int(by.Vip).Byte(by.Online ? 1 : 0).Byte(0).Byte(0).Byte(0).Int(0).Int(by.Power);
+            Broadcast(GameSession.MSG_USER_RELATION_OPT, w);
+            return true;
+        }
+
         /// <summary>Another player speaks: a line in a channel (1 world, 3 private, 5 friend: to the
         /// player), as the client receives it from the world.</summary>
         public void Say(OtherPlayer from, byte channel, string text)

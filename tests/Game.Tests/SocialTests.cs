@@ -362,4 +362,40 @@ public class SocialTests
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait RankMainPanel",
             "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
+
+    const string Talk = Friends + "/Anchor-Left/FriendTalk";
+
+    [Fact]
+    public void ChattingWithAFriendSendsOnTheFriendChannel()
+    {
+        OpenFriends();
+        Assert.True(Script.Tap(FirstCell));
+        string name = Script.Show(Talk + "/FriendBaseInfo/txtName").Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1];
+        Script.Frames(100);                                     // past the 3 s between lines
+        Assert.True(Script.Run(new[] { "type " + Talk + "/TalkInput/Input see you at dawn", "tap " + Talk + "/TalkInput/btnSend" }));
+        Assert.Contains(new KeyValuePair<long, string>(World.FindOther(name).Id, "see you at dawn"), World.Player.ChatSent);
+        Assert.Contains("see you at dawn", Script.Show(Talk + "/TalkList"));
+        CloseFriends();
+    }
+
+    [Fact]
+    public void DeletingAFriendAndAskingAgain()
+    {
+        OpenFriends();
+        Assert.True(Script.Tap(FirstCell));
+        string name = Script.Show(Talk + "/FriendBaseInfo/txtName").Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1];
+        OtherPlayer friend = World.FindOther(name);
+        Assert.True(Script.Tap(Talk + "/FriendBaseInfo/btnDelete"));
+        Confirm();
+        Assert.Null(World.Player.FindFriend(friend.Id));
+        Assert.Null(CData.userRelation.GetFriendInfoByID(friend.Id));
+        // found and asked again, the other accepts: friends once more
+        Assert.True(Script.Run(new[] { "tap " + FriendList + "/btnList/BtnFind", "type " + AddPanel + "/TalkInput/Input " + name, "tap " + AddPanel + "/TalkInput/btnSearch" }));
+        Assert.True(Script.Tap(AddPanel + "/friendList/Scroll View/FriendCell(Clone)/btnAdd"));
+        Confirm();
+        Assert.True(World.Accept(friend));
+        Assert.Contains("You have a new friend.", Tip());
+        Assert.NotNull(CData.userRelation.GetFriendInfoByID(friend.Id));
+        CloseFriends();
+    }
 }
