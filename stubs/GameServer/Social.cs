@@ -107,10 +107,9 @@ namespace GameServer
         {
             lock (Player)
             {
-                if (!Player.Applications.Contains(from.Id))
-                {
-                    Player.Applications.Add(from.Id);
-                }
+                // The newest application first.
+                Player.Applications.Remove(from.Id);
+                Player.Applications.Insert(0, from.Id);
             }
             MsgWriter w = new MsgWriter().Byte(9).Byte(0).Fixed(from.Name, GameSession.NameSize).Int64(Player.Id);
             w.Int(from.Face).Int(from.Level).Int(from.Vip).Byte(from.Online ? 1 : 0).Byte(0).Byte(0).Byte(0).Int(0).Int(from.Power);

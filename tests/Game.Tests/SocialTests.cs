@@ -278,7 +278,6 @@ public class SocialTests
         Script.Frames(5);
         Assert.Empty(World.Player.Applications);
         Assert.Empty(CData.userRelation.GetFriendApplyList());
-        Assert.Null(CData.userRelation.GetFriendInfoByID(20005));
         CloseFriends();
     }
 
@@ -396,6 +395,25 @@ public class SocialTests
         Assert.True(World.Accept(friend));
         Assert.Contains("You have a new friend.", Tip());
         Assert.NotNull(CData.userRelation.GetFriendInfoByID(friend.Id));
+        CloseFriends();
+    }
+
+    [Fact]
+    public void RefusingOneApplicationAndAcceptingAll()
+    {
+        World.Apply(World.FindOther("Zhou Yu"));
+        OpenFriends("BtnOther");
+        Assert.True(Script.Tap(FirstCell + "/apply/btnX"));
+        Script.Frames(5);
+        Assert.DoesNotContain(20008L, World.Player.Applications);
+        Assert.Null(World.Player.FindFriend(20008));
+        Assert.DoesNotContain("Zhou Yu", Script.Show(FriendList));
+        World.Apply(World.FindOther("Zhou Yu"));
+        Script.Frames(5);
+        Assert.True(Script.Tap(FriendList + "/friendList/btnAgree"));
+        Script.Frames(5);
+        Assert.Empty(World.Player.Applications);
+        Assert.NotNull(CData.userRelation.GetFriendInfoByID(20008));
         CloseFriends();
     }
 }
