@@ -144,6 +144,19 @@ namespace GameServer
             return v;
         }
 
+        /// <summary>Fixed-size zero-padded UTF-8 field (the client's WriteMultiByte).</summary>
+        public string Fixed(int size)
+        {
+            int len = 0;
+            while (len < size && Has(len + 1) && m_body[m_pos + len] != 0)
+            {
+                len++;
+            }
+            string s = Encoding.UTF8.GetString(m_body, m_pos, len);
+            m_pos += size;
+            return s;
+        }
+
         public string LowStr()
         {
             if (!Has(1))

@@ -1,0 +1,42 @@
+// Account, settings and common screens, from the city as a user reaches them (issue: account and settings).
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class AccountTests
+{
+    const string Option = "PlayerOptionPanel(Clone)/MainPage/";
+
+    static void OpenSettings()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnPlayer"));
+        Assert.True(Script.Wait("PlayerOptionPanel"));
+    }
+
+    static void CloseSettings()
+    {
+        Assert.True(Script.Tap(Option + "BtnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // A good code gives its coins once and clears the input; again, the game's own "already used" tip.
+    [Fact]
+    public void RedeemAGiftCodeOnce()
+    {
+        OpenSettings();
+        int money = CData.playerInfo.nMoney;
+        Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDIN2026"));
+        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        Script.Frames(10);
+        Assert.Equal(money + 1000, CData.playerInfo.nMoney);
+        Assert.Equal("", UnityEngine.GameObject.Find(Option + "GifeExchange/Input").GetComponent<UIInput>().value);
+        Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDIN2026"));
+        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        Assert.Contains("already used", Script.Show("TipPanel(Clone)"));
+        Assert.True(Script.Type(Option + "GifeExchange/Input", "NOSUCHCODE"));
+        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        Assert.Contains("does not exist", Script.Show("TipPanel(Clone)"));
+        Assert.Equal(money + 1000, CData.playerInfo.nMoney);
+        CloseSettings();
+    }
+}
