@@ -6,6 +6,7 @@
 //   wait PANEL        until the registered panel PANEL (CUIRegister) is shown
 //   show PATH         what a user sees under PATH: active labels' text, toggles' state, sprites' names
 //   frames N          N frames
+//   back              the device's back key (Unity's Escape) pressed and released
 // A step waits up to WaitFrames frames for its object to exist and be active; one that never comes
 // prints "[Player] step N: PATH not found" and the run goes on. The job tests call the same steps.
 using System;
@@ -69,6 +70,9 @@ namespace Player
                 case "frames":
                     Frames(int.Parse(path));
                     return "";
+                case "back":
+                    Back();
+                    return "";
                 default:
                     throw new ArgumentException("unknown step '" + verb + "'");
             }
@@ -122,6 +126,15 @@ namespace Player
             var text = new StringBuilder();
             ShowUnder(root.transform, "", text);
             return text.ToString().TrimEnd('\n');
+        }
+
+        /// <summary>The device's back key: Escape is up for one frame, as Unity reports a released key.</summary>
+        public static void Back()
+        {
+            UnityEngine.StandIn.HostInput.keysUp.Add(KeyCode.Escape);
+            Frame();
+            UnityEngine.StandIn.HostInput.keysUp.Remove(KeyCode.Escape);
+            Frames(SettleFrames);
         }
 
         public static void Frames(int n)

@@ -39,4 +39,36 @@ public class AccountTests
         Assert.Equal(money + 1000, CData.playerInfo.nMoney);
         CloseSettings();
     }
+
+    // Sound off and back on: the check mark follows the sound manager, and the account's setting is kept
+    // for the next session; the graphics buttons swap their sprites for the quality chosen.
+    [Fact]
+    public void TurnSoundOffAndOnChooseGraphicsQuality()
+    {
+        OpenSettings();
+        bool sound = CSoundManager.singleton.sound;
+        Assert.True(Script.Tap(Option + "SoundOption/btnSound"));
+        Assert.Equal(!sound, CSoundManager.singleton.sound);
+        Assert.Equal(!sound, UnityEngine.GameObject.Find(Option + "SoundOption/btnSound/Sprite") != null);
+        Assert.True(Script.Tap(Option + "SoundOption/btnSound"));
+        Assert.Equal(sound, CSoundManager.singleton.sound);
+
+        Assert.True(Script.Tap(Option + "GraphicsOption/BtnGraphicsNormal"));
+        Assert.Contains("BtnGraphicsNormal: sprite xz1", Script.Show(Option + "GraphicsOption"));
+        Assert.True(Script.Tap(Option + "GraphicsOption/BtnGraphicsHight"));
+        Assert.Contains("BtnGraphicsHight: sprite xz1", Script.Show(Option + "GraphicsOption"));
+        CloseSettings();
+    }
+
+    // The back key opens the exit panel; a second press hides it again (its OK quits the game, ending
+    // the process, as the Player's script shows).
+    [Fact]
+    public void BackKeyOpensAndHidesTheExitPanel()
+    {
+        Script.Back();
+        Assert.True(Script.Wait("ExitGamePanel"));
+        Script.Back();
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ExitGamePanel));
+    }
 }
