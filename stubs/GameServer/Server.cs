@@ -67,6 +67,19 @@ namespace GameServer
             m_tcpThread.Join(2000);
         }
 
+        /// <summary>Closes every client's connection from the server's side, as a network loss does.</summary>
+        public void DropClients()
+        {
+            lock (m_sessions)
+            {
+                foreach (GameSession s in m_sessions)
+                {
+                    s.Close();
+                }
+            }
+            Log("tcp: connections dropped");
+        }
+
         public void Log(string line)
         {
             Console.WriteLine("[GameServer] " + line);

@@ -126,6 +126,13 @@ namespace Player
             server = null;
         }
 
+        // The link drops: the GameServer stand-in closes the game's connection from its side.
+        public static void DropLink()
+        {
+            if (server != null)
+                server.DropClients();
+        }
+
         // Takes the settings, starts the GameServer stand-in and loads the scene "LoginScene".
         public static void Build(params string[] args)
         {

@@ -7,6 +7,7 @@
 //   show PATH         what a user sees under PATH: active labels' text, toggles' state, sprites' names
 //   frames N          N frames
 //   back              the device's back key (Unity's Escape) pressed and released
+//   drop              the link drops: the GameServer stand-in cuts the connection, as a network loss does
 // A step waits up to WaitFrames frames for its object to exist and be active; one that never comes
 // prints "[Player] step N: PATH not found" and the run goes on. The job tests call the same steps.
 using System;
@@ -72,6 +73,10 @@ namespace Player
                     return "";
                 case "back":
                     Back();
+                    return "";
+                case "drop":
+                    Program.DropLink();
+                    Frames(SettleFrames);
                     return "";
                 default:
                     throw new ArgumentException("unknown step '" + verb + "'");

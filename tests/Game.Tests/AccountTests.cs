@@ -71,4 +71,17 @@ public class AccountTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ExitGamePanel));
     }
+
+    // The link drops: the reconnect panel shows; its button (5 s after the drop, as the panel asks) logs
+    // in again (type 5) and the city comes back.
+    [Fact]
+    public void ReconnectAfterTheLinkDrops()
+    {
+        Assert.True(Script.Run(new[] { "drop", "wait ReConnectServerPanel", "frames 160", "tap ReConnectServerPanel(Clone)/BtnReconnect" }));
+        for (int i = 0; i < 10 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
+            Script.Frames(30);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
+        Assert.False(CData.playerInfo.CheckDisconnectServer());
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
 }
