@@ -1,5 +1,5 @@
-// Stand-in for the game's servers (not the real server): the account and settings jobs — gift codes
-// checked against the server's own few codes.
+// Stand-in for the game's servers (not the real server): the account and settings jobs — a second
+// account with its own role, gift codes checked against the server's own few codes.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -8,6 +8,30 @@ namespace GameServer
     {
         // Gift codes this player has redeemed.
         public readonly HashSet<string> GiftCodesUsed = new HashSet<string>();
+    }
+
+    public partial class Server
+    {
+        // The accounts that have a role: the player the server started with, and a second one.
+        private Player m_first;
+        private readonly Player m_second = new Player { Account = "second", Id = 10002, Name = "Second" };
+
+        /// <summary>The player record of an account that has a role, or null.</summary>
+        public Player Account(string account)
+        {
+            if (m_first == null)
+            {
+                m_first = Player;
+            }
+            foreach (Player p in new[] { m_first, m_second })
+            {
+                if (p.Account == account)
+                {
+                    return p;
+                }
+            }
+            return null;
+        }
     }
 
     public partial class GameSession

@@ -184,8 +184,8 @@ namespace GameServer
             byte type = r.Byte();
             string info = r.LowStr();
             string account = LoginField(info, "account");
-            Player player = m_server.Player;
-            if (account != player.Account)
+            Player player = m_server.Account(account);
+            if (player == null)
             {
                 m_server.Log("tcp: login type " + type + " by unknown account '" + account + "': fail");
                 Send(MSG_LOGIN, new MsgWriter().Int(peerIp).Byte(LOGIN_FAIL));
@@ -193,6 +193,7 @@ namespace GameServer
             }
             m_server.Log("tcp: login type " + type + " by '" + account + "': success");
             m_loggedIn = true;
+            m_server.Player = player;
             // The player's data goes first: the client checks the newbie-guide flags it carries as
             // soon as the success code arrives (loginSuccess -> SwitchSceneByLoginSuccess).
             SendPlayerInfo(player);

@@ -53,17 +53,23 @@ namespace GameServer
         {
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             StringBuilder sb = new StringBuilder();
-            sb.Append("<ServerList>\n<Setting>\n<Servers>\n<Server>\n");
-            sb.Append("<ID>1</ID>\n");
-            sb.Append("<Name>Stand-in</Name>\n");
-            sb.Append("<IP>127.0.0.1</IP>\n");
-            sb.Append("<Port>").Append(m_server.TcpPort).Append("</Port>\n");
-            sb.Append("<OpenDate>2020-01-01 00:00:00</OpenDate>\n");
-            sb.Append("<PubDate>2020-01-01 00:00:00</PubDate>\n");
-            sb.Append("<IsNew>1</IsNew>\n");
-            sb.Append("<IsRecommend>1</IsRecommend>\n");
-            sb.Append("<State>1</State>\n");
-            sb.Append("</Server>\n</Servers>\n");
+            sb.Append("<ServerList>\n<Setting>\n<Servers>\n");
+            // Two servers of the one game server, the first new and recommended.
+            for (int id = 1; id <= 2; id++)
+            {
+                sb.Append("<Server>\n");
+                sb.Append("<ID>").Append(id).Append("</ID>\n");
+                sb.Append("<Name>Stand-in ").Append(id).Append("</Name>\n");
+                sb.Append("<IP>127.0.0.1</IP>\n");
+                sb.Append("<Port>").Append(m_server.TcpPort).Append("</Port>\n");
+                sb.Append("<OpenDate>2020-01-01 00:00:00</OpenDate>\n");
+                sb.Append("<PubDate>2020-01-01 00:00:00</PubDate>\n");
+                sb.Append("<IsNew>").Append(id == 1 ? 1 : 0).Append("</IsNew>\n");
+                sb.Append("<IsRecommend>").Append(id == 1 ? 1 : 0).Append("</IsRecommend>\n");
+                sb.Append("<State>1</State>\n");
+                sb.Append("</Server>\n");
+            }
+            sb.Append("</Servers>\n");
             sb.Append("<Version1></Version1>\n<Version2></Version2>\n<Version3></Version3>\n<Version4></Version4>\n");
             sb.Append("<WhiteList></WhiteList>\n");
             sb.Append("<ServerTime>").Append(now).Append("</ServerTime>\n");

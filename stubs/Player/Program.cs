@@ -314,7 +314,8 @@ namespace Player
                     Log(Panels[i, 1] + " up (frame " + Time.frameCount + ")");
                 }
             }
-            if (string.IsNullOrEmpty(account) || Time.time - lastTap < 2f
+            // The login is the Player's once; after the city is up, the script's steps are the user's.
+            if (string.IsNullOrEmpty(account) || InCity() || Time.time - lastTap < 2f
                 || GameObject.Find("UserLoginPanel/LoadingPanel") != null || GameObject.Find("UserLoginPanel/DecompressFilePanel") != null)
                 return;
             GameObject accountPanel = GameObject.Find("UserLoginPanel/AccountPanel");

@@ -84,4 +84,34 @@ public class AccountTests
         Assert.False(CData.playerInfo.CheckDisconnectServer());
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
+
+    // Log out from the settings (the base platform logs out at once), sign in on the login screen as
+    // another account and reach the city as it; then back as the first account.
+    [Fact]
+    public void LogOutAndSignInAsAnotherAccount()
+    {
+        SignIn("second");
+        Assert.Equal(10002, CData.playerInfo.nAccountID);
+        Assert.Contains("PlayerName: Second", Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
+        SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
+    static void SignIn(string account)
+    {
+        OpenSettings();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Option + "PlayerIDInfo/BtnGrid/btnQuit",
+            "frames 60",
+            "tap UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser",
+            "type UserLoginPanel/AccountPanel/Input/UserNameInput " + account,
+            "tap UserLoginPanel/AccountPanel/BtnLogin",
+            "frames 60",
+            "tap UserLoginPanel/MainPanel/BottomWidget/BtnLogin",
+        }));
+        for (int i = 0; i < 10 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
+            Script.Frames(30);
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
 }

@@ -54,7 +54,7 @@ namespace UnityEngine
     internal static class AndroidBridge
     {
         // Answers when no setting is given: the base platform (its account field needs no
-        // sign-in service) and a fixed device.
+        // sign-in service, and its logout, shown in the settings, is done at once) and a fixed device.
         private static readonly Dictionary<string, string> defaultAnswers = new Dictionary<string, string>
         {
             { "GetPlatform", "9999" },
@@ -64,6 +64,8 @@ namespace UnityEngine
             { "GetChannelName", "standin" },
             { "GetSubChannelName", "standin" },
             { "GetDefaultUserAgent", "StandIn" },
+            { "IsShowSDKQuitLogin", "true" },
+            { "SDKLogout", "true" },
         };
 
         private const string Failed = "2";
