@@ -36,13 +36,8 @@ namespace GameServer
 
     public partial class GameSession
     {
-        public const short MSG_PLAYER_ATTRIB_CHANGE = 1014;
         public const short MSG_AWARD_PRIZE = 1021;
         public const short MSG_GIFT_CODE = 1044;
-
-        // CommonDefine.PLAYER_INFO_CHANGE_TYPE: coins and gold change by the amount sent.
-        public const short ATTRIB_COIN = 1;
-        public const short ATTRIB_CASH = 2;
 
         // CommonDefine.AWARD_TYPE_*.
         public const int AWARD_MONEY = 1;
@@ -78,10 +73,8 @@ namespace GameServer
                 fail = GIFT_FAIL_REPEATED;
             else
             {
-                p.Money += GiftCoins;
-                p.Emoney += GiftGold;
-                Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ATTRIB_COIN).Int(GiftCoins));
-                Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ATTRIB_CASH).Int(GiftGold));
+                ChangeMoney(GiftCoins);
+                ChangeEmoney(GiftGold);
                 // stAwardPrize: ucType, nCondition (the gift pack's item type), nStar, ucEndFlag, list.
                 Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(giftType).Int(0).Byte(1).Byte(2)
                     .Byte(0).Int(AWARD_MONEY).Int(GiftCoins)
