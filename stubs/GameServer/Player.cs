@@ -14,7 +14,7 @@ namespace GameServer
         public long Id = 10001;
         public string Name = "StandIn";
         public int Level = 30;
-        public int Exp = 0;
+        public int Exp = 12000;
         public int Face = 1;
         public int Money = 100000;
         public int Emoney = 10000;

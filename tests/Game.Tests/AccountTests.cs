@@ -19,6 +19,32 @@ public class AccountTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The profile: name, level, no guild, and the exp toward the next level from level_up.csv (12000 of 30000).
+    [Fact]
+    public void SeeMyProfileAndExp()
+    {
+        OpenSettings();
+        string shown = Script.Show(Option + "PlayerInfo");
+        Assert.Contains("LabelPlayerName: StandIn", shown);
+        Assert.Contains("LabelPlayerCorp: None", shown);
+        Assert.Contains("EXPBar/txtEXP: 40%", shown);
+        CloseSettings();
+    }
+
+    // The HUD's coin and stamina details: the coins the player holds; the stamina page with its buys
+    // (the server's count of buys used); a tap elsewhere closes the tip.
+    [Fact]
+    public void CheckCoinAndStaminaDetails()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Tips/tipMoney"));
+        Assert.Contains("Coins: [ffd97d]" + CData.playerInfo.nMoney + "[-]", Script.Show("SimpleTipsPanel(Clone)"));
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Tips/tipStrength"));
+        Assert.Contains("Stamina [a2ff00]" + CData.playerInfo.nStrength + "[-]", Script.Show("SimpleTipsPanel(Clone)"));
+        OpenSettings();
+        Assert.Null(UnityEngine.GameObject.Find("SimpleTipsPanel(Clone)"));
+        CloseSettings();
+    }
+
     // A good code gives its coins once and clears the input; again, the game's own "already used" tip.
     [Fact]
     public void RedeemAGiftCodeOnce()
