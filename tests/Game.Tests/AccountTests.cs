@@ -45,6 +45,19 @@ public class AccountTests
         CloseSettings();
     }
 
+    // Every 15 s the client's heartbeat (1011 act 2) brings the server's time back; the game's clock
+    // keeps to it.
+    [Fact]
+    public void HeartbeatKeepsTheClockOnServerTime()
+    {
+        int before = CData.playerInfo.nServerTime;
+        for (int i = 0; i < 20 && CData.playerInfo.nServerTime == before; i++)
+            Script.Frames(30);
+        Assert.NotEqual(before, CData.playerInfo.nServerTime);
+        int now = (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+        Assert.InRange(Utils.GetServerTimeStamp(), now - 2, now + 2);
+    }
+
     // A good code gives its coins once and clears the input; again, the game's own "already used" tip.
     [Fact]
     public void RedeemAGiftCodeOnce()
