@@ -129,6 +129,13 @@ namespace Player
             server = null;
         }
 
+        // The link drops: the GameServer stand-in closes the game's connection from its side.
+        public static void DropLink()
+        {
+            if (server != null)
+                server.DropClients();
+        }
+
         // Takes the settings, starts the GameServer stand-in and loads the scene "LoginScene".
         public static void Build(params string[] args)
         {
@@ -311,7 +318,8 @@ namespace Player
                     Log(Panels[i, 1] + " up (frame " + Time.frameCount + ")");
                 }
             }
-            if (string.IsNullOrEmpty(account) || Time.time - lastTap < 2f
+            // The login is the Player's once; after the city is up, the script's steps are the user's.
+            if (string.IsNullOrEmpty(account) || InCity() || Time.time - lastTap < 2f
                 || GameObject.Find("UserLoginPanel/LoadingPanel") != null || GameObject.Find("UserLoginPanel/DecompressFilePanel") != null)
                 return;
             GameObject accountPanel = GameObject.Find("UserLoginPanel/AccountPanel");
