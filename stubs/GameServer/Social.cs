@@ -3,7 +3,6 @@
 // rankings and inspecting a player.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace GameServer
 {
@@ -170,22 +169,6 @@ namespace GameServer
             }
         }
 
-        /// <summary>A fixed-size zero-padded UTF-8 field (the client's WriteMultiByte).</summary>
-        static string ReadFixed(MsgReader r, int size)
-        {
-            byte[] bytes = new byte[size];
-            int len = 0;
-            for (int i = 0; i < size; i++)
-            {
-                bytes[i] = r.Byte();
-                if (bytes[i] != 0 && len == i)
-                {
-                    len = i + 1;
-                }
-            }
-            return Encoding.UTF8.GetString(bytes, 0, len);
-        }
-
         // stChatBroadcast, in its field order.
         internal static MsgWriter ChatLine(byte channel, long from, long to, int face, int level, int vip, string name, string text)
         {
@@ -209,7 +192,7 @@ namespace GameServer
         void OnChatSend(MsgReader r)
         {
             byte channel = r.Byte();
-            string name = ReadFixed(r, NameSize);
+            string name = r.Fixed(NameSize);
             string text = r.LowStr();
             Player p = m_server.Player;
             if (channel == CHAT_WORLD)
@@ -336,8 +319,8 @@ namespace GameServer
         void TakeAttachment(Mail m)
         {
             Player p = m_server.Player;
-            p.Money += m.Money;
-            p.Emoney += m.Emoney;
+            ChangeMoney(m.Money);
+            ChangeEmoney(m.Emoney);
             List<BagItem> changed = new List<BagItem>();
             foreach (KeyValuePair<int, int> item in m.Items)
             {
@@ -442,7 +425,7 @@ namespace GameServer
         [Handles(MSG_QUERY_USER_INFO)]
         void OnSearchPlayer(MsgReader r)
         {
-            string name = ReadFixed(r, NameSize);
+            string name = r.Fixed(NameSize);
             Player p = m_server.Player;
             List<OtherPlayer> found = m_server.Others.FindAll(o => name.Length > 0 && o.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0);
             SendRelationList(MSG_QUERY_USER_INFO, REL_FRIEND, name, found, o => p.FindFriend(o.Id));
@@ -469,7 +452,7 @@ namespace GameServer
         {
             byte op = r.Byte();
             byte rel = r.Byte();
-            string name = ReadFixed(r, NameSize);
+            string name = r.Fixed(NameSize);
             long id = r.Int64();
             Player p = m_server.Player;
             OtherPlayer o = id != 0 ? m_server.FindOther(id) : m_server.FindOther(name);
