@@ -663,6 +663,21 @@ namespace GameServer
             }
             Send(MSG_OTHER_PLAYER_INFO, w);
         }
+
+        public const short MSG_TITLE = 1041;
+        const byte TITLE_QUERY = 1;
+        // Title upgrade conditions (title_upgrade_req types): title prestige, days online in a row.
+        const int REQ_TITLE_EXP = 3, REQ_DAYS_ONLINE = 5;
+
+        // CMsgQueryTitleOpt sub 1: the player's title progress. stPeerage type 1: buff, merit rank,
+        // privilege, and the current value of each upgrade condition (type, value).
+        [Handles(MSG_TITLE, TITLE_QUERY)]
+        void OnTitleQuery(MsgReader r)
+        {
+            Player p = m_server.Player;
+            Send(MSG_TITLE, new MsgWriter().Byte(TITLE_QUERY).Int(0).Int(p.GongXunRank).Int(p.TitlePrivilege)
+                .Byte(2).Int(REQ_TITLE_EXP).Int(p.TitleExp).Int(REQ_DAYS_ONLINE).Int(p.DaysOnline));
+        }
     }
 
     /// <summary>A stack of items in the player's bag.</summary>
@@ -694,6 +709,13 @@ namespace GameServer
         public readonly List<long> Black = new List<long> { 20006 };
         public readonly List<long> Applications = new List<long> { 20004, 20005 };
         public readonly List<long> Applied = new List<long>();
+
+        /// <summary>Title progress: prestige (the login's nTitleStateExp), days online in a row, the
+        /// merit rank, the privilege chosen.</summary>
+        public int TitleExp = 0;
+        public int DaysOnline = 1;
+        public int GongXunRank = 15;
+        public int TitlePrivilege = 0;
 
         /// <summary>The player's power, as the power board ranks it.</summary>
         public int Power = 30000;

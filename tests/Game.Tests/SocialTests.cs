@@ -416,4 +416,20 @@ public class SocialTests
         Assert.NotNull(CData.userRelation.GetFriendInfoByID(20008));
         CloseFriends();
     }
+
+    // ---- title ----
+
+    const string Title = "TitleMainPanel(Clone)";
+
+    [Fact]
+    public void TitleProgressShowsTheNextTitlesConditions()
+    {
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel" }));
+        Script.Frames(5);
+        string shown = Script.Show(Title + "/MainPanel/ConditionInfo");
+        Assert.Contains("Title prestige [ff3131]0[ffd97d]/500", shown);
+        Assert.Contains("Days online in a row", shown);
+        Assert.Equal(World.Player.GongXunRank, CData.playerInfo.nPeerageGongxunRank);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
 }
