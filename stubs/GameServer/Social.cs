@@ -356,6 +356,8 @@ namespace GameServer
         // Relation types: 0 friend, 1 blacklist.
         const byte REL_FRIEND = 0, REL_BLACK = 1;
         const int RelationRowsPerFrame = 18;
+        // PLAYER_INFO_CHANGE_TYPE_STRENGTH: the player's stamina changed by the data.
+        const short ATTRIB_STRENGTH = 0x3;
         // Stamina a friend's gift gives (config row 182, data 1).
         const int FriendStaminaGift = 1;
 
@@ -569,6 +571,10 @@ namespace GameServer
                         }
                     }
                     p.Strength += got;
+                    if (got > 0)
+                    {
+                        SendAttrib(ATTRIB_STRENGTH, got);
+                    }
                     MsgWriter w = new MsgWriter().Byte(op).Byte(REL_FRIEND).Fixed(o != null ? o.Name : string.Empty, NameSize).Int64(id);
                     w.Int(0).Int(0).Int(got).Byte(0).Byte(0).Byte(0).Byte(0).Int(0).Int(0);
                     Send(MSG_USER_RELATION_OPT, w);

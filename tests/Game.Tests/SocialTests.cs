@@ -297,11 +297,13 @@ public class SocialTests
     public void CollectingStaminaFromFriendsAddsIt()
     {
         int before = World.Player.Strength;
+        int shownBefore = CData.playerInfo.nStrength;
         int waiting = World.Player.Friends.FindAll(f => f.Waiting == 1).Count;
         OpenFriends();
         Assert.True(Script.Tap(FriendList + "/friendList/btnReceive"));
         Assert.Contains("You collected " + waiting + " stamina.", Tip());
         Assert.Equal(before + waiting, World.Player.Strength);
+        Assert.Equal(shownBefore + waiting, CData.playerInfo.nStrength);
         Script.Tap(Friends + "/sprMask");
         // nothing is left to collect
         OpenFriends();
