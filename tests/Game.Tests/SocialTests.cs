@@ -106,6 +106,21 @@ public class SocialTests
         CloseChat();
     }
 
+    [Fact]
+    public void HudChannelsAreChosenOnTheSystemPage()
+    {
+        OpenChat("system");
+        Assert.True(Script.Tap(Chat + "/ShutUp/btnSet"));
+        Assert.Contains("worldToggle: on", Script.Show(Chat + "/SetPanel"));
+        Assert.True(Script.Tap(Chat + "/SetPanel/worldToggle"));
+        Assert.False(CData.playerInfo.IsMainHudShowByChannel(1));
+        Assert.True(CData.playerInfo.IsMainHudShowByChannel(3));
+        Assert.True(Script.Tap(Chat + "/SetPanel/worldToggle"));
+        Assert.True(CData.playerInfo.IsMainHudShowByChannel(1));
+        Assert.True(Script.Tap(Chat + "/SetPanel/btnClose"));
+        CloseChat();
+    }
+
     // ---- mail ----
 
     static Mail NewMail(string title, int itemType, int amount)
