@@ -13,7 +13,6 @@ namespace GameServer
         public int TypeId;
         public int Level;
         public int Star;
-        public int Quality;
     }
 
     /// <summary>Another player of the world: listed, searched, befriended, ranked and inspected.</summary>

@@ -449,4 +449,15 @@ public class SocialTests
         Assert.Equal(World.Player.GongXunRank, CData.playerInfo.nPeerageGongxunRank);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
+
+    [Fact]
+    public void ATitleTiersDetailsOpenFromItsCell()
+    {
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel" }));
+        Assert.True(Script.Tap(Title + "/Anchor-Left/GameObject/PeerageList/Scroll View/CellLayer/TitleCell_1"));
+        Assert.True(Script.Wait("TitleTypeInfoPanel"));
+        Assert.Contains("sprTitle/title: The Sergeant ranks", Script.Show("TitleTypeInfoPanel(Clone)"));
+        Assert.True(Script.Tap("TitleTypeInfoPanel(Clone)/PanelMain/sprTitle/btnClose"));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
 }
