@@ -2,7 +2,7 @@
 // first scene, LoginScene (one object with the LoginScene script, whose inspector fields name the
 // manager prefabs), runs frames with UnityEngine.StandIn.Host until the game quits or the given
 // frames/seconds have passed, and prints the log. The GameServer stand-in runs beside it. A map
-// scene (map.csv) holds only its camera; the loading scene is empty: the game's code builds the rest.
+// scene (map.csv) holds only its camera and flat ground; the loading scene is empty: the game's code builds the rest.
 // With an account it logs in as a user would (account field, notice, login button) into the city;
 // with a script it then plays the user's taps (Script.cs). The log names each panel shown and hidden.
 // Start: dotnet run --project stubs/Player -- [options]  (the SDK runs "mono Player.exe" for net48)
@@ -207,10 +207,13 @@ namespace Player
         }
 
         // A map scene (map.csv's scene column, loaded by its number) holds the map's art, which is not
-        // written, and its camera, which the game's own code (CSocialStage) finds by its tag.
+        // written, its camera, which the game's own code (CSocialStage) finds by its tag, and its
+        // ground: one flat collider named as the stage's raycast tells ground from outside
+        // (CSocialCamera.CAMERA_RAY_CAST_HIT_GROUND), at height 0 and wide enough for the map.
         static void BuildMapScene()
         {
             new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+            new GameObject(CSocialCamera.CAMERA_RAY_CAST_HIT_GROUND).AddComponent<BoxCollider>().size = new Vector3(1000f, 0f, 1000f);
         }
 
         static List<string> MapScenes(string zipPath)

@@ -6,12 +6,18 @@
 //   wait PANEL        until the registered panel PANEL (CUIRegister) is shown
 //   show PATH         what a user sees under PATH: active labels' text, toggles' state, sprites' names
 //   frames N          N frames
+//   drag PATH DX DY   a finger pressed where PATH's object is seen, held, moved DX,DY screen pixels over
+//                     DragFrames frames and lifted: the touch (and the mouse Unity makes of it) in
+//                     Input, and NGUI's press, drag start, drags, drag end and release to the object
+//   tapground X Z     a tap on the map's ground where the point X,0,Z is seen by its main camera
 // A step waits up to WaitFrames frames for its object to exist and be active; one that never comes
 // prints "[Player] step N: PATH not found" and the run goes on. The job tests call the same steps.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using UnityEngine;
+using UnityEngine.StandIn;
 
 namespace Player
 {
@@ -21,6 +27,11 @@ namespace Player
         // or typing in which the game's answer (and the server's) comes in.
         public const int WaitFrames = 150;
         public const int SettleFrames = 15;
+
+        // How long a drag's finger moves, and how long it is held before it moves: long enough for a
+        // held press to bring up the city's joystick (config.csv's joystick delay).
+        public const int DragFrames = 15;
+        public const int HoldFrames = 15;
 
         /// <summary>Runs a frame; Program.Run's loop sets it to its paced step (the log's watch in it).</summary>
         public static Action Frame = () => UnityEngine.StandIn.Host.Step();
@@ -69,6 +80,13 @@ namespace Player
                 case "frames":
                     Frames(int.Parse(path));
                     return "";
+                case "drag":
+                {
+                    string[] d = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    return Drag(path, float.Parse(d[0], CultureInfo.InvariantCulture), float.Parse(d[1], CultureInfo.InvariantCulture)) ? "" : null;
+                }
+                case "tapground":
+                    return TapGround(float.Parse(path, CultureInfo.InvariantCulture), float.Parse(text, CultureInfo.InvariantCulture)) ? "" : null;
                 default:
                     throw new ArgumentException("unknown step '" + verb + "'");
             }
@@ -86,6 +104,90 @@ namespace Player
                 go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Frames(SettleFrames);
             return true;
+        }
+
+        /// <summary>A user's drag from where PATH's object is seen (the UI camera's view of it, or the map's
+        /// for an object outside the UI): the finger goes down, is held HoldFrames frames, moves DX,DY
+        /// pixels over DragFrames frames and lifts. Input holds the touch and the mouse Unity makes
+        /// of it; NGUI sends the object press, drag start, each drag's delta, drag end and release.</summary>
+        public static bool Drag(string path, float dx, float dy)
+        {
+            GameObject go = Await(path);
+            if (go == null)
+                return false;
+            Camera camera = InUI(go.transform) ? UICamera.currentCamera : Camera.main;
+            Vector3 seen = camera != null ? camera.WorldToScreenPoint(go.transform.position) : Vector3.zero;
+            Vector2 at = new Vector2(seen.x, seen.y);
+            Vector2 step = new Vector2(dx / DragFrames, dy / DragFrames);
+            Finger(TouchPhase.Began, at, Vector2.zero);
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            for (int i = 0; i < HoldFrames; i++)
+            {
+                Frame();
+                Finger(TouchPhase.Stationary, at, Vector2.zero);
+            }
+            go.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+            for (int i = 0; i < DragFrames; i++)
+            {
+                at += step;
+                Finger(TouchPhase.Moved, at, step);
+                go.SendMessage("OnDrag", step, SendMessageOptions.DontRequireReceiver);
+                Frame();
+            }
+            go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+            Finger(TouchPhase.Ended, at, Vector2.zero);
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            Frame();
+            HostInput.Clear();
+            Frames(SettleFrames);
+            return true;
+        }
+
+        /// <summary>A tap on the map's ground at X,0,Z, where its main camera shows that point: the
+        /// mouse button goes down there in one frame and up in the next.</summary>
+        public static bool TapGround(float x, float z)
+        {
+            Camera camera = Camera.main;
+            if (camera == null)
+                return Fail();
+            HostInput.mousePosition = camera.WorldToScreenPoint(new Vector3(x, 0f, z));
+            HostInput.mouseButtonsHeld.Add(0);
+            HostInput.mouseButtonsDown.Add(0);
+            Frame();
+            HostInput.mouseButtonsDown.Clear();
+            HostInput.mouseButtonsHeld.Clear();
+            HostInput.mouseButtonsUp.Add(0);
+            Frame();
+            HostInput.Clear();
+            Frames(SettleFrames);
+            return true;
+        }
+
+        static bool InUI(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                if (Held<UIRoot>(t) != null)
+                    return true;
+            return false;
+        }
+
+        // The one finger on the screen this frame, and the left mouse button Unity makes of it.
+        static void Finger(TouchPhase phase, Vector2 at, Vector2 delta)
+        {
+            HostInput.touches.Clear();
+            HostInput.touches.Add(new Touch { fingerId = 0, position = at, deltaPosition = delta, tapCount = 1, phase = phase });
+            HostInput.mousePosition = new Vector3(at.x, at.y, 0f);
+            HostInput.mouseButtonsDown.Clear();
+            HostInput.mouseButtonsUp.Clear();
+            if (phase == TouchPhase.Began)
+                HostInput.mouseButtonsDown.Add(0);
+            if (phase == TouchPhase.Ended)
+            {
+                HostInput.mouseButtonsHeld.Clear();
+                HostInput.mouseButtonsUp.Add(0);
+            }
+            else
+                HostInput.mouseButtonsHeld.Add(0);
         }
 
         /// <summary>TEXT typed into the UIInput at PATH.</summary>

@@ -1,7 +1,9 @@
 // Stand-in for Unity's navigation types NavMeshAgent, NavMeshPath, NavMesh and NavMeshHit (not
 // the engine). No nav-mesh is baked here: the ground counts as open and flat everywhere, so a
 // path is the straight line to the target, a sampled position is the position itself and a
-// nav-mesh raycast meets no edge. The agent holds its settings and destination; it is not moved.
+// nav-mesh raycast meets no edge. The agent holds its settings and, while it has a path, moves its
+// object along the straight line to the destination at its speed each frame (Host.Step), as Unity's
+// agents move theirs; it has no path once it arrives or is stopped.
 namespace UnityEngine
 {
     public class NavMeshAgent : Behaviour
@@ -33,6 +35,25 @@ namespace UnityEngine
         public void Stop()
         {
             pathSet = false;
+        }
+
+        // One frame of the agents' walk: each enabled agent with a path steps toward its destination.
+        internal static void MoveAll(float deltaTime)
+        {
+            foreach (NavMeshAgent agent in FindObjectsOfType<NavMeshAgent>())
+            {
+                if (!agent.enabled || !agent.pathSet)
+                    continue;
+                Vector3 to = agent.target - agent.transform.position;
+                float step = agent.speed * deltaTime;
+                if (to.magnitude <= step)
+                {
+                    agent.transform.position = agent.target;
+                    agent.pathSet = false;
+                }
+                else
+                    agent.transform.position += to.normalized * step;
+            }
         }
 
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)

@@ -1,5 +1,5 @@
 // Part of the Unity stand-in (not the engine): the player loop that the start program drives.
-// Step() runs one frame: time advances, pending scene loads, Start, FixedUpdate steps, Update, coroutines, Invoke,
+// Step() runs one frame: time advances, pending scene loads, Start, FixedUpdate steps, Update, nav-mesh agents' walk, coroutines, Invoke,
 // LateUpdate, end-of-frame coroutines, then the destroys that are due.
 using System;
 using System.Collections.Generic;
@@ -87,6 +87,7 @@ namespace UnityEngine.StandIn
                 }
             }
             SendToRunning("Update", true);
+            NavMeshAgent.MoveAll(Time.deltaTime);
             Scheduler.Resume(Scheduler.Phase.Update);
             Scheduler.RunInvokes();
             SendToRunning("LateUpdate", true);

@@ -1,0 +1,362 @@
+// Stand-in for the game's servers (not the real server): the city and world area. The world's
+// cities (city_type.csv's ids) and who holds them, as Server state; the player's trade, tavern and
+// salary, as Player state; the handlers that answer the city and world jobs from them.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A city's master (prefect), as the city list carries it; PrefectId 0: nobody holds it.</summary>
+    public class CityHold
+    {
+        public int CityId;
+        public long PrefectId;
+        public string PrefectName = "";
+        public string CorpName = "";
+        public int Face = 1;
+        public int Level;
+        public int Force;
+        public int LifePercent = 100;
+        public int OccupyTime;
+        public int PrefectEmoney;
+    }
+
+    public partial class Server
+    {
+        /// <summary>The world's cities by id (city_type.csv): 101 held by another player, 102 and 103 free.</summary>
+        public readonly SortedDictionary<int, CityHold> Cities = new SortedDictionary<int, CityHold>
+        {
+            { 101, new CityHold { CityId = 101, PrefectId = 20001, PrefectName = "CaoCao", CorpName = "Wei", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600 } },
+            { 102, new CityHold { CityId = 102 } },
+            { 103, new CityHold { CityId = 103 } },
+        };
+    }
+
+    public partial class Player
+    {
+        // Trade (CCityTradeInfo): goods are bought in TradeBuyCity and sold in TradeSaleCity;
+        // TradeGoods 0 while the player carries none; the news level (1..5) raises the sale price.
+        public const int TradeBuysADay = 3;          // task_template.csv's trade task (require type 1006), data11
+        public const int TradeRefreshCost = 10;      // fun_config's 300600 base fee
+        public int TradeBuyCity = 101;
+        public int TradeSaleCity = 102;
+        public int TradeGoods;
+        public int TradeNewsLevel = 1;
+        public int TradeBuyTimes;
+        public int TradeRefreshTimes;
+        public int Honor;
+
+        // Tavern (CCityPubInfo): today's games played, this game's rounds and wins (bit per round).
+        public int PubCity = 101;
+        public int PubGeneralsTypeId = 101010;   // dict_generals_type.csv's heroes
+        public int PubGames;
+        public int PubRounds;
+        public int PubWinFlag;
+        public int PubAwardFlag;
+        public int PubSureWins;
+
+        // Where the player stands on its map (thousandths), as its last move said.
+        public int PosX, PosY, PosZ;
+
+        // Salary (world prize): ordinary payouts not yet drawn.
+        public int SalaryPayouts = 1;
+    }
+
+    public partial class GameSession
+    {
+        public const short MSG_PLAYER_MOVE = 1007;
+        public const short MSG_WORLD_PRIZE_OPT = 1042;
+        public const short MSG_CITY_LIST = 1037;
+        public const short MSG_OCCUPY_CITY_GENERALS_OPT = 1036;
+        public const short MSG_QUERY_USER_TRADE_INFO = 1446;
+        public const short MSG_USER_TRADE_OPT = 1447;
+        public const short MSG_QUERY_DRUNKERY_INFO = 1448;
+        public const short MSG_DRUNKERY_OPT = 1449;
+        public const short MSG_QUERY_DRUNKERY_RANK = 1490;
+
+        // CMsgPlayerMove: long id, int map, x, y, z (thousandths), short direction. The server keeps
+        // the player's place (no other client is on the map to be told).
+        [Handles(MSG_PLAYER_MOVE)]
+        void OnPlayerMove(MsgReader r)
+        {
+            long id = r.Int64();
+            int map = r.Int();
+            int x = r.Int(), y = r.Int(), z = r.Int();
+            short dir = r.Short();
+            Player p = m_server.Player;
+            p.MapId = map;
+            p.PosX = x;
+            p.PosY = y;
+            p.PosZ = z;
+        }
+
+        // CMsgCityList: byte type (0 all cities, 2 one city), byte 0, byte count, [int city, ...].
+        // stCityInfo: byte type, byte flag (1: last batch), byte count, the cities.
+        [Handles(MSG_CITY_LIST)]
+        void OnCityList(MsgReader r)
+        {
+            byte type = r.Byte();
+            r.Byte();
+            byte count = r.Byte();
+            var cities = new List<CityHold>();
+            if (count > 0)
+            {
+                CityHold one;
+                if (m_server.Cities.TryGetValue(r.Int(), out one))
+                    cities.Add(one);
+            }
+            else
+                cities.AddRange(m_server.Cities.Values);
+            MsgWriter w = new MsgWriter().Byte(type).Byte(1).Byte(cities.Count);
+            foreach (CityHold c in cities)
+            {
+                w.Int(c.CityId).Int64(c.PrefectId).Int(c.PrefectEmoney).Int(c.OccupyTime).Int(c.Force);
+                w.Byte(c.Level).Int(c.Face).Int(c.LifePercent);
+                w.Fixed(c.PrefectName, NameSize).Fixed(c.CorpName, NameSize);
+            }
+            Send(MSG_CITY_LIST, w);
+        }
+
+        // CMsgOccupyCityGeneralsOpt type 1: the player's garrisons. stOccupyCityGeneralsOpt: byte type,
+        // byte count, each {int city, int occupy time, byte place, 3 attack and 3 defence hero ids}.
+        [Handles(MSG_OCCUPY_CITY_GENERALS_OPT, 1)]
+        void OnQueryGarrisons(MsgReader r)
+        {
+            Send(MSG_OCCUPY_CITY_GENERALS_OPT, new MsgWriter().Byte(1).Byte(0));
+        }
+
+        // CMsgWorldPrizeOpt type 1 (query): stWorldPrizeOpt type 1, the master's prize flag, the
+        // prizes: {byte prize type (1 ordinary salary), int city, int office, int payouts,
+        // int drawn at, int occupied at}. Type 2 (draw {0, 1, prize type, city, ...}): the ordinary
+        // salary's payouts are paid and the reply is type 2; nothing to draw is answered with the
+        // query's state again.
+        [Handles(MSG_WORLD_PRIZE_OPT, 1)]
+        void OnQuerySalary(MsgReader r)
+        {
+            SendSalary(1);
+        }
+
+        [Handles(MSG_WORLD_PRIZE_OPT, 2)]
+        void OnDrawSalary(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            r.Byte();
+            byte prizeType = r.Byte();
+            Player p = m_server.Player;
+            if (prizeType != 1 || p.SalaryPayouts <= 0)
+            {
+                SendSalary(1);
+                return;
+            }
+            p.Money += SalaryMoney * p.SalaryPayouts;
+            p.SalaryPayouts = 0;
+            SendSalary(2);
+        }
+
+        // award_config.csv's ordinary salary (type 63): money per payout.
+        const int SalaryMoney = 5000;
+
+        void SendSalary(byte type)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(type).Int(0).Byte(1);
+            w.Byte(1).Int(0).Int(0).Int(p.SalaryPayouts).Int(p.SalaryPayouts > 0 ? 0 : Player.UnixNow()).Int(0);
+            Send(MSG_WORLD_PRIZE_OPT, w);
+        }
+
+        // CMsgQueryUserTradeInfo (empty). stQueryUserTradeInfo: buy city, sale city, goods carried,
+        // news level, buys today, refreshes today.
+        [Handles(MSG_QUERY_USER_TRADE_INFO)]
+        void OnQueryTrade(MsgReader r)
+        {
+            SendTrade();
+        }
+
+        void SendTrade()
+        {
+            Player p = m_server.Player;
+            Send(MSG_QUERY_USER_TRADE_INFO, new MsgWriter().Int(p.TradeBuyCity).Int(p.TradeSaleCity).Int(p.TradeGoods)
+                .Int(p.TradeNewsLevel).Int(p.TradeBuyTimes).Int(p.TradeRefreshTimes));
+        }
+
+        // CMsgUserTradeOpt: byte act (0 buy, 1 sale, 2 refresh), int goods id. stUserTradeOpt: byte act,
+        // 3 ints (buy: the goods; sale: money, e-money, honour earned). A buy with goods already
+        // carried or no buys left, a sale with none, or a refresh short of e-money is not done:
+        // the player's trade state is sent again instead.
+        [Handles(MSG_USER_TRADE_OPT, 0)]
+        void OnTradeBuy(MsgReader r)
+        {
+            r.Byte();
+            int goods = r.Int();
+            Player p = m_server.Player;
+            int price = TradeGoodsPrice(goods);
+            if (p.TradeGoods != 0 || p.TradeBuyTimes >= Player.TradeBuysADay || price < 0 || p.Money < price)
+            {
+                SendTrade();
+                return;
+            }
+            p.Money -= price;
+            p.TradeGoods = goods;
+            p.TradeBuyTimes++;
+            Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(0).Int(goods).Int(0).Int(0));
+        }
+
+        [Handles(MSG_USER_TRADE_OPT, 1)]
+        void OnTradeSale(MsgReader r)
+        {
+            Player p = m_server.Player;
+            int price = TradeGoodsPrice(p.TradeGoods);
+            if (p.TradeGoods == 0 || price < 0)
+            {
+                SendTrade();
+                return;
+            }
+            // The sale price and honour (trade_goods.csv's sell columns) times the news level's rate
+            // (config.csv's type 101, thousandths).
+            int rate = NewsRates[p.TradeNewsLevel - 1];
+            int money = price * 2 * rate / 1000;
+            int honor = TradeGoodsHonor(p.TradeGoods) * rate / 1000;
+            p.Money += money;
+            p.Honor += honor;
+            p.TradeGoods = 0;
+            p.TradeNewsLevel = 1;
+            Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(1).Int(money).Int(0).Int(honor));
+            SendTrade();
+        }
+
+        [Handles(MSG_USER_TRADE_OPT, 2)]
+        void OnTradeRefresh(MsgReader r)
+        {
+            Player p = m_server.Player;
+            int cost = Player.TradeRefreshCost * (p.TradeRefreshTimes + 1);
+            if (p.TradeGoods == 0 && p.TradeNewsLevel < 5 && p.Emoney >= cost)
+            {
+                p.Emoney -= cost;
+                p.TradeRefreshTimes++;
+                p.TradeNewsLevel++;
+                Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(2).Int(p.TradeNewsLevel).Int(0).Int(0));
+            }
+            SendTrade();
+        }
+
+        // config.csv's type 101: the sale's rate by news level, in thousandths.
+        static readonly int[] NewsRates = { 1000, 1200, 1500, 2000, 3000 };
+
+        // trade_goods.csv: what each goods costs (-1: no such goods; it sells for twice that) and
+        // the honour its sale brings.
+        static int TradeGoodsPrice(int goods)
+        {
+            switch (goods)
+            {
+                case 111: return 1000;
+                case 112: return 1500;
+                case 113: return 2000;
+                case 211: return 1200;
+                case 212: return 1800;
+                case 213: return 2400;
+                default: return -1;
+            }
+        }
+
+        static int TradeGoodsHonor(int goods)
+        {
+            return 10 + 5 * (goods % 10 - 1);
+        }
+
+        // CMsgQueryDrunkeryInfo (empty). stQueryDrunkeryInfo: int city, int hero type, int award type,
+        // int award value, byte games today, byte rounds this game, byte sure wins bought,
+        // int wins (a bit a round), int awards drawn, int lucky draw id.
+        [Handles(MSG_QUERY_DRUNKERY_INFO)]
+        void OnQueryTavern(MsgReader r)
+        {
+            SendTavern();
+        }
+
+        void SendTavern()
+        {
+            Player p = m_server.Player;
+            Send(MSG_QUERY_DRUNKERY_INFO, new MsgWriter().Int(p.PubCity).Int(p.PubGeneralsTypeId).Int(1).Int(100)
+                .Byte(p.PubGames).Byte(p.PubRounds).Byte(p.PubSureWins).Int(p.PubWinFlag).Int(p.PubAwardFlag).Int(0));
+        }
+
+        // Rounds in a game and games a day (fun_config.csv's 300700 times; task_template.csv's
+        // tavern task, data11), and the paid sure win's price (300700's fees: base, growth, limit).
+        public const int PubRoundsAGame = 5;
+        public const int PubGamesADay = 3;
+
+        static int PubSureWinCost(Player p)
+        {
+            return System.Math.Min(20 + 10 * p.PubSureWins, 50);
+        }
+
+        // CMsgDrunkeryOpt: byte act (0 guess, 1 paid sure win, 2 refresh the hero, 3 draw the award),
+        // byte round (1-based). stDrunkeryOpt: byte act, byte result (guesses: 2 win, 3 lose).
+        // The guess's hands are the server's: a free guess wins the odd rounds and loses the even.
+        [Handles(MSG_DRUNKERY_OPT, 0)]
+        [Handles(MSG_DRUNKERY_OPT, 1)]
+        void OnTavernGuess(MsgReader r)
+        {
+            byte act = r.Byte();
+            byte round = r.Byte();
+            Player p = m_server.Player;
+            if (p.PubGames >= PubGamesADay || round != p.PubRounds + 1 || round > PubRoundsAGame || (act == 1 && p.Emoney < PubSureWinCost(p)))
+            {
+                SendTavern();
+                return;
+            }
+            bool win = act == 1 || round % 2 == 1;
+            if (act == 1)
+            {
+                p.Emoney -= PubSureWinCost(p);
+                p.PubSureWins++;
+            }
+            if (win)
+                p.PubWinFlag |= 1 << (round - 1);
+            p.PubRounds = round;
+            if (p.PubRounds >= PubRoundsAGame)
+            {
+                p.PubGames++;
+                p.PubRounds = 0;
+                p.PubWinFlag = 0;
+            }
+            Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(act).Byte(win ? 2 : 3));
+        }
+
+        [Handles(MSG_DRUNKERY_OPT, 2)]
+        void OnTavernRefresh(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.PubRounds == 0)
+            {
+                p.PubGeneralsTypeId = p.PubGeneralsTypeId == 101010 ? 102010 : 101010;
+                Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(2).Byte(0));
+            }
+            else
+                SendTavern();
+        }
+
+        [Handles(MSG_DRUNKERY_OPT, 3)]
+        void OnTavernAward(MsgReader r)
+        {
+            r.Byte();
+            byte round = r.Byte();
+            Player p = m_server.Player;
+            int bit = round >= 1 && round <= 32 ? 1 << (round - 1) : 0;
+            if (bit == 0 || (p.PubAwardFlag & bit) != 0)
+            {
+                SendTavern();
+                return;
+            }
+            p.PubAwardFlag |= bit;
+            p.Money += 100;
+            Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(3).Byte(round));
+        }
+
+        // CMsgQueryDrunkeryRank (empty). stCityPubRank: byte count, the rows.
+        [Handles(MSG_QUERY_DRUNKERY_RANK)]
+        void OnQueryTavernRank(MsgReader r)
+        {
+            Send(MSG_QUERY_DRUNKERY_RANK, new MsgWriter().Byte(0));
+        }
+    }
+}
