@@ -15,7 +15,7 @@ namespace GameServer
         public int Face = 1;
         public int Level;
         public int Force;
-        public int LifePercent = 100;
+        public int LifePercent = 1000;   // thousandths
         public int OccupyTime;
         public int PrefectEmoney;
     }
@@ -65,6 +65,7 @@ namespace GameServer
     {
         public const short MSG_PLAYER_MOVE = 1007;
         public const short MSG_WORLD_PRIZE_OPT = 1042;
+        public const short MSG_AWARD_COMMON_PRIZE = 1027;
         public const short MSG_CITY_LIST = 1037;
         public const short MSG_OCCUPY_CITY_GENERALS_OPT = 1036;
         public const short MSG_QUERY_USER_TRADE_INFO = 1446;
@@ -127,8 +128,8 @@ namespace GameServer
         // CMsgWorldPrizeOpt type 1 (query): stWorldPrizeOpt type 1, the master's prize flag, the
         // prizes: {byte prize type (1 ordinary salary), int city, int office, int payouts,
         // int drawn at, int occupied at}. Type 2 (draw {0, 1, prize type, city, ...}): the ordinary
-        // salary's payouts are paid and the reply is type 2; nothing to draw is answered with the
-        // query's state again.
+        // salary's payouts are paid (the prizes, then the reply type 2); nothing to draw is answered
+        // with the query's state again.
         [Handles(MSG_WORLD_PRIZE_OPT, 1)]
         void OnQuerySalary(MsgReader r)
         {
@@ -148,13 +149,19 @@ namespace GameServer
                 SendSalary(1);
                 return;
             }
-            p.Money += SalaryMoney * p.SalaryPayouts;
+            int money = SalaryMoney * p.SalaryPayouts, emoney = SalaryEmoney * p.SalaryPayouts;
+            p.Money += money;
+            p.Emoney += emoney;
             p.SalaryPayouts = 0;
+            // stAwardCommonPrize on the world prize's channel (63): what was paid, then the draw's reply.
+            Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(63).Byte(2)
+                .Int(1).Int(money).Int(0).Int(0).Int(0)
+                .Int(2).Int(emoney).Int(0).Int(0).Int(0));
             SendSalary(2);
         }
 
-        // award_config.csv's ordinary salary (type 63): money per payout.
-        const int SalaryMoney = 5000;
+        // award_config.csv's ordinary salary (type 63): money and e-money a payout.
+        const int SalaryMoney = 5000, SalaryEmoney = 10;
 
         void SendSalary(byte type)
         {

@@ -1,7 +1,7 @@
 // Stand-in for the person at the screen (not part of the game): the hands and eyes the Player lends a
 // script of steps, run once the city is up (--script FILE, setting Script). One step a line, "#" starts
 // a comment:
-//   tap PATH          a tap on the object at PATH (GameObject.Find's path): NGUI's press, release, click
+//   tap PATH          a tap on the object at PATH (GameObject.Find's path, spaces allowed): NGUI's press, release, click
 //   type PATH TEXT    TEXT typed into the UIInput at PATH
 //   wait PANEL        until the registered panel PANEL (CUIRegister) is shown
 //   show PATH         what a user sees under PATH: active labels' text, toggles' state, sprites' names
@@ -9,7 +9,8 @@
 //   drag PATH DX DY   a finger pressed where PATH's object is seen, held, moved DX,DY screen pixels over
 //                     DragFrames frames and lifted: the touch (and the mouse Unity makes of it) in
 //                     Input, and NGUI's press, drag start, drags, drag end and release to the object
-//   tapground X Z     a tap on the map's ground where the point X,0,Z is seen by its main camera
+//   tapground X Z     a tap on the map's ground where the point X,0,Z is seen by its main camera (a
+//                     point off the screen fails as not found)
 // A step waits up to WaitFrames frames for its object to exist and be active; one that never comes
 // prints "[Player] step N: PATH not found" and the run goes on. The job tests call the same steps.
 using System;
@@ -54,7 +55,7 @@ namespace Player
                 line = line.Trim();
                 if (line.Length == 0)
                     continue;
-                string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                string[] words = Words(line);
                 string result = Step(words[0], words.Length > 1 ? words[1] : "", words.Length > 2 ? words[2] : "");
                 if (result == null)
                     Log("step " + (i + 1) + ": " + (words.Length > 1 ? words[1] : "") + " not found");
@@ -62,6 +63,24 @@ namespace Player
                     Console.WriteLine(result);
             }
             return Failures == before;
+        }
+
+        // A line's verb, path and the rest: the path of tap, wait and show is the whole rest of the line
+        // (object names hold spaces, e.g. "Scroll View"), a drag's path all but its last two words.
+        static string[] Words(string line)
+        {
+            string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length < 2 || words[0] == "tap" || words[0] == "wait" || words[0] == "show" || words[0] == "frames")
+                return words;
+            string rest = words[1].Trim();
+            if (words[0] == "drag")
+            {
+                int dy = rest.LastIndexOf(' '), dx = dy > 0 ? rest.LastIndexOf(' ', dy - 1) : -1;
+                if (dx > 0)
+                    return new[] { words[0], rest.Substring(0, dx).Trim(), rest.Substring(dx + 1) };
+            }
+            int space = rest.IndexOf(' ');
+            return space < 0 ? new[] { words[0], rest } : new[] { words[0], rest.Substring(0, space), rest.Substring(space + 1).Trim() };
         }
 
         /// <summary>One step; what it prints ("" for none), or null when its object never came.</summary>
@@ -144,13 +163,18 @@ namespace Player
         }
 
         /// <summary>A tap on the map's ground at X,0,Z, where its main camera shows that point: the
-        /// mouse button goes down there in one frame and up in the next.</summary>
+        /// mouse button goes down there in one frame and up in the next; false when the point is not
+        /// on the screen.</summary>
         public static bool TapGround(float x, float z)
         {
             Camera camera = Camera.main;
             if (camera == null)
                 return Fail();
-            HostInput.mousePosition = camera.WorldToScreenPoint(new Vector3(x, 0f, z));
+            Vector3 seen = camera.WorldToScreenPoint(new Vector3(x, 0f, z));
+            // Only ground on the screen can be tapped.
+            if (seen.z <= 0f || seen.x < 0f || seen.x > Screen.width || seen.y < 0f || seen.y > Screen.height)
+                return Fail();
+            HostInput.mousePosition = seen;
             HostInput.mouseButtonsHeld.Add(0);
             HostInput.mouseButtonsDown.Add(0);
             Frame();

@@ -3,6 +3,7 @@
 // screens, answered by the game-server stand-in's world (stubs/GameServer/CityWorld.cs). Each test
 // goes back to the city's normal view with its panels closed.
 using Player;
+using UnityEngine;
 using Xunit;
 
 [Collection("City")]
@@ -12,7 +13,7 @@ public class CityWorldTests
     const string Menu = "CityMainPanel(Clone)/MenuPanel";
 
     // city_type.csv's cities on the world map (x, z in map units).
-    const string Luoyang = "20 0", Changan = "-20 10";
+    static readonly Vector3 Luoyang = new Vector3(8f, 0f, 0f), Changan = new Vector3(-8f, 0f, 4f);
 
     static void GoOut()
     {
@@ -20,12 +21,20 @@ public class CityWorldTests
         Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD, CSceneManager.singleton.GetHUDModelType());
     }
 
-    // Out on the world map, a tap on the city's ground: the player walks there and its menu opens.
-    static void WalkInto(string city)
+    // Out on the world map, taps on the ground toward the city, each a few steps ahead where the
+    // screen shows it, the last on the city's ground: the player walks there and its menu opens.
+    static void WalkInto(Vector3 city)
     {
         if (CSceneManager.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
             GoOut();
-        Assert.True(Script.Run(new[] { "tapground " + city, "wait CityMainPanel", "frames 10" }));
+        for (int hop = 0; hop < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(1544); hop++)
+        {
+            Vector3 at = CSocialRole.controlRole.transform.position;
+            Vector3 to = Vector3.Distance(at, city) <= 2.5f ? city : at + (city - at).normalized * 2.5f;
+            Assert.True(Script.TapGround(to.x, to.z));
+            Script.Frames(10);
+        }
+        Assert.True(Script.Run(new[] { "wait CityMainPanel", "frames 10" }));
     }
 
     // Closes the panels over the HUD and goes back from the world map to the city's normal view.
@@ -78,6 +87,44 @@ public class CityWorldTests
         Assert.Contains("ItemBaseMoney/ItemIcon/txtAmount: 3000", sold);
         Assert.Contains("ItemBaseHonor/ItemIcon/txtAmount: 15", sold);
         Assert.Equal(0, CData.cityInfo.nowTradeInfo.nGoodsID);
+        BackToCity();
+    }
+
+    [Fact]
+    public void BigMapListsTheCitiesAndTravelsToOne()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnMap",
+            "wait BigMapPanel",
+            "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGovernor",
+        }));
+        string map = Script.Show("BigMapPanel(Clone)");
+        Assert.Contains("GoMap/Citys/103: sprite city_2", map);
+        Assert.Contains("CityListItem(Clone)/LabelCityName: Small city.Luoyang", map);
+        Assert.Contains("CityListItem(Clone)/LabelPlayerName: CaoCao", map);
+        Assert.Contains("CityListItem(Clone)/LabelHp: 100%", map);
+        // The first row is Xuchang's: its go button walks there and the city's menu opens.
+        Assert.True(Script.Run(new[] { "tap BigMapPanel(Clone)/GoGovernor/GoCityList/Scroll View/Table/CityListItem(Clone)/BtnGoto", "wait CityMainPanel", "frames 10" }));
+        Assert.Contains("txtCityName: Xuchang", Script.Show(Menu + "/CityInfo"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void SalaryIsDrawnOnceThenNotDue()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnSalary", "wait SalaryPanel", "frames 5" }));
+        Assert.Contains("AwardItem1/txtAmount: 5000", Script.Show("SalaryPanel(Clone)/MainPanel"));
+        Assert.True(Script.Run(new[] { "tap SalaryPanel(Clone)/MainPanel/btnAward", "wait CommonAwardPanel" }));
+        Assert.Contains("5000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Assert.Equal(0, CData.cityInfo.GetSalaryPrizeByType(1, 0).nAmount);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        // Drawn: the button is grey and tells the salary is not due.
+        Assert.True(Script.Tap("SalaryPanel(Clone)/MainPanel/btnAward"));
+        Assert.Equal("Your salary is not due yet.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("SalaryPanel(Clone)/MainPanel/btnClose"));
         BackToCity();
     }
 }
