@@ -14,10 +14,10 @@ namespace GameServer
         public long Id = 10001;
         public string Name = "StandIn";
         public int Level = 30;
-        public int Exp = 0;
+        public int Exp = 12000;
         public int Face = 1;
         public int Money = 100000;
-        public int Emoney = 0;
+        public int Emoney = 10000;
         public int Vip = 0;
         public int Strength = 100;
         public int ProactivePoint = 100;

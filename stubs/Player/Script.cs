@@ -11,6 +11,8 @@
 //                     Input, and NGUI's press, drag start, drags, drag end and release to the object
 //   tapground X Z     a tap on the map's ground where the point X,0,Z is seen by its main camera (a
 //                     point off the screen fails as not found)
+//   back              the device's back key (Unity's Escape) pressed and released
+//   drop              the link drops: the GameServer stand-in cuts the connection, as a network loss does
 // A step waits up to WaitFrames frames for its object to exist and be active; one that never comes
 // prints "[Player] step N: PATH not found" and the run goes on. The job tests call the same steps.
 using System;
@@ -106,6 +108,13 @@ namespace Player
                 }
                 case "tapground":
                     return TapGround(float.Parse(path, CultureInfo.InvariantCulture), float.Parse(text, CultureInfo.InvariantCulture)) ? "" : null;
+                case "back":
+                    Back();
+                    return "";
+                case "drop":
+                    Program.DropLink();
+                    Frames(SettleFrames);
+                    return "";
                 default:
                     throw new ArgumentException("unknown step '" + verb + "'");
             }
@@ -117,10 +126,20 @@ namespace Player
             GameObject go = Await(path);
             if (go == null)
                 return false;
+            // NGUI's touch on the object, its press and release, then the click: UICamera's global
+            // click hook first, the object's own OnClick, and the fork's postfix hook after it.
+            UICamera.currentTouch.current = UICamera.currentTouch.pressed = UICamera.hoveredObject = go;
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             if (go != null && go.activeInHierarchy)
+            {
+                if (UICamera.onClick != null)
+                    UICamera.onClick(go);
                 go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                if (UICamera.onClickPostfix != null)
+                    UICamera.onClickPostfix(go);
+            }
+            UICamera.currentTouch.current = UICamera.currentTouch.pressed = UICamera.hoveredObject = null;
             Frames(SettleFrames);
             return true;
         }
@@ -248,6 +267,15 @@ namespace Player
             var text = new StringBuilder();
             ShowUnder(root.transform, "", text);
             return text.ToString().TrimEnd('\n');
+        }
+
+        /// <summary>The device's back key: Escape is up for one frame, as Unity reports a released key.</summary>
+        public static void Back()
+        {
+            UnityEngine.StandIn.HostInput.keysUp.Add(KeyCode.Escape);
+            Frame();
+            UnityEngine.StandIn.HostInput.keysUp.Remove(KeyCode.Escape);
+            Frames(SettleFrames);
         }
 
         public static void Frames(int n)
