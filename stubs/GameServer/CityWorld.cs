@@ -150,8 +150,8 @@ namespace GameServer
                 return;
             }
             int money = SalaryMoney * p.SalaryPayouts, emoney = SalaryEmoney * p.SalaryPayouts;
-            p.Money += money;
-            p.Emoney += emoney;
+            ChangeMoney(money);
+            ChangeEmoney(emoney);
             p.SalaryPayouts = 0;
             // stAwardCommonPrize on the world prize's channel (63): what was paid, then the draw's reply.
             Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(63).Byte(2)
@@ -197,12 +197,11 @@ namespace GameServer
             int goods = r.Int();
             Player p = m_server.Player;
             int price = TradeGoodsPrice(goods);
-            if (p.TradeGoods != 0 || p.TradeBuyTimes >= Player.TradeBuysADay || price < 0 || p.Money < price)
+            if (p.TradeGoods != 0 || p.TradeBuyTimes >= Player.TradeBuysADay || price < 0 || !ChangeMoney(-price))
             {
                 SendTrade();
                 return;
             }
-            p.Money -= price;
             p.TradeGoods = goods;
             p.TradeBuyTimes++;
             Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(0).Int(goods).Int(0).Int(0));
@@ -223,7 +222,7 @@ namespace GameServer
             int rate = NewsRates[p.TradeNewsLevel - 1];
             int money = price * 2 * rate / 1000;
             int honor = TradeGoodsHonor(p.TradeGoods) * rate / 1000;
-            p.Money += money;
+            ChangeMoney(money);
             p.Honor += honor;
             p.TradeGoods = 0;
             p.TradeNewsLevel = 1;
@@ -236,9 +235,8 @@ namespace GameServer
         {
             Player p = m_server.Player;
             int cost = Player.TradeRefreshCost * (p.TradeRefreshTimes + 1);
-            if (p.TradeGoods == 0 && p.TradeNewsLevel < 5 && p.Emoney >= cost)
+            if (p.TradeGoods == 0 && p.TradeNewsLevel < 5 && ChangeEmoney(-cost))
             {
-                p.Emoney -= cost;
                 p.TradeRefreshTimes++;
                 p.TradeNewsLevel++;
                 Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(2).Int(p.TradeNewsLevel).Int(0).Int(0));
@@ -306,17 +304,14 @@ namespace GameServer
             byte act = r.Byte();
             byte round = r.Byte();
             Player p = m_server.Player;
-            if (p.PubGames >= PubGamesADay || round != p.PubRounds + 1 || round > PubRoundsAGame || (act == 1 && p.Emoney < PubSureWinCost(p)))
+            if (p.PubGames >= PubGamesADay || round != p.PubRounds + 1 || round > PubRoundsAGame || (act == 1 && !ChangeEmoney(-PubSureWinCost(p))))
             {
                 SendTavern();
                 return;
             }
             bool win = act == 1 || round % 2 == 1;
             if (act == 1)
-            {
-                p.Emoney -= PubSureWinCost(p);
                 p.PubSureWins++;
-            }
             if (win)
                 p.PubWinFlag |= 1 << (round - 1);
             p.PubRounds = round;
@@ -355,7 +350,7 @@ namespace GameServer
                 return;
             }
             p.PubAwardFlag |= bit;
-            p.Money += 100;
+            ChangeMoney(100);
             Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(3).Byte(round));
         }
 
