@@ -20,8 +20,32 @@ namespace GameServer
         public int PrefectEmoney;
     }
 
+    /// <summary>One of a city's posts: 1 the master, 2..5 its generals, 6 and up soldiers.</summary>
+    public class CityOfficer
+    {
+        public int Index;
+        public long PlayerId;
+        public string Name = "";
+        public int Level;
+        public int Force;
+        public int Face = 1;
+        public int OccupyTime;
+        public int[] Heroes = new int[3];   // dict_generals_type.csv's heroes
+    }
+
     public partial class Server
     {
+        /// <summary>Who holds each city's posts, by city id.</summary>
+        public readonly Dictionary<int, List<CityOfficer>> CityOfficers = new Dictionary<int, List<CityOfficer>>
+        {
+            { 101, new List<CityOfficer>
+                {
+                    new CityOfficer { Index = 1, PlayerId = 20001, Name = "CaoCao", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 102010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20002, Name = "XiahouDun", Level = 35, Force = 31000, OccupyTime = Player.UnixNow() - 1800, Heroes = new[] { 101010, 0, 0 } },
+                }
+            },
+        };
+
         /// <summary>The world's cities by id (city_type.csv): 101 held by another player, 102 and 103 free.</summary>
         public readonly SortedDictionary<int, CityHold> Cities = new SortedDictionary<int, CityHold>
         {
@@ -53,6 +77,9 @@ namespace GameServer
         public int PubWinFlag;
         public int PubAwardFlag;
         public int PubSureWins;
+
+        // Challenges of cities' posts made today (config.csv's type 83 allows 5).
+        public int CityFightsMade;
 
         // Where the player stands on its map (thousandths), as its last move said.
         public int PosX, PosY, PosZ;
@@ -115,6 +142,45 @@ namespace GameServer
                 w.Fixed(c.PrefectName, NameSize).Fixed(c.CorpName, NameSize);
             }
             Send(MSG_CITY_LIST, w);
+        }
+
+        public const short MSG_OCCUPY_CITY_OPT = 1035;
+
+        // CMsgOccupyCityOpt type 1 {byte 1, int city, int 0, 3 + 3 hero ids}: the city's posts.
+        // stOccupyCityOpt: byte type, byte end flag, int city, int the player's post, int CD, int
+        // fights left, int fights bought, int master's gold, int life (thousandths), int prize flag,
+        // int change time, int life bought, byte count, the player's 3 + 3 hero ids, then each post
+        // {long id, int force, int face, int level, int post, int world hero, int skin, int held since,
+        // name (16), 3 hero types, 3 ranks, 3 hero types, 3 ranks}.
+        [Handles(MSG_OCCUPY_CITY_OPT, 1)]
+        void OnQueryCityPosts(MsgReader r)
+        {
+            r.Byte();
+            r.Byte();
+            int city = r.Int();
+            List<CityOfficer> posts;
+            if (!m_server.CityOfficers.TryGetValue(city, out posts))
+                posts = new List<CityOfficer>();
+            Player p = m_server.Player;
+            CityOfficer mine = posts.Find(o => o.PlayerId == p.Id);
+            CityHold hold;
+            m_server.Cities.TryGetValue(city, out hold);
+            MsgWriter w = new MsgWriter().Byte(1).Byte(1).Int(city).Int(mine != null ? mine.Index : 0).Int(0);
+            w.Int(p.CityFightsMade).Int(0).Int(hold != null ? hold.PrefectEmoney : 0).Int(hold != null ? hold.LifePercent : 1000).Int(0).Int(0).Int(0);
+            w.Byte(posts.Count);
+            for (int i = 0; i < 6; i++)
+                w.Int64(0);
+            foreach (CityOfficer o in posts)
+            {
+                w.Int64(o.PlayerId).Int(o.Force).Int(o.Face).Int(o.Level).Int(o.Index).Int(0).Int(0).Int(o.OccupyTime);
+                w.Fixed(o.Name, NameSize);
+                foreach (int hero in o.Heroes)
+                    w.Int(hero);
+                w.Int(1).Int(1).Int(1);
+                w.Int(0).Int(0).Int(0);
+                w.Int(0).Int(0).Int(0);
+            }
+            Send(MSG_OCCUPY_CITY_OPT, w);
         }
 
         // CMsgOccupyCityGeneralsOpt type 1: the player's garrisons. stOccupyCityGeneralsOpt: byte type,

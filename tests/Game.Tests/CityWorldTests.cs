@@ -144,4 +144,30 @@ public class CityWorldTests
         Assert.Contains("WinLose/lose: 1", Script.Show(Game + "/TopFace"));
         BackToCity();
     }
+
+    [Fact]
+    public void GarrisonShowsTheCitysPostsAndAChallengeOfOne()
+    {
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5" }));
+        string posts = Script.Show("CityBarrackPanel(Clone)/panel_main");
+        Assert.Contains("generals_item_0/label_generals_name: CaoCao", posts);
+        Assert.Contains("generals_item_1/label_generals_name: XiahouDun", posts);
+        Assert.Contains("soldier_area/label_soldier_num: 0/5", posts);
+        Assert.True(Script.Tap("CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1"));
+        string challenge = Script.Show("CityBarrackPanel(Clone)/panel_challenge");
+        Assert.Contains("label_player_name: XiahouDun", challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: 5", challenge);
+        BackToCity();
+    }
+
+    [Fact]
+    public void GarrisonOfABigCityIsRefusedBelowItsLevel()
+    {
+        WalkInto(new Vector3(0f, 0f, 12f));
+        Assert.True(Script.Tap(Menu + "/Buttons/BtnCityMaster"));
+        Assert.Equal("You need level 40 to fight for this city.", TipPanel.s_strTipPanelTip);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(2000));
+        BackToCity();
+    }
 }
