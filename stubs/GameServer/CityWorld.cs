@@ -44,14 +44,20 @@ namespace GameServer
                     new CityOfficer { Index = 2, PlayerId = 20002, Name = "XiahouDun", Level = 35, Force = 31000, OccupyTime = Player.UnixNow() - 1800, Heroes = new[] { 101010, 0, 0 } },
                 }
             },
+            { 103, new List<CityOfficer>
+                {
+                    new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, Force = 61000, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, Force = 40000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
+                }
+            },
         };
 
-        /// <summary>The world's cities by id (city_type.csv): 101 held by another player, 102 and 103 free.</summary>
+        /// <summary>The world's cities by id (city_type.csv): 101 and 103 held by other players, 102 free.</summary>
         public readonly SortedDictionary<int, CityHold> Cities = new SortedDictionary<int, CityHold>
         {
             { 101, new CityHold { CityId = 101, PrefectId = 20001, PrefectName = "CaoCao", CorpName = "Wei", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600 } },
             { 102, new CityHold { CityId = 102 } },
-            { 103, new CityHold { CityId = 103 } },
+            { 103, new CityHold { CityId = 103, PrefectId = 20003, PrefectName = "LiuBei", CorpName = "Shu", Level = 45, Force = 61000, PrefectEmoney = 300, OccupyTime = Player.UnixNow() - 7200 } },
         };
     }
 
@@ -181,6 +187,33 @@ namespace GameServer
                 w.Int(0).Int(0).Int(0);
             }
             Send(MSG_OCCUPY_CITY_OPT, w);
+        }
+
+        public const short MSG_CITY_PLAYER_DAMAGE_LIST = 1050;
+
+        // CMsgOccupyCityOpt type 10 {byte 1, int city, ...}: who did most damage fighting for the
+        // city's posts. stCityPlayerDamageList: byte end flag, byte count, each {int rank, int damage,
+        // long id, 3 hero types, 3 ranks, name (16)}; the city's officers, by their force.
+        [Handles(MSG_OCCUPY_CITY_OPT, 10)]
+        void OnQueryCityDamage(MsgReader r)
+        {
+            r.Byte();
+            r.Byte();
+            int city = r.Int();
+            List<CityOfficer> posts;
+            var fighters = m_server.CityOfficers.TryGetValue(city, out posts) ? new List<CityOfficer>(posts) : new List<CityOfficer>();
+            fighters.Sort((a, b) => b.Force.CompareTo(a.Force));
+            MsgWriter w = new MsgWriter().Byte(1).Byte(fighters.Count);
+            for (int i = 0; i < fighters.Count; i++)
+            {
+                CityOfficer o = fighters[i];
+                w.Int(i + 1).Int(o.Force / 4).Int64(o.PlayerId);
+                foreach (int hero in o.Heroes)
+                    w.Int(hero);
+                w.Int(1).Int(1).Int(1);
+                w.Fixed(o.Name, NameSize);
+            }
+            Send(MSG_CITY_PLAYER_DAMAGE_LIST, w);
         }
 
         // CMsgOccupyCityGeneralsOpt type 1: the player's garrisons. stOccupyCityGeneralsOpt: byte type,

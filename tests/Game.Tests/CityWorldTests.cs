@@ -170,4 +170,27 @@ public class CityWorldTests
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(2000));
         BackToCity();
     }
+
+    [Fact]
+    public void BigMapShowsACityMastersRankAndTreasury()
+    {
+        const string Row = "BigMapPanel(Clone)/GoGovernor/GoCityList/Scroll View/Table/CityListItem(Clone)";
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnMap",
+            "wait BigMapPanel",
+            "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGovernor",
+            // The first row is Xuchang's, held by LiuBei.
+            "tap " + Row + "/BtnRank",
+            "wait CityMasterBattleRankPanel",
+            "frames 5",
+        }));
+        string rank = Script.Show("CityMasterBattleRankPanel(Clone)/PanelMain/RankList");
+        Assert.Contains("RankItemCell(Clone)/BtnRoleInfo/txt: LiuBei", rank);
+        Assert.Contains("RankItemCell(Clone)/BtnRoleInfo/txt: ZhangFei", rank);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "tap " + Row + "/LabelCashBox/BtnCashBox", "wait CityMasterGoldTipPanel" }));
+        Assert.Contains("LabelGold: 300", Script.Show("CityMasterGoldTipPanel(Clone)"));
+        BackToCity();
+    }
 }
