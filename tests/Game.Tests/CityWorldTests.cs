@@ -84,7 +84,8 @@ public class CityWorldTests
         WalkInto(Changan);
         Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityTrade", "wait CityTradePanel", "tap CityTradePanel(Clone)/PanelMain/BtnSale" }));
         string sold = Script.Show("CityTradePanel(Clone)/TradeSalePanel");
-        Assert.Contains("ItemBaseMoney/ItemIcon/txtAmount: 3000", sold);
+        // Tea sells for 3000 times the news level's rate (config.csv's type 101).
+        Assert.Contains("ItemBaseMoney/ItemIcon/txtAmount: " + (int)(3000 * CConfig.Config.GetTradeAwardTimes(CData.cityInfo.nowTradeInfo.nNewsLev)), sold);
         Assert.Contains("ItemBaseHonor/ItemIcon/txtAmount: 15", sold);
         Assert.Equal(0, CData.cityInfo.nowTradeInfo.nGoodsID);
         BackToCity();
@@ -191,6 +192,23 @@ public class CityWorldTests
         Assert.Contains("RankItemCell(Clone)/BtnRoleInfo/txt: ZhangFei", rank);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "tap " + Row + "/LabelCashBox/BtnCashBox", "wait CityMasterGoldTipPanel" }));
         Assert.Contains("LabelGold: 300", Script.Show("CityMasterGoldTipPanel(Clone)"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void TradeNewsIsRefreshedForGoldUpToItsBest()
+    {
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityTrade", "wait CityTradePanel" }));
+        while (CData.cityInfo.nowTradeInfo.nNewsLev < 5)
+        {
+            int level = CData.cityInfo.nowTradeInfo.nNewsLev;
+            Assert.True(Script.Tap("CityTradePanel(Clone)/PanelMain/BtnReset"));
+            Assert.Equal(level + 1, CData.cityInfo.nowTradeInfo.nNewsLev);
+        }
+        Assert.Contains("[ffd97d]Changan[-] pays any price for goods from [ffd97d]Luoyang[-].", Script.Show("CityTradePanel(Clone)/PanelMain/PurchasePage/LabelDesc"));
+        Assert.True(Script.Tap("CityTradePanel(Clone)/PanelMain/BtnReset"));
+        Assert.Equal("The news is at its best.", TipPanel.s_strTipPanelTip);
         BackToCity();
     }
 }
