@@ -106,6 +106,9 @@ public class CityWorldTests
         Assert.Contains("CityListItem(Clone)/LabelCityName: Small city.Luoyang", map);
         Assert.Contains("CityListItem(Clone)/LabelPlayerName: CaoCao", map);
         Assert.Contains("CityListItem(Clone)/LabelHp: 100%", map);
+        // The guild war's map is not open.
+        Assert.True(Script.Tap("BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGuildWar"));
+        Assert.Equal("This is not open yet.", TipPanel.s_strTipPanelTip);
         // The first row is Xuchang's: its go button walks there and the city's menu opens.
         Assert.True(Script.Run(new[] { "tap BigMapPanel(Clone)/GoGovernor/GoCityList/Scroll View/Table/CityListItem(Clone)/BtnGoto", "wait CityMainPanel", "frames 10" }));
         Assert.Contains("txtCityName: Xuchang", Script.Show(Menu + "/CityInfo"));
