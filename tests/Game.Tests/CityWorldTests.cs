@@ -133,19 +133,24 @@ public class CityWorldTests
     }
 
     [Fact]
-    public void TavernRoundIsWonItsAwardDrawnAndTheNextLost()
+    public void TavernRoundIsWonItsAwardDrawnTheNextLostAndAPaidOneWon()
     {
         WalkInto(Luoyang);
         Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5" }));
         Assert.Contains("GameRule/txtTitle: GuanYu", Script.Show("CityPubPanel(Clone)/PanelMain/MeetHero"));
         const string Game = "CityPubPanel(Clone)/PanelMain/ActiveMain";
-        // The stand-in's hand loses the odd rounds and wins the even ones.
+        // The stand-in's hand loses the odd rounds and wins the even ones, but never a paid guess.
         Assert.True(Script.Run(new[] { "tap CityPubPanel(Clone)/PanelMain/MeetHero/btnStart", "tap " + Game + "/GuessActive/btnModel1", "frames 90" }));
         Assert.Equal(1, CData.cityInfo.nowPubInfo.nLittleTimes);
         Assert.Contains("WinLose/win: 1", Script.Show(Game + "/TopFace"));
         Assert.True(Script.Run(new[] { "tap " + Game + "/ResultPanel/btnGetAward", "wait CommonAwardPanel", "tap CommonAwardPanel(Clone)/MaskPanel/sprMask" }));
         Assert.True(Script.Run(new[] { "frames 20", "tap " + Game + "/GuessActive/btnModel2", "frames 90" }));
         Assert.Contains("WinLose/lose: 1", Script.Show(Game + "/TopFace"));
+        // The paid guess wins for its gold (fun_config.csv's 300700: 20 the first).
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Game + "/ResultPanel/btnContinue", "frames 20", "tap " + Game + "/GuessActive/btnModel4", "frames 90" }));
+        Assert.Contains("WinLose/win: 2", Script.Show(Game + "/TopFace"));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
         BackToCity();
     }
 
