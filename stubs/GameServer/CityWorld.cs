@@ -221,7 +221,20 @@ namespace GameServer
         [Handles(MSG_OCCUPY_CITY_GENERALS_OPT, 1)]
         void OnQueryGarrisons(MsgReader r)
         {
-            Send(MSG_OCCUPY_CITY_GENERALS_OPT, new MsgWriter().Byte(1).Byte(0));
+            Player p = m_server.Player;
+            var held = new List<KeyValuePair<int, CityOfficer>>();
+            foreach (KeyValuePair<int, List<CityOfficer>> city in m_server.CityOfficers)
+                foreach (CityOfficer o in city.Value)
+                    if (o.PlayerId == p.Id)
+                        held.Add(new KeyValuePair<int, CityOfficer>(city.Key, o));
+            MsgWriter w = new MsgWriter().Byte(1).Byte(held.Count);
+            foreach (KeyValuePair<int, CityOfficer> g in held)
+            {
+                w.Int(g.Key).Int(g.Value.OccupyTime).Byte(g.Value.Index);
+                for (int i = 0; i < 6; i++)
+                    w.Int64(0);
+            }
+            Send(MSG_OCCUPY_CITY_GENERALS_OPT, w);
         }
 
         // CMsgWorldPrizeOpt type 1 (query): stWorldPrizeOpt type 1, the master's prize flag, the
