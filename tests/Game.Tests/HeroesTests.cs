@@ -1,0 +1,104 @@
+// The heroes' jobs (shared/jobs/04-heroes.md), each from the city as a user runs it: the hero list
+// (HUD role button), the stage line-up, a hero's screen (power and stats), level, rank and star up,
+// recruiting from fragments; against the GameServer stand-in's three starting heroes.
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class HeroesTests
+{
+    const string H = "MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/";
+    const string RL = "RoleListPanel(Clone)/";
+    const string Cards = RL + "Anchor-Center/GameObject/RoleScrollView/GameObject/";
+    const string Faces = RL + "Anchor-Botton/GameObject/";
+    const string RGL = "RoleGrowUpMainPanel(Clone)/Anchor-Left/GameObject/";
+    const string RGR = "RoleGrowUpMainPanel(Clone)/Anchor-Right/GameObject/";
+    const string Return = "MainHUDMainTopPanel(Clone)/Container/btnReturn";
+
+    static void OpenHeroList()
+    {
+        Assert.True(Script.Run(new[] { "tap " + H + "BtnRole", "wait RoleListPanel", "frames 3" }));
+    }
+
+    static void BackToCity()
+    {
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel", "frames 3" }));
+    }
+
+    // From a hero's screen: back to the list, then to the city.
+    static void BackFromHero()
+    {
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait RoleListPanel", "frames 3" }));
+        BackToCity();
+    }
+
+    // The card showing a hero's name, by the list's order.
+    static string CardOf(string name)
+    {
+        for (int i = 0; i < 6; i++)
+        {
+            string text = Script.Show(Cards + i + "/0/RoleName/txtRoleName");
+            if (text != null && text.Contains(name))
+                return Cards + i + "/0";
+        }
+        return null;
+    }
+
+    [Fact]
+    public void HeroListShowsTheThreeStartingHeroesInTheLineUp()
+    {
+        OpenHeroList();
+        string faces = Script.Show(Faces);
+        Assert.Contains("HudRoleFace1/LabelName: GuanYu", faces);
+        Assert.Contains("HudRoleFace2/LabelName: ZhugeLiang", faces);
+        Assert.Contains("HudRoleFace3/LabelName: HuaTuo", faces);
+        // unowned heroes show their fragment bar
+        Assert.Contains("5/20", Script.Show(CardOf("SimaYi")));
+        BackToCity();
+    }
+
+    [Fact]
+    public void LineUpChangeIsKeptByTheServer()
+    {
+        OpenHeroList();
+        Assert.True(Script.Tap(Faces + "HudRoleFace3"));
+        BackToCity();
+        OpenHeroList();
+        Assert.DoesNotContain("HudRoleFace3/LabelName", Script.Show(Faces));
+        Assert.True(Script.Tap(CardOf("HuaTuo") + "/RoleName/btnBattle"));
+        BackToCity();
+        OpenHeroList();
+        Assert.Contains("HudRoleFace3/LabelName: HuaTuo", Script.Show(Faces));
+        BackToCity();
+    }
+
+    [Fact]
+    public void LeavingWithAnEmptyLineUpIsRefused()
+    {
+        OpenHeroList();
+        Script.Tap(Faces + "HudRoleFace1");
+        Script.Tap(Faces + "HudRoleFace2");
+        Script.Tap(Faces + "HudRoleFace3");
+        Assert.True(Script.Tap(Return));
+        Assert.True(Script.Run(new[] { "frames 3" }));
+        Assert.NotNull(Script.Show(RL));
+        foreach (string name in new[] { "GuanYu", "ZhugeLiang", "HuaTuo" })
+            Assert.True(Script.Tap(CardOf(name) + "/RoleName/btnBattle"));
+        BackToCity();
+        OpenHeroList();
+        Assert.Contains("HudRoleFace1/LabelName: GuanYu", Script.Show(Faces));
+        BackToCity();
+    }
+
+    [Fact]
+    public void HeroScreenShowsPowerAndStats()
+    {
+        OpenHeroList();
+        Assert.True(Script.Tap(CardOf("GuanYu")));
+        Assert.True(Script.Run(new[] { "wait RoleGrowUpMainPanel", "frames 5" }));
+        Assert.Contains("GuanYu", Script.Show(RGL + "RoleBaseInfo/txtRoleName"));
+        Assert.NotEmpty(Script.Show(RGR + "RoleForceInfo/txtRoleForce"));
+        Assert.Contains("txtValue:", Script.Show(RGR + "RoleDetailInfoPanel/Scroll View/RoleBaseInfo/txtAttribLife"));
+        BackFromHero();
+    }
+}
