@@ -32,8 +32,6 @@ namespace GameServer
     public partial class Player
     {
         public const int FragmentBase = 200000;     // a hero's fragment item type: 200000 + partner
-        public const int ExpItemSmall = 300001;     // EXP items (page type role EXP), their EXP below
-        public const int ExpItemBig = 300002;
         public const int SoulStone = 300004;
         public const int MaxStar = 3;
         public const int RecruitFragments = 20;     // dict_generals_original_item.csv active_soul_need
@@ -55,9 +53,7 @@ namespace GameServer
             new HeroItem { Id = 30001, Type = FragmentBase + 101, Amount = 30 },
             new HeroItem { Id = 30002, Type = FragmentBase + 104, Amount = 20 },
             new HeroItem { Id = 30003, Type = FragmentBase + 105, Amount = 5 },
-            new HeroItem { Id = 30004, Type = ExpItemSmall, Amount = 20 },
-            new HeroItem { Id = 30005, Type = ExpItemBig, Amount = 5 },
-            new HeroItem { Id = 30006, Type = SoulStone, Amount = 50 },
+            new HeroItem { Id = 30004, Type = SoulStone, Amount = 50 },
         };
 
         public Hero FindHero(long id)
@@ -76,11 +72,6 @@ namespace GameServer
             return item == null ? 0 : item.Amount;
         }
 
-        public static int ExpOfItem(int type)
-        {
-            return type == ExpItemSmall ? 100 : type == ExpItemBig ? 500 : 0;
-        }
-
         // level_up.csv, type 2: EXP from one level to the next.
         public static int ExpToLevel(int level)
         {
@@ -91,8 +82,8 @@ namespace GameServer
     public partial class GameSession
     {
         const short MSG_GENERALS_OPT = 1004;
-        const short MSG_ITEM = 1005;
-        const short MSG_PLAYER_ATTRIB_CHANGE = 1014;
+        const short MSG_ITEM_OPT = 1005;            // MSG_ITEM
+        const short MSG_ATTRIB_CHANGE = 1014;       // MSG_PLAYER_ATTRIB_CHANGE
         const short MSG_QUERY_GENERALS_FORCE = 1030;
         const short MSG_GENERALS_ATTRIBUTE = 1407;
         const short MSG_QUERY_GENERALS_ATTR = 1440;
@@ -166,7 +157,7 @@ namespace GameServer
             {
                 m_server.Player.HeroItems.Remove(item);
             }
-            Send(MSG_ITEM, new MsgWriter().Byte(11).Int64(0).Int64(item.Id).Int64(amount));
+            Send(MSG_ITEM_OPT, new MsgWriter().Byte(11).Int64(0).Int64(item.Id).Int64(amount));
             return true;
         }
 
@@ -179,7 +170,7 @@ namespace GameServer
                 return false;
             }
             p.Money -= cost;
-            Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(1).Int(-cost));
+            Send(MSG_ATTRIB_CHANGE, new MsgWriter().Short(1).Int(-cost));
             return true;
         }
 
@@ -278,44 +269,6 @@ namespace GameServer
                 w.Int(0);
             }
             Send(MSG_QUERY_GENERALS_ATTR, w);
-        }
-
-        // CMsgItemOpt act 9 (use an item): long role, long item, long amount. An EXP item raises the
-        // hero's EXP and level, never past the player's level.
-        [Handles(MSG_ITEM, 9)]
-        void OnUseItem(MsgReader r)
-        {
-            r.Byte();
-            long role = r.Int64();
-            long itemId = r.Int64();
-            long amount = r.Int64();
-            Player p = m_server.Player;
-            HeroItem item = p.HeroItems.Find(i => i.Id == itemId);
-            Hero h = p.FindHero(role);
-            if (item == null || h == null || Player.ExpOfItem(item.Type) == 0 || amount <= 0 || item.Amount < amount)
-            {
-                Refuse("use of item " + itemId + " x" + amount + " on hero " + role);
-                return;
-            }
-            if (h.Level >= p.Level)
-            {
-                Refuse("EXP item on hero " + role + " at the player's level");
-                return;
-            }
-            TakeHeroItem(item.Type, (int)amount);
-            h.Exp += Player.ExpOfItem(item.Type) * (int)amount;
-            int level = h.Level;
-            while (level < p.Level && h.Exp >= Player.ExpToLevel(level + 1))
-            {
-                h.Exp -= Player.ExpToLevel(++level);
-            }
-            Send(MSG_ITEM, new MsgWriter().Byte(9).Int64(role).Int64(itemId).Int64(amount));
-            if (level != h.Level)
-            {
-                h.Level = level;
-                SendHeroAttribute(h, ATTR_LEVEL, level);
-            }
-            SendHeroAttribute(h, ATTR_EXP, h.Exp);
         }
 
         // CMsgRoleOpt action 2: rank up to the next rank (dict_generals_rank.csv: rank 2 needs level

@@ -101,4 +101,39 @@ public class HeroesTests
         Assert.Contains("txtValue:", Script.Show(RGR + "RoleDetailInfoPanel/Scroll View/RoleBaseInfo/txtAttribLife"));
         BackFromHero();
     }
+
+    static void OpenHero(string name)
+    {
+        OpenHeroList();
+        Assert.True(Script.Tap(CardOf(name)));
+        Assert.True(Script.Run(new[] { "wait RoleGrowUpMainPanel", "frames 5" }));
+    }
+
+    [Fact]
+    public void RankUpShowsTheSuccessPanelAndTheNextRanksCost()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGL + "MainMenu/btnAttrib",
+            "tap " + RGR + "RoleUpgradeRankPanel/btnUpgrade",
+            "wait RoleUpgradeRankSuccessPanel",
+            "frames 35",   // the mask closes the panel only after a second
+        }));
+        Assert.Contains("RoleIconRight: sprite bgFace10", Script.Show("RoleUpgradeRankSuccessPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap RoleUpgradeRankSuccessPanel(Clone)/BGPanel/sprMask", "frames 5" }));
+        Assert.Contains("txtCost: 2000", Script.Show(RGR + "RoleUpgradeRankPanel/ActiveInfo/Materals"));
+        BackFromHero();
+    }
+
+    [Fact]
+    public void RankUpBelowTheLevelLimitIsRefusedWithATip()
+    {
+        OpenHero("HuaTuo");
+        Assert.True(Script.Tap(RGR + "RoleUpgradeRankPanel/btnUpgrade"));
+        Assert.True(Script.Run(new[] { "frames 3" }));
+        Assert.Contains("level is too low", Script.Show("TipPanel(Clone)"));
+        Assert.Contains("txtCost: 1000", Script.Show(RGR + "RoleUpgradeRankPanel/ActiveInfo/Materals"));
+        BackFromHero();
+    }
 }
