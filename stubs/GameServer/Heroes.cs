@@ -75,7 +75,7 @@ namespace GameServer
         // level_up.csv, type 2: EXP from one level to the next.
         public static int ExpToLevel(int level)
         {
-            return level <= 1 ? 0 : 100 * level;
+            return 100 * level;
         }
     }
 

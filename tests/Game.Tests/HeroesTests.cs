@@ -136,4 +136,30 @@ public class HeroesTests
         Assert.Contains("txtCost: 1000", Script.Show(RGR + "RoleUpgradeRankPanel/ActiveInfo/Materals"));
         BackFromHero();
     }
+
+    [Fact]
+    public void RecruitFromFragmentsShowsTheNewHeroOwned()
+    {
+        OpenHeroList();
+        string card = CardOf("ZhaoYun");
+        Assert.Contains("[747474]ZhaoYun", Script.Show(card));
+        Assert.True(Script.Tap(card));
+        Assert.True(Script.Run(new[] { "frames 10" }));
+        Assert.Contains("ZhaoYun", Script.Show(RL + "RoleActivePanel/ActiveInfo/RoleBaseInfo/txtRoleName"));
+        Assert.Contains("[e7e7e7]ZhaoYun", Script.Show(CardOf("ZhaoYun")));
+        Assert.True(Script.Run(new[] { "tap " + RL + "RoleActivePanel/sprBackground", "frames 3" }));
+        BackToCity();
+    }
+
+    [Fact]
+    public void TooFewFragmentsPreviewTheHeroInstead()
+    {
+        OpenHeroList();
+        string card = CardOf("SimaYi");
+        Assert.Contains("5/20", Script.Show(card));
+        Assert.True(Script.Tap(card));
+        Assert.True(Script.Run(new[] { "wait RoleViewPanel", "frames 3" }));
+        Assert.Contains("SimaYi", Script.Show("RoleViewPanel(Clone)/Anchor-Bottom/GameObject/txtRoleName"));
+        BackFromHero();
+    }
 }
