@@ -15,11 +15,13 @@ namespace GameServer
         public int Star = 1;
         public int Level = 1;
         public int Exp;
-        public int Rank = 1;            // dict_generals_rank.csv id (1 = base rank)
+        public int Rank;                // dict_generals_rank.csv id: partner * 1000 + step (0 = base rank)
         public int Skin;
         public int[] Talents = new int[7];   // talent type * 1000 + level
 
         public int TypeId { get { return Partner * 1000 + Star * 10; } }
+        public int BaseRank { get { return Partner * 1000; } }
+        public int RankStep { get { return Rank - BaseRank; } }
     }
 
     public class HeroItem
@@ -38,9 +40,9 @@ namespace GameServer
 
         public List<Hero> Heroes = new List<Hero>
         {
-            new Hero { Id = 20001, Partner = 101, Level = 12 },
-            new Hero { Id = 20002, Partner = 102, Level = 5 },
-            new Hero { Id = 20003, Partner = 103, Level = 1 },
+            new Hero { Id = 20001, Partner = 101, Rank = 101000, Level = 12 },
+            new Hero { Id = 20002, Partner = 102, Rank = 102000, Level = 5 },
+            new Hero { Id = 20003, Partner = 103, Rank = 103000, Level = 1 },
         };
         public long NextHeroId = 20004;
         // Line-ups by establish type (1 = stage): three hero ids, 0 = empty slot.
@@ -222,7 +224,7 @@ namespace GameServer
 
         static int HeroForce(Hero h)
         {
-            return 500 * h.Star + 20 * h.Level + 100 * (h.Rank - 1);
+            return 500 * h.Star + 20 * h.Level + 100 * h.RankStep;
         }
 
         // CMsgQueryGeneralsForce: int establish type, byte flag, byte n, n x {long user, long role, int 0}.
@@ -271,21 +273,21 @@ namespace GameServer
             Send(MSG_QUERY_GENERALS_ATTR, w);
         }
 
-        // CMsgRoleOpt action 2: rank up to the next rank (dict_generals_rank.csv: rank 2 needs level
-        // 10 and 1000 gold, rank 3 level 20 and 2000 gold).
+        // CMsgRoleOpt action 2: rank up to the next rank (dict_generals_rank.csv: step 1 needs level
+        // 10 and 1000 gold, step 2 level 20 and 2000 gold).
         [Handles(MSG_GENERALS_OPT, 2)]
         void OnRankUp(MsgReader r)
         {
             r.Byte();
             long role = r.Int64();
             Hero h = m_server.Player.FindHero(role);
-            if (h == null || h.Rank >= 3)
+            if (h == null || h.RankStep >= 2)
             {
                 Refuse("rank up of hero " + role);
                 return;
             }
-            int needLevel = h.Rank == 1 ? 10 : 20;
-            if (h.Level < needLevel || !PayMoney(1000 * h.Rank))
+            int needLevel = 10 * (h.RankStep + 1);
+            if (h.Level < needLevel || !PayMoney(1000 * (h.RankStep + 1)))
             {
                 Refuse("rank up of hero " + role + " (level " + h.Level + ")");
                 return;
@@ -340,10 +342,55 @@ namespace GameServer
                 return;
             }
             TakeHeroItem(fragmentType, Player.RecruitFragments);
-            Hero hero = new Hero { Id = p.NextHeroId++, Partner = partner };
+            Hero hero = new Hero { Id = p.NextHeroId++, Partner = partner, Rank = partner * 1000 };
             p.Heroes.Add(hero);
             SendHeroes(new List<Hero> { hero }, 0);
             SendRoleOpt(11, hero.Id, hero.TypeId);
+        }
+
+        const short MSG_ITEM_TYPE_COMPOSE_RESULT = 1466;    // MSG_ITEM_TYPE_COMPOSE_FAIL
+        const byte COMPOSE_HERO_REBORN = 10;                // eComposeFailType.eFusionRoleSuccess
+
+        // CMsgRoleOpt action 7 (rebirth): long role, int 0, int 0. The hero goes back to level 1 and its
+        // base rank; the gold its ranks cost comes back (1014) and is listed on 1466 type 10. Above
+        // the free level (config.csv 335: data4) the fee (data3) is paid in e-money.
+        [Handles(MSG_GENERALS_OPT, 7)]
+        void OnReborn(MsgReader r)
+        {
+            r.Byte();
+            long role = r.Int64();
+            Player p = m_server.Player;
+            Hero h = p.FindHero(role);
+            if (h == null || h.Level <= 1 || (h.Level > 10 && p.Emoney < 50))
+            {
+                Refuse("rebirth of hero " + role);
+                return;
+            }
+            if (h.Level > 10)
+            {
+                p.Emoney -= 50;
+                Send(MSG_ATTRIB_CHANGE, new MsgWriter().Short(2).Int(-50));
+            }
+            int gold = 0;
+            for (int step = 1; step <= h.RankStep; step++)
+            {
+                gold += 1000 * step;
+            }
+            h.Level = 1;
+            h.Exp = 0;
+            h.Rank = h.BaseRank;
+            MsgWriter w = new MsgWriter().Byte(COMPOSE_HERO_REBORN);
+            if (gold > 0)
+            {
+                PayMoney(-gold);
+                w.Byte(1).Int(1).Int(gold);     // award type 1: coins
+            }
+            else
+            {
+                w.Byte(0);
+            }
+            SendHeroes(new List<Hero> { h }, 1);
+            Send(MSG_ITEM_TYPE_COMPOSE_RESULT, w);
         }
     }
 }

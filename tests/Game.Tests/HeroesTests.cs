@@ -162,4 +162,34 @@ public class HeroesTests
         Assert.Contains("SimaYi", Script.Show("RoleViewPanel(Clone)/Anchor-Bottom/GameObject/txtRoleName"));
         BackFromHero();
     }
+
+    const string Force = RGR + "RoleForceInfo/txtRoleForce";
+
+    [Fact]
+    public void RebirthTakesTheHeroBackToLevelOne()
+    {
+        OpenHero("ZhugeLiang");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGR + "RoleForceInfo/btnGuiZhen",
+            "wait GuiZhenPanel",
+            "tap GuiZhenPanel(Clone)/PanelMain/Center/BtnOK",
+            "wait CommonConfirmPanel",
+            "tap CommonConfirmPanel(Clone)/PanelMain/btnOK",
+            "frames 10",
+        }));
+        // force = 500 a star + 20 a level (+ 100 a rank step): level 1 at star 1
+        Assert.EndsWith(": 520", Script.Show(Force));
+        BackFromHero();
+    }
+
+    [Fact]
+    public void RebirthAtLevelOneIsRefusedWithATip()
+    {
+        OpenHero("HuaTuo");
+        Assert.True(Script.Tap(RGR + "RoleForceInfo/btnGuiZhen"));
+        Assert.True(Script.Run(new[] { "frames 3" }));
+        Assert.Contains("above level 1", Script.Show("TipPanel(Clone)"));
+        BackFromHero();
+    }
 }
