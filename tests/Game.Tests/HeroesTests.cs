@@ -192,4 +192,42 @@ public class HeroesTests
         Assert.Contains("above level 1", Script.Show("TipPanel(Clone)"));
         BackFromHero();
     }
+
+    const string StarPage = RGR + "RoleUpgradeStarPanel/";
+
+    [Fact]
+    public void StarUpWithFragmentsShowsTheSuccessPanelAndTheNextStarsCost()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnUpgradeStar", "frames 3" }));
+        Assert.Contains("SoulBar/txtValue: 30/10", Script.Show(StarPage + "SoulInfo"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + StarPage + "ActiveInfo/btnUpgrade",
+            "wait RoleUpgradeStarSuccessPanel",
+            "frames 35",
+            "tap RoleUpgradeStarSuccessPanel(Clone)/BGPanel/sprMask",
+            "frames 5",
+        }));
+        // 10 fragments and 1000 gold taken; star 3 asks 20 and 2000
+        Assert.Contains("SoulBar/txtValue: 20/20", Script.Show(StarPage + "SoulInfo"));
+        Assert.Contains("MoneyAmount/txtValue: 2000", Script.Show(StarPage + "SoulInfo"));
+        Assert.EndsWith("sprite xx", Script.Show(RGL + "RoleBaseInfo/StarList/Star2").Trim());
+        BackFromHero();
+    }
+
+    [Fact]
+    public void StarUpWithoutFragmentsShowsTheFragmentsSources()
+    {
+        OpenHero("ZhugeLiang");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGL + "MainMenu/btnUpgradeStar",
+            "tap " + StarPage + "ActiveInfo/btnUpgrade",
+            "wait ItemTipsPanel",
+            "tap ItemTipsPanel(Clone)/bgMask",
+            "frames 3",
+        }));
+        BackFromHero();
+    }
 }
