@@ -17,7 +17,7 @@ namespace GameServer
         public int Exp;
         public int Rank;                // dict_generals_rank.csv id: partner * 1000 + step (0 = base rank)
         public int Skin;
-        public int[] Talents = new int[7];   // talent type * 1000 + level
+        public int[] Talents = { 1001, 0, 0, 0, 0, 0, 0 };   // talent type * 1000 + level; type 1 comes at star 1
 
         public int TypeId { get { return Partner * 1000 + Star * 10; } }
         public int BaseRank { get { return Partner * 1000; } }
@@ -45,6 +45,8 @@ namespace GameServer
             new Hero { Id = 20003, Partner = 103, Rank = 103000, Level = 1 },
         };
         public long NextHeroId = 20004;
+        public int TalentPoints = 5;
+        public int TalentRecoverTime = UnixNow();
         // Line-ups by establish type (1 = stage): three hero ids, 0 = empty slot.
         public Dictionary<int, long[]> Establish = new Dictionary<int, long[]>
         {
@@ -391,6 +393,96 @@ namespace GameServer
             }
             SendHeroes(new List<Hero> { h }, 1);
             Send(MSG_ITEM_TYPE_COMPOSE_RESULT, w);
+        }
+
+        const short MSG_TALENT = 1504;
+        const byte TALENT_QUERY = 0;
+        const byte TALENT_UPGRADE = 1;
+        const byte TALENT_ONE_KEY = 3;
+
+        // dict_talent_cost.csv (cost type 1): to reach level 2..5, the hero's level, points, gold.
+        static readonly int[,] TalentCost = { { 1, 1, 100 }, { 5, 1, 200 }, { 10, 2, 300 }, { 20, 2, 400 } };
+
+        void SendTalentPoints()
+        {
+            Player p = m_server.Player;
+            Send(MSG_TALENT, new MsgWriter().Byte(TALENT_QUERY).Int64(0).Int(p.TalentPoints).Int(p.TalentRecoverTime));
+        }
+
+        // Raises talent slot i of the hero one level if its level, the points and the gold allow.
+        bool UpgradeTalent(Hero h, int i)
+        {
+            Player p = m_server.Player;
+            int level = h.Talents[i] % 1000;
+            if (h.Talents[i] == 0 || level - 1 >= TalentCost.GetLength(0))
+            {
+                return false;
+            }
+            int reqLevel = TalentCost[level - 1, 0], points = TalentCost[level - 1, 1], gold = TalentCost[level - 1, 2];
+            if (h.Level < reqLevel || p.TalentPoints < points || p.Money < gold)
+            {
+                return false;
+            }
+            p.TalentPoints -= points;
+            PayMoney(gold);
+            h.Talents[i]++;
+            return true;
+        }
+
+        // CMsgTalent: byte type, long role, int data1, int data2. Query: the points and their last
+        // recovery; upgrade (data1 = the talent as the client holds it): one level, answered with the
+        // old and the new id; one-key: every talent as far as the points and gold go. The hero's
+        // talents follow on 1003, the points on a query answer.
+        [Handles(MSG_TALENT)]
+        void OnTalent(MsgReader r)
+        {
+            byte type = r.Byte();
+            long role = r.Int64();
+            int talent = r.Int();
+            Hero h = m_server.Player.FindHero(role);
+            if (type == TALENT_QUERY)
+            {
+                SendTalentPoints();
+                return;
+            }
+            if (h == null || (type != TALENT_UPGRADE && type != TALENT_ONE_KEY))
+            {
+                Refuse("talent " + type + " of hero " + role);
+                return;
+            }
+            if (type == TALENT_UPGRADE)
+            {
+                // a talent the hero no longer holds at that level (a repeated tap) is refused
+                int i = Array.IndexOf(h.Talents, talent);
+                if (i < 0 || !UpgradeTalent(h, i))
+                {
+                    Refuse("talent " + talent + " of hero " + role);
+                    return;
+                }
+                SendHeroes(new List<Hero> { h }, 1);
+                Send(MSG_TALENT, new MsgWriter().Byte(type).Int64(role).Int(talent).Int(h.Talents[i]));
+            }
+            else
+            {
+                bool any = false;
+                for (bool more = true; more; )
+                {
+                    more = false;
+                    for (int i = 0; i < h.Talents.Length; i++)
+                    {
+                        more |= UpgradeTalent(h, i);
+                    }
+                    any |= more;
+                }
+                if (!any)
+                {
+                    Refuse("one-key talents of hero " + role);
+                    return;
+                }
+                SendHeroes(new List<Hero> { h }, 1);
+                Send(MSG_TALENT, new MsgWriter().Byte(type).Int64(role).Int(0).Int(0));
+            }
+            SendTalentPoints();
         }
     }
 }

@@ -230,4 +230,30 @@ public class HeroesTests
         }));
         BackFromHero();
     }
+
+    const string TalentPage = RGR + "RoleTalentPanel/";
+
+    [Fact]
+    public void TalentsRiseByATapAndByOneKeyUntilTheLevelStops()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
+        Assert.Contains("MoneyCost/txtValue: 100", Script.Show(TalentPage + "TalentScrollView"));
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentScrollView/RoleTalentCell(Clone)/btnADD", "frames 10" }));
+        // Might at level 2: the next level costs 200 gold; one talent point spent
+        Assert.Contains("MoneyCost/txtValue: 200", Script.Show(TalentPage + "TalentScrollView"));
+        Assert.Contains("TalentItemObject/txtValue: 4", Script.Show(TalentPage + "TalentInfo"));
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "ActionButtons/BtnUpgradeOneKey", "frames 10" }));
+        // up to level 4; level 5 asks hero level 20
+        Assert.Contains("MoneyCost/txtValue: 400", Script.Show(TalentPage + "TalentScrollView"));
+        Assert.Contains("TalentItemObject/txtValue: 1", Script.Show(TalentPage + "TalentInfo"));
+        BackFromHero();
+        // opened anew: the next level waits for the hero's level, with no add button
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
+        string page = Script.Show(TalentPage + "TalentScrollView");
+        Assert.Contains("txtNextNeed: Needs hero level 20", page);
+        Assert.Contains("txtUnlockTip: Unlocks at 3 stars", page);
+        BackFromHero();
+    }
 }
