@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace GameServer
 {
-    public class Server
+    public partial class Server
     {
         private HttpListener m_http;
         private TcpListener m_tcp;
@@ -65,6 +65,19 @@ namespace GameServer
             }
             m_httpThread.Join(2000);
             m_tcpThread.Join(2000);
+        }
+
+        /// <summary>Closes every client's connection from the server's side, as a network loss does.</summary>
+        public void DropClients()
+        {
+            lock (m_sessions)
+            {
+                foreach (GameSession s in m_sessions)
+                {
+                    s.Close();
+                }
+            }
+            Log("tcp: connections dropped");
         }
 
         public void Log(string line)
