@@ -46,6 +46,8 @@ namespace GameServer
         };
         public long NextHeroId = 20004;
         public int TalentPoints = 5;
+        // Formation slots (phalanx.csv id = row * 10 + pos) and the hero in each.
+        public SortedDictionary<int, long> Phalanx = new SortedDictionary<int, long>();
         public int TalentRecoverTime = UnixNow();
         // Line-ups by establish type (1 = stage): three hero ids, 0 = empty slot.
         public Dictionary<int, long[]> Establish = new Dictionary<int, long[]>
@@ -87,7 +89,6 @@ namespace GameServer
     {
         const short MSG_GENERALS_OPT = 1004;
         const short MSG_ITEM_OPT = 1005;            // MSG_ITEM
-        const short MSG_ATTRIB_CHANGE = 1014;       // MSG_PLAYER_ATTRIB_CHANGE
         const short MSG_QUERY_GENERALS_FORCE = 1030;
         const short MSG_GENERALS_ATTRIBUTE = 1407;
         const short MSG_QUERY_GENERALS_ATTR = 1440;
@@ -162,19 +163,6 @@ namespace GameServer
                 m_server.Player.HeroItems.Remove(item);
             }
             Send(MSG_ITEM_OPT, new MsgWriter().Byte(11).Int64(0).Int64(item.Id).Int64(amount));
-            return true;
-        }
-
-        // Gold: the player's coins, changed by delta (stPlayerAttribChange type 1 = coin).
-        bool PayMoney(int cost)
-        {
-            Player p = m_server.Player;
-            if (p.Money < cost)
-            {
-                return false;
-            }
-            p.Money -= cost;
-            Send(MSG_ATTRIB_CHANGE, new MsgWriter().Short(1).Int(-cost));
             return true;
         }
 
@@ -289,7 +277,7 @@ namespace GameServer
                 return;
             }
             int needLevel = 10 * (h.RankStep + 1);
-            if (h.Level < needLevel || !PayMoney(1000 * (h.RankStep + 1)))
+            if (h.Level < needLevel || !ChangeMoney(-1000 * (h.RankStep + 1)))
             {
                 Refuse("rank up of hero " + role + " (level " + h.Level + ")");
                 return;
@@ -321,7 +309,7 @@ namespace GameServer
                 return;
             }
             TakeHeroItem(fragmentType, fragments);
-            PayMoney(1000 * h.Star);
+            ChangeMoney(-1000 * h.Star);
             h.Star++;
             SendHeroes(new List<Hero> { h }, 1);
             SendRoleOpt(1, role, h.TypeId);
@@ -370,8 +358,7 @@ namespace GameServer
             }
             if (h.Level > 10)
             {
-                p.Emoney -= 50;
-                Send(MSG_ATTRIB_CHANGE, new MsgWriter().Short(2).Int(-50));
+                ChangeEmoney(-50);
             }
             int gold = 0;
             for (int step = 1; step <= h.RankStep; step++)
@@ -384,7 +371,7 @@ namespace GameServer
             MsgWriter w = new MsgWriter().Byte(COMPOSE_HERO_REBORN);
             if (gold > 0)
             {
-                PayMoney(-gold);
+                ChangeMoney(gold);
                 w.Byte(1).Int(1).Int(gold);     // award type 1: coins
             }
             else
@@ -424,7 +411,7 @@ namespace GameServer
                 return false;
             }
             p.TalentPoints -= points;
-            PayMoney(gold);
+            ChangeMoney(-gold);
             h.Talents[i]++;
             return true;
         }
@@ -483,6 +470,81 @@ namespace GameServer
                 Send(MSG_TALENT, new MsgWriter().Byte(type).Int64(role).Int(0).Int(0));
             }
             SendTalentPoints();
+        }
+
+        const short MSG_QUERY_PHALANX = 1464;
+        const short MSG_QUERY_PHALANX_FORCE = 1472;
+        const int PhalanxTitledSlot = 33;       // phalanx.csv: row 3 pos 3 needs title 1
+
+        // 1464: the rows' levels and the heroes in the slots (stPhalanx).
+        [Handles(MSG_QUERY_PHALANX)]
+        void OnQueryPhalanx(MsgReader r)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Int(1).Int(1).Int(1).Byte(p.Phalanx.Count);
+            foreach (KeyValuePair<int, long> slot in p.Phalanx)
+            {
+                w.Int(slot.Key / 10).Int(slot.Key % 10).Int64(slot.Value);
+            }
+            Send(MSG_QUERY_PHALANX, w);
+        }
+
+        // 1472: each row's bonus (stPhalanxForce): a tenth of its heroes' force, physical and magic,
+        // and 10 initiative a hero.
+        [Handles(MSG_QUERY_PHALANX_FORCE)]
+        void OnQueryPhalanxForce(MsgReader r)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter();
+            for (int row = 1; row <= 3; row++)
+            {
+                int force = 0, heroes = 0;
+                foreach (KeyValuePair<int, long> slot in p.Phalanx)
+                {
+                    Hero h = p.FindHero(slot.Value);
+                    if (slot.Key / 10 == row && h != null)
+                    {
+                        force += HeroForce(h);
+                        heroes++;
+                    }
+                }
+                w.Int(force / 10).Int(force / 10).Int(10 * heroes);
+            }
+            Send(MSG_QUERY_PHALANX_FORCE, w);
+        }
+
+        // CMsgRoleOpt action 18: long role (0 clears), long row, int pos. A hero placed elsewhere
+        // moves; the slot above the player's title is refused.
+        [Handles(MSG_GENERALS_OPT, 18)]
+        void OnSetPhalanx(MsgReader r)
+        {
+            r.Byte();
+            long role = r.Int64();
+            int row = (int)r.Int64();
+            int pos = r.Int();
+            Player p = m_server.Player;
+            int slot = row * 10 + pos;
+            if (row < 1 || row > 3 || pos < 1 || pos > 3 || (role != 0 && p.FindHero(role) == null) || slot == PhalanxTitledSlot)
+            {
+                Refuse("formation slot " + slot + " for hero " + role);
+                return;
+            }
+            foreach (KeyValuePair<int, long> placed in new List<KeyValuePair<int, long>>(p.Phalanx))
+            {
+                if (placed.Value == role)
+                {
+                    p.Phalanx.Remove(placed.Key);
+                }
+            }
+            if (role == 0)
+            {
+                p.Phalanx.Remove(slot);
+            }
+            else
+            {
+                p.Phalanx[slot] = role;
+            }
+            SendRoleOpt(18, role, row, pos);
         }
     }
 }

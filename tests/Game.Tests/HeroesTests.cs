@@ -256,4 +256,28 @@ public class HeroesTests
         Assert.Contains("txtUnlockTip: Unlocks at 3 stars", page);
         BackFromHero();
     }
+
+    const string Phalanx = "PhalanxPanel(Clone)/MainPanel/";
+    const string Select = "BattleRoleSelectPanel(Clone)/PanelMain/";
+
+    [Fact]
+    public void FormationSlotTakesTheChosenHero()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + H + "BtnZhenFa",
+            "wait PhalanxPanel",
+            "frames 5",
+            "tap " + Phalanx + "Phalanx_1/TeamInfo/Role1",
+            "wait BattleRoleSelectPanel",
+            "frames 5",
+        }));
+        Assert.Contains("LabelName: GuanYu", Script.Show(Select + "Scroll View"));
+        Assert.True(Script.Tap(Select + "Scroll View/RoleItemCell(Clone)"));
+        Assert.True(Script.Run(new[] { "frames 3", "tap " + Select + "BtnOK", "frames 15" }));
+        Assert.Contains("Role1/LabelName: GuanYu", Script.Show(Phalanx + "Phalanx_1/TeamInfo"));
+        // the slot above the player's title (phalanx.csv: title 1) is locked
+        Assert.False(UnityEngine.GameObject.Find(Phalanx + "Phalanx_3/TeamInfo/Role3").GetComponent<ExButton>().isEnabled);
+        BackToCity();
+    }
 }
