@@ -117,7 +117,7 @@ namespace GameServer
             {
                 w.Int64(h.Id).Int(h.TypeId).Int(h.Partner).Int(h.Rank).Int(0);
                 w.Byte(h.Level).Byte(0).Int(h.Exp);
-                w.Int(0).Int(0).Int(0);             // nWuSkill1..3
+                w.Int(h.Partner * 1000 + 1).Int(0).Int(0);  // nWuSkill1..3: the hero's skill, level 1 (dict_wu_skill.csv)
                 w.Int(h.Skin).Int(0).Int(0);        // nSkinID, nWeapon, nWeaponExp
                 w.Int(0).Int(0);                    // nExpeditionLeftLife, nLife
                 w.Fixed(string.Empty, NameSize);

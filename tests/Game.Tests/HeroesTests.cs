@@ -280,4 +280,34 @@ public class HeroesTests
         Assert.False(UnityEngine.GameObject.Find(Phalanx + "Phalanx_3/TeamInfo/Role3").GetComponent<ExButton>().isEnabled);
         BackToCity();
     }
+
+    [Fact]
+    public void SkillBiographyAndClassChartOpenFromAHerosScreen()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGR + "RoleUpgradeRankPanel/RoleSkills/SkillIcon_1",
+            "wait RoleSkillTipsPanel",
+        }));
+        Assert.Contains("txtSkillName: Green Dragon Slash", Script.Show("RoleSkillTipsPanel(Clone)"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap RoleSkillTipsPanel(Clone)/bgMask",
+            "frames 3",
+            "tap " + RGL + "RoleBaseInfo/btnHelp",
+            "wait RoleBiographyPanel",
+        }));
+        Assert.Contains("sworn brother of Liu Bei", Script.Show("RoleBiographyPanel(Clone)"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Return,
+            "frames 5",
+            "tap " + RGL + "RoleBaseInfo/sprProfressIcon",
+            "wait RoleProfressTypePanel",
+        }));
+        Assert.Contains("ProfressCell_3/sprIcon: sprite pIcon3", Script.Show("RoleProfressTypePanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait RoleGrowUpMainPanel", "frames 3" }));
+        BackFromHero();
+    }
 }
