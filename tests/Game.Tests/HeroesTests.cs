@@ -310,4 +310,22 @@ public class HeroesTests
         Assert.True(Script.Run(new[] { "tap " + Return, "wait RoleGrowUpMainPanel", "frames 3" }));
         BackFromHero();
     }
+
+    [Fact]
+    public void FatesListTheHerosBondsAndTheirMembers()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGL + "RoleBaseInfo/RoleFateInfo/btnFate",
+            "wait RoleMarriagePanel",
+            "frames 5",
+        }));
+        string fates = Script.Show("RoleMarriagePanel(Clone)/PanelMain");
+        Assert.Contains("Marriage/txtName: Sworn Brothers", fates);
+        Assert.Contains("MarriageCell(Clone)/txtName: Shu Generals", fates);
+        Assert.Contains("txtActive2: [a2ff00]ZhugeLiang: (1/1)", fates);
+        Assert.True(Script.Run(new[] { "tap RoleMarriagePanel(Clone)/PanelMain/btnClose", "frames 5" }));
+        BackFromHero();
+    }
 }
