@@ -49,6 +49,7 @@ namespace GameServer
         // Formation slots (phalanx.csv id = row * 10 + pos) and the hero in each.
         public SortedDictionary<int, long> Phalanx = new SortedDictionary<int, long>();
         public int TalentRecoverTime = UnixNow();
+        public int TalentPointBuys;
         // Line-ups by establish type (1 = stage): three hero ids, 0 = empty slot.
         public Dictionary<int, long[]> Establish = new Dictionary<int, long[]>
         {
@@ -385,6 +386,7 @@ namespace GameServer
         const short MSG_TALENT = 1504;
         const byte TALENT_QUERY = 0;
         const byte TALENT_UPGRADE = 1;
+        const byte TALENT_BUY = 2;
         const byte TALENT_ONE_KEY = 3;
 
         // dict_talent_cost.csv (cost type 1): to reach level 2..5, the hero's level, points, gold.
@@ -429,6 +431,22 @@ namespace GameServer
             Hero h = m_server.Player.FindHero(role);
             if (type == TALENT_QUERY)
             {
+                SendTalentPoints();
+                return;
+            }
+            if (type == TALENT_BUY)
+            {
+                // fun_config.csv 3023 (VIP 0): 3 buys a day at 20 gold, 10 more each, at most 50;
+                // config.csv 170: 5 points a buy
+                Player p = m_server.Player;
+                if (p.TalentPointBuys >= 3 || !ChangeEmoney(-Math.Min(20 + 10 * p.TalentPointBuys, 50)))
+                {
+                    Refuse("talent point buy " + (p.TalentPointBuys + 1));
+                    return;
+                }
+                p.TalentPointBuys++;
+                p.TalentPoints += 5;
+                Send(MSG_TALENT, new MsgWriter().Byte(type).Int64(0).Int(5).Int(0));
                 SendTalentPoints();
                 return;
             }

@@ -328,4 +328,24 @@ public class HeroesTests
         Assert.True(Script.Run(new[] { "tap RoleMarriagePanel(Clone)/PanelMain/btnClose", "frames 5" }));
         BackFromHero();
     }
+
+    static int TalentPoints()
+    {
+        string shown = Script.Show(TalentPage + "TalentInfo/TalentItemObject/txtValue");
+        return int.Parse(shown.Substring(shown.LastIndexOf(':') + 1).Trim());
+    }
+
+    [Fact]
+    public void TalentPointsAreBoughtForGold()
+    {
+        OpenHero("HuaTuo");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
+        int before = TalentPoints();
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentInfo/BtnBuy", "wait CommonBuyPanel", "frames 3" }));
+        Assert.Contains("UICost/txtValue: 20", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK", "frames 10" }));
+        Assert.Equal(before + 5, TalentPoints());
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        BackFromHero();
+    }
 }
