@@ -50,6 +50,10 @@ namespace GameServer
         public SortedDictionary<int, long> Phalanx = new SortedDictionary<int, long>();
         public int TalentRecoverTime = UnixNow();
         public int TalentPointBuys;
+        // Skins bought, by hero partner type (role_skin.csv ids); the world avatar's hero and skin.
+        public Dictionary<int, List<int>> Skins = new Dictionary<int, List<int>>();
+        public long WorldAvatarHero;
+        public int WorldAvatarSkin;
         // Line-ups by establish type (1 = stage): three hero ids, 0 = empty slot.
         public Dictionary<int, long[]> Establish = new Dictionary<int, long[]>
         {
@@ -563,6 +567,86 @@ namespace GameServer
                 p.Phalanx[slot] = role;
             }
             SendRoleOpt(18, role, row, pos);
+        }
+
+        const short MSG_QUERY_GENERALS_ROLE_SKIN = 1463;
+
+        // role_skin.csv: each hero's skins (partner * 100 + n) and their gold price.
+        static int SkinPrice(int partner, int skin)
+        {
+            return skin == partner * 100 + 1 ? 100 : skin == 10102 ? 200 : 0;
+        }
+
+        List<int> SkinsOf(int partner)
+        {
+            List<int> skins;
+            if (!m_server.Player.Skins.TryGetValue(partner, out skins))
+            {
+                skins = new List<int>();
+                m_server.Player.Skins[partner] = skins;
+            }
+            return skins;
+        }
+
+        // 1463 (CMsgQueryGeneralsRoleSkinOpt: long general type): the skins bought for that hero.
+        [Handles(MSG_QUERY_GENERALS_ROLE_SKIN)]
+        void OnQuerySkins(MsgReader r)
+        {
+            long partner = r.Int64();
+            List<int> skins = SkinsOf((int)partner);
+            MsgWriter w = new MsgWriter().Int64(partner).Byte(skins.Count);
+            foreach (int skin in skins)
+            {
+                w.Int(skin);
+            }
+            Send(MSG_QUERY_GENERALS_ROLE_SKIN, w);
+        }
+
+        // CMsgRoleOpt action 14 (wear a skin, 0 or 1 = the hero's own look), 15 (buy one for gold), 17 (the
+        // world avatar: hero and skin): long role, long skin. Wearing asks a bought skin; buying one
+        // the player has, or can't pay, is refused.
+        [Handles(MSG_GENERALS_OPT, 14)]
+        [Handles(MSG_GENERALS_OPT, 15)]
+        [Handles(MSG_GENERALS_OPT, 17)]
+        void OnSkin(MsgReader r)
+        {
+            byte action = r.Byte();
+            long role = r.Int64();
+            int skin = (int)r.Int64();
+            Player p = m_server.Player;
+            Hero h = p.FindHero(role);
+            if (h == null)
+            {
+                Refuse("skin " + skin + " of hero " + role);
+                return;
+            }
+            List<int> skins = SkinsOf(h.Partner);
+            if (action == 15)
+            {
+                int price = SkinPrice(h.Partner, skin);
+                if (price == 0 || skins.Contains(skin) || !ChangeEmoney(-price))
+                {
+                    Refuse("skin " + skin + " bought for hero " + role);
+                    return;
+                }
+                skins.Add(skin);
+            }
+            else if (skin > 1 && !skins.Contains(skin))
+            {
+                Refuse("skin " + skin + " worn by hero " + role);
+                return;
+            }
+            else if (action == 14)
+            {
+                h.Skin = skin;
+            }
+            else
+            {
+                p.WorldAvatarHero = role;
+                p.WorldAvatarSkin = skin;
+            }
+            // the world avatar's answer names the hero's type (CPlayerInfoData.nWorldGeneralsTypeID)
+            SendRoleOpt(action, action == 17 ? h.TypeId : role, skin);
         }
     }
 }
