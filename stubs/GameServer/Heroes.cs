@@ -648,5 +648,31 @@ namespace GameServer
             // the world avatar's answer names the hero's type (CPlayerInfoData.nWorldGeneralsTypeID)
             SendRoleOpt(action, action == 17 ? h.TypeId : role, skin);
         }
+
+        // An EXP item used on a hero (1005 act 9 with a role): exp raises the hero's EXP and level,
+        // never past the player's level (1407: level, then EXP). False, nothing changed, for a hero
+        // the player hasn't or one at the player's level.
+        bool HeroTakesExp(long role, int exp)
+        {
+            Player p = m_server.Player;
+            Hero h = p.FindHero(role);
+            if (h == null || h.Level >= p.Level || exp <= 0)
+            {
+                return false;
+            }
+            h.Exp += exp;
+            int level = h.Level;
+            while (level < p.Level && h.Exp >= Player.ExpToLevel(level + 1))
+            {
+                h.Exp -= Player.ExpToLevel(++level);
+            }
+            if (level != h.Level)
+            {
+                h.Level = level;
+                SendHeroAttribute(h, ATTR_LEVEL, level);
+            }
+            SendHeroAttribute(h, ATTR_EXP, h.Exp);
+            return true;
+        }
     }
 }
