@@ -1,8 +1,9 @@
 // Stand-in for the game's servers (not the real server): the player's heroes (generals) and the items
-// only heroes use (their fragments, EXP items, soul stones), answering the hero jobs' requests from
-// this state: the hero list, line-ups, force and attributes, level, rank and star up, recruiting,
-// talents, reset, formation slots and skins. Hero type ids are partner * 1000 + star * 10, as
-// dict_generals_type.csv holds them; costs mirror dict_generals_star.csv / dict_generals_rank.csv.
+// only heroes use (their fragments, soul stones; sent on the item list after the heroes), answering
+// the hero jobs' requests from this state: the hero list, line-ups, force and attributes, EXP, rank
+// and star up, recruiting, talents, rebirth, formation slots and skins. Hero type ids are
+// partner * 1000 + star * 10, rank ids partner * 1000 + step, as the shipped tables hold them; costs
+// mirror dict_generals_star.csv, dict_generals_rank.csv, dict_talent_cost.csv and role_skin.csv.
 using System;
 using System.Collections.Generic;
 

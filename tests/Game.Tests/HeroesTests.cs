@@ -99,6 +99,9 @@ public class HeroesTests
         Assert.Contains("GuanYu", Script.Show(RGL + "RoleBaseInfo/txtRoleName"));
         Assert.NotEmpty(Script.Show(RGR + "RoleForceInfo/txtRoleForce"));
         Assert.Contains("txtValue:", Script.Show(RGR + "RoleDetailInfoPanel/Scroll View/RoleBaseInfo/txtAttribLife"));
+        // the next hero of the line-up: his power and stats are asked for anew
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/btnNextRole", "frames 10" }));
+        Assert.Contains("ZhugeLiang", Script.Show(RGL + "RoleBaseInfo/txtRoleName"));
         BackFromHero();
     }
 
