@@ -1,0 +1,354 @@
+// The heroes' jobs (shared/jobs/04-heroes.md), each from the city as a user runs it: the hero list
+// (HUD role button), the stage line-up, a hero's screen (power and stats), level, rank and star up,
+// recruiting from fragments; against the GameServer stand-in's three starting heroes.
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class HeroesTests
+{
+    const string H = "MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/";
+    const string RL = "RoleListPanel(Clone)/";
+    const string Cards = RL + "Anchor-Center/GameObject/RoleScrollView/GameObject/";
+    const string Faces = RL + "Anchor-Botton/GameObject/";
+    const string RGL = "RoleGrowUpMainPanel(Clone)/Anchor-Left/GameObject/";
+    const string RGR = "RoleGrowUpMainPanel(Clone)/Anchor-Right/GameObject/";
+    const string Return = "MainHUDMainTopPanel(Clone)/Container/btnReturn";
+
+    static void OpenHeroList()
+    {
+        Assert.True(Script.Run(new[] { "tap " + H + "BtnRole", "wait RoleListPanel", "frames 3" }));
+    }
+
+    static void BackToCity()
+    {
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel", "frames 3" }));
+    }
+
+    // From a hero's screen: back to the list, then to the city.
+    static void BackFromHero()
+    {
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait RoleListPanel", "frames 3" }));
+        BackToCity();
+    }
+
+    // The card showing a hero's name, by the list's order.
+    static string CardOf(string name)
+    {
+        for (int i = 0; i < 6; i++)
+        {
+            string text = Script.Show(Cards + i + "/0/RoleName/txtRoleName");
+            if (text != null && text.Contains(name))
+                return Cards + i + "/0";
+        }
+        return null;
+    }
+
+    [Fact]
+    public void HeroListShowsTheThreeStartingHeroesInTheLineUp()
+    {
+        OpenHeroList();
+        string faces = Script.Show(Faces);
+        Assert.Contains("HudRoleFace1/LabelName: GuanYu", faces);
+        Assert.Contains("HudRoleFace2/LabelName: ZhugeLiang", faces);
+        Assert.Contains("HudRoleFace3/LabelName: HuaTuo", faces);
+        // unowned heroes show their fragment bar
+        Assert.Contains("5/20", Script.Show(CardOf("SimaYi")));
+        BackToCity();
+    }
+
+    [Fact]
+    public void LineUpChangeIsKeptByTheServer()
+    {
+        OpenHeroList();
+        Assert.True(Script.Tap(Faces + "HudRoleFace3"));
+        BackToCity();
+        OpenHeroList();
+        Assert.DoesNotContain("HudRoleFace3/LabelName", Script.Show(Faces));
+        Assert.True(Script.Tap(CardOf("HuaTuo") + "/RoleName/btnBattle"));
+        BackToCity();
+        OpenHeroList();
+        Assert.Contains("HudRoleFace3/LabelName: HuaTuo", Script.Show(Faces));
+        BackToCity();
+    }
+
+    [Fact]
+    public void LeavingWithAnEmptyLineUpIsRefused()
+    {
+        OpenHeroList();
+        Script.Tap(Faces + "HudRoleFace1");
+        Script.Tap(Faces + "HudRoleFace2");
+        Script.Tap(Faces + "HudRoleFace3");
+        Assert.True(Script.Tap(Return));
+        Assert.True(Script.Run(new[] { "frames 3" }));
+        Assert.NotNull(Script.Show(RL));
+        foreach (string name in new[] { "GuanYu", "ZhugeLiang", "HuaTuo" })
+            Assert.True(Script.Tap(CardOf(name) + "/RoleName/btnBattle"));
+        BackToCity();
+        OpenHeroList();
+        Assert.Contains("HudRoleFace1/LabelName: GuanYu", Script.Show(Faces));
+        BackToCity();
+    }
+
+    [Fact]
+    public void HeroScreenShowsPowerAndStats()
+    {
+        OpenHeroList();
+        Assert.True(Script.Tap(CardOf("GuanYu")));
+        Assert.True(Script.Run(new[] { "wait RoleGrowUpMainPanel", "frames 5" }));
+        Assert.Contains("GuanYu", Script.Show(RGL + "RoleBaseInfo/txtRoleName"));
+        Assert.NotEmpty(Script.Show(RGR + "RoleForceInfo/txtRoleForce"));
+        Assert.Contains("txtValue:", Script.Show(RGR + "RoleDetailInfoPanel/Scroll View/RoleBaseInfo/txtAttribLife"));
+        // the next hero of the line-up: his power and stats are asked for anew
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/btnNextRole", "frames 10" }));
+        Assert.Contains("ZhugeLiang", Script.Show(RGL + "RoleBaseInfo/txtRoleName"));
+        BackFromHero();
+    }
+
+    static void OpenHero(string name)
+    {
+        OpenHeroList();
+        Assert.True(Script.Tap(CardOf(name)));
+        Assert.True(Script.Run(new[] { "wait RoleGrowUpMainPanel", "frames 5" }));
+    }
+
+    [Fact]
+    public void RankUpShowsTheSuccessPanelAndTheNextRanksCost()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGL + "MainMenu/btnAttrib",
+            "tap " + RGR + "RoleUpgradeRankPanel/btnUpgrade",
+            "wait RoleUpgradeRankSuccessPanel",
+            "frames 35",   // the mask closes the panel only after a second
+        }));
+        Assert.Contains("RoleIconRight: sprite bgFace10", Script.Show("RoleUpgradeRankSuccessPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap RoleUpgradeRankSuccessPanel(Clone)/BGPanel/sprMask", "frames 5" }));
+        Assert.Contains("txtCost: 2000", Script.Show(RGR + "RoleUpgradeRankPanel/ActiveInfo/Materals"));
+        BackFromHero();
+    }
+
+    [Fact]
+    public void RankUpBelowTheLevelLimitIsRefusedWithATip()
+    {
+        OpenHero("HuaTuo");
+        Assert.True(Script.Tap(RGR + "RoleUpgradeRankPanel/btnUpgrade"));
+        Assert.True(Script.Run(new[] { "frames 3" }));
+        Assert.Contains("level is too low", Script.Show("TipPanel(Clone)"));
+        Assert.Contains("txtCost: 1000", Script.Show(RGR + "RoleUpgradeRankPanel/ActiveInfo/Materals"));
+        BackFromHero();
+    }
+
+    [Fact]
+    public void RecruitFromFragmentsShowsTheNewHeroOwned()
+    {
+        OpenHeroList();
+        string card = CardOf("ZhaoYun");
+        Assert.Contains("[747474]ZhaoYun", Script.Show(card));
+        Assert.True(Script.Tap(card));
+        Assert.True(Script.Run(new[] { "frames 10" }));
+        Assert.Contains("ZhaoYun", Script.Show(RL + "RoleActivePanel/ActiveInfo/RoleBaseInfo/txtRoleName"));
+        Assert.Contains("[e7e7e7]ZhaoYun", Script.Show(CardOf("ZhaoYun")));
+        Assert.True(Script.Run(new[] { "tap " + RL + "RoleActivePanel/sprBackground", "frames 3" }));
+        BackToCity();
+    }
+
+    [Fact]
+    public void TooFewFragmentsPreviewTheHeroInstead()
+    {
+        OpenHeroList();
+        string card = CardOf("SimaYi");
+        Assert.Contains("5/20", Script.Show(card));
+        Assert.True(Script.Tap(card));
+        Assert.True(Script.Run(new[] { "wait RoleViewPanel", "frames 3" }));
+        Assert.Contains("SimaYi", Script.Show("RoleViewPanel(Clone)/Anchor-Bottom/GameObject/txtRoleName"));
+        BackFromHero();
+    }
+
+    const string Force = RGR + "RoleForceInfo/txtRoleForce";
+
+    [Fact]
+    public void RebirthTakesTheHeroBackToLevelOne()
+    {
+        OpenHero("ZhugeLiang");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGR + "RoleForceInfo/btnGuiZhen",
+            "wait GuiZhenPanel",
+            "tap GuiZhenPanel(Clone)/PanelMain/Center/BtnOK",
+            "wait CommonConfirmPanel",
+            "tap CommonConfirmPanel(Clone)/PanelMain/btnOK",
+            "frames 10",
+        }));
+        // force = 500 a star + 20 a level (+ 100 a rank step): level 1 at star 1
+        Assert.EndsWith(": 520", Script.Show(Force));
+        BackFromHero();
+    }
+
+    [Fact]
+    public void RebirthAtLevelOneIsRefusedWithATip()
+    {
+        OpenHero("HuaTuo");
+        Assert.True(Script.Tap(RGR + "RoleForceInfo/btnGuiZhen"));
+        Assert.True(Script.Run(new[] { "frames 3" }));
+        Assert.Contains("above level 1", Script.Show("TipPanel(Clone)"));
+        BackFromHero();
+    }
+
+    const string StarPage = RGR + "RoleUpgradeStarPanel/";
+
+    [Fact]
+    public void StarUpWithFragmentsShowsTheSuccessPanelAndTheNextStarsCost()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnUpgradeStar", "frames 3" }));
+        Assert.Contains("SoulBar/txtValue: 30/10", Script.Show(StarPage + "SoulInfo"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + StarPage + "ActiveInfo/btnUpgrade",
+            "wait RoleUpgradeStarSuccessPanel",
+            "frames 35",
+            "tap RoleUpgradeStarSuccessPanel(Clone)/BGPanel/sprMask",
+            "frames 5",
+        }));
+        // 10 fragments and 1000 gold taken; star 3 asks 20 and 2000
+        Assert.Contains("SoulBar/txtValue: 20/20", Script.Show(StarPage + "SoulInfo"));
+        Assert.Contains("MoneyAmount/txtValue: 2000", Script.Show(StarPage + "SoulInfo"));
+        Assert.EndsWith("sprite xx", Script.Show(RGL + "RoleBaseInfo/StarList/Star2").Trim());
+        BackFromHero();
+    }
+
+    [Fact]
+    public void StarUpWithoutFragmentsShowsTheFragmentsSources()
+    {
+        OpenHero("ZhugeLiang");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGL + "MainMenu/btnUpgradeStar",
+            "tap " + StarPage + "ActiveInfo/btnUpgrade",
+            "wait ItemTipsPanel",
+            "tap ItemTipsPanel(Clone)/bgMask",
+            "frames 3",
+        }));
+        BackFromHero();
+    }
+
+    const string TalentPage = RGR + "RoleTalentPanel/";
+
+    [Fact]
+    public void TalentsRiseByATapAndByOneKeyUntilTheLevelStops()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
+        Assert.Contains("MoneyCost/txtValue: 100", Script.Show(TalentPage + "TalentScrollView"));
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentScrollView/RoleTalentCell(Clone)/btnADD", "frames 10" }));
+        // Might at level 2: the next level costs 200 gold; one talent point spent
+        Assert.Contains("MoneyCost/txtValue: 200", Script.Show(TalentPage + "TalentScrollView"));
+        Assert.Contains("TalentItemObject/txtValue: 4", Script.Show(TalentPage + "TalentInfo"));
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "ActionButtons/BtnUpgradeOneKey", "frames 10" }));
+        // up to level 4; level 5 asks hero level 20
+        Assert.Contains("MoneyCost/txtValue: 400", Script.Show(TalentPage + "TalentScrollView"));
+        Assert.Contains("TalentItemObject/txtValue: 1", Script.Show(TalentPage + "TalentInfo"));
+        BackFromHero();
+        // opened anew: the next level waits for the hero's level, with no add button
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
+        string page = Script.Show(TalentPage + "TalentScrollView");
+        Assert.Contains("txtNextNeed: Needs hero level 20", page);
+        Assert.Contains("txtUnlockTip: Unlocks at 3 stars", page);
+        BackFromHero();
+    }
+
+    const string Phalanx = "PhalanxPanel(Clone)/MainPanel/";
+    const string Select = "BattleRoleSelectPanel(Clone)/PanelMain/";
+
+    [Fact]
+    public void FormationSlotTakesTheChosenHero()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + H + "BtnZhenFa",
+            "wait PhalanxPanel",
+            "frames 5",
+            "tap " + Phalanx + "Phalanx_1/TeamInfo/Role1",
+            "wait BattleRoleSelectPanel",
+            "frames 5",
+        }));
+        Assert.Contains("LabelName: GuanYu", Script.Show(Select + "Scroll View"));
+        Assert.True(Script.Tap(Select + "Scroll View/RoleItemCell(Clone)"));
+        Assert.True(Script.Run(new[] { "frames 3", "tap " + Select + "BtnOK", "frames 15" }));
+        Assert.Contains("Role1/LabelName: GuanYu", Script.Show(Phalanx + "Phalanx_1/TeamInfo"));
+        // the slot above the player's title (phalanx.csv: title 1) is locked
+        Assert.False(UnityEngine.GameObject.Find(Phalanx + "Phalanx_3/TeamInfo/Role3").GetComponent<ExButton>().isEnabled);
+        BackToCity();
+    }
+
+    [Fact]
+    public void SkillBiographyAndClassChartOpenFromAHerosScreen()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGR + "RoleUpgradeRankPanel/RoleSkills/SkillIcon_1",
+            "wait RoleSkillTipsPanel",
+        }));
+        Assert.Contains("txtSkillName: Green Dragon Slash", Script.Show("RoleSkillTipsPanel(Clone)"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap RoleSkillTipsPanel(Clone)/bgMask",
+            "frames 3",
+            "tap " + RGL + "RoleBaseInfo/btnHelp",
+            "wait RoleBiographyPanel",
+        }));
+        Assert.Contains("sworn brother of Liu Bei", Script.Show("RoleBiographyPanel(Clone)"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Return,
+            "frames 5",
+            "tap " + RGL + "RoleBaseInfo/sprProfressIcon",
+            "wait RoleProfressTypePanel",
+        }));
+        Assert.Contains("ProfressCell_3/sprIcon: sprite pIcon3", Script.Show("RoleProfressTypePanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait RoleGrowUpMainPanel", "frames 3" }));
+        BackFromHero();
+    }
+
+    [Fact]
+    public void FatesListTheHerosBondsAndTheirMembers()
+    {
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + RGL + "RoleBaseInfo/RoleFateInfo/btnFate",
+            "wait RoleMarriagePanel",
+            "frames 5",
+        }));
+        string fates = Script.Show("RoleMarriagePanel(Clone)/PanelMain");
+        Assert.Contains("Marriage/txtName: Sworn Brothers", fates);
+        Assert.Contains("MarriageCell(Clone)/txtName: Shu Generals", fates);
+        Assert.Contains("txtActive2: [a2ff00]ZhugeLiang: (1/1)", fates);
+        Assert.True(Script.Run(new[] { "tap RoleMarriagePanel(Clone)/PanelMain/btnClose", "frames 5" }));
+        BackFromHero();
+    }
+
+    static int TalentPoints()
+    {
+        string shown = Script.Show(TalentPage + "TalentInfo/TalentItemObject/txtValue");
+        return int.Parse(shown.Substring(shown.LastIndexOf(':') + 1).Trim());
+    }
+
+    [Fact]
+    public void TalentPointsAreBoughtForGold()
+    {
+        OpenHero("HuaTuo");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
+        int before = TalentPoints();
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentInfo/BtnBuy", "wait CommonBuyPanel", "frames 3" }));
+        Assert.Contains("UICost/txtValue: 20", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK", "frames 10" }));
+        Assert.Equal(before + 5, TalentPoints());
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        BackFromHero();
+    }
+}
