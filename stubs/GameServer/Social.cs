@@ -63,8 +63,8 @@ namespace GameServer
         };
 
         // Hero types of the other players' heroes (dict_generals_type ids).
-        public const int HeroType1 = 1001;
-        public const int HeroType2 = 1002;
+        public const int HeroType1 = 101030;
+        public const int HeroType2 = 102020;
 
         public OtherPlayer FindOther(long id)
         {

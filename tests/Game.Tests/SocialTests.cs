@@ -139,6 +139,12 @@ public class SocialTests
 
     static void CloseMail()
     {
+        // the award popup of what was taken closes on a tap on its mask (after its opening guard)
+        for (int i = 0; i < 5 && GameObject.Find("CommonAwardPanel(Clone)/MaskPanel/sprMask") != null; i++)
+        {
+            Script.Frames(30);
+            Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+        }
         if (GameObject.Find(MailPanel + "/MainInfoPanel/PanelMain") != null)
             Script.Tap(MailPanel + "/MainInfoPanel/PanelMain/btnClose");
         Script.Tap(MailPanel + "/PanelMain/btnClose");
@@ -374,7 +380,7 @@ public class SocialTests
         Assert.Contains("PlayerInfo/txtPlayerForce: 75000", card);
         Assert.Equal(20006, CGlobalData.nowDisplayOtherPlayer.nAccountID);
         Assert.Equal(2, CGlobalData.nowDisplayOtherPlayer.roleList.Count);
-        Assert.Equal(1001, CGlobalData.nowDisplayOtherPlayer.roleList[1].nGeneralsTypeID);
+        Assert.Equal(Server.HeroType1, CGlobalData.nowDisplayOtherPlayer.roleList[1].nGeneralsTypeID);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait RankMainPanel",
             "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
