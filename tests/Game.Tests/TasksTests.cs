@@ -1,0 +1,42 @@
+// Tasks and growth, from the city as a user reaches them (issue: tasks and growth).
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class TasksTests
+{
+    const string Month = "SignPanel(Clone)/SubPages/SignMonthPanel/";
+
+    // Sign in today (the earliest day not signed), then make up a missed day for config.csv's gold:
+    // the days left to make up go down, the gold is taken (on the month's first day there is none).
+    [Fact]
+    public void SignInForTheMonthAndMakeUpADay()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift",
+            "wait SignPanel",
+            "tap SignPanel(Clone)/MenuButtons/SignMothButton",
+        }));
+        Assert.False(CData.playerInfo.SignMonthToday());
+        Assert.True(Script.Tap(Month + "SignBtn"));
+        Assert.True(CData.playerInfo.SignMonthToday());
+        Assert.True(CData.playerInfo.CheckSignMothTodaySign(0));
+        if (System.DateTime.Now.AddHours(-5).Day > 1)
+            MakeUpADay();
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    static void MakeUpADay()
+    {
+        string before = Script.Show(Month + "ReplenishLeftTimeLabel");
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Month + "SignBtn"));
+        Assert.Contains("Make up a missed day?", Script.Show("CommonCostPanel(Clone)"));
+        Assert.True(Script.Tap("CommonCostPanel(Clone)/PanelMain/btnOK"));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.True(CData.playerInfo.CheckSignMothTodaySign(1));
+        Assert.NotEqual(before, Script.Show(Month + "ReplenishLeftTimeLabel"));
+    }
+}
