@@ -8,11 +8,12 @@ namespace GameServer
     public partial class Player
     {
         // Days of this month signed (bit day - 1), the day of the last sign (yyyymmdd), days signed in a
-        // row and the running days' rewards taken (bit day - 1).
+        // row and the running days' rewards taken (bit day - 1; bit 8: the first eight days' login is
+        // over, so the running days' page shows).
         public int SignDays;
         public int SignedOn;
         public int RunningDays = 3;
-        public int RunningDaysAward;
+        public int RunningDaysAward = 1 << 8;
     }
 
     public partial class GameSession

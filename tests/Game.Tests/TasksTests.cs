@@ -39,4 +39,24 @@ public class TasksTests
         Assert.True(CData.playerInfo.CheckSignMothTodaySign(1));
         Assert.NotEqual(before, Script.Show(Month + "ReplenishLeftTimeLabel"));
     }
+
+    // The running days' page: the first day's reward (award_config type 3, gold) is taken once; its
+    // claim button goes.
+    [Fact]
+    public void ClaimASignDayReward()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift",
+            "wait SignPanel",
+            "tap SignPanel(Clone)/MenuButtons/SignDayButton",
+        }));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.False(CData.playerInfo.CheckSignContinueDays(1));
+        Assert.True(Script.Tap("SignPanel(Clone)/SubPages/SignDayPanel/BG/SignDayChild(Clone)/GetAward"));
+        Assert.True(CData.playerInfo.CheckSignContinueDays(1));
+        Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
 }
