@@ -1,6 +1,7 @@
 // Stand-in for the game's servers (not the real server): the tasks and growth jobs — the month's
 // sign-in (sign today, make up a missed day for gold, the running days' rewards), its rewards from
-// award_config.csv.
+// award_config.csv; the day's three stamina gifts (config.csv 219-221: open and end times, stamina,
+// the gold a late claim costs).
 using System;
 
 namespace GameServer
@@ -14,6 +15,9 @@ namespace GameServer
         public int SignedOn;
         public int RunningDays = 3;
         public int RunningDaysAward = 1 << 8;
+        // The stamina gifts taken (bit slot) on the day StaminaGiftDay (yyyymmdd).
+        public int StaminaGifts;
+        public int StaminaGiftDay;
     }
 
     public partial class GameSession
@@ -31,6 +35,93 @@ namespace GameServer
         const int AWARD_SIGN_DAYS = 3;
         // config.csv: the gold a make-up costs (data1).
         const int CONFIG_SIGN_FILL_COST = 14;
+
+        public const short MSG_STRENGTH_OPT = 1402;
+
+        // CMsgStrengthOpt acts of the stamina gifts: the slots' state, the open slot's gift, a late gift.
+        const byte GIFT_QUERY = 3;
+        const byte GIFT_TAKE = 4;
+        const byte GIFT_LATE = 5;
+        const int CONFIG_STAMINA_GIFT = 219;
+        const short ATTRIB_STRENGTH = 3;
+
+        // config.csv's row of that type.
+        static string[] ConfigRow(int type)
+        {
+            foreach (string[] row in Tables.Rows("config.csv"))
+            {
+                if (Tables.Int(row, 0) == type)
+                {
+                    return row;
+                }
+            }
+            return null;
+        }
+
+        // Seconds into the day as the client counts them (from 00:00, before 05:00 as the day before).
+        static int DaySeconds()
+        {
+            DateTime now = DateTime.Now;
+            int s = (int)now.TimeOfDay.TotalSeconds;
+            return s < 5 * 3600 ? s + 86400 : s;
+        }
+
+        // The gifts taken today (a new day takes none).
+        static int GiftsTaken(Player p)
+        {
+            if (p.StaminaGiftDay != DayNumber(SignDate()))
+            {
+                p.StaminaGiftDay = DayNumber(SignDate());
+                p.StaminaGifts = 0;
+            }
+            return p.StaminaGifts;
+        }
+
+        // stStrengthOpt 3: byte act, byte slots opened by now, byte gifts taken (bit slot).
+        [Handles(MSG_STRENGTH_OPT, GIFT_QUERY)]
+        void OnStaminaGiftQuery(MsgReader r)
+        {
+            int opened = 0;
+            while (opened < 3 && ConfigRow(CONFIG_STAMINA_GIFT + opened) != null && DaySeconds() >= Tables.Int(ConfigRow(CONFIG_STAMINA_GIFT + opened), 1))
+            {
+                opened++;
+            }
+            Send(MSG_STRENGTH_OPT, new MsgWriter().Byte(GIFT_QUERY).Byte(opened).Byte(GiftsTaken(m_server.Player)));
+        }
+
+        // CMsgStrengthOpt 4 (the open slot's gift, free until its end) or 5 with the slot (1-based, a
+        // slot opened before, for gold); refused when taken, not open, or (late) without the gold.
+        [Handles(MSG_STRENGTH_OPT, GIFT_TAKE)]
+        [Handles(MSG_STRENGTH_OPT, GIFT_LATE)]
+        void OnStaminaGift(MsgReader r)
+        {
+            byte act = r.Byte();
+            int slot = act == GIFT_LATE ? r.Byte() - 1 : -1;
+            Player p = m_server.Player;
+            int now = DaySeconds();
+            if (act == GIFT_TAKE)
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    string[] window = ConfigRow(CONFIG_STAMINA_GIFT + i);
+                    if (window != null && now >= Tables.Int(window, 1) && now <= Tables.Int(window, 2))
+                    {
+                        slot = i;
+                    }
+                }
+            }
+            string[] gift = slot < 0 || slot > 2 ? null : ConfigRow(CONFIG_STAMINA_GIFT + slot);
+            if (gift == null || now < Tables.Int(gift, 1) || (GiftsTaken(p) & (1 << slot)) != 0
+                || (act == GIFT_LATE && !ChangeEmoney(-Tables.Int(gift, 4))))
+            {
+                m_server.Log("tcp: stamina gift " + act + " of slot " + slot + " refused");
+                return;
+            }
+            p.StaminaGifts |= 1 << slot;
+            p.Strength += Tables.Int(gift, 3);
+            SendAttrib(ATTRIB_STRENGTH, Tables.Int(gift, 3));
+            Send(MSG_STRENGTH_OPT, new MsgWriter().Byte(act).Byte(slot + 1).Byte(p.StaminaGifts));
+        }
 
         // The sign-in day, as the client counts it: a day starts at 05:00.
         static DateTime SignDate()
@@ -94,14 +185,8 @@ namespace GameServer
 
         static int SignFillCost()
         {
-            foreach (string[] row in Tables.Rows("config.csv"))
-            {
-                if (Tables.Int(row, 0) == CONFIG_SIGN_FILL_COST)
-                {
-                    return Tables.Int(row, 1);
-                }
-            }
-            return 0;
+            string[] row = ConfigRow(CONFIG_SIGN_FILL_COST);
+            return row == null ? 0 : Tables.Int(row, 1);
         }
 
         // The coins and gold of the award_config.csv row of that type and data, given to the player.

@@ -59,4 +59,32 @@ public class TasksTests
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
+
+    // The stamina gift of the hour's slot (config.csv 219-221 cover the day) is free; one before it
+    // is taken late for gold; a taken one keeps no button.
+    [Fact]
+    public void TakeTheStaminaGift()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift",
+            "wait SignPanel",
+            "tap SignPanel(Clone)/MenuButtons/WanHuaYanButton",
+        }));
+        const string Gifts = "SignPanel(Clone)/SubPages/WanHuaYanPanel/Bottom/Award";
+        int slot = CData.playerInfo.wanHuaYanData.currOpenIndex;
+        int stamina = CData.playerInfo.nStrength, gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Gifts + (slot + 1) + "/BtnGet"));
+        Assert.Equal(stamina + 60, CData.playerInfo.nStrength);
+        Assert.True(CData.playerInfo.wanHuaYanData.awardStateList[slot]);
+        Assert.Null(UnityEngine.GameObject.Find(Gifts + (slot + 1) + "/BtnGet"));
+        if (slot > 0)
+        {
+            Assert.True(Script.Tap(Gifts + slot + "/BtnDelayGet"));
+            Assert.Equal(stamina + 120, CData.playerInfo.nStrength);
+            Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        }
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
 }
