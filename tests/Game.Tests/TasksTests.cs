@@ -87,4 +87,24 @@ public class TasksTests
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
+
+    // In the world, the appearance page lists the player's heroes; another one chosen is saved as the
+    // world look (1004 act 17), with the game's tip. (The mount page's button is hidden by its panel.)
+    [Fact]
+    public void ChangeTheWorldAppearance()
+    {
+        const string Look = "AppearanceAndMountPanel(Clone)/MainPanel/AppearancePanel/";
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/BtnMain",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/World/btnMount",
+            "wait AppearanceAndMountPanel",
+        }));
+        Assert.True(Script.Tap(Look + "RightInfo/Scroll View/1"));
+        Assert.True(Script.Tap(Look + "CenterInfo/Button"));
+        Assert.Contains("Your look in the world is changed.", Script.Show("TipPanel(Clone)"));
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
 }
