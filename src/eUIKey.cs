@@ -1,8 +1,8 @@
 /// <summary>
-/// eUIKey, as its callers use it (RechargePanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// eUIKey, as its callers use it (RechargePanel): the ids of the panels whose LoadUIComplete they
+/// wait for (CUIIDDefine).
 /// </summary>
 public enum eUIKey
 {
-	eShop_Recharge = 0,
+	eShop_Recharge = CUIIDDefine.UI_RECHANGE_PANEL,
 }

@@ -1,0 +1,331 @@
+// Stand-in for the game's servers (not the real server): shops, draws and pay. It sells the goods of
+// the shipped shop_item.csv and draws from the pools of lucky_draw.csv into the player's state,
+// taking the price (coins, gold) and refusing what the player can't pay; it keeps what was bought
+// and answers the next query with it. Recharge: the SDK stand-in never pays, so gold comes only from
+// a test's own call of CompletePayment, which credits recharge.csv's gold as the payment server does.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        // Shop type -> shop item id -> times bought (stQueryUserBuyShop).
+        public readonly Dictionary<int, Dictionary<int, int>> ShopBuyTimes = new Dictionary<int, Dictionary<int, int>>();
+        // Item type -> amount the shops and draws gave (until the item state of stubs/GameServer/Items.cs).
+        public readonly Dictionary<int, int> ShopGoods = new Dictionary<int, int>();
+        // When the next free hero / equipment draw comes (0: now).
+        public int DrawGeneralsFreeTime;
+        public int DrawItemFreeTime;
+        // Recharge id -> times paid (stChargeShop); gold paid in all.
+        public readonly Dictionary<int, int> RechargeTimes = new Dictionary<int, int>();
+        public int EmoneyPay;
+    }
+
+    /// <summary>The shipped tables (StreamingAssets/Config/NAME.csv) the shops read: rows of cells, header dropped.</summary>
+    public static class ShopTables
+    {
+        static readonly Dictionary<string, List<string[]>> loaded = new Dictionary<string, List<string[]>>();
+
+        public static List<string[]> Rows(string name)
+        {
+            lock (loaded)
+            {
+                List<string[]> rows;
+                if (loaded.TryGetValue(name, out rows))
+                    return rows;
+                rows = new List<string[]>();
+                string file = Find(name);
+                if (file != null)
+                {
+                    string[] lines = File.ReadAllLines(file, Encoding.UTF8);
+                    for (int i = 1; i < lines.Length; i++)
+                        if (lines[i].Trim().Length > 0)
+                            rows.Add(lines[i].Split(','));
+                }
+                loaded[name] = rows;
+                return rows;
+            }
+        }
+
+        /// <summary>The row whose first cell is id, or null.</summary>
+        public static string[] Row(string name, int id)
+        {
+            foreach (string[] row in Rows(name))
+                if (Int(row, 0) == id)
+                    return row;
+            return null;
+        }
+
+        public static int Int(string[] row, int column)
+        {
+            int v;
+            return column < row.Length && int.TryParse(row[column], out v) ? v : 0;
+        }
+
+        // The project's StreamingAssets/Config, up from where the server runs.
+        static string Find(string name)
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string file = Path.Combine(Path.Combine(Path.Combine(dir.FullName, "StreamingAssets"), "Config"), name + ".csv");
+                if (File.Exists(file))
+                    return file;
+            }
+            return null;
+        }
+    }
+
+    public partial class GameSession
+    {
+        static class ShopMsg
+        {
+            public const short PlayerAttribChange = 1014;   // stPlayerAttribChange
+            public const short TipStrInfo = 1045;           // stTipStrInfo
+            public const short RechargeBuySuccess = 1070;   // stRechargeBuySuccess
+            public const short LuckyDrawOpt = 1401;         // stLuckyDrawOpt
+            public const short ShopItemOpt = 1429;          // stShopItemOpt
+            public const short QueryUserRecharge = 1433;    // stChargeShop
+            public const short QueryUserBuyItem = 1462;     // stQueryUserBuyShop
+
+            // PLAYER_INFO_CHANGE_TYPE
+            public const short Coin = 1;
+            public const short Cash = 2;
+            public const short EmoneyPay = 7;
+        }
+
+        // shop_item.csv columns (CShopItemUnitConfig.Init).
+        const int ShopColType = 1, ShopColItem = 3, ShopColAmount = 4, ShopColActivePoint = 9, ShopColEmoney = 10,
+            ShopColMoney = 11, ShopColGift = 16, ShopColLimitType = 17, ShopColLimit = 18;
+
+        // The session that opened the recharge shop: the payment server credits its player.
+        static GameSession s_rechargeSession;
+
+        // A shop's tip text (stTipStrInfo, type 0: a tip line), for a refusal the client has no code for.
+        void ShopTip(string text)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            MsgWriter w = new MsgWriter().Byte(0).Short(bytes.Length);
+            foreach (byte b in bytes)
+                w.Byte(b);
+            Send(ShopMsg.TipStrInfo, w);
+        }
+
+        // The player's coins or gold change by delta (stPlayerAttribChange adds it).
+        void ShopPay(short type, int delta)
+        {
+            if (delta == 0)
+                return;
+            Player p = m_server.Player;
+            if (type == ShopMsg.Coin)
+                p.Money += delta;
+            else if (type == ShopMsg.Cash)
+                p.Emoney += delta;
+            Send(ShopMsg.PlayerAttribChange, new MsgWriter().Short(type).Int(delta));
+        }
+
+        // Goods into the player's state.
+        void ShopGive(int itemTypeId, int amount)
+        {
+            Dictionary<int, int> goods = m_server.Player.ShopGoods;
+            int had;
+            goods.TryGetValue(itemTypeId, out had);
+            goods[itemTypeId] = had + amount;
+        }
+
+        int ShopTimes(int shopType, int shopItemId)
+        {
+            Dictionary<int, int> times;
+            int n = 0;
+            if (m_server.Player.ShopBuyTimes.TryGetValue(shopType, out times))
+                times.TryGetValue(shopItemId, out n);
+            return n;
+        }
+
+        // CMsgQueryUserBuyShop: byte shop type. stQueryUserBuyShop: byte type, int count, {int item, int times}.
+        [Handles(ShopMsg.QueryUserBuyItem)]
+        void OnQueryUserBuyShop(MsgReader r)
+        {
+            byte shopType = r.Byte();
+            Dictionary<int, int> times;
+            if (!m_server.Player.ShopBuyTimes.TryGetValue(shopType, out times))
+                times = new Dictionary<int, int>();
+            MsgWriter w = new MsgWriter().Byte(shopType).Int(times.Count);
+            foreach (KeyValuePair<int, int> t in times)
+                w.Int(t.Key).Int(t.Value);
+            Send(ShopMsg.QueryUserBuyItem, w);
+        }
+
+        // CMsgShopItem buy: byte 2, byte shop type, int shop item, int item type, int times. The price
+        // is the row's coins, gold and shop points times the count; a gift row gives its contents.
+        // stShopItemOpt reply: act 2, shop type, shop item, item type, times.
+        [Handles(ShopMsg.ShopItemOpt, 2)]
+        void OnShopItemBuy(MsgReader r)
+        {
+            byte act = r.Byte();
+            byte shopType = r.Byte();
+            int shopItemId = r.Int();
+            r.Int();
+            int times = Math.Max(1, r.Int());
+            Player p = m_server.Player;
+            string[] row = ShopTables.Row("shop_item", shopItemId);
+            if (row == null || ShopTables.Int(row, ShopColType) != shopType)
+            {
+                ShopTip("This item is not sold here.");
+                return;
+            }
+            int limitType = ShopTables.Int(row, ShopColLimitType);
+            if (limitType != 0 && ShopTimes(shopType, shopItemId) + times > ShopTables.Int(row, ShopColLimit))
+            {
+                ShopTip("No purchases of this item are left.");
+                return;
+            }
+            int money = ShopTables.Int(row, ShopColMoney) * times;
+            int emoney = ShopTables.Int(row, ShopColEmoney) * times;
+            if (money > p.Money)
+            {
+                ShopTip("Not enough coins.");
+                return;
+            }
+            if (emoney > p.Emoney)
+            {
+                ShopTip("Not enough gold.");
+                return;
+            }
+            if (ShopTables.Int(row, ShopColActivePoint) > 0)
+            {
+                // Shop points (arena, treasure, corps ...) are other areas' state: none to pay with.
+                ShopTip("Not enough points.");
+                return;
+            }
+            ShopPay(ShopMsg.Coin, -money);
+            ShopPay(ShopMsg.Cash, -emoney);
+            int itemTypeId = ShopTables.Int(row, ShopColItem);
+            string gift = ShopColGift < row.Length ? row[ShopColGift] : string.Empty;
+            if (gift.Length > 0)
+            {
+                foreach (string part in gift.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] pair = part.Split('#');
+                    if (pair.Length >= 2)
+                        ShopGive(int.Parse(pair[0]), int.Parse(pair[1]) * times);
+                }
+            }
+            else
+            {
+                ShopGive(itemTypeId, ShopTables.Int(row, ShopColAmount) * times);
+            }
+            Dictionary<int, int> bought;
+            if (!p.ShopBuyTimes.TryGetValue(shopType, out bought))
+                p.ShopBuyTimes[shopType] = bought = new Dictionary<int, int>();
+            bought[shopItemId] = ShopTimes(shopType, shopItemId) + times;
+            Send(ShopMsg.ShopItemOpt, new MsgWriter().Byte(act).Byte(shopType).Int(shopItemId).Int(itemTypeId).Int(times));
+        }
+
+        // CMsgLuckyDrawOpt: int draw type, int data (1: pay with the draw item). The pool is the
+        // draw type's rows of lucky_draw.csv; single draws cost config.csv's single price in gold,
+        // ten draws its multi price (type 2: heroes, type 1: equipment), a free draw nothing once
+        // its time has come. stLuckyDrawOpt reply: type, next free time, {draw id, byte fragment, int num}.
+        [Handles(ShopMsg.LuckyDrawOpt)]
+        void OnLuckyDraw(MsgReader r)
+        {
+            int type = r.Int();
+            int data = r.Int();
+            Player p = m_server.Player;
+            int now = Player.UnixNow();
+            List<string[]> pool = new List<string[]>();
+            foreach (string[] row in ShopTables.Rows("lucky_draw"))
+                if (ShopTables.Int(row, 1) == type)
+                    pool.Add(row);
+            int count = 1, price = 0;
+            bool hero = type >= 5 && type <= 7;
+            string[] costRow = ShopTables.Row("config", hero ? 2 : 1);
+            switch (type)
+            {
+                case 1:
+                case 5:
+                    if ((hero ? p.DrawGeneralsFreeTime : p.DrawItemFreeTime) > now)
+                    {
+                        ShopTip("The free draw is not ready yet.");
+                        return;
+                    }
+                    break;
+                case 2:
+                case 6:
+                    price = data == 1 ? 0 : (costRow == null ? 0 : ShopTables.Int(costRow, 2));
+                    break;
+                case 3:
+                case 7:
+                    count = 10;
+                    price = costRow == null ? 0 : ShopTables.Int(costRow, 3);
+                    break;
+            }
+            if (pool.Count == 0)
+            {
+                m_server.Log("tcp: message " + ShopMsg.LuckyDrawOpt + " draw type " + type + ": no pool in lucky_draw.csv, not answered");
+                return;
+            }
+            if (price > p.Emoney)
+            {
+                ShopTip("Not enough gold.");
+                return;
+            }
+            ShopPay(ShopMsg.Cash, -price);
+            int nextFree = 0;
+            if (type == 5)
+                nextFree = p.DrawGeneralsFreeTime = now + 86400;
+            else if (type == 1)
+                nextFree = p.DrawItemFreeTime = now + 86400;
+            else
+                nextFree = hero ? p.DrawGeneralsFreeTime : p.DrawItemFreeTime;
+            MsgWriter w = new MsgWriter().Int(type).Int(nextFree).Byte(count);
+            Random random = new Random();
+            for (int i = 0; i < count; i++)
+            {
+                string[] row = pool[random.Next(pool.Count)];
+                int amount = Math.Max(1, ShopTables.Int(row, 4));
+                ShopGive(ShopTables.Int(row, 3), amount);
+                w.Int(ShopTables.Int(row, 0)).Byte(1).Int(amount);
+            }
+            Send(ShopMsg.LuckyDrawOpt, w);
+        }
+
+        // CMsgQueryUserRecharge (no body). stChargeShop: byte count, {int recharge id, int times, int end time}.
+        [Handles(ShopMsg.QueryUserRecharge)]
+        void OnQueryUserRecharge(MsgReader r)
+        {
+            s_rechargeSession = this;
+            Dictionary<int, int> paid = m_server.Player.RechargeTimes;
+            MsgWriter w = new MsgWriter().Byte(paid.Count);
+            foreach (KeyValuePair<int, int> t in paid)
+                w.Int(t.Key).Int(t.Value).Int(0);
+            Send(ShopMsg.QueryUserRecharge, w);
+        }
+
+        /// <summary>A payment that went through (only a test calls this: the SDK stand-in never pays):
+        /// the payment server credits recharge.csv's gold to the player who opened the recharge shop
+        /// and tells the client (stRechargeBuySuccess). False when there is no such session or row.</summary>
+        public static bool CompletePayment(int rechargeId)
+        {
+            GameSession s = s_rechargeSession;
+            string[] row = ShopTables.Row("recharge", rechargeId);
+            if (s == null || row == null)
+                return false;
+            Player p = s.m_server.Player;
+            lock (p)
+            {
+                int times;
+                p.RechargeTimes.TryGetValue(rechargeId, out times);
+                int gold = ShopTables.Int(row, 3);
+                p.RechargeTimes[rechargeId] = times + 1;
+                p.EmoneyPay += gold;
+                s.ShopPay(ShopMsg.Cash, gold);
+                s.Send(ShopMsg.PlayerAttribChange, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(gold));
+                s.Send(ShopMsg.RechargeBuySuccess, new MsgWriter().Int(rechargeId).Int(p.Emoney).LowStr("standin-" + rechargeId + "-" + (times + 1)));
+            }
+            return true;
+        }
+    }
+}
