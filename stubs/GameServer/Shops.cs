@@ -22,6 +22,11 @@ namespace GameServer
         // Recharge id -> times paid (stChargeShop); gold paid in all.
         public readonly Dictionary<int, int> RechargeTimes = new Dictionary<int, int>();
         public int EmoneyPay;
+        // Purchases today: stamina, action points, coins (Midas) and Midas chests opened.
+        public int StrengthBuys;
+        public int ProactiveBuys;
+        public int CoinBuys;
+        public int CoinChests;
     }
 
     /// <summary>The shipped tables (StreamingAssets/Config/NAME.csv) the shops read: rows of cells, header dropped.</summary>
@@ -86,14 +91,39 @@ namespace GameServer
             public const short TipStrInfo = 1045;           // stTipStrInfo
             public const short RechargeBuySuccess = 1070;   // stRechargeBuySuccess
             public const short LuckyDrawOpt = 1401;         // stLuckyDrawOpt
+            public const short StrengthOpt = 1402;          // stStrengthOpt
             public const short ShopItemOpt = 1429;          // stShopItemOpt
             public const short QueryUserRecharge = 1433;    // stChargeShop
             public const short QueryUserBuyItem = 1462;     // stQueryUserBuyShop
+            public const short MoneyBuy = 1500;             // stCoinBuyOpt
+            public const short Action = 1011;               // stAction
+            public const byte ActionFunTimes = 9;           // MSG_ACTION_WEIBO: a fun-user count (type, times)
 
             // PLAYER_INFO_CHANGE_TYPE
             public const short Coin = 1;
             public const short Cash = 2;
             public const short EmoneyPay = 7;
+            public const short Strength = 3;
+            public const short Proactive = 0xb;
+        }
+
+        // fun_config.csv: the row of a function for a VIP level (id * 100 + vip), else its own row;
+        // columns: id, name, level, cost type, times, base fee, grow fee, fee cap, cost flag.
+        static string[] ShopFunRow(int funId, int vip)
+        {
+            return ShopTables.Row("fun_config", funId * 100 + vip) ?? ShopTables.Row("fun_config", funId);
+        }
+
+        // The fee of the purchase after `times` (CFunConfigUnitConfig.GetFunFeeByTimes): cost flag 0
+        // reads fun_config_cost.csv (id * 1000 + times), else base + times * grow up to the cap.
+        static int ShopFunFee(string[] fun, int times)
+        {
+            if (ShopTables.Int(fun, 8) == 0)
+            {
+                string[] cost = ShopTables.Row("fun_config_cost", ShopTables.Int(fun, 0) / 100 * 1000 + times);
+                return cost == null ? 0 : ShopTables.Int(cost, 1);
+            }
+            return Math.Min(ShopTables.Int(fun, 5) + times * ShopTables.Int(fun, 6), ShopTables.Int(fun, 7));
         }
 
         // shop_item.csv columns (CShopItemUnitConfig.Init).
@@ -290,6 +320,108 @@ namespace GameServer
                 w.Int(ShopTables.Int(row, 0)).Byte(1).Int(amount);
             }
             Send(ShopMsg.LuckyDrawOpt, w);
+        }
+
+        // CMsgStrengthOpt: byte op. 0 buys stamina (fun 3001, config.csv type 3's buy amount), 7 action
+        // points (fun 3003, type 30); 6 and 8 ask today's purchases. The price is the function's fee
+        // for the purchases made, in gold; none is sold past the VIP's times. stStrengthOpt reply:
+        // op, purchases made, 0; the client's count of the function follows (MSG_ACTION 9).
+        [Handles(ShopMsg.StrengthOpt)]
+        void OnStrengthOpt(MsgReader r)
+        {
+            byte op = r.Byte();
+            Player p = m_server.Player;
+            bool strength = op == 0 || op == 6;
+            if (op == 6 || op == 8)
+            {
+                Send(ShopMsg.StrengthOpt, new MsgWriter().Byte(op).Byte(strength ? p.StrengthBuys : p.ProactiveBuys).Byte(0));
+                return;
+            }
+            if (op != 0 && op != 7)
+            {
+                m_server.Log("tcp: message " + ShopMsg.StrengthOpt + " op " + op + " not answered");
+                return;
+            }
+            int bought = strength ? p.StrengthBuys : p.ProactiveBuys;
+            string[] fun = ShopFunRow(strength ? 3001 : 3003, p.Vip);
+            string[] gain = ShopTables.Row("config", strength ? 3 : 30);
+            if (fun == null || bought >= ShopTables.Int(fun, 4))
+            {
+                ShopTip("No purchases are left today.");
+                return;
+            }
+            int price = ShopFunFee(fun, bought);
+            if (price > p.Emoney)
+            {
+                ShopTip("Not enough gold.");
+                return;
+            }
+            ShopPay(ShopMsg.Cash, -price);
+            int amount = gain == null ? 0 : ShopTables.Int(gain, 3);
+            if (strength)
+            {
+                p.Strength += amount;
+                bought = ++p.StrengthBuys;
+            }
+            else
+            {
+                p.ProactivePoint += amount;
+                bought = ++p.ProactiveBuys;
+            }
+            Send(ShopMsg.PlayerAttribChange, new MsgWriter().Short(strength ? ShopMsg.Strength : ShopMsg.Proactive).Int(amount));
+            Send(ShopMsg.StrengthOpt, new MsgWriter().Byte(op).Byte(bought).Byte(0));
+            Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(strength ? 3 : 9).Int(bought));
+        }
+
+        // CMsgCoinBuyOpt: byte op, short, byte, int, int times. 0 asks today's purchases, 1 buys coins
+        // `times` times (fun 2007: its fee per purchase in gold, the VIP's times; award_config.csv
+        // type 56 at the player's level: the coins of one), 2 opens the next chest. stCoinBuyOpt
+        // reply: op, short purchases, byte chests opened, int coins gained, int times.
+        [Handles(ShopMsg.MoneyBuy)]
+        void OnMoneyBuy(MsgReader r)
+        {
+            byte op = r.Byte();
+            r.Short();
+            r.Byte();
+            r.Int();
+            int times = Math.Max(1, r.Int());
+            Player p = m_server.Player;
+            int gained = 0;
+            if (op == 1)
+            {
+                string[] fun = ShopFunRow(2007, p.Vip);
+                if (fun == null || p.CoinBuys + times > ShopTables.Int(fun, 4))
+                {
+                    ShopTip("No purchases are left today.");
+                    return;
+                }
+                int price = 0;
+                for (int i = 0; i < times; i++)
+                    price += ShopFunFee(fun, p.CoinBuys + i);
+                if (price > p.Emoney)
+                {
+                    ShopTip("Not enough gold.");
+                    return;
+                }
+                int each = 0;
+                foreach (string[] row in ShopTables.Rows("award_config"))
+                    if (ShopTables.Int(row, 1) == 56 && ShopTables.Int(row, 2) == p.Level)
+                        each = ShopTables.Int(row, 5);
+                ShopPay(ShopMsg.Cash, -price);
+                gained = each * times;
+                ShopPay(ShopMsg.Coin, gained);
+                p.CoinBuys += times;
+            }
+            else if (op == 2)
+            {
+                p.CoinChests++;
+            }
+            else if (op != 0)
+            {
+                m_server.Log("tcp: message " + ShopMsg.MoneyBuy + " op " + op + " not answered");
+                return;
+            }
+            Send(ShopMsg.MoneyBuy, new MsgWriter().Byte(op).Short(p.CoinBuys).Byte(p.CoinChests).Int(gained).Int(times));
         }
 
         // CMsgQueryUserRecharge (no body). stChargeShop: byte count, {int recharge id, int times, int end time}.
