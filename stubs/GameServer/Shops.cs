@@ -27,6 +27,8 @@ namespace GameServer
         public int ProactiveBuys;
         public int CoinBuys;
         public int CoinChests;
+        // The treasure shop's currency (treasure challenge points).
+        public int TreasureScore = 1000;
     }
 
     /// <summary>The shipped tables (StreamingAssets/Config/NAME.csv) the shops read: rows of cells, header dropped.</summary>
@@ -95,6 +97,8 @@ namespace GameServer
             public const short ShopItemOpt = 1429;          // stShopItemOpt
             public const short QueryUserRecharge = 1433;    // stChargeShop
             public const short QueryUserBuyItem = 1462;     // stQueryUserBuyShop
+            public const short TreasureChallengeOpt = 1450; // stTreasureChallengeOpt
+            public const byte TreasureScore = 3;            // eTreasureChallengeOpt.eQueryScore
             public const short MoneyBuy = 1500;             // stCoinBuyOpt
             public const short Action = 1011;               // stAction
             public const byte ActionFunTimes = 9;           // MSG_ACTION_WEIBO: a fun-user count (type, times)
@@ -224,14 +228,18 @@ namespace GameServer
                 ShopTip("Not enough gold.");
                 return;
             }
-            if (ShopTables.Int(row, ShopColActivePoint) > 0)
+            int points = ShopTables.Int(row, ShopColActivePoint) * times;
+            if (points > 0 && (shopType != 8 || points > p.TreasureScore))
             {
-                // Shop points (arena, treasure, corps ...) are other areas' state: none to pay with.
+                // The treasure shop's points are kept here; the other shops' points (arena, corps
+                // ...) are other areas' state.
                 ShopTip("Not enough points.");
                 return;
             }
             ShopPay(ShopMsg.Coin, -money);
             ShopPay(ShopMsg.Cash, -emoney);
+            if (points > 0)
+                p.TreasureScore -= points;
             int itemTypeId = ShopTables.Int(row, ShopColItem);
             string gift = ShopColGift < row.Length ? row[ShopColGift] : string.Empty;
             if (gift.Length > 0)
@@ -252,6 +260,16 @@ namespace GameServer
                 p.ShopBuyTimes[shopType] = bought = new Dictionary<int, int>();
             bought[shopItemId] = ShopTimes(shopType, shopItemId) + times;
             Send(ShopMsg.ShopItemOpt, new MsgWriter().Byte(act).Byte(shopType).Int(shopItemId).Int(itemTypeId).Int(times));
+        }
+
+        // The treasure shop tab's own query: CMsgTreasureChallengeOpt act 3 (the score). Reply
+        // stTreasureChallengeOpt: act, duplicate, data1 = the points, data2..6, three general ids.
+        [Handles(ShopMsg.TreasureChallengeOpt, ShopMsg.TreasureScore)]
+        void OnTreasureScore(MsgReader r)
+        {
+            MsgWriter w = new MsgWriter().Byte(ShopMsg.TreasureScore).Int(0).Int(m_server.Player.TreasureScore);
+            w.Int(0).Int(0).Int(0).Int(0).Int(0).Int64(0).Int64(0).Int64(0);
+            Send(ShopMsg.TreasureChallengeOpt, w);
         }
 
         // CMsgLuckyDrawOpt: int draw type, int data (1: pay with the draw item). The pool is the

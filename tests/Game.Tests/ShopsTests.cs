@@ -8,6 +8,67 @@ using Xunit;
 public class ShopsTests
 {
     const string Recharge = "RechangePanel(Clone)";
+    const string Shop = "ShopMainPanel(Clone)/MainPanel/";
+    const string Cells = Shop + "ShopInfo/ItemList/ItemScrollView/GameObject/";
+    const string Exchange = Shop + "GeneralShopExchangeItemPanel/ExchangeBtn";
+
+    // Opens the shop (its first tab: the treasure shop, its goods sorted flagged first, then by id:
+    // 802, 801 / 803, 804).
+    static void OpenShop()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnShop"));
+        Assert.True(Script.Wait("ShopMainPanel"));
+    }
+
+    static void BackToCity()
+    {
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // A cell's exchange button opens the exchange pane; its button buys.
+    static void Buy(string cell)
+    {
+        Assert.True(Script.Tap(Cells + cell + "/btnExchange"));
+        Assert.True(Script.Tap(Exchange));
+        Script.Frames(5);
+    }
+
+    // Buying from a shop tab: the coins go, the server counts the purchase.
+    [Fact]
+    public void BuyFromTheTreasureShopTab()
+    {
+        OpenShop();
+        int coins = CData.playerInfo.nMoney;
+        int bought = CData.shop.GetShopItemBuyTimes(8, 801);
+        Buy("0/1");
+        Assert.Equal(coins - 1000, CData.playerInfo.nMoney);
+        Assert.Equal(bought + 1, CData.shop.GetShopItemBuyTimes(8, 801));
+        BackToCity();
+    }
+
+    // Treasure points pay for the flagged item, twice a day: the cell counts down, the points shown
+    // drop; a third buy is refused by the server; an item dearer than the points left is refused
+    // by the game before it asks; gold short opens the pay prompt.
+    [Fact]
+    public void ShopRefusesWhatThePlayerCannotPay()
+    {
+        OpenShop();
+        Buy("0/0");
+        Buy("0/0");
+        Assert.Equal(2, CData.shop.GetShopItemBuyTimes(8, 802));
+        Assert.Contains("Limit: 0/2 left today", Script.Show(Cells + "0/0"));
+        Assert.Contains("CurrencyUnit1/value: 600", Script.Show(Shop + "ShopInfo/CurrencyUnitList"));
+        Buy("0/0");
+        Assert.Equal("No purchases of this item are left.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(2, CData.shop.GetShopItemBuyTimes(8, 802));
+        Buy("1/1");
+        Assert.Equal("Not enough treasure points.", TipPanel.s_strTipPanelTip);
+        Buy("1/0");
+        Assert.True(Script.Wait("PayPanel"));
+        Assert.True(Script.Tap("PayPanel(Clone)/PanelMain/btnCancel"));
+        BackToCity();
+    }
 
     // Tapping the gold "+" opens the recharge shop; buying a pack goes to the SDK, which answers
     // unpaid: the game's own unpaid path shows its tip and no gold comes.
