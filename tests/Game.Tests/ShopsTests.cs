@@ -1,6 +1,7 @@
 // Shops, draws and pay, run from the city as a user runs them: the Player's taps, the game's own
 // panels and requests, the GameServer stand-in's answers (stubs/GameServer/Shops.cs) from the
 // shipped shop_item, lucky_draw and recharge tables.
+using GameServer;
 using Player;
 using Xunit;
 
@@ -78,12 +79,29 @@ public class ShopsTests
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/EMoney/BtnAdd"));
         Assert.True(Script.Wait("RechangePanel"));
-        Assert.Contains("300 gold", Script.Show(Recharge + "/PanelMain/RScroll View"));
+        Assert.Contains("txtTitle: 300 Gold", Script.Show(Recharge + "/PanelMain/RScroll View"));
         Assert.True(Script.Tap(Recharge + "/PanelMain/RScroll View/RItem(Clone)/btnBuy"));
         Assert.True(Script.Tap(Recharge + "/RechargeBuyPanel/PanelMain/btnOK"));
         Script.Frames(5);
         Assert.Equal("The payment did not go through.", TipPanel.s_strTipPanelTip);
         Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Recharge + "/PanelMain/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // A payment goes through only on the test's own call: the gold is credited, the shop counts
+    // the pack.
+    [Fact]
+    public void APaymentCreditsTheGoldAndTheShopCountsIt()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/EMoney/BtnAdd"));
+        Assert.True(Script.Wait("RechangePanel"));
+        int gold = CData.playerInfo.nEMoney;
+        int packs = CData.playerInfo.GetRechargeShopItemBuyAmount(2);
+        Assert.True(GameSession.CompletePayment(2));
+        Script.Frames(10);
+        Assert.Equal(gold + 300, CData.playerInfo.nEMoney);
+        Assert.Equal(packs + 1, CData.playerInfo.GetRechargeShopItemBuyAmount(2));
         Assert.True(Script.Tap(Recharge + "/PanelMain/btnClose"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
