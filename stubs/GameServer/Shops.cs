@@ -432,6 +432,14 @@ namespace GameServer
             }
             else if (op == 2)
             {
+                // The next chest opens once the purchases reach its count (config.csv type 205).
+                string[] chests = ShopTables.Row("config", 205);
+                int need = chests == null ? 0 : ShopTables.Int(chests, 1 + p.CoinChests);
+                if (need == 0 || p.CoinBuys < need)
+                {
+                    ShopTip("This chest is not ready yet.");
+                    return;
+                }
                 p.CoinChests++;
             }
             else if (op != 0)
