@@ -31,65 +31,10 @@ namespace GameServer
         public int TreasureScore = 1000;
     }
 
-    /// <summary>The shipped tables (StreamingAssets/Config/NAME.csv) the shops read: rows of cells, header dropped.</summary>
-    public static class ShopTables
-    {
-        static readonly Dictionary<string, List<string[]>> loaded = new Dictionary<string, List<string[]>>();
-
-        public static List<string[]> Rows(string name)
-        {
-            lock (loaded)
-            {
-                List<string[]> rows;
-                if (loaded.TryGetValue(name, out rows))
-                    return rows;
-                rows = new List<string[]>();
-                string file = Find(name);
-                if (file != null)
-                {
-                    string[] lines = File.ReadAllLines(file, Encoding.UTF8);
-                    for (int i = 1; i < lines.Length; i++)
-                        if (lines[i].Trim().Length > 0)
-                            rows.Add(lines[i].Split(','));
-                }
-                loaded[name] = rows;
-                return rows;
-            }
-        }
-
-        /// <summary>The row whose first cell is id, or null.</summary>
-        public static string[] Row(string name, int id)
-        {
-            foreach (string[] row in Rows(name))
-                if (Int(row, 0) == id)
-                    return row;
-            return null;
-        }
-
-        public static int Int(string[] row, int column)
-        {
-            int v;
-            return column < row.Length && int.TryParse(row[column], out v) ? v : 0;
-        }
-
-        // The project's StreamingAssets/Config, up from where the server runs.
-        static string Find(string name)
-        {
-            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                string file = Path.Combine(Path.Combine(Path.Combine(dir.FullName, "StreamingAssets"), "Config"), name + ".csv");
-                if (File.Exists(file))
-                    return file;
-            }
-            return null;
-        }
-    }
-
     public partial class GameSession
     {
         static class ShopMsg
         {
-            public const short PlayerAttribChange = 1014;   // stPlayerAttribChange
             public const short TipStrInfo = 1045;           // stTipStrInfo
             public const short RechargeBuySuccess = 1070;   // stRechargeBuySuccess
             public const short LuckyDrawOpt = 1401;         // stLuckyDrawOpt
@@ -104,8 +49,6 @@ namespace GameServer
             public const byte ActionFunTimes = 9;           // MSG_ACTION_WEIBO: a fun-user count (type, times)
 
             // PLAYER_INFO_CHANGE_TYPE
-            public const short Coin = 1;
-            public const short Cash = 2;
             public const short EmoneyPay = 7;
             public const short Strength = 3;
             public const short Proactive = 0xb;
@@ -115,27 +58,36 @@ namespace GameServer
         // columns: id, name, level, cost type, times, base fee, grow fee, fee cap, cost flag.
         static string[] ShopFunRow(int funId, int vip)
         {
-            return ShopTables.Row("fun_config", funId * 100 + vip) ?? ShopTables.Row("fun_config", funId);
+            return ShopRow("fun_config.csv", funId * 100 + vip) ?? ShopRow("fun_config.csv", funId);
         }
 
         // The fee of the purchase after `times` (CFunConfigUnitConfig.GetFunFeeByTimes): cost flag 0
         // reads fun_config_cost.csv (id * 1000 + times), else base + times * grow up to the cap.
         static int ShopFunFee(string[] fun, int times)
         {
-            if (ShopTables.Int(fun, 8) == 0)
+            if (Tables.Int(fun, 8) == 0)
             {
-                string[] cost = ShopTables.Row("fun_config_cost", ShopTables.Int(fun, 0) / 100 * 1000 + times);
-                return cost == null ? 0 : ShopTables.Int(cost, 1);
+                string[] cost = ShopRow("fun_config_cost.csv", Tables.Int(fun, 0) / 100 * 1000 + times);
+                return cost == null ? 0 : Tables.Int(cost, 1);
             }
-            return Math.Min(ShopTables.Int(fun, 5) + times * ShopTables.Int(fun, 6), ShopTables.Int(fun, 7));
+            return Math.Min(Tables.Int(fun, 5) + times * Tables.Int(fun, 6), Tables.Int(fun, 7));
         }
 
         // shop_item.csv columns (CShopItemUnitConfig.Init).
         const int ShopColType = 1, ShopColItem = 3, ShopColAmount = 4, ShopColActivePoint = 9, ShopColEmoney = 10,
             ShopColMoney = 11, ShopColGift = 16, ShopColLimitType = 17, ShopColLimit = 18;
 
-        // The session that opened the recharge shop: the payment server credits its player.
-        static GameSession s_rechargeSession;
+        // The row of Config/NAME (Tables) whose first cell is id, or null.
+        static string[] ShopRow(string name, int id)
+        {
+            foreach (string[] row in Tables.Rows(name))
+                if (Tables.Int(row, 0) == id)
+                    return row;
+            return null;
+        }
+
+        // The session that asked for its recharges (at login): the payment server credits its player.
+        static GameSession s_shopSession;
 
         // A shop's tip text (stTipStrInfo, type 0: a tip line), for a refusal the client has no code for.
         void ShopTip(string text)
@@ -145,19 +97,6 @@ namespace GameServer
             foreach (byte b in bytes)
                 w.Byte(b);
             Send(ShopMsg.TipStrInfo, w);
-        }
-
-        // The player's coins or gold change by delta (stPlayerAttribChange adds it).
-        void ShopPay(short type, int delta)
-        {
-            if (delta == 0)
-                return;
-            Player p = m_server.Player;
-            if (type == ShopMsg.Coin)
-                p.Money += delta;
-            else if (type == ShopMsg.Cash)
-                p.Emoney += delta;
-            Send(ShopMsg.PlayerAttribChange, new MsgWriter().Short(type).Int(delta));
         }
 
         // Goods into the player's state.
@@ -204,20 +143,20 @@ namespace GameServer
             r.Int();
             int times = Math.Max(1, r.Int());
             Player p = m_server.Player;
-            string[] row = ShopTables.Row("shop_item", shopItemId);
-            if (row == null || ShopTables.Int(row, ShopColType) != shopType)
+            string[] row = ShopRow("shop_item.csv", shopItemId);
+            if (row == null || Tables.Int(row, ShopColType) != shopType)
             {
                 ShopTip("This item is not sold here.");
                 return;
             }
-            int limitType = ShopTables.Int(row, ShopColLimitType);
-            if (limitType != 0 && ShopTimes(shopType, shopItemId) + times > ShopTables.Int(row, ShopColLimit))
+            int limitType = Tables.Int(row, ShopColLimitType);
+            if (limitType != 0 && ShopTimes(shopType, shopItemId) + times > Tables.Int(row, ShopColLimit))
             {
                 ShopTip("No purchases of this item are left.");
                 return;
             }
-            int money = ShopTables.Int(row, ShopColMoney) * times;
-            int emoney = ShopTables.Int(row, ShopColEmoney) * times;
+            int money = Tables.Int(row, ShopColMoney) * times;
+            int emoney = Tables.Int(row, ShopColEmoney) * times;
             if (money > p.Money)
             {
                 ShopTip("Not enough coins.");
@@ -228,7 +167,7 @@ namespace GameServer
                 ShopTip("Not enough gold.");
                 return;
             }
-            int points = ShopTables.Int(row, ShopColActivePoint) * times;
+            int points = Tables.Int(row, ShopColActivePoint) * times;
             if (points > 0 && (shopType != 8 || points > p.TreasureScore))
             {
                 // The treasure shop's points are kept here; the other shops' points (arena, corps
@@ -236,11 +175,11 @@ namespace GameServer
                 ShopTip("Not enough points.");
                 return;
             }
-            ShopPay(ShopMsg.Coin, -money);
-            ShopPay(ShopMsg.Cash, -emoney);
+            ChangeMoney(-money);
+            ChangeEmoney(-emoney);
             if (points > 0)
                 p.TreasureScore -= points;
-            int itemTypeId = ShopTables.Int(row, ShopColItem);
+            int itemTypeId = Tables.Int(row, ShopColItem);
             string gift = ShopColGift < row.Length ? row[ShopColGift] : string.Empty;
             if (gift.Length > 0)
             {
@@ -253,7 +192,7 @@ namespace GameServer
             }
             else
             {
-                ShopGive(itemTypeId, ShopTables.Int(row, ShopColAmount) * times);
+                ShopGive(itemTypeId, Tables.Int(row, ShopColAmount) * times);
             }
             Dictionary<int, int> bought;
             if (!p.ShopBuyTimes.TryGetValue(shopType, out bought))
@@ -284,12 +223,12 @@ namespace GameServer
             Player p = m_server.Player;
             int now = Player.UnixNow();
             List<string[]> pool = new List<string[]>();
-            foreach (string[] row in ShopTables.Rows("lucky_draw"))
-                if (ShopTables.Int(row, 1) == type)
+            foreach (string[] row in Tables.Rows("lucky_draw.csv"))
+                if (Tables.Int(row, 1) == type)
                     pool.Add(row);
             int count = 1, price = 0;
             bool hero = type >= 5 && type <= 7;
-            string[] costRow = ShopTables.Row("config", hero ? 2 : 1);
+            string[] costRow = ShopRow("config.csv", hero ? 2 : 1);
             switch (type)
             {
                 case 1:
@@ -302,12 +241,12 @@ namespace GameServer
                     break;
                 case 2:
                 case 6:
-                    price = data == 1 ? 0 : (costRow == null ? 0 : ShopTables.Int(costRow, 2));
+                    price = data == 1 ? 0 : (costRow == null ? 0 : Tables.Int(costRow, 2));
                     break;
                 case 3:
                 case 7:
                     count = 10;
-                    price = costRow == null ? 0 : ShopTables.Int(costRow, 3);
+                    price = costRow == null ? 0 : Tables.Int(costRow, 3);
                     break;
             }
             if (pool.Count == 0)
@@ -320,7 +259,7 @@ namespace GameServer
                 ShopTip("Not enough gold.");
                 return;
             }
-            ShopPay(ShopMsg.Cash, -price);
+            ChangeEmoney(-price);
             int nextFree = 0;
             if (type == 5)
                 nextFree = p.DrawGeneralsFreeTime = now + 86400;
@@ -333,9 +272,9 @@ namespace GameServer
             for (int i = 0; i < count; i++)
             {
                 string[] row = pool[random.Next(pool.Count)];
-                int amount = Math.Max(1, ShopTables.Int(row, 4));
-                ShopGive(ShopTables.Int(row, 3), amount);
-                w.Int(ShopTables.Int(row, 0)).Byte(1).Int(amount);
+                int amount = Math.Max(1, Tables.Int(row, 4));
+                ShopGive(Tables.Int(row, 3), amount);
+                w.Int(Tables.Int(row, 0)).Byte(1).Int(amount);
             }
             Send(ShopMsg.LuckyDrawOpt, w);
         }
@@ -362,8 +301,8 @@ namespace GameServer
             }
             int bought = strength ? p.StrengthBuys : p.ProactiveBuys;
             string[] fun = ShopFunRow(strength ? 3001 : 3003, p.Vip);
-            string[] gain = ShopTables.Row("config", strength ? 3 : 30);
-            if (fun == null || bought >= ShopTables.Int(fun, 4))
+            string[] gain = ShopRow("config.csv", strength ? 3 : 30);
+            if (fun == null || bought >= Tables.Int(fun, 4))
             {
                 ShopTip("No purchases are left today.");
                 return;
@@ -374,8 +313,8 @@ namespace GameServer
                 ShopTip("Not enough gold.");
                 return;
             }
-            ShopPay(ShopMsg.Cash, -price);
-            int amount = gain == null ? 0 : ShopTables.Int(gain, 3);
+            ChangeEmoney(-price);
+            int amount = gain == null ? 0 : Tables.Int(gain, 3);
             if (strength)
             {
                 p.Strength += amount;
@@ -386,7 +325,7 @@ namespace GameServer
                 p.ProactivePoint += amount;
                 bought = ++p.ProactiveBuys;
             }
-            Send(ShopMsg.PlayerAttribChange, new MsgWriter().Short(strength ? ShopMsg.Strength : ShopMsg.Proactive).Int(amount));
+            Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(strength ? ShopMsg.Strength : ShopMsg.Proactive).Int(amount));
             Send(ShopMsg.StrengthOpt, new MsgWriter().Byte(op).Byte(bought).Byte(0));
             Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(strength ? 3 : 9).Int(bought));
         }
@@ -408,7 +347,7 @@ namespace GameServer
             if (op == 1)
             {
                 string[] fun = ShopFunRow(2007, p.Vip);
-                if (fun == null || p.CoinBuys + times > ShopTables.Int(fun, 4))
+                if (fun == null || p.CoinBuys + times > Tables.Int(fun, 4))
                 {
                     ShopTip("No purchases are left today.");
                     return;
@@ -422,19 +361,19 @@ namespace GameServer
                     return;
                 }
                 int each = 0;
-                foreach (string[] row in ShopTables.Rows("award_config"))
-                    if (ShopTables.Int(row, 1) == 56 && ShopTables.Int(row, 2) == p.Level)
-                        each = ShopTables.Int(row, 5);
-                ShopPay(ShopMsg.Cash, -price);
+                foreach (string[] row in Tables.Rows("award_config.csv"))
+                    if (Tables.Int(row, 1) == 56 && Tables.Int(row, 2) == p.Level)
+                        each = Tables.Int(row, 5);
+                ChangeEmoney(-price);
                 gained = each * times;
-                ShopPay(ShopMsg.Coin, gained);
+                ChangeMoney(gained);
                 p.CoinBuys += times;
             }
             else if (op == 2)
             {
                 // The next chest opens once the purchases reach its count (config.csv type 205).
-                string[] chests = ShopTables.Row("config", 205);
-                int need = chests == null ? 0 : ShopTables.Int(chests, 1 + p.CoinChests);
+                string[] chests = ShopRow("config.csv", 205);
+                int need = chests == null ? 0 : Tables.Int(chests, 1 + p.CoinChests);
                 if (need == 0 || p.CoinBuys < need)
                 {
                     ShopTip("This chest is not ready yet.");
@@ -454,7 +393,7 @@ namespace GameServer
         [Handles(ShopMsg.QueryUserRecharge)]
         void OnQueryUserRecharge(MsgReader r)
         {
-            s_rechargeSession = this;
+            s_shopSession = this;
             Dictionary<int, int> paid = m_server.Player.RechargeTimes;
             MsgWriter w = new MsgWriter().Byte(paid.Count);
             foreach (KeyValuePair<int, int> t in paid)
@@ -462,13 +401,34 @@ namespace GameServer
             Send(ShopMsg.QueryUserRecharge, w);
         }
 
+        /// <summary>The day turns (only a test calls this): today's purchases start again at 0 and the
+        /// client is told its counts (stamina, action points, coins); false without a session.</summary>
+        public static bool NewDay()
+        {
+            GameSession s = s_shopSession;
+            if (s == null)
+                return false;
+            Player p = s.m_server.Player;
+            lock (p)
+            {
+                p.StrengthBuys = p.ProactiveBuys = p.CoinBuys = p.CoinChests = 0;
+                foreach (Dictionary<int, int> times in p.ShopBuyTimes.Values)
+                    foreach (int id in new List<int>(times.Keys))
+                        if (Tables.Int(ShopRow("shop_item.csv", id) ?? new string[0], ShopColLimitType) == 3)
+                            times.Remove(id);
+                foreach (int type in new[] { 3, 9, 49 })
+                    s.Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(type).Int(0));
+            }
+            return true;
+        }
+
         /// <summary>A payment that went through (only a test calls this: the SDK stand-in never pays):
         /// the payment server credits recharge.csv's gold to the player who opened the recharge shop
         /// and tells the client (stRechargeBuySuccess). False when there is no such session or row.</summary>
         public static bool CompletePayment(int rechargeId)
         {
-            GameSession s = s_rechargeSession;
-            string[] row = ShopTables.Row("recharge", rechargeId);
+            GameSession s = s_shopSession;
+            string[] row = ShopRow("recharge.csv", rechargeId);
             if (s == null || row == null)
                 return false;
             Player p = s.m_server.Player;
@@ -476,11 +436,11 @@ namespace GameServer
             {
                 int times;
                 p.RechargeTimes.TryGetValue(rechargeId, out times);
-                int gold = ShopTables.Int(row, 3);
+                int gold = Tables.Int(row, 3);
                 p.RechargeTimes[rechargeId] = times + 1;
                 p.EmoneyPay += gold;
-                s.ShopPay(ShopMsg.Cash, gold);
-                s.Send(ShopMsg.PlayerAttribChange, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(gold));
+                s.ChangeEmoney(gold);
+                s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(gold));
                 s.Send(ShopMsg.RechargeBuySuccess, new MsgWriter().Int(rechargeId).Int(p.Emoney).LowStr("standin-" + rechargeId + "-" + (times + 1)));
             }
             return true;

@@ -13,12 +13,13 @@ public class ShopsTests
     const string Cells = Shop + "ShopInfo/ItemList/ItemScrollView/GameObject/";
     const string Exchange = Shop + "GeneralShopExchangeItemPanel/ExchangeBtn";
 
-    // Opens the shop (its first tab: the treasure shop, its goods sorted flagged first, then by id:
-    // 802, 801 / 803, 804).
+    // Opens the shop on its treasure tab (its goods sorted flagged first, then by id: 802, 801 /
+    // 803, 804).
     static void OpenShop()
     {
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnShop"));
         Assert.True(Script.Wait("ShopMainPanel"));
+        Script.Tap(Shop + "ButtonList/BtnTreasureShop");
     }
 
     static void BackToCity()
@@ -103,6 +104,49 @@ public class ShopsTests
         Assert.Equal(gold + 300, CData.playerInfo.nEMoney);
         Assert.Equal(packs + 1, CData.playerInfo.GetRechargeShopItemBuyAmount(2));
         Assert.True(Script.Tap(Recharge + "/PanelMain/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // Stamina "+": the buy page prices the day's next purchase in gold (fun_config 3001, its cost
+    // rows); buying adds config.csv type 3's amount and counts one of the VIP's purchases.
+    [Fact]
+    public void BuyStamina()
+    {
+        const string Page = "CommonBuyPanel(Clone)/MainPanel/PanelHasTimes";
+        int gold = CData.playerInfo.nEMoney;
+        int stamina = CData.playerInfo.nStrength;
+        int bought = CData.playerInfo.GetFunUserTime(3);
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/SP/BtnAdd"));
+        Assert.True(Script.Wait("CommonBuyPanel"));
+        Assert.Contains("txtInfo/UICost/txtValue: 50", Script.Show(Page));
+        Assert.True(Script.Tap(Page + "/btnOK"));
+        Assert.Equal(stamina + 120, CData.playerInfo.nStrength);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.Equal(bought + 1, CData.playerInfo.GetFunUserTime(3));
+        Assert.Equal("Bought 120 stamina.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        // The day turns: the purchase count is back where the test found it.
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
+        Assert.Equal(bought, CData.playerInfo.GetFunUserTime(3));
+    }
+
+    // Coins "+" (Midas): one purchase costs the day's fee in gold and gives the level's coins.
+    [Fact]
+    public void BuyCoinsWithGold()
+    {
+        int gold = CData.playerInfo.nEMoney;
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd"));
+        Assert.True(Script.Wait("MidasPanel"));
+        string before = Script.Show("MidasPanel(Clone)/MainPanel");
+        Assert.Contains("Coin: 5000", before);
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnOK"));
+        Assert.Equal(coins + 5000, CData.playerInfo.nMoney);
+        Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
+        Assert.Equal("You got 5000 coins.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 }
