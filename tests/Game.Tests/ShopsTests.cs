@@ -149,4 +149,35 @@ public class ShopsTests
         Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
+
+    // Recruit: the day's free single draw, then a single draw for config.csv's gold price, then a
+    // ten draw; each result page shows what lucky_draw.csv's pool gave.
+    [Fact]
+    public void DrawHeroesOnceAndTenTimes()
+    {
+        const string Lottery = "LotteryGeneralPanel(Clone)/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin"));
+        Assert.True(Script.Wait("LotteryGeneralPanel"));
+        int gold = CData.playerInfo.nEMoney;
+        bool free = CData.playerInfo.nDrawGeneralsFreeTime <= Utils.GetServerTimeStamp();
+        Assert.True(Script.Tap(Lottery + "Main/One"));
+        Script.Frames(70);
+        Assert.Contains("Item: sprite", Script.Show(Lottery + "One"));
+        Assert.True(CData.playerInfo.nDrawGeneralsFreeTime > Utils.GetServerTimeStamp());
+        Assert.Equal(free ? gold : gold - 100, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        Assert.Contains("One/NoFree/PriceLabel: 100", Script.Show(Lottery + "Main"));
+        gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Lottery + "Main/One"));
+        Script.Frames(70);
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        Assert.True(Script.Tap(Lottery + "Main/Ten"));
+        Script.Frames(160);
+        Assert.Equal(gold - 1000, CData.playerInfo.nEMoney);
+        Assert.Contains("Result9/Item: sprite", Script.Show(Lottery + "Ten"));
+        Assert.True(Script.Tap(Lottery + "Ten/ContinueBtn"));
+        Assert.True(Script.Tap(Lottery + "Ten/SureBtn"));
+        BackToCity();
+    }
 }
