@@ -180,4 +180,27 @@ public class ShopsTests
         Assert.True(Script.Tap(Lottery + "Ten/SureBtn"));
         BackToCity();
     }
+
+    // Equipment draw: the day's free single draw (its next free time set), then ten for gold.
+    [Fact]
+    public void DrawEquipmentOnceAndTenTimes()
+    {
+        const string Lottery = "LotteryEquipPanel(Clone)/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
+        Assert.True(Script.Wait("LotteryEquipPanel"));
+        int gold = CData.playerInfo.nEMoney;
+        bool free = CData.playerInfo.nDrawItemFreeTime <= Utils.GetServerTimeStamp();
+        Assert.True(Script.Tap(Lottery + "Main/One"));
+        Script.Frames(70);
+        Assert.Contains("Item: sprite", Script.Show(Lottery + "One"));
+        Assert.True(CData.playerInfo.nDrawItemFreeTime > Utils.GetServerTimeStamp());
+        Assert.Equal(free ? gold : gold - 100, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Lottery + "Main/Ten"));
+        Script.Frames(160);
+        Assert.Equal(gold - 900, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Lottery + "Ten/SureBtn"));
+        BackToCity();
+    }
 }
