@@ -29,6 +29,8 @@ namespace GameServer
         public int CoinChests;
         // The treasure shop's currency (treasure challenge points).
         public int TreasureScore = 1000;
+        // VIP gifts claimed: bit (level - 1) (stVipOpt.VipLevAward).
+        public int VipGifts;
     }
 
     public partial class GameSession
@@ -44,6 +46,8 @@ namespace GameServer
             public const short QueryUserBuyItem = 1462;     // stQueryUserBuyShop
             public const short TreasureChallengeOpt = 1450; // stTreasureChallengeOpt
             public const byte TreasureScore = 3;            // eTreasureChallengeOpt.eQueryScore
+            public const short VipLevReward = 1421;         // stVipOpt
+            public const short Vip = 8;                     // PLAYER_INFO_CHANGE_TYPE_VIP (set)
             public const short MoneyBuy = 1500;             // stCoinBuyOpt
             public const short Action = 1011;               // stAction
             public const byte ActionFunTimes = 9;           // MSG_ACTION_WEIBO: a fun-user count (type, times)
@@ -389,6 +393,40 @@ namespace GameServer
             Send(ShopMsg.MoneyBuy, new MsgWriter().Byte(op).Short(p.CoinBuys).Byte(p.CoinChests).Int(gained).Int(times));
         }
 
+        // CMsgVipLevOpt: byte act (0 query, 1 claim), int64 level, int64 0. A claim gives award_config
+        // type 4's row of the level (coins, gold) once, to a player of that VIP level or above.
+        // stVipOpt reply: act, level, the claimed bits.
+        [Handles(ShopMsg.VipLevReward)]
+        void OnVipLevReward(MsgReader r)
+        {
+            byte act = r.Byte();
+            int level = (int)r.Int64();
+            Player p = m_server.Player;
+            if (act == 1)
+            {
+                int bit = 1 << (level - 1);
+                if (level < 1 || level > p.Vip || (p.VipGifts & bit) != 0)
+                {
+                    ShopTip("This gift can't be claimed.");
+                    return;
+                }
+                foreach (string[] row in Tables.Rows("award_config.csv"))
+                {
+                    if (Tables.Int(row, 1) != 4 || Tables.Int(row, 2) != level)
+                        continue;
+                    for (int c = 4; c + 1 < row.Length; c += 3)
+                    {
+                        if (Tables.Int(row, c) == 1)
+                            ChangeMoney(Tables.Int(row, c + 1));
+                        else if (Tables.Int(row, c) == 2)
+                            ChangeEmoney(Tables.Int(row, c + 1));
+                    }
+                }
+                p.VipGifts |= bit;
+            }
+            Send(ShopMsg.VipLevReward, new MsgWriter().Byte(act).Int(level).Int(p.VipGifts));
+        }
+
         // CMsgQueryUserRecharge (no body). stChargeShop: byte count, {int recharge id, int times, int end time}.
         [Handles(ShopMsg.QueryUserRecharge)]
         void OnQueryUserRecharge(MsgReader r)
@@ -441,6 +479,16 @@ namespace GameServer
                 p.EmoneyPay += gold;
                 s.ChangeEmoney(gold);
                 s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(gold));
+                // The VIP level is the highest of vip.csv whose gold the payments reach.
+                int vip = p.Vip;
+                foreach (string[] level in Tables.Rows("vip.csv"))
+                    if (Tables.Int(level, 1) <= p.EmoneyPay && Tables.Int(level, 0) > vip)
+                        vip = Tables.Int(level, 0);
+                if (vip != p.Vip)
+                {
+                    p.Vip = vip;
+                    s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.Vip).Int(vip));
+                }
                 s.Send(ShopMsg.RechargeBuySuccess, new MsgWriter().Int(rechargeId).Int(p.Emoney).LowStr("standin-" + rechargeId + "-" + (times + 1)));
             }
             return true;

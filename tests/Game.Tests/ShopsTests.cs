@@ -3,6 +3,7 @@
 // shipped shop_item, lucky_draw and recharge tables.
 using GameServer;
 using Player;
+using UnityEngine;
 using Xunit;
 
 [Collection("City")]
@@ -91,18 +92,18 @@ public class ShopsTests
     }
 
     // A payment goes through only on the test's own call: the gold is credited, the shop counts
-    // the pack.
+    // the pack (60 gold: below vip.csv's VIP 1, which the other jobs' tests expect at VIP 0).
     [Fact]
     public void APaymentCreditsTheGoldAndTheShopCountsIt()
     {
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/EMoney/BtnAdd"));
         Assert.True(Script.Wait("RechangePanel"));
         int gold = CData.playerInfo.nEMoney;
-        int packs = CData.playerInfo.GetRechargeShopItemBuyAmount(2);
-        Assert.True(GameSession.CompletePayment(2));
+        int packs = CData.playerInfo.GetRechargeShopItemBuyAmount(1);
+        Assert.True(GameSession.CompletePayment(1));
         Script.Frames(10);
-        Assert.Equal(gold + 300, CData.playerInfo.nEMoney);
-        Assert.Equal(packs + 1, CData.playerInfo.GetRechargeShopItemBuyAmount(2));
+        Assert.Equal(gold + 60, CData.playerInfo.nEMoney);
+        Assert.Equal(packs + 1, CData.playerInfo.GetRechargeShopItemBuyAmount(1));
         Assert.True(Script.Tap(Recharge + "/PanelMain/btnClose"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
@@ -201,6 +202,26 @@ public class ShopsTests
         Script.Frames(160);
         Assert.Equal(gold - 900, CData.playerInfo.nEMoney);
         Assert.True(Script.Tap(Lottery + "Ten/SureBtn"));
+        BackToCity();
+    }
+
+    // The VIP screen pages through vip.csv's privileges from VIP 1; a player below a page's level
+    // finds its gift and bundle (shop_item.csv's VIP shop) greyed out.
+    [Fact]
+    public void VipScreenShowsThePrivilegesAndLocksHigherGifts()
+    {
+        const string Info = "VIPMainPanel(Clone)/MainPanel/sprVIPInfo/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnVIP"));
+        Assert.True(Script.Wait("VIPMainPanel"));
+        string page = Script.Show(Info + "VIPDesc");
+        Assert.Contains("txtVIPLevel: 1", page);
+        Assert.Contains("Buy stamina 4 times a day", page);
+        Assert.Contains("txtNowCost: 100", Script.Show(Info + "VIPGift/VIPEMoneyGift"));
+        Assert.True(Script.Tap(Info + "btnNextPage"));
+        Assert.Contains("Buy stamina 6 times a day", Script.Show(Info + "VIPDesc"));
+        Assert.Contains("txtNowCost: 200", Script.Show(Info + "VIPGift/VIPEMoneyGift"));
+        Assert.False(GameObject.Find(Info + "VIPGift/VIPEMoneyGift/BtnActive").GetComponent<ExButton>().isEnabled);
+        Assert.True(Script.Tap(Info + "btnPrevPage"));
         BackToCity();
     }
 }
