@@ -31,6 +31,12 @@ namespace GameServer
         public int TreasureScore = 1000;
         // VIP gifts claimed: bit (level - 1) (stVipOpt.VipLevAward).
         public int VipGifts;
+        // The mystery shop open now: its type (stShopOpt.TYPE 2..5, 0: none), closing time, goods on
+        // sale (shop item id -> sold) and today's refreshes.
+        public int MysteryShopType;
+        public int MysteryShopEnd;
+        public readonly Dictionary<int, bool> MysteryStock = new Dictionary<int, bool>();
+        public int MysteryRefreshes;
     }
 
     public partial class GameSession
@@ -41,6 +47,7 @@ namespace GameServer
             public const short RechargeBuySuccess = 1070;   // stRechargeBuySuccess
             public const short LuckyDrawOpt = 1401;         // stLuckyDrawOpt
             public const short StrengthOpt = 1402;          // stStrengthOpt
+            public const short QueryShopItem = 1428;        // stQueryShopItemOpt
             public const short ShopItemOpt = 1429;          // stShopItemOpt
             public const short QueryUserRecharge = 1433;    // stChargeShop
             public const short QueryUserBuyItem = 1462;     // stQueryUserBuyShop
@@ -48,6 +55,11 @@ namespace GameServer
             public const byte TreasureScore = 3;            // eTreasureChallengeOpt.eQueryScore
             public const short VipLevReward = 1421;         // stVipOpt
             public const short Vip = 8;                     // PLAYER_INFO_CHANGE_TYPE_VIP (set)
+            public const short MysteryShopOpt = 1465;       // stMysteryShopOpt
+            public const byte MysteryQuery = 3;
+            public const int MysteryRefreshFun = 3021;      // fun_config: refreshes and their fee
+            public const int MysteryRefreshTimes = 48;      // FUN_TIMES_TYPE_SMYSTER_REFRUSH
+            public const int MysteryStockSize = 4;
             public const short MoneyBuy = 1500;             // stCoinBuyOpt
             public const short Action = 1011;               // stAction
             public const byte ActionFunTimes = 9;           // MSG_ACTION_WEIBO: a fun-user count (type, times)
@@ -202,7 +214,103 @@ namespace GameServer
             if (!p.ShopBuyTimes.TryGetValue(shopType, out bought))
                 p.ShopBuyTimes[shopType] = bought = new Dictionary<int, int>();
             bought[shopItemId] = ShopTimes(shopType, shopItemId) + times;
+            if (shopType == p.MysteryShopType && p.MysteryStock.ContainsKey(shopItemId))
+                p.MysteryStock[shopItemId] = true;
             Send(ShopMsg.ShopItemOpt, new MsgWriter().Byte(act).Byte(shopType).Int(shopItemId).Int(itemTypeId).Int(times));
+        }
+
+        // CMsgMysteryShopOpt act 3: the mystery shop open now. stMysteryShopOpt: act, city, end, type.
+        [Handles(ShopMsg.MysteryShopOpt, ShopMsg.MysteryQuery)]
+        void OnMysteryShopQuery(MsgReader r)
+        {
+            Player p = m_server.Player;
+            Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(ShopMsg.MysteryQuery).Int(0).Int(p.MysteryShopEnd).Int(p.MysteryShopType));
+        }
+
+        // The mystery shop's goods: MysteryStockSize rows of its type in shop_item.csv, drawn anew
+        // on a refresh. stQueryShopItemOpt: type, refresh time, count, {shop item id, byte 0 on sale / 1 sold}.
+        void SendMysteryStock(bool draw)
+        {
+            Player p = m_server.Player;
+            if (draw || p.MysteryStock.Count == 0)
+            {
+                List<int> pool = new List<int>();
+                foreach (string[] row in Tables.Rows("shop_item.csv"))
+                    if (Tables.Int(row, ShopColType) == p.MysteryShopType)
+                        pool.Add(Tables.Int(row, 0));
+                Random random = new Random();
+                p.MysteryStock.Clear();
+                while (pool.Count > 0 && p.MysteryStock.Count < ShopMsg.MysteryStockSize)
+                {
+                    int i = random.Next(pool.Count);
+                    p.MysteryStock[pool[i]] = false;
+                    pool.RemoveAt(i);
+                }
+            }
+            MsgWriter w = new MsgWriter().Byte(p.MysteryShopType).Int(p.MysteryShopEnd).Byte(p.MysteryStock.Count);
+            foreach (KeyValuePair<int, bool> item in p.MysteryStock)
+                w.Int(item.Key).Byte(item.Value ? 1 : 0);
+            Send(ShopMsg.QueryShopItem, w);
+        }
+
+        /// <summary>A mystery shop of `type` opens for two hours, or (type 0) the open one closes: the
+        /// server's timed event (only a test calls this). The client is told (stMysteryShopOpt act 1
+        /// start, 2 end) and, on a close, the shop's state (act 3).</summary>
+        public static bool OpenMysteryShop(int type)
+        {
+            GameSession s = s_shopSession;
+            if (s == null)
+                return false;
+            Player p = s.m_server.Player;
+            lock (p)
+            {
+                p.MysteryShopType = type;
+                p.MysteryShopEnd = type == 0 ? 0 : Player.UnixNow() + 7200;
+                p.MysteryStock.Clear();
+                s.Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(type == 0 ? 2 : 1).Int(0).Int(p.MysteryShopEnd).Int(type));
+                if (type == 0)
+                    s.Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(ShopMsg.MysteryQuery).Int(0).Int(0).Int(0));
+            }
+            return true;
+        }
+
+        // CMsgQueryShopItem: byte shop type (the mystery shop's).
+        [Handles(ShopMsg.QueryShopItem)]
+        void OnQueryShopItem(MsgReader r)
+        {
+            byte shopType = r.Byte();
+            if (shopType == 0 || shopType != m_server.Player.MysteryShopType)
+            {
+                m_server.Log("tcp: message " + ShopMsg.QueryShopItem + " shop " + shopType + ": no such mystery shop, not answered");
+                return;
+            }
+            SendMysteryStock(false);
+        }
+
+        // CMsgShopItem refresh: byte 1, byte shop type. The fee is fun 3021's for the refreshes made,
+        // in gold, within the VIP's times; new goods follow. stShopItemOpt reply: act 1, type, 0, 0, 0.
+        [Handles(ShopMsg.ShopItemOpt, 1)]
+        void OnShopItemRefresh(MsgReader r)
+        {
+            r.Byte();
+            byte shopType = r.Byte();
+            Player p = m_server.Player;
+            string[] fun = ShopFunRow(ShopMsg.MysteryRefreshFun, p.Vip);
+            if (shopType != p.MysteryShopType || fun == null || p.MysteryRefreshes >= Tables.Int(fun, 4))
+            {
+                ShopTip("No refreshes are left today.");
+                return;
+            }
+            int price = ShopFunFee(fun, p.MysteryRefreshes);
+            if (!ChangeEmoney(-price))
+            {
+                ShopTip("Not enough gold.");
+                return;
+            }
+            p.MysteryRefreshes++;
+            Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(ShopMsg.MysteryRefreshTimes).Int(p.MysteryRefreshes));
+            Send(ShopMsg.ShopItemOpt, new MsgWriter().Byte(1).Byte(shopType).Int(0).Int(0).Int(0));
+            SendMysteryStock(true);
         }
 
         // The treasure shop tab's own query: CMsgTreasureChallengeOpt act 3 (the score). Reply
@@ -449,12 +557,12 @@ namespace GameServer
             Player p = s.m_server.Player;
             lock (p)
             {
-                p.StrengthBuys = p.ProactiveBuys = p.CoinBuys = p.CoinChests = 0;
+                p.StrengthBuys = p.ProactiveBuys = p.CoinBuys = p.CoinChests = p.MysteryRefreshes = 0;
                 foreach (Dictionary<int, int> times in p.ShopBuyTimes.Values)
                     foreach (int id in new List<int>(times.Keys))
                         if (Tables.Int(ShopRow("shop_item.csv", id) ?? new string[0], ShopColLimitType) == 3)
                             times.Remove(id);
-                foreach (int type in new[] { 3, 9, 49 })
+                foreach (int type in new[] { 3, 9, 49, ShopMsg.MysteryRefreshTimes })
                     s.Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(type).Int(0));
             }
             return true;

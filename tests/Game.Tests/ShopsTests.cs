@@ -224,4 +224,29 @@ public class ShopsTests
         Assert.True(Script.Tap(Info + "btnPrevPage"));
         BackToCity();
     }
+
+    // A mystery shop opens (the server's event): its tab lists the goods the server drew; a refresh
+    // costs the shown fee, counts one of the day's refreshes and brings new goods. The shop is left
+    // on its treasure tab and the mystery shop closed.
+    [Fact]
+    public void MysteryShopRefresh()
+    {
+        Assert.True(GameSession.OpenMysteryShop(2));
+        Script.Frames(5);
+        OpenShop();
+        Assert.True(Script.Tap(Shop + "ButtonList/BtnBlackMarketShop"));
+        Assert.Contains("0/0/CurrencyUnit/value", Script.Show(Shop + "ShopInfo/ItemList"));
+        string fresh = Script.Show(Shop + "ShopInfo/Fresh");
+        int price = int.Parse(fresh.Substring(fresh.IndexOf("PirceLabel: ") + 12).Split('\n')[0]);
+        int gold = CData.playerInfo.nEMoney;
+        int refreshes = CData.playerInfo.GetFunUserTime(48);
+        Assert.True(Script.Tap(Shop + "ShopInfo/Fresh/RefreshButton"));
+        Assert.Equal(gold - price, CData.playerInfo.nEMoney);
+        Assert.Equal(refreshes + 1, CData.playerInfo.GetFunUserTime(48));
+        Assert.Equal(2, CData.item.GetShowData(2).ucShopType);
+        Assert.True(Script.Tap(Shop + "ButtonList/BtnTreasureShop"));
+        Assert.True(GameSession.OpenMysteryShop(0));
+        BackToCity();
+        Assert.Equal(0, CData.shop.nMySteryShopType);
+    }
 }
