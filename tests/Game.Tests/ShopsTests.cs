@@ -249,4 +249,26 @@ public class ShopsTests
         BackToCity();
         Assert.Equal(0, CData.shop.nMySteryShopType);
     }
+
+    // The equipment draw's "+" buys its material in bulk: ten more on the buy page, one request for
+    // eleven at shop_item.csv's price each.
+    [Fact]
+    public void BuyDrawMaterialInBulk()
+    {
+        const string Buy = "CommonMultipleBuyPanel(Clone)/PanelMain/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
+        Assert.True(Script.Wait("LotteryEquipPanel"));
+        Assert.True(Script.Tap("LotteryEquipPanel(Clone)/Main/Exchange/BtnPlus"));
+        Assert.True(Script.Wait("CommonMultipleBuyPanel"));
+        Assert.True(Script.Tap(Buy + "ShopCostInfo/BtnAddTen"));
+        Assert.Contains("UIImageItemObject/txtValue: 110", Script.Show(Buy + "ShopCostInfo"));
+        int gold = CData.playerInfo.nEMoney;
+        int bought = CData.shop.GetShopItemBuyTimes(23, 2301);
+        Assert.True(Script.Tap(Buy + "btnBuy"));
+        Assert.Equal(gold - 110, CData.playerInfo.nEMoney);
+        Assert.Equal(bought + 11, CData.shop.GetShopItemBuyTimes(23, 2301));
+        if (GameObject.Find(Buy + "btnClose") != null)
+            Assert.True(Script.Tap(Buy + "btnClose"));
+        BackToCity();
+    }
 }
