@@ -325,8 +325,8 @@ namespace GameServer
 
         // CMsgLuckyDrawOpt: int draw type, int data (1: pay with the draw item). The pool is the
         // draw type's rows of lucky_draw.csv; single draws cost config.csv's single price in gold,
-        // ten draws its multi price (type 2: heroes, type 1: equipment), a free draw nothing once
-        // its time has come. stLuckyDrawOpt reply: type, next free time, {draw id, byte fragment, int num}.
+        // ten draws its multi price (type 2: heroes, type 1: equipment, type 600: extreme), a free
+        // draw nothing once its time has come. stLuckyDrawOpt reply: type, next free time, {draw id, byte fragment, int num}.
         [Handles(ShopMsg.LuckyDrawOpt)]
         void OnLuckyDraw(MsgReader r)
         {
@@ -341,8 +341,17 @@ namespace GameServer
             int count = 1, price = 0;
             bool hero = type >= 5 && type <= 7;
             string[] costRow = ShopRow("config.csv", hero ? 2 : 1);
+            // The extreme draws (51 once, 52 ten): config.csv type 600's prices.
+            string[] extremeRow = ShopRow("config.csv", 600);
             switch (type)
             {
+                case 51:
+                    price = extremeRow == null ? 0 : Tables.Int(extremeRow, 1);
+                    break;
+                case 52:
+                    count = 10;
+                    price = extremeRow == null ? 0 : Tables.Int(extremeRow, 2);
+                    break;
                 case 1:
                 case 5:
                     if ((hero ? p.DrawGeneralsFreeTime : p.DrawItemFreeTime) > now)

@@ -271,4 +271,24 @@ public class ShopsTests
             Assert.True(Script.Tap(Buy + "btnClose"));
         BackToCity();
     }
+
+    // The extreme draw (from the equipment draw): one draw for config.csv type 600's price; its
+    // reply (type 51) is its own, so the equipment draw's free time stays as it was.
+    [Fact]
+    public void ExtremeDrawOnce()
+    {
+        const string Lottery = "LotteryEquipExtremePanel(Clone)/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
+        Assert.True(Script.Wait("LotteryEquipPanel"));
+        Assert.True(Script.Tap("LotteryEquipPanel(Clone)/Main/btnExtreme"));
+        Assert.True(Script.Wait("LotteryEquipExtremePanel"));
+        int gold = CData.playerInfo.nEMoney;
+        int freeTime = CData.playerInfo.nDrawItemFreeTime;
+        Assert.True(Script.Tap(Lottery + "Main/One"));
+        Script.Frames(80);
+        Assert.Contains("One/Item: sprite", Script.Show(Lottery.TrimEnd('/')));
+        Assert.Equal(gold - 200, CData.playerInfo.nEMoney);
+        Assert.Equal(freeTime, CData.playerInfo.nDrawItemFreeTime);
+        BackToCity();
+    }
 }
