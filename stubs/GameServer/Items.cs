@@ -1,0 +1,338 @@
+// Stand-in for the game's servers (not the real server): the player's items (bag, equipment,
+// treasures) and the item jobs' requests — the item list at login (1006), use / sell / equip /
+// strengthen / stars (1005 MSG_ITEM), batch sell / fast equip (1026) — answered from that state.
+// Item type ids are those of StreamingAssets/Config/dict_item_type.csv.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>One item the player owns (the fields of the client's stItemListSub).</summary>
+    public class Item
+    {
+        public long Id;
+        public int TypeId;
+        public long SaverId;        // the hero wearing it (0: in the bag)
+        public int Amount = 1;
+        public int StrengthLev;
+        public int Star;
+        public int Position;        // 0 bag, 1-7 equipment slot
+        public int Quality;
+        public int StrengthExp;
+        public int BreakThroughLev;
+    }
+
+    public partial class Player
+    {
+        public readonly List<Item> Items = StartingItems();
+
+        // Item type ids (dict_item_type.csv).
+        public const int ItemSwordA = 110001;       // weapon, slot 1
+        public const int ItemSwordB = 110002;       // weapon, slot 2
+        public const int ItemHelmet = 110003;
+        public const int ItemArmour = 110004;
+        public const int ItemBoots = 110005;
+        public const int ItemRing = 110006;
+        public const int ItemBoxBronze = 300001;    // a box (action 99): opened, gives coins and a stone
+        public const int ItemBoxSilver = 300002;
+        public const int ItemExpSmall = 141102;     // hero EXP items (ITEM_LIQUID_EXP_1/2)
+        public const int ItemExpMiddle = 141103;
+        public const int ItemSwordFragment = 130001; // 10 of them compose ItemSwordB
+        public const int ItemHelmetFragment = 130002;
+        public const int ItemStrengthStone = 240001; // strengthening / break-through material
+        public const int ItemStarStone = 240002;     // star material
+        public const int ItemGemRed = 250001;        // gems: sold from the bag
+        public const int ItemGemBlue = 250002;
+
+        public Item AddItem(int typeId, int amount)
+        {
+            return AddItem(Items, typeId, amount);
+        }
+
+        // A new item, its id one past the highest.
+        static Item AddItem(List<Item> items, int typeId, int amount)
+        {
+            long id = 50001;
+            foreach (Item i in items)
+            {
+                id = System.Math.Max(id, i.Id + 1);
+            }
+            Item item = new Item { Id = id, TypeId = typeId, Amount = amount };
+            items.Add(item);
+            return item;
+        }
+
+        public Item FindItem(long id)
+        {
+            return Items.Find(i => i.Id == id);
+        }
+
+        // The starting items: a few of each kind the item jobs use.
+        static List<Item> StartingItems()
+        {
+            List<Item> items = new List<Item>();
+            int[,] start =
+            {
+                { ItemSwordA, 1 }, { ItemSwordB, 1 }, { ItemHelmet, 1 }, { ItemArmour, 1 }, { ItemBoots, 1 }, { ItemRing, 1 },
+                { ItemBoxBronze, 12 }, { ItemBoxSilver, 3 }, { ItemExpSmall, 20 }, { ItemExpMiddle, 5 },
+                { ItemSwordFragment, 25 }, { ItemHelmetFragment, 4 }, { ItemStrengthStone, 100 }, { ItemStarStone, 30 },
+                { ItemGemRed, 5 }, { ItemGemBlue, 2 },
+            };
+            for (int i = 0; i < start.GetLength(0); i++)
+            {
+                AddItem(items, start[i, 0], start[i, 1]);
+            }
+            return items;
+        }
+    }
+
+    public partial class GameSession
+    {
+        public const short MSG_ITEM = 1005;
+        public const short MSG_PLAYER_ATTRIB_CHANGE = 1014;
+        public const short MSG_AWARD_PRIZE = 1021;
+        public const short MSG_ITEM_BATCH_OPT = 1026;
+        public const short MSG_ITEM_TYPE_COMPOSE_FAIL = 1466;
+
+        // stItemOpt acts (CItemData / NetworkMgr's MSG_ITEM branches).
+        const byte ITEM_USE = 9;
+        const byte ITEM_DISCARD = 11;
+
+        // PLAYER_INFO_CHANGE_TYPE_COIN: the coins' change, added by the client.
+        const short ATTRIB_COIN = 1;
+
+        // Items in one 1006 frame (120 bytes each; a frame holds 1024).
+        const int ItemsPerFrame = 8;
+
+        // MSG_ACTION act 3 (CMsgAction: byte act, int data, int data2): the whole item list.
+        [Handles(MSG_ACTION, ACT_QUERY_ITEM_LIST)]
+        void OnQueryItemList(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            int data2 = r.Int();
+            SendItemList(m_server.Player.Items, data2);
+        }
+
+        // stItemList: nDataAddition, ucEndFlag, byte n, n × stItemListSub; in frames of ItemsPerFrame,
+        // the last with the end flag. Also sent with the items a job changed: the client replaces
+        // its entries by id.
+        void SendItemList(List<Item> items, int dataAddition)
+        {
+            Player p = m_server.Player;
+            int start = 0;
+            do
+            {
+                int n = System.Math.Min(ItemsPerFrame, items.Count - start);
+                MsgWriter w = new MsgWriter().Int(dataAddition).Byte(start + n >= items.Count ? 1 : 0).Byte(n);
+                for (int i = start; i < start + n; i++)
+                {
+                    Item it = items[i];
+                    w.Int64(it.Id).Int(it.TypeId).Int64(p.Id).Int64(it.SaverId);
+                    w.Int(it.Amount).Int(it.StrengthLev).Int(it.Star).Int(it.Position).Int(it.Quality);
+                    w.Int(it.StrengthExp).Int(it.BreakThroughLev);
+                    w.Int(0).Int(0).Int(0).Int(0).Int(0);   // wash: life, attacks, defences
+                    w.Int(0);                               // nRefineCnt
+                    for (int k = 0; k < 5; k++)
+                    {
+                        w.Int(0).Int(0);                    // refine attribute / value
+                    }
+                }
+                Send(MSG_ITEM_LIST_INFO, w);
+                start += n;
+            }
+            while (start < items.Count);
+        }
+
+        void SendItemChanged(params Item[] items)
+        {
+            SendItemList(new List<Item>(items), 0);
+        }
+
+        // stItemOpt: act, general, item, data.
+        void SendItemOpt(byte act, long general, long item, long data)
+        {
+            Send(MSG_ITEM, new MsgWriter().Byte(act).Int64(general).Int64(item).Int64(data));
+        }
+
+        // Takes amount of an item away and tells the client (1005 act 11, data = amount taken).
+        void TakeItem(Item item, int amount)
+        {
+            Player p = m_server.Player;
+            item.Amount -= amount;
+            if (item.Amount <= 0)
+            {
+                p.Items.Remove(item);
+            }
+            SendItemOpt(ITEM_DISCARD, 0, item.Id, amount);
+        }
+
+        // Gives amount of an item type: stacked on one the player has, else a new item.
+        Item GiveItem(int typeId, int amount)
+        {
+            Player p = m_server.Player;
+            Item item = p.Items.Find(i => i.TypeId == typeId && i.Position == 0 && ItemTable.Stacks(typeId));
+            if (item == null)
+            {
+                item = p.AddItem(typeId, amount);
+            }
+            else
+            {
+                item.Amount += amount;
+            }
+            SendItemChanged(item);
+            return item;
+        }
+
+        void ChangeCoins(int delta)
+        {
+            m_server.Player.Money += delta;
+            Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ATTRIB_COIN).Int(delta));
+        }
+
+        // stAwardPrize: type, condition, star, end flag 1, n × {extra, prize type, amount}.
+        void SendAwardPrize(List<KeyValuePair<int, int>> prizes)
+        {
+            MsgWriter w = new MsgWriter().Byte(0).Int(0).Int(0).Byte(1).Byte(prizes.Count);
+            foreach (KeyValuePair<int, int> prize in prizes)
+            {
+                w.Byte(0).Int(prize.Key).Int(prize.Value);
+            }
+            Send(MSG_AWARD_PRIZE, w);
+        }
+
+        // 1005 act 9 (CMsgItemOpt: byte act, long role, long item, long amount): use an item. A box
+        // gives its prizes (ItemTable.BoxPrizes, per box opened) and an award message; other items
+        // are used up. What the player lacks or can't use is refused with no answer, as the client
+        // greys such buttons.
+        [Handles(MSG_ITEM, ITEM_USE)]
+        void OnUseItem(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            int amount = (int)r.Int64();
+            Item item = m_server.Player.FindItem(itemId);
+            if (item == null || amount <= 0 || item.Amount < amount || !ItemTable.Usable(item.TypeId))
+            {
+                m_server.Log("tcp: use item " + itemId + " x" + amount + ": refused");
+                return;
+            }
+            TakeItem(item, amount);
+            List<KeyValuePair<int, int>> prizes = new List<KeyValuePair<int, int>>();
+            foreach (KeyValuePair<int, int> prize in ItemTable.BoxPrizes(item.TypeId))
+            {
+                int total = prize.Value * amount;
+                if (prize.Key == ItemTable.PrizeCoins)
+                {
+                    ChangeCoins(total);
+                }
+                else
+                {
+                    GiveItem(prize.Key, total);
+                }
+                prizes.Add(new KeyValuePair<int, int>(prize.Key, total));
+            }
+            SendItemOpt(act, role, itemId, amount);
+            if (prizes.Count > 0)
+            {
+                SendAwardPrize(prizes);
+            }
+        }
+
+        // 1026 act 0 (CMsgItemBatchOpt: byte act, long data, byte n, n × {long item, int amount}):
+        // sell. Each item sold is taken (1005 act 11), its price (nMoney × amount) added to the
+        // coins; then the batch is echoed and 1466 type 5 refreshes the bag. An item the player
+        // doesn't have, or can't sell (price 0), refuses the whole batch.
+        [Handles(MSG_ITEM_BATCH_OPT, 0)]
+        void OnSellItems(MsgReader r)
+        {
+            byte act = r.Byte();
+            long data = r.Int64();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            List<KeyValuePair<Item, int>> sold = new List<KeyValuePair<Item, int>>();
+            for (int i = 0; i < n; i++)
+            {
+                Item item = p.FindItem(r.Int64());
+                int amount = r.Int();
+                if (item == null || amount <= 0 || item.Amount < amount || item.Position != 0 || ItemTable.Price(item.TypeId) == 0)
+                {
+                    m_server.Log("tcp: sell: refused");
+                    return;
+                }
+                sold.Add(new KeyValuePair<Item, int>(item, amount));
+            }
+            int coins = 0;
+            MsgWriter w = new MsgWriter().Byte(act).Int64(data).Byte(sold.Count);
+            foreach (KeyValuePair<Item, int> s in sold)
+            {
+                TakeItem(s.Key, s.Value);
+                coins += ItemTable.Price(s.Key.TypeId) * s.Value;
+                w.Int64(s.Key.Id).Int(s.Value);
+            }
+            ChangeCoins(coins);
+            Send(MSG_ITEM_BATCH_OPT, w);
+            SendComposeResult(5, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(ItemTable.PrizeCoins, coins) });
+        }
+
+        // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.
+        void SendComposeResult(byte type, List<KeyValuePair<int, int>> awards)
+        {
+            MsgWriter w = new MsgWriter().Byte(type).Byte(awards.Count);
+            foreach (KeyValuePair<int, int> a in awards)
+            {
+                w.Int(a.Key).Int(a.Value);
+            }
+            Send(MSG_ITEM_TYPE_COMPOSE_FAIL, w);
+        }
+    }
+
+    /// <summary>What the server knows of the item types it hands out (the rows of dict_item_type.csv it needs).</summary>
+    public static class ItemTable
+    {
+        // The award type of coins (award_config.csv).
+        public const int PrizeCoins = 1;
+
+        public static int Price(int typeId)
+        {
+            switch (typeId)
+            {
+                case Player.ItemSwordA: case Player.ItemSwordB: case Player.ItemHelmet:
+                case Player.ItemArmour: case Player.ItemBoots: case Player.ItemRing:
+                    return 500;
+                case Player.ItemGemRed: return 200;
+                case Player.ItemGemBlue: return 300;
+                case Player.ItemStrengthStone: case Player.ItemStarStone: return 10;
+                default: return 0;
+            }
+        }
+
+        public static bool Usable(int typeId)
+        {
+            return typeId == Player.ItemBoxBronze || typeId == Player.ItemBoxSilver
+                || typeId == Player.ItemExpSmall || typeId == Player.ItemExpMiddle;
+        }
+
+        public static bool Stacks(int typeId)
+        {
+            return typeId / 10000 != 11;
+        }
+
+        // What one box gives: (award or item type, amount).
+        public static List<KeyValuePair<int, int>> BoxPrizes(int typeId)
+        {
+            List<KeyValuePair<int, int>> prizes = new List<KeyValuePair<int, int>>();
+            if (typeId == Player.ItemBoxBronze)
+            {
+                prizes.Add(new KeyValuePair<int, int>(PrizeCoins, 100));
+                prizes.Add(new KeyValuePair<int, int>(Player.ItemStrengthStone, 2));
+            }
+            else if (typeId == Player.ItemBoxSilver)
+            {
+                prizes.Add(new KeyValuePair<int, int>(PrizeCoins, 500));
+                prizes.Add(new KeyValuePair<int, int>(Player.ItemStarStone, 1));
+            }
+            return prizes;
+        }
+    }
+}
