@@ -56,7 +56,7 @@ namespace GameServer
             {
                 id = System.Math.Max(id, i.Id + 1);
             }
-            Item item = new Item { Id = id, TypeId = typeId, Amount = amount };
+            Item item = new Item { Id = id, TypeId = typeId, Amount = amount, Quality = ItemTable.Quality(typeId) };
             items.Add(item);
             return item;
         }
@@ -72,7 +72,7 @@ namespace GameServer
             List<Item> items = new List<Item>();
             int[,] start =
             {
-                { ItemSwordA, 1 }, { ItemSwordB, 1 }, { ItemHelmet, 1 }, { ItemArmour, 1 }, { ItemBoots, 1 }, { ItemRing, 1 },
+                { ItemSwordA, 1 }, { ItemSwordB, 1 }, { ItemSwordB, 1 }, { ItemHelmet, 1 }, { ItemArmour, 1 }, { ItemBoots, 1 }, { ItemRing, 1 },
                 { ItemBoxBronze, 12 }, { ItemBoxSilver, 3 }, { ItemExpSmall, 20 }, { ItemExpMiddle, 5 },
                 { ItemSwordFragment, 25 }, { ItemHelmetFragment, 4 }, { ItemStrengthStone, 100 }, { ItemStarStone, 30 },
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 },
@@ -304,6 +304,21 @@ namespace GameServer
                 case Player.ItemGemBlue: return 300;
                 case Player.ItemStrengthStone: case Player.ItemStarStone: return 10;
                 default: return 0;
+            }
+        }
+
+        // An item's quality starts as its type's (the Quality column).
+        public static int Quality(int typeId)
+        {
+            switch (typeId)
+            {
+                case Player.ItemSwordB: case Player.ItemSwordFragment: case Player.ItemGemRed:
+                case Player.ItemGemBlue: case Player.ItemBoxSilver:
+                    return 3;
+                case Player.ItemExpSmall: case Player.ItemStrengthStone:
+                    return 1;
+                default:
+                    return 2;
             }
         }
 
