@@ -94,6 +94,10 @@ namespace GameServer
         public const short MSG_ITEM_TYPE_COMPOSE_FAIL = 1466;
 
         // stItemOpt acts (CItemData / NetworkMgr's MSG_ITEM branches).
+        const byte ITEM_STRENGTH = 3;
+        const byte ITEM_STRENGTH_FAIL = 4;
+        const byte ITEM_STRENGTH_TOP = 5;
+        const byte ITEM_STRENGTH_ONE_KEY = 6;
         const byte ITEM_USE = 9;
         const byte ITEM_DISCARD = 11;
 
@@ -275,6 +279,72 @@ namespace GameServer
             SendComposeResult(5, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(ItemTable.PrizeCoins, coins) });
         }
 
+        // One strengthening level of an item, paid in coins (item_strengthen.csv: 100 × the new
+        // level, up to ItemTable.MaxStrength and never past the player's level).
+        bool StrengthenOnce(Item item)
+        {
+            Player p = m_server.Player;
+            int cost = ItemTable.StrengthCost(item.StrengthLev + 1);
+            if (!ItemTable.IsEquipment(item.TypeId) || item.StrengthLev >= ItemTable.MaxStrength
+                || item.StrengthLev >= p.Level || p.Money < cost)
+            {
+                return false;
+            }
+            item.StrengthLev++;
+            ChangeCoins(-cost);
+            return true;
+        }
+
+        // 1005 act 3 (once) / act 5 (as far as the coins go): strengthen an item. The new level goes
+        // in the item list (1006) before the echo; what can't be paid or is at the top gets act 4.
+        [Handles(MSG_ITEM, ITEM_STRENGTH)]
+        [Handles(MSG_ITEM, ITEM_STRENGTH_TOP)]
+        void OnStrengthenItem(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            Item item = m_server.Player.FindItem(itemId);
+            if (item == null || !StrengthenOnce(item))
+            {
+                SendItemOpt(ITEM_STRENGTH_FAIL, role, itemId, 0);
+                return;
+            }
+            while (act == ITEM_STRENGTH_TOP && StrengthenOnce(item))
+            {
+            }
+            SendItemChanged(item);
+            SendItemOpt(act, role, itemId, item.StrengthLev);
+        }
+
+        // 1005 act 6 (role only): strengthen every item the hero wears, a level at a time, lowest
+        // first, as far as the coins go.
+        [Handles(MSG_ITEM, ITEM_STRENGTH_ONE_KEY)]
+        void OnStrengthenOneKey(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            List<Item> worn = m_server.Player.Items.FindAll(i => i.SaverId == role && role != 0 && ItemTable.IsEquipment(i.TypeId));
+            List<Item> changed = new List<Item>();
+            while (true)
+            {
+                worn.Sort((a, b) => a.StrengthLev.CompareTo(b.StrengthLev));
+                if (worn.Count == 0 || !StrengthenOnce(worn[0]))
+                {
+                    break;
+                }
+                if (!changed.Contains(worn[0]))
+                {
+                    changed.Add(worn[0]);
+                }
+            }
+            if (changed.Count > 0)
+            {
+                SendItemList(changed, 0);
+            }
+            SendItemOpt(act, role, 0, changed.Count);
+        }
+
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.
         void SendComposeResult(byte type, List<KeyValuePair<int, int>> awards)
         {
@@ -322,6 +392,18 @@ namespace GameServer
             }
         }
 
+        public const int MaxStrength = 10;
+
+        public static bool IsEquipment(int typeId)
+        {
+            return typeId / 10000 == 11;
+        }
+
+        public static int StrengthCost(int level)
+        {
+            return 100 * level;
+        }
+
         public static bool Usable(int typeId)
         {
             return typeId == Player.ItemBoxBronze || typeId == Player.ItemBoxSilver
@@ -330,7 +412,7 @@ namespace GameServer
 
         public static bool Stacks(int typeId)
         {
-            return typeId / 10000 != 11;
+            return !IsEquipment(typeId);
         }
 
         // What one box gives: (award or item type, amount).

@@ -1,0 +1,238 @@
+// The item and equipment jobs (../shared/jobs/03-items-equipment.md), each run from the city as a user
+// runs it: the Player's taps reach the game's panels, the game's code sends its requests, the
+// GameServer stand-in answers from the player's items, and the panels show the result.
+using System;
+using System.Linq;
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class ItemsTests
+{
+    const string Bag = "BagPanel(Clone)";
+    const string Cells = Bag + "/Center/GameObject/ScrollView/GameObject";
+    const string Pane = Bag + "/Right";
+
+    // The HUD functions these jobs start from (bag 4007 ...), open as the server's 1020 opens them.
+    static void OpenFunctions(params int[] ids)
+    {
+        bool changed = false;
+        foreach (int id in ids)
+        {
+            if (!CData.playerInfo.IsFunOpen(id))
+            {
+                CData.playerInfo.lstFunOpenID.Add(id);
+                changed = true;
+            }
+        }
+        if (changed)
+            EventDispatcher.GameWorld.DispatchEvent("strFunOpenSync", new Network.stFunOpenOpt());
+        Script.Frames(2);
+    }
+
+    static void OpenBag()
+    {
+        OpenFunctions(4007);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnBag", "wait BagPanel", "frames 3" }));
+    }
+
+    static void BackToCity()
+    {
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // The bag cell (row/column) showing the item named name.
+    static string CellOf(string name)
+    {
+        string line = Script.Show(Cells).Split('\n').First(l => l.EndsWith("/Item/txtName: " + name + "[-]"));
+        return Cells + "/" + line.Substring(0, line.IndexOf("/Item/txtName"));
+    }
+
+    // Selects the item named name in the bag: its cell, then its tips panel closed again.
+    static void Select(string name)
+    {
+        Assert.True(Script.Tap(CellOf(name) + "/Item"));
+        Assert.True(Script.Wait("ItemTipsPanel"));
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Contains("ItemNameLabel: " + name, Script.Show(Pane));
+    }
+
+    static int Amount(int typeId)
+    {
+        return CData.item.GetAmountByTypeID(typeId);
+    }
+
+    static void CloseAward()
+    {
+        Script.Frames(40);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(2);
+    }
+
+    [Fact]
+    public void A1_BagShowsTheStartingItemsAndOpensABox()
+    {
+        OpenBag();
+        string cells = Script.Show(Cells);
+        Assert.Contains("Bronze Box[-]", cells);
+        Assert.Contains("Forge Stone[-]", cells);
+        int boxes = Amount(300002), stars = Amount(240002), coins = CData.playerInfo.nMoney;
+        Select("Silver Box");
+        Assert.True(Script.Tap(Pane + "/OpenOneButton"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(boxes - 1, Amount(300002));
+        Assert.Equal(stars + 1, Amount(240002));
+        Assert.Equal(coins + 500, CData.playerInfo.nMoney);
+        CloseAward();
+        BackToCity();
+    }
+
+    [Fact]
+    public void A2_SellsAnItemFromTheBag()
+    {
+        OpenBag();
+        int rubies = Amount(250001), coins = CData.playerInfo.nMoney;
+        Select("Ruby");
+        Assert.Contains("SellPriceLabel: 200", Script.Show(Pane));
+        Assert.True(Script.Run(new[] { "tap " + Pane + "/SellButton", "wait SellPanel", "tap SellPanel(Clone)/PanelMain/MaxLabel" }));
+        Assert.Contains("SellAmountLabel: " + rubies, Script.Show("SellPanel(Clone)"));
+        Assert.True(Script.Tap("SellPanel(Clone)/PanelMain/btnSell"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Equal(0, Amount(250001));
+        Assert.Equal(coins + 200 * rubies, CData.playerInfo.nMoney);
+        Assert.DoesNotContain("Ruby[-]", Script.Show(Cells));
+        CloseAward();
+        BackToCity();
+    }
+
+    [Fact]
+    public void A3_ShowsAnItemsDetails()
+    {
+        OpenBag();
+        Assert.True(Script.Tap(CellOf("Sapphire") + "/Item"));
+        Assert.True(Script.Wait("ItemTipsPanel"));
+        string tips = Script.Show("ItemTipsPanel(Clone)");
+        Assert.Contains("txtItemName: Sapphire", tips);
+        Assert.Contains("txtDesc: A blue gem", tips);
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        BackToCity();
+    }
+
+    // Boxes open ten at a time (or all there are); other items are used one a tap, with no award.
+    [Fact]
+    public void OpensTenBoxesAndUsesAnItem()
+    {
+        OpenBag();
+        int boxes = Amount(300001), stones = Amount(240001);
+        Select("Bronze Box");
+        Assert.True(Script.Tap(Pane + "/OpenMoreButton"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        int opened = Math.Min(10, boxes);
+        Assert.Equal(boxes - opened, Amount(300001));
+        Assert.Equal(stones + 2 * opened, Amount(240001));
+        CloseAward();
+
+        int potions = Amount(141102);
+        Select("Small EXP Potion");
+        Assert.True(Script.Tap(Pane + "/UseButton"));
+        Script.Frames(10);
+        Assert.Equal(potions - 1, Amount(141102));
+        Assert.Contains("HaveItemNumLabel: " + (potions - 1), Script.Show(Pane));
+        BackToCity();
+    }
+
+    // What can't be sold (no price) has its Sell button grey: a tap opens nothing; what the
+    // player doesn't have is refused by the server.
+    [Fact]
+    public void RefusesToSellWhatHasNoPriceOrIsNotThere()
+    {
+        OpenBag();
+        Select("Steel Blade Fragment");
+        Assert.NotNull(UnityEngine.GameObject.Find(Pane + "/CannotSellabel"));
+        Assert.True(Script.Tap(Pane + "/SellButton"));
+        Script.Frames(5);
+        Assert.Null(Script.Show("SellPanel(Clone)"));
+        BackToCity();
+
+        int fragments = Amount(130001), coins = CData.playerInfo.nMoney;
+        CItemUnitData fragment = CData.item.GetBagItemList().First(i => i.nItemTypeID == 130001);
+        CData.item.BatchSellItem(new System.Collections.Generic.Dictionary<long, int> { { fragment.nItemID, 1 } });
+        CData.item.UseItem(0, fragment.nItemID, fragments + 1);
+        Script.Frames(10);
+        Assert.Equal(fragments, Amount(130001));
+        Assert.Equal(coins, CData.playerInfo.nMoney);
+    }
+
+    const string Equip = "EquipPanel(Clone)";
+    const string Strengthen = "EquipStrengthenPanel(Clone)/MainPanel";
+
+    // The equipment screen with its first equipment chosen, then its strengthening panel.
+    static CItemUnitData OpenStrengthen()
+    {
+        OpenFunctions(2007);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/Right/EquipContainer/Bottom/StrengthButton", "wait EquipStrengthenPanel", "frames 3" }));
+        return CData.item.GetItemByID(CGlobalData.nowSelectItemID);
+    }
+
+    static void CloseStrengthen()
+    {
+        Assert.True(Script.Tap("EquipStrengthenPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackToCity();
+    }
+
+    [Fact]
+    public void A5_StrengthensEquipmentOnceAndToTheTop()
+    {
+        CItemUnitData item = OpenStrengthen();
+        int level = item.nStrengthLev, coins = CData.playerInfo.nMoney;
+        Assert.Contains("txtStrengthenLevel: Strength " + level + "/", Script.Show(Strengthen));
+        Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
+        Script.Frames(10);
+        item = CData.item.GetItemByID(item.nItemID);
+        Assert.Equal(level + 1, item.nStrengthLev);
+        Assert.Equal(coins - 100 * (level + 1), CData.playerInfo.nMoney);
+        Assert.Contains("txtCost: [e7e7e7]" + 100 * (level + 2), Script.Show(Strengthen));
+
+        Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthTop"));
+        Script.Frames(10);
+        Assert.Equal(10, CData.item.GetItemByID(item.nItemID).nStrengthLev);
+        Assert.Null(Script.Show(Strengthen + "/BaseInfo"));
+        CloseStrengthen();
+    }
+
+    // Strengthening: coins short of the next level's cost open the money panel and send nothing;
+    // an item at the top of the table is refused by the server (act 4).
+    [Fact]
+    public void StrengtheningRefusals()
+    {
+        CItemUnitData item = OpenStrengthen();
+        int level = item.nStrengthLev, coins = CData.playerInfo.nMoney;
+        if (level < 10)
+        {
+            CData.playerInfo.nMoney = 0;
+            Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
+            Assert.True(Script.Wait("MidasPanel"));
+            CData.playerInfo.nMoney = coins;
+            Assert.Equal(level, CData.item.GetItemByID(item.nItemID).nStrengthLev);
+            Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+            Script.Frames(2);
+        }
+        CloseStrengthen();
+
+        bool failed = false;
+        MyEventHandler onFail = objs => { failed = true; return null; };
+        EventDispatcher.GameWorld.Regist("itemStrengthFail", onFail);
+        CData.item.UpgradeStrengthItemToTop(0, item.nItemID);
+        Script.Frames(10);
+        CData.item.UpgradeStrengthItem(0, item.nItemID);
+        Script.Frames(10);
+        EventDispatcher.GameWorld.UnRegist("itemStrengthFail", onFail);
+        Assert.True(failed);
+        Assert.Equal(10, CData.item.GetItemByID(item.nItemID).nStrengthLev);
+    }
+}
