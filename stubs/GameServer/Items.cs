@@ -94,6 +94,8 @@ namespace GameServer
         public const short MSG_ITEM_TYPE_COMPOSE_FAIL = 1466;
 
         // stItemOpt acts (CItemData / NetworkMgr's MSG_ITEM branches).
+        const byte ITEM_UPGRADE_STAR = 1;
+        const byte ITEM_UPGRADE_STAR_FAIL = 2;
         const byte ITEM_STRENGTH = 3;
         const byte ITEM_STRENGTH_FAIL = 4;
         const byte ITEM_STRENGTH_TOP = 5;
@@ -345,6 +347,30 @@ namespace GameServer
             SendItemOpt(act, role, 0, changed.Count);
         }
 
+        // 1005 act 1: one more star for an item, paid in Star Stones (item_upgrade_star.csv:
+        // 2 × the new star, up to ItemTable.MaxStar). The client adds the star itself on the echo;
+        // what the player lacks gets act 2.
+        [Handles(MSG_ITEM, ITEM_UPGRADE_STAR)]
+        void OnUpgradeStar(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            Player p = m_server.Player;
+            Item item = p.FindItem(itemId);
+            int need = ItemTable.StarCost(item == null ? 0 : item.Star + 1);
+            Item stones = p.Items.Find(i => i.TypeId == Player.ItemStarStone);
+            if (item == null || !ItemTable.IsEquipment(item.TypeId) || item.Star >= ItemTable.MaxStar
+                || stones == null || stones.Amount < need)
+            {
+                SendItemOpt(ITEM_UPGRADE_STAR_FAIL, role, itemId, 0);
+                return;
+            }
+            TakeItem(stones, need);
+            item.Star++;
+            SendItemOpt(act, role, itemId, item.Star);
+        }
+
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.
         void SendComposeResult(byte type, List<KeyValuePair<int, int>> awards)
         {
@@ -393,6 +419,13 @@ namespace GameServer
         }
 
         public const int MaxStrength = 10;
+        public const int MaxStar = 5;
+
+        // Star Stones for the given star.
+        public static int StarCost(int star)
+        {
+            return 2 * star;
+        }
 
         public static bool IsEquipment(int typeId)
         {

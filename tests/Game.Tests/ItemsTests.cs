@@ -235,4 +235,39 @@ public class ItemsTests
         Assert.True(failed);
         Assert.Equal(10, CData.item.GetItemByID(item.nItemID).nStrengthLev);
     }
+
+    const string Stars = "EquipUpgradeStarPanel(Clone)/MainPanel";
+
+    [Fact]
+    public void A7_RaisesAnEquipmentsStars()
+    {
+        OpenFunctions(2007, 2008);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/Right/EquipContainer/Bottom/UpgradeButton", "wait EquipUpgradeStarPanel", "frames 3" }));
+        CItemUnitData item = CData.item.GetItemByID(CGlobalData.nowSelectItemID);
+        int star = item.nStar, stones = Amount(240002);
+        Assert.Contains("UIMetailItem_1/txtAmount: [73FF01]" + stones + "/" + 2 * (star + 1), Script.Show(Stars));
+        Assert.True(Script.Tap(Stars + "/ExendInfo/btnUpgrade"));
+        Script.Frames(10);
+        Assert.Equal(star + 1, CData.item.GetItemByID(item.nItemID).nStar);
+        Assert.Equal(stones - 2 * (star + 1), Amount(240002));
+        Assert.Contains("MainPanel/StarList/Star_" + (star + 1) + ": sprite xx", Script.Show("EquipUpgradeStarPanel(Clone)").Split('\n'));
+        Script.Frames(30);
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackToCity();
+    }
+
+    // A star the server can't give (an item the player doesn't have) is refused with act 2.
+    [Fact]
+    public void StarUpgradeRefusedForAMissingItem()
+    {
+        object failed = null;
+        MyEventHandler onFail = objs => { failed = "fail"; return null; };
+        EventDispatcher.GameWorld.Regist("itemUpgradeStarFail", onFail);
+        CData.item.UpgradeStarItem(0, 999999);
+        Script.Frames(10);
+        EventDispatcher.GameWorld.UnRegist("itemUpgradeStarFail", onFail);
+        Assert.NotNull(failed);
+    }
 }
