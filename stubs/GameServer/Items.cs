@@ -101,6 +101,8 @@ namespace GameServer
         const byte ITEM_STRENGTH_TOP = 5;
         const byte ITEM_STRENGTH_ONE_KEY = 6;
         const byte ITEM_USE = 9;
+        const byte ITEM_EQUIP = 15;
+        const byte ITEM_UNEQUIP = 16;
         const byte ITEM_DISCARD = 11;
 
         // PLAYER_INFO_CHANGE_TYPE_COIN: the coins' change, added by the client.
@@ -371,6 +373,95 @@ namespace GameServer
             SendItemOpt(act, role, itemId, item.Star);
         }
 
+        // Puts an item on a hero at a slot; what the hero wore there goes back to the bag (sent
+        // with the item list). False when the item can't be worn.
+        bool Wear(Item item, long role, int slot)
+        {
+            if (item == null || role == 0 || !ItemTable.IsEquipment(item.TypeId) || slot < 1 || slot > 7)
+            {
+                return false;
+            }
+            Item worn = m_server.Player.Items.Find(i => i.SaverId == role && i.Position == slot && i != item);
+            if (worn != null)
+            {
+                worn.SaverId = 0;
+                worn.Position = 0;
+                SendItemChanged(worn);
+            }
+            item.SaverId = role;
+            item.Position = slot;
+            return true;
+        }
+
+        // 1005 act 15 (role, item, data = slot): wear an item; act 16: take it off. Echoed as done;
+        // an item the player doesn't have or can't wear is not answered.
+        [Handles(MSG_ITEM, ITEM_EQUIP)]
+        void OnEquipItem(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            int slot = (int)r.Int64();
+            if (!Wear(m_server.Player.FindItem(itemId), role, slot))
+            {
+                m_server.Log("tcp: equip item " + itemId + " on " + role + " at " + slot + ": refused");
+                return;
+            }
+            SendItemOpt(act, role, itemId, slot);
+        }
+
+        [Handles(MSG_ITEM, ITEM_UNEQUIP)]
+        void OnUnEquipItem(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            long slot = r.Int64();
+            Item item = m_server.Player.FindItem(itemId);
+            if (item == null || item.SaverId == 0)
+            {
+                m_server.Log("tcp: unequip item " + itemId + ": refused");
+                return;
+            }
+            item.SaverId = 0;
+            item.Position = 0;
+            SendItemOpt(act, role, itemId, slot);
+        }
+
+        // 1026 act 3 (data = role, {item, 1}...): wear each item at its type's slot; act 4: take
+        // each off. Echoed with each item's new slot.
+        [Handles(MSG_ITEM_BATCH_OPT, 3)]
+        [Handles(MSG_ITEM_BATCH_OPT, 4)]
+        void OnFastEquip(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(act).Int64(role);
+            List<Item> done = new List<Item>();
+            for (int i = 0; i < n; i++)
+            {
+                Item item = p.FindItem(r.Int64());
+                r.Int();
+                if (act == 3 ? Wear(item, role, ItemTable.Slot(item == null ? 0 : item.TypeId)) : item != null && item.SaverId == role)
+                {
+                    if (act == 4)
+                    {
+                        item.SaverId = 0;
+                        item.Position = 0;
+                    }
+                    done.Add(item);
+                }
+            }
+            w.Byte(done.Count);
+            foreach (Item item in done)
+            {
+                w.Int64(item.Id).Int(item.Position);
+            }
+            Send(MSG_ITEM_BATCH_OPT, w);
+        }
+
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.
         void SendComposeResult(byte type, List<KeyValuePair<int, int>> awards)
         {
@@ -430,6 +521,12 @@ namespace GameServer
         public static bool IsEquipment(int typeId)
         {
             return typeId / 10000 == 11;
+        }
+
+        // The slot an equipment type is worn at (its SpecificType).
+        public static int Slot(int typeId)
+        {
+            return IsEquipment(typeId) ? typeId % 10 : 0;
         }
 
         public static int StrengthCost(int level)

@@ -219,7 +219,7 @@ public class ItemsTests
             Assert.True(Script.Wait("MidasPanel"));
             CData.playerInfo.nMoney = coins;
             Assert.Equal(level, CData.item.GetItemByID(item.nItemID).nStrengthLev);
-            Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+            Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
             Script.Frames(2);
         }
         CloseStrengthen();
@@ -269,5 +269,22 @@ public class ItemsTests
         Script.Frames(10);
         EventDispatcher.GameWorld.UnRegist("itemUpgradeStarFail", onFail);
         Assert.NotNull(failed);
+    }
+
+    [Fact]
+    public void A8_SellsEquipmentFromTheEquipmentScreen()
+    {
+        OpenFunctions(2007);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/ButtonList/BtnSell", "frames 3" }));
+        int equipment = CData.item.GetAllEquipment().Count, coins = CData.playerInfo.nMoney;
+        Assert.Contains("NameLabel: ", Script.Show(Equip + "/Left/GameObject/EquipScrollView/GameObject/0/0"));
+        Assert.True(Script.Tap(Equip + "/Left/GameObject/EquipScrollView/GameObject/0/0"));
+        Assert.True(Script.Tap(Equip + "/Right/SellContainer/SellButton"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Equal(equipment - 1, CData.item.GetAllEquipment().Count);
+        Assert.Equal(coins + 500, CData.playerInfo.nMoney);
+        CloseAward();
+        BackToCity();
     }
 }
