@@ -101,6 +101,7 @@ namespace GameServer
         const byte ITEM_STRENGTH_TOP = 5;
         const byte ITEM_STRENGTH_ONE_KEY = 6;
         const byte ITEM_USE = 9;
+        const byte ITEM_BREAK_THROUGH = 17;
         const byte ITEM_EQUIP = 15;
         const byte ITEM_UNEQUIP = 16;
         const byte ITEM_DISCARD = 11;
@@ -284,12 +285,12 @@ namespace GameServer
         }
 
         // One strengthening level of an item, paid in coins (item_strengthen.csv: 100 × the new
-        // level, up to ItemTable.MaxStrength and never past the player's level).
+        // level, up to the item's break-through cap and never past the player's level).
         bool StrengthenOnce(Item item)
         {
             Player p = m_server.Player;
             int cost = ItemTable.StrengthCost(item.StrengthLev + 1);
-            if (!ItemTable.IsEquipment(item.TypeId) || item.StrengthLev >= ItemTable.MaxStrength
+            if (!ItemTable.IsEquipment(item.TypeId) || item.StrengthLev >= ItemTable.StrengthCap(item.BreakThroughLev)
                 || item.StrengthLev >= p.Level || p.Money < cost)
             {
                 return false;
@@ -462,6 +463,29 @@ namespace GameServer
             Send(MSG_ITEM_BATCH_OPT, w);
         }
 
+        // 1005 act 17 (item): break an item's strengthening cap (item_break_through.csv: at level 10,
+        // for 20 Forge Stones, the cap goes to 20). Echoed with the new cap (nBreakThroughLev);
+        // what can't be met is not answered (the client checks the same first).
+        [Handles(MSG_ITEM, ITEM_BREAK_THROUGH)]
+        void OnBreakThrough(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            Player p = m_server.Player;
+            Item item = p.FindItem(itemId);
+            Item stones = p.Items.Find(i => i.TypeId == Player.ItemStrengthStone);
+            if (item == null || !ItemTable.IsEquipment(item.TypeId) || item.BreakThroughLev != 0
+                || item.StrengthLev < ItemTable.StrengthCap(0) || stones == null || stones.Amount < ItemTable.BreakThroughStones)
+            {
+                m_server.Log("tcp: break through item " + itemId + ": refused");
+                return;
+            }
+            TakeItem(stones, ItemTable.BreakThroughStones);
+            item.BreakThroughLev = ItemTable.MaxStrength;
+            SendItemOpt(act, role, itemId, item.BreakThroughLev);
+        }
+
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.
         void SendComposeResult(byte type, List<KeyValuePair<int, int>> awards)
         {
@@ -509,7 +533,14 @@ namespace GameServer
             }
         }
 
-        public const int MaxStrength = 10;
+        public const int MaxStrength = 20;
+        public const int BreakThroughStones = 20;
+
+        // The strengthening cap of an item by its break-through level (0: not broken through).
+        public static int StrengthCap(int breakThroughLev)
+        {
+            return breakThroughLev == 0 ? 10 : breakThroughLev;
+        }
         public const int MaxStar = 5;
 
         // Star Stones for the given star.

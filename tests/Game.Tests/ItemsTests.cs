@@ -200,7 +200,8 @@ public class ItemsTests
 
         Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthTop"));
         Script.Frames(10);
-        Assert.Equal(10, CData.item.GetItemByID(item.nItemID).nStrengthLev);
+        item = CData.item.GetItemByID(item.nItemID);
+        Assert.Equal(item.GetMaxStrengthLevel(), item.nStrengthLev);
         Assert.Null(Script.Show(Strengthen + "/BaseInfo"));
         CloseStrengthen();
     }
@@ -233,7 +234,8 @@ public class ItemsTests
         Script.Frames(10);
         EventDispatcher.GameWorld.UnRegist("itemStrengthFail", onFail);
         Assert.True(failed);
-        Assert.Equal(10, CData.item.GetItemByID(item.nItemID).nStrengthLev);
+        item = CData.item.GetItemByID(item.nItemID);
+        Assert.Equal(item.GetMaxStrengthLevel(), item.nStrengthLev);
     }
 
     const string Stars = "EquipUpgradeStarPanel(Clone)/MainPanel";
@@ -286,5 +288,32 @@ public class ItemsTests
         Assert.Equal(coins + 500, CData.playerInfo.nMoney);
         CloseAward();
         BackToCity();
+    }
+
+    // At its cap (level 10) an item breaks through for 20 Forge Stones; its cap goes to 20 and
+    // strengthening goes on.
+    [Fact]
+    public void A6_BreaksThroughAtTheStrengthCap()
+    {
+        CItemUnitData item = OpenStrengthen();
+        if (item.nBreakThroughLev == 0 && item.nStrengthLev < 10)
+        {
+            Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthTop"));
+            Script.Frames(10);
+        }
+        if (CData.item.GetItemByID(item.nItemID).nBreakThroughLev == 0)
+        {
+            int stones = Amount(240001);
+            Assert.Contains("txtAmount: [73FF01]" + stones + "/20", Script.Show(Strengthen + "/BreachInfo"));
+            Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
+            Script.Frames(10);
+            Assert.Equal(stones - 20, Amount(240001));
+        }
+        item = CData.item.GetItemByID(item.nItemID);
+        Assert.Equal(20, item.nBreakThroughLev);
+        Assert.Equal(20, item.GetMaxStrengthLevel());
+        if (item.nStrengthLev < 20)
+            Assert.Contains("txtCost: [e7e7e7]" + 100 * (item.nStrengthLev + 1), Script.Show(Strengthen + "/BaseInfo"));
+        CloseStrengthen();
     }
 }
