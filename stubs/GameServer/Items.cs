@@ -88,7 +88,6 @@ namespace GameServer
     public partial class GameSession
     {
         public const short MSG_ITEM = 1005;
-        public const short MSG_PLAYER_ATTRIB_CHANGE = 1014;
         public const short MSG_AWARD_PRIZE = 1021;
         public const short MSG_ITEM_BATCH_OPT = 1026;
         public const short MSG_ITEM_TYPE_COMPOSE_FAIL = 1466;
@@ -105,9 +104,6 @@ namespace GameServer
         const byte ITEM_EQUIP = 15;
         const byte ITEM_UNEQUIP = 16;
         const byte ITEM_DISCARD = 11;
-
-        // PLAYER_INFO_CHANGE_TYPE_COIN: the coins' change, added by the client.
-        const short ATTRIB_COIN = 1;
 
         // Items in one 1006 frame (120 bytes each; a frame holds 1024).
         const int ItemsPerFrame = 8;
@@ -192,12 +188,6 @@ namespace GameServer
             return item;
         }
 
-        void ChangeCoins(int delta)
-        {
-            m_server.Player.Money += delta;
-            Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ATTRIB_COIN).Int(delta));
-        }
-
         // stAwardPrize: type, condition, star, end flag 1, n × {extra, prize type, amount}.
         void SendAwardPrize(List<KeyValuePair<int, int>> prizes)
         {
@@ -233,7 +223,7 @@ namespace GameServer
                 int total = prize.Value * amount;
                 if (prize.Key == ItemTable.PrizeCoins)
                 {
-                    ChangeCoins(total);
+                    ChangeMoney(total);
                 }
                 else
                 {
@@ -279,7 +269,7 @@ namespace GameServer
                 coins += ItemTable.Price(s.Key.TypeId) * s.Value;
                 w.Int64(s.Key.Id).Int(s.Value);
             }
-            ChangeCoins(coins);
+            ChangeMoney(coins);
             Send(MSG_ITEM_BATCH_OPT, w);
             SendComposeResult(5, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(ItemTable.PrizeCoins, coins) });
         }
@@ -296,7 +286,7 @@ namespace GameServer
                 return false;
             }
             item.StrengthLev++;
-            ChangeCoins(-cost);
+            ChangeMoney(-cost);
             return true;
         }
 
