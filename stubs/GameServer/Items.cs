@@ -25,6 +25,13 @@ namespace GameServer
     {
         public readonly List<Item> Items = StartingItems();
 
+        // Artifacts (dict_artifact.csv ids 1, 2): unlocked ones, their attributes, the refine result
+        // waiting to be kept or dropped.
+        public readonly List<int> ArtifactsUnlocked = new List<int>();
+        public readonly Dictionary<int, int[]> ArtifactAttribs = new Dictionary<int, int[]>();
+        public int ArtifactRefined;
+        public int[] ArtifactRefineChange = new int[5];
+
         // Item type ids (dict_item_type.csv).
         public const int ItemSwordA = 110001;       // weapon, slot 1
         public const int ItemSwordB = 110002;       // weapon, slot 2
@@ -42,6 +49,7 @@ namespace GameServer
         public const int ItemStarStone = 240002;     // star material
         public const int ItemGemRed = 250001;        // gems: sold from the bag
         public const int ItemGemBlue = 250002;
+        public const int ItemRefiningStone = 405002; // artifact refining
 
         public Item AddItem(int typeId, int amount)
         {
@@ -75,7 +83,7 @@ namespace GameServer
                 { ItemSwordA, 1 }, { ItemSwordB, 1 }, { ItemSwordB, 1 }, { ItemHelmet, 1 }, { ItemArmour, 1 }, { ItemBoots, 1 }, { ItemRing, 1 },
                 { ItemBoxBronze, 12 }, { ItemBoxSilver, 3 }, { ItemExpSmall, 20 }, { ItemExpMiddle, 5 },
                 { ItemSwordFragment, 25 }, { ItemHelmetFragment, 4 }, { ItemStrengthStone, 100 }, { ItemStarStone, 30 },
-                { ItemGemRed, 5 }, { ItemGemBlue, 2 },
+                { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
             {
@@ -476,6 +484,127 @@ namespace GameServer
             SendItemOpt(act, role, itemId, item.BreakThroughLev);
         }
 
+        public const short MSG_QUERY_ARTIFACT = 1505;
+        public const short MSG_ARTIFACT_OPT = 1506;
+
+        // 1505 (no body): the artifacts. stArtifact: int unlocked bits (bit i: slot i), int the
+        // artifact with a refine result waiting, 10 slots × {int id, 5 attributes}, that result's
+        // 5 changes. Slot i holds artifact i + 1 of dict_artifact.csv.
+        [Handles(MSG_QUERY_ARTIFACT)]
+        void OnQueryArtifact(MsgReader r)
+        {
+            Player p = m_server.Player;
+            int bits = 0;
+            foreach (int id in p.ArtifactsUnlocked)
+            {
+                bits |= 1 << (id - 1);
+            }
+            MsgWriter w = new MsgWriter().Int(bits).Int(p.ArtifactRefined);
+            for (int slot = 0; slot < 10; slot++)
+            {
+                int id = slot + 1;
+                int[] attribs;
+                bool known = ArtifactTable.Exists(id);
+                w.Int(known ? id : 0);
+                p.ArtifactAttribs.TryGetValue(id, out attribs);
+                for (int k = 0; k < 5; k++)
+                {
+                    w.Int(attribs == null ? 0 : attribs[k]);
+                }
+            }
+            for (int k = 0; k < 5; k++)
+            {
+                w.Int(p.ArtifactRefined != 0 ? p.ArtifactRefineChange[k] : 0);
+            }
+            Send(MSG_QUERY_ARTIFACT, w);
+        }
+
+        // stArtifactOpt: byte act, int id, 5 ints.
+        void SendArtifactOpt(byte act, int id, int[] data)
+        {
+            MsgWriter w = new MsgWriter().Byte(act).Int(id);
+            for (int k = 0; k < 5; k++)
+            {
+                w.Int(data[k]);
+            }
+            Send(MSG_ARTIFACT_OPT, w);
+        }
+
+        // 1506 (CMsgArtifactOpt: byte act, int id, int d2, int d3). Unlock (0): when the player's
+        // level meets the artifact's; refine (1, d2 times, d3 type 1 stones / 2 coins / 3 gold):
+        // paid from dict_artifact_refine.csv's costs, the change kept waiting; save (2, d2 0 keep /
+        // 1 drop). What can't be met is not answered (the client checks the same first).
+        [Handles(MSG_ARTIFACT_OPT)]
+        void OnArtifactOpt(MsgReader r)
+        {
+            byte act = r.Byte();
+            int id = r.Int();
+            int d2 = r.Int();
+            int d3 = r.Int();
+            Player p = m_server.Player;
+            if (!ArtifactTable.Exists(id))
+            {
+                m_server.Log("tcp: artifact " + id + ": no such artifact");
+                return;
+            }
+            bool unlocked = p.ArtifactsUnlocked.Contains(id);
+            if (act == 0)
+            {
+                if (unlocked || p.Level < ArtifactTable.UnlockLevel(id))
+                {
+                    m_server.Log("tcp: unlock artifact " + id + ": refused");
+                    return;
+                }
+                p.ArtifactsUnlocked.Add(id);
+                p.ArtifactAttribs[id] = ArtifactTable.BaseAttribs(id);
+                SendArtifactOpt(act, id, new int[5]);
+            }
+            else if (act == 1)
+            {
+                int times = System.Math.Max(1, d2);
+                int stonesNeeded = ArtifactTable.StoneCost(d3) * times;
+                int cost = ArtifactTable.CurrencyCost(d3) * times;
+                Item stones = p.Items.Find(i => i.TypeId == Player.ItemRefiningStone);
+                if (!unlocked || stones == null || stones.Amount < stonesNeeded
+                    || (d3 == 2 && p.Money < cost) || (d3 == 3 && p.Emoney < cost))
+                {
+                    m_server.Log("tcp: refine artifact " + id + ": refused");
+                    return;
+                }
+                TakeItem(stones, stonesNeeded);
+                if (d3 == 2)
+                {
+                    ChangeMoney(-cost);
+                }
+                else if (d3 == 3)
+                {
+                    ChangeEmoney(-cost);
+                }
+                p.ArtifactRefined = id;
+                p.ArtifactRefineChange = ArtifactTable.RefineChange(times);
+                SendArtifactOpt(act, id, p.ArtifactRefineChange);
+            }
+            else if (act == 2)
+            {
+                if (p.ArtifactRefined != id)
+                {
+                    m_server.Log("tcp: save artifact " + id + ": nothing refined");
+                    return;
+                }
+                if (d2 == 0)
+                {
+                    int[] attribs = p.ArtifactAttribs[id];
+                    for (int k = 0; k < 5; k++)
+                    {
+                        attribs[k] += p.ArtifactRefineChange[k];
+                    }
+                }
+                p.ArtifactRefined = 0;
+                p.ArtifactRefineChange = new int[5];
+                SendArtifactOpt(act, id, new int[] { d2, 0, 0, 0, 0 });
+            }
+        }
+
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.
         void SendComposeResult(byte type, List<KeyValuePair<int, int>> awards)
         {
@@ -581,6 +710,49 @@ namespace GameServer
                 prizes.Add(new KeyValuePair<int, int>(Player.ItemStarStone, 1));
             }
             return prizes;
+        }
+    }
+
+    /// <summary>The artifacts the server knows (dict_artifact.csv, dict_artifact_refine.csv).</summary>
+    public static class ArtifactTable
+    {
+        public static bool Exists(int id)
+        {
+            return id == 1 || id == 2;
+        }
+
+        // UnlockReq1 = 1 (player level), UnlockReqNum1.
+        public static int UnlockLevel(int id)
+        {
+            return id == 1 ? 20 : 40;
+        }
+
+        public static int[] BaseAttribs(int id)
+        {
+            return id == 1 ? new[] { 100, 50, 50, 30, 30 } : new[] { 120, 60, 60, 40, 40 };
+        }
+
+        // Refine type 1 stones / 2 coins / 3 gold: its stones and its coins or gold, a time.
+        public static int StoneCost(int type)
+        {
+            return type == 1 ? 2 : 1;
+        }
+
+        public static int CurrencyCost(int type)
+        {
+            return type == 2 ? 1000 : type == 3 ? 10 : 0;
+        }
+
+        // A refine's change of the five attributes: half of each attribute's top change a time.
+        public static int[] RefineChange(int times)
+        {
+            int[] top = { 20, 10, 10, 6, 6 };
+            int[] change = new int[5];
+            for (int k = 0; k < 5; k++)
+            {
+                change[k] = top[k] / 2 * times;
+            }
+            return change;
         }
     }
 }

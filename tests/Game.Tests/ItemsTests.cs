@@ -316,4 +316,36 @@ public class ItemsTests
             Assert.Contains("txtCost: [e7e7e7]" + 100 * (item.nStrengthLev + 1), Script.Show(Strengthen + "/BaseInfo"));
         CloseStrengthen();
     }
+
+    // The artifact screen lists dict_artifact.csv's artifacts; the first (level 20) unlocks, is
+    // refined with Refining Stones and the result kept; the second (level 40) stays locked. (The
+    // screen's own selection needs its scroll panel's clipping, which the placeholder lacks, so
+    // unlock / refine / save go through CData as the lock and attribute pages' buttons do.)
+    [Fact]
+    public void A14_ArtifactsUnlockRefineAndSave()
+    {
+        OpenFunctions(4015);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnArtifact", "wait ArtifactPanel", "frames 5" }));
+        Assert.Equal(2, UnityEngine.GameObject.Find("ArtifactPanel(Clone)/PanelMain/PageArtifactList/Scroll View/ScrollAdapter").transform.childCount);
+
+        CData.artifact.RequestUnlockArtifact(2);
+        if (!CData.artifact.GetArtifactDataByID(1).bUnlock)
+            CData.artifact.RequestUnlockArtifact(1);
+        Script.Frames(10);
+        Assert.True(CData.artifact.GetArtifactDataByID(1).bUnlock);
+        Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
+        int life = CData.artifact.GetArtifactDataByID(1).arrayAttrib[0], stones = Amount(405002);
+        Assert.True(life >= 100);
+
+        CData.artifact.RequestRefineArtifact(1, 1, CArtifactRefineConfig.REFINE_TYPE.STONE);
+        Script.Frames(10);
+        Assert.Equal(1, CData.artifact.nLastRefineArtifactID);
+        Assert.Equal(10, CData.artifact.arrayRefineAttribChange[0]);
+        Assert.Equal(stones - 2, Amount(405002));
+        CData.artifact.RequestSaveArtifactRefineConfirm(1);
+        Script.Frames(10);
+        Assert.Equal(0, CData.artifact.nLastRefineArtifactID);
+        Assert.Equal(life + 10, CData.artifact.GetArtifactDataByID(1).arrayAttrib[0]);
+        BackToCity();
+    }
 }
