@@ -96,7 +96,7 @@ namespace GameServer
     public partial class GameSession
     {
         public const short MSG_ITEM = 1005;
-        public const short MSG_AWARD_PRIZE = 1021;
+        public const short MSG_AWARD_PRIZE_ITEMS = 1021;
         public const short MSG_ITEM_BATCH_OPT = 1026;
         public const short MSG_ITEM_TYPE_COMPOSE_FAIL = 1466;
 
@@ -204,7 +204,7 @@ namespace GameServer
             {
                 w.Byte(0).Int(prize.Key).Int(prize.Value);
             }
-            Send(MSG_AWARD_PRIZE, w);
+            Send(MSG_AWARD_PRIZE_ITEMS, w);
         }
 
         // 1005 act 9 (CMsgItemOpt: byte act, long role, long item, long amount): use an item. A box

@@ -348,4 +348,77 @@ public class ItemsTests
         Assert.Equal(life + 10, CData.artifact.GetArtifactDataByID(1).arrayAttrib[0]);
         BackToCity();
     }
+
+    const string Heroes = "needs the heroes' starting heroes (branch heroes: 1003)";
+    const string RGR = "RoleGrowUpMainPanel(Clone)/Anchor-Right/GameObject/";
+    const string Slots = RGR + "RoleAttribInfoPanel/EquipInfo/";
+
+    // A hero's screen (GuanYu, a starting hero), from the city.
+    static void OpenHero()
+    {
+        OpenFunctions(2007, 2008);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnRole", "wait RoleListPanel", "frames 3" }));
+        const string cards = "RoleListPanel(Clone)/Anchor-Center/GameObject/RoleScrollView/GameObject/";
+        int row = Enumerable.Range(0, 6).First(i => (Script.Show(cards + i + "/0/RoleName/txtRoleName") ?? "").Contains("GuanYu"));
+        Assert.True(Script.Run(new[] { "tap " + cards + row + "/0", "wait RoleGrowUpMainPanel", "frames 5" }));
+    }
+
+    static void BackFromHero()
+    {
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait RoleListPanel", "frames 3" }));
+        BackToCity();
+    }
+
+    static CItemUnitData WornAt(int slot)
+    {
+        return CData.item.GetAllEquipment().FirstOrDefault(i => i.nSaverID == CGlobalData.nowSelectRoleID && i.nPosition == slot);
+    }
+
+    [Fact(Skip = Heroes)]
+    public void A4_PutsEquipmentOnAHeroAndTakesItOff()
+    {
+        OpenHero();
+        if (WornAt(1) != null)
+        {
+            Assert.True(Script.Tap(Slots + "EquipmentItem1"));
+            Assert.True(Script.Tap(RGR + "SelectItemInfoPanel/ActionButtons/btnUnEquipment"));
+            Script.Frames(10);
+        }
+        Assert.Null(WornAt(1));
+        Assert.True(Script.Tap(Slots + "EquipmentItem1"));
+        Assert.Contains("txtName: ", Script.Show(RGR + "SelectEquipListPanel/ListObject/EQListScrollView/GameObject/0/0"));
+        Assert.True(Script.Tap(RGR + "SelectEquipListPanel/ListObject/EQListScrollView/GameObject/0/0"));
+        Assert.True(Script.Tap(RGR + "SelectEquipCompPanel/btnEquipment"));
+        Script.Frames(10);
+        CItemUnitData worn = WornAt(1);
+        Assert.NotNull(worn);
+        Assert.Contains("EquipmentItem1/sprQuality: sprite quality_" + worn.nQuality, Script.Show(Slots + "EquipmentItem1").Insert(0, "EquipmentItem1/"));
+
+        Assert.True(Script.Tap(RGR + "SelectItemInfoPanel/ActionButtons/btnUnEquipment"));
+        Script.Frames(10);
+        Assert.Null(WornAt(1));
+        Assert.Equal(0, CData.item.GetItemByID(worn.nItemID).nSaverID);
+        BackFromHero();
+    }
+
+    // Fast equip puts an item on every empty slot it fits; fast unequip takes them all off; one-key
+    // strengthening raises what the hero wears as far as the coins go.
+    [Fact(Skip = Heroes)]
+    public void FastEquipStrengthenAndUnEquip()
+    {
+        OpenHero();
+        Assert.True(Script.Tap(Slots + "BtnFastEquip"));
+        Script.Frames(10);
+        long role = CGlobalData.nowSelectRoleID;
+        var worn = CData.item.GetAllEquipment().Where(i => i.nSaverID == role).ToList();
+        Assert.True(worn.Count >= 2);
+        int levels = worn.Sum(i => i.nStrengthLev);
+        Assert.True(Script.Tap(Slots + "BtnFastStrengthen"));
+        Script.Frames(10);
+        Assert.True(CData.item.GetAllEquipment().Where(i => i.nSaverID == role).Sum(i => i.nStrengthLev) > levels);
+        Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
+        Script.Frames(10);
+        Assert.Empty(CData.item.GetAllEquipment().Where(i => i.nSaverID == role));
+        BackFromHero();
+    }
 }
