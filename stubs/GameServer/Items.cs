@@ -50,6 +50,9 @@ namespace GameServer
         public const int ItemGemRed = 250001;        // gems: sold from the bag
         public const int ItemGemBlue = 250002;
         public const int ItemRefiningStone = 405002; // artifact refining
+        public const int ItemJadeSeal = 170001;      // treasures (active / passive)
+        public const int ItemBronzeMirror = 180001;
+        public const int ItemTreasureEssence = 240003; // treasure stars
 
         public Item AddItem(int typeId, int amount)
         {
@@ -84,6 +87,7 @@ namespace GameServer
                 { ItemBoxBronze, 12 }, { ItemBoxSilver, 3 }, { ItemExpSmall, 20 }, { ItemExpMiddle, 5 },
                 { ItemSwordFragment, 25 }, { ItemHelmetFragment, 4 }, { ItemStrengthStone, 100 }, { ItemStarStone, 30 },
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
+                { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemTreasureEssence, 40 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
             {
@@ -108,6 +112,7 @@ namespace GameServer
         const byte ITEM_STRENGTH_TOP = 5;
         const byte ITEM_STRENGTH_ONE_KEY = 6;
         const byte ITEM_USE = 9;
+        const byte ITEM_TREASURE_STAR = 13;
         const byte ITEM_BREAK_THROUGH = 17;
         const byte ITEM_EQUIP = 15;
         const byte ITEM_UNEQUIP = 16;
@@ -605,6 +610,30 @@ namespace GameServer
             }
         }
 
+        // 1005 act 13 (item): one more star for a treasure, paid in Treasure Essence
+        // (dict_meaning_upgrade.csv: 5 × the new star, up to star 3). The new star goes in the item
+        // list before the echo; what can't be met is not answered (the client checks first).
+        [Handles(MSG_ITEM, ITEM_TREASURE_STAR)]
+        void OnUpgradeTreasureStar(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            Player p = m_server.Player;
+            Item item = p.FindItem(itemId);
+            Item essence = p.Items.Find(i => i.TypeId == Player.ItemTreasureEssence);
+            int need = item == null ? 0 : 5 * (item.Star + 1);
+            if (item == null || !ItemTable.IsTreasure(item.TypeId) || item.Star >= 3 || essence == null || essence.Amount < need)
+            {
+                m_server.Log("tcp: treasure star of item " + itemId + ": refused");
+                return;
+            }
+            TakeItem(essence, need);
+            item.Star++;
+            SendItemChanged(item);
+            SendItemOpt(act, role, itemId, item.Star);
+        }
+
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.
         void SendComposeResult(byte type, List<KeyValuePair<int, int>> awards)
         {
@@ -644,6 +673,7 @@ namespace GameServer
             {
                 case Player.ItemSwordB: case Player.ItemSwordFragment: case Player.ItemGemRed:
                 case Player.ItemGemBlue: case Player.ItemBoxSilver:
+                case Player.ItemJadeSeal: case Player.ItemBronzeMirror:
                     return 3;
                 case Player.ItemExpSmall: case Player.ItemStrengthStone:
                     return 1;
@@ -666,6 +696,11 @@ namespace GameServer
         public static int StarCost(int star)
         {
             return 2 * star;
+        }
+
+        public static bool IsTreasure(int typeId)
+        {
+            return typeId == Player.ItemJadeSeal || typeId == Player.ItemBronzeMirror;
         }
 
         public static bool IsEquipment(int typeId)
@@ -692,7 +727,7 @@ namespace GameServer
 
         public static bool Stacks(int typeId)
         {
-            return !IsEquipment(typeId);
+            return !IsEquipment(typeId) && !IsTreasure(typeId);
         }
 
         // What one box gives: (award or item type, amount).

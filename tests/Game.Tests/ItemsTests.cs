@@ -421,4 +421,31 @@ public class ItemsTests
         Assert.Empty(CData.item.GetAllEquipment().Where(i => i.nSaverID == role));
         BackFromHero();
     }
+
+    const string TM = "TreasureMainPanel(Clone)/";
+    const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
+
+    [Fact]
+    public void A11_RaisesATreasuresStars()
+    {
+        OpenFunctions(2006, 2010);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.Contains("txtZYName: Jade Seal", Script.Show(TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0"));
+        Assert.True(Script.Run(new[] { "tap " + TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0", "wait TreasureItemInfoPanel", "frames 3",
+            "tap " + TI + "Buttons/BtnUpgradeStar", "frames 3" }));
+        CItemUnitData seal = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
+        int star = seal.nStar, essence = Amount(240003);
+        if (star < 3)
+        {
+            Assert.Contains("UIMetailItem_1/txtAmount: [73FF01]" + essence + "/" + 5 * (star + 1), Script.Show(TI + "UpgradeStarPanel"));
+            Assert.True(Script.Tap(TI + "UpgradeStarPanel/BtnUpgrade"));
+            Script.Frames(10);
+            Assert.Equal(star + 1, CData.item.GetItemByID(seal.nItemID).nStar);
+            Assert.Equal(essence - 5 * (star + 1), Amount(240003));
+            Assert.Contains("ZYItemCell/txtStar: " + (star + 1), Script.Show(TI + "UpgradeStarPanel"));
+        }
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
 }
