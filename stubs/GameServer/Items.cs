@@ -19,6 +19,7 @@ namespace GameServer
         public int Quality;
         public int StrengthExp;
         public int BreakThroughLev;
+        public int[] Wash = new int[5];     // a treasure's forged life, attacks, defences
     }
 
     public partial class Player
@@ -148,7 +149,10 @@ namespace GameServer
                     w.Int64(it.Id).Int(it.TypeId).Int64(p.Id).Int64(it.SaverId);
                     w.Int(it.Amount).Int(it.StrengthLev).Int(it.Star).Int(it.Position).Int(it.Quality);
                     w.Int(it.StrengthExp).Int(it.BreakThroughLev);
-                    w.Int(0).Int(0).Int(0).Int(0).Int(0);   // wash: life, attacks, defences
+                    foreach (int v in it.Wash)
+                    {
+                        w.Int(v);                           // wash: life, physical attack / defence, magic attack / defence
+                    }
                     w.Int(0);                               // nRefineCnt
                     for (int k = 0; k < 5; k++)
                     {
@@ -632,6 +636,60 @@ namespace GameServer
             item.Star++;
             SendItemChanged(item);
             SendItemOpt(act, role, itemId, item.Star);
+        }
+
+        public const short MSG_ITEM_WASH_OPT = 1468;
+
+        // stItemWashOpt: byte type, long item, the 5 forged values, 5 pending random values, int state.
+        void SendItemWash(byte type, Item item)
+        {
+            MsgWriter w = new MsgWriter().Byte(type).Int64(item.Id);
+            foreach (int v in item.Wash)
+            {
+                w.Int(v);
+            }
+            w.Int(0).Int(0).Int(0).Int(0).Int(0).Int(0);
+            Send(MSG_ITEM_WASH_OPT, w);
+        }
+
+        // 1468 (CMsgItemWashOpt: byte type, long item): 1 queries a treasure's forged values; 2
+        // forges once (item_wash.csv: 2 Treasure Essence, +20 life and +10 each other value up to
+        // 100 / 50), answered as type 4 (done). What can't be met is not answered.
+        [Handles(MSG_ITEM_WASH_OPT)]
+        void OnItemWash(MsgReader r)
+        {
+            byte type = r.Byte();
+            long itemId = r.Int64();
+            Player p = m_server.Player;
+            Item item = p.FindItem(itemId);
+            if (item == null || !ItemTable.IsTreasure(item.TypeId))
+            {
+                m_server.Log("tcp: wash " + type + " of item " + itemId + ": no such treasure");
+                return;
+            }
+            if (type == 1)
+            {
+                SendItemWash(type, item);
+                return;
+            }
+            Item essence = p.Items.Find(i => i.TypeId == Player.ItemTreasureEssence);
+            int[] top = { 100, 50, 50, 50, 50 };
+            bool full = true;
+            for (int k = 0; k < 5; k++)
+            {
+                full &= item.Wash[k] >= top[k];
+            }
+            if (type != 2 || full || essence == null || essence.Amount < 2)
+            {
+                m_server.Log("tcp: wash " + type + " of item " + itemId + ": refused");
+                return;
+            }
+            TakeItem(essence, 2);
+            for (int k = 0; k < 5; k++)
+            {
+                item.Wash[k] = System.Math.Min(top[k], item.Wash[k] + (k == 0 ? 20 : 10));
+            }
+            SendItemWash(4, item);
         }
 
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.

@@ -448,4 +448,22 @@ public class ItemsTests
         Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
         BackToCity();
     }
+
+    // Forging a treasure raises its five forged values for Treasure Essence, and the next wash
+    // query (1468 type 1) reads them back. (The info panel never shows its forging tab: BtnForging
+    // stays hidden and no action opens it, so the forging page's own call is made.)
+    [Fact]
+    public void TreasureForgingIsKeptByTheServer()
+    {
+        CItemUnitData mirror = CData.item.GetBagItemList().Concat(CData.item.GetMyTreasures()).First(i => i.nItemTypeID == 180001);
+        int life = mirror.nWashLife, essence = Amount(240003);
+        CData.item.SendItemForgingByOnce(mirror.nItemID);
+        Script.Frames(10);
+        Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+        Assert.Equal(essence - 2, Amount(240003));
+        CData.item.GetItemByID(mirror.nItemID).nWashLife = 0;
+        CData.item.QueryItemWashInfo(mirror.nItemID);
+        Script.Frames(10);
+        Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+    }
 }
