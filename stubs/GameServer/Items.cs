@@ -88,7 +88,8 @@ namespace GameServer
                 { ItemBoxBronze, 12 }, { ItemBoxSilver, 3 }, { ItemExpSmall, 20 }, { ItemExpMiddle, 5 },
                 { ItemSwordFragment, 25 }, { ItemHelmetFragment, 4 }, { ItemStrengthStone, 100 }, { ItemStarStone, 30 },
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
-                { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemTreasureEssence, 40 },
+                { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
+                { ItemTreasureEssence, 40 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
             {
@@ -690,6 +691,40 @@ namespace GameServer
                 item.Wash[k] = System.Math.Min(top[k], item.Wash[k] + (k == 0 ? 20 : 10));
             }
             SendItemWash(4, item);
+        }
+
+        // 1026 act 1 (data 0, {treasure, 1}...): decompose treasures the player has and no hero
+        // wears, each into 5 Treasure Essence. The batch is echoed; 1466 type 3 shows what came
+        // back. One treasure that can't be decomposed refuses the batch.
+        [Handles(MSG_ITEM_BATCH_OPT, 1)]
+        void OnDecomposeTreasures(MsgReader r)
+        {
+            byte act = r.Byte();
+            long data = r.Int64();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            List<Item> treasures = new List<Item>();
+            for (int i = 0; i < n; i++)
+            {
+                Item item = p.FindItem(r.Int64());
+                r.Int();
+                if (item == null || !ItemTable.IsTreasure(item.TypeId) || item.SaverId != 0 || treasures.Contains(item))
+                {
+                    m_server.Log("tcp: decompose: refused");
+                    return;
+                }
+                treasures.Add(item);
+            }
+            MsgWriter w = new MsgWriter().Byte(act).Int64(data).Byte(treasures.Count);
+            foreach (Item item in treasures)
+            {
+                TakeItem(item, 1);
+                w.Int64(item.Id).Int(1);
+            }
+            int essence = 5 * treasures.Count;
+            GiveItem(Player.ItemTreasureEssence, essence);
+            Send(MSG_ITEM_BATCH_OPT, w);
+            SendComposeResult(3, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(Player.ItemTreasureEssence, essence) });
         }
 
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.

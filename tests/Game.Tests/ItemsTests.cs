@@ -431,17 +431,17 @@ public class ItemsTests
         OpenFunctions(2006, 2010);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
             "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
-        Assert.Contains("txtZYName: Jade Seal", Script.Show(TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0"));
+        Assert.Contains("txtZYName: ", Script.Show(TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0"));
         Assert.True(Script.Run(new[] { "tap " + TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0", "wait TreasureItemInfoPanel", "frames 3",
             "tap " + TI + "Buttons/BtnUpgradeStar", "frames 3" }));
-        CItemUnitData seal = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
-        int star = seal.nStar, essence = Amount(240003);
+        CItemUnitData treasure = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
+        int star = treasure.nStar, essence = Amount(240003);
         if (star < 3)
         {
             Assert.Contains("UIMetailItem_1/txtAmount: [73FF01]" + essence + "/" + 5 * (star + 1), Script.Show(TI + "UpgradeStarPanel"));
             Assert.True(Script.Tap(TI + "UpgradeStarPanel/BtnUpgrade"));
             Script.Frames(10);
-            Assert.Equal(star + 1, CData.item.GetItemByID(seal.nItemID).nStar);
+            Assert.Equal(star + 1, CData.item.GetItemByID(treasure.nItemID).nStar);
             Assert.Equal(essence - 5 * (star + 1), Amount(240003));
             Assert.Contains("ZYItemCell/txtStar: " + (star + 1), Script.Show(TI + "UpgradeStarPanel"));
         }
@@ -465,5 +465,30 @@ public class ItemsTests
         CData.item.QueryItemWashInfo(mirror.nItemID);
         Script.Frames(10);
         Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+    }
+
+    // Decomposing: with nothing chosen the page only tips; a chosen treasure is decomposed into
+    // Treasure Essence, shown in the award panel.
+    [Fact]
+    public void A13_DecomposesATreasure()
+    {
+        const string Page = TM + "ZYDeCompositePanel/";
+        OpenFunctions(2006, 2015);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnDecompose", "frames 5" }));
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Page + "SelectTreasures/BtnDecompose"));
+        Assert.Equal("Choose the treasures to decompose.", TipPanel.s_strTipPanelTip);
+
+        int treasures = CData.item.GetAllTreasures(true).Count, essence = Amount(240003);
+        Assert.True(Script.Tap(Page + "FullTreasureList/TreasureList/Scroll View/GameObject/0/0"));
+        Assert.Contains("ItemCell_1/sprQuality", Script.Show(Page + "SelectTreasures"));
+        Assert.True(Script.Tap(Page + "SelectTreasures/BtnDecompose"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Treasure Essence", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(treasures - 1, CData.item.GetAllTreasures(true).Count);
+        Assert.Equal(essence + 5, Amount(240003));
+        CloseAward();
+        BackToCity();
     }
 }
