@@ -20,6 +20,9 @@ namespace GameServer
         public int StrengthExp;
         public int BreakThroughLev;
         public int[] Wash = new int[5];     // a treasure's forged life, attacks, defences
+        public int RefineCnt;               // a treasure's washes kept, and its washed attributes
+        public int[] Refine = new int[10];  // 5 × (attribute type, value)
+        public List<int[]> WashResults = new List<int[]>();  // washes waiting to be kept or dropped
     }
 
     public partial class Player
@@ -154,10 +157,10 @@ namespace GameServer
                     {
                         w.Int(v);                           // wash: life, physical attack / defence, magic attack / defence
                     }
-                    w.Int(0);                               // nRefineCnt
-                    for (int k = 0; k < 5; k++)
+                    w.Int(it.RefineCnt);
+                    foreach (int v in it.Refine)
                     {
-                        w.Int(0).Int(0);                    // refine attribute / value
+                        w.Int(v);                           // washed attribute type / value
                     }
                 }
                 Send(MSG_ITEM_LIST_INFO, w);
@@ -725,6 +728,84 @@ namespace GameServer
             GiveItem(Player.ItemTreasureEssence, essence);
             Send(MSG_ITEM_BATCH_OPT, w);
             SendComposeResult(3, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(Player.ItemTreasureEssence, essence) });
+        }
+
+        public const short MSG_ITEM_REAL = 1515;
+        public const short MSG_ITEM_REAL_RESPONSE = 1516;
+
+        // 1515 (CMsgItemReal: byte type, long item, int data, int cost, long item2). Type 0 washes
+        // a treasure data (1 or 5) times, paid in Treasure Essence (dict_item_real.csv: 1 a wash;
+        // cost 0) or gold (10 a wash; cost 1): the results wait (1516: long item, int n, n × {int
+        // wash count, 5 × (type, value)}), then 1515 type 0. Type 1 keeps result data (1-based) or,
+        // with 0, drops them; the kept attributes go in the item list, then 1515 type 1.
+        [Handles(MSG_ITEM_REAL)]
+        void OnItemReal(MsgReader r)
+        {
+            byte type = r.Byte();
+            long itemId = r.Int64();
+            int data = r.Int();
+            int cost = r.Int();
+            long item2 = r.Int64();
+            Player p = m_server.Player;
+            Item item = p.FindItem(itemId);
+            if (item == null || !ItemTable.IsTreasure(item.TypeId))
+            {
+                m_server.Log("tcp: item real " + type + " of " + itemId + ": no such treasure");
+                return;
+            }
+            if (type == 0)
+            {
+                int times = data == 5 ? 5 : 1;
+                Item essence = p.Items.Find(i => i.TypeId == Player.ItemTreasureEssence);
+                if (cost == 0 ? essence == null || essence.Amount < times : p.Emoney < 10 * times)
+                {
+                    m_server.Log("tcp: wash of " + itemId + ": refused");
+                    return;
+                }
+                if (cost == 0)
+                {
+                    TakeItem(essence, times);
+                }
+                else
+                {
+                    ChangeEmoney(-10 * times);
+                }
+                item.WashResults.Clear();
+                MsgWriter w = new MsgWriter().Int64(item.Id).Int(times);
+                for (int t = 0; t < times; t++)
+                {
+                    // Attribute types 1-5 (dict_attribute_enum.csv), each wash a step higher.
+                    int[] result = new int[10];
+                    for (int k = 0; k < 5; k++)
+                    {
+                        result[2 * k] = k + 1;
+                        result[2 * k + 1] = 5 * (t + 1) + k;
+                    }
+                    item.WashResults.Add(result);
+                    w.Int(item.RefineCnt + t);
+                    foreach (int v in result)
+                    {
+                        w.Int(v);
+                    }
+                }
+                Send(MSG_ITEM_REAL_RESPONSE, w);
+            }
+            else if (type == 1)
+            {
+                if (data > 0 && data <= item.WashResults.Count)
+                {
+                    item.Refine = item.WashResults[data - 1];
+                    item.RefineCnt++;
+                    SendItemChanged(item);
+                }
+                item.WashResults.Clear();
+            }
+            else
+            {
+                m_server.Log("tcp: item real " + type + ": not answered");
+                return;
+            }
+            Send(MSG_ITEM_REAL, new MsgWriter().Byte(type).Int64(itemId).Int(data).Int(0).Int64(item2));
         }
 
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.

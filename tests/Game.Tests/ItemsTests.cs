@@ -491,4 +491,31 @@ public class ItemsTests
         CloseAward();
         BackToCity();
     }
+
+    // Washing a treasure once shows the new attributes beside the present ones; keeping them
+    // makes them the treasure's.
+    [Fact]
+    public void A12_WashesATreasureAndKeepsTheResult()
+    {
+        const string Wash = TI + "WashPanel/";
+        OpenFunctions(2006, 2011);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5",
+            "tap " + TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0", "wait TreasureItemInfoPanel", "frames 3",
+            "tap " + TI + "Buttons/BtnWash", "frames 3" }));
+        CItemUnitData treasure = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
+        int washes = treasure.nRefineCnt, essence = Amount(240003);
+        Assert.True(Script.Tap(Wash + "BtnWashOnce"));
+        Script.Frames(10);
+        Assert.Contains("WashAttribNext/WashAttrib_1/txtAttribInfo: Life5", Script.Show(TI + "WashPanel"));
+        Assert.Equal(essence - 1, Amount(240003));
+        Assert.True(Script.Tap(Wash + "BtnWashOK"));
+        Script.Frames(10);
+        treasure = CData.item.GetItemByID(treasure.nItemID);
+        Assert.Equal(washes + 1, treasure.nRefineCnt);
+        Assert.Equal(5, treasure.nRefineAttribValue_1);
+        Assert.Contains("WashAttribNow/WashAttrib_1/txtAttribInfo: Life5", Script.Show(TI + "WashPanel"));
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
 }
