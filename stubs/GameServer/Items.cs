@@ -56,6 +56,7 @@ namespace GameServer
         public const int ItemRefiningStone = 405002; // artifact refining
         public const int ItemJadeSeal = 170001;      // treasures (active / passive)
         public const int ItemBronzeMirror = 180001;
+        public const int ItemGoldenSeal = 170002;    // composed from two quality-3 treasures
         public const int ItemTreasureEssence = 240003; // treasure stars
 
         public Item AddItem(int typeId, int amount)
@@ -808,6 +809,42 @@ namespace GameServer
             Send(MSG_ITEM_REAL, new MsgWriter().Byte(type).Int64(itemId).Int(data).Int(0).Int64(item2));
         }
 
+        public const short MSG_TREASURE_TYPE_COMPOSE = 1471;
+
+        // 1471 (CMsgTreasureCompose: int target quality, byte n, n × long treasure): two free
+        // quality-3 treasures and 5 Treasure Essence (dict_treasure_compose.csv) make a Golden
+        // Seal (quality 4), in the item list and shown by 1466 type 1. What can't be met is not
+        // answered (the client checks the same first).
+        [Handles(MSG_TREASURE_TYPE_COMPOSE)]
+        void OnComposeTreasure(MsgReader r)
+        {
+            int quality = r.Int();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            List<Item> sources = new List<Item>();
+            for (int i = 0; i < n; i++)
+            {
+                Item item = p.FindItem(r.Int64());
+                if (item != null && ItemTable.IsTreasure(item.TypeId) && item.SaverId == 0 && item.Quality == quality - 1 && !sources.Contains(item))
+                {
+                    sources.Add(item);
+                }
+            }
+            Item essence = p.Items.Find(i => i.TypeId == Player.ItemTreasureEssence);
+            if (quality != 4 || sources.Count != n || n < 2 || essence == null || essence.Amount < 5)
+            {
+                m_server.Log("tcp: treasure compose to quality " + quality + ": refused");
+                return;
+            }
+            foreach (Item item in sources)
+            {
+                TakeItem(item, 1);
+            }
+            TakeItem(essence, 5);
+            SendItemChanged(p.AddItem(Player.ItemGoldenSeal, 1));
+            SendComposeResult(1, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(Player.ItemGoldenSeal, 1) });
+        }
+
         // 1466 (stItemComposeFail): byte type, byte n, n × {int item or award type, int amount}.
         void SendComposeResult(byte type, List<KeyValuePair<int, int>> awards)
         {
@@ -851,6 +888,8 @@ namespace GameServer
                     return 3;
                 case Player.ItemExpSmall: case Player.ItemStrengthStone:
                     return 1;
+                case Player.ItemGoldenSeal:
+                    return 4;
                 default:
                     return 2;
             }
@@ -874,7 +913,7 @@ namespace GameServer
 
         public static bool IsTreasure(int typeId)
         {
-            return typeId == Player.ItemJadeSeal || typeId == Player.ItemBronzeMirror;
+            return typeId == Player.ItemJadeSeal || typeId == Player.ItemBronzeMirror || typeId == Player.ItemGoldenSeal;
         }
 
         public static bool IsEquipment(int typeId)

@@ -425,14 +425,27 @@ public class ItemsTests
     const string TM = "TreasureMainPanel(Clone)/";
     const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
 
+    // The library's cell of a quality-3 treasure (the stars and wash tables' rows).
+    static string TreasureCell()
+    {
+        const string list = TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/";
+        for (int row = 0; row < 5; row++)
+            for (int col = 0; col < 2; col++)
+            {
+                string name = Script.Show(list + row + "/" + col + "/txtZYName") ?? "";
+                if (name.Contains("Jade Seal") || name.Contains("Bronze Mirror"))
+                    return list + row + "/" + col;
+            }
+        return null;
+    }
+
     [Fact]
     public void A11_RaisesATreasuresStars()
     {
         OpenFunctions(2006, 2010);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
             "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
-        Assert.Contains("txtZYName: ", Script.Show(TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0"));
-        Assert.True(Script.Run(new[] { "tap " + TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0", "wait TreasureItemInfoPanel", "frames 3",
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3",
             "tap " + TI + "Buttons/BtnUpgradeStar", "frames 3" }));
         CItemUnitData treasure = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
         int star = treasure.nStar, essence = Amount(240003);
@@ -500,9 +513,8 @@ public class ItemsTests
         const string Wash = TI + "WashPanel/";
         OpenFunctions(2006, 2011);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
-            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5",
-            "tap " + TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/0/0", "wait TreasureItemInfoPanel", "frames 3",
-            "tap " + TI + "Buttons/BtnWash", "frames 3" }));
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3", "tap " + TI + "Buttons/BtnWash", "frames 3" }));
         CItemUnitData treasure = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
         int washes = treasure.nRefineCnt, essence = Amount(240003);
         Assert.True(Script.Tap(Wash + "BtnWashOnce"));
@@ -516,6 +528,24 @@ public class ItemsTests
         Assert.Equal(5, treasure.nRefineAttribValue_1);
         Assert.Contains("WashAttribNow/WashAttrib_1/txtAttribInfo: Life5", Script.Show(TI + "WashPanel"));
         Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
+
+    // Composing: the quick pick takes two quality-3 treasures, and they become a Golden Seal.
+    [Fact]
+    public void A13_ComposesTwoTreasuresIntoABetterOne()
+    {
+        const string Page = TM + "ZYCompositePanel/Anchor-Bottom/GameObject/";
+        OpenFunctions(2006, 2015);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnForging", "frames 5", "tap " + Page + "BtnFastAdd", "frames 3" }));
+        int treasures = CData.item.GetAllTreasures(true).Count, seals = Amount(170002);
+        Assert.True(Script.Tap(Page + "BtnComposite"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Golden Seal", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(seals + 1, Amount(170002));
+        Assert.Equal(treasures - 1, CData.item.GetAllTreasures(true).Count);
+        CloseAward();
         BackToCity();
     }
 }
