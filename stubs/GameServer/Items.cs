@@ -93,6 +93,7 @@ namespace GameServer
                 { ItemSwordFragment, 25 }, { ItemHelmetFragment, 4 }, { ItemStrengthStone, 100 }, { ItemStarStone, 30 },
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
+                { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
                 { ItemTreasureEssence, 40 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
@@ -738,7 +739,8 @@ namespace GameServer
         // a treasure data (1 or 5) times, paid in Treasure Essence (dict_item_real.csv: 1 a wash;
         // cost 0) or gold (10 a wash; cost 1): the results wait (1516: long item, int n, n × {int
         // wash count, 5 × (type, value)}), then 1515 type 0. Type 1 keeps result data (1-based) or,
-        // with 0, drops them; the kept attributes go in the item list, then 1515 type 1.
+        // with 0, drops them; the kept attributes go in the item list, then 1515 type 1. Type 2
+        // hands the washes on to item2 (inherit), then 1515 type 2.
         [Handles(MSG_ITEM_REAL)]
         void OnItemReal(MsgReader r)
         {
@@ -800,6 +802,25 @@ namespace GameServer
                     SendItemChanged(item);
                 }
                 item.WashResults.Clear();
+            }
+            else if (type == 2)
+            {
+                // Inherit: item2 takes the treasure's wash count (data 0) or its washed
+                // attributes too (data 1); the treasure's are cleared.
+                Item heir = p.FindItem(item2);
+                if (heir == null || heir == item || !ItemTable.IsTreasure(heir.TypeId) || item.RefineCnt <= 0)
+                {
+                    m_server.Log("tcp: inherit " + itemId + " -> " + item2 + ": refused");
+                    return;
+                }
+                heir.RefineCnt = item.RefineCnt;
+                if (data == 1)
+                {
+                    heir.Refine = item.Refine;
+                }
+                item.RefineCnt = 0;
+                item.Refine = new int[10];
+                SendItemChanged(item, heir);
             }
             else
             {

@@ -548,4 +548,25 @@ public class ItemsTests
         CloseAward();
         BackToCity();
     }
+
+    // Inheriting hands a treasure's washes (count and attributes) on to another, whose own are
+    // replaced; the first is left with none. (The inherit page picks its two treasures from a
+    // selection page; the page's own call is made here.)
+    [Fact]
+    public void TreasureInheritIsKeptByTheServer()
+    {
+        var free = CData.item.GetAllTreasures(true).Where(i => i.nQuality == 3).ToList();
+        CItemUnitData from = free[0], to = free[1];
+        CData.item.SendItemWashOnceByMateral(from.nItemID);
+        Script.Frames(10);
+        CData.item.OKlItemWashInfo(from.nItemID, 1);
+        Script.Frames(10);
+        int washes = CData.item.GetItemByID(from.nItemID).nRefineCnt;
+        Assert.True(washes > 0);
+        CData.item.SendTreasureInheritFull(from.nItemID, to.nItemID);
+        Script.Frames(10);
+        Assert.Equal(washes, CData.item.GetItemByID(to.nItemID).nRefineCnt);
+        Assert.Equal(5, CData.item.GetItemByID(to.nItemID).nRefineAttribValue_1);
+        Assert.Equal(0, CData.item.GetItemByID(from.nItemID).nRefineCnt);
+    }
 }
