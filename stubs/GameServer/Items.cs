@@ -223,8 +223,8 @@ namespace GameServer
         }
 
         // 1005 act 9 (CMsgItemOpt: byte act, long role, long item, long amount): use an item. A box
-        // gives its prizes (ItemTable.BoxPrizes, per box opened) and an award message; other items
-        // are used up. What the player lacks or can't use is refused with no answer, as the client
+        // gives its prizes (ItemTable.BoxPrizes, per box opened) and an award message; an EXP item
+        // used on a hero (role) gives it its EXP (Heroes' HeroTakesExp); other items are used up. What the player lacks or can't use is refused with no answer, as the client
         // greys such buttons.
         [Handles(MSG_ITEM, ITEM_USE)]
         void OnUseItem(MsgReader r)
@@ -237,6 +237,11 @@ namespace GameServer
             if (item == null || amount <= 0 || item.Amount < amount || !ItemTable.Usable(item.TypeId))
             {
                 m_server.Log("tcp: use item " + itemId + " x" + amount + ": refused");
+                return;
+            }
+            if (role != 0 && !HeroTakesExp(role, ItemTable.Exp(item.TypeId) * amount))
+            {
+                m_server.Log("tcp: use item " + itemId + " on hero " + role + ": refused");
                 return;
             }
             TakeItem(item, amount);
@@ -951,6 +956,12 @@ namespace GameServer
         public static int StrengthCost(int level)
         {
             return 100 * level;
+        }
+
+        // The EXP an EXP item gives (its EXP column).
+        public static int Exp(int typeId)
+        {
+            return typeId == Player.ItemExpSmall ? 100 : typeId == Player.ItemExpMiddle ? 500 : 0;
         }
 
         public static bool Usable(int typeId)

@@ -349,7 +349,6 @@ public class ItemsTests
         BackToCity();
     }
 
-    const string Heroes = "needs the heroes' starting heroes (branch heroes: 1003)";
     const string RGR = "RoleGrowUpMainPanel(Clone)/Anchor-Right/GameObject/";
     const string Slots = RGR + "RoleAttribInfoPanel/EquipInfo/";
 
@@ -374,7 +373,7 @@ public class ItemsTests
         return CData.item.GetAllEquipment().FirstOrDefault(i => i.nSaverID == CGlobalData.nowSelectRoleID && i.nPosition == slot);
     }
 
-    [Fact(Skip = Heroes)]
+    [Fact]
     public void A4_PutsEquipmentOnAHeroAndTakesItOff()
     {
         OpenHero();
@@ -403,7 +402,7 @@ public class ItemsTests
 
     // Fast equip puts an item on every empty slot it fits; fast unequip takes them all off; one-key
     // strengthening raises what the hero wears as far as the coins go.
-    [Fact(Skip = Heroes)]
+    [Fact]
     public void FastEquipStrengthenAndUnEquip()
     {
         OpenHero();
