@@ -568,4 +568,23 @@ public class ItemsTests
         Assert.Equal(5, CData.item.GetItemByID(to.nItemID).nRefineAttribValue_1);
         Assert.Equal(0, CData.item.GetItemByID(from.nItemID).nRefineCnt);
     }
+
+    // An EXP item used on a hero below the player's level gives it its EXP (100 a Small EXP
+    // Potion); on a hero the player doesn't have it is refused and kept.
+    [Fact]
+    public void ExpItemOnAHero()
+    {
+        CRoleUnitData hero = Enumerable.Range(0, 10).Select(i => CData.role.GetRoleByIndex(i))
+            .First(r => r != null && r.nLevel < CData.playerInfo.nLev);
+        CItemUnitData potion = CData.item.GetBagItemList().First(i => i.nItemTypeID == 141102);
+        int potions = Amount(141102), level = hero.nLevel, exp = hero.nExp;
+        CData.item.UseItem(hero.nID, potion.nItemID, 1);
+        Script.Frames(10);
+        Assert.Equal(potions - 1, Amount(141102));
+        hero = CData.role.GetRoleByID(hero.nID);
+        Assert.True(hero.nLevel > level || hero.nExp == exp + 100);
+        CData.item.UseItem(999999, potion.nItemID, 1);
+        Script.Frames(10);
+        Assert.Equal(potions - 1, Amount(141102));
+    }
 }
