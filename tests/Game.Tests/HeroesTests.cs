@@ -351,4 +351,25 @@ public class HeroesTests
         Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
         BackFromHero();
     }
+
+    const string ExpItem2 = RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_2";
+
+    // Needs the items' EXP potions (branch items: dict_item_type.csv 141102/141103, 1005 act 9) and
+    // their use handing the EXP to the hero: in Items.cs OnUseItem, before TakeItem,
+    //   int exp = item.TypeId == Player.ItemExpSmall ? 100 : item.TypeId == Player.ItemExpMiddle ? 500 : 0;
+    //   if (exp > 0 && role != 0 && !HeroTakesExp(role, exp * amount)) { log refused; return; }
+    // (passes with both merged).
+    [Fact(Skip = "until the items' EXP potions and their use on a hero are in main")]
+    public void ExpItemsRaiseAHerosLevel()
+    {
+        OpenHero("ZhugeLiang");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/BtnPanel/BtnEXPItems", "frames 5" }));
+        string before = Script.Show(RGR + "RoleUpgradeLevelPanel/EXPBar/txtValue");
+        int level = int.Parse(before.Substring(before.LastIndexOf('.') + 1).Trim());
+        // two EXP Potions (500 each) take a hero of level 1 to 5 past the next level
+        Assert.True(Script.Run(new[] { "tap " + ExpItem2, "frames 15", "tap " + ExpItem2, "frames 15" }));
+        string after = Script.Show(RGR + "RoleUpgradeLevelPanel/EXPBar/txtValue");
+        Assert.True(int.Parse(after.Substring(after.LastIndexOf('.') + 1).Trim()) > level, before + " -> " + after);
+        BackFromHero();
+    }
 }
