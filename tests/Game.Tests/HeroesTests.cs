@@ -242,14 +242,15 @@ public class HeroesTests
         OpenHero("GuanYu");
         Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
         Assert.Contains("MoneyCost/txtValue: 100", Script.Show(TalentPage + "TalentScrollView"));
+        int points = TalentPoints();
         Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentScrollView/RoleTalentCell(Clone)/btnADD", "frames 10" }));
         // Might at level 2: the next level costs 200 gold; one talent point spent
         Assert.Contains("MoneyCost/txtValue: 200", Script.Show(TalentPage + "TalentScrollView"));
-        Assert.Contains("TalentItemObject/txtValue: 4", Script.Show(TalentPage + "TalentInfo"));
+        Assert.Equal(points - 1, TalentPoints());
         Assert.True(Script.Run(new[] { "tap " + TalentPage + "ActionButtons/BtnUpgradeOneKey", "frames 10" }));
-        // up to level 4; level 5 asks hero level 20
+        // up to level 4 (1 + 2 more points); level 5 asks hero level 20
         Assert.Contains("MoneyCost/txtValue: 400", Script.Show(TalentPage + "TalentScrollView"));
-        Assert.Contains("TalentItemObject/txtValue: 1", Script.Show(TalentPage + "TalentInfo"));
+        Assert.Equal(points - 4, TalentPoints());
         BackFromHero();
         // opened anew: the next level waits for the hero's level, with no add button
         OpenHero("GuanYu");
