@@ -282,6 +282,7 @@ public class HeroesTests
         Assert.Contains("Role1/LabelName: GuanYu", Script.Show(Phalanx + "Phalanx_1/TeamInfo"));
         // the slot above the player's title (phalanx.csv: title 1) is locked
         Assert.False(UnityEngine.GameObject.Find(Phalanx + "Phalanx_3/TeamInfo/Role3").GetComponent<ExButton>().isEnabled);
+        Assert.Contains("Unlocks at the title Knight", Script.Show(Phalanx + "Phalanx_3/TeamInfo/Role3/LabelName"));
         BackToCity();
     }
 
