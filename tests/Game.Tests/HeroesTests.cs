@@ -356,11 +356,8 @@ public class HeroesTests
 
     const string ExpItem2 = RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_2";
 
-    // Needs the items' EXP potions (branch items: dict_item_type.csv 141102/141103, 1005 act 9) and
-    // their use handing the EXP to the hero: in Items.cs OnUseItem, before TakeItem,
-    //   int exp = item.TypeId == Player.ItemExpSmall ? 100 : item.TypeId == Player.ItemExpMiddle ? 500 : 0;
-    //   if (exp > 0 && role != 0 && !HeroTakesExp(role, exp * amount)) { log refused; return; }
-    // (passes with both merged).
+    // Needs the items' EXP potions (dict_item_type.csv 141102/141103) and their use on a hero
+    // (1005 act 9 handing the EXP to HeroTakesExp): both on branch items; passes with it merged.
     [Fact(Skip = "until the items' EXP potions and their use on a hero are in main")]
     public void ExpItemsRaiseAHerosLevel()
     {
