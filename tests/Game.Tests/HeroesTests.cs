@@ -358,7 +358,7 @@ public class HeroesTests
 
     // Needs the items' EXP potions (dict_item_type.csv 141102/141103) and their use on a hero
     // (1005 act 9 handing the EXP to HeroTakesExp): both on branch items; passes with it merged.
-    [Fact(Skip = "until the items' EXP potions and their use on a hero are in main")]
+    [Fact]
     public void ExpItemsRaiseAHerosLevel()
     {
         OpenHero("ZhugeLiang");
