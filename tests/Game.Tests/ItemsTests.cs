@@ -1,0 +1,590 @@
+// The item and equipment jobs (../shared/jobs/03-items-equipment.md), each run from the city as a user
+// runs it: the Player's taps reach the game's panels, the game's code sends its requests, the
+// GameServer stand-in answers from the player's items, and the panels show the result.
+using System;
+using System.Linq;
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class ItemsTests
+{
+    const string Bag = "BagPanel(Clone)";
+    const string Cells = Bag + "/Center/GameObject/ScrollView/GameObject";
+    const string Pane = Bag + "/Right";
+
+    // The HUD functions these jobs start from (bag 4007 ...), open as the server's 1020 opens them.
+    static void OpenFunctions(params int[] ids)
+    {
+        bool changed = false;
+        foreach (int id in ids)
+        {
+            if (!CData.playerInfo.IsFunOpen(id))
+            {
+                CData.playerInfo.lstFunOpenID.Add(id);
+                changed = true;
+            }
+        }
+        if (changed)
+            EventDispatcher.GameWorld.DispatchEvent("strFunOpenSync", new Network.stFunOpenOpt());
+        Script.Frames(2);
+    }
+
+    static void OpenBag()
+    {
+        OpenFunctions(4007);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnBag", "wait BagPanel", "frames 3" }));
+    }
+
+    static void BackToCity()
+    {
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // The bag cell (row/column) showing the item named name.
+    static string CellOf(string name)
+    {
+        string line = Script.Show(Cells).Split('\n').First(l => l.EndsWith("/Item/txtName: " + name + "[-]"));
+        return Cells + "/" + line.Substring(0, line.IndexOf("/Item/txtName"));
+    }
+
+    // Selects the item named name in the bag: its cell, then its tips panel closed again.
+    static void Select(string name)
+    {
+        Assert.True(Script.Tap(CellOf(name) + "/Item"));
+        Assert.True(Script.Wait("ItemTipsPanel"));
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Contains("ItemNameLabel: " + name, Script.Show(Pane));
+    }
+
+    static int Amount(int typeId)
+    {
+        return CData.item.GetAmountByTypeID(typeId);
+    }
+
+    static void CloseAward()
+    {
+        Script.Frames(40);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(2);
+    }
+
+    [Fact]
+    public void A1_BagShowsTheStartingItemsAndOpensABox()
+    {
+        OpenBag();
+        string cells = Script.Show(Cells);
+        Assert.Contains("Bronze Box[-]", cells);
+        Assert.Contains("Forge Stone[-]", cells);
+        int boxes = Amount(300002), stars = Amount(240002), coins = CData.playerInfo.nMoney;
+        Select("Silver Box");
+        Assert.True(Script.Tap(Pane + "/OpenOneButton"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(boxes - 1, Amount(300002));
+        Assert.Equal(stars + 1, Amount(240002));
+        Assert.Equal(coins + 500, CData.playerInfo.nMoney);
+        CloseAward();
+        BackToCity();
+    }
+
+    [Fact]
+    public void A2_SellsAnItemFromTheBag()
+    {
+        OpenBag();
+        int rubies = Amount(250001), coins = CData.playerInfo.nMoney;
+        Select("Ruby");
+        Assert.Contains("SellPriceLabel: 200", Script.Show(Pane));
+        Assert.True(Script.Run(new[] { "tap " + Pane + "/SellButton", "wait SellPanel", "tap SellPanel(Clone)/PanelMain/MaxLabel" }));
+        Assert.Contains("SellAmountLabel: " + rubies, Script.Show("SellPanel(Clone)"));
+        Assert.True(Script.Tap("SellPanel(Clone)/PanelMain/btnSell"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Equal(0, Amount(250001));
+        Assert.Equal(coins + 200 * rubies, CData.playerInfo.nMoney);
+        Assert.DoesNotContain("Ruby[-]", Script.Show(Cells));
+        CloseAward();
+        BackToCity();
+    }
+
+    [Fact]
+    public void A3_ShowsAnItemsDetails()
+    {
+        OpenBag();
+        Assert.True(Script.Tap(CellOf("Sapphire") + "/Item"));
+        Assert.True(Script.Wait("ItemTipsPanel"));
+        string tips = Script.Show("ItemTipsPanel(Clone)");
+        Assert.Contains("txtItemName: Sapphire", tips);
+        Assert.Contains("txtDesc: A blue gem", tips);
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        BackToCity();
+    }
+
+    // Boxes open ten at a time (or all there are); other items are used one a tap, with no award.
+    [Fact]
+    public void OpensTenBoxesAndUsesAnItem()
+    {
+        OpenBag();
+        int boxes = Amount(300001), stones = Amount(240001);
+        Select("Bronze Box");
+        Assert.True(Script.Tap(Pane + "/OpenMoreButton"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        int opened = Math.Min(10, boxes);
+        Assert.Equal(boxes - opened, Amount(300001));
+        Assert.Equal(stones + 2 * opened, Amount(240001));
+        CloseAward();
+
+        int potions = Amount(141102);
+        Select("Small EXP Potion");
+        Assert.True(Script.Tap(Pane + "/UseButton"));
+        Script.Frames(10);
+        Assert.Equal(potions - 1, Amount(141102));
+        Assert.Contains("HaveItemNumLabel: " + (potions - 1), Script.Show(Pane));
+        BackToCity();
+    }
+
+    // What can't be sold (no price) has its Sell button grey: a tap opens nothing; what the
+    // player doesn't have is refused by the server.
+    [Fact]
+    public void RefusesToSellWhatHasNoPriceOrIsNotThere()
+    {
+        OpenBag();
+        Select("Steel Blade Fragment");
+        Assert.NotNull(UnityEngine.GameObject.Find(Pane + "/CannotSellabel"));
+        Assert.True(Script.Tap(Pane + "/SellButton"));
+        Script.Frames(5);
+        Assert.Null(Script.Show("SellPanel(Clone)"));
+        BackToCity();
+
+        int fragments = Amount(130001), coins = CData.playerInfo.nMoney;
+        CItemUnitData fragment = CData.item.GetBagItemList().First(i => i.nItemTypeID == 130001);
+        CData.item.BatchSellItem(new System.Collections.Generic.Dictionary<long, int> { { fragment.nItemID, 1 } });
+        CData.item.UseItem(0, fragment.nItemID, fragments + 1);
+        Script.Frames(10);
+        Assert.Equal(fragments, Amount(130001));
+        Assert.Equal(coins, CData.playerInfo.nMoney);
+    }
+
+    const string Equip = "EquipPanel(Clone)";
+    const string Strengthen = "EquipStrengthenPanel(Clone)/MainPanel";
+
+    // The equipment screen with its first equipment chosen, then its strengthening panel.
+    static CItemUnitData OpenStrengthen()
+    {
+        OpenFunctions(2007);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/Right/EquipContainer/Bottom/StrengthButton", "wait EquipStrengthenPanel", "frames 3" }));
+        return CData.item.GetItemByID(CGlobalData.nowSelectItemID);
+    }
+
+    static void CloseStrengthen()
+    {
+        Assert.True(Script.Tap("EquipStrengthenPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackToCity();
+    }
+
+    [Fact]
+    public void A5_StrengthensEquipmentOnceAndToTheTop()
+    {
+        CItemUnitData item = OpenStrengthen();
+        int level = item.nStrengthLev, coins = CData.playerInfo.nMoney;
+        Assert.Contains("txtStrengthenLevel: Strength " + level + "/", Script.Show(Strengthen));
+        Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
+        Script.Frames(10);
+        item = CData.item.GetItemByID(item.nItemID);
+        Assert.Equal(level + 1, item.nStrengthLev);
+        Assert.Equal(coins - 100 * (level + 1), CData.playerInfo.nMoney);
+        Assert.Contains("txtCost: [e7e7e7]" + 100 * (level + 2), Script.Show(Strengthen));
+
+        Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthTop"));
+        Script.Frames(10);
+        item = CData.item.GetItemByID(item.nItemID);
+        Assert.Equal(item.GetMaxStrengthLevel(), item.nStrengthLev);
+        Assert.Null(Script.Show(Strengthen + "/BaseInfo"));
+        CloseStrengthen();
+    }
+
+    // Strengthening: coins short of the next level's cost open the money panel and send nothing;
+    // an item at the top of the table is refused by the server (act 4).
+    [Fact]
+    public void StrengtheningRefusals()
+    {
+        CItemUnitData item = OpenStrengthen();
+        int level = item.nStrengthLev, coins = CData.playerInfo.nMoney;
+        if (level < 10)
+        {
+            CData.playerInfo.nMoney = 0;
+            Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
+            Assert.True(Script.Wait("MidasPanel"));
+            CData.playerInfo.nMoney = coins;
+            Assert.Equal(level, CData.item.GetItemByID(item.nItemID).nStrengthLev);
+            Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
+            Script.Frames(2);
+        }
+        CloseStrengthen();
+
+        bool failed = false;
+        MyEventHandler onFail = objs => { failed = true; return null; };
+        EventDispatcher.GameWorld.Regist("itemStrengthFail", onFail);
+        CData.item.UpgradeStrengthItemToTop(0, item.nItemID);
+        Script.Frames(10);
+        CData.item.UpgradeStrengthItem(0, item.nItemID);
+        Script.Frames(10);
+        EventDispatcher.GameWorld.UnRegist("itemStrengthFail", onFail);
+        Assert.True(failed);
+        item = CData.item.GetItemByID(item.nItemID);
+        Assert.Equal(item.GetMaxStrengthLevel(), item.nStrengthLev);
+    }
+
+    const string Stars = "EquipUpgradeStarPanel(Clone)/MainPanel";
+
+    [Fact]
+    public void A7_RaisesAnEquipmentsStars()
+    {
+        OpenFunctions(2007, 2008);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/Right/EquipContainer/Bottom/UpgradeButton", "wait EquipUpgradeStarPanel", "frames 3" }));
+        CItemUnitData item = CData.item.GetItemByID(CGlobalData.nowSelectItemID);
+        int star = item.nStar, stones = Amount(240002);
+        Assert.Contains("UIMetailItem_1/txtAmount: [73FF01]" + stones + "/" + 2 * (star + 1), Script.Show(Stars));
+        Assert.True(Script.Tap(Stars + "/ExendInfo/btnUpgrade"));
+        Script.Frames(10);
+        Assert.Equal(star + 1, CData.item.GetItemByID(item.nItemID).nStar);
+        Assert.Equal(stones - 2 * (star + 1), Amount(240002));
+        Assert.Contains("MainPanel/StarList/Star_" + (star + 1) + ": sprite xx", Script.Show("EquipUpgradeStarPanel(Clone)").Split('\n'));
+        Script.Frames(30);
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackToCity();
+    }
+
+    // A star the server can't give (an item the player doesn't have) is refused with act 2.
+    [Fact]
+    public void StarUpgradeRefusedForAMissingItem()
+    {
+        object failed = null;
+        MyEventHandler onFail = objs => { failed = "fail"; return null; };
+        EventDispatcher.GameWorld.Regist("itemUpgradeStarFail", onFail);
+        CData.item.UpgradeStarItem(0, 999999);
+        Script.Frames(10);
+        EventDispatcher.GameWorld.UnRegist("itemUpgradeStarFail", onFail);
+        Assert.NotNull(failed);
+    }
+
+    [Fact]
+    public void A8_SellsEquipmentFromTheEquipmentScreen()
+    {
+        OpenFunctions(2007);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/ButtonList/BtnSell", "frames 3" }));
+        int equipment = CData.item.GetAllEquipment().Count, coins = CData.playerInfo.nMoney;
+        Assert.Contains("NameLabel: ", Script.Show(Equip + "/Left/GameObject/EquipScrollView/GameObject/0/0"));
+        Assert.True(Script.Tap(Equip + "/Left/GameObject/EquipScrollView/GameObject/0/0"));
+        Assert.True(Script.Tap(Equip + "/Right/SellContainer/SellButton"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Equal(equipment - 1, CData.item.GetAllEquipment().Count);
+        Assert.Equal(coins + 500, CData.playerInfo.nMoney);
+        CloseAward();
+        BackToCity();
+    }
+
+    // At its cap (level 10) an item breaks through for 20 Forge Stones; its cap goes to 20 and
+    // strengthening goes on.
+    [Fact]
+    public void A6_BreaksThroughAtTheStrengthCap()
+    {
+        CItemUnitData item = OpenStrengthen();
+        if (item.nBreakThroughLev == 0 && item.nStrengthLev < 10)
+        {
+            Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthTop"));
+            Script.Frames(10);
+        }
+        if (CData.item.GetItemByID(item.nItemID).nBreakThroughLev == 0)
+        {
+            int stones = Amount(240001);
+            Assert.Contains("txtAmount: [73FF01]" + stones + "/20", Script.Show(Strengthen + "/BreachInfo"));
+            Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
+            Script.Frames(10);
+            Assert.Equal(stones - 20, Amount(240001));
+        }
+        item = CData.item.GetItemByID(item.nItemID);
+        Assert.Equal(20, item.nBreakThroughLev);
+        Assert.Equal(20, item.GetMaxStrengthLevel());
+        if (item.nStrengthLev < 20)
+            Assert.Contains("txtCost: [e7e7e7]" + 100 * (item.nStrengthLev + 1), Script.Show(Strengthen + "/BaseInfo"));
+        CloseStrengthen();
+    }
+
+    // The artifact screen lists dict_artifact.csv's artifacts; the first (level 20) unlocks, is
+    // refined with Refining Stones and the result kept; the second (level 40) stays locked. (The
+    // screen's own selection needs its scroll panel's clipping, which the placeholder lacks, so
+    // unlock / refine / save go through CData as the lock and attribute pages' buttons do.)
+    [Fact]
+    public void A14_ArtifactsUnlockRefineAndSave()
+    {
+        OpenFunctions(4015);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnArtifact", "wait ArtifactPanel", "frames 5" }));
+        Assert.Equal(2, UnityEngine.GameObject.Find("ArtifactPanel(Clone)/PanelMain/PageArtifactList/Scroll View/ScrollAdapter").transform.childCount);
+
+        CData.artifact.RequestUnlockArtifact(2);
+        if (!CData.artifact.GetArtifactDataByID(1).bUnlock)
+            CData.artifact.RequestUnlockArtifact(1);
+        Script.Frames(10);
+        Assert.True(CData.artifact.GetArtifactDataByID(1).bUnlock);
+        Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
+        int life = CData.artifact.GetArtifactDataByID(1).arrayAttrib[0], stones = Amount(405002);
+        Assert.True(life >= 100);
+
+        CData.artifact.RequestRefineArtifact(1, 1, CArtifactRefineConfig.REFINE_TYPE.STONE);
+        Script.Frames(10);
+        Assert.Equal(1, CData.artifact.nLastRefineArtifactID);
+        Assert.Equal(10, CData.artifact.arrayRefineAttribChange[0]);
+        Assert.Equal(stones - 2, Amount(405002));
+        CData.artifact.RequestSaveArtifactRefineConfirm(1);
+        Script.Frames(10);
+        Assert.Equal(0, CData.artifact.nLastRefineArtifactID);
+        Assert.Equal(life + 10, CData.artifact.GetArtifactDataByID(1).arrayAttrib[0]);
+        BackToCity();
+    }
+
+    const string RGR = "RoleGrowUpMainPanel(Clone)/Anchor-Right/GameObject/";
+    const string Slots = RGR + "RoleAttribInfoPanel/EquipInfo/";
+
+    // A hero's screen (GuanYu, a starting hero), from the city.
+    static void OpenHero()
+    {
+        OpenFunctions(2007, 2008);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnRole", "wait RoleListPanel", "frames 3" }));
+        const string cards = "RoleListPanel(Clone)/Anchor-Center/GameObject/RoleScrollView/GameObject/";
+        int row = Enumerable.Range(0, 6).First(i => (Script.Show(cards + i + "/0/RoleName/txtRoleName") ?? "").Contains("GuanYu"));
+        Assert.True(Script.Run(new[] { "tap " + cards + row + "/0", "wait RoleGrowUpMainPanel", "frames 5" }));
+    }
+
+    static void BackFromHero()
+    {
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait RoleListPanel", "frames 3" }));
+        BackToCity();
+    }
+
+    static CItemUnitData WornAt(int slot)
+    {
+        return CData.item.GetAllEquipment().FirstOrDefault(i => i.nSaverID == CGlobalData.nowSelectRoleID && i.nPosition == slot);
+    }
+
+    [Fact]
+    public void A4_PutsEquipmentOnAHeroAndTakesItOff()
+    {
+        OpenHero();
+        if (WornAt(1) != null)
+        {
+            Assert.True(Script.Tap(Slots + "EquipmentItem1"));
+            Assert.True(Script.Tap(RGR + "SelectItemInfoPanel/ActionButtons/btnUnEquipment"));
+            Script.Frames(10);
+        }
+        Assert.Null(WornAt(1));
+        Assert.True(Script.Tap(Slots + "EquipmentItem1"));
+        Assert.Contains("txtName: ", Script.Show(RGR + "SelectEquipListPanel/ListObject/EQListScrollView/GameObject/0/0"));
+        Assert.True(Script.Tap(RGR + "SelectEquipListPanel/ListObject/EQListScrollView/GameObject/0/0"));
+        Assert.True(Script.Tap(RGR + "SelectEquipCompPanel/btnEquipment"));
+        Script.Frames(10);
+        CItemUnitData worn = WornAt(1);
+        Assert.NotNull(worn);
+        Assert.Contains("EquipmentItem1/sprQuality: sprite quality_" + worn.nQuality, Script.Show(Slots + "EquipmentItem1").Insert(0, "EquipmentItem1/"));
+
+        Assert.True(Script.Tap(RGR + "SelectItemInfoPanel/ActionButtons/btnUnEquipment"));
+        Script.Frames(10);
+        Assert.Null(WornAt(1));
+        Assert.Equal(0, CData.item.GetItemByID(worn.nItemID).nSaverID);
+        BackFromHero();
+    }
+
+    // Fast equip puts an item on every empty slot it fits; fast unequip takes them all off; one-key
+    // strengthening raises what the hero wears as far as the coins go.
+    [Fact]
+    public void FastEquipStrengthenAndUnEquip()
+    {
+        OpenHero();
+        Assert.True(Script.Tap(Slots + "BtnFastEquip"));
+        Script.Frames(10);
+        long role = CGlobalData.nowSelectRoleID;
+        var worn = CData.item.GetAllEquipment().Where(i => i.nSaverID == role).ToList();
+        Assert.True(worn.Count >= 2);
+        int levels = worn.Sum(i => i.nStrengthLev);
+        Assert.True(Script.Tap(Slots + "BtnFastStrengthen"));
+        Script.Frames(10);
+        Assert.True(CData.item.GetAllEquipment().Where(i => i.nSaverID == role).Sum(i => i.nStrengthLev) > levels);
+        Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
+        Script.Frames(10);
+        Assert.Empty(CData.item.GetAllEquipment().Where(i => i.nSaverID == role));
+        BackFromHero();
+    }
+
+    const string TM = "TreasureMainPanel(Clone)/";
+    const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
+
+    // The library's cell of a quality-3 treasure (the stars and wash tables' rows).
+    static string TreasureCell()
+    {
+        const string list = TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/";
+        for (int row = 0; row < 5; row++)
+            for (int col = 0; col < 2; col++)
+            {
+                string name = Script.Show(list + row + "/" + col + "/txtZYName") ?? "";
+                if (name.Contains("Jade Seal") || name.Contains("Bronze Mirror"))
+                    return list + row + "/" + col;
+            }
+        return null;
+    }
+
+    [Fact]
+    public void A11_RaisesATreasuresStars()
+    {
+        OpenFunctions(2006, 2010);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3",
+            "tap " + TI + "Buttons/BtnUpgradeStar", "frames 3" }));
+        CItemUnitData treasure = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
+        int star = treasure.nStar, essence = Amount(240003);
+        if (star < 3)
+        {
+            Assert.Contains("UIMetailItem_1/txtAmount: [73FF01]" + essence + "/" + 5 * (star + 1), Script.Show(TI + "UpgradeStarPanel"));
+            Assert.True(Script.Tap(TI + "UpgradeStarPanel/BtnUpgrade"));
+            Script.Frames(10);
+            Assert.Equal(star + 1, CData.item.GetItemByID(treasure.nItemID).nStar);
+            Assert.Equal(essence - 5 * (star + 1), Amount(240003));
+            Assert.Contains("ZYItemCell/txtStar: " + (star + 1), Script.Show(TI + "UpgradeStarPanel"));
+        }
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
+
+    // Forging a treasure raises its five forged values for Treasure Essence, and the next wash
+    // query (1468 type 1) reads them back. (The info panel never shows its forging tab: BtnForging
+    // stays hidden and no action opens it, so the forging page's own call is made.)
+    [Fact]
+    public void TreasureForgingIsKeptByTheServer()
+    {
+        CItemUnitData mirror = CData.item.GetBagItemList().Concat(CData.item.GetMyTreasures()).First(i => i.nItemTypeID == 180001);
+        int life = mirror.nWashLife, essence = Amount(240003);
+        CData.item.SendItemForgingByOnce(mirror.nItemID);
+        Script.Frames(10);
+        Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+        Assert.Equal(essence - 2, Amount(240003));
+        CData.item.GetItemByID(mirror.nItemID).nWashLife = 0;
+        CData.item.QueryItemWashInfo(mirror.nItemID);
+        Script.Frames(10);
+        Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+    }
+
+    // Decomposing: with nothing chosen the page only tips; a chosen treasure is decomposed into
+    // Treasure Essence, shown in the award panel.
+    [Fact]
+    public void A13_DecomposesATreasure()
+    {
+        const string Page = TM + "ZYDeCompositePanel/";
+        OpenFunctions(2006, 2015);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnDecompose", "frames 5" }));
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Page + "SelectTreasures/BtnDecompose"));
+        Assert.Equal("Choose the treasures to decompose.", TipPanel.s_strTipPanelTip);
+
+        int treasures = CData.item.GetAllTreasures(true).Count, essence = Amount(240003);
+        Assert.True(Script.Tap(Page + "FullTreasureList/TreasureList/Scroll View/GameObject/0/0"));
+        Assert.Contains("ItemCell_1/sprQuality", Script.Show(Page + "SelectTreasures"));
+        Assert.True(Script.Tap(Page + "SelectTreasures/BtnDecompose"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Treasure Essence", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(treasures - 1, CData.item.GetAllTreasures(true).Count);
+        Assert.Equal(essence + 5, Amount(240003));
+        CloseAward();
+        BackToCity();
+    }
+
+    // Washing a treasure once shows the new attributes beside the present ones; keeping them
+    // makes them the treasure's.
+    [Fact]
+    public void A12_WashesATreasureAndKeepsTheResult()
+    {
+        const string Wash = TI + "WashPanel/";
+        OpenFunctions(2006, 2011);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3", "tap " + TI + "Buttons/BtnWash", "frames 3" }));
+        CItemUnitData treasure = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
+        int washes = treasure.nRefineCnt, essence = Amount(240003);
+        Assert.True(Script.Tap(Wash + "BtnWashOnce"));
+        Script.Frames(10);
+        Assert.Contains("WashAttribNext/WashAttrib_1/txtAttribInfo: Life5", Script.Show(TI + "WashPanel"));
+        Assert.Equal(essence - 1, Amount(240003));
+        Assert.True(Script.Tap(Wash + "BtnWashOK"));
+        Script.Frames(10);
+        treasure = CData.item.GetItemByID(treasure.nItemID);
+        Assert.Equal(washes + 1, treasure.nRefineCnt);
+        Assert.Equal(5, treasure.nRefineAttribValue_1);
+        Assert.Contains("WashAttribNow/WashAttrib_1/txtAttribInfo: Life5", Script.Show(TI + "WashPanel"));
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
+
+    // Composing: the quick pick takes two quality-3 treasures, and they become a Golden Seal.
+    [Fact]
+    public void A13_ComposesTwoTreasuresIntoABetterOne()
+    {
+        const string Page = TM + "ZYCompositePanel/Anchor-Bottom/GameObject/";
+        OpenFunctions(2006, 2015);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnForging", "frames 5", "tap " + Page + "BtnFastAdd", "frames 3" }));
+        int treasures = CData.item.GetAllTreasures(true).Count, seals = Amount(170002);
+        Assert.True(Script.Tap(Page + "BtnComposite"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Golden Seal", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(seals + 1, Amount(170002));
+        Assert.Equal(treasures - 1, CData.item.GetAllTreasures(true).Count);
+        CloseAward();
+        BackToCity();
+    }
+
+    // Inheriting hands a treasure's washes (count and attributes) on to another, whose own are
+    // replaced; the first is left with none. (The inherit page picks its two treasures from a
+    // selection page; the page's own call is made here.)
+    [Fact]
+    public void TreasureInheritIsKeptByTheServer()
+    {
+        var free = CData.item.GetAllTreasures(true).Where(i => i.nQuality == 3).ToList();
+        CItemUnitData from = free[0], to = free[1];
+        CData.item.SendItemWashOnceByMateral(from.nItemID);
+        Script.Frames(10);
+        CData.item.OKlItemWashInfo(from.nItemID, 1);
+        Script.Frames(10);
+        int washes = CData.item.GetItemByID(from.nItemID).nRefineCnt;
+        Assert.True(washes > 0);
+        CData.item.SendTreasureInheritFull(from.nItemID, to.nItemID);
+        Script.Frames(10);
+        Assert.Equal(washes, CData.item.GetItemByID(to.nItemID).nRefineCnt);
+        Assert.Equal(5, CData.item.GetItemByID(to.nItemID).nRefineAttribValue_1);
+        Assert.Equal(0, CData.item.GetItemByID(from.nItemID).nRefineCnt);
+    }
+
+    // An EXP item used on a hero below the player's level gives it its EXP (100 a Small EXP
+    // Potion); on a hero the player doesn't have it is refused and kept.
+    [Fact]
+    public void ExpItemOnAHero()
+    {
+        CRoleUnitData hero = Enumerable.Range(0, 10).Select(i => CData.role.GetRoleByIndex(i))
+            .First(r => r != null && r.nLevel < CData.playerInfo.nLev);
+        CItemUnitData potion = CData.item.GetBagItemList().First(i => i.nItemTypeID == 141102);
+        int potions = Amount(141102), level = hero.nLevel, exp = hero.nExp;
+        CData.item.UseItem(hero.nID, potion.nItemID, 1);
+        Script.Frames(10);
+        Assert.Equal(potions - 1, Amount(141102));
+        hero = CData.role.GetRoleByID(hero.nID);
+        Assert.True(hero.nLevel > level || hero.nExp == exp + 100);
+        CData.item.UseItem(999999, potion.nItemID, 1);
+        Script.Frames(10);
+        Assert.Equal(potions - 1, Amount(141102));
+    }
+}
