@@ -15,12 +15,16 @@ namespace GameServer
         // Gold heart rank * 1000 + level, and its exp (what the client's 1014 queries 33/34 ask for).
         public int GoldHeart = 0;
         public int GoldHeartExp = 0;
+        // The player's power, as the power boards rank it (the social board, the power race).
+        public int Power = 30000;
     }
 
     public partial class GameSession
     {
         public const short MSG_PLAYER_ATTRIB_CHANGE = 1014;
         public const short MSG_FUN_OPEN = 1020;
+        // The rank boards (CMsgQueryRankRec: byte board), several areas' boards.
+        public const short MSG_QUERY_RANK_REC = 1417;
 
         // stFunOpenOpt.TYPE: the whole list (the answer to the query), newly opened functions.
         const byte FUN_OPEN_QUERY = 0;

@@ -583,7 +583,6 @@ namespace GameServer
             }
         }
 
-        public const short MSG_QUERY_RANK_REC = 1417;
         const int RankRowsPerFrame = 6;
         const byte RANK_FORCE = 1;
 
@@ -719,9 +718,6 @@ namespace GameServer
         public int DaysOnline = 1;
         public int GongXunRank = 15;
         public int TitlePrivilege = 0;
-
-        /// <summary>The player's power, as the power board ranks it.</summary>
-        public int Power = 30000;
 
         public Friend FindFriend(long id)
         {
