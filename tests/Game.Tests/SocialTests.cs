@@ -68,7 +68,7 @@ public class SocialTests
     [Fact]
     public void IncomingLinesOfOtherPlayersAreListed()
     {
-        World.Say(World.FindOther("Zhang Fei"), 1, "rally at the gate");
+        World.Say(World.FindOther("Sun Ce"), 1, "rally at the gate");   // the world channel's only other speaker
         World.Say(World.FindOther("Ma Chao"), 3, "a word in private");
         Script.Frames(5);
         string strip = Script.Show(Hud + "/UIChatModel");
@@ -119,6 +119,31 @@ public class SocialTests
         Assert.True(CData.playerInfo.IsMainHudShowByChannel(1));
         Assert.True(Script.Tap(Chat + "/SetPanel/btnClose"));
         CloseChat();
+    }
+
+    [Fact]
+    public void BlockingAPlayerFromHisChatLine()
+    {
+        // Sun Ce is the only other player who speaks on the world channel: the first row with another's face is his
+        World.Say(World.FindOther("Sun Ce"), 1, "cheap horses");
+        OpenChat("world");
+        Assert.True(Script.Tap("ChatListItem(Clone)/OtherFace"));
+        Assert.True(Script.Wait("PlayerOperaPanel"));
+        Assert.Contains("txtPlayerName: Sun Ce", Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo"));
+        Assert.True(Script.Tap("PlayerOperaPanel(Clone)/PanelMain/Buttons/btnShield"));
+        Assert.Contains("The player is blocked.", Tip());
+        Assert.Contains(20007L, World.Player.Black);
+        Assert.True(CData.userRelation.IsInBlackList(20007));
+        OpenChat("world");
+        Assert.DoesNotContain("cheap horses", Script.Show(Chat + "/ChatListNormal"));
+        CloseChat();
+        // unblocked again (the blacklist's clear)
+        OpenFriends("BtnBlackList");
+        Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
+        Confirm();
+        Script.Frames(2);
+        CloseFriends();
+        Assert.False(CData.userRelation.IsInBlackList(20007));
     }
 
     // ---- mail ----
