@@ -139,6 +139,23 @@ namespace GameServer
             long to = channel == GameSession.CHAT_PRIVATE || channel == GameSession.CHAT_FRIEND ? Player.Id : 0;
             Broadcast(GameSession.MSG_CHATBROADCAST, GameSession.ChatLine(channel, from.Id, to, from.Face, from.Level, from.Vip, from.Name, text));
         }
+
+        /// <summary>The court sets the player's title and its progress (prestige, days online in a
+        /// row); the client is told (the title's and the prestige's attribute changes, the days online,
+        /// the progress).</summary>
+        public void SetTitle(int title, int exp, int days)
+        {
+            lock (Player)
+            {
+                Player.Title = title;
+                Player.TitleExp = exp;
+                Player.DaysOnline = days;
+            }
+            Broadcast(GameSession.MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(GameSession.ATTRIB_TITLE).Int(title));
+            Broadcast(GameSession.MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(GameSession.ATTRIB_TITLE_STATE_EXP).Int(exp));
+            Broadcast(GameSession.MSG_QUERY_USER_ACHIEVEMENT, GameSession.Achievements(Player));
+            Broadcast(GameSession.MSG_TITLE, GameSession.TitleProgress(Player));
+        }
     }
 
     public partial class GameSession
@@ -676,9 +693,69 @@ namespace GameServer
         [Handles(MSG_TITLE, TITLE_QUERY)]
         void OnTitleQuery(MsgReader r)
         {
+            Send(MSG_TITLE, TitleProgress(m_server.Player));
+        }
+
+        public static MsgWriter TitleProgress(Player p)
+        {
+            return new MsgWriter().Byte(TITLE_QUERY).Int(0).Int(p.GongXunRank).Int(p.TitlePrivilege)
+                .Byte(2).Int(REQ_TITLE_EXP).Int(p.TitleExp).Int(REQ_DAYS_ONLINE).Int(p.DaysOnline);
+        }
+
+        const byte TITLE_UPGRADE = 4;
+        // PLAYER_INFO_CHANGE_TYPE_TITLE: the player's title is set to the data.
+        public const short ATTRIB_TITLE = 0x14;
+
+        // CMsgQueryTitleOpt sub 4: the next title (title.csv's next_id) once each upgrade condition
+        // of the title held (req1..req4: title_upgrade_req.csv's type and amount) is met; the client
+        // hears of the new title by the attribute change. stPeerage type 4: the title held after it.
+        [Handles(MSG_TITLE, TITLE_UPGRADE)]
+        void OnTitleUpgrade(MsgReader r)
+        {
             Player p = m_server.Player;
-            Send(MSG_TITLE, new MsgWriter().Byte(TITLE_QUERY).Int(0).Int(p.GongXunRank).Int(p.TitlePrivilege)
-                .Byte(2).Int(REQ_TITLE_EXP).Int(p.TitleExp).Int(REQ_DAYS_ONLINE).Int(p.DaysOnline));
+            string[] title = Tables.Rows("title.csv").Find(t => Tables.Int(t, 0) == p.Title);
+            int next = title != null ? Tables.Int(title, 1) : 0;
+            bool met = next > 0 && next != p.Title;
+            for (int c = 11; met && c <= 14; c++)
+            {
+                string[] req = Tables.Rows("title_upgrade_req.csv").Find(q => Tables.Int(q, 0) == Tables.Int(title, c));
+                if (req != null && TitleCondition(p, Tables.Int(req, 1)) < Tables.Int(req, 2))
+                {
+                    met = false;
+                }
+            }
+            if (met)
+            {
+                p.Title = next;
+            }
+            Send(MSG_TITLE, new MsgWriter().Byte(TITLE_UPGRADE).Int(p.Title).Int(0).Int(0).Byte(0));
+            if (met)
+            {
+                SendAttrib(ATTRIB_TITLE, p.Title);
+            }
+        }
+
+        public const short MSG_QUERY_USER_ACHIEVEMENT = 1454;
+        // PLAYER_INFO_CHANGE_TYPE_TITLE_STATE_EXP: the player's title prestige is set to the data.
+        public const short ATTRIB_TITLE_STATE_EXP = 0x1a;
+
+        // CMsgQueryUserAchievement: the player's achievement counts. stUserAchievement: end flag,
+        // rows of (byte type, int count); type 0 the days online in a row (a title condition).
+        [Handles(MSG_QUERY_USER_ACHIEVEMENT)]
+        void OnQueryAchievement(MsgReader r)
+        {
+            Send(MSG_QUERY_USER_ACHIEVEMENT, Achievements(m_server.Player));
+        }
+
+        public static MsgWriter Achievements(Player p)
+        {
+            return new MsgWriter().Byte(1).Int(1).Byte(0).Int(p.DaysOnline);
+        }
+
+        // The present value of an upgrade condition of that type.
+        static int TitleCondition(Player p, int type)
+        {
+            return type == REQ_TITLE_EXP ? p.TitleExp : type == REQ_DAYS_ONLINE ? p.DaysOnline : 0;
         }
     }
 
@@ -712,8 +789,9 @@ namespace GameServer
         public readonly List<long> Applications = new List<long> { 20004, 20005 };
         public readonly List<long> Applied = new List<long>();
 
-        /// <summary>Title progress: prestige (the login's nTitleStateExp), days online in a row, the
-        /// merit rank, the privilege chosen.</summary>
+        /// <summary>Title progress: the title held (the login's nTitle, 0), prestige (the login's
+        /// nTitleStateExp), days online in a row, the merit rank, the privilege chosen.</summary>
+        public int Title = 0;
         public int TitleExp = 0;
         public int DaysOnline = 1;
         public int GongXunRank = 15;

@@ -122,7 +122,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void BlockingAPlayerFromHisChatLine()
+    public void BlockingAPlayerFromHisChatLineThenClearingTheBlacklist()
     {
         // Sun Ce is the only other player who speaks on the world channel: the first row with another's face is his
         World.Say(World.FindOther("Sun Ce"), 1, "cheap horses");
@@ -137,13 +137,17 @@ public class SocialTests
         OpenChat("world");
         Assert.DoesNotContain("cheap horses", Script.Show(Chat + "/ChatListNormal"));
         CloseChat();
-        // unblocked again (the blacklist's clear)
+        // the blacklist cleared: everyone is unblocked; an empty blacklist has nothing to clear
         OpenFriends("BtnBlackList");
         Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
         Confirm();
-        Script.Frames(2);
+        Assert.Contains("The blacklist is cleared.", Tip());
+        Assert.Empty(World.Player.Black);
+        Assert.Equal(0, CData.userRelation.GetBlackListCount());
+        OpenFriends("BtnBlackList");
+        Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
+        Assert.Contains("Your blacklist is empty.", Tip());
         CloseFriends();
-        Assert.False(CData.userRelation.IsInBlackList(20007));
     }
 
     // ---- mail ----
@@ -358,22 +362,6 @@ public class SocialTests
         CloseFriends();
     }
 
-    [Fact]
-    public void ClearingTheBlacklistUnblocksEveryone()
-    {
-        OpenFriends("BtnBlackList");
-        Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
-        Confirm();
-        Assert.Contains("The blacklist is cleared.", Tip());
-        Assert.Empty(World.Player.Black);
-        Assert.Equal(0, CData.userRelation.GetBlackListCount());
-        // an empty blacklist has nothing to clear
-        OpenFriends("BtnBlackList");
-        Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
-        Assert.Contains("Your blacklist is empty.", Tip());
-        CloseFriends();
-    }
-
     // ---- rankings ----
 
     const string Rank = "RankMainPanel(Clone)/MainPanel";
@@ -490,5 +478,26 @@ public class SocialTests
         Assert.Contains("sprTitle/title: The Sergeant ranks", Script.Show("TitleTypeInfoPanel(Clone)"));
         Assert.True(Script.Tap("TitleTypeInfoPanel(Clone)/PanelMain/sprTitle/btnClose"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
+
+    [Fact]
+    public void UpgradingTheTitleShowsTheResult()
+    {
+        // enough prestige and days online for the Sergeant (title 11)
+        World.SetTitle(0, 500, 3);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel" }));
+        Assert.True(Script.Tap(Title + "/MainPanel/btnUpgrade"));
+        Assert.True(Script.Wait("TitleUpgradeResultPanel"));      // after the upgrade's effect
+        Script.Frames(5);
+        Assert.Equal(11, World.Player.Title);
+        Assert.Equal(11, CData.playerInfo.nTitle);
+        string result = Script.Show("TitleUpgradeResultPanel(Clone)/MainPanel/UpgradeInfo");
+        Assert.Contains("PrevPeerageInfo/txtPeerageName: Commoner", result);
+        Assert.Contains("NextPeerageInfo/txtPeerageName: Sergeant", result);
+        Assert.True(Script.Tap("TitleUpgradeResultPanel(Clone)/MaskPanel/sprMask"));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        World.SetTitle(0, 0, 1);                                 // the city's other areas read the title
+        Script.Frames(5);
+        Assert.Equal(0, CData.playerInfo.nTitle);
     }
 }
