@@ -1,0 +1,71 @@
+// The activities jobs: the running events (1434) from the server's state shown as tabs and pages,
+// a reward tier claimed (1435) and kept, a tier whose goal is not reached refused with the game's tip.
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class ActivitiesTests
+{
+    const string Hud = "MainHUDMainPanel(Clone)";
+    const string Return = "MainHUDMainTopPanel(Clone)/Container/btnReturn";
+    const string Events = "OperateActivePanel(Clone)/MainPanel";
+    const string Cell = Events + "/ActiveSubPanel/Layout1(Clone)/AwardScrollView/AwardItemCell(Clone)";
+
+    static void OpenEvents()
+    {
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnOperateActive", "wait OperateActivePanel" }));
+    }
+
+    static void Close()
+    {
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel" }));
+    }
+
+    [Fact]
+    public void TheRunningEventsShowAsTabsAndTheFirstOpens()
+    {
+        OpenEvents();
+        string tabs = Script.Show(Events + "/ActiveItemList");
+        Assert.Contains("Level gifts", tabs);
+        Assert.Contains("Spending gifts", tabs);
+        // The level event (activity_type 1001, award type 1010) opens first: its three tiers.
+        string page = Script.Show(Events + "/ActiveSubPanel/Layout1(Clone)");
+        Assert.Contains("txtTitle: Reach level 10", page);
+        Assert.Contains("txtTitle: Reach level 40", page);
+        // Its tab was selected: the red dot is cleared (1435 type 2).
+        Assert.Equal(1, CData.active.GetActiveDataByID(1001).ucClick);
+        Close();
+    }
+
+    [Fact]
+    public void AReachedTierIsClaimedOnceAndAnUnreachedOneGetsTheTip()
+    {
+        OpenEvents();
+        CActiveUnitData level = CData.active.GetActiveDataByID(1001);
+        Assert.True(level.IsCanAward(10));
+        // The first row is the first unclaimed tier: level 10 (1000 coins), then level 20 (3000 coins, 30 gold).
+        for (int tier = 1; tier <= 2; tier++)
+        {
+            if (level.IsAward(tier))
+                continue;
+            long coins = CData.playerInfo.nMoney;
+            Assert.True(Script.Tap(Cell + "/btnAward"));
+            Script.Frames(10);
+            level = CData.active.GetActiveDataByID(1001);
+            Assert.True(level.IsAward(tier));
+            Assert.Equal(coins + (tier == 1 ? 1000 : 3000), CData.playerInfo.nMoney);
+        }
+        // Level 40 is not reached at 30: the row stays claimable-grey and the tap shows the tip.
+        Assert.False(level.IsCanAward(40));
+        Assert.True(Script.Tap(Cell + "/btnAward"));
+        Assert.Contains("Goal not reached yet", Script.Show("TipPanel(Clone)"));
+        Assert.False(CData.active.GetActiveDataByID(1001).IsAward(3));
+        Close();
+        // The claims are kept: the next query brings them back.
+        OpenEvents();
+        Assert.True(CData.active.GetActiveDataByID(1001).IsAward(1));
+        Assert.True(CData.active.GetActiveDataByID(1001).IsAward(2));
+        Close();
+    }
+}
