@@ -23,6 +23,8 @@ namespace GameServer
         {
             new ActEvent { Id = 1001 },
             new ActEvent { Id = 401, Data = 0 },
+            // The seven-day carnival: day 1 (a hero at level 5; tiers at 3/10) runs, day 2 is not open.
+            new ActEvent { Id = 21101, Data = 5 },
         };
     }
 

@@ -68,4 +68,37 @@ public class ActivitiesTests
         Assert.True(CData.active.GetActiveDataByID(1001).IsAward(2));
         Close();
     }
+
+    [Fact]
+    public void TheCarnivalShowsItsDaysAndADayOneTaskIsClaimed()
+    {
+        const string Carnival = "SevenCarnivalPanel(Clone)/MainPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnSevenCarnival", "wait SevenCarnivalPanel" }));
+        string days = Script.Show(Carnival + "/ActiveItemList");
+        Assert.Contains("txtTitle: Day 1", days);
+        Assert.Contains("txtState: [a2ff00]Running", days);
+        Assert.Contains("txtState: [747474] opens on day 2", days);
+        // Day 1's first task: a hero at level 3 (the server's 5 meets it).
+        string row = Carnival + "/PagePanel/AwardList/AwardScrollView/GameObject/0/0";
+        Assert.Contains("Raise a hero to level 3", Script.Show(row + "/txtTitle"));
+        Assert.True(Script.Tap(row + "/btnAward"));
+        Script.Frames(10);
+        Assert.True(CData.active.GetActiveDataByID(21101).IsAward(1));
+        Assert.Contains("Tasks done: 1/4", Script.Show(Carnival + "/curProcess"));
+        Close();
+    }
+
+    [Fact]
+    public void ACarnivalDayNotOpenYetGetsTheTip()
+    {
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnSevenCarnival", "wait SevenCarnivalPanel" }));
+        // Day 2 has no data from the server: its tab (the second day cell) only tells when it opens.
+        SevenCarnivalPageBtn day2 = System.Array.Find(UnityEngine.Object.FindObjectsOfType<SevenCarnivalPageBtn>(), b => b.GetIndex() == 1);
+        day2.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Contains("Not open yet: opens on day 2", Script.Show("TipPanel(Clone)"));
+        Close();
+    }
 }
