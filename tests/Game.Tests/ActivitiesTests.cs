@@ -101,4 +101,21 @@ public class ActivitiesTests
         Assert.Contains("Not open yet: opens on day 2", Script.Show("TipPanel(Clone)"));
         Close();
     }
+
+    [Fact]
+    public void TheCalendarListsTheDailyEventsAndEntersTheTreasureTrial()
+    {
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel" }), "calendar");
+        // game_activity.csv: arena, treasure trial, martial arts, each a cell named by its function.
+        string cells = Script.Show("GameActivePanel(Clone)/MainPanel/ScrollView");
+        Assert.Contains("ActiveCell3002: sprite arena", cells);
+        Assert.Contains("ActiveCell3009: sprite martial", cells);
+        Script.Frames(40);  // CUIPanelContral lets one panel open a second
+        Assert.True(Script.Run(new[] { "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3006", "wait TreasureActivePanel" }), "treasure");
+        // Back to the calendar, then to the city.
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait GameActivePanel" }));
+        Script.Frames(40);
+        Close();
+    }
 }
