@@ -25,6 +25,13 @@ namespace GameServer
             new ActEvent { Id = 401, Data = 0 },
             // The seven-day carnival: day 1 (a hero at level 5; tiers at 3/10) runs, day 2 is not open.
             new ActEvent { Id = 21101, Data = 5 },
+            // The gold slots (type 49): the spins used.
+            new ActEvent { Id = 4901 },
+        };
+        // The gold slots' winners, newest first: name and gold won.
+        public readonly List<KeyValuePair<string, int>> SlotWins = new List<KeyValuePair<string, int>>
+        {
+            new KeyValuePair<string, int>("Second", 150),
         };
     }
 
@@ -106,6 +113,49 @@ namespace GameServer
         {
             string[] act = ActRow(e.Id);
             return act != null && Tables.Int(act, ACT_COL_TYPE) == ACT_TYPE_PLAYER_LEV ? m_server.Player.Level : e.Data;
+        }
+
+        public const short MSG_ACTIVITY_LOTTERY = 1520;
+        public const short MSG_ACTIVITY_LOTTERY_QUERY = 1521;
+        const byte ACT_LOTTERY_DRAW = 0, ACT_LOTTERY_QUERY = 1;
+        const int ACT_SLOTS_ID = 4901;
+        static readonly System.Random s_slots = new System.Random();
+
+        // CMsgActivityLotteryOpt: byte act (0 spin, 1 query), int 0. A query is answered with the
+        // winners (1521: byte count, then name[16], int gold); a spin, when the player's VIP allows
+        // another (dict_activity_lottery.csv: the row of the next spin, its VIP and cost) and the
+        // gold covers it, takes the cost, pays a win between the row's min and max, updates the
+        // event (1434 type 2) and answers 1520 (byte act, int gold won).
+        [Handles(MSG_ACTIVITY_LOTTERY)]
+        void OnActivityLottery(MsgReader r)
+        {
+            byte act = r.Byte();
+            Player p = m_server.Player;
+            if (act == ACT_LOTTERY_QUERY)
+            {
+                MsgWriter w = new MsgWriter().Byte(p.SlotWins.Count);
+                foreach (KeyValuePair<string, int> win in p.SlotWins)
+                {
+                    w.Fixed(win.Key, 16).Int(win.Value);
+                }
+                Send(MSG_ACTIVITY_LOTTERY_QUERY, w);
+                return;
+            }
+            ActEvent e = p.Events.Find(x => x.Id == ACT_SLOTS_ID);
+            string[] row = Tables.Rows("dict_activity_lottery.csv").Find(x => Tables.Int(x, 0) == (e == null ? 0 : e.Data + 1));
+            if (act != ACT_LOTTERY_DRAW || row == null || Tables.Int(row, 2) > p.Vip || !ChangeEmoney(-Tables.Int(row, 1)))
+            {
+                m_server.Log("tcp: message " + MSG_ACTIVITY_LOTTERY + " act " + act + " refused");
+                return;
+            }
+            int won = s_slots.Next(Tables.Int(row, 3), Tables.Int(row, 4) + 1);
+            ChangeEmoney(won);
+            e.Data++;
+            p.SlotWins.Insert(0, new KeyValuePair<string, int>(p.Name, won));
+            int now = Player.UnixNow();
+            Send(MSG_QUERY_ACTIVITY, new MsgWriter().Byte(2).Byte(1).Byte(1)
+                .Int(e.Id).Int(e.Data).Int(e.Award).Int(e.Addition).Int(now - ACT_RUN_BEFORE).Int(now + ACT_RUN_AFTER).Byte(e.Click));
+            Send(MSG_ACTIVITY_LOTTERY, new MsgWriter().Byte(act).Int(won));
         }
 
         static string[] ActRow(int id)

@@ -118,4 +118,29 @@ public class ActivitiesTests
         Script.Frames(40);
         Close();
     }
+
+    [Fact]
+    public void TheGoldSlotsSpinForTheNextRowsCostAndPayTheWin()
+    {
+        const string Slots = "LotteryMoneyPanel(Clone)/MainPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnLotteryMoney", "wait LotteryMoneyPanel" }));
+        Script.Frames(5);
+        int used = CData.active.GetActiveDataByID(4901).nData;
+        // dict_activity_lottery.csv: spin 1 costs 50, spin 2 costs 100; VIP 0 has two spins.
+        int cost = used == 0 ? 50 : 100;
+        Assert.Contains("Box/Cost: " + cost, Script.Show(Slots + "/BtnOpt"));
+        Assert.Contains("LeftTimes: " + (2 - used), Script.Show(Slots));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Slots + "/BtnOpt", "wait CommonAwardPanel" }));
+        Script.Frames(5);
+        // The reels stop on the win; the history's newest line is the player's.
+        string history = Script.Show(Slots + "/History");
+        int won = int.Parse(System.Text.RegularExpressions.Regex.Match(history, "StandIn won (\\d+) gold").Groups[1].Value);
+        Assert.Equal(gold - cost + won, CData.playerInfo.nEMoney);
+        Assert.Equal(used + 1, CData.active.GetActiveDataByID(4901).nData);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Close();
+    }
 }
