@@ -27,7 +27,12 @@ namespace GameServer
             new ActEvent { Id = 21101, Data = 5 },
             // The gold slots (type 49): the spins used.
             new ActEvent { Id = 4901 },
+            // The power race: its prizes (type 23) and its standings (type 24).
+            new ActEvent { Id = 2301 },
+            new ActEvent { Id = 2401 },
         };
+        // The power the race ranks by.
+        public int Power = 30000;
         // The gold slots' winners, newest first: name and gold won.
         public readonly List<KeyValuePair<string, int>> SlotWins = new List<KeyValuePair<string, int>>
         {
@@ -156,6 +161,35 @@ namespace GameServer
             Send(MSG_QUERY_ACTIVITY, new MsgWriter().Byte(2).Byte(1).Byte(1)
                 .Int(e.Id).Int(e.Data).Int(e.Award).Int(e.Addition).Int(now - ACT_RUN_BEFORE).Int(now + ACT_RUN_AFTER).Byte(e.Click));
             Send(MSG_ACTIVITY_LOTTERY, new MsgWriter().Byte(act).Int(won));
+        }
+
+        public const short MSG_QUERY_RANK_REC = 1417;
+        const byte ACT_RANK_OPEN_SVR_FORCE = 22;
+
+        // CMsgQueryRankRec: byte rank type. The power race's standings (22): the players with a
+        // role, by power (ties by id). Reply stRankList: byte type, int value, int value2, byte end,
+        // int the player's rank, int old rank, byte count, then per row: int rank, value, value2,
+        // int64 id, int face, level, 0, 0, name[16], guild[16], three heroes (int64, 4 ints) left empty.
+        [Handles(MSG_QUERY_RANK_REC, ACT_RANK_OPEN_SVR_FORCE)]
+        void OnPowerRace(MsgReader r)
+        {
+            byte type = r.Byte();
+            List<Player> players = new List<Player>();
+            foreach (string account in new[] { "test", "second" })
+            {
+                Player one = m_server.Account(account);
+                if (one != null) players.Add(one);
+            }
+            players.Sort((a, b) => a.Power != b.Power ? b.Power.CompareTo(a.Power) : a.Id.CompareTo(b.Id));
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(type).Int(p.Power).Int(0).Byte(1).Int(players.IndexOf(p) + 1).Int(0).Byte(players.Count);
+            for (int i = 0; i < players.Count; i++)
+            {
+                Player one = players[i];
+                w.Int(i + 1).Int(one.Power).Int(0).Int64(one.Id).Int(one.Face).Int(one.Level).Int(0).Int(0).Fixed(one.Name, 16).Fixed("", 16);
+                for (int k = 0; k < 3; k++) w.Int64(0).Int(0).Int(0).Int(0).Int(0);
+            }
+            Send(MSG_QUERY_RANK_REC, w);
         }
 
         static string[] ActRow(int id)

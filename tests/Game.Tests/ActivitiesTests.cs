@@ -143,4 +143,20 @@ public class ActivitiesTests
         Script.Frames(10);
         Close();
     }
+
+    [Fact]
+    public void ThePowerRaceStandingsComeFromThePlayers()
+    {
+        const string Race = "ForceRankActivePanel(Clone)/MainPanel/ForceRankPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnRankActive", "wait ForceRankActivePanel" }));
+        Assert.True(Script.Tap(Race + "/ForceBtnList/Btn2"));
+        Script.Frames(5);
+        // The power race (1417 type 22): the player is first of the two with a role, at 30000.
+        string standings = Script.Show(Race + "/Page/RankInfoPage");
+        Assert.Contains("BtnRoleInfo/txt: StandIn", standings);
+        Assert.Contains("txtFight/txtValue: 30000", standings);
+        Assert.Contains("MyRank/txtFightValue: 1", Script.Show(Race + "/MyInfo"));
+        Close();
+    }
 }
