@@ -30,6 +30,8 @@ namespace GameServer
             // The power race: its prizes (type 23) and its standings (type 24).
             new ActEvent { Id = 2301 },
             new ActEvent { Id = 2401 },
+            // The growth fund (type 16): 0 until bought.
+            new ActEvent { Id = 1601 },
         };
         // The power the race ranks by.
         public int Power = 30000;
@@ -47,7 +49,10 @@ namespace GameServer
 
         // CMsgActivityOpt's byte type.
         const byte ACT_OPT_AWARD = 0;
+        const byte ACT_OPT_BUY_FUND = 1;
         const byte ACT_OPT_CLICK = 2;
+        const int ACT_TYPE_FUND = 16, ACT_COL_DATA = 12;
+        const int ACT_CONFIG_FUND_VIP = 157;
 
         // An event runs from a day ago to six days on.
         const int ACT_RUN_BEFORE = 86400, ACT_RUN_AFTER = 6 * 86400;
@@ -81,6 +86,11 @@ namespace GameServer
             byte type = r.Byte();
             int id = r.Int();
             int data = r.Int();
+            if (type == ACT_OPT_BUY_FUND)
+            {
+                BuyFund();
+                return;
+            }
             ActEvent e = m_server.Player.Events.Find(x => x.Id == id);
             if (e == null)
             {
@@ -190,6 +200,23 @@ namespace GameServer
                 for (int k = 0; k < 3; k++) w.Int64(0).Int(0).Int(0).Int(0).Int(0);
             }
             Send(MSG_QUERY_RANK_REC, w);
+        }
+
+        // The growth fund (1435 type 1, no id): bought once, when the player's VIP meets config.csv
+        // type 157 and the gold covers its activity_type Data; answered (1, id, 1, 0), after which
+        // the client asks for the events again.
+        void BuyFund()
+        {
+            Player p = m_server.Player;
+            ActEvent fund = p.Events.Find(x => ActRow(x.Id) != null && Tables.Int(ActRow(x.Id), ACT_COL_TYPE) == ACT_TYPE_FUND);
+            string[] vip = Tables.Rows("config.csv").Find(row => Tables.Int(row, 0) == ACT_CONFIG_FUND_VIP);
+            if (fund == null || fund.Data != 0 || (vip != null && Tables.Int(vip, 1) > p.Vip) || !ChangeEmoney(-Tables.Int(ActRow(fund.Id), ACT_COL_DATA)))
+            {
+                m_server.Log("tcp: message " + MSG_ACTIVITY_OPT + " fund refused");
+                return;
+            }
+            fund.Data = 1;
+            Send(MSG_ACTIVITY_OPT, new MsgWriter().Byte(ACT_OPT_BUY_FUND).Int(fund.Id).Int(fund.Data).Int(0));
         }
 
         static string[] ActRow(int id)

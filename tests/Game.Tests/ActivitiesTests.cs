@@ -159,4 +159,23 @@ public class ActivitiesTests
         Assert.Contains("MyRank/txtFightValue: 1", Script.Show(Race + "/MyInfo"));
         Close();
     }
+
+    [Fact]
+    public void TheGrowthFundIsBoughtOnceAfterTheCostConfirm()
+    {
+        OpenEvents();
+        // The fund's tab (activity 1601, layout 9), the third of the events.
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 1601);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.False(CData.active.IsBuyLayout9());
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Events + "/ActiveSubPanel/Layout9(Clone)/Title/btnbuy", "wait CommonCostPanel", "tap CommonCostPanel(Clone)/PanelMain/btnOK" }));
+        Script.Frames(10);
+        // Bought (1435 type 1): 1000 gold taken, the events asked again and the fund's page chosen.
+        Assert.True(CData.active.IsBuyLayout9());
+        Assert.Equal(gold - 1000, CData.playerInfo.nEMoney);
+        Assert.True(CData.active.IsSelectPageLayout9());
+        Close();
+    }
 }
