@@ -1,0 +1,222 @@
+// City and world jobs (jobs/01-city-world.md), each from the shared logged-in city as a user runs it:
+// out to the world map, walking there (a tap on the ground), into a city and its menu, and the city's
+// screens, answered by the game-server stand-in's world (stubs/GameServer/CityWorld.cs). Each test
+// goes back to the city's normal view with its panels closed.
+using Player;
+using UnityEngine;
+using Xunit;
+
+[Collection("City")]
+public class CityWorldTests
+{
+    const string Hud = "MainHUDMainPanel(Clone)";
+    const string Menu = "CityMainPanel(Clone)/MenuPanel";
+
+    // city_type.csv's cities on the world map (x, z in map units).
+    static readonly Vector3 Luoyang = new Vector3(8f, 0f, 0f), Changan = new Vector3(-8f, 0f, 4f);
+
+    static void GoOut()
+    {
+        Assert.True(Script.Tap(Hud + "/BottomRightContainer/BtnMain"));
+        Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD, CSceneManager.singleton.GetHUDModelType());
+    }
+
+    // Out on the world map, taps on the ground toward the city, each a few steps ahead where the
+    // screen shows it, the last on the city's ground: the player walks there and its menu opens.
+    static void WalkInto(Vector3 city)
+    {
+        if (CSceneManager.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
+            GoOut();
+        for (int hop = 0; hop < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(1544); hop++)
+        {
+            Vector3 at = CSocialRole.controlRole.transform.position;
+            Vector3 to = Vector3.Distance(at, city) <= 2.5f ? city : at + (city - at).normalized * 2.5f;
+            Assert.True(Script.TapGround(to.x, to.z));
+            Script.Frames(10);
+        }
+        Assert.True(Script.Run(new[] { "wait CityMainPanel", "frames 10" }));
+    }
+
+    // Closes the panels over the HUD and goes back from the world map to the city's normal view.
+    static void BackToCity()
+    {
+        for (int i = 0; i < 4 && !CUIManager.singleton.IsUIPanelVisiableByID(1000); i++)
+            Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn");
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        if (CSceneManager.singleton.GetHUDModelType() == CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
+            Assert.True(Script.Tap(Hud + "/BottomRightContainer/BtnMainWorld"));
+        Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL, CSceneManager.singleton.GetHUDModelType());
+    }
+
+    [Fact]
+    public void GoesOutToTheWorldMapAndBack()
+    {
+        GoOut();
+        Assert.NotNull(Script.Show(Hud + "/TopRightContainer/World"));
+        Assert.NotNull(Script.Show(Hud + "/BottomRightContainer/BtnMainWorld"));
+        BackToCity();
+        Assert.NotNull(Script.Show(Hud + "/BottomRightContainer/BtnMain"));
+    }
+
+    [Fact]
+    public void TapOnTheGroundWalksIntoACityAndOpensItsMenu()
+    {
+        WalkInto(Luoyang);
+        string city = Script.Show(Menu + "/CityInfo");
+        Assert.Contains("txtCityName: Luoyang", city);
+        Assert.Contains("txtCityLevel: Small city", city);
+        Assert.Contains("txtCityMaster/value: CaoCao", city);
+        Assert.Contains("txtCityCorp/value: Wei", city);
+        BackToCity();
+    }
+
+    [Fact]
+    public void TradeBuysGoodsInOneCityAndSellsThemInAnother()
+    {
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityTrade", "wait CityTradePanel" }));
+        int buys = CData.cityInfo.nowTradeInfo.nTradeBuyTimes;
+        Assert.True(Script.Tap("CityTradePanel(Clone)/PanelMain/PurchasePage/GoodsItem_1/BtnBuy"));
+        Assert.Equal(112, CData.cityInfo.nowTradeInfo.nGoodsID);
+        Assert.Contains("Trade runs left today: " + (2 - buys), Script.Show("CityTradePanel(Clone)/PanelMain/LabelLeftTimes"));
+        BackToCity();
+
+        WalkInto(Changan);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityTrade", "wait CityTradePanel", "tap CityTradePanel(Clone)/PanelMain/BtnSale" }));
+        string sold = Script.Show("CityTradePanel(Clone)/TradeSalePanel");
+        // Tea sells for 3000 times the news level's rate (config.csv's type 101).
+        Assert.Contains("ItemBaseMoney/ItemIcon/txtAmount: " + (int)(3000 * CConfig.Config.GetTradeAwardTimes(CData.cityInfo.nowTradeInfo.nNewsLev)), sold);
+        Assert.Contains("ItemBaseHonor/ItemIcon/txtAmount: 15", sold);
+        Assert.Equal(0, CData.cityInfo.nowTradeInfo.nGoodsID);
+        BackToCity();
+    }
+
+    [Fact]
+    public void BigMapListsTheCitiesAndTravelsToOne()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnMap",
+            "wait BigMapPanel",
+            "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGovernor",
+        }));
+        string map = Script.Show("BigMapPanel(Clone)");
+        Assert.Contains("GoMap/Citys/103: sprite city_2", map);
+        Assert.Contains("CityListItem(Clone)/LabelCityName: Small city.Luoyang", map);
+        Assert.Contains("CityListItem(Clone)/LabelPlayerName: CaoCao", map);
+        Assert.Contains("CityListItem(Clone)/LabelHp: 100%", map);
+        // The guild war's map is not open.
+        Assert.True(Script.Tap("BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGuildWar"));
+        Assert.Equal("This is not open yet.", TipPanel.s_strTipPanelTip);
+        // The first row is Xuchang's: its go button walks there and the city's menu opens.
+        Assert.True(Script.Run(new[] { "tap BigMapPanel(Clone)/GoGovernor/GoCityList/Scroll View/Table/CityListItem(Clone)/BtnGoto", "wait CityMainPanel", "frames 10" }));
+        Assert.Contains("txtCityName: Xuchang", Script.Show(Menu + "/CityInfo"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void SalaryIsDrawnOnceThenNotDue()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnSalary", "wait SalaryPanel", "frames 5" }));
+        Assert.Contains("AwardItem1/txtAmount: 5000", Script.Show("SalaryPanel(Clone)/MainPanel"));
+        Assert.True(Script.Run(new[] { "tap SalaryPanel(Clone)/MainPanel/btnAward", "wait CommonAwardPanel" }));
+        Assert.Contains("5000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Assert.Equal(0, CData.cityInfo.GetSalaryPrizeByType(1, 0).nAmount);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        // Drawn: the button is grey and tells the salary is not due.
+        Assert.True(Script.Tap("SalaryPanel(Clone)/MainPanel/btnAward"));
+        Assert.Equal("Your salary is not due yet.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("SalaryPanel(Clone)/MainPanel/btnClose"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void TavernRoundIsWonItsAwardDrawnTheNextLostAndAPaidOneWon()
+    {
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5" }));
+        Assert.Contains("GameRule/txtTitle: GuanYu", Script.Show("CityPubPanel(Clone)/PanelMain/MeetHero"));
+        const string Game = "CityPubPanel(Clone)/PanelMain/ActiveMain";
+        // The stand-in's hand loses the odd rounds and wins the even ones, but never a paid guess.
+        Assert.True(Script.Run(new[] { "tap CityPubPanel(Clone)/PanelMain/MeetHero/btnStart", "tap " + Game + "/GuessActive/btnModel1", "frames 90" }));
+        Assert.Equal(1, CData.cityInfo.nowPubInfo.nLittleTimes);
+        Assert.Contains("WinLose/win: 1", Script.Show(Game + "/TopFace"));
+        Assert.True(Script.Run(new[] { "tap " + Game + "/ResultPanel/btnGetAward", "wait CommonAwardPanel", "tap CommonAwardPanel(Clone)/MaskPanel/sprMask" }));
+        Assert.True(Script.Run(new[] { "frames 20", "tap " + Game + "/GuessActive/btnModel2", "frames 90" }));
+        Assert.Contains("WinLose/lose: 1", Script.Show(Game + "/TopFace"));
+        // The paid guess wins for its gold (fun_config.csv's 300700: 20 the first).
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Game + "/ResultPanel/btnContinue", "frames 20", "tap " + Game + "/GuessActive/btnModel4", "frames 90" }));
+        Assert.Contains("WinLose/win: 2", Script.Show(Game + "/TopFace"));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        BackToCity();
+    }
+
+    [Fact]
+    public void GarrisonShowsTheCitysPostsAndAChallengeOfOne()
+    {
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5" }));
+        string posts = Script.Show("CityBarrackPanel(Clone)/panel_main");
+        Assert.Contains("generals_item_0/label_generals_name: CaoCao", posts);
+        Assert.Contains("generals_item_1/label_generals_name: XiahouDun", posts);
+        Assert.Contains("soldier_area/label_soldier_num: 0/5", posts);
+        Assert.True(Script.Tap("CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1"));
+        string challenge = Script.Show("CityBarrackPanel(Clone)/panel_challenge");
+        Assert.Contains("label_player_name: XiahouDun", challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: 5", challenge);
+        BackToCity();
+    }
+
+    [Fact]
+    public void GarrisonOfABigCityIsRefusedBelowItsLevel()
+    {
+        WalkInto(new Vector3(0f, 0f, 12f));
+        Assert.True(Script.Tap(Menu + "/Buttons/BtnCityMaster"));
+        Assert.Equal("You need level 40 to fight for this city.", TipPanel.s_strTipPanelTip);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(2000));
+        BackToCity();
+    }
+
+    [Fact]
+    public void BigMapShowsACityMastersRankAndTreasury()
+    {
+        const string Row = "BigMapPanel(Clone)/GoGovernor/GoCityList/Scroll View/Table/CityListItem(Clone)";
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnMap",
+            "wait BigMapPanel",
+            "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGovernor",
+            // The first row is Xuchang's, held by LiuBei.
+            "tap " + Row + "/BtnRank",
+            "wait CityMasterBattleRankPanel",
+            "frames 5",
+        }));
+        string rank = Script.Show("CityMasterBattleRankPanel(Clone)/PanelMain/RankList");
+        Assert.Contains("RankItemCell(Clone)/BtnRoleInfo/txt: LiuBei", rank);
+        Assert.Contains("RankItemCell(Clone)/BtnRoleInfo/txt: ZhangFei", rank);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "tap " + Row + "/LabelCashBox/BtnCashBox", "wait CityMasterGoldTipPanel" }));
+        Assert.Contains("LabelGold: 300", Script.Show("CityMasterGoldTipPanel(Clone)"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void TradeNewsIsRefreshedForGoldUpToItsBest()
+    {
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityTrade", "wait CityTradePanel" }));
+        while (CData.cityInfo.nowTradeInfo.nNewsLev < 5)
+        {
+            int level = CData.cityInfo.nowTradeInfo.nNewsLev;
+            Assert.True(Script.Tap("CityTradePanel(Clone)/PanelMain/BtnReset"));
+            Assert.Equal(level + 1, CData.cityInfo.nowTradeInfo.nNewsLev);
+        }
+        Assert.Contains("[ffd97d]Changan[-] pays any price for goods from [ffd97d]Luoyang[-].", Script.Show("CityTradePanel(Clone)/PanelMain/PurchasePage/LabelDesc"));
+        Assert.True(Script.Tap("CityTradePanel(Clone)/PanelMain/BtnReset"));
+        Assert.Equal("The news is at its best.", TipPanel.s_strTipPanelTip);
+        BackToCity();
+    }
+}

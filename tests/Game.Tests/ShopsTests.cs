@@ -1,0 +1,294 @@
+// Shops, draws and pay, run from the city as a user runs them: the Player's taps, the game's own
+// panels and requests, the GameServer stand-in's answers (stubs/GameServer/Shops.cs) from the
+// shipped shop_item, lucky_draw and recharge tables.
+using GameServer;
+using Player;
+using UnityEngine;
+using Xunit;
+
+[Collection("City")]
+public class ShopsTests
+{
+    const string Recharge = "RechangePanel(Clone)";
+    const string Shop = "ShopMainPanel(Clone)/MainPanel/";
+    const string Cells = Shop + "ShopInfo/ItemList/ItemScrollView/GameObject/";
+    const string Exchange = Shop + "GeneralShopExchangeItemPanel/ExchangeBtn";
+
+    // Opens the shop on its treasure tab (its goods sorted flagged first, then by id: 802, 801 /
+    // 803, 804).
+    static void OpenShop()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnShop"));
+        Assert.True(Script.Wait("ShopMainPanel"));
+        Script.Tap(Shop + "ButtonList/BtnTreasureShop");
+    }
+
+    static void BackToCity()
+    {
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // A cell's exchange button opens the exchange pane; its button buys.
+    static void Buy(string cell)
+    {
+        Assert.True(Script.Tap(Cells + cell + "/btnExchange"));
+        Assert.True(Script.Tap(Exchange));
+        Script.Frames(5);
+    }
+
+    // Buying from a shop tab: the coins go, the server counts the purchase.
+    [Fact]
+    public void BuyFromTheTreasureShopTab()
+    {
+        OpenShop();
+        int coins = CData.playerInfo.nMoney;
+        int bought = CData.shop.GetShopItemBuyTimes(8, 801);
+        Buy("0/1");
+        Assert.Equal(coins - 1000, CData.playerInfo.nMoney);
+        Assert.Equal(bought + 1, CData.shop.GetShopItemBuyTimes(8, 801));
+        BackToCity();
+    }
+
+    // Treasure points pay for the flagged item, twice a day: the cell counts down, the points shown
+    // drop; a third buy is refused by the server; an item dearer than the points left is refused
+    // by the game before it asks; gold short opens the pay prompt.
+    [Fact]
+    public void ShopRefusesWhatThePlayerCannotPay()
+    {
+        OpenShop();
+        Buy("0/0");
+        Buy("0/0");
+        Assert.Equal(2, CData.shop.GetShopItemBuyTimes(8, 802));
+        Assert.Contains("Limit: 0/2 left today", Script.Show(Cells + "0/0"));
+        Assert.Contains("CurrencyUnit1/value: 600", Script.Show(Shop + "ShopInfo/CurrencyUnitList"));
+        Buy("0/0");
+        Assert.Equal("No purchases of this item are left.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(2, CData.shop.GetShopItemBuyTimes(8, 802));
+        Buy("1/1");
+        Assert.Equal("Not enough treasure points.", TipPanel.s_strTipPanelTip);
+        Buy("1/0");
+        Assert.True(Script.Wait("PayPanel"));
+        Assert.True(Script.Tap("PayPanel(Clone)/PanelMain/btnCancel"));
+        BackToCity();
+    }
+
+    // Tapping the gold "+" opens the recharge shop; buying a pack goes to the SDK, which answers
+    // unpaid: the game's own unpaid path shows its tip and no gold comes.
+    [Fact]
+    public void RechargeFromTheCityRunsToTheUnpaidPath()
+    {
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/EMoney/BtnAdd"));
+        Assert.True(Script.Wait("RechangePanel"));
+        Assert.Contains("txtTitle: 300 Gold", Script.Show(Recharge + "/PanelMain/RScroll View"));
+        Assert.True(Script.Tap(Recharge + "/PanelMain/RScroll View/RItem(Clone)/btnBuy"));
+        Assert.True(Script.Tap(Recharge + "/RechargeBuyPanel/PanelMain/btnOK"));
+        Script.Frames(5);
+        Assert.Equal("The payment did not go through.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Recharge + "/PanelMain/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // A payment goes through only on the test's own call: the gold is credited, the shop counts
+    // the pack (60 gold: below vip.csv's VIP 1, which the other jobs' tests expect at VIP 0).
+    [Fact]
+    public void APaymentCreditsTheGoldAndTheShopCountsIt()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/EMoney/BtnAdd"));
+        Assert.True(Script.Wait("RechangePanel"));
+        int gold = CData.playerInfo.nEMoney;
+        int packs = CData.playerInfo.GetRechargeShopItemBuyAmount(1);
+        Assert.True(GameSession.CompletePayment(1));
+        Script.Frames(10);
+        Assert.Equal(gold + 60, CData.playerInfo.nEMoney);
+        Assert.Equal(packs + 1, CData.playerInfo.GetRechargeShopItemBuyAmount(1));
+        Assert.True(Script.Tap(Recharge + "/PanelMain/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // Stamina "+": the buy page prices the day's next purchase in gold (fun_config 3001, its cost
+    // rows); buying adds config.csv type 3's amount and counts one of the VIP's purchases.
+    [Fact]
+    public void BuyStamina()
+    {
+        const string Page = "CommonBuyPanel(Clone)/MainPanel/PanelHasTimes";
+        int gold = CData.playerInfo.nEMoney;
+        int stamina = CData.playerInfo.nStrength;
+        int bought = CData.playerInfo.GetFunUserTime(3);
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/SP/BtnAdd"));
+        Assert.True(Script.Wait("CommonBuyPanel"));
+        Assert.Contains("txtInfo/UICost/txtValue: 50", Script.Show(Page));
+        Assert.True(Script.Tap(Page + "/btnOK"));
+        Assert.Equal(stamina + 120, CData.playerInfo.nStrength);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.Equal(bought + 1, CData.playerInfo.GetFunUserTime(3));
+        Assert.Equal("Bought 120 stamina.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        // The day turns: the purchase count is back where the test found it.
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
+        Assert.Equal(bought, CData.playerInfo.GetFunUserTime(3));
+    }
+
+    // Coins "+" (Midas): one purchase costs the day's fee in gold and gives the level's coins.
+    [Fact]
+    public void BuyCoinsWithGold()
+    {
+        int gold = CData.playerInfo.nEMoney;
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd"));
+        Assert.True(Script.Wait("MidasPanel"));
+        string before = Script.Show("MidasPanel(Clone)/MainPanel");
+        Assert.Contains("Coin: 5000", before);
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnOK"));
+        Assert.Equal(coins + 5000, CData.playerInfo.nMoney);
+        Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
+        Assert.Equal("You got 5000 coins.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // Recruit: the day's free single draw, then a single draw for config.csv's gold price, then a
+    // ten draw; each result page shows what lucky_draw.csv's pool gave.
+    [Fact]
+    public void DrawHeroesOnceAndTenTimes()
+    {
+        const string Lottery = "LotteryGeneralPanel(Clone)/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin"));
+        Assert.True(Script.Wait("LotteryGeneralPanel"));
+        int gold = CData.playerInfo.nEMoney;
+        bool free = CData.playerInfo.nDrawGeneralsFreeTime <= Utils.GetServerTimeStamp();
+        Assert.True(Script.Tap(Lottery + "Main/One"));
+        Script.Frames(70);
+        Assert.Contains("Item: sprite", Script.Show(Lottery + "One"));
+        Assert.True(CData.playerInfo.nDrawGeneralsFreeTime > Utils.GetServerTimeStamp());
+        Assert.Equal(free ? gold : gold - 100, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        Assert.Contains("One/NoFree/PriceLabel: 100", Script.Show(Lottery + "Main"));
+        gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Lottery + "Main/One"));
+        Script.Frames(70);
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        Assert.True(Script.Tap(Lottery + "Main/Ten"));
+        Script.Frames(160);
+        Assert.Equal(gold - 1000, CData.playerInfo.nEMoney);
+        Assert.Contains("Result9/Item: sprite", Script.Show(Lottery + "Ten"));
+        Assert.True(Script.Tap(Lottery + "Ten/ContinueBtn"));
+        Assert.True(Script.Tap(Lottery + "Ten/SureBtn"));
+        BackToCity();
+    }
+
+    // Equipment draw: the day's free single draw (its next free time set), then ten for gold.
+    [Fact]
+    public void DrawEquipmentOnceAndTenTimes()
+    {
+        const string Lottery = "LotteryEquipPanel(Clone)/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
+        Assert.True(Script.Wait("LotteryEquipPanel"));
+        int gold = CData.playerInfo.nEMoney;
+        bool free = CData.playerInfo.nDrawItemFreeTime <= Utils.GetServerTimeStamp();
+        Assert.True(Script.Tap(Lottery + "Main/One"));
+        Script.Frames(70);
+        Assert.Contains("Item: sprite", Script.Show(Lottery + "One"));
+        Assert.True(CData.playerInfo.nDrawItemFreeTime > Utils.GetServerTimeStamp());
+        Assert.Equal(free ? gold : gold - 100, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Lottery + "Main/Ten"));
+        Script.Frames(160);
+        Assert.Equal(gold - 900, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Lottery + "Ten/SureBtn"));
+        BackToCity();
+    }
+
+    // The VIP screen pages through vip.csv's privileges from VIP 1; a player below a page's level
+    // finds its gift and bundle (shop_item.csv's VIP shop) greyed out.
+    [Fact]
+    public void VipScreenShowsThePrivilegesAndLocksHigherGifts()
+    {
+        const string Info = "VIPMainPanel(Clone)/MainPanel/sprVIPInfo/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnVIP"));
+        Assert.True(Script.Wait("VIPMainPanel"));
+        string page = Script.Show(Info + "VIPDesc");
+        Assert.Contains("txtVIPLevel: 1", page);
+        Assert.Contains("Buy stamina 4 times a day", page);
+        Assert.Contains("txtNowCost: 100", Script.Show(Info + "VIPGift/VIPEMoneyGift"));
+        Assert.True(Script.Tap(Info + "btnNextPage"));
+        Assert.Contains("Buy stamina 6 times a day", Script.Show(Info + "VIPDesc"));
+        Assert.Contains("txtNowCost: 200", Script.Show(Info + "VIPGift/VIPEMoneyGift"));
+        Assert.False(GameObject.Find(Info + "VIPGift/VIPEMoneyGift/BtnActive").GetComponent<ExButton>().isEnabled);
+        Assert.True(Script.Tap(Info + "btnPrevPage"));
+        BackToCity();
+    }
+
+    // A mystery shop opens (the server's event): its tab lists the goods the server drew; a refresh
+    // costs the shown fee, counts one of the day's refreshes and brings new goods. The shop is left
+    // on its treasure tab and the mystery shop closed.
+    [Fact]
+    public void MysteryShopRefresh()
+    {
+        Assert.True(GameSession.OpenMysteryShop(2));
+        Script.Frames(5);
+        OpenShop();
+        Assert.True(Script.Tap(Shop + "ButtonList/BtnBlackMarketShop"));
+        Assert.Contains("0/0/CurrencyUnit/value", Script.Show(Shop + "ShopInfo/ItemList"));
+        string fresh = Script.Show(Shop + "ShopInfo/Fresh");
+        int price = int.Parse(fresh.Substring(fresh.IndexOf("PirceLabel: ") + 12).Split('\n')[0]);
+        int gold = CData.playerInfo.nEMoney;
+        int refreshes = CData.playerInfo.GetFunUserTime(48);
+        Assert.True(Script.Tap(Shop + "ShopInfo/Fresh/RefreshButton"));
+        Assert.Equal(gold - price, CData.playerInfo.nEMoney);
+        Assert.Equal(refreshes + 1, CData.playerInfo.GetFunUserTime(48));
+        Assert.Equal(2, CData.item.GetShowData(2).ucShopType);
+        Assert.True(Script.Tap(Shop + "ButtonList/BtnTreasureShop"));
+        Assert.True(GameSession.OpenMysteryShop(0));
+        BackToCity();
+        Assert.Equal(0, CData.shop.nMySteryShopType);
+    }
+
+    // The equipment draw's "+" buys its material in bulk: ten more on the buy page, one request for
+    // eleven at shop_item.csv's price each.
+    [Fact]
+    public void BuyDrawMaterialInBulk()
+    {
+        const string Buy = "CommonMultipleBuyPanel(Clone)/PanelMain/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
+        Assert.True(Script.Wait("LotteryEquipPanel"));
+        Assert.True(Script.Tap("LotteryEquipPanel(Clone)/Main/Exchange/BtnPlus"));
+        Assert.True(Script.Wait("CommonMultipleBuyPanel"));
+        Assert.True(Script.Tap(Buy + "ShopCostInfo/BtnAddTen"));
+        Assert.Contains("UIImageItemObject/txtValue: 110", Script.Show(Buy + "ShopCostInfo"));
+        int gold = CData.playerInfo.nEMoney;
+        int bought = CData.shop.GetShopItemBuyTimes(23, 2301);
+        Assert.True(Script.Tap(Buy + "btnBuy"));
+        Assert.Equal(gold - 110, CData.playerInfo.nEMoney);
+        Assert.Equal(bought + 11, CData.shop.GetShopItemBuyTimes(23, 2301));
+        if (GameObject.Find(Buy + "btnClose") != null)
+            Assert.True(Script.Tap(Buy + "btnClose"));
+        BackToCity();
+    }
+
+    // The extreme draw (from the equipment draw): one draw for config.csv type 600's price; its
+    // reply (type 51) is its own, so the equipment draw's free time stays as it was.
+    [Fact]
+    public void ExtremeDrawOnce()
+    {
+        const string Lottery = "LotteryEquipExtremePanel(Clone)/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
+        Assert.True(Script.Wait("LotteryEquipPanel"));
+        Assert.True(Script.Tap("LotteryEquipPanel(Clone)/Main/btnExtreme"));
+        Assert.True(Script.Wait("LotteryEquipExtremePanel"));
+        int gold = CData.playerInfo.nEMoney;
+        int freeTime = CData.playerInfo.nDrawItemFreeTime;
+        Assert.True(Script.Tap(Lottery + "Main/One"));
+        Script.Frames(80);
+        Assert.Contains("One/Item: sprite", Script.Show(Lottery.TrimEnd('/')));
+        Assert.Equal(gold - 200, CData.playerInfo.nEMoney);
+        Assert.Equal(freeTime, CData.playerInfo.nDrawItemFreeTime);
+        BackToCity();
+    }
+}
