@@ -33,8 +33,6 @@ namespace GameServer
             // The growth fund (type 16): 0 until bought.
             new ActEvent { Id = 1601 },
         };
-        // The power the race ranks by.
-        public int Power = 30000;
         // The gold slots' winners, newest first: name and gold won.
         public readonly List<KeyValuePair<string, int>> SlotWins = new List<KeyValuePair<string, int>>
         {
@@ -173,7 +171,6 @@ namespace GameServer
             Send(MSG_ACTIVITY_LOTTERY, new MsgWriter().Byte(act).Int(won));
         }
 
-        public const short MSG_QUERY_RANK_REC = 1417;
         const byte ACT_RANK_OPEN_SVR_FORCE = 22;
 
         // CMsgQueryRankRec: byte rank type. The power race's standings (22): the players with a

@@ -242,14 +242,15 @@ public class HeroesTests
         OpenHero("GuanYu");
         Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
         Assert.Contains("MoneyCost/txtValue: 100", Script.Show(TalentPage + "TalentScrollView"));
+        int points = TalentPoints();
         Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentScrollView/RoleTalentCell(Clone)/btnADD", "frames 10" }));
         // Might at level 2: the next level costs 200 gold; one talent point spent
         Assert.Contains("MoneyCost/txtValue: 200", Script.Show(TalentPage + "TalentScrollView"));
-        Assert.Contains("TalentItemObject/txtValue: 4", Script.Show(TalentPage + "TalentInfo"));
+        Assert.Equal(points - 1, TalentPoints());
         Assert.True(Script.Run(new[] { "tap " + TalentPage + "ActionButtons/BtnUpgradeOneKey", "frames 10" }));
-        // up to level 4; level 5 asks hero level 20
+        // up to level 4 (1 + 2 more points); level 5 asks hero level 20
         Assert.Contains("MoneyCost/txtValue: 400", Script.Show(TalentPage + "TalentScrollView"));
-        Assert.Contains("TalentItemObject/txtValue: 1", Script.Show(TalentPage + "TalentInfo"));
+        Assert.Equal(points - 4, TalentPoints());
         BackFromHero();
         // opened anew: the next level waits for the hero's level, with no add button
         OpenHero("GuanYu");
@@ -281,6 +282,7 @@ public class HeroesTests
         Assert.Contains("Role1/LabelName: GuanYu", Script.Show(Phalanx + "Phalanx_1/TeamInfo"));
         // the slot above the player's title (phalanx.csv: title 1) is locked
         Assert.False(UnityEngine.GameObject.Find(Phalanx + "Phalanx_3/TeamInfo/Role3").GetComponent<ExButton>().isEnabled);
+        Assert.Contains("Unlocks at the title Knight", Script.Show(Phalanx + "Phalanx_3/TeamInfo/Role3/LabelName"));
         BackToCity();
     }
 
@@ -349,6 +351,24 @@ public class HeroesTests
         Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK", "frames 10" }));
         Assert.Equal(before + 5, TalentPoints());
         Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        BackFromHero();
+    }
+
+    const string ExpItem2 = RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_2";
+
+    // Needs the items' EXP potions (dict_item_type.csv 141102/141103) and their use on a hero
+    // (1005 act 9 handing the EXP to HeroTakesExp): both on branch items; passes with it merged.
+    [Fact]
+    public void ExpItemsRaiseAHerosLevel()
+    {
+        OpenHero("ZhugeLiang");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/BtnPanel/BtnEXPItems", "frames 5" }));
+        string before = Script.Show(RGR + "RoleUpgradeLevelPanel/EXPBar/txtValue");
+        int level = int.Parse(before.Substring(before.LastIndexOf('.') + 1).Trim());
+        // two EXP Potions (500 each) take a hero of level 1 to 5 past the next level
+        Assert.True(Script.Run(new[] { "tap " + ExpItem2, "frames 15", "tap " + ExpItem2, "frames 15" }));
+        string after = Script.Show(RGR + "RoleUpgradeLevelPanel/EXPBar/txtValue");
+        Assert.True(int.Parse(after.Substring(after.LastIndexOf('.') + 1).Trim()) > level, before + " -> " + after);
         BackFromHero();
     }
 }
