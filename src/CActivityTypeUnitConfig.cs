@@ -29,10 +29,13 @@ public class CActivityTypeUnitConfig
 	private int m_nClick;
 	
 	/// <summary>
-	/// Not read from the table. Init never sets it, so it stays 0 unless assigned outside this
-	/// class.
+	/// The paid-claim type (activity_award_req.csv's type): the special-control column; 0 is a
+	/// free claim.
 	/// </summary>
-	public int nDrawType;
+	public int nDrawType
+	{
+		get { return m_nSpecial_control; }
+	}
 
 	public int nID
 	{

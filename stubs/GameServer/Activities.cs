@@ -18,10 +18,11 @@ namespace GameServer
     public partial class Player
     {
         // The running events: 1001 the player's level (tiers at 10/20/40), 401 gold spent (none yet,
-        // tiers at 60/300).
+        // tiers at 60/300), 1002 the player's level, its tiers (10/50) bought with gold.
         public readonly List<ActEvent> Events = new List<ActEvent>
         {
             new ActEvent { Id = 1001 },
+            new ActEvent { Id = 1002 },
             new ActEvent { Id = 401, Data = 0 },
             // The seven-day carnival: day 1 (a hero at level 5; tiers at 3/10) runs, day 2 is not open.
             new ActEvent { Id = 21101, Data = 5 },
@@ -57,7 +58,7 @@ namespace GameServer
 
         // activity_type.csv columns; award_config.csv columns.
         const int ACT_TYPE_PLAYER_LEV = 10;
-        const int ACT_COL_TYPE = 8, ACT_COL_AWARD_TYPE = 9, ACT_COL_COMPARE1 = 11;
+        const int ACT_COL_TYPE = 8, ACT_COL_AWARD_TYPE = 9, ACT_COL_COMPARE1 = 11, ACT_COL_DRAW_TYPE = 19;
         const int AWARD_COL_TYPE = 1, AWARD_COL_DATA0 = 2, AWARD_COL_DATA1 = 3, AWARD_COL_FIRST = 4;
 
         // CMsgQueryActivity (no body). Reply stActive: byte 1 (full), byte end flag, byte count, then
@@ -109,6 +110,14 @@ namespace GameServer
             if (tier == null || data < 1 || (e.Award & (1 << (data - 1))) != 0 || !ActGoalMet(id, ActProgress(e), Tables.Int(tier, AWARD_COL_DATA1)))
             {
                 m_server.Log("tcp: message " + MSG_ACTIVITY_OPT + " claim " + id + "/" + data + " refused");
+                return;
+            }
+            // A paid tier (the event's special control: activity_award_req.csv's type) costs its gold.
+            int drawType = Tables.Int(ActRow(id), ACT_COL_DRAW_TYPE);
+            string[] req = Tables.Rows("activity_award_req.csv").Find(row => Tables.Int(row, 0) == drawType && Tables.Int(row, 1) == data);
+            if (drawType != 0 && (req == null || !ChangeEmoney(-Tables.Int(req, 2))))
+            {
+                m_server.Log("tcp: message " + MSG_ACTIVITY_OPT + " paid claim " + id + "/" + data + " refused");
                 return;
             }
             for (int i = AWARD_COL_FIRST; i + 1 < tier.Length; i += 3)

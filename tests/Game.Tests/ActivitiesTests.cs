@@ -178,4 +178,27 @@ public class ActivitiesTests
         Assert.True(CData.active.IsSelectPageLayout9());
         Close();
     }
+
+    [Fact]
+    public void APaidTierIsBoughtWithGold()
+    {
+        OpenEvents();
+        // The level bargains (activity 1002, layout 2, special control 1: activity_award_req type 1):
+        // tier 1 (level 10) for 20 gold, 2000 coins.
+        const string Row = Events + "/ActiveSubPanel/Layout2(Clone)/AwardScrollView/AwardItemCell(Clone)";
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 1002);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.False(CData.active.GetActiveDataByID(1002).IsAward(1));
+        string row = Script.Show(Row);
+        Assert.True(row.Contains("btnAwardFee/fee: 20"), row);
+        int gold = CData.playerInfo.nEMoney;
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Row + "/btnAwardFee"));
+        Script.Frames(10);
+        Assert.True(CData.active.GetActiveDataByID(1002).IsAward(1));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 2000, CData.playerInfo.nMoney);
+        Close();
+    }
 }
