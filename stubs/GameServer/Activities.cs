@@ -33,6 +33,9 @@ namespace GameServer
             new ActEvent { Id = 2401 },
             // The growth fund (type 16): 0 until bought.
             new ActEvent { Id = 1601 },
+            // The first top-up (type 18) and the repeat top-up (type 100): their progress is the gold paid.
+            new ActEvent { Id = 1801 },
+            new ActEvent { Id = 10001 },
         };
         // The gold slots' winners, newest first: name and gold won.
         public readonly List<KeyValuePair<string, int>> SlotWins = new List<KeyValuePair<string, int>>
@@ -57,7 +60,7 @@ namespace GameServer
         const int ACT_RUN_BEFORE = 86400, ACT_RUN_AFTER = 6 * 86400;
 
         // activity_type.csv columns; award_config.csv columns.
-        const int ACT_TYPE_PLAYER_LEV = 10;
+        const int ACT_TYPE_PLAYER_LEV = 10, ACT_TYPE_FIRST_PAY = 18, ACT_TYPE_REPEAT_PAY = 100;
         const int ACT_COL_TYPE = 8, ACT_COL_AWARD_TYPE = 9, ACT_COL_COMPARE1 = 11, ACT_COL_DRAW_TYPE = 19;
         const int AWARD_COL_TYPE = 1, AWARD_COL_DATA0 = 2, AWARD_COL_DATA1 = 3, AWARD_COL_FIRST = 4;
 
@@ -134,7 +137,34 @@ namespace GameServer
         int ActProgress(ActEvent e)
         {
             string[] act = ActRow(e.Id);
-            return act != null && Tables.Int(act, ACT_COL_TYPE) == ACT_TYPE_PLAYER_LEV ? m_server.Player.Level : e.Data;
+            int type = act == null ? 0 : Tables.Int(act, ACT_COL_TYPE);
+            if (type == ACT_TYPE_FIRST_PAY || type == ACT_TYPE_REPEAT_PAY)
+            {
+                return m_server.Player.EmoneyPay;
+            }
+            return type == ACT_TYPE_PLAYER_LEV ? m_server.Player.Level : e.Data;
+        }
+
+        /// <summary>Test-called: a test that paid (CompletePayment) to reach a top-up event gives back
+        /// what the payment counted (not the gold), so that the VIP level the other jobs' tests expect
+        /// stays as it was. False when no such payment was made.</summary>
+        public static bool ForgetPayment(int rechargeId)
+        {
+            GameSession s = s_shopSession;
+            string[] row = Tables.Rows("recharge.csv").Find(x => Tables.Int(x, 0) == rechargeId);
+            if (s == null || row == null)
+                return false;
+            Player p = s.m_server.Player;
+            lock (p)
+            {
+                int times, gold = Tables.Int(row, 3);
+                if (!p.RechargeTimes.TryGetValue(rechargeId, out times) || times == 0 || p.EmoneyPay < gold)
+                    return false;
+                p.RechargeTimes[rechargeId] = times - 1;
+                p.EmoneyPay -= gold;
+                s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(-gold));
+            }
+            return true;
         }
 
         public const short MSG_ACTIVITY_LOTTERY = 1520;

@@ -201,4 +201,36 @@ public class ActivitiesTests
         Assert.Equal(coins + 2000, CData.playerInfo.nMoney);
         Close();
     }
+
+    [Fact]
+    public void TheFirstTopUpGiftIsClaimedOnceAfterAPayment()
+    {
+        const string Main = "FirstChargePanel(Clone)/MainPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnFirstCharge", "wait FirstChargePanel" }));
+        Script.Frames(5);
+        // The first top-up (activity 1801, award 1018: 60 gold paid) is reached only by a payment,
+        // which only the test makes; given back after, so that the VIP level stays.
+        bool paid = false;
+        if (CData.active.GetActiveDataByID(1801).nData < 60)
+        {
+            Assert.Equal(".: sprite cz", Script.Show(Main + "/BtnGetFirstChargeAward").Trim());
+            Assert.True(GameServer.GameSession.CompletePayment(1));
+            paid = true;
+            CData.active.QueryActiveInfo();
+            Script.Frames(10);
+        }
+        Assert.Equal(".: sprite cz1", Script.Show(Main + "/BtnGetFirstChargeAward").Trim());
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Main + "/BtnGetFirstChargeAward"));
+        Script.Frames(10);
+        Assert.NotEqual(0, CData.active.GetActiveDataByID(1801).nAward);
+        Assert.Equal(coins + 8888, CData.playerInfo.nMoney);
+        Assert.Null(Script.Show(Main + "/BtnGetFirstChargeAward"));
+        Assert.NotNull(Script.Show(Main + "/FirstChargeHaveGetAwardSpr"));
+        if (paid)
+            Assert.True(GameServer.GameSession.ForgetPayment(1));
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel" }));
+    }
 }
+
