@@ -200,11 +200,11 @@ public class OperateActiveRushShopPanel : OperateActivePanelSubLayout
         }
 
         // Zero bought means the item sold out before the purchase went through: show a tip and ask
-        // the server again for this shop (nData), with no award shown.
+        // the server again for this shop, with no award shown.
         if (item.nBuyTimes == 0)
         {
             CUIPanelContral.ShowTipByKey("active_shop_have_sell_out");
-            CData.item.BuyNewSvrRuchShopItem(m_activityType.nData);
+            CData.playerInfo.NewSvrShopQuery(m_activityType.nID);
             return null;
         }
         CShopItemUnitConfig config = CConfig.ShopItem.GetShopItemByID(item.nShopItemID);

@@ -36,7 +36,11 @@ namespace GameServer
             // The first top-up (type 18) and the repeat top-up (type 100): their progress is the gold paid.
             new ActEvent { Id = 1801 },
             new ActEvent { Id = 10001 },
+            // The flash sale (layout 111): day 1 runs, day 2 not yet.
+            new ActEvent { Id = 111001 },
         };
+        // The flash sale's goods bought: shop_item.csv id -> times.
+        public readonly Dictionary<int, int> RushBought = new Dictionary<int, int>();
         // The gold slots' winners, newest first: name and gold won.
         public readonly List<KeyValuePair<string, int>> SlotWins = new List<KeyValuePair<string, int>>
         {
@@ -254,6 +258,72 @@ namespace GameServer
             fund.Data = 1;
             Send(MSG_ACTIVITY_OPT, new MsgWriter().Byte(ACT_OPT_BUY_FUND).Int(fund.Id).Int(fund.Data).Int(0));
         }
+
+        public const short MSG_QUERY_NEW_SERVER_SHOP = 1507;
+        const byte ACT_RUSH_BUY = 3, ACT_RUSH_SHOP_TYPE = 111;
+
+        // CMsgQueryNewSvrShopOpt: int the sale day's activity id. Reply stNewSvrShopOpt: byte shop
+        // type, byte count, {int shop item, short times bought} for the day's goods (shop_item.csv
+        // rows of type 111 whose shop flag is the day), short 0.
+        [Handles(MSG_QUERY_NEW_SERVER_SHOP)]
+        void OnQueryRushShop(MsgReader r)
+        {
+            int day = r.Int();
+            List<string[]> goods = Tables.Rows("shop_item.csv").FindAll(row => Tables.Int(row, ShopColType) == ACT_RUSH_SHOP_TYPE && Tables.Int(row, RUSH_COL_DAY) == day);
+            if (m_server.Player.Events.Find(x => x.Id == day) == null)
+            {
+                goods.Clear();
+            }
+            MsgWriter w = new MsgWriter().Byte(ACT_RUSH_SHOP_TYPE).Byte(goods.Count);
+            foreach (string[] row in goods)
+            {
+                int bought;
+                m_server.Player.RushBought.TryGetValue(Tables.Int(row, 0), out bought);
+                w.Int(Tables.Int(row, 0)).Short(bought);
+            }
+            Send(MSG_QUERY_NEW_SERVER_SHOP, w.Short(0));
+        }
+
+        // CMsgShopItem act 3: byte 3, byte 0, int shop item, int 0, int 0. A flash-sale item of a
+        // running day, not sold out, the VIP met and its sale price (active point: gold when the row
+        // has a gold price, else coins) paid: the coins or gold it holds are given, the purchase
+        // counted; reply stShopItemOpt (3, 111, item, item type, 1). Sold out: times 0.
+        [Handles(ShopMsg.ShopItemOpt, ACT_RUSH_BUY)]
+        void OnRushShopBuy(MsgReader r)
+        {
+            r.Byte();
+            r.Byte();
+            int id = r.Int();
+            Player p = m_server.Player;
+            string[] row = Tables.Rows("shop_item.csv").Find(x => Tables.Int(x, 0) == id && Tables.Int(x, ShopColType) == ACT_RUSH_SHOP_TYPE);
+            if (row == null || p.Events.Find(x => x.Id == Tables.Int(row, RUSH_COL_DAY)) == null || Tables.Int(row, RUSH_COL_VIP) > p.Vip)
+            {
+                m_server.Log("tcp: message " + ShopMsg.ShopItemOpt + " act 3 item " + id + " refused");
+                return;
+            }
+            int bought;
+            p.RushBought.TryGetValue(id, out bought);
+            int price = Tables.Int(row, ShopColActivePoint);
+            bool inGold = Tables.Int(row, ShopColEmoney) > 0;
+            if (bought >= Tables.Int(row, ShopColLimit))
+            {
+                Send(ShopMsg.ShopItemOpt, new MsgWriter().Byte(ACT_RUSH_BUY).Byte(ACT_RUSH_SHOP_TYPE).Int(id).Int(Tables.Int(row, ShopColItem)).Int(0));
+                return;
+            }
+            if (!(inGold ? ChangeEmoney(-price) : ChangeMoney(-price)))
+            {
+                m_server.Log("tcp: message " + ShopMsg.ShopItemOpt + " act 3 item " + id + ": too little money");
+                return;
+            }
+            int kind = Tables.Int(row, ShopColItem), amount = Tables.Int(row, ShopColAmount);
+            if (kind == AWARD_MONEY) ChangeMoney(amount);
+            else if (kind == AWARD_EMONEY) ChangeEmoney(amount);
+            p.RushBought[id] = bought + 1;
+            Send(ShopMsg.ShopItemOpt, new MsgWriter().Byte(ACT_RUSH_BUY).Byte(ACT_RUSH_SHOP_TYPE).Int(id).Int(kind).Int(1));
+        }
+
+        // shop_item.csv: the shop flag (the sale day's activity id), the VIP level.
+        const int RUSH_COL_DAY = 14, RUSH_COL_VIP = 2;
 
         static string[] ActRow(int id)
         {

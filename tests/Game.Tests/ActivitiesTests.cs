@@ -232,5 +232,32 @@ public class ActivitiesTests
             Assert.True(GameServer.GameSession.ForgetPayment(1));
         Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel" }));
     }
+
+    [Fact]
+    public void TheFlashSaleSellsTheDaysGoodsForGold()
+    {
+        const string Sale = Events + "/ActiveSubPanel/Layout111(Clone)";
+        const string Goods = Sale + "/AwardScrollView/ShopItem(Clone)";
+        OpenEvents();
+        // The flash sale (activity 111001, layout 111): its tab, day 1 chosen, the day's goods (1507).
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 111001);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(10);
+        string sale = Script.Show(Sale);
+        Assert.True(sale.Contains("selName: Day 1"), sale);
+        // shop_item 11101: 10000 coins for 50 gold (100 before), twice at most.
+        Assert.Contains("currentPrice/value: 50", Script.Show(Goods));
+        int gold = CData.playerInfo.nEMoney;
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Run(new[] { "tap " + Goods + "/btnBuy", "wait CommonAwardPanel" }));
+        Script.Frames(5);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 10000, CData.playerInfo.nMoney);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Close();
+    }
 }
 
