@@ -38,6 +38,8 @@ namespace GameServer
             new ActEvent { Id = 10001 },
             // The flash sale (layout 111): day 1 runs, day 2 not yet.
             new ActEvent { Id = 111001 },
+            // The stage hunt (type 71, layout 45): its rows are the player's event tasks (Common.cs).
+            new ActEvent { Id = 71 },
         };
         // The flash sale's goods bought: shop_item.csv id -> times.
         public readonly Dictionary<int, int> RushBought = new Dictionary<int, int>();

@@ -259,5 +259,29 @@ public class ActivitiesTests
         Assert.Empty(CGlobalData.lstAwardList);
         Close();
     }
+
+    [Fact]
+    public void AnEventTaskDoneIsHandedInForItsReward()
+    {
+        const string Row = Events + "/ActiveSubPanel/Layout45(Clone)/AwardScrollView/AwardItemCell(Clone)";
+        OpenEvents();
+        // The stage hunt (activity 71, layout 45): its rows are the player's event tasks (task_template
+        // 71001: 3 of 3 stages, done; 71002: 4 of 10), rewards from award type 7100.
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 71);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.False(CData.taskData.GetTaskBynTaskTemplateID(71001).isGetReward);
+        string row = Script.Show(Row);
+        Assert.True(row.Contains("txtTitle: Clear 3 normal stages.") && row.Contains("txtProcess: 3/3"), row);
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Row + "/btnAward"));
+        Script.Frames(10);
+        Assert.Equal(coins + 1500, CData.playerInfo.nMoney);
+        Assert.True(CData.taskData.GetTaskBynTaskTemplateID(71001).isGetReward);
+        // The unfinished task offers only its way there.
+        string page = Script.Show(Events + "/ActiveSubPanel/Layout45(Clone)/AwardScrollView");
+        Assert.True(page.Contains("Progress 4/10"), page);
+        Close();
+    }
 }
 
