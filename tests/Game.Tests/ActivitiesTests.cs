@@ -1,0 +1,287 @@
+// The activities jobs: the running events (1434) from the server's state shown as tabs and pages,
+// a reward tier claimed (1435) and kept, a tier whose goal is not reached refused with the game's tip.
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class ActivitiesTests
+{
+    const string Hud = "MainHUDMainPanel(Clone)";
+    const string Return = "MainHUDMainTopPanel(Clone)/Container/btnReturn";
+    const string Events = "OperateActivePanel(Clone)/MainPanel";
+    const string Cell = Events + "/ActiveSubPanel/Layout1(Clone)/AwardScrollView/AwardItemCell(Clone)";
+
+    static void OpenEvents()
+    {
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnOperateActive", "wait OperateActivePanel" }));
+    }
+
+    static void Close()
+    {
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel" }));
+    }
+
+    [Fact]
+    public void TheRunningEventsShowAsTabsAndTheFirstOpens()
+    {
+        OpenEvents();
+        string tabs = Script.Show(Events + "/ActiveItemList");
+        Assert.Contains("Level gifts", tabs);
+        Assert.Contains("Spending gifts", tabs);
+        // The level event (activity_type 1001, award type 1010) opens first: its three tiers.
+        string page = Script.Show(Events + "/ActiveSubPanel/Layout1(Clone)");
+        Assert.Contains("txtTitle: Reach level 10", page);
+        Assert.Contains("txtTitle: Reach level 40", page);
+        // Its tab was selected: the red dot is cleared (1435 type 2).
+        Assert.Equal(1, CData.active.GetActiveDataByID(1001).ucClick);
+        Close();
+    }
+
+    [Fact]
+    public void AReachedTierIsClaimedOnceAndAnUnreachedOneGetsTheTip()
+    {
+        OpenEvents();
+        CActiveUnitData level = CData.active.GetActiveDataByID(1001);
+        Assert.True(level.IsCanAward(10));
+        // The first row is the first unclaimed tier: level 10 (1000 coins), then level 20 (3000 coins, 30 gold).
+        for (int tier = 1; tier <= 2; tier++)
+        {
+            if (level.IsAward(tier))
+                continue;
+            long coins = CData.playerInfo.nMoney;
+            Assert.True(Script.Tap(Cell + "/btnAward"));
+            Script.Frames(10);
+            level = CData.active.GetActiveDataByID(1001);
+            Assert.True(level.IsAward(tier));
+            Assert.Equal(coins + (tier == 1 ? 1000 : 3000), CData.playerInfo.nMoney);
+        }
+        // Level 40 is not reached at 30: the row stays claimable-grey and the tap shows the tip.
+        Assert.False(level.IsCanAward(40));
+        Assert.True(Script.Tap(Cell + "/btnAward"));
+        Assert.Contains("Goal not reached yet", Script.Show("TipPanel(Clone)"));
+        Assert.False(CData.active.GetActiveDataByID(1001).IsAward(3));
+        Close();
+        // The claims are kept: the next query brings them back.
+        OpenEvents();
+        Assert.True(CData.active.GetActiveDataByID(1001).IsAward(1));
+        Assert.True(CData.active.GetActiveDataByID(1001).IsAward(2));
+        Close();
+    }
+
+    [Fact]
+    public void TheCarnivalShowsItsDaysAndADayOneTaskIsClaimed()
+    {
+        const string Carnival = "SevenCarnivalPanel(Clone)/MainPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnSevenCarnival", "wait SevenCarnivalPanel" }));
+        string days = Script.Show(Carnival + "/ActiveItemList");
+        Assert.Contains("txtTitle: Day 1", days);
+        Assert.Contains("txtState: [a2ff00]Running", days);
+        Assert.Contains("txtState: [747474] opens on day 2", days);
+        // Day 1's first task: a hero at level 3 (the server's 5 meets it).
+        string row = Carnival + "/PagePanel/AwardList/AwardScrollView/GameObject/0/0";
+        Assert.Contains("Raise a hero to level 3", Script.Show(row + "/txtTitle"));
+        Assert.True(Script.Tap(row + "/btnAward"));
+        Script.Frames(10);
+        Assert.True(CData.active.GetActiveDataByID(21101).IsAward(1));
+        Assert.Contains("Tasks done: 1/4", Script.Show(Carnival + "/curProcess"));
+        Close();
+    }
+
+    [Fact]
+    public void ACarnivalDayNotOpenYetGetsTheTip()
+    {
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnSevenCarnival", "wait SevenCarnivalPanel" }));
+        // Day 2 has no data from the server: its tab (the second day cell) only tells when it opens.
+        SevenCarnivalPageBtn day2 = System.Array.Find(UnityEngine.Object.FindObjectsOfType<SevenCarnivalPageBtn>(), b => b.GetIndex() == 1);
+        day2.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Contains("Not open yet: opens on day 2", Script.Show("TipPanel(Clone)"));
+        Close();
+    }
+
+    [Fact]
+    public void TheCalendarListsTheDailyEventsAndEntersTheTreasureTrial()
+    {
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel" }), "calendar");
+        // game_activity.csv: arena, treasure trial, martial arts, each a cell named by its function.
+        string cells = Script.Show("GameActivePanel(Clone)/MainPanel/ScrollView");
+        Assert.Contains("ActiveCell3002: sprite arena", cells);
+        Assert.Contains("ActiveCell3009: sprite martial", cells);
+        Script.Frames(40);  // CUIPanelContral lets one panel open a second
+        Assert.True(Script.Run(new[] { "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3006", "wait TreasureActivePanel" }), "treasure");
+        // Back to the calendar, then to the city.
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait GameActivePanel" }));
+        Script.Frames(40);
+        Close();
+    }
+
+    [Fact]
+    public void TheGoldSlotsSpinForTheNextRowsCostAndPayTheWin()
+    {
+        const string Slots = "LotteryMoneyPanel(Clone)/MainPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnLotteryMoney", "wait LotteryMoneyPanel" }));
+        Script.Frames(5);
+        int used = CData.active.GetActiveDataByID(4901).nData;
+        // dict_activity_lottery.csv: spin 1 costs 50, spin 2 costs 100; VIP 0 has two spins.
+        int cost = used == 0 ? 50 : 100;
+        Assert.Contains("Box/Cost: " + cost, Script.Show(Slots + "/BtnOpt"));
+        Assert.Contains("LeftTimes: " + (2 - used), Script.Show(Slots));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Slots + "/BtnOpt", "wait CommonAwardPanel" }));
+        Script.Frames(5);
+        // The reels stop on the win; the history's newest line is the player's.
+        string history = Script.Show(Slots + "/History");
+        int won = int.Parse(System.Text.RegularExpressions.Regex.Match(history, "StandIn won (\\d+) gold").Groups[1].Value);
+        Assert.Equal(gold - cost + won, CData.playerInfo.nEMoney);
+        Assert.Equal(used + 1, CData.active.GetActiveDataByID(4901).nData);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Close();
+    }
+
+    [Fact]
+    public void ThePowerRaceStandingsComeFromThePlayers()
+    {
+        const string Race = "ForceRankActivePanel(Clone)/MainPanel/ForceRankPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnRankActive", "wait ForceRankActivePanel" }));
+        Assert.True(Script.Tap(Race + "/ForceBtnList/Btn2"));
+        Script.Frames(5);
+        // The power race (1417 type 22): the player is first of the two with a role, at 30000.
+        string standings = Script.Show(Race + "/Page/RankInfoPage");
+        Assert.Contains("BtnRoleInfo/txt: StandIn", standings);
+        Assert.Contains("txtFight/txtValue: 30000", standings);
+        Assert.Contains("MyRank/txtFightValue: 1", Script.Show(Race + "/MyInfo"));
+        Close();
+    }
+
+    [Fact]
+    public void TheGrowthFundIsBoughtOnceAfterTheCostConfirm()
+    {
+        OpenEvents();
+        // The fund's tab (activity 1601, layout 9), the third of the events.
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 1601);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.False(CData.active.IsBuyLayout9());
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Events + "/ActiveSubPanel/Layout9(Clone)/Title/btnbuy", "wait CommonCostPanel", "tap CommonCostPanel(Clone)/PanelMain/btnOK" }));
+        Script.Frames(10);
+        // Bought (1435 type 1): 1000 gold taken, the events asked again and the fund's page chosen.
+        Assert.True(CData.active.IsBuyLayout9());
+        Assert.Equal(gold - 1000, CData.playerInfo.nEMoney);
+        Assert.True(CData.active.IsSelectPageLayout9());
+        Close();
+    }
+
+    [Fact]
+    public void APaidTierIsBoughtWithGold()
+    {
+        OpenEvents();
+        // The level bargains (activity 1002, layout 2, special control 1: activity_award_req type 1):
+        // tier 1 (level 10) for 20 gold, 2000 coins.
+        const string Row = Events + "/ActiveSubPanel/Layout2(Clone)/AwardScrollView/AwardItemCell(Clone)";
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 1002);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.False(CData.active.GetActiveDataByID(1002).IsAward(1));
+        string row = Script.Show(Row);
+        Assert.True(row.Contains("btnAwardFee/fee: 20"), row);
+        int gold = CData.playerInfo.nEMoney;
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Row + "/btnAwardFee"));
+        Script.Frames(10);
+        Assert.True(CData.active.GetActiveDataByID(1002).IsAward(1));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 2000, CData.playerInfo.nMoney);
+        Close();
+    }
+
+    [Fact]
+    public void TheFirstTopUpGiftIsClaimedOnceAfterAPayment()
+    {
+        const string Main = "FirstChargePanel(Clone)/MainPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnFirstCharge", "wait FirstChargePanel" }));
+        Script.Frames(5);
+        // The first top-up (activity 1801, award 1018: 60 gold paid) is reached only by a payment,
+        // which only the test makes; given back after, so that the VIP level stays.
+        bool paid = false;
+        if (CData.active.GetActiveDataByID(1801).nData < 60)
+        {
+            Assert.Equal(".: sprite cz", Script.Show(Main + "/BtnGetFirstChargeAward").Trim());
+            Assert.True(GameServer.GameSession.CompletePayment(1));
+            paid = true;
+            CData.active.QueryActiveInfo();
+            Script.Frames(10);
+        }
+        Assert.Equal(".: sprite cz1", Script.Show(Main + "/BtnGetFirstChargeAward").Trim());
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Main + "/BtnGetFirstChargeAward"));
+        Script.Frames(10);
+        Assert.NotEqual(0, CData.active.GetActiveDataByID(1801).nAward);
+        Assert.Equal(coins + 8888, CData.playerInfo.nMoney);
+        Assert.Null(Script.Show(Main + "/BtnGetFirstChargeAward"));
+        Assert.NotNull(Script.Show(Main + "/FirstChargeHaveGetAwardSpr"));
+        if (paid)
+            Assert.True(GameServer.GameSession.ForgetPayment(1));
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel" }));
+    }
+
+    [Fact]
+    public void TheFlashSaleSellsTheDaysGoodsForGold()
+    {
+        const string Sale = Events + "/ActiveSubPanel/Layout111(Clone)";
+        const string Goods = Sale + "/AwardScrollView/ShopItem(Clone)";
+        OpenEvents();
+        // The flash sale (activity 111001, layout 111): its tab, day 1 chosen, the day's goods (1507).
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 111001);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(10);
+        string sale = Script.Show(Sale);
+        Assert.True(sale.Contains("selName: Day 1"), sale);
+        // shop_item 11101: 10000 coins for 50 gold (100 before), twice at most.
+        Assert.Contains("currentPrice/value: 50", Script.Show(Goods));
+        int gold = CData.playerInfo.nEMoney;
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Run(new[] { "tap " + Goods + "/btnBuy", "wait CommonAwardPanel" }));
+        Script.Frames(5);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 10000, CData.playerInfo.nMoney);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Close();
+    }
+
+    [Fact]
+    public void AnEventTaskDoneIsHandedInForItsReward()
+    {
+        const string Row = Events + "/ActiveSubPanel/Layout45(Clone)/AwardScrollView/AwardItemCell(Clone)";
+        OpenEvents();
+        // The stage hunt (activity 71, layout 45): its rows are the player's event tasks (task_template
+        // 71001: 3 of 3 stages, done; 71002: 4 of 10), rewards from award type 7100.
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 71);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.False(CData.taskData.GetTaskBynTaskTemplateID(71001).isGetReward);
+        string row = Script.Show(Row);
+        Assert.True(row.Contains("txtTitle: Clear 3 normal stages.") && row.Contains("txtProcess: 3/3"), row);
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Row + "/btnAward"));
+        Script.Frames(10);
+        Assert.Equal(coins + 1500, CData.playerInfo.nMoney);
+        Assert.True(CData.taskData.GetTaskBynTaskTemplateID(71001).isGetReward);
+        // The unfinished task offers only its way there.
+        string page = Script.Show(Events + "/ActiveSubPanel/Layout45(Clone)/AwardScrollView");
+        Assert.True(page.Contains("Progress 4/10"), page);
+        Close();
+    }
+}
+
