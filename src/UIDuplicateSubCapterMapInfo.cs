@@ -37,6 +37,16 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The screen opens on the chapter of the furthest stage reached.
+	/// </summary>
+	private void OnEnable()
+	{
+		CGlobalData.nCurrentNormalDuplicateChapterID = CData.duplicate.GetCurrentNormalMaxChapterID();
+		CGlobalData.nCurrentEssenceDuplicateChapterID = CData.duplicate.GetCurrentEssenceMaxChapterID();
+		this.InitDuplicateChapter();
+	}
+
+	/// <summary>
 	/// Runs once, from Awake or from InitDuplicateChapter, whichever comes first, so the pools
 	/// exist before any chapter is shown.
 	/// </summary>

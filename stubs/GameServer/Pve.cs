@@ -1,0 +1,211 @@
+// Stand-in for the game's servers (not the real server): the PvE jobs' answers (story stages and their
+// stars, attempts and sweeps, chapter chests; the drill, the treasure map, the expedition...), computed
+// from the player's PvE progress kept below.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        // Story stages (duplicate_type.csv: chapters 101 and 102, stages chapter*1000 + 10*n).
+        // The furthest normal / elite stage cleared, the stars of each cleared stage, the fights used
+        // today and the attempts bought, the chests taken (bit t-1 for tier t) by chapter.
+        public int StoryStep = 101020;
+        public int EliteStep = 0;
+        public Dictionary<int, int> StageStars = new Dictionary<int, int> { { 101010, 3 }, { 101020, 1 } };
+        public Dictionary<int, int> StageFights = new Dictionary<int, int>();
+        public Dictionary<int, int> StageBought = new Dictionary<int, int>();
+        public Dictionary<int, int> ChapterChests = new Dictionary<int, int>();
+        // Attempts a stage gives a day (duplicate_type.csv limit_times) and what a purchase costs.
+        public const int StageLimit = 5;
+        public const int StageBuyCost = 10;
+        public static readonly int[] Chapters = { 101, 102 };
+        public const int ChapterStages = 3;
+    }
+
+    public partial class GameSession
+    {
+        public const short MSG_DUPLICATE_OPT = 1012;
+        public const short MSG_QUERY_DUPLICATE_STAR = 1013;
+        public const short MSG_AWARD_PRIZE = 1021;
+        public const short MSG_CHAPTER_REWARD = 1406;
+        public const short MSG_QUERY_CHAPTER_INFO = 1457;
+
+        // CMsgDuplicateOpt: byte act, int dupId, int d1, d2, d3, 3 longs (heroes). stDuplicateOpt reply:
+        // byte act, int dupId, byte n + n longs, int d1, d2, d3.
+        struct DupOpt
+        {
+            public byte Act;
+            public int Id, D1, D2, D3;
+            public long[] Heroes;
+        }
+
+        static DupOpt ReadDupOpt(MsgReader r)
+        {
+            DupOpt o = new DupOpt();
+            o.Act = r.Byte();
+            o.Id = r.Int();
+            o.D1 = r.Int();
+            o.D2 = r.Int();
+            o.D3 = r.Int();
+            o.Heroes = new[] { r.Int64(), r.Int64(), r.Int64() };
+            return o;
+        }
+
+        void SendDupOpt(int act, int id, int d1 = 0, int d2 = 0, int d3 = 0)
+        {
+            Send(MSG_DUPLICATE_OPT, new MsgWriter().Byte(act).Int(id).Byte(0).Int(d1).Int(d2).Int(d3));
+        }
+
+        static int Get(Dictionary<int, int> d, int key)
+        {
+            int v;
+            return d.TryGetValue(key, out v) ? v : 0;
+        }
+
+        static int ChapterStars(Player p, int chapter)
+        {
+            int sum = 0;
+            foreach (KeyValuePair<int, int> s in p.StageStars)
+            {
+                if (s.Key / 1000 == chapter)
+                    sum += s.Value;
+            }
+            return sum;
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 2)]
+        void OnStoryStep(MsgReader r)
+        {
+            SendDupOpt(2, m_server.Player.StoryStep);
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 3)]
+        void OnEliteStep(MsgReader r)
+        {
+            SendDupOpt(3, m_server.Player.EliteStep);
+        }
+
+        // Fights used today at a stage (d1).
+        [Handles(MSG_DUPLICATE_OPT, 5)]
+        void OnStageFights(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            SendDupOpt(5, o.Id, Get(m_server.Player.StageFights, o.Id));
+        }
+
+        // Attempts bought today at a stage (d1).
+        [Handles(MSG_DUPLICATE_OPT, 4)]
+        void OnStageBought(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            SendDupOpt(4, o.Id, Get(m_server.Player.StageBought, o.Id));
+        }
+
+        // Buying attempts gives the stage's day of attempts back for gold; the client sends it only
+        // after a fight was used (its own check), the gold is the server's.
+        [Handles(MSG_DUPLICATE_OPT, 1)]
+        void OnStageBuy(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            if (Get(p.StageFights, o.Id) == 0 || p.Emoney < Player.StageBuyCost)
+            {
+                m_server.Log("tcp: stage " + o.Id + ": buying attempts refused");
+                SendDupOpt(4, o.Id, Get(p.StageBought, o.Id));
+                return;
+            }
+            p.Emoney -= Player.StageBuyCost;
+            p.StageFights[o.Id] = 0;
+            p.StageBought[o.Id] = Get(p.StageBought, o.Id) + 1;
+            SendDupOpt(1, o.Id);
+        }
+
+        // A sweep of a cleared stage, d1 times: each uses a fight and stamina and gives the stage's
+        // money; the prizes come as 1021 (one round each), then the act's answer with the rounds.
+        [Handles(MSG_DUPLICATE_OPT, 6)]
+        void OnStageSweep(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            int times = Math.Min(o.D1, Player.StageLimit - Get(p.StageFights, o.Id));
+            if (!p.StageStars.ContainsKey(o.Id) || times <= 0)
+            {
+                m_server.Log("tcp: stage " + o.Id + ": sweep refused");
+                SendDupOpt(6, o.Id, 0);
+                return;
+            }
+            p.StageFights[o.Id] = Get(p.StageFights, o.Id) + times;
+            p.Money += 100 * times;
+            for (int i = 0; i < times; i++)
+            {
+                // stAwardPrize: type, condition, star, end flag, no items.
+                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(i == times - 1 ? 1 : 0).Byte(0));
+            }
+            SendDupOpt(6, o.Id, times);
+            SendDupOpt(5, o.Id, p.StageFights[o.Id]);
+        }
+
+        // CMsgQueryDuplicateStar: byte n, [int dupId, byte star]; the reply the same with the stars.
+        [Handles(MSG_QUERY_DUPLICATE_STAR)]
+        void OnStageStars(MsgReader r)
+        {
+            int n = r.Byte();
+            MsgWriter w = new MsgWriter().Byte(n);
+            for (int i = 0; i < n; i++)
+            {
+                int id = r.Int();
+                r.Byte();
+                w.Int(id).Byte(Get(m_server.Player.StageStars, id));
+            }
+            Send(MSG_QUERY_DUPLICATE_STAR, w);
+        }
+
+        // CMsgQueryChapterInfo: byte type (0 normal, 1 elite). Reply: type, n, [chapter, stars, chests].
+        [Handles(MSG_QUERY_CHAPTER_INFO)]
+        void OnChapterInfo(MsgReader r)
+        {
+            byte type = r.Byte();
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(type);
+            if (type != 0)
+            {
+                Send(MSG_QUERY_CHAPTER_INFO, w.Byte(0));
+                return;
+            }
+            w.Byte(Player.Chapters.Length);
+            foreach (int c in Player.Chapters)
+                w.Int(c).Byte(ChapterStars(p, c)).Byte(Get(p.ChapterChests, c));
+            Send(MSG_QUERY_CHAPTER_INFO, w);
+        }
+
+        // CMsgChapterReward: byte act (0 query, 1 take), int chapter, byte tier, short. Reply: act,
+        // chapter, tier, short chests taken. Tier t needs t stars a stage of the chapter.
+        [Handles(MSG_CHAPTER_REWARD)]
+        void OnChapterChest(MsgReader r)
+        {
+            byte act = r.Byte();
+            int chapter = r.Int();
+            byte tier = r.Byte();
+            Player p = m_server.Player;
+            int taken = Get(p.ChapterChests, chapter);
+            if (act == 1)
+            {
+                int bit = 1 << (tier - 1);
+                if (tier < 1 || tier > 3 || (taken & bit) != 0 || ChapterStars(p, chapter) < tier * Player.ChapterStages)
+                {
+                    m_server.Log("tcp: chapter " + chapter + " chest " + tier + " refused");
+                    act = 0;
+                }
+                else
+                {
+                    taken |= bit;
+                    p.ChapterChests[chapter] = taken;
+                    p.Money += 1000 * tier;
+                }
+            }
+            Send(MSG_CHAPTER_REWARD, new MsgWriter().Byte(act).Int(chapter).Byte(tier).Short(taken));
+        }
+    }
+}

@@ -1,0 +1,46 @@
+// PvE jobs from the city (stubs/GameServer/Pve.cs keeps the progress): the story chapters and their
+// stars, a stage's attempts and sweeps, the chapter chests; each test leaves the city as it found it.
+using Player;
+using UnityEngine;
+using Xunit;
+
+[Collection("City")]
+public class PveTests
+{
+    const string Map = "UIDuplicatePanel(Clone)/Map_101/";
+
+    static void OpenStory()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnBattle",
+            "wait UIDuplicatePanel",
+        }));
+    }
+
+    static void BackToCity()
+    {
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    static Color Star(int point, int star)
+    {
+        return GameObject.Find(Map + "NormalPoint" + point + "/Star/Star" + star).GetComponent<UISprite>().color;
+    }
+
+    [Fact]
+    public void StoryOpensOnTheFurthestChapterWithTheServersStars()
+    {
+        OpenStory();
+        string shown = Script.Show("UIDuplicatePanel(Clone)");
+        Assert.Contains("Map_101/txtCapterName: Yellow Turbans", shown);
+        // Stage 1-3 is the next to fight (the boss marker), 1-1 has three stars, 1-2 one.
+        Assert.Contains("Map_101/NormalPoint2/sprBackground: sprite boss-1", shown);
+        Assert.Equal(Color.white, Star(0, 2));
+        Assert.Equal(Color.white, Star(1, 0));
+        Assert.Equal(Color.black, Star(1, 1));
+        Assert.Equal(4, CData.duplicate.GetDuplicateChapterStar(101));
+        BackToCity();
+    }
+}
