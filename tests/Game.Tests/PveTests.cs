@@ -43,4 +43,17 @@ public class PveTests
         Assert.Equal(4, CData.duplicate.GetDuplicateChapterStar(101));
         BackToCity();
     }
+
+    [Fact]
+    public void ChapterChestIsTakenOnceWithEnoughStars()
+    {
+        OpenStory();
+        Assert.False(CData.duplicate.CheckDuplicateGetReward(101, 0));
+        Assert.True(Script.Tap("UIDuplicatePanel(Clone)/Reward/Box0/BoxSprite"));
+        Assert.True(CData.duplicate.CheckDuplicateGetReward(101, 0));
+        // Taken: the chest shows it on the next touch and sends nothing more.
+        Assert.True(Script.Tap("UIDuplicatePanel(Clone)/Reward/Box0/BoxSprite"));
+        Assert.True(GameObject.Find("UIDuplicatePanel(Clone)/Reward/Box0/GetSprite").activeSelf);
+        BackToCity();
+    }
 }
