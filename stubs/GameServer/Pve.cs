@@ -22,6 +22,16 @@ namespace GameServer
         public const int StageBuyCost = 10;
         public static readonly int[] Chapters = { 101, 102 };
         public const int ChapterStages = 3;
+
+        // The drill (duplicate_type.csv type 3: stages 301001-301003): the stage reached since the
+        // last reset (0: none), the highest ever cleared, resets used and bought today.
+        public int DrillStep = 0;
+        public int DrillHighest = 301002;
+        public int DrillResetsUsed = 0;
+        public int DrillResetsBought = 0;
+        public const int DrillFirst = 301001, DrillLast = 301003;
+        public const int DrillFreeResets = 2;       // config.csv type 37
+        public const int DrillResetCost = 20;
     }
 
     public partial class GameSession
@@ -206,6 +216,87 @@ namespace GameServer
                 }
             }
             Send(MSG_CHAPTER_REWARD, new MsgWriter().Byte(act).Int(chapter).Byte(tier).Short(taken));
+        }
+
+        // ---- The drill (barracks raid) ----
+
+        // Fun-user counters (eFunUserTimesType) the drill's resets are counted by, sent as MSG_ACTION
+        // act 9 (nData the counter, nDataAddition its value).
+        const byte FUN_USER_DRILL_RESET_USE = 24, FUN_USER_DRILL_RESET_BUY = 25;
+        const byte ACT_FUN_USER_TIMES_PVE = 9;
+
+        void SendFunUserTimes(int counter, int value)
+        {
+            Send(MSG_ACTION, new MsgWriter().Byte(ACT_FUN_USER_TIMES_PVE).Int(counter).Int(value));
+        }
+
+        void SendDrillStep(Player p)
+        {
+            SendFunUserTimes(FUN_USER_DRILL_RESET_USE, p.DrillResetsUsed);
+            SendFunUserTimes(FUN_USER_DRILL_RESET_BUY, p.DrillResetsBought);
+            SendDupOpt(8, p.DrillStep, p.DrillResetsUsed, p.DrillResetsBought);
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 8)]
+        void OnDrillStep(MsgReader r)
+        {
+            SendDrillStep(m_server.Player);
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 13)]
+        void OnDrillHighest(MsgReader r)
+        {
+            SendDupOpt(13, m_server.Player.DrillHighest);
+        }
+
+        // A reset takes the drill back to its first stage; it uses one of the day's resets.
+        [Handles(MSG_DUPLICATE_OPT, 9)]
+        void OnDrillReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.DrillResetsUsed >= Player.DrillFreeResets + p.DrillResetsBought || p.DrillStep == 0)
+            {
+                m_server.Log("tcp: drill reset refused");
+                SendDrillStep(p);
+                return;
+            }
+            p.DrillResetsUsed++;
+            p.DrillStep = 0;
+            SendFunUserTimes(FUN_USER_DRILL_RESET_USE, p.DrillResetsUsed);
+            SendDupOpt(9, 0);
+        }
+
+        // Buying a reset costs gold.
+        [Handles(MSG_DUPLICATE_OPT, 10)]
+        void OnDrillBuyReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.Emoney < Player.DrillResetCost)
+            {
+                m_server.Log("tcp: drill reset purchase refused (gold)");
+                SendDrillStep(p);
+                return;
+            }
+            p.Emoney -= Player.DrillResetCost;
+            p.DrillResetsBought++;
+            SendFunUserTimes(FUN_USER_DRILL_RESET_BUY, p.DrillResetsBought);
+            SendDupOpt(10, 0);
+        }
+
+        // A sweep clears, from the start, every stage up to the highest ever cleared.
+        [Handles(MSG_DUPLICATE_OPT, 14)]
+        void OnDrillSweep(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.DrillStep != 0 || p.DrillHighest == 0)
+            {
+                m_server.Log("tcp: drill sweep refused");
+                SendDrillStep(p);
+                return;
+            }
+            p.Money += 200 * (p.DrillHighest - Player.DrillFirst + 1);
+            p.DrillStep = p.DrillHighest;
+            SendDupOpt(14, p.DrillStep);
         }
     }
 }
