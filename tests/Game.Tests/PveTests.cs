@@ -56,4 +56,51 @@ public class PveTests
         Assert.True(GameObject.Find("UIDuplicatePanel(Clone)/Reward/Box0/GetSprite").activeSelf);
         BackToCity();
     }
+
+    // The game activities (btnStory) open a PvE job's panel by its function's cell.
+    static void OpenActivity(int funId, string panel)
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory",
+            "wait GameActivePanel",
+            "frames 30",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell" + funId,
+            "wait " + panel,
+        }));
+    }
+
+    static void Confirm()
+    {
+        Assert.True(Script.Wait("CommonConfirmPanel"));
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK"));
+    }
+
+    static void BackFromActivity()
+    {
+        for (int i = 0; i < 3 && !CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID); i++)
+            Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    [Fact]
+    public void DrillSweepsToTheHighestStageThenResets()
+    {
+        const string Main = "MilitrayDuplicateMainPanel(Clone)/MainPanel";
+        OpenActivity(3005, "MilitrayDuplicateMainPanel");
+        Assert.Contains("DuplicateAward/label_current_level: Barracks 1", Script.Show(Main));
+        // Stage 2 is the highest ever cleared: the sweep takes the drill there, stage 3 is next.
+        Assert.True(Script.Tap(Main + "/BtnWipe"));
+        Confirm();
+        Assert.Contains("DuplicateAward/label_current_level: Barracks 3", Script.Show(Main));
+        Assert.True(Script.Tap(Main + "/ActiveReset/btn_reset"));
+        Confirm();
+        string shown = Script.Show(Main);
+        Assert.Contains("DuplicateAward/label_current_level: Barracks 1", shown);
+        Assert.Contains("ActiveReset/btn_add_time/txtValue: Resets left: 1", shown);
+        // At the first stage there is nothing to reset.
+        Assert.True(Script.Tap(Main + "/ActiveReset/btn_reset"));
+        Assert.Equal("You are at the first stage already.", TipPanel.s_strTipPanelTip);
+        BackFromActivity();
+    }
 }
