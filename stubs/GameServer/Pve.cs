@@ -14,12 +14,14 @@ namespace GameServer
         public int StoryStep = 101020;
         public int EliteStep = 0;
         public Dictionary<int, int> StageStars = new Dictionary<int, int> { { 101010, 3 }, { 101020, 1 } };
-        public Dictionary<int, int> StageFights = new Dictionary<int, int>();
+        public Dictionary<int, int> StageFights = new Dictionary<int, int> { { 101010, 2 } };
         public Dictionary<int, int> StageBought = new Dictionary<int, int>();
         public Dictionary<int, int> ChapterChests = new Dictionary<int, int>();
-        // Attempts a stage gives a day (duplicate_type.csv limit_times) and what a purchase costs.
+        // Attempts a stage gives a day (duplicate_type.csv limit_times); purchases (fun_config.csv
+        // 3004 at VIP 0: two a day, 10 gold and 10 more each time).
         public const int StageLimit = 5;
-        public const int StageBuyCost = 10;
+        public const int StageBuys = 2;
+        public int StageBuyCost(int bought) { return Math.Min(10 + 10 * bought, 50); }
         public static readonly int[] Chapters = { 101, 102 };
         public const int ChapterStages = 3;
 
@@ -113,22 +115,23 @@ namespace GameServer
             SendDupOpt(4, o.Id, Get(m_server.Player.StageBought, o.Id));
         }
 
-        // Buying attempts gives the stage's day of attempts back for gold; the client sends it only
-        // after a fight was used (its own check), the gold is the server's.
+        // Buying attempts gives the stage's day of attempts back for gold; the client asks only after
+        // a fight was used (its own check); the purchases left and the gold are the server's.
         [Handles(MSG_DUPLICATE_OPT, 1)]
         void OnStageBuy(MsgReader r)
         {
             DupOpt o = ReadDupOpt(r);
             Player p = m_server.Player;
-            if (Get(p.StageFights, o.Id) == 0 || p.Emoney < Player.StageBuyCost)
+            int bought = Get(p.StageBought, o.Id);
+            if (Get(p.StageFights, o.Id) == 0 || bought >= Player.StageBuys || p.Emoney < p.StageBuyCost(bought))
             {
                 m_server.Log("tcp: stage " + o.Id + ": buying attempts refused");
                 SendDupOpt(4, o.Id, Get(p.StageBought, o.Id));
                 return;
             }
-            p.Emoney -= Player.StageBuyCost;
+            p.Emoney -= p.StageBuyCost(bought);
             p.StageFights[o.Id] = 0;
-            p.StageBought[o.Id] = Get(p.StageBought, o.Id) + 1;
+            p.StageBought[o.Id] = bought + 1;
             SendDupOpt(1, o.Id);
         }
 

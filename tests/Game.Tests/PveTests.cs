@@ -103,4 +103,24 @@ public class PveTests
         Assert.Equal("You are at the first stage already.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
     }
+
+    [Fact]
+    public void StageAttemptsAreBoughtOnlyOnceUsed()
+    {
+        const string Info = "UIDuplicateInfoPanel(Clone)/DuplicateInfo";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
+        // Stage 1-1: two of its five fights used today.
+        Assert.Equal(".: 3", Script.Show(Info + "/FightTimesLabel").Trim());
+        Assert.True(Script.Run(new[] { "tap " + Info + "/ResetFightTimes", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 10", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.Equal(".: 5", Script.Show(Info + "/FightTimesLabel").Trim());
+        Assert.Equal(1, CData.duplicate.GetNormalDuplicateBuyTimes(101010));
+        // All five left: nothing to buy.
+        Assert.True(Script.Tap(Info + "/ResetFightTimes"));
+        Assert.Equal("You still have attempts left at this stage.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Info + "/CloseBtn"));
+        BackToCity();
+    }
 }
