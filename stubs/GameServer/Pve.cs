@@ -40,7 +40,6 @@ namespace GameServer
     {
         public const short MSG_DUPLICATE_OPT = 1012;
         public const short MSG_QUERY_DUPLICATE_STAR = 1013;
-        public const short MSG_AWARD_PRIZE = 1021;
         public const short MSG_CHAPTER_REWARD = 1406;
         public const short MSG_QUERY_CHAPTER_INFO = 1457;
 
@@ -123,13 +122,12 @@ namespace GameServer
             DupOpt o = ReadDupOpt(r);
             Player p = m_server.Player;
             int bought = Get(p.StageBought, o.Id);
-            if (Get(p.StageFights, o.Id) == 0 || bought >= Player.StageBuys || p.Emoney < p.StageBuyCost(bought))
+            if (Get(p.StageFights, o.Id) == 0 || bought >= Player.StageBuys || !ChangeEmoney(-p.StageBuyCost(bought)))
             {
                 m_server.Log("tcp: stage " + o.Id + ": buying attempts refused");
                 SendDupOpt(4, o.Id, Get(p.StageBought, o.Id));
                 return;
             }
-            p.Emoney -= p.StageBuyCost(bought);
             p.StageFights[o.Id] = 0;
             p.StageBought[o.Id] = bought + 1;
             SendDupOpt(1, o.Id);
@@ -150,7 +148,7 @@ namespace GameServer
                 return;
             }
             p.StageFights[o.Id] = Get(p.StageFights, o.Id) + times;
-            p.Money += 100 * times;
+            ChangeMoney(100 * times);
             for (int i = 0; i < times; i++)
             {
                 // stAwardPrize: type, condition, star, end flag, no items.
@@ -215,7 +213,7 @@ namespace GameServer
                 {
                     taken |= bit;
                     p.ChapterChests[chapter] = taken;
-                    p.Money += 1000 * tier;
+                    ChangeMoney(1000 * tier);
                 }
             }
             Send(MSG_CHAPTER_REWARD, new MsgWriter().Byte(act).Int(chapter).Byte(tier).Short(taken));
@@ -274,13 +272,12 @@ namespace GameServer
         void OnDrillBuyReset(MsgReader r)
         {
             Player p = m_server.Player;
-            if (p.Emoney < Player.DrillResetCost)
+            if (!ChangeEmoney(-Player.DrillResetCost))
             {
                 m_server.Log("tcp: drill reset purchase refused (gold)");
                 SendDrillStep(p);
                 return;
             }
-            p.Emoney -= Player.DrillResetCost;
             p.DrillResetsBought++;
             SendFunUserTimes(FUN_USER_DRILL_RESET_BUY, p.DrillResetsBought);
             SendDupOpt(10, 0);
@@ -297,7 +294,7 @@ namespace GameServer
                 SendDrillStep(p);
                 return;
             }
-            p.Money += 200 * (p.DrillHighest - Player.DrillFirst + 1);
+            ChangeMoney(200 * (p.DrillHighest - Player.DrillFirst + 1));
             p.DrillStep = p.DrillHighest;
             SendDupOpt(14, p.DrillStep);
         }
