@@ -34,6 +34,19 @@ namespace GameServer
         public const int DrillFirst = 301001, DrillLast = 301003;
         public const int DrillFreeResets = 2;       // config.csv type 37
         public const int DrillResetCost = 20;
+
+        // The treasure map (duplicate_type.csv type 8: floors 401001-401004): the floor cleared in
+        // this run (0: none), the best floor ever, fights used and bought today, resets used and
+        // bought, the buffs bought (bits: 4 life, 2 attack, 1 defence), the chest taken today.
+        public int TreasureStep = 401001;
+        public int TreasureBest = 401004;
+        public int TreasureUsed = 1, TreasureBought = 0;
+        public int TreasureResetsUsed = 0, TreasureResetsBought = 0;
+        public int TreasureBuff = 0;
+        public bool TreasureChestTaken = false;
+        public const int TreasureFreeResets = 1, TreasureJump = 2;     // config.csv type 110
+        public const int TreasureBuffCost = 20;                       // config.csv type 111
+        public const int TreasureResetCost = 50;                      // fun_config.csv 3011
     }
 
     public partial class GameSession
@@ -297,6 +310,120 @@ namespace GameServer
             ChangeMoney(200 * (p.DrillHighest - Player.DrillFirst + 1));
             p.DrillStep = p.DrillHighest;
             SendDupOpt(14, p.DrillStep);
+        }
+    
+        // ---- The treasure map (CMsgTreasureChallengeOpt 1450: act, floor, d1[, 5 ints, 3 heroes]) ----
+
+        public const short MSG_TREASURE_CHALLENGE_OPT = 1450;
+        const byte FUN_USER_TREASURE_USE = 26, FUN_USER_TREASURE_BUY = 27, FUN_USER_TREASURE_RESET_USE = 29,
+            FUN_USER_TREASURE_RESET_BUY = 30;
+
+        // stTreasureChallengeOpt: act, floor, d1-d6, 3 heroes.
+        void SendTreasure(int act, int floor, int d1 = 0, int d2 = 0, int d3 = 0, int d4 = 0, int d5 = 0, int d6 = 0)
+        {
+            Send(MSG_TREASURE_CHALLENGE_OPT, new MsgWriter().Byte(act).Int(floor).Int(d1).Int(d2).Int(d3).Int(d4).Int(d5).Int(d6)
+                .Int64(0).Int64(0).Int64(0));
+        }
+
+        // The run's state: the floor reached, buffs, fights bought, chest taken, the floor cleared,
+        // the best floor, fights used; the counters the panel's buttons read.
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 0)]
+        void OnTreasureQuery(MsgReader r)
+        {
+            Player p = m_server.Player;
+            SendFunUserTimes(FUN_USER_TREASURE_USE, p.TreasureUsed);
+            SendFunUserTimes(FUN_USER_TREASURE_BUY, p.TreasureBought);
+            SendFunUserTimes(FUN_USER_TREASURE_RESET_USE, p.TreasureResetsUsed);
+            SendFunUserTimes(FUN_USER_TREASURE_RESET_BUY, p.TreasureResetsBought);
+            SendTreasure(0, p.TreasureStep, p.TreasureBuff, p.TreasureBought, p.TreasureChestTaken ? 1 : 0, p.TreasureStep, p.TreasureBest, p.TreasureUsed);
+        }
+
+        // Buffs for this run, for gold.
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 7)]
+        void OnTreasureBuff(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            int buff = r.Int() & 7 & ~m_server.Player.TreasureBuff;
+            Player p = m_server.Player;
+            int count = (buff & 1) + ((buff >> 1) & 1) + ((buff >> 2) & 1);
+            if (count == 0 || !ChangeEmoney(-count * Player.TreasureBuffCost))
+            {
+                m_server.Log("tcp: treasure buff " + buff + " refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureBuff |= buff;
+            SendTreasure(7, 0, p.TreasureBuff);
+        }
+
+        // The auto-sweep clears the floors the best run passed by the jump (config.csv 110).
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 8)]
+        void OnTreasureAuto(MsgReader r)
+        {
+            Player p = m_server.Player;
+            int to = p.TreasureBest - Player.TreasureJump;
+            if (to > p.TreasureStep)
+            {
+                ChangeMoney(300 * (to - Math.Max(p.TreasureStep, 401000)));
+                p.TreasureStep = to;
+            }
+            else
+                m_server.Log("tcp: treasure auto-sweep: nothing to sweep");
+            SendTreasure(8, p.TreasureStep);
+        }
+
+        // A reset starts the run again from the first floor (buffs go with it).
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 2)]
+        void OnTreasureReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.TreasureResetsUsed >= Player.TreasureFreeResets + p.TreasureResetsBought)
+            {
+                m_server.Log("tcp: treasure reset refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureResetsUsed++;
+            p.TreasureStep = 0;
+            p.TreasureBuff = 0;
+            SendFunUserTimes(FUN_USER_TREASURE_RESET_USE, p.TreasureResetsUsed);
+            SendTreasure(2, 0);
+        }
+
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 6)]
+        void OnTreasureBuyReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (!ChangeEmoney(-Player.TreasureResetCost))
+            {
+                m_server.Log("tcp: treasure reset purchase refused (gold)");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureResetsBought++;
+            SendFunUserTimes(FUN_USER_TREASURE_RESET_BUY, p.TreasureResetsBought);
+            SendTreasure(6, 0);
+        }
+
+        // The day's chest of the highest milestone (award_config.csv type 48) the best floor reached;
+        // d1 is its floor's level.
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 5)]
+        void OnTreasureChest(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            int level = r.Int();
+            Player p = m_server.Player;
+            if (p.TreasureChestTaken || level < 1 || level > p.TreasureBest % 1000)
+            {
+                m_server.Log("tcp: treasure chest " + level + " refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureChestTaken = true;
+            ChangeMoney(level >= 4 ? 5000 : 2000);
+            SendTreasure(5, 0, level);
         }
     }
 }

@@ -123,4 +123,34 @@ public class PveTests
         Assert.True(Script.Tap(Info + "/CloseBtn"));
         BackToCity();
     }
+
+    [Fact]
+    public void TreasureMapSweepsBuysABuffTakesTheChestAndResets()
+    {
+        const string Panel = "TreasureActivePanel(Clone)", Main = Panel + "/MainPanel";
+        OpenActivity(3006, "TreasureActivePanel");
+        // Floor 1 cleared in this run, floor 4 the best: the auto-sweep takes the run to floor 3.
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 2", Script.Show(Main));
+        Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnAutoBattle"));
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 3", Script.Show(Main));
+        Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 1", Script.Show(Main));
+        // The life buff, for gold.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/BuffInfo/btnBuffHP", "tap " + Main + "/BuffInfo/btnBuy" }));
+        Assert.Contains("txtBuff:  Life +1%", Script.Show(Panel + "/BuyBuffPanel"));
+        Assert.True(Script.Tap(Panel + "/BuyBuffPanel/BtnOK"));
+        Assert.Equal(4, CData.duplicate.treasureActiveBuyBuff);
+        // The day's chest of floor 4, once.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/AwardBox", "tap " + Panel + "/StepAwardPanel/BtnGet" }));
+        Assert.True(CData.duplicate.treasureActiveGetAwardFlag);
+        Assert.True(Script.Tap(Panel + "/StepAwardPanel/BtnGet"));
+        Assert.Equal("You have taken today's chest.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Panel + "/StepAwardPanel/BtnClose"));
+        // The day's one reset takes the run back to floor 1; then none is left.
+        Assert.True(Script.Tap(Main + "/ActiveResetTimes/BtnReset"));
+        Confirm();
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 1", Script.Show(Main));
+        Assert.True(Script.Tap(Main + "/ActiveResetTimes/BtnReset"));
+        Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
+        BackFromActivity();
+    }
 }
