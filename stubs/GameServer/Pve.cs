@@ -47,6 +47,14 @@ namespace GameServer
         public const int TreasureFreeResets = 1, TreasureJump = 2;     // config.csv type 110
         public const int TreasureBuffCost = 20;                       // config.csv type 111
         public const int TreasureResetCost = 50;                      // fun_config.csv 3011
+
+        // The expedition (duplicate_type.csv type 30: pass n is 660000 + 2n - 1, its chest the id
+        // after): the last id done in this run (pass won or chest opened), the furthest pass ever
+        // won, resets used today.
+        public int ExpeditionStep = 660003;
+        public int ExpeditionHighest = 660005;
+        public int ExpeditionResetsUsed = 0;
+        public const int ExpeditionFreeResets = 1;                    // config.csv type 159
     }
 
     public partial class GameSession
@@ -424,6 +432,87 @@ namespace GameServer
             p.TreasureChestTaken = true;
             ChangeMoney(level >= 4 ? 5000 : 2000);
             SendTreasure(5, 0, level);
+        }
+    
+        // ---- The expedition (1012 acts 0, 15, 16, 18) ----
+
+        public const short MSG_AWARD_COMMON_PRIZE = 1027;
+        const byte FUN_USER_EXPEDITION_RESET_USE = 55;
+
+        static bool IsExpedition(int id)
+        {
+            return id > 660000 && id <= 660030;
+        }
+
+        void SendExpeditionStep(int act, Player p, int sweep)
+        {
+            SendFunUserTimes(FUN_USER_EXPEDITION_RESET_USE, p.ExpeditionResetsUsed);
+            SendDupOpt(act, p.ExpeditionStep, sweep, p.ExpeditionHighest, 0);
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 16)]
+        void OnExpeditionStep(MsgReader r)
+        {
+            SendExpeditionStep(16, m_server.Player, 0);
+        }
+
+        // A reset starts the run again; the passes won before can be swept (d1: the furthest).
+        [Handles(MSG_DUPLICATE_OPT, 15)]
+        void OnExpeditionReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.ExpeditionResetsUsed >= Player.ExpeditionFreeResets)
+            {
+                m_server.Log("tcp: expedition reset refused");
+                SendExpeditionStep(16, p, 0);
+                return;
+            }
+            p.ExpeditionResetsUsed++;
+            p.ExpeditionStep = 0;
+            SendExpeditionStep(15, p, p.ExpeditionHighest);
+        }
+
+        // A sweep passes the next id of the run (a pass won before, or its chest).
+        [Handles(MSG_DUPLICATE_OPT, 18)]
+        void OnExpeditionSweep(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            if (!IsExpedition(o.Id) || o.Id != p.ExpeditionStep + (p.ExpeditionStep == 0 ? 660001 : 1) || o.Id > p.ExpeditionHighest + 1)
+            {
+                m_server.Log("tcp: expedition sweep of " + o.Id + " refused");
+                SendExpeditionStep(16, p, 0);
+                return;
+            }
+            p.ExpeditionStep = o.Id;
+            SendDupOpt(18, o.Id);
+        }
+
+        // Enter (1012 act 0): an expedition chest with no heroes is opened when its pass is the
+        // run's last won; the prize comes as 1027, then the step.
+        [Handles(MSG_DUPLICATE_OPT, 0)]
+        void OnDuplicateEnter(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            if (IsExpedition(o.Id) && o.Id % 2 == 0)
+            {
+                SendDupOpt(0, o.Id);
+                if (o.Id != p.ExpeditionStep + 1)
+                {
+                    m_server.Log("tcp: expedition chest " + o.Id + " refused");
+                    SendExpeditionStep(16, p, 0);
+                    return;
+                }
+                p.ExpeditionStep = o.Id;
+                int coins = 500 * ((o.Id - 660000) / 2);
+                ChangeMoney(coins);
+                // stAwardCommonPrize: wallow check, channel (1 duplicate), n, [type 1 coins, amount, 0, 0, 0].
+                Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(1).Byte(1).Int(1).Int(coins).Int(0).Int(0).Int(0));
+                SendExpeditionStep(16, p, 0);
+                return;
+            }
+            m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
         }
     }
 }

@@ -13,6 +13,7 @@ public class PveTests
     {
         Assert.True(Script.Run(new[]
         {
+            "frames 31",   // the game opens a panel a second after the last at the earliest
             "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnBattle",
             "wait UIDuplicatePanel",
         }));
@@ -62,9 +63,10 @@ public class PveTests
     {
         Assert.True(Script.Run(new[]
         {
+            "frames 31",   // the game opens a panel a second after the last at the earliest
             "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory",
             "wait GameActivePanel",
-            "frames 30",
+            "frames 31",
             "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell" + funId,
             "wait " + panel,
         }));
@@ -150,6 +152,32 @@ public class PveTests
         Confirm();
         Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 1", Script.Show(Main));
         Assert.True(Script.Tap(Main + "/ActiveResetTimes/BtnReset"));
+        Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void ExpeditionOpensAChestThenResetsAndSweeps()
+    {
+        const string Main = "RedCloudMountainPanel(Clone)/PanelMain";
+        OpenActivity(3003, "RedCloudMountainPanel");
+        // Passes 1 and 2 won in this run; chest 2 is the one to open.
+        Assert.Contains("Scroll View/Zhen_2: sprite z1", Script.Show(Main));
+        Assert.Contains("Scroll View/Zhen_3: sprite z", Script.Show(Main));
+        Assert.True(Script.Tap(Main + "/Scroll View/Zhen_2/Award"));
+        Assert.Equal(660004, CData.duplicate.nExpeditionDuplicateStep);
+        // A chest not reached opens nothing.
+        Assert.True(Script.Tap(Main + "/Scroll View/Zhen_3/Award"));
+        Assert.Equal(660004, CData.duplicate.nExpeditionDuplicateStep);
+        // The day's reset: the passes won before can be swept, the first at once.
+        Assert.True(Script.Tap(Main + "/BtnReset"));
+        Confirm();
+        Assert.True(Script.Wait("CommonConfirmPanel"));
+        Assert.Contains("PanelMain/content: Sweep up to Pass 3?", Script.Show("CommonConfirmPanel(Clone)"));
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK1"));
+        Assert.Equal(660001, CData.duplicate.nExpeditionDuplicateStep);
+        Assert.Contains("LabelTimes: Resets left: 0", Script.Show(Main));
+        Assert.True(Script.Tap(Main + "/BtnReset"));
         Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
     }
