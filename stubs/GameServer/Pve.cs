@@ -55,6 +55,13 @@ namespace GameServer
         public int ExpeditionHighest = 660005;
         public int ExpeditionResetsUsed = 0;
         public const int ExpeditionFreeResets = 1;                    // config.csv type 159
+
+        // The personal boss: fights used and bought today, buffs bought (bits: 1 critical, 2 attack,
+        // 4 attack speed).
+        public int BossFought = 1, BossBought = 0, BossBuff = 0;
+        public const int BossBuffCost = 10;                           // config.csv type 120
+        public const int BossBuys = 2;                                // fun_config.csv 3013 at VIP 0
+        public int BossBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
     }
 
     public partial class GameSession
@@ -513,6 +520,58 @@ namespace GameServer
                 return;
             }
             m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
+        }
+    
+        // ---- The personal boss (CMsgBossOpt 1022: act, d1, d2, d3, 3 heroes; stBossOpt the same) ----
+
+        public const short MSG_BOSS_OPT = 1022;
+        const byte FUN_USER_BOSS_USE = 10, FUN_USER_BOSS_BUY = 32;
+
+        void SendBoss(Player p, int act, int d1, int d2, int d3)
+        {
+            SendFunUserTimes(FUN_USER_BOSS_USE, p.BossFought);
+            SendFunUserTimes(FUN_USER_BOSS_BUY, p.BossBought);
+            Send(MSG_BOSS_OPT, new MsgWriter().Byte(act).Int(d1).Int(d2).Int(d3).Int64(0).Int64(0).Int64(0));
+        }
+
+        [Handles(MSG_BOSS_OPT, 1)]
+        void OnBossQuery(MsgReader r)
+        {
+            Player p = m_server.Player;
+            SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
+        }
+
+        // Buffs for the day's fights: d1 the whole set wanted; the new ones cost gold.
+        [Handles(MSG_BOSS_OPT, 6)]
+        void OnBossBuff(MsgReader r)
+        {
+            r.Byte();
+            Player p = m_server.Player;
+            int buff = r.Int() & 7;
+            int added = buff & ~p.BossBuff;
+            int count = (added & 1) + ((added >> 1) & 1) + ((added >> 2) & 1);
+            if (count == 0 || !ChangeEmoney(-count * Player.BossBuffCost))
+            {
+                m_server.Log("tcp: boss buff " + buff + " refused");
+                SendBoss(p, 6, p.BossBuff, 0, 0);
+                return;
+            }
+            p.BossBuff |= added;
+            SendBoss(p, 6, p.BossBuff, 0, 0);
+        }
+
+        [Handles(MSG_BOSS_OPT, 7)]
+        void OnBossBuyFight(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.BossBought >= Player.BossBuys || !ChangeEmoney(-p.BossBuyCost(p.BossBought)))
+            {
+                m_server.Log("tcp: boss fight purchase refused");
+                SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
+                return;
+            }
+            p.BossBought++;
+            SendBoss(p, 7, p.BossFought, p.BossBought, 0);
         }
     }
 }

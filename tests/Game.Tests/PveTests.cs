@@ -181,4 +181,20 @@ public class PveTests
         Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
     }
+
+    [Fact]
+    public void PersonalBossBuysABuffAndAFight()
+    {
+        const string Main = "BossPanel(Clone)/MainPanel";
+        OpenActivity(3004, "BossPanel");
+        // Two free fights a day, one used.
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", Script.Show(Main));
+        Assert.True(Script.Run(new[] { "tap " + Main + "/Buff/BuffAtk", "tap " + Main + "/Buff/BuyBtn" }));
+        Assert.Equal(2, CData.duplicate.m_iRoleBossBuff);
+        Assert.True(Script.Run(new[] { "tap " + Main + "/FightTimes/AddTimesBtn", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 20", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", Script.Show(Main));
+        BackFromActivity();
+    }
 }
