@@ -62,6 +62,27 @@ namespace GameServer
         public const int BossBuffCost = 10;                           // config.csv type 120
         public const int BossBuys = 2;                                // fun_config.csv 3013 at VIP 0
         public int BossBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
+        // The player's best damage on the boss today (its rank row shows once it fought).
+        public int BossDamage = 12000;
+    }
+
+    // The boss's damage ranks by level group (config.csv 33/34: 1 lv 1-29, 2 lv 30-49 ...): the
+    // other players on them; the player joins its group's rank with its damage.
+    public class BossRankRow
+    {
+        public long Id;
+        public string Name;
+        public int Group, Damage;
+    }
+
+    public partial class Server
+    {
+        public readonly List<BossRankRow> BossRanks = new List<BossRankRow>
+        {
+            new BossRankRow { Id = 20001, Name = "Guan Yu", Group = 2, Damage = 30000 },
+            new BossRankRow { Id = 20002, Name = "Zhang Fei", Group = 2, Damage = 8000 },
+            new BossRankRow { Id = 20003, Name = "Zhao Yun", Group = 1, Damage = 5000 },
+        };
     }
 
     public partial class GameSession
@@ -572,6 +593,36 @@ namespace GameServer
             }
             p.BossBought++;
             SendBoss(p, 7, p.BossFought, p.BossBought, 0);
+        }
+    
+        public const short MSG_BOSS_DAMAGE_LIST = 1023;
+        public const int BossLife = 100000;
+
+        static int BossGroup(int level)
+        {
+            return level < 30 ? 1 : level < 50 ? 2 : level < 70 ? 3 : 4;
+        }
+
+        // A group's damage rank (d1 group, d2 page): one page, best damage first. stBossDamageListOpt:
+        // group, page, pages, n, [rank, time, damage, boss life, user, name 16, n, hero types].
+        [Handles(MSG_BOSS_OPT, 3)]
+        void OnBossRank(MsgReader r)
+        {
+            r.Byte();
+            int group = r.Int();
+            int page = r.Int();
+            Player p = m_server.Player;
+            List<BossRankRow> rows = m_server.BossRanks.FindAll(x => x.Group == group);
+            if (p.BossFought > 0 && BossGroup(p.Level) == group)
+                rows.Add(new BossRankRow { Id = p.Id, Name = p.Name, Group = group, Damage = p.BossDamage });
+            rows.Sort((a, b) => b.Damage.CompareTo(a.Damage));
+            MsgWriter w = new MsgWriter().Int(group).Int(page).Int(1).Byte(rows.Count);
+            for (int i = 0; i < rows.Count; i++)
+            {
+                w.Int(i + 1).Int(0).Int(rows[i].Damage).Int(BossLife).Int64(rows[i].Id).Fixed(rows[i].Name, NameSize);
+                w.Byte(3).Int(0).Int(0).Int(0);
+            }
+            Send(MSG_BOSS_DAMAGE_LIST, w);
         }
     }
 }

@@ -197,4 +197,22 @@ public class PveTests
         Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", Script.Show(Main));
         BackFromActivity();
     }
+
+    [Fact]
+    public void BossDamageRankShowsThePlayersGroupThenAnother()
+    {
+        const string Rank = "BossPanel(Clone)/DamageRankPanel/Main";
+        OpenActivity(3004, "BossPanel");
+        Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/RankButton"));
+        // Level 30 is the group of levels 30-49; the player's damage is second there.
+        string shown = Script.Show(Rank);
+        Assert.Contains("GroupButton1: sprite fy2", shown);
+        Assert.Contains("PlayerNameLabel: Guan Yu", shown);
+        Assert.Contains("RankContent/rank: 2", shown);
+        Assert.True(Script.Tap(Rank + "/GroupButton0"));
+        Assert.Contains("PlayerNameLabel: Zhao Yun", Script.Show(Rank));
+        Assert.Equal(1, CData.duplicate.GetBossDamageList(1).dictBossDamage.Count);
+        Assert.True(Script.Tap("BossPanel(Clone)/DamageRankPanel/CloseBtn"));
+        BackFromActivity();
+    }
 }
