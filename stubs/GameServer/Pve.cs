@@ -64,6 +64,10 @@ namespace GameServer
         public int BossBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
         // The player's best damage on the boss today (its rank row shows once it fought).
         public int BossDamage = 12000;
+
+        // The team boss: the team the player is in (0: none), its fights left and bought today.
+        public int TeamId = 0;
+        public int TeamBossLeft = 2, TeamBossBought = 0;
     }
 
     // The boss's damage ranks by level group (config.csv 33/34: 1 lv 1-29, 2 lv 30-49 ...): the
@@ -77,6 +81,9 @@ namespace GameServer
 
     public partial class Server
     {
+        // Team boss teams: the next id a created team gets (the player's is the only team).
+        public int NextTeamId = 1;
+
         public readonly List<BossRankRow> BossRanks = new List<BossRankRow>
         {
             new BossRankRow { Id = 20001, Name = "Guan Yu", Group = 2, Damage = 30000 },
@@ -623,6 +630,87 @@ namespace GameServer
                 w.Byte(3).Int(0).Int(0).Int(0);
             }
             Send(MSG_BOSS_DAMAGE_LIST, w);
+        }
+    
+        // ---- The team boss (CMsgDuplicateTeamOpt 1025: act, team, int64 user; the reply the same) ----
+
+        public const short MSG_DUPLICATE_TEAM_OPT = 1025;
+        public const short MSG_QUERY_DUPLICATE_TEAM_MEMBER = 1029;
+
+        void SendTeam(int act, int team, long user)
+        {
+            Send(MSG_DUPLICATE_TEAM_OPT, new MsgWriter().Byte(act).Int(team).Int64(user));
+        }
+
+        // A new team with the player as its leader (refused, as "no such team", while in one).
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 1)]
+        void OnTeamCreate(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.TeamId != 0)
+            {
+                SendTeam(10, p.TeamId, p.Id);
+                return;
+            }
+            p.TeamId = m_server.NextTeamId++;
+            SendTeam(1, p.TeamId, p.Id);
+        }
+
+        // Quick join (team 0): no other team is open, so the answer is no team.
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 2)]
+        void OnTeamJoin(MsgReader r)
+        {
+            r.Byte();
+            int team = r.Int();
+            Player p = m_server.Player;
+            if (team != 0 && team == p.TeamId)
+            {
+                SendTeam(2, p.TeamId, p.Id);
+                return;
+            }
+            SendTeam(team == 0 ? 2 : 10, 0, p.Id);
+        }
+
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 3)]
+        void OnTeamLeave(MsgReader r)
+        {
+            r.Byte();
+            int team = r.Int();
+            Player p = m_server.Player;
+            if (team == 0 || team != p.TeamId)
+            {
+                SendTeam(10, team, p.Id);
+                return;
+            }
+            p.TeamId = 0;
+            SendTeam(3, team, p.Id);
+        }
+
+        // Fights left (d) and bought (the user field) today.
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 5)]
+        void OnTeamTimes(MsgReader r)
+        {
+            Player p = m_server.Player;
+            SendTeam(5, p.TeamBossLeft, p.TeamBossBought);
+        }
+
+        // CMsgQueryDuplicateTeamMember: int64 0, int team. stTeamBossTeamateOpt: leader, team, n, [user, face,
+        // level, fights left, hero type, name 16, hero level, rank, star, force].
+        [Handles(MSG_QUERY_DUPLICATE_TEAM_MEMBER)]
+        void OnTeamMembers(MsgReader r)
+        {
+            r.Int64();
+            int team = r.Int();
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Int64(team == p.TeamId ? p.Id : 0).Int(team);
+            if (team == 0 || team != p.TeamId)
+            {
+                Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w.Byte(0));
+                return;
+            }
+            w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(0).Fixed(p.Name, NameSize)
+                .Int(0).Int(0).Int(0).Int(0);
+            Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w);
         }
     }
 }

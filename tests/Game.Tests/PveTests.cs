@@ -211,8 +211,25 @@ public class PveTests
         Assert.Contains("RankContent/rank: 2", shown);
         Assert.True(Script.Tap(Rank + "/GroupButton0"));
         Assert.Contains("PlayerNameLabel: Zhao Yun", Script.Show(Rank));
-        Assert.Equal(1, CData.duplicate.GetBossDamageList(1).dictBossDamage.Count);
+        Assert.Single(CData.duplicate.GetBossDamageList(1).dictBossDamage);
         Assert.True(Script.Tap("BossPanel(Clone)/DamageRankPanel/CloseBtn"));
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void TeamBossTeamIsCreatedAndLeft()
+    {
+        const string Main = "TeamBossPanel(Clone)/MainPanel";
+        OpenActivity(3012, "TeamBossPanel");
+        // No other team is open: a quick join finds none.
+        Assert.True(Script.Tap(Main + "/NoTeamPanel/QuickJoinBtn"));
+        Assert.Equal("No team to join now.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Main + "/NoTeamPanel/CreateBtn"));
+        Assert.NotEqual(0, CData.duplicate.GetTeamBossMyTeamID());
+        Assert.Contains("Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn", Script.Show(Main + "/TeamPanel"));
+        Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
+        Assert.Equal(0, CData.duplicate.GetTeamBossMyTeamID());
+        Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
         BackFromActivity();
     }
 }
