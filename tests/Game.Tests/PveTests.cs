@@ -9,6 +9,27 @@ public class PveTests
 {
     const string Map = "UIDuplicatePanel(Clone)/Map_101/";
 
+    // What is shown under PATH once it holds TEXT (the server's answer may take some frames), or
+    // as it is after the wait.
+    static string ShowWhen(string path, string text)
+    {
+        string shown = Script.Show(path);
+        for (int i = 0; i < Script.WaitFrames && (shown == null || !shown.Contains(text)); i++)
+        {
+            Script.Frames(1);
+            shown = Script.Show(path);
+        }
+        return shown;
+    }
+
+    // Frames until the game's state meets the condition (the server's answer came), at most a wait.
+    static bool Until(System.Func<bool> condition)
+    {
+        for (int i = 0; i < Script.WaitFrames && !condition(); i++)
+            Script.Frames(1);
+        return condition();
+    }
+
     static void OpenStory()
     {
         Assert.True(Script.Run(new[]
@@ -34,7 +55,7 @@ public class PveTests
     public void StoryOpensOnTheFurthestChapterWithTheServersStars()
     {
         OpenStory();
-        string shown = Script.Show("UIDuplicatePanel(Clone)");
+        string shown = ShowWhen("UIDuplicatePanel(Clone)", "NormalPoint2/sprBackground: sprite boss-1");
         Assert.Contains("Map_101/txtCapterName: Yellow Turbans", shown);
         // Stage 1-3 is the next to fight (the boss marker), 1-1 has three stars, 1-2 one.
         Assert.Contains("Map_101/NormalPoint2/sprBackground: sprite boss-1", shown);
@@ -51,7 +72,7 @@ public class PveTests
         OpenStory();
         Assert.False(CData.duplicate.CheckDuplicateGetReward(101, 0));
         Assert.True(Script.Tap("UIDuplicatePanel(Clone)/Reward/Box0/BoxSprite"));
-        Assert.True(CData.duplicate.CheckDuplicateGetReward(101, 0));
+        Assert.True(Until(() => CData.duplicate.CheckDuplicateGetReward(101, 0)));
         // Taken: the chest shows it on the next touch and sends nothing more.
         Assert.True(Script.Tap("UIDuplicatePanel(Clone)/Reward/Box0/BoxSprite"));
         Assert.True(GameObject.Find("UIDuplicatePanel(Clone)/Reward/Box0/GetSprite").activeSelf);
@@ -90,14 +111,14 @@ public class PveTests
     {
         const string Main = "MilitrayDuplicateMainPanel(Clone)/MainPanel";
         OpenActivity(3005, "MilitrayDuplicateMainPanel");
-        Assert.Contains("DuplicateAward/label_current_level: Barracks 1", Script.Show(Main));
+        Assert.Contains("DuplicateAward/label_current_level: Barracks 1", ShowWhen(Main, "DuplicateAward/label_current_level: Barracks 1"));
         // Stage 2 is the highest ever cleared: the sweep takes the drill there, stage 3 is next.
         Assert.True(Script.Tap(Main + "/BtnWipe"));
         Confirm();
-        Assert.Contains("DuplicateAward/label_current_level: Barracks 3", Script.Show(Main));
+        Assert.Contains("DuplicateAward/label_current_level: Barracks 3", ShowWhen(Main, "DuplicateAward/label_current_level: Barracks 3"));
         Assert.True(Script.Tap(Main + "/ActiveReset/btn_reset"));
         Confirm();
-        string shown = Script.Show(Main);
+        string shown = ShowWhen(Main, "Resets left: 1");
         Assert.Contains("DuplicateAward/label_current_level: Barracks 1", shown);
         Assert.Contains("ActiveReset/btn_add_time/txtValue: Resets left: 1", shown);
         // At the first stage there is nothing to reset.
@@ -113,12 +134,12 @@ public class PveTests
         OpenStory();
         Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
         // Stage 1-1: two of its five fights used today.
-        Assert.Equal(".: 3", Script.Show(Info + "/FightTimesLabel").Trim());
+        Assert.Equal(".: 3", ShowWhen(Info + "/FightTimesLabel", "3").Trim());
         Assert.True(Script.Run(new[] { "tap " + Info + "/ResetFightTimes", "wait CommonBuyPanel" }));
-        Assert.Contains("txtInfo/UICost/txtValue: 10", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.Contains("txtInfo/UICost/txtValue: 10", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 10"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
-        Assert.Equal(".: 5", Script.Show(Info + "/FightTimesLabel").Trim());
-        Assert.Equal(1, CData.duplicate.GetNormalDuplicateBuyTimes(101010));
+        Assert.Equal(".: 5", ShowWhen(Info + "/FightTimesLabel", "5").Trim());
+        Assert.True(Until(() => CData.duplicate.GetNormalDuplicateBuyTimes(101010) == 1));
         // All five left: nothing to buy.
         Assert.True(Script.Tap(Info + "/ResetFightTimes"));
         Assert.Equal("You still have attempts left at this stage.", TipPanel.s_strTipPanelTip);
@@ -132,25 +153,25 @@ public class PveTests
         const string Panel = "TreasureActivePanel(Clone)", Main = Panel + "/MainPanel";
         OpenActivity(3006, "TreasureActivePanel");
         // Floor 1 cleared in this run, floor 4 the best: the auto-sweep takes the run to floor 3.
-        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 2", Script.Show(Main));
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 2", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 2"));
         Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnAutoBattle"));
-        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 3", Script.Show(Main));
-        Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 1", Script.Show(Main));
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 3", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 3"));
+        Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 1", ShowWhen(Main, "ActiveLastTimes/txtLastTimes: Fights left: 1"));
         // The life buff, for gold.
         Assert.True(Script.Run(new[] { "tap " + Main + "/BuffInfo/btnBuffHP", "tap " + Main + "/BuffInfo/btnBuy" }));
-        Assert.Contains("txtBuff:  Life +1%", Script.Show(Panel + "/BuyBuffPanel"));
+        Assert.Contains("txtBuff:  Life +1%", ShowWhen(Panel + "/BuyBuffPanel", "txtBuff:  Life +1%"));
         Assert.True(Script.Tap(Panel + "/BuyBuffPanel/BtnOK"));
-        Assert.Equal(4, CData.duplicate.treasureActiveBuyBuff);
+        Assert.True(Until(() => CData.duplicate.treasureActiveBuyBuff == 4));
         // The day's chest of floor 4, once.
         Assert.True(Script.Run(new[] { "tap " + Main + "/AwardBox", "tap " + Panel + "/StepAwardPanel/BtnGet" }));
-        Assert.True(CData.duplicate.treasureActiveGetAwardFlag);
+        Assert.True(Until(() => CData.duplicate.treasureActiveGetAwardFlag));
         Assert.True(Script.Tap(Panel + "/StepAwardPanel/BtnGet"));
         Assert.Equal("You have taken today's chest.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Panel + "/StepAwardPanel/BtnClose"));
         // The day's one reset takes the run back to floor 1; then none is left.
         Assert.True(Script.Tap(Main + "/ActiveResetTimes/BtnReset"));
         Confirm();
-        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 1", Script.Show(Main));
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 1", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 1"));
         Assert.True(Script.Tap(Main + "/ActiveResetTimes/BtnReset"));
         Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
@@ -162,10 +183,10 @@ public class PveTests
         const string Main = "RedCloudMountainPanel(Clone)/PanelMain";
         OpenActivity(3003, "RedCloudMountainPanel");
         // Passes 1 and 2 won in this run; chest 2 is the one to open.
-        Assert.Contains("Scroll View/Zhen_2: sprite z1", Script.Show(Main));
-        Assert.Contains("Scroll View/Zhen_3: sprite z", Script.Show(Main));
+        Assert.Contains("Scroll View/Zhen_2: sprite z1", ShowWhen(Main, "Scroll View/Zhen_2: sprite z1"));
+        Assert.Contains("Scroll View/Zhen_3: sprite z", ShowWhen(Main, "Scroll View/Zhen_3: sprite z"));
         Assert.True(Script.Tap(Main + "/Scroll View/Zhen_2/Award"));
-        Assert.Equal(660004, CData.duplicate.nExpeditionDuplicateStep);
+        Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660004));
         // A chest not reached opens nothing.
         Assert.True(Script.Tap(Main + "/Scroll View/Zhen_3/Award"));
         Assert.Equal(660004, CData.duplicate.nExpeditionDuplicateStep);
@@ -173,10 +194,10 @@ public class PveTests
         Assert.True(Script.Tap(Main + "/BtnReset"));
         Confirm();
         Assert.True(Script.Wait("CommonConfirmPanel"));
-        Assert.Contains("PanelMain/content: Sweep up to Pass 3?", Script.Show("CommonConfirmPanel(Clone)"));
+        Assert.Contains("PanelMain/content: Sweep up to Pass 3?", ShowWhen("CommonConfirmPanel(Clone)", "PanelMain/content: Sweep up to Pass 3?"));
         Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK1"));
-        Assert.Equal(660001, CData.duplicate.nExpeditionDuplicateStep);
-        Assert.Contains("LabelTimes: Resets left: 0", Script.Show(Main));
+        Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660001));
+        Assert.Contains("LabelTimes: Resets left: 0", ShowWhen(Main, "LabelTimes: Resets left: 0"));
         Assert.True(Script.Tap(Main + "/BtnReset"));
         Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
@@ -188,13 +209,13 @@ public class PveTests
         const string Main = "BossPanel(Clone)/MainPanel";
         OpenActivity(3004, "BossPanel");
         // Two free fights a day, one used.
-        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", Script.Show(Main));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 1"));
         Assert.True(Script.Run(new[] { "tap " + Main + "/Buff/BuffAtk", "tap " + Main + "/Buff/BuyBtn" }));
-        Assert.Equal(2, CData.duplicate.m_iRoleBossBuff);
+        Assert.True(Until(() => CData.duplicate.m_iRoleBossBuff == 2));
         Assert.True(Script.Run(new[] { "tap " + Main + "/FightTimes/AddTimesBtn", "wait CommonBuyPanel" }));
-        Assert.Contains("txtInfo/UICost/txtValue: 20", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 20"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
-        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", Script.Show(Main));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
         BackFromActivity();
     }
 
@@ -205,12 +226,12 @@ public class PveTests
         OpenActivity(3004, "BossPanel");
         Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/RankButton"));
         // Level 30 is the group of levels 30-49; the player's damage is second there.
-        string shown = Script.Show(Rank);
+        string shown = ShowWhen(Rank, "RankContent/rank: 2");
         Assert.Contains("GroupButton1: sprite fy2", shown);
         Assert.Contains("PlayerNameLabel: Guan Yu", shown);
         Assert.Contains("RankContent/rank: 2", shown);
         Assert.True(Script.Tap(Rank + "/GroupButton0"));
-        Assert.Contains("PlayerNameLabel: Zhao Yun", Script.Show(Rank));
+        Assert.Contains("PlayerNameLabel: Zhao Yun", ShowWhen(Rank, "PlayerNameLabel: Zhao Yun"));
         Assert.Single(CData.duplicate.GetBossDamageList(1).dictBossDamage);
         Assert.True(Script.Tap("BossPanel(Clone)/DamageRankPanel/CloseBtn"));
         BackFromActivity();
@@ -225,10 +246,10 @@ public class PveTests
         Assert.True(Script.Tap(Main + "/NoTeamPanel/QuickJoinBtn"));
         Assert.Equal("No team to join now.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Main + "/NoTeamPanel/CreateBtn"));
-        Assert.NotEqual(0, CData.duplicate.GetTeamBossMyTeamID());
-        Assert.Contains("Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn", Script.Show(Main + "/TeamPanel"));
+        Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() != 0));
+        Assert.Contains("Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn", ShowWhen(Main + "/TeamPanel", "Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn"));
         Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
-        Assert.Equal(0, CData.duplicate.GetTeamBossMyTeamID());
+        Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
         Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
         BackFromActivity();
     }
