@@ -124,6 +124,11 @@ public class PveTests
         // At the first stage there is nothing to reset.
         Assert.True(Script.Tap(Main + "/ActiveReset/btn_reset"));
         Assert.Equal("You are at the first stage already.", TipPanel.s_strTipPanelTip);
+        // Another reset, bought for gold.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveReset/btn_add_time", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtValue: 20"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.Contains("ActiveReset/btn_add_time/txtValue: Resets left: 2", ShowWhen(Main, "Resets left: 2"));
         BackFromActivity();
     }
 
