@@ -1,0 +1,476 @@
+// Stand-in for the game's servers (not the real server): the city and world area. The world's
+// cities (city_type.csv's ids) and who holds them, as Server state; the player's trade, tavern and
+// salary, as Player state; the handlers that answer the city and world jobs from them.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>A city's master (prefect), as the city list carries it; PrefectId 0: nobody holds it.</summary>
+    public class CityHold
+    {
+        public int CityId;
+        public long PrefectId;
+        public string PrefectName = "";
+        public string CorpName = "";
+        public int Face = 1;
+        public int Level;
+        public int Force;
+        public int LifePercent = 1000;   // thousandths
+        public int OccupyTime;
+        public int PrefectEmoney;
+    }
+
+    /// <summary>One of a city's posts: 1 the master, 2..5 its generals, 6 and up soldiers.</summary>
+    public class CityOfficer
+    {
+        public int Index;
+        public long PlayerId;
+        public string Name = "";
+        public int Level;
+        public int Force;
+        public int Face = 1;
+        public int OccupyTime;
+        public int[] Heroes = new int[3];   // dict_generals_type.csv's heroes
+    }
+
+    public partial class Server
+    {
+        /// <summary>Who holds each city's posts, by city id.</summary>
+        public readonly Dictionary<int, List<CityOfficer>> CityOfficers = new Dictionary<int, List<CityOfficer>>
+        {
+            { 101, new List<CityOfficer>
+                {
+                    new CityOfficer { Index = 1, PlayerId = 20001, Name = "CaoCao", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 102010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20002, Name = "XiahouDun", Level = 35, Force = 31000, OccupyTime = Player.UnixNow() - 1800, Heroes = new[] { 101010, 0, 0 } },
+                }
+            },
+            { 103, new List<CityOfficer>
+                {
+                    new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, Force = 61000, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, Force = 40000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
+                }
+            },
+        };
+
+        /// <summary>The world's cities by id (city_type.csv): 101 and 103 held by other players, 102 free.</summary>
+        public readonly SortedDictionary<int, CityHold> Cities = new SortedDictionary<int, CityHold>
+        {
+            { 101, new CityHold { CityId = 101, PrefectId = 20001, PrefectName = "CaoCao", CorpName = "Wei", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600 } },
+            { 102, new CityHold { CityId = 102 } },
+            { 103, new CityHold { CityId = 103, PrefectId = 20003, PrefectName = "LiuBei", CorpName = "Shu", Level = 45, Force = 61000, PrefectEmoney = 300, OccupyTime = Player.UnixNow() - 7200 } },
+        };
+    }
+
+    public partial class Player
+    {
+        // Trade (CCityTradeInfo): goods are bought in TradeBuyCity and sold in TradeSaleCity;
+        // TradeGoods 0 while the player carries none; the news level (1..5) raises the sale price.
+        public const int TradeBuysADay = 3;          // task_template.csv's trade task (require type 1006), data11
+        public const int TradeRefreshCost = 10;      // fun_config's 300600 base fee
+        public int TradeBuyCity = 101;
+        public int TradeSaleCity = 102;
+        public int TradeGoods;
+        public int TradeNewsLevel = 1;
+        public int TradeBuyTimes;
+        public int TradeRefreshTimes;
+        public int Honor;
+
+        // Tavern (CCityPubInfo): today's games played, this game's rounds and wins (bit per round).
+        public int PubCity = 101;
+        public int PubGeneralsTypeId = 101010;   // dict_generals_type.csv's heroes
+        public int PubGames;
+        public int PubRounds;
+        public int PubWinFlag;
+        public int PubAwardFlag;
+        public int PubSureWins;
+
+        // Challenges of cities' posts made today (config.csv's type 83 allows 5).
+        public int CityFightsMade;
+
+        // Where the player stands on its map (thousandths), as its last move said.
+        public int PosX, PosY, PosZ;
+
+        // Salary (world prize): ordinary payouts not yet drawn.
+        public int SalaryPayouts = 1;
+    }
+
+    public partial class GameSession
+    {
+        public const short MSG_PLAYER_MOVE = 1007;
+        public const short MSG_WORLD_PRIZE_OPT = 1042;
+        public const short MSG_AWARD_COMMON_PRIZE = 1027;
+        public const short MSG_CITY_LIST = 1037;
+        public const short MSG_OCCUPY_CITY_GENERALS_OPT = 1036;
+        public const short MSG_QUERY_USER_TRADE_INFO = 1446;
+        public const short MSG_USER_TRADE_OPT = 1447;
+        public const short MSG_QUERY_DRUNKERY_INFO = 1448;
+        public const short MSG_DRUNKERY_OPT = 1449;
+        public const short MSG_QUERY_DRUNKERY_RANK = 1490;
+
+        // CMsgPlayerMove: long id, int map, x, y, z (thousandths), short direction. The server keeps
+        // the player's place (no other client is on the map to be told).
+        [Handles(MSG_PLAYER_MOVE)]
+        void OnPlayerMove(MsgReader r)
+        {
+            long id = r.Int64();
+            int map = r.Int();
+            int x = r.Int(), y = r.Int(), z = r.Int();
+            short dir = r.Short();
+            Player p = m_server.Player;
+            p.MapId = map;
+            p.PosX = x;
+            p.PosY = y;
+            p.PosZ = z;
+        }
+
+        // CMsgCityList: byte type (0 all cities, 2 one city), byte 0, byte count, [int city, ...].
+        // stCityInfo: byte type, byte flag (1: last batch), byte count, the cities.
+        [Handles(MSG_CITY_LIST)]
+        void OnCityList(MsgReader r)
+        {
+            byte type = r.Byte();
+            r.Byte();
+            byte count = r.Byte();
+            var cities = new List<CityHold>();
+            if (count > 0)
+            {
+                CityHold one;
+                if (m_server.Cities.TryGetValue(r.Int(), out one))
+                    cities.Add(one);
+            }
+            else
+                cities.AddRange(m_server.Cities.Values);
+            MsgWriter w = new MsgWriter().Byte(type).Byte(1).Byte(cities.Count);
+            foreach (CityHold c in cities)
+            {
+                w.Int(c.CityId).Int64(c.PrefectId).Int(c.PrefectEmoney).Int(c.OccupyTime).Int(c.Force);
+                w.Byte(c.Level).Int(c.Face).Int(c.LifePercent);
+                w.Fixed(c.PrefectName, NameSize).Fixed(c.CorpName, NameSize);
+            }
+            Send(MSG_CITY_LIST, w);
+        }
+
+        public const short MSG_OCCUPY_CITY_OPT = 1035;
+
+        // CMsgOccupyCityOpt type 1 {byte 1, int city, int 0, 3 + 3 hero ids}: the city's posts.
+        // stOccupyCityOpt: byte type, byte end flag, int city, int the player's post, int CD, int
+        // fights left, int fights bought, int master's gold, int life (thousandths), int prize flag,
+        // int change time, int life bought, byte count, the player's 3 + 3 hero ids, then each post
+        // {long id, int force, int face, int level, int post, int world hero, int skin, int held since,
+        // name (16), 3 hero types, 3 ranks, 3 hero types, 3 ranks}.
+        [Handles(MSG_OCCUPY_CITY_OPT, 1)]
+        void OnQueryCityPosts(MsgReader r)
+        {
+            r.Byte();
+            r.Byte();
+            int city = r.Int();
+            List<CityOfficer> posts;
+            if (!m_server.CityOfficers.TryGetValue(city, out posts))
+                posts = new List<CityOfficer>();
+            Player p = m_server.Player;
+            CityOfficer mine = posts.Find(o => o.PlayerId == p.Id);
+            CityHold hold;
+            m_server.Cities.TryGetValue(city, out hold);
+            MsgWriter w = new MsgWriter().Byte(1).Byte(1).Int(city).Int(mine != null ? mine.Index : 0).Int(0);
+            w.Int(p.CityFightsMade).Int(0).Int(hold != null ? hold.PrefectEmoney : 0).Int(hold != null ? hold.LifePercent : 1000).Int(0).Int(0).Int(0);
+            w.Byte(posts.Count);
+            for (int i = 0; i < 6; i++)
+                w.Int64(0);
+            foreach (CityOfficer o in posts)
+            {
+                w.Int64(o.PlayerId).Int(o.Force).Int(o.Face).Int(o.Level).Int(o.Index).Int(0).Int(0).Int(o.OccupyTime);
+                w.Fixed(o.Name, NameSize);
+                foreach (int hero in o.Heroes)
+                    w.Int(hero);
+                w.Int(1).Int(1).Int(1);
+                w.Int(0).Int(0).Int(0);
+                w.Int(0).Int(0).Int(0);
+            }
+            Send(MSG_OCCUPY_CITY_OPT, w);
+        }
+
+        public const short MSG_CITY_PLAYER_DAMAGE_LIST = 1050;
+
+        // CMsgOccupyCityOpt type 10 {byte 1, int city, ...}: who did most damage fighting for the
+        // city's posts. stCityPlayerDamageList: byte end flag, byte count, each {int rank, int damage,
+        // long id, 3 hero types, 3 ranks, name (16)}; the city's officers, by their force.
+        [Handles(MSG_OCCUPY_CITY_OPT, 10)]
+        void OnQueryCityDamage(MsgReader r)
+        {
+            r.Byte();
+            r.Byte();
+            int city = r.Int();
+            List<CityOfficer> posts;
+            var fighters = m_server.CityOfficers.TryGetValue(city, out posts) ? new List<CityOfficer>(posts) : new List<CityOfficer>();
+            fighters.Sort((a, b) => b.Force.CompareTo(a.Force));
+            MsgWriter w = new MsgWriter().Byte(1).Byte(fighters.Count);
+            for (int i = 0; i < fighters.Count; i++)
+            {
+                CityOfficer o = fighters[i];
+                w.Int(i + 1).Int(o.Force / 4).Int64(o.PlayerId);
+                foreach (int hero in o.Heroes)
+                    w.Int(hero);
+                w.Int(1).Int(1).Int(1);
+                w.Fixed(o.Name, NameSize);
+            }
+            Send(MSG_CITY_PLAYER_DAMAGE_LIST, w);
+        }
+
+        // CMsgOccupyCityGeneralsOpt type 1: the player's garrisons. stOccupyCityGeneralsOpt: byte type,
+        // byte count, each {int city, int occupy time, byte place, 3 attack and 3 defence hero ids}.
+        [Handles(MSG_OCCUPY_CITY_GENERALS_OPT, 1)]
+        void OnQueryGarrisons(MsgReader r)
+        {
+            Player p = m_server.Player;
+            var held = new List<KeyValuePair<int, CityOfficer>>();
+            foreach (KeyValuePair<int, List<CityOfficer>> city in m_server.CityOfficers)
+                foreach (CityOfficer o in city.Value)
+                    if (o.PlayerId == p.Id)
+                        held.Add(new KeyValuePair<int, CityOfficer>(city.Key, o));
+            MsgWriter w = new MsgWriter().Byte(1).Byte(held.Count);
+            foreach (KeyValuePair<int, CityOfficer> g in held)
+            {
+                w.Int(g.Key).Int(g.Value.OccupyTime).Byte(g.Value.Index);
+                for (int i = 0; i < 6; i++)
+                    w.Int64(0);
+            }
+            Send(MSG_OCCUPY_CITY_GENERALS_OPT, w);
+        }
+
+        // CMsgWorldPrizeOpt type 1 (query): stWorldPrizeOpt type 1, the master's prize flag, the
+        // prizes: {byte prize type (1 ordinary salary), int city, int office, int payouts,
+        // int drawn at, int occupied at}. Type 2 (draw {0, 1, prize type, city, ...}): the ordinary
+        // salary's payouts are paid (the prizes, then the reply type 2); nothing to draw is answered
+        // with the query's state again.
+        [Handles(MSG_WORLD_PRIZE_OPT, 1)]
+        void OnQuerySalary(MsgReader r)
+        {
+            SendSalary(1);
+        }
+
+        [Handles(MSG_WORLD_PRIZE_OPT, 2)]
+        void OnDrawSalary(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            r.Byte();
+            byte prizeType = r.Byte();
+            Player p = m_server.Player;
+            if (prizeType != 1 || p.SalaryPayouts <= 0)
+            {
+                SendSalary(1);
+                return;
+            }
+            int money = SalaryMoney * p.SalaryPayouts, emoney = SalaryEmoney * p.SalaryPayouts;
+            ChangeMoney(money);
+            ChangeEmoney(emoney);
+            p.SalaryPayouts = 0;
+            // stAwardCommonPrize on the world prize's channel (63): what was paid, then the draw's reply.
+            Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(63).Byte(2)
+                .Int(1).Int(money).Int(0).Int(0).Int(0)
+                .Int(2).Int(emoney).Int(0).Int(0).Int(0));
+            SendSalary(2);
+        }
+
+        // award_config.csv's ordinary salary (type 63): money and e-money a payout.
+        const int SalaryMoney = 5000, SalaryEmoney = 10;
+
+        void SendSalary(byte type)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(type).Int(0).Byte(1);
+            w.Byte(1).Int(0).Int(0).Int(p.SalaryPayouts).Int(p.SalaryPayouts > 0 ? 0 : Player.UnixNow()).Int(0);
+            Send(MSG_WORLD_PRIZE_OPT, w);
+        }
+
+        // CMsgQueryUserTradeInfo (empty). stQueryUserTradeInfo: buy city, sale city, goods carried,
+        // news level, buys today, refreshes today.
+        [Handles(MSG_QUERY_USER_TRADE_INFO)]
+        void OnQueryTrade(MsgReader r)
+        {
+            SendTrade();
+        }
+
+        void SendTrade()
+        {
+            Player p = m_server.Player;
+            Send(MSG_QUERY_USER_TRADE_INFO, new MsgWriter().Int(p.TradeBuyCity).Int(p.TradeSaleCity).Int(p.TradeGoods)
+                .Int(p.TradeNewsLevel).Int(p.TradeBuyTimes).Int(p.TradeRefreshTimes));
+        }
+
+        // CMsgUserTradeOpt: byte act (0 buy, 1 sale, 2 refresh), int goods id. stUserTradeOpt: byte act,
+        // 3 ints (buy: the goods; sale: money, e-money, honour earned). A buy with goods already
+        // carried or no buys left, a sale with none, or a refresh short of e-money is not done:
+        // the player's trade state is sent again instead.
+        [Handles(MSG_USER_TRADE_OPT, 0)]
+        void OnTradeBuy(MsgReader r)
+        {
+            r.Byte();
+            int goods = r.Int();
+            Player p = m_server.Player;
+            int price = TradeGoodsPrice(goods);
+            if (p.TradeGoods != 0 || p.TradeBuyTimes >= Player.TradeBuysADay || price < 0 || !ChangeMoney(-price))
+            {
+                SendTrade();
+                return;
+            }
+            p.TradeGoods = goods;
+            p.TradeBuyTimes++;
+            Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(0).Int(goods).Int(0).Int(0));
+        }
+
+        [Handles(MSG_USER_TRADE_OPT, 1)]
+        void OnTradeSale(MsgReader r)
+        {
+            Player p = m_server.Player;
+            int price = TradeGoodsPrice(p.TradeGoods);
+            if (p.TradeGoods == 0 || price < 0)
+            {
+                SendTrade();
+                return;
+            }
+            // The sale price and honour (trade_goods.csv's sell columns) times the news level's rate
+            // (config.csv's type 101, thousandths).
+            int rate = NewsRates[p.TradeNewsLevel - 1];
+            int money = price * 2 * rate / 1000;
+            int honor = TradeGoodsHonor(p.TradeGoods) * rate / 1000;
+            ChangeMoney(money);
+            p.Honor += honor;
+            p.TradeGoods = 0;
+            p.TradeNewsLevel = 1;
+            Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(1).Int(money).Int(0).Int(honor));
+            SendTrade();
+        }
+
+        [Handles(MSG_USER_TRADE_OPT, 2)]
+        void OnTradeRefresh(MsgReader r)
+        {
+            Player p = m_server.Player;
+            int cost = Player.TradeRefreshCost * (p.TradeRefreshTimes + 1);
+            if (p.TradeGoods == 0 && p.TradeNewsLevel < 5 && ChangeEmoney(-cost))
+            {
+                p.TradeRefreshTimes++;
+                p.TradeNewsLevel++;
+                Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(2).Int(p.TradeNewsLevel).Int(0).Int(0));
+            }
+            SendTrade();
+        }
+
+        // config.csv's type 101: the sale's rate by news level, in thousandths.
+        static readonly int[] NewsRates = { 1000, 1200, 1500, 2000, 3000 };
+
+        // trade_goods.csv: what each goods costs (-1: no such goods; it sells for twice that) and
+        // the honour its sale brings.
+        static int TradeGoodsPrice(int goods)
+        {
+            switch (goods)
+            {
+                case 111: return 1000;
+                case 112: return 1500;
+                case 113: return 2000;
+                case 211: return 1200;
+                case 212: return 1800;
+                case 213: return 2400;
+                default: return -1;
+            }
+        }
+
+        static int TradeGoodsHonor(int goods)
+        {
+            return 10 + 5 * (goods % 10 - 1);
+        }
+
+        // CMsgQueryDrunkeryInfo (empty). stQueryDrunkeryInfo: int city, int hero type, int award type,
+        // int award value, byte games today, byte rounds this game, byte sure wins bought,
+        // int wins (a bit a round), int awards drawn, int lucky draw id.
+        [Handles(MSG_QUERY_DRUNKERY_INFO)]
+        void OnQueryTavern(MsgReader r)
+        {
+            SendTavern();
+        }
+
+        void SendTavern()
+        {
+            Player p = m_server.Player;
+            Send(MSG_QUERY_DRUNKERY_INFO, new MsgWriter().Int(p.PubCity).Int(p.PubGeneralsTypeId).Int(1).Int(100)
+                .Byte(p.PubGames).Byte(p.PubRounds).Byte(p.PubSureWins).Int(p.PubWinFlag).Int(p.PubAwardFlag).Int(0));
+        }
+
+        // Rounds in a game and games a day (fun_config.csv's 300700 times; task_template.csv's
+        // tavern task, data11), and the paid sure win's price (300700's fees: base, growth, limit).
+        public const int PubRoundsAGame = 5;
+        public const int PubGamesADay = 3;
+
+        static int PubSureWinCost(Player p)
+        {
+            return System.Math.Min(20 + 10 * p.PubSureWins, 50);
+        }
+
+        // CMsgDrunkeryOpt: byte act (0 guess, 1 paid sure win, 2 refresh the hero, 3 draw the award),
+        // byte round (1-based). stDrunkeryOpt: byte act, byte result (guesses: 2 win, 3 lose).
+        // The guess's hands are the server's: a free guess wins the odd rounds and loses the even.
+        [Handles(MSG_DRUNKERY_OPT, 0)]
+        [Handles(MSG_DRUNKERY_OPT, 1)]
+        void OnTavernGuess(MsgReader r)
+        {
+            byte act = r.Byte();
+            byte round = r.Byte();
+            Player p = m_server.Player;
+            if (p.PubGames >= PubGamesADay || round != p.PubRounds + 1 || round > PubRoundsAGame || (act == 1 && !ChangeEmoney(-PubSureWinCost(p))))
+            {
+                SendTavern();
+                return;
+            }
+            bool win = act == 1 || round % 2 == 1;
+            if (act == 1)
+                p.PubSureWins++;
+            if (win)
+                p.PubWinFlag |= 1 << (round - 1);
+            p.PubRounds = round;
+            if (p.PubRounds >= PubRoundsAGame)
+            {
+                p.PubGames++;
+                p.PubRounds = 0;
+                p.PubWinFlag = 0;
+            }
+            Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(act).Byte(win ? 2 : 3));
+        }
+
+        [Handles(MSG_DRUNKERY_OPT, 2)]
+        void OnTavernRefresh(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.PubRounds == 0)
+            {
+                p.PubGeneralsTypeId = p.PubGeneralsTypeId == 101010 ? 102010 : 101010;
+                Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(2).Byte(0));
+            }
+            else
+                SendTavern();
+        }
+
+        [Handles(MSG_DRUNKERY_OPT, 3)]
+        void OnTavernAward(MsgReader r)
+        {
+            r.Byte();
+            byte round = r.Byte();
+            Player p = m_server.Player;
+            int bit = round >= 1 && round <= 32 ? 1 << (round - 1) : 0;
+            if (bit == 0 || (p.PubAwardFlag & bit) != 0)
+            {
+                SendTavern();
+                return;
+            }
+            p.PubAwardFlag |= bit;
+            ChangeMoney(100);
+            Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(3).Byte(round));
+        }
+
+        // CMsgQueryDrunkeryRank (empty). stCityPubRank: byte count, the rows.
+        [Handles(MSG_QUERY_DRUNKERY_RANK)]
+        void OnQueryTavernRank(MsgReader r)
+        {
+            Send(MSG_QUERY_DRUNKERY_RANK, new MsgWriter().Byte(0));
+        }
+    }
+}
