@@ -189,8 +189,8 @@ namespace GameServer
             SendDupOpt(1, o.Id);
         }
 
-        // A sweep of a cleared stage, d1 times: each uses a fight and stamina and gives the stage's
-        // money; the prizes come as 1021 (one round each), then the act's answer with the rounds.
+        // A sweep of a cleared stage, d1 times: each uses a fight and gives the stage's money; the
+        // act's answer with the rounds, then the prizes as 1021 (one round each).
         [Handles(MSG_DUPLICATE_OPT, 6)]
         void OnStageSweep(MsgReader r)
         {
@@ -205,12 +205,13 @@ namespace GameServer
             }
             p.StageFights[o.Id] = Get(p.StageFights, o.Id) + times;
             ChangeMoney(100 * times);
+            // The rounds' count first: the client's result waits for that many prizes.
+            SendDupOpt(6, o.Id, times);
             for (int i = 0; i < times; i++)
             {
-                // stAwardPrize: type, condition, star, end flag, no items.
-                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(i == times - 1 ? 1 : 0).Byte(0));
+                // stAwardPrize: type, condition, star, end flag (each round is one batch), no items.
+                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(1).Byte(0));
             }
-            SendDupOpt(6, o.Id, times);
             SendDupOpt(5, o.Id, p.StageFights[o.Id]);
         }
 
@@ -471,7 +472,6 @@ namespace GameServer
     
         // ---- The expedition (1012 acts 0, 15, 16, 18) ----
 
-        public const short MSG_AWARD_COMMON_PRIZE = 1027;
         const byte FUN_USER_EXPEDITION_RESET_USE = 55;
 
         static bool IsExpedition(int id)

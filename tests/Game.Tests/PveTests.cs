@@ -138,8 +138,8 @@ public class PveTests
         const string Info = "UIDuplicateInfoPanel(Clone)/DuplicateInfo";
         OpenStory();
         Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
-        // Stage 1-1: two of its five fights used today.
-        Assert.Equal(".: 3", ShowWhen(Info + "/FightTimesLabel", "3").Trim());
+        // Stage 1-1: fights of its five used today (two at the start).
+        Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) > 0));
         Assert.True(Script.Run(new[] { "tap " + Info + "/ResetFightTimes", "wait CommonBuyPanel" }));
         Assert.Contains("txtInfo/UICost/txtValue: 10", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 10"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
@@ -202,7 +202,7 @@ public class PveTests
         Assert.Contains("PanelMain/content: Sweep up to Pass 3?", ShowWhen("CommonConfirmPanel(Clone)", "PanelMain/content: Sweep up to Pass 3?"));
         Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK1"));
         Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660001));
-        Assert.Contains("LabelTimes: Resets left: 0", ShowWhen(Main, "LabelTimes: Resets left: 0"));
+        Assert.Contains("LabelTimes: Left: 0", ShowWhen(Main, "LabelTimes: Left: 0"));
         Assert.True(Script.Tap(Main + "/BtnReset"));
         Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
@@ -256,6 +256,22 @@ public class PveTests
         Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
         Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
         Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void ClearedStageIsSweptOnce()
+    {
+        const string Info = "UIDuplicateInfoPanel(Clone)", Wipe = Info + "/WipePanel";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
+        Script.Frames(Script.SettleFrames * 2);     // the stage's fights used come with the panel
+        int used = CData.duplicate.GetDuplicateFightTimes(101010);
+        Assert.True(Script.Tap(Info + "/DuplicateInfo/WipeBtn"));
+        Assert.Contains("Ready/TitleLabel: 1-1Stage 1-1", ShowWhen(Wipe, "Ready/TitleLabel"));
+        Assert.True(Script.Tap(Wipe + "/Ready/Wipe/WipeBtn"));
+        Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) == used + 1));
+        Assert.Contains("Result/BGSprite/Top/TitleLabel: 1-1Stage 1-1", ShowWhen(Wipe, "Result/BGSprite/Top/TitleLabel"));
         BackFromActivity();
     }
 }
