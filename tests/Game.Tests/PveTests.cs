@@ -44,6 +44,34 @@ public class PveTests
     {
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+        AssertNoAwardLeft();
+    }
+
+    // The city as the test found it: no award window open nor award queued for the next one.
+    static void AssertNoAwardLeft()
+    {
+        Assert.False(AwardShown());
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.Empty(CGlobalData.GetAwardPrizeData());
+        Assert.Equal(CommonDefine.FUN_TIP_TYPE.FUN_TIP_TYPE_NONE, CGlobalData.nFunTipTypeDoing);
+    }
+
+    // The award window shows its batches one a touch of its mask (touches in its first 0.3 s are
+    // ignored) and closes after the last, as a user closes it.
+    static void CloseAward()
+    {
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        for (int i = 0; i < 5 && AwardShown(); i++)
+        {
+            Script.Frames(Script.SettleFrames);
+            Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+        }
+        Assert.False(AwardShown());
+    }
+
+    static bool AwardShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_COMM_AWARD_PANEL);
     }
 
     static Color Star(int point, int star)
@@ -104,6 +132,7 @@ public class PveTests
         for (int i = 0; i < 3 && !CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID); i++)
             Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+        AssertNoAwardLeft();
     }
 
     [Fact]
@@ -192,8 +221,12 @@ public class PveTests
         Assert.Contains("Scroll View/Zhen_3: sprite z", ShowWhen(Main, "Scroll View/Zhen_3: sprite z"));
         Assert.True(Script.Tap(Main + "/Scroll View/Zhen_2/Award"));
         Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660004));
-        // A chest not reached opens nothing.
-        Assert.True(Script.Tap(Main + "/Scroll View/Zhen_3/Award"));
+        // The chest's coins come in the award window, closed by the user.
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("1000", Script.Show("CommonAwardPanel(Clone)"));
+        CloseAward();
+        // A chest not reached opens nothing: it only shows what it holds.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/Scroll View/Zhen_3/Award", "wait BoxAwardPanel", "tap BoxAwardPanel(Clone)/bgMask" }));
         Assert.Equal(660004, CData.duplicate.nExpeditionDuplicateStep);
         // The day's reset: the passes won before can be swept, the first at once.
         Assert.True(Script.Tap(Main + "/BtnReset"));
