@@ -603,7 +603,28 @@ namespace GameServer
         }
     
         public const short MSG_BOSS_DAMAGE_LIST = 1023;
+        public const short MSG_BOSS_DETAIL_DAMAGE = 1024;
         public const int BossLife = 100000;
+        public const int BossFightMs = 60000;
+
+        // The player's damage today (act 2), by the line-up's heroes (the first three, a half, a third
+        // and a sixth of it). stMyBossOpt: user (0: not fought today), 3 [hero, type, damage], time
+        // (ms), boss life, level, name 16.
+        [Handles(MSG_BOSS_OPT, 2)]
+        void OnBossMyDamage(MsgReader r)
+        {
+            Player p = m_server.Player;
+            bool fought = p.BossFought > 0;
+            MsgWriter w = new MsgWriter().Int64(fought ? p.Id : 0);
+            int[] parts = { 3, 2, 1 };
+            for (int i = 0; i < 3; i++)
+            {
+                Hero h = fought && i < p.Heroes.Count ? p.Heroes[i] : null;
+                w.Int64(h != null ? h.Id : 0).Int(h != null ? h.TypeId : 0).Int(h != null ? p.BossDamage * parts[i] / 6 : 0);
+            }
+            w.Int(fought ? BossFightMs : 0).Int(BossLife).Int(p.Level).Fixed(p.Name, NameSize);
+            Send(MSG_BOSS_DETAIL_DAMAGE, w);
+        }
 
         static int BossGroup(int level)
         {

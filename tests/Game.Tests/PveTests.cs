@@ -272,6 +272,16 @@ public class PveTests
         Assert.Contains("PlayerNameLabel: Zhao Yun", ShowWhen(Rank, "PlayerNameLabel: Zhao Yun"));
         Assert.Single(CData.duplicate.GetBossDamageList(1).dictBossDamage);
         Assert.True(Script.Tap("BossPanel(Clone)/DamageRankPanel/CloseBtn"));
+        // My damage today, by the line-up's heroes.
+        Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/DamageButton"));
+        string mine = ShowWhen("BossPanel(Clone)/MyDamagePanel", "TotalDamageLabel");
+        Assert.Contains("Title/TimeLabel: 60", mine);
+        Assert.Contains("Title/TotalDamageLabel: 12000", mine);
+        Assert.Contains("Role0/Name: GuanYu[-]", mine);
+        Assert.Contains("Role0/DamageNum: 6000", mine);
+        Assert.Contains("Role2/DamageNum: 2000", mine);
+        Assert.True(Script.Tap("BossPanel(Clone)/MyDamagePanel/CloseBtn"));
+        Assert.Null(GameObject.Find("BossPanel(Clone)/MyDamagePanel"));
         BackFromActivity();
     }
 
