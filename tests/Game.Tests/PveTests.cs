@@ -296,6 +296,8 @@ public class PveTests
         Assert.True(Script.Tap(Main + "/NoTeamPanel/CreateBtn"));
         Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() != 0));
         Assert.Contains("Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn", ShowWhen(Main + "/TeamPanel", "Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn"));
+        // The day's fights (config.csv 43), none used yet.
+        Assert.Contains("FightTimes/FightProcessLabel: Fights left: 2/2", Script.Show(Main + "/TeamPanel"));
         Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
         Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
         Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
