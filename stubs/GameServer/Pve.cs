@@ -90,6 +90,23 @@ namespace GameServer
             new BossRankRow { Id = 20002, Name = "Zhang Fei", Group = 2, Damage = 8000 },
             new BossRankRow { Id = 20003, Name = "Zhao Yun", Group = 1, Damage = 5000 },
         };
+
+        // The expedition's rivals, one a pass (pass n: the n-th), with their line-up's hero types
+        // (dict_generals_type.csv).
+        public readonly List<ExpeditionRival> ExpeditionRivals = new List<ExpeditionRival>
+        {
+            new ExpeditionRival { Id = 20011, Name = "Yuan Shao", Level = 28, Force = 3200, Heroes = new[] { 104010, 105010 } },
+            new ExpeditionRival { Id = 20012, Name = "Dong Zhuo", Level = 31, Force = 4100, Heroes = new[] { 101010, 103010, 105010 } },
+            new ExpeditionRival { Id = 20013, Name = "Lu Bu", Level = 35, Force = 5600, Heroes = new[] { 102010, 104020, 105020 } },
+        };
+    }
+
+    public class ExpeditionRival
+    {
+        public long Id;
+        public string Name;
+        public int Level, Force;
+        public int[] Heroes;
     }
 
     public partial class GameSession
@@ -489,6 +506,29 @@ namespace GameServer
         void OnExpeditionStep(MsgReader r)
         {
             SendExpeditionStep(16, m_server.Player, 0);
+        }
+
+        public const short MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO = 1470;
+
+        // A pass's rival (CMsgQueryExpeditionOtherPlayerInfo: int pass). Reply: pass, user, level,
+        // name 16, force, n, [hero type, level, rank, life, max life] (full life: no fight is kept).
+        [Handles(MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO)]
+        void OnExpeditionRival(MsgReader r)
+        {
+            int id = r.Int();
+            int pass = (id - 660000 + 1) / 2;
+            ExpeditionRival rival = IsExpedition(id) && id % 2 == 1 && pass <= m_server.ExpeditionRivals.Count ? m_server.ExpeditionRivals[pass - 1] : null;
+            MsgWriter w = new MsgWriter().Int(id);
+            if (rival == null)
+            {
+                m_server.Log("tcp: expedition " + id + ": no rival");
+                Send(MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO, w.Int64(0).Int(0).Fixed("", NameSize).Int(0).Byte(0));
+                return;
+            }
+            w.Int64(rival.Id).Int(rival.Level).Fixed(rival.Name, NameSize).Int(rival.Force).Byte(rival.Heroes.Length);
+            foreach (int type in rival.Heroes)
+                w.Int(type).Int(rival.Level).Int(0).Int(1000).Int(1000);
+            Send(MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO, w);
         }
 
         // A reset starts the run again; the passes won before can be swept (d1: the furthest).

@@ -212,6 +212,25 @@ public class PveTests
     }
 
     [Fact]
+    public void ExpeditionPassShowsItsRival()
+    {
+        const string Challenge = "RedCloudMountainPanel(Clone)/PanelChallenge";
+        OpenActivity(3003, "RedCloudMountainPanel");
+        // Pass 3's rival, with the line-up the server holds for it; pass 3 is not reached yet.
+        Assert.True(Script.Tap("RedCloudMountainPanel(Clone)/PanelMain/Scroll View/Zhen_3"));
+        string shown = ShowWhen(Challenge, "LabelPlayerName: Lu Bu");
+        Assert.Contains("PlayerInfo/LabelPlayerName: Lu Bu", shown);
+        Assert.Contains("PlayerInfo/LabelPlayerLevel: Lv 35", shown);
+        Assert.Contains("PlayerInfo/LabelFightPoint: 5600", shown);
+        Assert.Contains("PlayerInfo/UIRoleIconObject_3/LabelName: SimaYi", shown);
+        Assert.Contains("PlayerInfo/LabelTip: Not reached yet.", shown);
+        Assert.DoesNotContain("BtnChallenge", shown);
+        Assert.True(Script.Tap(Challenge + "/btnClose"));
+        Assert.Null(GameObject.Find(Challenge));
+        BackFromActivity();
+    }
+
+    [Fact]
     public void ExpeditionOpensAChestThenResetsAndSweeps()
     {
         const string Main = "RedCloudMountainPanel(Clone)/PanelMain";
