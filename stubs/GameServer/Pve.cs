@@ -1,0 +1,777 @@
+// Stand-in for the game's servers (not the real server): the PvE jobs' answers (story stages and their
+// stars, attempts and sweeps, chapter chests; the drill, the treasure map, the expedition...), computed
+// from the player's PvE progress kept below.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        // Story stages (duplicate_type.csv: chapters 101 and 102, stages chapter*1000 + 10*n).
+        // The furthest normal / elite stage cleared, the stars of each cleared stage, the fights used
+        // today and the attempts bought, the chests taken (bit t-1 for tier t) by chapter.
+        public int StoryStep = 101020;
+        public int EliteStep = 0;
+        public Dictionary<int, int> StageStars = new Dictionary<int, int> { { 101010, 3 }, { 101020, 1 } };
+        public Dictionary<int, int> StageFights = new Dictionary<int, int> { { 101010, 2 } };
+        public Dictionary<int, int> StageBought = new Dictionary<int, int>();
+        public Dictionary<int, int> ChapterChests = new Dictionary<int, int>();
+        // Attempts a stage gives a day (duplicate_type.csv limit_times); purchases (fun_config.csv
+        // 3004 at VIP 0: two a day, 10 gold and 10 more each time).
+        public const int StageLimit = 5;
+        public const int StageBuys = 2;
+        public int StageBuyCost(int bought) { return Math.Min(10 + 10 * bought, 50); }
+        public static readonly int[] Chapters = { 101, 102 };
+        public const int ChapterStages = 3;
+
+        // The drill (duplicate_type.csv type 3: stages 301001-301003): the stage reached since the
+        // last reset (0: none), the highest ever cleared, resets used and bought today.
+        public int DrillStep = 0;
+        public int DrillHighest = 301002;
+        public int DrillResetsUsed = 0;
+        public int DrillResetsBought = 0;
+        public const int DrillFirst = 301001, DrillLast = 301003;
+        public const int DrillFreeResets = 2;       // config.csv type 37
+        public const int DrillResetCost = 20;
+
+        // The treasure map (duplicate_type.csv type 8: floors 401001-401004): the floor cleared in
+        // this run (0: none), the best floor ever, fights used and bought today, resets used and
+        // bought, the buffs bought (bits: 4 life, 2 attack, 1 defence), the chest taken today.
+        public int TreasureStep = 401001;
+        public int TreasureBest = 401004;
+        public int TreasureUsed = 1, TreasureBought = 0;
+        public int TreasureResetsUsed = 0, TreasureResetsBought = 0;
+        public int TreasureBuff = 0;
+        public bool TreasureChestTaken = false;
+        public const int TreasureFreeResets = 1, TreasureJump = 2;     // config.csv type 110
+        public const int TreasureBuffCost = 20;                       // config.csv type 111
+        public const int TreasureResetCost = 50;                      // fun_config.csv 3011
+
+        // The expedition (duplicate_type.csv type 30: pass n is 660000 + 2n - 1, its chest the id
+        // after): the last id done in this run (pass won or chest opened), the furthest pass ever
+        // won, resets used today.
+        public int ExpeditionStep = 660003;
+        public int ExpeditionHighest = 660005;
+        public int ExpeditionResetsUsed = 0;
+        public const int ExpeditionFreeResets = 1;                    // config.csv type 159
+
+        // The personal boss: fights used and bought today, buffs bought (bits: 1 critical, 2 attack,
+        // 4 attack speed).
+        public int BossFought = 1, BossBought = 0, BossBuff = 0;
+        public const int BossBuffCost = 10;                           // config.csv type 120
+        public const int BossBuys = 2;                                // fun_config.csv 3013 at VIP 0
+        public int BossBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
+        // The player's best damage on the boss today (its rank row shows once it fought).
+        public int BossDamage = 12000;
+
+        // The team boss: the team the player is in (0: none), its fights left and bought today.
+        public int TeamId = 0;
+        public int TeamBossLeft = 2, TeamBossBought = 0;
+    }
+
+    // The boss's damage ranks by level group (config.csv 33/34: 1 lv 1-29, 2 lv 30-49 ...): the
+    // other players on them; the player joins its group's rank with its damage.
+    public class BossRankRow
+    {
+        public long Id;
+        public string Name;
+        public int Group, Damage;
+    }
+
+    public partial class Server
+    {
+        // Team boss teams: the next id a created team gets (the player's is the only team).
+        public int NextTeamId = 1;
+
+        public readonly List<BossRankRow> BossRanks = new List<BossRankRow>
+        {
+            new BossRankRow { Id = 20001, Name = "Guan Yu", Group = 2, Damage = 30000 },
+            new BossRankRow { Id = 20002, Name = "Zhang Fei", Group = 2, Damage = 8000 },
+            new BossRankRow { Id = 20003, Name = "Zhao Yun", Group = 1, Damage = 5000 },
+        };
+
+        // The expedition's rivals, one a pass (pass n: the n-th), with their line-up's hero types
+        // (dict_generals_type.csv).
+        public readonly List<ExpeditionRival> ExpeditionRivals = new List<ExpeditionRival>
+        {
+            new ExpeditionRival { Id = 20011, Name = "Yuan Shao", Level = 28, Force = 3200, Heroes = new[] { 104010, 105010 } },
+            new ExpeditionRival { Id = 20012, Name = "Dong Zhuo", Level = 31, Force = 4100, Heroes = new[] { 101010, 103010, 105010 } },
+            new ExpeditionRival { Id = 20013, Name = "Lu Bu", Level = 35, Force = 5600, Heroes = new[] { 102010, 104020, 105020 } },
+        };
+    }
+
+    public class ExpeditionRival
+    {
+        public long Id;
+        public string Name;
+        public int Level, Force;
+        public int[] Heroes;
+    }
+
+    public partial class GameSession
+    {
+        public const short MSG_DUPLICATE_OPT = 1012;
+        public const short MSG_QUERY_DUPLICATE_STAR = 1013;
+        public const short MSG_CHAPTER_REWARD = 1406;
+        public const short MSG_QUERY_CHAPTER_INFO = 1457;
+
+        // CMsgDuplicateOpt: byte act, int dupId, int d1, d2, d3, 3 longs (heroes). stDuplicateOpt reply:
+        // byte act, int dupId, byte n + n longs, int d1, d2, d3.
+        struct DupOpt
+        {
+            public byte Act;
+            public int Id, D1, D2, D3;
+            public long[] Heroes;
+        }
+
+        static DupOpt ReadDupOpt(MsgReader r)
+        {
+            DupOpt o = new DupOpt();
+            o.Act = r.Byte();
+            o.Id = r.Int();
+            o.D1 = r.Int();
+            o.D2 = r.Int();
+            o.D3 = r.Int();
+            o.Heroes = new[] { r.Int64(), r.Int64(), r.Int64() };
+            return o;
+        }
+
+        void SendDupOpt(int act, int id, int d1 = 0, int d2 = 0, int d3 = 0)
+        {
+            Send(MSG_DUPLICATE_OPT, new MsgWriter().Byte(act).Int(id).Byte(0).Int(d1).Int(d2).Int(d3));
+        }
+
+        static int Get(Dictionary<int, int> d, int key)
+        {
+            int v;
+            return d.TryGetValue(key, out v) ? v : 0;
+        }
+
+        static int ChapterStars(Player p, int chapter)
+        {
+            int sum = 0;
+            foreach (KeyValuePair<int, int> s in p.StageStars)
+            {
+                if (s.Key / 1000 == chapter)
+                    sum += s.Value;
+            }
+            return sum;
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 2)]
+        void OnStoryStep(MsgReader r)
+        {
+            SendDupOpt(2, m_server.Player.StoryStep);
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 3)]
+        void OnEliteStep(MsgReader r)
+        {
+            SendDupOpt(3, m_server.Player.EliteStep);
+        }
+
+        // Fights used today at a stage (d1).
+        [Handles(MSG_DUPLICATE_OPT, 5)]
+        void OnStageFights(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            SendDupOpt(5, o.Id, Get(m_server.Player.StageFights, o.Id));
+        }
+
+        // Attempts bought today at a stage (d1).
+        [Handles(MSG_DUPLICATE_OPT, 4)]
+        void OnStageBought(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            SendDupOpt(4, o.Id, Get(m_server.Player.StageBought, o.Id));
+        }
+
+        // Buying attempts gives the stage's day of attempts back for gold; the client asks only after
+        // a fight was used (its own check); the purchases left and the gold are the server's.
+        [Handles(MSG_DUPLICATE_OPT, 1)]
+        void OnStageBuy(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            int bought = Get(p.StageBought, o.Id);
+            if (Get(p.StageFights, o.Id) == 0 || bought >= Player.StageBuys || !ChangeEmoney(-p.StageBuyCost(bought)))
+            {
+                m_server.Log("tcp: stage " + o.Id + ": buying attempts refused");
+                SendDupOpt(4, o.Id, Get(p.StageBought, o.Id));
+                return;
+            }
+            p.StageFights[o.Id] = 0;
+            p.StageBought[o.Id] = bought + 1;
+            SendDupOpt(1, o.Id);
+        }
+
+        // A sweep of a cleared stage, d1 times: each uses a fight and gives the stage's money; the
+        // act's answer with the rounds, then the prizes as 1021 (one round each).
+        [Handles(MSG_DUPLICATE_OPT, 6)]
+        void OnStageSweep(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            int times = Math.Min(o.D1, Player.StageLimit - Get(p.StageFights, o.Id));
+            if (!p.StageStars.ContainsKey(o.Id) || times <= 0)
+            {
+                m_server.Log("tcp: stage " + o.Id + ": sweep refused");
+                SendDupOpt(6, o.Id, 0);
+                return;
+            }
+            p.StageFights[o.Id] = Get(p.StageFights, o.Id) + times;
+            ChangeMoney(100 * times);
+            // The rounds' count first: the client's result waits for that many prizes.
+            SendDupOpt(6, o.Id, times);
+            for (int i = 0; i < times; i++)
+            {
+                // stAwardPrize: type, condition, star, end flag (each round is one batch), no items.
+                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(1).Byte(0));
+            }
+            SendDupOpt(5, o.Id, p.StageFights[o.Id]);
+        }
+
+        // CMsgQueryDuplicateStar: byte n, [int dupId, byte star]; the reply the same with the stars.
+        [Handles(MSG_QUERY_DUPLICATE_STAR)]
+        void OnStageStars(MsgReader r)
+        {
+            int n = r.Byte();
+            MsgWriter w = new MsgWriter().Byte(n);
+            for (int i = 0; i < n; i++)
+            {
+                int id = r.Int();
+                r.Byte();
+                w.Int(id).Byte(Get(m_server.Player.StageStars, id));
+            }
+            Send(MSG_QUERY_DUPLICATE_STAR, w);
+        }
+
+        // CMsgQueryChapterInfo: byte type (0 normal, 1 elite). Reply: type, n, [chapter, stars, chests].
+        [Handles(MSG_QUERY_CHAPTER_INFO)]
+        void OnChapterInfo(MsgReader r)
+        {
+            byte type = r.Byte();
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(type);
+            if (type != 0)
+            {
+                Send(MSG_QUERY_CHAPTER_INFO, w.Byte(0));
+                return;
+            }
+            w.Byte(Player.Chapters.Length);
+            foreach (int c in Player.Chapters)
+                w.Int(c).Byte(ChapterStars(p, c)).Byte(Get(p.ChapterChests, c));
+            Send(MSG_QUERY_CHAPTER_INFO, w);
+        }
+
+        // CMsgChapterReward: byte act (0 query, 1 take), int chapter, byte tier, short. Reply: act,
+        // chapter, tier, short chests taken. Tier t needs t stars a stage of the chapter.
+        [Handles(MSG_CHAPTER_REWARD)]
+        void OnChapterChest(MsgReader r)
+        {
+            byte act = r.Byte();
+            int chapter = r.Int();
+            byte tier = r.Byte();
+            Player p = m_server.Player;
+            int taken = Get(p.ChapterChests, chapter);
+            if (act == 1)
+            {
+                int bit = 1 << (tier - 1);
+                if (tier < 1 || tier > 3 || (taken & bit) != 0 || ChapterStars(p, chapter) < tier * Player.ChapterStages)
+                {
+                    m_server.Log("tcp: chapter " + chapter + " chest " + tier + " refused");
+                    act = 0;
+                }
+                else
+                {
+                    taken |= bit;
+                    p.ChapterChests[chapter] = taken;
+                    ChangeMoney(1000 * tier);
+                }
+            }
+            Send(MSG_CHAPTER_REWARD, new MsgWriter().Byte(act).Int(chapter).Byte(tier).Short(taken));
+        }
+
+        // ---- The drill (barracks raid) ----
+
+        // Fun-user counters (eFunUserTimesType) the drill's resets are counted by, sent as MSG_ACTION
+        // act 9 (nData the counter, nDataAddition its value).
+        const byte FUN_USER_DRILL_RESET_USE = 24, FUN_USER_DRILL_RESET_BUY = 25;
+        const byte ACT_FUN_USER_TIMES_PVE = 9;
+
+        void SendFunUserTimes(int counter, int value)
+        {
+            Send(MSG_ACTION, new MsgWriter().Byte(ACT_FUN_USER_TIMES_PVE).Int(counter).Int(value));
+        }
+
+        void SendDrillStep(Player p)
+        {
+            SendFunUserTimes(FUN_USER_DRILL_RESET_USE, p.DrillResetsUsed);
+            SendFunUserTimes(FUN_USER_DRILL_RESET_BUY, p.DrillResetsBought);
+            SendDupOpt(8, p.DrillStep, p.DrillResetsUsed, p.DrillResetsBought);
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 8)]
+        void OnDrillStep(MsgReader r)
+        {
+            SendDrillStep(m_server.Player);
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 13)]
+        void OnDrillHighest(MsgReader r)
+        {
+            SendDupOpt(13, m_server.Player.DrillHighest);
+        }
+
+        // A reset takes the drill back to its first stage; it uses one of the day's resets.
+        [Handles(MSG_DUPLICATE_OPT, 9)]
+        void OnDrillReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.DrillResetsUsed >= Player.DrillFreeResets + p.DrillResetsBought || p.DrillStep == 0)
+            {
+                m_server.Log("tcp: drill reset refused");
+                SendDrillStep(p);
+                return;
+            }
+            p.DrillResetsUsed++;
+            p.DrillStep = 0;
+            SendFunUserTimes(FUN_USER_DRILL_RESET_USE, p.DrillResetsUsed);
+            SendDupOpt(9, 0);
+        }
+
+        // Buying a reset costs gold.
+        [Handles(MSG_DUPLICATE_OPT, 10)]
+        void OnDrillBuyReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (!ChangeEmoney(-Player.DrillResetCost))
+            {
+                m_server.Log("tcp: drill reset purchase refused (gold)");
+                SendDrillStep(p);
+                return;
+            }
+            p.DrillResetsBought++;
+            SendFunUserTimes(FUN_USER_DRILL_RESET_BUY, p.DrillResetsBought);
+            SendDupOpt(10, 0);
+        }
+
+        // A sweep clears, from the start, every stage up to the highest ever cleared.
+        [Handles(MSG_DUPLICATE_OPT, 14)]
+        void OnDrillSweep(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.DrillStep != 0 || p.DrillHighest == 0)
+            {
+                m_server.Log("tcp: drill sweep refused");
+                SendDrillStep(p);
+                return;
+            }
+            ChangeMoney(200 * (p.DrillHighest - Player.DrillFirst + 1));
+            p.DrillStep = p.DrillHighest;
+            SendDupOpt(14, p.DrillStep);
+        }
+    
+        // ---- The treasure map (CMsgTreasureChallengeOpt 1450: act, floor, d1[, 5 ints, 3 heroes]) ----
+
+        public const short MSG_TREASURE_CHALLENGE_OPT = 1450;
+        const byte FUN_USER_TREASURE_USE = 26, FUN_USER_TREASURE_BUY = 27, FUN_USER_TREASURE_RESET_USE = 29,
+            FUN_USER_TREASURE_RESET_BUY = 30;
+
+        // stTreasureChallengeOpt: act, floor, d1-d6, 3 heroes.
+        void SendTreasure(int act, int floor, int d1 = 0, int d2 = 0, int d3 = 0, int d4 = 0, int d5 = 0, int d6 = 0)
+        {
+            Send(MSG_TREASURE_CHALLENGE_OPT, new MsgWriter().Byte(act).Int(floor).Int(d1).Int(d2).Int(d3).Int(d4).Int(d5).Int(d6)
+                .Int64(0).Int64(0).Int64(0));
+        }
+
+        // The run's state: the floor reached, buffs, fights bought, chest taken, the floor cleared,
+        // the best floor, fights used; the counters the panel's buttons read.
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 0)]
+        void OnTreasureQuery(MsgReader r)
+        {
+            Player p = m_server.Player;
+            SendFunUserTimes(FUN_USER_TREASURE_USE, p.TreasureUsed);
+            SendFunUserTimes(FUN_USER_TREASURE_BUY, p.TreasureBought);
+            SendFunUserTimes(FUN_USER_TREASURE_RESET_USE, p.TreasureResetsUsed);
+            SendFunUserTimes(FUN_USER_TREASURE_RESET_BUY, p.TreasureResetsBought);
+            SendTreasure(0, p.TreasureStep, p.TreasureBuff, p.TreasureBought, p.TreasureChestTaken ? 1 : 0, p.TreasureStep, p.TreasureBest, p.TreasureUsed);
+        }
+
+        // Buffs for this run, for gold.
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 7)]
+        void OnTreasureBuff(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            int buff = r.Int() & 7 & ~m_server.Player.TreasureBuff;
+            Player p = m_server.Player;
+            int count = (buff & 1) + ((buff >> 1) & 1) + ((buff >> 2) & 1);
+            if (count == 0 || !ChangeEmoney(-count * Player.TreasureBuffCost))
+            {
+                m_server.Log("tcp: treasure buff " + buff + " refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureBuff |= buff;
+            SendTreasure(7, 0, p.TreasureBuff);
+        }
+
+        // The auto-sweep clears the floors the best run passed by the jump (config.csv 110).
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 8)]
+        void OnTreasureAuto(MsgReader r)
+        {
+            Player p = m_server.Player;
+            int to = p.TreasureBest - Player.TreasureJump;
+            if (to > p.TreasureStep)
+            {
+                ChangeMoney(300 * (to - Math.Max(p.TreasureStep, 401000)));
+                p.TreasureStep = to;
+            }
+            else
+                m_server.Log("tcp: treasure auto-sweep: nothing to sweep");
+            SendTreasure(8, p.TreasureStep);
+        }
+
+        // A reset starts the run again from the first floor (buffs go with it).
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 2)]
+        void OnTreasureReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.TreasureResetsUsed >= Player.TreasureFreeResets + p.TreasureResetsBought)
+            {
+                m_server.Log("tcp: treasure reset refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureResetsUsed++;
+            p.TreasureStep = 0;
+            p.TreasureBuff = 0;
+            SendFunUserTimes(FUN_USER_TREASURE_RESET_USE, p.TreasureResetsUsed);
+            SendTreasure(2, 0);
+        }
+
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 6)]
+        void OnTreasureBuyReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (!ChangeEmoney(-Player.TreasureResetCost))
+            {
+                m_server.Log("tcp: treasure reset purchase refused (gold)");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureResetsBought++;
+            SendFunUserTimes(FUN_USER_TREASURE_RESET_BUY, p.TreasureResetsBought);
+            SendTreasure(6, 0);
+        }
+
+        // The day's chest of the highest milestone (award_config.csv type 48) the best floor reached;
+        // d1 is its floor's level.
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 5)]
+        void OnTreasureChest(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            int level = r.Int();
+            Player p = m_server.Player;
+            if (p.TreasureChestTaken || level < 1 || level > p.TreasureBest % 1000)
+            {
+                m_server.Log("tcp: treasure chest " + level + " refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureChestTaken = true;
+            ChangeMoney(level >= 4 ? 5000 : 2000);
+            SendTreasure(5, 0, level);
+        }
+    
+        // ---- The expedition (1012 acts 0, 15, 16, 18) ----
+
+        const byte FUN_USER_EXPEDITION_RESET_USE = 55;
+
+        static bool IsExpedition(int id)
+        {
+            return id > 660000 && id <= 660030;
+        }
+
+        void SendExpeditionStep(int act, Player p, int sweep)
+        {
+            SendFunUserTimes(FUN_USER_EXPEDITION_RESET_USE, p.ExpeditionResetsUsed);
+            SendDupOpt(act, p.ExpeditionStep, sweep, p.ExpeditionHighest, 0);
+        }
+
+        [Handles(MSG_DUPLICATE_OPT, 16)]
+        void OnExpeditionStep(MsgReader r)
+        {
+            SendExpeditionStep(16, m_server.Player, 0);
+        }
+
+        public const short MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO = 1470;
+
+        // A pass's rival (CMsgQueryExpeditionOtherPlayerInfo: int pass). Reply: pass, user, level,
+        // name 16, force, n, [hero type, level, rank, life, max life] (full life: no fight is kept).
+        [Handles(MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO)]
+        void OnExpeditionRival(MsgReader r)
+        {
+            int id = r.Int();
+            int pass = (id - 660000 + 1) / 2;
+            ExpeditionRival rival = IsExpedition(id) && id % 2 == 1 && pass <= m_server.ExpeditionRivals.Count ? m_server.ExpeditionRivals[pass - 1] : null;
+            MsgWriter w = new MsgWriter().Int(id);
+            if (rival == null)
+            {
+                m_server.Log("tcp: expedition " + id + ": no rival");
+                Send(MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO, w.Int64(0).Int(0).Fixed("", NameSize).Int(0).Byte(0));
+                return;
+            }
+            w.Int64(rival.Id).Int(rival.Level).Fixed(rival.Name, NameSize).Int(rival.Force).Byte(rival.Heroes.Length);
+            foreach (int type in rival.Heroes)
+                w.Int(type).Int(rival.Level).Int(0).Int(1000).Int(1000);
+            Send(MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO, w);
+        }
+
+        // A reset starts the run again; the passes won before can be swept (d1: the furthest).
+        [Handles(MSG_DUPLICATE_OPT, 15)]
+        void OnExpeditionReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.ExpeditionResetsUsed >= Player.ExpeditionFreeResets)
+            {
+                m_server.Log("tcp: expedition reset refused");
+                SendExpeditionStep(16, p, 0);
+                return;
+            }
+            p.ExpeditionResetsUsed++;
+            p.ExpeditionStep = 0;
+            SendExpeditionStep(15, p, p.ExpeditionHighest);
+        }
+
+        // A sweep passes the next id of the run (a pass won before, or its chest).
+        [Handles(MSG_DUPLICATE_OPT, 18)]
+        void OnExpeditionSweep(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            if (!IsExpedition(o.Id) || o.Id != p.ExpeditionStep + (p.ExpeditionStep == 0 ? 660001 : 1) || o.Id > p.ExpeditionHighest + 1)
+            {
+                m_server.Log("tcp: expedition sweep of " + o.Id + " refused");
+                SendExpeditionStep(16, p, 0);
+                return;
+            }
+            p.ExpeditionStep = o.Id;
+            SendDupOpt(18, o.Id);
+        }
+
+        // Enter (1012 act 0): an expedition chest with no heroes is opened when its pass is the
+        // run's last won; the prize comes as 1027, then the step.
+        [Handles(MSG_DUPLICATE_OPT, 0)]
+        void OnDuplicateEnter(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            if (IsExpedition(o.Id) && o.Id % 2 == 0)
+            {
+                SendDupOpt(0, o.Id);
+                if (o.Id != p.ExpeditionStep + 1)
+                {
+                    m_server.Log("tcp: expedition chest " + o.Id + " refused");
+                    SendExpeditionStep(16, p, 0);
+                    return;
+                }
+                p.ExpeditionStep = o.Id;
+                int coins = 500 * ((o.Id - 660000) / 2);
+                ChangeMoney(coins);
+                // stAwardCommonPrize: wallow check, channel (1 duplicate), n, [type 1 coins, amount, 0, 0, 0].
+                Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(1).Byte(1).Int(1).Int(coins).Int(0).Int(0).Int(0));
+                SendExpeditionStep(16, p, 0);
+                return;
+            }
+            m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
+        }
+    
+        // ---- The personal boss (CMsgBossOpt 1022: act, d1, d2, d3, 3 heroes; stBossOpt the same) ----
+
+        public const short MSG_BOSS_OPT = 1022;
+        const byte FUN_USER_BOSS_USE = 10, FUN_USER_BOSS_BUY = 32;
+
+        void SendBoss(Player p, int act, int d1, int d2, int d3)
+        {
+            SendFunUserTimes(FUN_USER_BOSS_USE, p.BossFought);
+            SendFunUserTimes(FUN_USER_BOSS_BUY, p.BossBought);
+            Send(MSG_BOSS_OPT, new MsgWriter().Byte(act).Int(d1).Int(d2).Int(d3).Int64(0).Int64(0).Int64(0));
+        }
+
+        [Handles(MSG_BOSS_OPT, 1)]
+        void OnBossQuery(MsgReader r)
+        {
+            Player p = m_server.Player;
+            SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
+        }
+
+        // Buffs for the day's fights: d1 the whole set wanted; the new ones cost gold.
+        [Handles(MSG_BOSS_OPT, 6)]
+        void OnBossBuff(MsgReader r)
+        {
+            r.Byte();
+            Player p = m_server.Player;
+            int buff = r.Int() & 7;
+            int added = buff & ~p.BossBuff;
+            int count = (added & 1) + ((added >> 1) & 1) + ((added >> 2) & 1);
+            if (count == 0 || !ChangeEmoney(-count * Player.BossBuffCost))
+            {
+                m_server.Log("tcp: boss buff " + buff + " refused");
+                SendBoss(p, 6, p.BossBuff, 0, 0);
+                return;
+            }
+            p.BossBuff |= added;
+            SendBoss(p, 6, p.BossBuff, 0, 0);
+        }
+
+        [Handles(MSG_BOSS_OPT, 7)]
+        void OnBossBuyFight(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.BossBought >= Player.BossBuys || !ChangeEmoney(-p.BossBuyCost(p.BossBought)))
+            {
+                m_server.Log("tcp: boss fight purchase refused");
+                SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
+                return;
+            }
+            p.BossBought++;
+            SendBoss(p, 7, p.BossFought, p.BossBought, 0);
+        }
+    
+        public const short MSG_BOSS_DAMAGE_LIST = 1023;
+        public const short MSG_BOSS_DETAIL_DAMAGE = 1024;
+        public const int BossLife = 100000;
+        public const int BossFightMs = 60000;
+
+        // The player's damage today (act 2), by the line-up's heroes (the first three, a half, a third
+        // and a sixth of it). stMyBossOpt: user (0: not fought today), 3 [hero, type, damage], time
+        // (ms), boss life, level, name 16.
+        [Handles(MSG_BOSS_OPT, 2)]
+        void OnBossMyDamage(MsgReader r)
+        {
+            Player p = m_server.Player;
+            bool fought = p.BossFought > 0;
+            MsgWriter w = new MsgWriter().Int64(fought ? p.Id : 0);
+            int[] parts = { 3, 2, 1 };
+            for (int i = 0; i < 3; i++)
+            {
+                Hero h = fought && i < p.Heroes.Count ? p.Heroes[i] : null;
+                w.Int64(h != null ? h.Id : 0).Int(h != null ? h.TypeId : 0).Int(h != null ? p.BossDamage * parts[i] / 6 : 0);
+            }
+            w.Int(fought ? BossFightMs : 0).Int(BossLife).Int(p.Level).Fixed(p.Name, NameSize);
+            Send(MSG_BOSS_DETAIL_DAMAGE, w);
+        }
+
+        static int BossGroup(int level)
+        {
+            return level < 30 ? 1 : level < 50 ? 2 : level < 70 ? 3 : 4;
+        }
+
+        // A group's damage rank (d1 group, d2 page): one page, best damage first. stBossDamageListOpt:
+        // group, page, pages, n, [rank, time, damage, boss life, user, name 16, n, hero types].
+        [Handles(MSG_BOSS_OPT, 3)]
+        void OnBossRank(MsgReader r)
+        {
+            r.Byte();
+            int group = r.Int();
+            int page = r.Int();
+            Player p = m_server.Player;
+            List<BossRankRow> rows = m_server.BossRanks.FindAll(x => x.Group == group);
+            if (p.BossFought > 0 && BossGroup(p.Level) == group)
+                rows.Add(new BossRankRow { Id = p.Id, Name = p.Name, Group = group, Damage = p.BossDamage });
+            rows.Sort((a, b) => b.Damage.CompareTo(a.Damage));
+            MsgWriter w = new MsgWriter().Int(group).Int(page).Int(1).Byte(rows.Count);
+            for (int i = 0; i < rows.Count; i++)
+            {
+                w.Int(i + 1).Int(0).Int(rows[i].Damage).Int(BossLife).Int64(rows[i].Id).Fixed(rows[i].Name, NameSize);
+                w.Byte(3).Int(0).Int(0).Int(0);
+            }
+            Send(MSG_BOSS_DAMAGE_LIST, w);
+        }
+    
+        // ---- The team boss (CMsgDuplicateTeamOpt 1025: act, team, int64 user; the reply the same) ----
+
+        public const short MSG_DUPLICATE_TEAM_OPT = 1025;
+        public const short MSG_QUERY_DUPLICATE_TEAM_MEMBER = 1029;
+
+        void SendTeam(int act, int team, long user)
+        {
+            Send(MSG_DUPLICATE_TEAM_OPT, new MsgWriter().Byte(act).Int(team).Int64(user));
+        }
+
+        // A new team with the player as its leader (refused, as "no such team", while in one).
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 1)]
+        void OnTeamCreate(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.TeamId != 0)
+            {
+                SendTeam(10, p.TeamId, p.Id);
+                return;
+            }
+            p.TeamId = m_server.NextTeamId++;
+            SendTeam(1, p.TeamId, p.Id);
+        }
+
+        // Quick join (team 0): no other team is open, so the answer is no team.
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 2)]
+        void OnTeamJoin(MsgReader r)
+        {
+            r.Byte();
+            int team = r.Int();
+            Player p = m_server.Player;
+            if (team != 0 && team == p.TeamId)
+            {
+                SendTeam(2, p.TeamId, p.Id);
+                return;
+            }
+            SendTeam(team == 0 ? 2 : 10, 0, p.Id);
+        }
+
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 3)]
+        void OnTeamLeave(MsgReader r)
+        {
+            r.Byte();
+            int team = r.Int();
+            Player p = m_server.Player;
+            if (team == 0 || team != p.TeamId)
+            {
+                SendTeam(10, team, p.Id);
+                return;
+            }
+            p.TeamId = 0;
+            SendTeam(3, team, p.Id);
+        }
+
+        // Fights left (d) and bought (the user field) today.
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 5)]
+        void OnTeamTimes(MsgReader r)
+        {
+            Player p = m_server.Player;
+            SendTeam(5, p.TeamBossLeft, p.TeamBossBought);
+        }
+
+        // CMsgQueryDuplicateTeamMember: int64 0, int team. stTeamBossTeamateOpt: leader, team, n, [user, face,
+        // level, fights left, hero type, name 16, hero level, rank, star, force].
+        [Handles(MSG_QUERY_DUPLICATE_TEAM_MEMBER)]
+        void OnTeamMembers(MsgReader r)
+        {
+            r.Int64();
+            int team = r.Int();
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Int64(team == p.TeamId ? p.Id : 0).Int(team);
+            if (team == 0 || team != p.TeamId)
+            {
+                Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w.Byte(0));
+                return;
+            }
+            w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(0).Fixed(p.Name, NameSize)
+                .Int(0).Int(0).Int(0).Int(0);
+            Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w);
+        }
+    }
+}

@@ -1,0 +1,341 @@
+// PvE jobs from the city (stubs/GameServer/Pve.cs keeps the progress): the story chapters and their
+// stars, a stage's attempts and sweeps, the chapter chests; each test leaves the city as it found it.
+using Player;
+using UnityEngine;
+using Xunit;
+
+[Collection("City")]
+public class PveTests
+{
+    const string Map = "UIDuplicatePanel(Clone)/Map_101/";
+
+    // What is shown under PATH once it holds TEXT (the server's answer may take some frames), or
+    // as it is after the wait.
+    static string ShowWhen(string path, string text)
+    {
+        string shown = Script.Show(path);
+        for (int i = 0; i < Script.WaitFrames && (shown == null || !shown.Contains(text)); i++)
+        {
+            Script.Frames(1);
+            shown = Script.Show(path);
+        }
+        return shown;
+    }
+
+    // Frames until the game's state meets the condition (the server's answer came), at most a wait.
+    static bool Until(System.Func<bool> condition)
+    {
+        for (int i = 0; i < Script.WaitFrames && !condition(); i++)
+            Script.Frames(1);
+        return condition();
+    }
+
+    static void OpenStory()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "frames 31",   // the game opens a panel a second after the last at the earliest
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnBattle",
+            "wait UIDuplicatePanel",
+        }));
+    }
+
+    static void BackToCity()
+    {
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        AssertNoAwardLeft();
+    }
+
+    // The city as the test found it: no award window open nor award queued for the next one.
+    static void AssertNoAwardLeft()
+    {
+        Assert.False(AwardShown());
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.Empty(CGlobalData.GetAwardPrizeData());
+        Assert.Equal(CommonDefine.FUN_TIP_TYPE.FUN_TIP_TYPE_NONE, CGlobalData.nFunTipTypeDoing);
+    }
+
+    // The award window shows its batches one a touch of its mask (touches in its first 0.3 s are
+    // ignored) and closes after the last, as a user closes it.
+    static void CloseAward()
+    {
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        for (int i = 0; i < 5 && AwardShown(); i++)
+        {
+            Script.Frames(Script.SettleFrames);
+            Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+        }
+        Assert.False(AwardShown());
+    }
+
+    static bool AwardShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_COMM_AWARD_PANEL);
+    }
+
+    static Color Star(int point, int star)
+    {
+        return GameObject.Find(Map + "NormalPoint" + point + "/Star/Star" + star).GetComponent<UISprite>().color;
+    }
+
+    [Fact]
+    public void StoryOpensOnTheFurthestChapterWithTheServersStars()
+    {
+        OpenStory();
+        string shown = ShowWhen("UIDuplicatePanel(Clone)", "NormalPoint2/sprBackground: sprite boss-1");
+        Assert.Contains("Map_101/txtCapterName: Yellow Turbans", shown);
+        // Stage 1-3 is the next to fight (the boss marker), 1-1 has three stars, 1-2 one.
+        Assert.Contains("Map_101/NormalPoint2/sprBackground: sprite boss-1", shown);
+        Assert.Equal(Color.white, Star(0, 2));
+        Assert.Equal(Color.white, Star(1, 0));
+        Assert.Equal(Color.black, Star(1, 1));
+        Assert.Equal(4, CData.duplicate.GetDuplicateChapterStar(101));
+        BackToCity();
+    }
+
+    [Fact]
+    public void ChapterChestIsTakenOnceWithEnoughStars()
+    {
+        OpenStory();
+        Assert.False(CData.duplicate.CheckDuplicateGetReward(101, 0));
+        Assert.True(Script.Tap("UIDuplicatePanel(Clone)/Reward/Box0/BoxSprite"));
+        Assert.True(Until(() => CData.duplicate.CheckDuplicateGetReward(101, 0)));
+        // Taken: the chest shows it on the next touch and sends nothing more.
+        Assert.True(Script.Tap("UIDuplicatePanel(Clone)/Reward/Box0/BoxSprite"));
+        Assert.True(GameObject.Find("UIDuplicatePanel(Clone)/Reward/Box0/GetSprite").activeSelf);
+        BackToCity();
+    }
+
+    // The game activities (btnStory) open a PvE job's panel by its function's cell.
+    static void OpenActivity(int funId, string panel)
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "frames 31",   // the game opens a panel a second after the last at the earliest
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory",
+            "wait GameActivePanel",
+            "frames 31",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell" + funId,
+            "wait " + panel,
+        }));
+    }
+
+    static void Confirm()
+    {
+        Assert.True(Script.Wait("CommonConfirmPanel"));
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK"));
+    }
+
+    static void BackFromActivity()
+    {
+        for (int i = 0; i < 3 && !CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID); i++)
+            Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        AssertNoAwardLeft();
+    }
+
+    [Fact]
+    public void DrillSweepsToTheHighestStageThenResets()
+    {
+        const string Main = "MilitrayDuplicateMainPanel(Clone)/MainPanel";
+        OpenActivity(3005, "MilitrayDuplicateMainPanel");
+        Assert.Contains("DuplicateAward/label_current_level: Barracks 1", ShowWhen(Main, "DuplicateAward/label_current_level: Barracks 1"));
+        // Stage 2 is the highest ever cleared: the sweep takes the drill there, stage 3 is next.
+        Assert.True(Script.Tap(Main + "/BtnWipe"));
+        Confirm();
+        Assert.Contains("DuplicateAward/label_current_level: Barracks 3", ShowWhen(Main, "DuplicateAward/label_current_level: Barracks 3"));
+        Assert.True(Script.Tap(Main + "/ActiveReset/btn_reset"));
+        Confirm();
+        string shown = ShowWhen(Main, "Resets left: 1");
+        Assert.Contains("DuplicateAward/label_current_level: Barracks 1", shown);
+        Assert.Contains("ActiveReset/btn_add_time/txtValue: Resets left: 1", shown);
+        // At the first stage there is nothing to reset.
+        Assert.True(Script.Tap(Main + "/ActiveReset/btn_reset"));
+        Assert.Equal("You are at the first stage already.", TipPanel.s_strTipPanelTip);
+        // Another reset, bought for gold.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveReset/btn_add_time", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtValue: 20"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.Contains("ActiveReset/btn_add_time/txtValue: Resets left: 2", ShowWhen(Main, "Resets left: 2"));
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void StageAttemptsAreBoughtOnlyOnceUsed()
+    {
+        const string Info = "UIDuplicateInfoPanel(Clone)/DuplicateInfo";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
+        // Stage 1-1: fights of its five used today (two at the start).
+        Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) > 0));
+        Assert.True(Script.Run(new[] { "tap " + Info + "/ResetFightTimes", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 10", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 10"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.Equal(".: 5", ShowWhen(Info + "/FightTimesLabel", "5").Trim());
+        Assert.True(Until(() => CData.duplicate.GetNormalDuplicateBuyTimes(101010) == 1));
+        // All five left: nothing to buy.
+        Assert.True(Script.Tap(Info + "/ResetFightTimes"));
+        Assert.Equal("You still have attempts left at this stage.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Info + "/CloseBtn"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void TreasureMapSweepsBuysABuffTakesTheChestAndResets()
+    {
+        const string Panel = "TreasureActivePanel(Clone)", Main = Panel + "/MainPanel";
+        OpenActivity(3006, "TreasureActivePanel");
+        // Floor 1 cleared in this run, floor 4 the best: the auto-sweep takes the run to floor 3.
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 2", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 2"));
+        Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnAutoBattle"));
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 3", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 3"));
+        Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 1", ShowWhen(Main, "ActiveLastTimes/txtLastTimes: Fights left: 1"));
+        // The life buff, for gold.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/BuffInfo/btnBuffHP", "tap " + Main + "/BuffInfo/btnBuy" }));
+        Assert.Contains("txtBuff:  Life +1%", ShowWhen(Panel + "/BuyBuffPanel", "txtBuff:  Life +1%"));
+        Assert.True(Script.Tap(Panel + "/BuyBuffPanel/BtnOK"));
+        Assert.True(Until(() => CData.duplicate.treasureActiveBuyBuff == 4));
+        // The day's chest of floor 4, once.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/AwardBox", "tap " + Panel + "/StepAwardPanel/BtnGet" }));
+        Assert.True(Until(() => CData.duplicate.treasureActiveGetAwardFlag));
+        Assert.True(Script.Tap(Panel + "/StepAwardPanel/BtnGet"));
+        Assert.Equal("You have taken today's chest.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Panel + "/StepAwardPanel/BtnClose"));
+        // The day's one reset takes the run back to floor 1; then none is left.
+        Assert.True(Script.Tap(Main + "/ActiveResetTimes/BtnReset"));
+        Confirm();
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 1", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 1"));
+        Assert.True(Script.Tap(Main + "/ActiveResetTimes/BtnReset"));
+        Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void ExpeditionPassShowsItsRival()
+    {
+        const string Challenge = "RedCloudMountainPanel(Clone)/PanelChallenge";
+        OpenActivity(3003, "RedCloudMountainPanel");
+        // Pass 3's rival, with the line-up the server holds for it; pass 3 is not reached yet.
+        Assert.True(Script.Tap("RedCloudMountainPanel(Clone)/PanelMain/Scroll View/Zhen_3"));
+        string shown = ShowWhen(Challenge, "LabelPlayerName: Lu Bu");
+        Assert.Contains("PlayerInfo/LabelPlayerName: Lu Bu", shown);
+        Assert.Contains("PlayerInfo/LabelPlayerLevel: Lv 35", shown);
+        Assert.Contains("PlayerInfo/LabelFightPoint: 5600", shown);
+        Assert.Contains("PlayerInfo/UIRoleIconObject_3/LabelName: SimaYi", shown);
+        Assert.Contains("PlayerInfo/LabelTip: Not reached yet.", shown);
+        Assert.DoesNotContain("BtnChallenge", shown);
+        Assert.True(Script.Tap(Challenge + "/btnClose"));
+        Assert.Null(GameObject.Find(Challenge));
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void ExpeditionOpensAChestThenResetsAndSweeps()
+    {
+        const string Main = "RedCloudMountainPanel(Clone)/PanelMain";
+        OpenActivity(3003, "RedCloudMountainPanel");
+        // Passes 1 and 2 won in this run; chest 2 is the one to open.
+        Assert.Contains("Scroll View/Zhen_2: sprite z1", ShowWhen(Main, "Scroll View/Zhen_2: sprite z1"));
+        Assert.Contains("Scroll View/Zhen_3: sprite z", ShowWhen(Main, "Scroll View/Zhen_3: sprite z"));
+        Assert.True(Script.Tap(Main + "/Scroll View/Zhen_2/Award"));
+        Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660004));
+        // The chest's coins come in the award window, closed by the user.
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("1000", Script.Show("CommonAwardPanel(Clone)"));
+        CloseAward();
+        // A chest not reached opens nothing: it only shows what it holds.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/Scroll View/Zhen_3/Award", "wait BoxAwardPanel", "tap BoxAwardPanel(Clone)/bgMask" }));
+        Assert.Equal(660004, CData.duplicate.nExpeditionDuplicateStep);
+        // The day's reset: the passes won before can be swept, the first at once.
+        Assert.True(Script.Tap(Main + "/BtnReset"));
+        Confirm();
+        Assert.True(Script.Wait("CommonConfirmPanel"));
+        Assert.Contains("PanelMain/content: Sweep up to Pass 3?", ShowWhen("CommonConfirmPanel(Clone)", "PanelMain/content: Sweep up to Pass 3?"));
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK1"));
+        Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660001));
+        Assert.Contains("LabelTimes: Left: 0", ShowWhen(Main, "LabelTimes: Left: 0"));
+        Assert.True(Script.Tap(Main + "/BtnReset"));
+        Assert.Equal("No resets left today.", TipPanel.s_strTipPanelTip);
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void PersonalBossBuysABuffAndAFight()
+    {
+        const string Main = "BossPanel(Clone)/MainPanel";
+        OpenActivity(3004, "BossPanel");
+        // Two free fights a day, one used.
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 1"));
+        Assert.True(Script.Run(new[] { "tap " + Main + "/Buff/BuffAtk", "tap " + Main + "/Buff/BuyBtn" }));
+        Assert.True(Until(() => CData.duplicate.m_iRoleBossBuff == 2));
+        Assert.True(Script.Run(new[] { "tap " + Main + "/FightTimes/AddTimesBtn", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 20"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void BossDamageRankShowsThePlayersGroupThenAnother()
+    {
+        const string Rank = "BossPanel(Clone)/DamageRankPanel/Main";
+        OpenActivity(3004, "BossPanel");
+        Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/RankButton"));
+        // Level 30 is the group of levels 30-49; the player's damage is second there.
+        string shown = ShowWhen(Rank, "RankContent/rank: 2");
+        Assert.Contains("GroupButton1: sprite fy2", shown);
+        Assert.Contains("PlayerNameLabel: Guan Yu", shown);
+        Assert.Contains("RankContent/rank: 2", shown);
+        Assert.True(Script.Tap(Rank + "/GroupButton0"));
+        Assert.Contains("PlayerNameLabel: Zhao Yun", ShowWhen(Rank, "PlayerNameLabel: Zhao Yun"));
+        Assert.Single(CData.duplicate.GetBossDamageList(1).dictBossDamage);
+        Assert.True(Script.Tap("BossPanel(Clone)/DamageRankPanel/CloseBtn"));
+        // My damage today, by the line-up's heroes.
+        Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/DamageButton"));
+        string mine = ShowWhen("BossPanel(Clone)/MyDamagePanel", "TotalDamageLabel");
+        Assert.Contains("Title/TimeLabel: 60", mine);
+        Assert.Contains("Title/TotalDamageLabel: 12000", mine);
+        Assert.Contains("Role0/Name: GuanYu[-]", mine);
+        Assert.Contains("Role0/DamageNum: 6000", mine);
+        Assert.Contains("Role2/DamageNum: 2000", mine);
+        Assert.True(Script.Tap("BossPanel(Clone)/MyDamagePanel/CloseBtn"));
+        Assert.Null(GameObject.Find("BossPanel(Clone)/MyDamagePanel"));
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void TeamBossTeamIsCreatedAndLeft()
+    {
+        const string Main = "TeamBossPanel(Clone)/MainPanel";
+        OpenActivity(3012, "TeamBossPanel");
+        // No other team is open: a quick join finds none.
+        Assert.True(Script.Tap(Main + "/NoTeamPanel/QuickJoinBtn"));
+        Assert.Equal("No team to join now.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Main + "/NoTeamPanel/CreateBtn"));
+        Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() != 0));
+        Assert.Contains("Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn", ShowWhen(Main + "/TeamPanel", "Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn"));
+        // The day's fights (config.csv 43), none used yet.
+        Assert.Contains("FightTimes/FightProcessLabel: Fights left: 2/2", Script.Show(Main + "/TeamPanel"));
+        Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
+        Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
+        Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
+        BackFromActivity();
+    }
+
+    [Fact]
+    public void ClearedStageIsSweptOnce()
+    {
+        const string Info = "UIDuplicateInfoPanel(Clone)", Wipe = Info + "/WipePanel";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
+        Script.Frames(Script.SettleFrames * 2);     // the stage's fights used come with the panel
+        int used = CData.duplicate.GetDuplicateFightTimes(101010);
+        Assert.True(Script.Tap(Info + "/DuplicateInfo/WipeBtn"));
+        Assert.Contains("Ready/TitleLabel: 1-1Stage 1-1", ShowWhen(Wipe, "Ready/TitleLabel"));
+        Assert.True(Script.Tap(Wipe + "/Ready/Wipe/WipeBtn"));
+        Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) == used + 1));
+        Assert.Contains("Result/BGSprite/Top/TitleLabel: 1-1Stage 1-1", ShowWhen(Wipe, "Result/BGSprite/Top/TitleLabel"));
+        BackFromActivity();
+    }
+}
