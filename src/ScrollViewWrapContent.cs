@@ -24,14 +24,17 @@ public class ScrollViewWrapContent : MonoBehaviour
     private List<Transform> m_lstLine = new List<Transform>();
 
     /// <summary>
-    /// Makes nLineCount lines of nPerLine cells cloned from goCell (cells nCellWidth apart in a line
-    /// of a vertical list, nCellHeight apart in a line of a horizontal one) and returns the cells'
-    /// T components, line by line. With bDragScroll each cell also drags the scroll view.
+    /// Makes a grid of nColumns x nRows cells cloned from goCell: a vertical list has nRows lines of
+    /// nColumns cells nCellWidth apart, a horizontal one nColumns lines of nRows cells nCellHeight
+    /// apart; returns the cells' T components, line by line. With bDragScroll each cell also drags
+    /// the scroll view.
     /// </summary>
-    public List<T> InitChilds<T>(GameObject goCell, int nLineCount, int nPerLine, int nCellWidth = 0, int nCellHeight = 0, bool bDragScroll = true) where T : Component
+    public List<T> InitChilds<T>(GameObject goCell, int nColumns, int nRows, int nCellWidth = 0, int nCellHeight = 0, bool bDragScroll = true) where T : Component
     {
         FindScrollView(string.Empty);
         bool bHorizontal = IsHorizontal();
+        int nLineCount = bHorizontal ? nColumns : nRows;
+        int nPerLine = bHorizontal ? nRows : nColumns;
         List<T> lstCell = new List<T>();
         for (int i = 0; i < nLineCount; ++i)
         {

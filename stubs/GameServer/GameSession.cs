@@ -230,8 +230,8 @@ namespace GameServer
             w.Int(p.ProactivePoint);
             w.Int(0);                       // nEnsureGeneralsFlag
             w.Int(p.MapId);
-            w.Int64(0);                     // nCorpsID
-            w.Int(0);                       // nCorpFireMapID
+            w.Int64(p.CorpsId);             // nCorpsID
+            w.Int(m_server.FindGuild(p.CorpsId) != null ? m_server.FindGuild(p.CorpsId).MapId : 0); // nCorpFireMapID
             w.Fixed(p.Name, NameSize);
             w.Fixed(p.NewbieGuideProcess, GuideProcessSize);
             w.Int(0).Int(0);                // nBlessValue, nWonderPoint
@@ -272,9 +272,9 @@ namespace GameServer
             w.Int(0).Int(0);                // nGeneralsTypeID, nGeneralsSkinID
             w.Int(p.Vip).Int(p.Level);
             w.Int(0).Int(0);                // nTitle, nMountID
-            w.Int64(0);                     // nCorpsID
+            w.Int64(p.CorpsId);             // nCorpsID
             w.Fixed(p.Name, NameSize);
-            w.Fixed(string.Empty, NameSize); // strCorpName
+            w.Fixed(m_server.FindGuild(p.CorpsId) != null ? m_server.FindGuild(p.CorpsId).Name : string.Empty, NameSize); // strCorpName
             Send(MSG_PLAYER_MAP_OPT, w);
         }
 

@@ -6,12 +6,15 @@
 // into the placeholder when it makes it, so the scripts exist before any of them wakes (Awake comes
 // at Instantiate: parents before children, siblings in the order of their first line).
 // Format, one object a line, '#' starts a comment:
-//     PATH  [Class ...]  [tag=TAG]  [closed]
-// PATH is the child's path under the prefab's root ("a/b", made with its parents), "." the root itself;
+//     PATH  [Class ...]  [Class.field=VALUE ...]  [tag=TAG]  [closed]
+// PATH is the child's path under the prefab's root ("a/b", made with its parents; in double quotes
+// when a name holds a space), "." the root itself;
 // each Class is a MonoBehaviour of the game (or NGUI) by name (ignoring case), added in the line's order
 // after the class of the prefab's name; one the object already holds is not added again. "closed": the
 // object's children are only those the view names, none grows under it (FindChild of another gives
-// null, as the code that probes for optional children expects of the real prefab).
+// null, as the code that probes for optional children expects of the real prefab). Class.field=VALUE:
+// a setting of the prefab that the code reads (e.g. UIScrollView.movement=Vertical, which a
+// ScrollViewWrapContent lays its lines by), set on that component (added if missing).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,7 +35,10 @@ namespace UnityEngine.StandIn
             {
                 number++;
                 int hash = raw.IndexOf('#');
-                string[] words = (hash < 0 ? raw : raw.Substring(0, hash)).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                var matches = System.Text.RegularExpressions.Regex.Matches(hash < 0 ? raw : raw.Substring(0, hash), "\"[^\"]*\"|\\S+");
+                string[] words = new string[matches.Count];
+                for (int i = 0; i < words.Length; i++)
+                    words[i] = matches[i].Value.Trim('"');
                 if (words.Length == 0)
                     continue;
                 Transform target = words[0] == "." ? root.transform : root.transform.FindPath(words[0], true);
@@ -46,6 +52,22 @@ namespace UnityEngine.StandIn
                     if (words[i].StartsWith("tag="))
                     {
                         target.gameObject.tag = words[i].Substring(4);
+                        continue;
+                    }
+                    int eq = words[i].IndexOf('=');
+                    int dot = eq < 0 ? -1 : words[i].LastIndexOf('.', eq);
+                    if (dot > 0)
+                    {
+                        Type owner = scriptType(words[i].Substring(0, dot));
+                        System.Reflection.FieldInfo field = owner == null ? null : owner.GetField(words[i].Substring(dot + 1, eq - dot - 1));
+                        if (field == null)
+                        {
+                            Host.Log("[View] " + file + ":" + number + ": no field " + words[i].Substring(0, eq));
+                            continue;
+                        }
+                        Component held = target.gameObject.FindComponent(owner) ?? target.gameObject.AddComponent(owner);
+                        string value = words[i].Substring(eq + 1);
+                        field.SetValue(held, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType));
                         continue;
                     }
                     Type type = scriptType(words[i]);

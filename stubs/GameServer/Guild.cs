@@ -1,0 +1,713 @@
+// Stand-in for the game's servers (not the real server): the guilds (corps). The world's guilds with
+// their members (other players, by name, level and rank), applicants, log, settings and level; the
+// player's own guild id and donations. Answers the guild list and search (1436), the guild
+// operations (1437: create, hand over, disband, settings, rename, bonfire buff), the membership
+// operations (1438: apply, cancel, approve, refuse, quit, kick, promote, demote, one-key join,
+// donate, impeach), the member details (1439), the applicants (1459) and the log (1460). What the
+// player's rank, money or the guild can't meet gets the refusal code the client handles.
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace GameServer
+{
+    /// <summary>A member of a guild (or an applicant): another player, or the player himself.</summary>
+    public class GuildMember
+    {
+        public long Id;
+        public string Name;
+        public int Face = 1;
+        public int Level;
+        public int Position = Guild.POS_NORMAL;
+        public int Donate;
+        public int Vip;
+        public int Force;
+        public bool Online;
+        public bool Delate;
+        public int Time = Player.UnixNow() - 3600;   // login time, or the time of the application
+
+        public GuildMember(long id, string name, int level, int vip)
+        {
+            Id = id;
+            Name = name;
+            Level = level;
+            Vip = vip;
+            Force = level * 1000;
+        }
+    }
+
+    /// <summary>One line of a guild's log (CCorpsLogUnitData.LOG_TYPE).</summary>
+    public class GuildLog
+    {
+        public byte Type;
+        public byte Position;
+        public string Who;
+        public string By;
+        public int Count;
+        public int Time = Player.UnixNow();
+    }
+
+    /// <summary>A guild: its settings, members, applicants and log.</summary>
+    public class Guild
+    {
+        // Ranks (CCorpsData.TYPE_CORPS_*), join types (2: by approval, else anyone joins at once),
+        // log types (CCorpsLogUnitData.LOG_TYPE).
+        public const int POS_MASTER = 1;
+        public const int POS_DEPUTY = 2;
+        public const int POS_NORMAL = 3;
+        public const int JOIN_FREE = 1;
+        public const int JOIN_APPROVAL = 2;
+        public const byte LOG_JOIN = 1;
+        public const byte LOG_QUIT = 2;
+        public const byte LOG_UP = 3;
+        public const byte LOG_DOWN = 4;
+        public const byte LOG_DONATE = 5;
+
+        public long Id;
+        public string Name;
+        public int Face = 1;
+        public int Level = 1;
+        public int Exp;
+        public int JoinType = JOIN_FREE;
+        public int NeedForce;
+        public int NeedLevel;
+        public int Rank;
+        public string Notice = "";
+        public int MapId;
+        public readonly List<GuildMember> Members = new List<GuildMember>();
+        public readonly List<GuildMember> Applicants = new List<GuildMember>();
+        public readonly List<GuildLog> Log = new List<GuildLog>();
+
+        public Guild(long id, string name, int mapId)
+        {
+            Id = id;
+            Name = name;
+            MapId = mapId;
+        }
+
+        public GuildMember Master
+        {
+            get { return Members.Find(m => m.Position == POS_MASTER); }
+        }
+
+        public GuildMember Member(long id)
+        {
+            return Members.Find(m => m.Id == id);
+        }
+
+        public void AddLog(byte type, string who, string by, int count, int position)
+        {
+            Log.Add(new GuildLog { Type = type, Who = who, By = by, Count = count, Position = (byte)position });
+        }
+
+        /// <summary>The member cap: config.csv type 36 (base, per level), as the client counts it.</summary>
+        public int MemberCap()
+        {
+            foreach (string[] row in Tables.Rows("config.csv"))
+            {
+                if (Tables.Int(row, 0) == 36)
+                {
+                    return Tables.Int(row, 3) + Level * Tables.Int(row, 4);
+                }
+            }
+            return 0;
+        }
+    }
+
+    public partial class Server
+    {
+        /// <summary>The world's guilds: one anyone may join, one that asks for approval (found by
+        /// name); the players without a guild, who apply to a guild that is founded.</summary>
+        public readonly List<Guild> Guilds = StartGuilds();
+        public readonly List<GuildMember> Guildless = new List<GuildMember>
+        {
+            new GuildMember(20011, "Zhao Yun", 32, 3),
+            new GuildMember(20012, "Ma Chao", 28, 0),
+        };
+        public long NextGuildId = 7101;
+
+        static List<Guild> StartGuilds()
+        {
+            // nCorpsMapID: the guild grounds' map (map.csv, type 3).
+            Guild wolves = new Guild(7001, "Wolves", 3001) { Level = 2, Exp = 120, Rank = 1, Notice = "All welcome" };
+            wolves.Members.Add(new GuildMember(20001, "Liu Bei", 45, 5) { Position = Guild.POS_MASTER, Donate = 300, Online = true });
+            wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200 });
+            wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150 });
+            wolves.AddLog(Guild.LOG_JOIN, "Guan Yu", "", 0, 0);
+            wolves.AddLog(Guild.LOG_DONATE, "Zhang Fei", "", 150, 0);
+            Guild tigers = new Guild(7002, "Tigers", 3002) { Level = 1, Exp = 40, Rank = 2, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
+            tigers.Members.Add(new GuildMember(20004, "Sun Quan", 42, 4) { Position = Guild.POS_MASTER, Donate = 250, Online = true });
+            tigers.Members.Add(new GuildMember(20005, "Zhou Yu", 39, 1) { Donate = 120 });
+            return new List<Guild> { wolves, tigers };
+        }
+
+        public Guild FindGuild(long id)
+        {
+            return Guilds.Find(g => g.Id == id);
+        }
+    }
+
+    public partial class Player
+    {
+        /// <summary>The player's guild (0: none), the time he last left one, his donations today.</summary>
+        public long CorpsId;
+        public int LeaveCorpsTime;
+        public int CorpsDonate;
+        public int CorpsDonateTimes;
+    }
+
+    public partial class GameSession
+    {
+        public const short GUILD_MSG_QUERY = 1436;
+        public const short GUILD_MSG_OPT = 1437;
+        public const short GUILD_MSG_APPLY_OPT = 1438;
+        public const short GUILD_MSG_DETAIL = 1439;
+        public const short GUILD_MSG_QUERY_APPLY = 1459;
+        public const short GUILD_MSG_QUERY_LOG = 1460;
+        public const short GUILD_MSG_FUN_USERS = 1451;
+        const byte GUILD_FUN_DONATION = 35;     // E_USE_FUN_TYPE.E_FUN_CORP_DONATION
+
+        // stCorpsOpt.OPERATE.
+        const byte GUILD_OPT_ADD = 1;
+        const byte GUILD_OPT_NAME_LENGTH = 2;
+        const byte GUILD_OPT_NAME_ILLEGAL = 3;
+        const byte GUILD_OPT_NAME_REPEAT = 4;
+        const byte GUILD_OPT_TRANSFER = 5;
+        const byte GUILD_OPT_DEL = 6;
+        const byte GUILD_OPT_NOTICE_LENGTH = 8;
+        const byte GUILD_OPT_MODIFY_SET = 10;
+        const byte GUILD_OPT_FIRE_COST_EMONEY = 12;
+        const byte GUILD_OPT_FIRE_ADD = 13;
+        const byte GUILD_OPT_RENAME = 14;
+
+        // stCorpsApplyOpt.OPERATE.
+        const byte GUILD_APPLY_JOIN = 1;
+        const byte GUILD_APPLY_OUT_NUM = 2;
+        const byte GUILD_APPLY_CANCEL = 3;
+        const byte GUILD_APPLY_PASS = 4;
+        const byte GUILD_APPLY_HAS_TOP = 5;
+        const byte GUILD_APPLY_PASS_TO_TARGET = 6;
+        const byte GUILD_APPLY_REFUSE = 7;
+        const byte GUILD_QUIT = 10;
+        const byte GUILD_DRIVE_OUT = 11;
+        const byte GUILD_MEMBER_CHANGE = 13;
+        const byte GUILD_POSITION_UP = 14;
+        const byte GUILD_POSITION_DOWN = 15;
+        const byte GUILD_JOIN_ONE_KEY = 16;
+        const byte GUILD_JOIN_ONE_KEY_FAIL = 17;
+        const byte GUILD_ADD_DONATE = 18;
+        const byte GUILD_DELATE = 28;
+        const byte GUILD_DELATE_CANCEL = 29;
+
+        // Sizes of the guild messages' fixed strings (the client's CMsgCorpsOpt / parseCorps*).
+        const int GUILD_NOTICE_SIZE = 256;
+        // Members a 1439 reply carries (the client's buffer takes 1024 bytes a message).
+        const int GUILD_MEMBERS_A_PAGE = 8;
+
+        Guild MyGuild()
+        {
+            return m_server.FindGuild(m_server.Player.CorpsId);
+        }
+
+        GuildMember Me(Guild g)
+        {
+            return g == null ? null : g.Member(m_server.Player.Id);
+        }
+
+        static string FixedStr(MsgReader r, int size)
+        {
+            byte[] bytes = new byte[size];
+            for (int i = 0; i < size; i++)
+            {
+                bytes[i] = r.Byte();
+            }
+            int n = Array.IndexOf(bytes, (byte)0);
+            return Encoding.UTF8.GetString(bytes, 0, n < 0 ? size : n);
+        }
+
+        // --- 1436: the list, or the guilds whose name holds the key, one a message --------------
+        // CMsgQueryCorps: n64 corpsID, key[16]. stCorps: n64 id, name[16], int leave time, int count,
+        // byte end flag, count x stCorpInfoSub.
+        [Handles(GUILD_MSG_QUERY)]
+        void OnGuildQuery(MsgReader r)
+        {
+            r.Int64();
+            string key = FixedStr(r, NameSize).Trim();
+            Player p = m_server.Player;
+            List<Guild> found = m_server.Guilds.FindAll(g => key.Length == 0 || g.Name.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0);
+            if (found.Count == 0)
+            {
+                Send(GUILD_MSG_QUERY, new MsgWriter().Int64(0).Fixed("", NameSize).Int(p.LeaveCorpsTime).Int(0).Byte(1));
+                return;
+            }
+            for (int i = 0; i < found.Count; i++)
+            {
+                Guild g = found[i];
+                MsgWriter w = new MsgWriter().Int64(0).Fixed("", NameSize).Int(p.LeaveCorpsTime).Int(1).Byte(i == found.Count - 1 ? 1 : 0);
+                w.Int64(g.Id).Int(g.Members.Count).Int(g.Face).Int(g.Level).Int(g.JoinType).Int(g.NeedForce).Int(g.NeedLevel).Int(g.Rank);
+                w.Fixed(g.Name, NameSize).Fixed(g.Master.Name, NameSize).Fixed(g.Notice, GUILD_NOTICE_SIZE);
+                w.Byte(g.Applicants.Exists(a => a.Id == p.Id) ? 1 : 0).Int(g.MapId);
+                Send(GUILD_MSG_QUERY, w);
+            }
+        }
+
+        // --- 1439: a guild's details and members, in pages ------------------------------------------
+        // CMsgQueryCorpsMemberDetail: byte op, n64 corpsID.
+        [Handles(GUILD_MSG_DETAIL)]
+        void OnGuildDetail(MsgReader r)
+        {
+            byte op = r.Byte();
+            Guild g = m_server.FindGuild(r.Int64());
+            if (g == null)
+            {
+                m_server.Log("tcp: guild detail of an unknown guild");
+                return;
+            }
+            SendGuildDetail(op, g);
+        }
+
+        // stCorpDetailed: byte op, n64 id, face, level, join type, need force, need level, rank, exp,
+        // donate, name[16], master[16], notice[256], int amount, byte count, members, int map,
+        // int delate end, byte delate allowed, byte end flag.
+        void SendGuildDetail(byte op, Guild g)
+        {
+            int pages = Math.Max(1, (g.Members.Count + GUILD_MEMBERS_A_PAGE - 1) / GUILD_MEMBERS_A_PAGE);
+            int donate = 0;
+            foreach (GuildMember m in g.Members)
+            {
+                donate += m.Donate;
+            }
+            bool delate = g.Members.Exists(m => m.Delate);
+            for (int page = 0; page < pages; page++)
+            {
+                List<GuildMember> part = g.Members.GetRange(page * GUILD_MEMBERS_A_PAGE, Math.Min(GUILD_MEMBERS_A_PAGE, g.Members.Count - page * GUILD_MEMBERS_A_PAGE));
+                MsgWriter w = new MsgWriter().Byte(op).Int64(g.Id).Int(g.Face).Int(g.Level).Int(g.JoinType).Int(g.NeedForce).Int(g.NeedLevel).Int(g.Rank).Int(g.Exp).Int(donate);
+                w.Fixed(g.Name, NameSize).Fixed(g.Master.Name, NameSize).Fixed(g.Notice, GUILD_NOTICE_SIZE);
+                w.Int(g.Members.Count).Byte(part.Count);
+                foreach (GuildMember m in part)
+                {
+                    w.Int64(m.Id).Fixed(m.Name, NameSize).Int(m.Face).Int(m.Level).Int(m.Position).Int(m.Donate);
+                    w.Byte(m.Online ? 1 : 0).Int(m.Time).Int(m.Vip).Int(m.Force).Int(m.Delate ? 1 : 0).Int(m.Donate);
+                }
+                w.Int(g.MapId).Int(delate ? Player.UnixNow() + 86400 : 0).Byte(1).Byte(page == pages - 1 ? 1 : 0);
+                Send(GUILD_MSG_DETAIL, w);
+            }
+        }
+
+        // --- 1459: the applicants -------------------------------------------------------------------
+        // stCorpsApplyDetail: n64 id, int count, byte end flag, count x (n64 user, face, level, time,
+        // force, name[16]).
+        [Handles(GUILD_MSG_QUERY_APPLY)]
+        void OnGuildQueryApply(MsgReader r)
+        {
+            Guild g = m_server.FindGuild(r.Int64());
+            List<GuildMember> list = g == null ? new List<GuildMember>() : g.Applicants;
+            MsgWriter w = new MsgWriter().Int64(g == null ? 0 : g.Id).Int(list.Count).Byte(1);
+            foreach (GuildMember a in list)
+            {
+                w.Int64(a.Id).Int(a.Face).Int(a.Level).Int(a.Time).Int(a.Force).Fixed(a.Name, NameSize);
+            }
+            Send(GUILD_MSG_QUERY_APPLY, w);
+        }
+
+        // --- 1460: the log, newest last -------------------------------------------------------------
+        // stCorpsLog: n64 id, int count, byte end flag, count x (type, position, who[16], by[16],
+        // count, time).
+        [Handles(GUILD_MSG_QUERY_LOG)]
+        void OnGuildQueryLog(MsgReader r)
+        {
+            Guild g = m_server.FindGuild(r.Int64());
+            List<GuildLog> logs = g == null ? new List<GuildLog>() : g.Log;
+            const int aPage = 20;
+            int pages = Math.Max(1, (logs.Count + aPage - 1) / aPage);
+            for (int page = 0; page < pages; page++)
+            {
+                List<GuildLog> part = logs.GetRange(page * aPage, Math.Min(aPage, logs.Count - page * aPage));
+                MsgWriter w = new MsgWriter().Int64(g == null ? 0 : g.Id).Int(part.Count).Byte(page == pages - 1 ? 1 : 0);
+                foreach (GuildLog l in part)
+                {
+                    w.Byte(l.Type).Byte(l.Position).Fixed(l.Who, NameSize).Fixed(l.By, NameSize).Int(l.Count).Int(l.Time);
+                }
+                Send(GUILD_MSG_QUERY_LOG, w);
+            }
+        }
+
+        // --- 1437: the guild's own operations -------------------------------------------------------
+        // CMsgCorpsOpt: byte op, n64 d1, n64 d2, int d3, int d4, name[16], notice[256]; stCorpsOpt the same.
+        void SendGuildOpt(byte op, long d1, long d2, string name)
+        {
+            Send(GUILD_MSG_OPT, new MsgWriter().Byte(op).Int64(d1).Int64(d2).Int(0).Int(0).Fixed(name, NameSize).Fixed("", GUILD_NOTICE_SIZE));
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_ADD)]
+        void OnGuildCreate(MsgReader r)
+        {
+            r.Byte();
+            long face = r.Int64();
+            r.Int64();
+            r.Int();
+            r.Int();
+            string name = FixedStr(r, NameSize).Trim();
+            string notice = FixedStr(r, GUILD_NOTICE_SIZE);
+            Player p = m_server.Player;
+            if (p.CorpsId != 0 || name.Length == 0)
+            {
+                SendGuildOpt(GUILD_OPT_NAME_ILLEGAL, 0, 0, name);
+                return;
+            }
+            if (m_server.Guilds.Exists(g => g.Name == name))
+            {
+                SendGuildOpt(GUILD_OPT_NAME_REPEAT, 0, 0, name);
+                return;
+            }
+            int cost = 0;
+            foreach (string[] row in Tables.Rows("config.csv"))
+            {
+                if (Tables.Int(row, 0) == 36)
+                {
+                    cost = Tables.Int(row, 1);
+                }
+            }
+            if (!ChangeMoney(-cost))
+            {
+                SendGuildOpt(GUILD_OPT_NAME_LENGTH, 0, 0, name);
+                return;
+            }
+            Guild guild = new Guild(m_server.NextGuildId++, name, 3001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL };
+            guild.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Position = Guild.POS_MASTER, Online = true, Time = Player.UnixNow() });
+            // The players without a guild ask to join the new one.
+            foreach (GuildMember free in m_server.Guildless)
+            {
+                guild.Applicants.Add(new GuildMember(free.Id, free.Name, free.Level, free.Vip) { Time = Player.UnixNow() });
+            }
+            guild.AddLog(Guild.LOG_JOIN, p.Name, "", 0, 0);
+            m_server.Guilds.Add(guild);
+            LeaveApplications(p.Id);
+            p.CorpsId = guild.Id;
+            SendGuildOpt(GUILD_OPT_ADD, face, guild.Id, name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_TRANSFER)]
+        void OnGuildTransfer(MsgReader r)
+        {
+            r.Byte();
+            long to = r.Int64();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GuildMember target = g == null ? null : g.Member(to);
+            if (me == null || me.Position != Guild.POS_MASTER || target == null || target == me)
+            {
+                m_server.Log("tcp: guild hand-over refused");
+                return;
+            }
+            target.Position = Guild.POS_MASTER;
+            me.Position = Guild.POS_NORMAL;
+            g.AddLog(Guild.LOG_UP, target.Name, me.Name, 0, Guild.POS_MASTER);
+            SendGuildOpt(GUILD_OPT_TRANSFER, to, 0, g.Name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_DEL)]
+        void OnGuildDisband(MsgReader r)
+        {
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            // The client asks only when the leader is alone (corp_delete_error otherwise).
+            if (me == null || me.Position != Guild.POS_MASTER || g.Members.Count > 1)
+            {
+                m_server.Log("tcp: guild disband refused");
+                return;
+            }
+            m_server.Guilds.Remove(g);
+            Player p = m_server.Player;
+            p.CorpsId = 0;
+            p.LeaveCorpsTime = Player.UnixNow();
+            SendGuildOpt(GUILD_OPT_DEL, g.Id, 0, g.Name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_MODIFY_SET)]
+        void OnGuildModify(MsgReader r)
+        {
+            r.Byte();
+            long face = r.Int64();
+            long joinType = r.Int64();
+            int force = r.Int();
+            int level = r.Int();
+            FixedStr(r, NameSize);
+            string notice = FixedStr(r, GUILD_NOTICE_SIZE);
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            if (me == null || me.Position == Guild.POS_NORMAL)
+            {
+                m_server.Log("tcp: guild settings refused");
+                return;
+            }
+            g.Face = (int)face;
+            g.JoinType = (int)joinType;
+            g.NeedForce = force;
+            g.NeedLevel = level;
+            g.Notice = notice;
+            SendGuildOpt(GUILD_OPT_MODIFY_SET, face, joinType, g.Name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_RENAME)]
+        void OnGuildRename(MsgReader r)
+        {
+            r.Byte();
+            r.Int64();
+            r.Int64();
+            r.Int();
+            r.Int();
+            string name = FixedStr(r, NameSize).Trim();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            if (me == null || me.Position != Guild.POS_MASTER || name.Length == 0)
+            {
+                SendGuildOpt(GUILD_OPT_NAME_ILLEGAL, 0, 0, name);
+                return;
+            }
+            if (m_server.Guilds.Exists(o => o.Name == name))
+            {
+                SendGuildOpt(GUILD_OPT_NAME_REPEAT, 0, 0, name);
+                return;
+            }
+            g.Name = name;
+            SendGuildOpt(GUILD_OPT_RENAME, 0, 0, name);
+        }
+
+        // --- 1438: membership -----------------------------------------------------------------------
+        // CMsgCorpsApplyOpt / stCorpsApplyOpt: byte op, n64 corpsID, n64 user.
+        void SendGuildApply(byte op, long corpsId, long user)
+        {
+            Send(GUILD_MSG_APPLY_OPT, new MsgWriter().Byte(op).Int64(corpsId).Int64(user));
+        }
+
+        // The player's pending applications are dropped (he joined or founded a guild).
+        void LeaveApplications(long user)
+        {
+            foreach (Guild g in m_server.Guilds)
+            {
+                g.Applicants.RemoveAll(a => a.Id == user);
+            }
+        }
+
+        // The player enters guild g: a free guild takes him at once; an approval guild keeps the
+        // application (its leader, another player, decides later).
+        void JoinGuild(Guild g, byte op)
+        {
+            Player p = m_server.Player;
+            LeaveApplications(p.Id);
+            g.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Online = true, Time = Player.UnixNow() });
+            g.AddLog(Guild.LOG_JOIN, p.Name, "", 0, 0);
+            p.CorpsId = g.Id;
+            SendGuildApply(op, g.Id, p.Id);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_APPLY_JOIN)]
+        void OnGuildApply(MsgReader r)
+        {
+            r.Byte();
+            Guild g = m_server.FindGuild(r.Int64());
+            Player p = m_server.Player;
+            if (p.CorpsId != 0)
+            {
+                SendGuildApply(GUILD_APPLY_HAS_TOP, g == null ? 0 : g.Id, p.Id);
+                return;
+            }
+            if (g == null || g.Members.Count >= g.MemberCap())
+            {
+                SendGuildApply(GUILD_APPLY_OUT_NUM, g == null ? 0 : g.Id, p.Id);
+                return;
+            }
+            if (g.JoinType != Guild.JOIN_APPROVAL)
+            {
+                JoinGuild(g, GUILD_APPLY_PASS_TO_TARGET);
+                return;
+            }
+            if (!g.Applicants.Exists(a => a.Id == p.Id))
+            {
+                g.Applicants.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Time = Player.UnixNow() });
+            }
+            SendGuildApply(GUILD_APPLY_JOIN, g.Id, p.Id);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_APPLY_CANCEL)]
+        void OnGuildApplyCancel(MsgReader r)
+        {
+            r.Byte();
+            Guild g = m_server.FindGuild(r.Int64());
+            if (g == null || g.Applicants.RemoveAll(a => a.Id == m_server.Player.Id) == 0)
+            {
+                m_server.Log("tcp: no application to cancel");
+                return;
+            }
+            SendGuildApply(GUILD_APPLY_CANCEL, g.Id, m_server.Player.Id);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_JOIN_ONE_KEY)]
+        void OnGuildJoinOneKey(MsgReader r)
+        {
+            Player p = m_server.Player;
+            Guild g = p.CorpsId != 0 ? null : m_server.Guilds.Find(o => o.JoinType != Guild.JOIN_APPROVAL && o.Members.Count < o.MemberCap() && p.Level >= o.NeedLevel);
+            if (g == null)
+            {
+                SendGuildApply(GUILD_JOIN_ONE_KEY_FAIL, 0, p.Id);
+                return;
+            }
+            JoinGuild(g, GUILD_JOIN_ONE_KEY);
+        }
+
+        // Approving or refusing an applicant: the leader or a deputy of the player's guild.
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_APPLY_PASS)]
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_APPLY_REFUSE)]
+        void OnGuildVerify(MsgReader r)
+        {
+            byte op = r.Byte();
+            r.Int64();
+            long user = r.Int64();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GuildMember applicant = g == null ? null : g.Applicants.Find(a => a.Id == user);
+            if (me == null || me.Position == Guild.POS_NORMAL || applicant == null)
+            {
+                m_server.Log("tcp: guild verify refused");
+                return;
+            }
+            if (op == GUILD_APPLY_PASS && g.Members.Count >= g.MemberCap())
+            {
+                SendGuildApply(GUILD_APPLY_OUT_NUM, g.Id, user);
+                return;
+            }
+            g.Applicants.Remove(applicant);
+            if (op == GUILD_APPLY_PASS)
+            {
+                applicant.Time = Player.UnixNow();
+                g.Members.Add(applicant);
+                g.AddLog(Guild.LOG_JOIN, applicant.Name, me.Name, 0, 0);
+                // The applicant left the guildless; the other guilds drop his applications.
+                m_server.Guildless.RemoveAll(m => m.Id == user);
+                foreach (Guild o in m_server.Guilds)
+                {
+                    o.Applicants.RemoveAll(a => a.Id == user);
+                }
+                SendGuildApply(GUILD_MEMBER_CHANGE, g.Id, user);
+                return;
+            }
+            SendGuildApply(GUILD_APPLY_REFUSE, g.Id, user);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_QUIT)]
+        void OnGuildQuit(MsgReader r)
+        {
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            // The leader hands over or disbands; he does not quit.
+            if (me == null || me.Position == Guild.POS_MASTER)
+            {
+                m_server.Log("tcp: guild quit refused");
+                return;
+            }
+            g.Members.Remove(me);
+            g.AddLog(Guild.LOG_QUIT, me.Name, "", 0, 0);
+            Player p = m_server.Player;
+            p.CorpsId = 0;
+            p.LeaveCorpsTime = Player.UnixNow();
+            SendGuildApply(GUILD_QUIT, g.Id, p.Id);
+        }
+
+        // Kicking, promoting, demoting: the leader (a deputy may kick plain members).
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_DRIVE_OUT)]
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_POSITION_UP)]
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_POSITION_DOWN)]
+        void OnGuildRank(MsgReader r)
+        {
+            byte op = r.Byte();
+            r.Int64();
+            long user = r.Int64();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GuildMember target = g == null ? null : g.Member(user);
+            bool allowed = me != null && target != null && target != me && target.Position != Guild.POS_MASTER
+                && (me.Position == Guild.POS_MASTER || (op == GUILD_DRIVE_OUT && me.Position == Guild.POS_DEPUTY && target.Position == Guild.POS_NORMAL));
+            if (!allowed)
+            {
+                m_server.Log("tcp: guild rank change " + op + " refused");
+                return;
+            }
+            if (op == GUILD_DRIVE_OUT)
+            {
+                g.Members.Remove(target);
+                g.AddLog(Guild.LOG_QUIT, target.Name, me.Name, 0, 0);
+                target.Position = Guild.POS_NORMAL;
+                m_server.Guildless.Add(target);
+            }
+            else if (op == GUILD_POSITION_UP)
+            {
+                target.Position = Guild.POS_DEPUTY;
+                g.AddLog(Guild.LOG_UP, target.Name, me.Name, 0, Guild.POS_DEPUTY);
+            }
+            else
+            {
+                target.Position = Guild.POS_NORMAL;
+                g.AddLog(Guild.LOG_DOWN, target.Name, me.Name, 0, Guild.POS_NORMAL);
+            }
+            SendGuildApply(op, g.Id, user);
+        }
+
+        // Donating: corpsID is 1 (coins) or 2 (gold); config.csv type 122 gives the price and the
+        // points, fun_config the uses a day (the client counts them).
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_ADD_DONATE)]
+        void OnGuildDonate(MsgReader r)
+        {
+            r.Byte();
+            long type = r.Int64();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            string[] set = Tables.Rows("config.csv").Find(row => Tables.Int(row, 0) == 122);
+            if (me == null || set == null || (type != 1 && type != 2) || m_server.Player.CorpsDonateTimes >= DonationsADay())
+            {
+                m_server.Log("tcp: guild donation refused");
+                return;
+            }
+            int score = Tables.Int(set, type == 1 ? 1 : 3);
+            int price = Tables.Int(set, type == 1 ? 2 : 4);
+            if (!(type == 1 ? ChangeMoney(-price) : ChangeEmoney(-price)))
+            {
+                m_server.Log("tcp: guild donation: not enough money");
+                return;
+            }
+            Player p = m_server.Player;
+            me.Donate += score;
+            g.Exp += Tables.Int(set, 5);
+            p.CorpsDonate += score;
+            p.CorpsDonateTimes++;
+            g.AddLog(Guild.LOG_DONATE, me.Name, "", score, 0);
+            // stFunUsers: byte count, count x (byte use type, short times): the donations used today.
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_DONATION).Short(p.CorpsDonateTimes));
+            SendGuildApply(GUILD_ADD_DONATE, type, p.Id);
+        }
+
+        // fun_config.csv: the donations a day at the player's VIP (3018 * 100 + VIP, else 3018).
+        int DonationsADay()
+        {
+            string[] row = Tables.Rows("fun_config.csv").Find(o => Tables.Int(o, 0) == 301800 + m_server.Player.Vip)
+                ?? Tables.Rows("fun_config.csv").Find(o => Tables.Int(o, 0) == 3018);
+            return row == null ? 0 : Tables.Int(row, 4);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_DELATE)]
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_DELATE_CANCEL)]
+        void OnGuildDelate(MsgReader r)
+        {
+            byte op = r.Byte();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            if (me == null || me.Position == Guild.POS_MASTER)
+            {
+                m_server.Log("tcp: guild impeachment refused");
+                return;
+            }
+            me.Delate = op == GUILD_DELATE;
+            SendGuildApply(op, g.Id, me.Id);
+        }
+    }
+}
