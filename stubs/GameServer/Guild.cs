@@ -123,6 +123,8 @@ namespace GameServer
         {
             new GuildMember(20011, "Zhao Yun", 32, 3),
             new GuildMember(20012, "Ma Chao", 28, 0),
+            new GuildMember(20013, "Huang Zhong", 35, 2),
+            new GuildMember(20014, "Wei Yan", 30, 1),
         };
         public long NextGuildId = 7101;
 
@@ -468,6 +470,13 @@ namespace GameServer
             if (m_server.Guilds.Exists(o => o.Name == name))
             {
                 SendGuildOpt(GUILD_OPT_NAME_REPEAT, 0, 0, name);
+                return;
+            }
+            // config.csv 303: the gold a rename costs.
+            string[] set = Tables.Rows("config.csv").Find(row => Tables.Int(row, 0) == 303);
+            if (set != null && !ChangeEmoney(-Tables.Int(set, 2)))
+            {
+                m_server.Log("tcp: guild rename: not enough gold");
                 return;
             }
             g.Name = name;

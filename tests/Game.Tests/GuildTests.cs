@@ -173,13 +173,114 @@ public class GuildTests
         Run("tap " + Sheet + "/btnTick", "tap " + Ok);
         Script.Frames(20);
         Assert.Single(CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).members);
-        Run("tap " + Mgr + "/btnClose");
+        CloseManagement();
         Run("tap " + Info + "/CorpInfo/Info/btnCorpAction", "wait CorpSubHistoryInfoPanel");
         string log = Script.Show("CorpSubHistoryInfoPanel(Clone)/PanelMain");
         Assert.Contains(applicant + " joined the guild.", log);
         Assert.Contains(applicant + " became Deputy.", log);
         Assert.Contains(applicant + " left the guild.", log);
         Run("tap CorpSubHistoryInfoPanel(Clone)/PanelMain/btnClose");
+        Leave();
+    }
+
+    static int ApplicantIndex(System.Predicate<CCorpsApplyDetailUnitData> which)
+    {
+        return CData.corps.GetCorpApplyDetailsList().FindIndex(which);
+    }
+
+    static int MemberIndex(System.Predicate<CCorpsMemberUnitData> which)
+    {
+        return CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).GetAlllMembers().FindIndex(which);
+    }
+
+    [Fact]
+    public void ALeaderHandsOverToAMemberWithTheVipItNeeds()
+    {
+        Found("Cranes");
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnApply");
+        Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", ApplicantIndex(a => a.strUserName == "Ma Chao")) + "/btnYes"));
+        Script.Frames(20);
+        Run("tap " + Mgr + "/Buttons/btnApply");
+        Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", ApplicantIndex(a => a.strUserName != "Ma Chao")) + "/btnYes"));
+        Script.Frames(20);
+        Run("tap " + Mgr + "/Buttons/btnMember");
+
+        // Ma Chao has VIP 0; config.csv 337 asks VIP 1 of a new leader. He is kicked again.
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", MemberIndex(m => m.strUserName == "Ma Chao"))));
+        Run("tap " + Sheet + "/btnTransferMaster");
+        Assert.Contains("The new leader needs VIP 1.", Tip());
+        Run("tap " + Sheet + "/btnTick", "tap " + Ok);
+        Script.Frames(20);
+
+        int other = MemberIndex(m => m.nUserID != CData.playerInfo.nAccountID);
+        string heir = CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).GetAlllMembers()[other].strUserName;
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", other)));
+        Run("tap " + Sheet + "/btnTransferMaster", "tap " + Ok);
+        Script.Frames(20);
+        Assert.Equal(3, CData.corps.GetMyPosition());
+        Assert.Equal(heir, CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).strMasterName);
+        CloseManagement();
+        Leave();
+    }
+
+    static void CloseManagement()
+    {
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1571))
+            Run("tap " + Mgr + "/btnClose");
+    }
+
+    [Fact]
+    public void ALeaderChangesTheSettingsAndTheListShowsThem()
+    {
+        Found("Herons");
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnOption",
+            "type " + Mgr + "/SubPageList/PageCorpEdit/InputMinLevel 25",
+            "type " + Mgr + "/SubPageList/PageCorpEdit/InputCorpNotice Strong only",
+            "tap " + Mgr + "/SubPageList/PageCorpEdit/btnChange");
+        Script.Frames(20);
+        CCorpsUnitData mine = CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID);
+        Assert.Equal(25, mine.nMinLevel);
+        Assert.Equal("Strong only", mine.strNotice);
+        CloseManagement();
+        Assert.Contains("Notice/Scroll View/txtDesc: Strong only", Script.Show(Info + "/CorpInfo"));
+        Leave();
+    }
+
+    [Fact]
+    public void ALeaderRenamesTheGuildForGold()
+    {
+        Found("Swans");
+        int gold = CData.playerInfo.nEMoney;
+        const string Name = "CorpChooseNamePanel(Clone)/NameContainer/hero";
+        Run("tap " + Info + "/CorpInfo/Info/btnChangeName", "wait CorpChooseNamePanel",
+            "type " + Name + "/Input Swans", "tap " + Name + "/btnOK");
+        Assert.Contains("That is the guild's name already.", Tip());
+        Run("type " + Name + "/Input Geese", "tap " + Name + "/btnOK");
+        Assert.Contains("The guild is renamed.", Tip());
+        Assert.Equal("Geese", CData.playerInfo.strCorpName);
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        Leave();
+    }
+
+    [Fact]
+    public void AMemberDonatesAsOftenAsTheDayAllows()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        int money = CData.playerInfo.nMoney;
+        const string Give = "CorpSubDonationPanel(Clone)/PanelMain";
+        Run("tap " + Info + "/CorpInfo/Info/btnDevote", "wait CorpSubDonationPanel", "tap " + Give + "/btnMoneyDonation");
+        Assert.Contains("Donated.", Tip());
+        Assert.Equal(money - 10000, CData.playerInfo.nMoney);
+        // VIP 0 donates twice a day (fun_config 301800).
+        Run("tap " + Give + "/btnEMoneyDonation", "tap " + Give + "/btnMoneyDonation");
+        Assert.Contains("No donations left today.", Tip());
+        Assert.Equal(money - 10000, CData.playerInfo.nMoney);
+        Run("tap " + Give + "/btnClose");
+        Script.Frames(20);
+        Assert.Equal(30, CData.corps.GetMyCorpMemberData(CData.playerInfo.nAccountID).nAllDonate);
         Leave();
     }
 }
