@@ -47,7 +47,34 @@ namespace GameServer
         public int Time = Player.UnixNow();
     }
 
-    /// <summary>A guild: its settings, members, applicants and log.</summary>
+    /// <summary>A lot of the guild's auction: an item, its bid and buy-out prices in gold, who
+    /// bids highest (0: nobody).</summary>
+    public class GuildLot
+    {
+        public long Id;
+        public int ItemType;
+        public int Count;
+        public int Price;
+        public int BuyOut;
+        public long Bidder;
+        public int Deadline = Player.UnixNow() + 6 * 3600;
+        public int Time;
+
+        // Each bid raises the price a tenth (at least 1).
+        public int NextPrice()
+        {
+            return Price + Math.Max(1, Price / 10);
+        }
+
+        /// <summary>The auction every guild holds: two lots.</summary>
+        public static void Stock(Guild g)
+        {
+            g.Lots.Add(new GuildLot { Id = g.Id * 10 + 1, ItemType = 10001, Count = 1, Price = 100, BuyOut = 500 });
+            g.Lots.Add(new GuildLot { Id = g.Id * 10 + 2, ItemType = 10002, Count = 5, Price = 50, BuyOut = 200 });
+        }
+    }
+
+    /// <summary>A guild: its settings, members, applicants, log and auction.</summary>
     public class Guild
     {
         // Ranks (CCorpsData.TYPE_CORPS_*), join types (2: by approval, else anyone joins at once),
@@ -77,12 +104,15 @@ namespace GameServer
         public readonly List<GuildMember> Members = new List<GuildMember>();
         public readonly List<GuildMember> Applicants = new List<GuildMember>();
         public readonly List<GuildLog> Log = new List<GuildLog>();
+        public readonly List<GuildLot> Lots = new List<GuildLot>();
+        public readonly List<GuildLot> Sold = new List<GuildLot>();
 
         public Guild(long id, string name, int mapId)
         {
             Id = id;
             Name = name;
             MapId = mapId;
+            GuildLot.Stock(this);
         }
 
         public GuildMember Master
@@ -717,6 +747,95 @@ namespace GameServer
             }
             me.Delate = op == GUILD_DELATE;
             SendGuildApply(op, g.Id, me.Id);
+        }
+        // --- 1526: the guild's auction ---------------------------------------------------------------
+        // CMsgCorpAuctionOpt: byte act (0 list, 1 buy out, 2 bid, 3 record), byte 0, n64 lot, int
+        // price, int 0. stCorpAuction: byte act, byte result, n64 lot, int data, int data2.
+        public const short GUILD_MSG_AUCTION = 1526;
+        public const short GUILD_MSG_AUCTION_LOTS = 1527;
+        public const short GUILD_MSG_AUCTION_LOG = 1528;
+        const byte GUILD_AUCTION_LIST = 0;
+        const byte GUILD_AUCTION_BUY_OUT = 1;
+        const byte GUILD_AUCTION_BID = 2;
+        const byte GUILD_AUCTION_RECORD = 3;
+        // EFACorpsAuctionRes: done, over, gone, the price changed.
+        const byte GUILD_AUCTION_OK = 0;
+        const byte GUILD_AUCTION_GONE = 2;
+        const byte GUILD_AUCTION_PRICE_CHANGED = 3;
+        const int GUILD_AUCTION_LIMIT = 3;
+
+        // stCorpAuctionItemList: byte end, int bonus, byte count, count x (n64 id, int item,
+        // short count, int deadline, int price, int buy-out, byte mine, short limit, short bought).
+        [Handles(GUILD_MSG_AUCTION, GUILD_AUCTION_LIST)]
+        void OnGuildAuctionList(MsgReader r)
+        {
+            Guild g = MyGuild();
+            List<GuildLot> lots = g == null ? new List<GuildLot>() : g.Lots;
+            MsgWriter w = new MsgWriter().Byte(1).Int(0).Byte(lots.Count);
+            foreach (GuildLot l in lots)
+            {
+                w.Int64(l.Id).Int(l.ItemType).Short(l.Count).Int(l.Deadline).Int(l.Price).Int(l.BuyOut);
+                // The lots a player may win of this auction (the client refuses at its limit), and
+                // the ones he won.
+                w.Byte(l.Bidder == m_server.Player.Id ? 1 : 0).Short(GUILD_AUCTION_LIMIT).Short(g.Sold.Count);
+            }
+            Send(GUILD_MSG_AUCTION_LOTS, w);
+        }
+
+        [Handles(GUILD_MSG_AUCTION, GUILD_AUCTION_BUY_OUT)]
+        [Handles(GUILD_MSG_AUCTION, GUILD_AUCTION_BID)]
+        void OnGuildAuctionBid(MsgReader r)
+        {
+            byte act = r.Byte();
+            r.Byte();
+            long id = r.Int64();
+            int price = r.Int();
+            Guild g = MyGuild();
+            GuildLot lot = g == null ? null : g.Lots.Find(l => l.Id == id);
+            MsgWriter w = new MsgWriter().Byte(act);
+            if (lot == null)
+            {
+                Send(GUILD_MSG_AUCTION, w.Byte(GUILD_AUCTION_GONE).Int64(id).Int(0).Int(0));
+                return;
+            }
+            if (act == GUILD_AUCTION_BID && price != lot.Price)
+            {
+                Send(GUILD_MSG_AUCTION, w.Byte(GUILD_AUCTION_PRICE_CHANGED).Int64(id).Int(lot.Price).Int(0));
+                return;
+            }
+            int cost = act == GUILD_AUCTION_BID ? lot.Price : lot.BuyOut;
+            if (!ChangeEmoney(-cost))
+            {
+                m_server.Log("tcp: guild auction: not enough gold");
+                return;
+            }
+            if (act == GUILD_AUCTION_BID)
+            {
+                // The bid holds the lot at that price; the next bid must give more.
+                lot.Bidder = m_server.Player.Id;
+                lot.Price = lot.NextPrice();
+                Send(GUILD_MSG_AUCTION, w.Byte(GUILD_AUCTION_OK).Int64(id).Int(lot.Price).Int(0));
+                return;
+            }
+            g.Lots.Remove(lot);
+            lot.Price = cost;
+            lot.Time = Player.UnixNow();
+            g.Sold.Add(lot);
+            Send(GUILD_MSG_AUCTION, w.Byte(GUILD_AUCTION_OK).Int64(id).Int(0).Int(0));
+        }
+
+        // stCorpAuctionLog: byte end, byte count, count x (int item, short count, int price, int time).
+        [Handles(GUILD_MSG_AUCTION, GUILD_AUCTION_RECORD)]
+        void OnGuildAuctionRecord(MsgReader r)
+        {
+            Guild g = MyGuild();
+            List<GuildLot> sold = g == null ? new List<GuildLot>() : g.Sold;
+            MsgWriter w = new MsgWriter().Byte(1).Byte(sold.Count);
+            foreach (GuildLot l in sold)
+            {
+                w.Int(l.ItemType).Short(l.Count).Int(l.Price).Int(l.Time);
+            }
+            Send(GUILD_MSG_AUCTION_LOG, w);
         }
     }
 }

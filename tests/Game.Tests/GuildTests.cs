@@ -22,6 +22,12 @@ public class GuildTests
         Assert.True(Script.Run(steps), string.Join(" | ", steps));
     }
 
+    // A tap on a path that holds a space (a script line can't).
+    static void Tap(string path)
+    {
+        Assert.True(Script.Tap(path), path);
+    }
+
     static string Tip()
     {
         return Script.Show("TipPanel(Clone)") ?? "";
@@ -281,6 +287,49 @@ public class GuildTests
         Run("tap " + Give + "/btnClose");
         Script.Frames(20);
         Assert.Equal(30, CData.corps.GetMyCorpMemberData(CData.playerInfo.nAccountID).nAllDonate);
+        Leave();
+    }
+
+    [Fact]
+    public void AMemberBuysOutAndBidsAtTheAuctionAndReadsTheRecord()
+    {
+        Found("Owls");
+        const string Lots = "CorpMainPanel(Clone)/MainPanel/PageAuctionInfo/AuctionInfo";
+        const string Cell = Lots + "/Scroll View/auctionCell(Clone)";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnAuction");
+        Assert.Equal(2, CData.corps.GetCorpAuctionAllItems().Count);
+        int gold = CData.playerInfo.nEMoney - 500;
+        string shown = Script.Show(Cell);
+        Assert.Contains("txtPrice1: 100", shown);
+        Assert.Contains("txtPrice2: 500", shown);
+
+        // The first lot bought out: gone from the list, in the record.
+        Tap(Cell + "/btnBuy");
+        Run("wait CommonConfirmPanel", "tap " + Ok);
+        Assert.Contains("Bought.", Tip());
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.Single(CData.corps.GetCorpAuctionAllItems());
+        Run("tap " + Lots + "/btnRecord", "wait CorpSubAuctionRecordPanel");
+        Assert.Contains("txtPrice: 500", Script.Show("CorpSubAuctionRecordPanel(Clone)/AuctionRecord"));
+        Run("tap CorpSubAuctionRecordPanel(Clone)/AuctionRecord/close", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+
+        // A new guild's auction: a bid at the price shown makes the lot the player's and raises
+        // its price a tenth; a second bid or a buy-out of a lot he leads is refused.
+        Found("Doves");
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnAuction");
+        gold = CData.playerInfo.nEMoney;
+        Assert.Contains("txtPrice1: 100", Script.Show(Cell));
+        Tap(Cell + "/btnBid");
+        Run("wait CommonCorpAuctionConfirmPanel", "tap CommonCorpAuctionConfirmPanel(Clone)/PanelMain/btnOK");
+        Assert.Contains("Your bid leads.", Tip());
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        Assert.Equal(110, CData.corps.GetCorpAuctionAllItems()[0].nCurPrice);
+        Tap(Cell + "/btnBid");
+        Assert.Contains("Your bid leads already.", Tip());
+        Tap(Cell + "/btnBuy");
+        Assert.Contains("You lead the bidding already.", Tip());
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
     }
 }
