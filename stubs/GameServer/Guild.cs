@@ -147,7 +147,8 @@ namespace GameServer
     public partial class Server
     {
         /// <summary>The world's guilds: one anyone may join, one that asks for approval (found by
-        /// name); the players without a guild, who apply to a guild that is founded.</summary>
+        /// name), one for high levels; the players without a guild, who apply to a guild that is
+        /// founded.</summary>
         public readonly List<Guild> Guilds = StartGuilds();
         public readonly List<GuildMember> Guildless = new List<GuildMember>
         {
@@ -167,10 +168,12 @@ namespace GameServer
             wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150 });
             wolves.AddLog(Guild.LOG_JOIN, "Guan Yu", "", 0, 0);
             wolves.AddLog(Guild.LOG_DONATE, "Zhang Fei", "", 150, 0);
+            Guild dragons = new Guild(7003, "Dragons", 3001) { Level = 3, Exp = 900, Rank = 3, NeedLevel = 40, Notice = "Veterans only" };
+            dragons.Members.Add(new GuildMember(20006, "Cao Cao", 50, 6) { Position = Guild.POS_MASTER, Donate = 500, Online = true });
             Guild tigers = new Guild(7002, "Tigers", 3002) { Level = 1, Exp = 40, Rank = 2, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
             tigers.Members.Add(new GuildMember(20004, "Sun Quan", 42, 4) { Position = Guild.POS_MASTER, Donate = 250, Online = true });
             tigers.Members.Add(new GuildMember(20005, "Zhou Yu", 39, 1) { Donate = 120 });
-            return new List<Guild> { wolves, tigers };
+            return new List<Guild> { wolves, tigers, dragons };
         }
 
         public Guild FindGuild(long id)
@@ -400,7 +403,8 @@ namespace GameServer
                     cost = Tables.Int(row, 1);
                 }
             }
-            if (!ChangeMoney(-cost))
+            // config.csv 36: the gold a guild costs (the client compares it with the player's gold).
+            if (!ChangeEmoney(-cost))
             {
                 SendGuildOpt(GUILD_OPT_NAME_LENGTH, 0, 0, name);
                 return;

@@ -140,12 +140,13 @@ public class GuildTests
     [Fact]
     public void FoundAGuildAndDisbandIt()
     {
-        int money = CData.playerInfo.nMoney;
+        int gold = CData.playerInfo.nEMoney;
         Found("Phoenix");
         string info = Script.Show(Info);
         Assert.Contains("CorpInfo/Info/txtCorpName: Phoenix", info);
         Assert.Contains("txtOffice: [ffd97d]Leader", info);
-        Assert.Equal(money - 500, CData.playerInfo.nMoney);
+        // config.csv 36: a guild costs 500 gold.
+        Assert.Equal(gold - 500, CData.playerInfo.nEMoney);
         // The leader alone disbands; the name is free again.
         Leave();
         Assert.Null(CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID));
@@ -331,5 +332,25 @@ public class GuildTests
         Assert.Contains("You lead the bidding already.", Tip());
         Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
+    }
+
+    [Fact]
+    public void JoiningBelowTheGuildsLevelAndFoundingUnderATakenNameAreRefused()
+    {
+        OpenJoinPanel();
+        Run("type " + Join + "/CorpList/sprInput/KeyInput Dragons", "tap " + Join + "/CorpList/sprInput/btnSearch",
+            "tap " + Join + "/CorpInfo/ActionButton/btnJoin");
+        Assert.Contains("Joining needs level 40.", Tip());
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+
+        int gold = CData.playerInfo.nEMoney;
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnCreate", "wait CorpCreatePanel",
+            "type CorpCreatePanel(Clone)/PanelMain/InputCorpName Wolves",
+            "tap CorpCreatePanel(Clone)/PanelMain/btnCreate");
+        Assert.Contains("That name is taken.", Tip());
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Run("tap CorpCreatePanel(Clone)/PanelMain/btnCancel");
+        CloseToCity();
     }
 }
