@@ -1,9 +1,9 @@
 /// <summary>
-/// EFCorpRequestOp, as its callers use it (CorpMainPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// EFCorpRequestOp, as its callers use it (CorpMainPanel, against the ucOperate of a membership
+/// reply): the server's operation codes, Network.stCorpsApplyOpt.OPERATE.
 /// </summary>
 public enum EFCorpRequestOp
 {
-	AppointDeputyMaster = 0,
-	RelieveDepusMaster = 1,
+	AppointDeputyMaster = (int)Network.stCorpsApplyOpt.OPERATE.OPERATE_CORPS_POSITION_UP,		// 14
+	RelieveDepusMaster = (int)Network.stCorpsApplyOpt.OPERATE.OPERATE_CORPS_POSITION_DOWN,	// 15
 }

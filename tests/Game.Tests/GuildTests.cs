@@ -168,10 +168,12 @@ public class GuildTests
         // Promote the new member to deputy, then back.
         Assert.True(Script.Tap(Row("PageMembers/MemberList", 1)));
         Run("tap " + Sheet + "/btnPositionUp", "tap " + Ok);
+        Assert.Contains("Appointed.", Tip());
         Script.Frames(20);
         Assert.EndsWith("Deputy", Script.Show(Row("PageMembers/MemberList", 1) + "/txtPosition"));
         Assert.True(Script.Tap(Row("PageMembers/MemberList", 1)));
         Run("tap " + Sheet + "/btnPositionDown", "tap " + Ok);
+        Assert.Contains("Relieved.", Tip());
         Script.Frames(20);
         Assert.EndsWith("Member", Script.Show(Row("PageMembers/MemberList", 1) + "/txtPosition"));
 
@@ -352,5 +354,16 @@ public class GuildTests
         Assert.Equal(gold, CData.playerInfo.nEMoney);
         Run("tap CorpCreatePanel(Clone)/PanelMain/btnCancel");
         CloseToCity();
+    }
+
+    [Fact]
+    public void OneKeyJoinsTheFirstGuildThatTakesThePlayer()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoinOneKey", "wait CorpMainPanel");
+        Script.Frames(20);
+        Assert.Equal(7001, CData.playerInfo.nCorpsID);
+        Assert.Contains("CorpInfo/Info/txtCorpName: Wolves", Script.Show(Info));
+        Leave();
     }
 }
