@@ -101,6 +101,7 @@ namespace GameServer
         public int Rank;
         public string Notice = "";
         public int MapId;
+        public int DelateEnd;       // the end of the members' impeachment of the leader (0: none)
         public readonly List<GuildMember> Members = new List<GuildMember>();
         public readonly List<GuildMember> Applicants = new List<GuildMember>();
         public readonly List<GuildLog> Log = new List<GuildLog>();
@@ -163,7 +164,8 @@ namespace GameServer
         {
             // nCorpsMapID: the guild grounds' map (map.csv, type 3).
             Guild wolves = new Guild(7001, "Wolves", 3001) { Level = 2, Exp = 120, Rank = 1, Notice = "All welcome" };
-            wolves.Members.Add(new GuildMember(20001, "Liu Bei", 45, 5) { Position = Guild.POS_MASTER, Donate = 300, Online = true });
+            // Wolves' leader is away for days: its members may impeach him.
+            wolves.Members.Add(new GuildMember(20001, "Liu Bei", 45, 5) { Position = Guild.POS_MASTER, Donate = 300, Time = Player.UnixNow() - 8 * 86400 });
             wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200 });
             wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150 });
             wolves.AddLog(Guild.LOG_JOIN, "Guan Yu", "", 0, 0);
@@ -313,6 +315,8 @@ namespace GameServer
                 donate += m.Donate;
             }
             bool delate = g.Members.Exists(m => m.Delate);
+            // An impeachment is allowed while the leader is offline.
+            bool allowed = !g.Master.Online;
             for (int page = 0; page < pages; page++)
             {
                 List<GuildMember> part = g.Members.GetRange(page * GUILD_MEMBERS_A_PAGE, Math.Min(GUILD_MEMBERS_A_PAGE, g.Members.Count - page * GUILD_MEMBERS_A_PAGE));
@@ -324,7 +328,7 @@ namespace GameServer
                     w.Int64(m.Id).Fixed(m.Name, NameSize).Int(m.Face).Int(m.Level).Int(m.Position).Int(m.Donate);
                     w.Byte(m.Online ? 1 : 0).Int(m.Time).Int(m.Vip).Int(m.Force).Int(m.Delate ? 1 : 0).Int(m.Donate);
                 }
-                w.Int(g.MapId).Int(delate ? Player.UnixNow() + 86400 : 0).Byte(1).Byte(page == pages - 1 ? 1 : 0);
+                w.Int(g.MapId).Int(delate ? g.DelateEnd : 0).Byte(allowed ? 1 : 0).Byte(page == pages - 1 ? 1 : 0);
                 Send(GUILD_MSG_DETAIL, w);
             }
         }
@@ -744,13 +748,22 @@ namespace GameServer
             byte op = r.Byte();
             Guild g = MyGuild();
             GuildMember me = Me(g);
-            if (me == null || me.Position == Guild.POS_MASTER)
+            if (me == null || me.Position == Guild.POS_MASTER || g.Master.Online)
             {
                 m_server.Log("tcp: guild impeachment refused");
                 return;
             }
             me.Delate = op == GUILD_DELATE;
-            SendGuildApply(op, g.Id, me.Id);
+            if (!g.Members.Exists(m => m.Delate))
+            {
+                g.DelateEnd = 0;
+            }
+            else if (g.DelateEnd == 0)
+            {
+                g.DelateEnd = Player.UnixNow() + 86400;
+            }
+            // The reply's corpsID carries the impeachment's end.
+            SendGuildApply(op, g.DelateEnd, me.Id);
         }
         // --- 1526: the guild's auction ---------------------------------------------------------------
         // CMsgCorpAuctionOpt: byte act (0 list, 1 buy out, 2 bid, 3 record), byte 0, n64 lot, int

@@ -366,4 +366,25 @@ public class GuildTests
         Assert.Contains("CorpInfo/Info/txtCorpName: Wolves", Script.Show(Info));
         Leave();
     }
+
+    [Fact]
+    public void AMemberImpeachesTheAbsentLeaderAndWithdraws()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        // Wolves' leader is offline for days: the impeachment is open to the members.
+        const string Delate = Info + "/DelateInfo/Main/ImpeachContent";
+        Run("tap " + Info + "/MemberList/btnTanhe", "tap " + Delate + "/Btns/btnImpeach");
+        Script.Frames(20);
+        Assert.Equal(1, CData.corps.GetMyCorpMemberData(CData.playerInfo.nAccountID).nJoinDelate);
+        Assert.Contains("Label: Withdraw", Script.Show(Delate + "/Btns/btnImpeach"));
+        Assert.Contains("StandIn", Script.Show(Delate + "/Panel"));
+        Run("tap " + Delate + "/Btns/btnImpeach");
+        Script.Frames(20);
+        Assert.Equal(0, CData.corps.GetMyCorpMemberData(CData.playerInfo.nAccountID).nJoinDelate);
+        Assert.Contains("Label: Impeach", Script.Show(Delate + "/Btns/btnImpeach"));
+        Run("tap " + Delate + "/Btns/CloseBtn");
+        Leave();
+    }
 }
