@@ -218,7 +218,7 @@ namespace GameServer
             MsgWriter w = new MsgWriter();
             w.Int64(p.Id);
             w.Int(p.Level).Int(p.Exp).Int(p.Face);
-            w.Int(0);                       // nCorpsDonate
+            w.Int(p.CorpsDonate);           // nCorpsDonate
             w.Int(p.Money).Int(p.Emoney);
             w.Int(0);                       // nEMoneyPay
             w.Int(p.Vip);

@@ -203,6 +203,7 @@ namespace GameServer
         public const short GUILD_MSG_QUERY_LOG = 1460;
         public const short GUILD_MSG_FUN_USERS = 1451;
         const byte GUILD_FUN_DONATION = 35;     // E_USE_FUN_TYPE.E_FUN_CORP_DONATION
+        const short GUILD_ATTRIB_CORPSDONATE = 0x4;     // PLAYER_INFO_CHANGE_TYPE: the player's guild points (added)
 
         // stCorpsOpt.OPERATE.
         const byte GUILD_OPT_ADD = 1;
@@ -730,6 +731,7 @@ namespace GameServer
             g.AddLog(Guild.LOG_DONATE, me.Name, "", score, 0);
             // stFunUsers: byte count, count x (byte use type, short times): the donations used today.
             Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_DONATION).Short(p.CorpsDonateTimes));
+            SendAttrib(GUILD_ATTRIB_CORPSDONATE, score);
             SendGuildApply(GUILD_ADD_DONATE, type, p.Id);
         }
 

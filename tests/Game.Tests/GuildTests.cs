@@ -279,6 +279,7 @@ public class GuildTests
         OpenJoinPanel();
         Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
         int money = CData.playerInfo.nMoney;
+        int points = CData.playerInfo.nCorpsDonate;
         const string Give = "CorpSubDonationPanel(Clone)/PanelMain";
         Run("tap " + Info + "/CorpInfo/Info/btnDevote", "wait CorpSubDonationPanel", "tap " + Give + "/btnMoneyDonation");
         Assert.Contains("Donated.", Tip());
@@ -290,6 +291,7 @@ public class GuildTests
         Run("tap " + Give + "/btnClose");
         Script.Frames(20);
         Assert.Equal(30, CData.corps.GetMyCorpMemberData(CData.playerInfo.nAccountID).nAllDonate);
+        Assert.Equal(points + 30, CData.playerInfo.nCorpsDonate);
         Leave();
     }
 
