@@ -389,4 +389,22 @@ public class GuildTests
         Run("tap " + Delate + "/Btns/CloseBtn");
         Leave();
     }
+
+    [Fact]
+    public void AMemberVisitsTheGuildGroundsAndComesBack()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        // Wolves' grounds: map.csv 3001, a map of type 3, with its own HUD.
+        Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel");
+        Assert.Equal("3001", UnityEngine.StandIn.Host.LoadedSceneName);
+        Assert.Contains("bgLine/Lev: Lv.30", Script.Show("FamilyHUDMainPanel(Clone)/TopContainer"));
+        Run("tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel");
+        Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
+        Script.Frames(40);
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
 }
