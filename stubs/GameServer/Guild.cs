@@ -102,6 +102,7 @@ namespace GameServer
         public string Notice = "";
         public int MapId;
         public int DelateEnd;       // the end of the members' impeachment of the leader (0: none)
+        public int FireBuff;        // what the members bought of the bonfire's bonus (config.csv 293)
         public readonly List<GuildMember> Members = new List<GuildMember>();
         public readonly List<GuildMember> Applicants = new List<GuildMember>();
         public readonly List<GuildLog> Log = new List<GuildLog>();
@@ -855,6 +856,33 @@ namespace GameServer
                 w.Int(l.ItemType).Short(l.Count).Int(l.Price).Int(l.Time);
             }
             Send(GUILD_MSG_AUCTION_LOG, w);
+        }
+        // --- 1437 12/13: the bonfire's bonus on the grounds ---------------------------------------
+        // config.csv 293: the bonus a purchase adds, its gold, the bonus's cap.
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_FIRE_COST_EMONEY)]
+        void OnGuildBuyFireBuff(MsgReader r)
+        {
+            Guild g = MyGuild();
+            string[] set = Tables.Rows("config.csv").Find(row => Tables.Int(row, 0) == 293);
+            if (Me(g) == null || set == null || g.FireBuff + Tables.Int(set, 1) > Tables.Int(set, 3))
+            {
+                m_server.Log("tcp: bonfire bonus refused");
+                return;
+            }
+            if (!ChangeEmoney(-Tables.Int(set, 2)))
+            {
+                m_server.Log("tcp: bonfire bonus: not enough gold");
+                return;
+            }
+            g.FireBuff += Tables.Int(set, 1);
+            SendGuildOpt(GUILD_OPT_FIRE_COST_EMONEY, 0, 0, g.Name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_FIRE_ADD)]
+        void OnGuildQueryFireBuff(MsgReader r)
+        {
+            Guild g = MyGuild();
+            SendGuildOpt(GUILD_OPT_FIRE_ADD, g == null ? 0 : g.FireBuff, 0, g == null ? "" : g.Name);
         }
     }
 }

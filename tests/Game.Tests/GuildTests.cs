@@ -391,7 +391,7 @@ public class GuildTests
     }
 
     [Fact]
-    public void AMemberVisitsTheGuildGroundsAndComesBack()
+    public void AMemberVisitsTheGuildGroundsFeedsTheBonfireAndComesBack()
     {
         OpenJoinPanel();
         Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
@@ -400,6 +400,19 @@ public class GuildTests
         Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel");
         Assert.Equal("3001", UnityEngine.StandIn.Host.LoadedSceneName);
         Assert.Contains("bgLine/Lev: Lv.30", Script.Show("FamilyHUDMainPanel(Clone)/TopContainer"));
+
+        // The bonfire's bonus for gold (config.csv 293: +10% for 50 gold, up to 30%).
+        const string Fire = "FamilyHUDMainPanel(Clone)/FamilySubFireInfo";
+        int gold = CData.playerInfo.nEMoney;
+        Run("tap " + Fire + "/BtnPurchaseBuff", "wait FamilySubBuyFireBuffPanel", "tap FamilySubBuyFireBuffPanel(Clone)/btnOK");
+        Assert.Contains("StandIn fed the bonfire: +10%", Tip());
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.Contains("LabelJingyan: 110%", Script.Show(Fire));
+        Run("tap " + Fire + "/BtnPurchaseBuff", "wait FamilySubBuyFireBuffPanel", "tap FamilySubBuyFireBuffPanel(Clone)/btnOK",
+            "tap " + Fire + "/BtnPurchaseBuff", "wait FamilySubBuyFireBuffPanel", "tap FamilySubBuyFireBuffPanel(Clone)/btnOK",
+            "tap " + Fire + "/BtnPurchaseBuff");
+        Assert.Contains("The bonfire burns at its highest.", Tip());
+        Assert.Contains("LabelJingyan: 130%", Script.Show(Fire));
         Run("tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel");
         Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
         Script.Frames(40);
