@@ -227,6 +227,7 @@ namespace GameServer
         const byte GUILD_APPLY_HAS_TOP = 5;
         const byte GUILD_APPLY_PASS_TO_TARGET = 6;
         const byte GUILD_APPLY_REFUSE = 7;
+        const byte GUILD_APPLY_CHANGE = 9;
         const byte GUILD_QUIT = 10;
         const byte GUILD_DRIVE_OUT = 11;
         const byte GUILD_MEMBER_CHANGE = 13;
@@ -627,6 +628,8 @@ namespace GameServer
                 return;
             }
             g.Applicants.Remove(applicant);
+            // The applicants changed: the leader's client asks for them again.
+            SendGuildApply(GUILD_APPLY_CHANGE, g.Id, user);
             if (op == GUILD_APPLY_PASS)
             {
                 applicant.Time = Player.UnixNow();

@@ -153,15 +153,23 @@ public class GuildTests
     }
 
     [Fact]
-    public void ALeaderApprovesPromotesDemotesAndKicks()
+    public void ALeaderRefusesApprovesPromotesDemotesAndKicks()
     {
         Found("Eagles");
         OpenManagement();
         Run("tap " + Mgr + "/Buttons/btnApply");
         string applicant = CData.corps.GetCorpApplyDetailsList()[0].strUserName;
         Assert.Contains("txtUserName: " + applicant, Script.Show(Mgr + "/SubPageList/PageApplyDetail"));
+        // One refused, one taken in: the list shows who is left.
+        int applicants = CData.corps.GetCorpApplyDetailsList().Count;
+        string refused = CData.corps.GetCorpApplyDetailsList()[1].strUserName;
+        Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", 1) + "/btnCancel"));
+        Script.Frames(20);
+        Assert.Equal(applicants - 1, CData.corps.GetCorpApplyDetailsList().Count);
+        Assert.DoesNotContain(refused, Script.Show(Mgr + "/SubPageList/PageApplyDetail"));
         Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", 0) + "/btnYes"));
         Script.Frames(20);
+        Assert.DoesNotContain(applicant, Script.Show(Mgr + "/SubPageList/PageApplyDetail"));
         Run("tap " + Mgr + "/Buttons/btnMember");
         Assert.Contains(applicant, Script.Show(Row("PageMembers/MemberList", 1) + "/txtUserName"));
 
