@@ -33,14 +33,18 @@ public class GuildTests
         return Script.Show("TipPanel(Clone)") ?? "";
     }
 
-    // The join panel from the city (the player is in no guild). The client refuses a join in the
-    // second the player left his last guild (config.csv 36: no delay beyond it).
+    // The join panel from the city (the player is in no guild). The client refuses a join or a
+    // founding until its clock is past the second the player left his last guild (config.csv 36:
+    // no delay beyond it; the list's reply tells when he left): the user waits that out.
     static void OpenJoinPanel()
     {
         Assert.Equal(0, CData.playerInfo.nCorpsID);
         Thread.Sleep(1100);
         Script.Frames(40);
         Run("tap " + BtnCorp, "wait CorpJoinPanel");
+        for (int i = 0; i < 30 && Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime <= CConfig.Config.corpQuitDelayTime; i++)
+            Script.Frames(30);
+        Assert.True(Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime > CConfig.Config.corpQuitDelayTime);
     }
 
     static void Found(string name)
@@ -407,7 +411,7 @@ public class GuildTests
         // Wolves' grounds: map.csv 3001, a map of type 3, with its own HUD.
         Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel");
         Assert.Equal("3001", UnityEngine.StandIn.Host.LoadedSceneName);
-        Assert.Contains("bgLine/Lev: Lv.30", Script.Show("FamilyHUDMainPanel(Clone)/TopContainer"));
+        Assert.Contains("bgLine/Lev: Lv." + CData.playerInfo.nLev, Script.Show("FamilyHUDMainPanel(Clone)/TopContainer"));
 
         // The bonfire's bonus for gold (config.csv 293: +10% for 50 gold, up to 30%).
         const string Fire = "FamilyHUDMainPanel(Clone)/FamilySubFireInfo";
