@@ -164,16 +164,16 @@ namespace GameServer
         static List<Guild> StartGuilds()
         {
             // nCorpsMapID: the guild grounds' map (map.csv, type 3).
-            Guild wolves = new Guild(7001, "Wolves", 3001) { Level = 2, Exp = 120, Rank = 1, Notice = "All welcome" };
+            Guild wolves = new Guild(7001, "Wolves", 5001) { Level = 2, Exp = 120, Rank = 1, Notice = "All welcome" };
             // Wolves' leader is away for days: its members may impeach him.
             wolves.Members.Add(new GuildMember(20001, "Liu Bei", 45, 5) { Position = Guild.POS_MASTER, Donate = 300, Time = Player.UnixNow() - 8 * 86400 });
             wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200 });
             wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150 });
             wolves.AddLog(Guild.LOG_JOIN, "Guan Yu", "", 0, 0);
             wolves.AddLog(Guild.LOG_DONATE, "Zhang Fei", "", 150, 0);
-            Guild dragons = new Guild(7003, "Dragons", 3001) { Level = 3, Exp = 900, Rank = 3, NeedLevel = 40, Notice = "Veterans only" };
+            Guild dragons = new Guild(7003, "Dragons", 5001) { Level = 3, Exp = 900, Rank = 3, NeedLevel = 40, Notice = "Veterans only" };
             dragons.Members.Add(new GuildMember(20006, "Cao Cao", 50, 6) { Position = Guild.POS_MASTER, Donate = 500, Online = true });
-            Guild tigers = new Guild(7002, "Tigers", 3002) { Level = 1, Exp = 40, Rank = 2, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
+            Guild tigers = new Guild(7002, "Tigers", 5002) { Level = 1, Exp = 40, Rank = 2, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
             tigers.Members.Add(new GuildMember(20004, "Sun Quan", 42, 4) { Position = Guild.POS_MASTER, Donate = 250, Online = true });
             tigers.Members.Add(new GuildMember(20005, "Zhou Yu", 39, 1) { Donate = 120 });
             return new List<Guild> { wolves, tigers, dragons };
@@ -416,7 +416,7 @@ namespace GameServer
                 SendGuildOpt(GUILD_OPT_NAME_LENGTH, 0, 0, name);
                 return;
             }
-            Guild guild = new Guild(m_server.NextGuildId++, name, 3001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL };
+            Guild guild = new Guild(m_server.NextGuildId++, name, 5001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL };
             guild.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Position = Guild.POS_MASTER, Online = true, Time = Player.UnixNow() });
             // The players without a guild ask to join the new one.
             foreach (GuildMember free in m_server.Guildless)

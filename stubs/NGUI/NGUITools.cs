@@ -59,11 +59,10 @@ public static class NGUITools
 
     public static T FindInParents<T>(Transform trans) where T : Component
     {
-        // The components each object holds (GetComponent would grow one on a placeholder).
         for (Transform t = trans; t != null; t = t.parent)
         {
-            T[] held = t.GetComponents<T>();
-            if (held.Length > 0) return held[0];
+            T comp = t.GetComponent<T>();
+            if (comp != null) return comp;
         }
         return null;
     }

@@ -408,9 +408,9 @@ public class GuildTests
         OpenJoinPanel();
         Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
         Script.Frames(20);
-        // Wolves' grounds: map.csv 3001, a map of type 3, with its own HUD.
+        // Wolves' grounds: map.csv 5001, a map of type 3, with its own HUD.
         Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel");
-        Assert.Equal("3001", UnityEngine.StandIn.Host.LoadedSceneName);
+        Assert.Equal("5001", UnityEngine.StandIn.Host.LoadedSceneName);
         Assert.Contains("bgLine/Lev: Lv." + CData.playerInfo.nLev, Script.Show("FamilyHUDMainPanel(Clone)/TopContainer"));
 
         // The bonfire's bonus for gold (config.csv 293: +10% for 50 gold, up to 30%).
