@@ -3,8 +3,10 @@
 // player's own guild id and donations. Answers the guild list and search (1436), the guild
 // operations (1437: create, hand over, disband, settings, rename, bonfire buff), the membership
 // operations (1438: apply, cancel, approve, refuse, quit, kick, promote, demote, one-key join,
-// donate, impeach), the member details (1439), the applicants (1459) and the log (1460). What the
-// player's rank, money or the guild can't meet gets the refusal code the client handles.
+// donate, impeach, an invitation taken), the member details (1439), the applicants (1459) and the
+// log (1460). What the player's rank, money or the guild can't meet gets the refusal code the
+// client handles. A leader's invitation (1478) is another player's act: a test's call
+// (InviteToGuild).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -192,6 +194,8 @@ namespace GameServer
         public int LeaveCorpsTime;
         public int CorpsDonate;
         public int CorpsDonateTimes;
+        /// <summary>The guilds whose leaders invited the player (until he joins one).</summary>
+        public readonly List<long> GuildInvites = new List<long>();
     }
 
     public partial class GameSession
@@ -236,6 +240,7 @@ namespace GameServer
         const byte GUILD_JOIN_ONE_KEY = 16;
         const byte GUILD_JOIN_ONE_KEY_FAIL = 17;
         const byte GUILD_ADD_DONATE = 18;
+        const byte GUILD_INVITE_REPLY = 27;
         const byte GUILD_DELATE = 28;
         const byte GUILD_DELATE_CANCEL = 29;
 
@@ -271,6 +276,7 @@ namespace GameServer
         [Handles(GUILD_MSG_QUERY)]
         void OnGuildQuery(MsgReader r)
         {
+            s_guildSession = this;
             r.Int64();
             string key = FixedStr(r, NameSize).Trim();
             Player p = m_server.Player;
@@ -771,6 +777,62 @@ namespace GameServer
             // The reply's corpsID carries the impeachment's end.
             SendGuildApply(op, g.DelateEnd, me.Id);
         }
+        // --- 1478 / 1438 op27: invitations ---------------------------------------------------------
+        public const short GUILD_MSG_INVITE = 1478;
+        // The answers to the player's reply (corp_invite_reply_state_<n>): joined, the invitation no
+        // longer stands, the guild is full, he is in a guild already.
+        const long GUILD_INVITE_JOINED = 0;
+        const long GUILD_INVITE_GONE = 1;
+        const long GUILD_INVITE_FULL = 2;
+        const long GUILD_INVITE_IN_GUILD = 3;
+
+        // The session that last asked for the guild list (the one a leader's invitation reaches).
+        static GameSession s_guildSession;
+
+        /// <summary>The leader of guild `id` invites the player (another player's act: only a test
+        /// calls this). The invitation is kept and pushed (stCorpsInvite: who[16], guild[16], n64 id,
+        /// int emblem, int level). False without a session or such a guild.</summary>
+        public static bool InviteToGuild(long id)
+        {
+            GameSession s = s_guildSession;
+            Guild g = s == null ? null : s.m_server.FindGuild(id);
+            if (g == null)
+                return false;
+            Player p = s.m_server.Player;
+            lock (p)
+            {
+                if (!p.GuildInvites.Contains(id))
+                    p.GuildInvites.Add(id);
+                s.Send(GUILD_MSG_INVITE, new MsgWriter().Fixed(g.Master.Name, NameSize).Fixed(g.Name, NameSize).Int64(g.Id).Int(g.Face).Int(g.Level));
+            }
+            return true;
+        }
+
+        // CMsgCorpsApplyOpt op27 {guild}: the player takes an invitation. Joined: corpsID 0, the
+        // guild in the target field; else corpsID carries why not.
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_INVITE_REPLY)]
+        void OnGuildInviteReply(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Player p = m_server.Player;
+            Guild g = m_server.FindGuild(id);
+            long answer = p.CorpsId != 0 ? GUILD_INVITE_IN_GUILD
+                : g == null || !p.GuildInvites.Contains(id) ? GUILD_INVITE_GONE
+                : g.Members.Count >= g.MemberCap() ? GUILD_INVITE_FULL : GUILD_INVITE_JOINED;
+            if (answer != GUILD_INVITE_JOINED)
+            {
+                SendGuildApply(GUILD_INVITE_REPLY, answer, id);
+                return;
+            }
+            LeaveApplications(p.Id);
+            p.GuildInvites.Clear();
+            g.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Online = true, Time = Player.UnixNow() });
+            g.AddLog(Guild.LOG_JOIN, p.Name, g.Master.Name, 0, 0);
+            p.CorpsId = g.Id;
+            SendGuildApply(GUILD_INVITE_REPLY, GUILD_INVITE_JOINED, g.Id);
+        }
+
         // --- 1526: the guild's auction ---------------------------------------------------------------
         // CMsgCorpAuctionOpt: byte act (0 list, 1 buy out, 2 bid, 3 record), byte 0, n64 lot, int
         // price, int 0. stCorpAuction: byte act, byte result, n64 lot, int data, int data2.

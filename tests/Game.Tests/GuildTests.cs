@@ -432,4 +432,32 @@ public class GuildTests
         Script.Frames(20);
         Leave();
     }
+
+    [Fact]
+    public void AnInvitationIsDeclinedAndAnotherTakenFromTheMessageButton()
+    {
+        OpenJoinPanel();
+        // Two leaders invite the player while he looks at the list (their act: the test's call).
+        Assert.True(GameServer.GameSession.InviteToGuild(7002));
+        Assert.True(GameServer.GameSession.InviteToGuild(7001));
+        Script.Frames(10);
+        CloseToCity();
+        const string Invites = "CorpInvitePanel(Clone)/PanelMain/InviteList/Scroll View/GameObject";
+        Run("tap " + Hud + "/BottomLeftContainer/BtnMessage", "wait CorpInvitePanel");
+        string shown = Script.Show(Invites);
+        Assert.Contains("0/0/txtUserName: Sun Quan invites you", shown);
+        Assert.Contains("1/0/txtCorpName: Wolves", shown);
+        // Tigers' declined (on the client alone); Wolves' taken: the player is a member.
+        Tap(Invites + "/0/0/BtnCancel");
+        Assert.DoesNotContain("Tigers", Script.Show(Invites));
+        Tap(Invites + "/0/0/BtnJoin");
+        Assert.Contains("You joined the guild.", Tip());
+        Assert.Equal(7001, CData.playerInfo.nCorpsID);
+        Assert.Empty(CData.corps.GetCorpInviteList());
+        Assert.Null(UnityEngine.GameObject.Find(Hud + "/BottomLeftContainer/BtnMessage"));
+        Run("tap CorpInvitePanel(Clone)/PanelMain/sprTitle/btnClose", "tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Assert.Contains("CorpInfo/Info/txtCorpName: Wolves", Script.Show(Info));
+        Leave();
+    }
 }
