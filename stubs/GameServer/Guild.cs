@@ -1,0 +1,953 @@
+// Stand-in for the game's servers (not the real server): the guilds (corps). The world's guilds with
+// their members (other players, by name, level and rank), applicants, log, settings and level; the
+// player's own guild id and donations. Answers the guild list and search (1436), the guild
+// operations (1437: create, hand over, disband, settings, rename, bonfire buff), the membership
+// operations (1438: apply, cancel, approve, refuse, quit, kick, promote, demote, one-key join,
+// donate, impeach, an invitation taken), the member details (1439), the applicants (1459) and the
+// log (1460). What the player's rank, money or the guild can't meet gets the refusal code the
+// client handles. A leader's invitation (1478) is another player's act: a test's call
+// (InviteToGuild).
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace GameServer
+{
+    /// <summary>A member of a guild (or an applicant): another player, or the player himself.</summary>
+    public class GuildMember
+    {
+        public long Id;
+        public string Name;
+        public int Face = 1;
+        public int Level;
+        public int Position = Guild.POS_NORMAL;
+        public int Donate;
+        public int Vip;
+        public int Force;
+        public bool Online;
+        public bool Delate;
+        public int Time = Player.UnixNow() - 3600;   // login time, or the time of the application
+
+        public GuildMember(long id, string name, int level, int vip)
+        {
+            Id = id;
+            Name = name;
+            Level = level;
+            Vip = vip;
+            Force = level * 1000;
+        }
+    }
+
+    /// <summary>One line of a guild's log (CCorpsLogUnitData.LOG_TYPE).</summary>
+    public class GuildLog
+    {
+        public byte Type;
+        public byte Position;
+        public string Who;
+        public string By;
+        public int Count;
+        public int Time = Player.UnixNow();
+    }
+
+    /// <summary>A lot of the guild's auction: an item, its bid and buy-out prices in gold, who
+    /// bids highest (0: nobody).</summary>
+    public class GuildLot
+    {
+        public long Id;
+        public int ItemType;
+        public int Count;
+        public int Price;
+        public int BuyOut;
+        public long Bidder;
+        public int Deadline = Player.UnixNow() + 6 * 3600;
+        public int Time;
+
+        // Each bid raises the price a tenth (at least 1).
+        public int NextPrice()
+        {
+            return Price + Math.Max(1, Price / 10);
+        }
+
+        /// <summary>The auction every guild holds: two lots.</summary>
+        public static void Stock(Guild g)
+        {
+            g.Lots.Add(new GuildLot { Id = g.Id * 10 + 1, ItemType = 10001, Count = 1, Price = 100, BuyOut = 500 });
+            g.Lots.Add(new GuildLot { Id = g.Id * 10 + 2, ItemType = 10002, Count = 5, Price = 50, BuyOut = 200 });
+        }
+    }
+
+    /// <summary>A guild: its settings, members, applicants, log and auction.</summary>
+    public class Guild
+    {
+        // Ranks (CCorpsData.TYPE_CORPS_*), join types (2: by approval, else anyone joins at once),
+        // log types (CCorpsLogUnitData.LOG_TYPE).
+        public const int POS_MASTER = 1;
+        public const int POS_DEPUTY = 2;
+        public const int POS_NORMAL = 3;
+        public const int JOIN_FREE = 1;
+        public const int JOIN_APPROVAL = 2;
+        public const byte LOG_JOIN = 1;
+        public const byte LOG_QUIT = 2;
+        public const byte LOG_UP = 3;
+        public const byte LOG_DOWN = 4;
+        public const byte LOG_DONATE = 5;
+
+        public long Id;
+        public string Name;
+        public int Face = 1;
+        public int Level = 1;
+        public int Exp;
+        public int JoinType = JOIN_FREE;
+        public int NeedForce;
+        public int NeedLevel;
+        public int Rank;
+        public string Notice = "";
+        public int MapId;
+        public int DelateEnd;       // the end of the members' impeachment of the leader (0: none)
+        public int FireBuff;        // what the members bought of the bonfire's bonus (config.csv 293)
+        public readonly List<GuildMember> Members = new List<GuildMember>();
+        public readonly List<GuildMember> Applicants = new List<GuildMember>();
+        public readonly List<GuildLog> Log = new List<GuildLog>();
+        public readonly List<GuildLot> Lots = new List<GuildLot>();
+        public readonly List<GuildLot> Sold = new List<GuildLot>();
+
+        public Guild(long id, string name, int mapId)
+        {
+            Id = id;
+            Name = name;
+            MapId = mapId;
+            GuildLot.Stock(this);
+        }
+
+        public GuildMember Master
+        {
+            get { return Members.Find(m => m.Position == POS_MASTER); }
+        }
+
+        public GuildMember Member(long id)
+        {
+            return Members.Find(m => m.Id == id);
+        }
+
+        public void AddLog(byte type, string who, string by, int count, int position)
+        {
+            Log.Add(new GuildLog { Type = type, Who = who, By = by, Count = count, Position = (byte)position });
+        }
+
+        /// <summary>The member cap: config.csv type 36 (base, per level), as the client counts it.</summary>
+        public int MemberCap()
+        {
+            foreach (string[] row in Tables.Rows("config.csv"))
+            {
+                if (Tables.Int(row, 0) == 36)
+                {
+                    return Tables.Int(row, 3) + Level * Tables.Int(row, 4);
+                }
+            }
+            return 0;
+        }
+    }
+
+    public partial class Server
+    {
+        /// <summary>The world's guilds: one anyone may join, one that asks for approval (found by
+        /// name), one for high levels; the players without a guild, who apply to a guild that is
+        /// founded.</summary>
+        public readonly List<Guild> Guilds = StartGuilds();
+        public readonly List<GuildMember> Guildless = new List<GuildMember>
+        {
+            new GuildMember(20011, "Zhao Yun", 32, 3),
+            new GuildMember(20012, "Ma Chao", 28, 0),
+            new GuildMember(20013, "Huang Zhong", 35, 2),
+            new GuildMember(20014, "Wei Yan", 30, 1),
+        };
+        public long NextGuildId = 7101;
+
+        static List<Guild> StartGuilds()
+        {
+            // nCorpsMapID: the guild grounds' map (map.csv, type 3).
+            Guild wolves = new Guild(7001, "Wolves", 5001) { Level = 2, Exp = 120, Rank = 1, Notice = "All welcome" };
+            // Wolves' leader is away for days: its members may impeach him.
+            wolves.Members.Add(new GuildMember(20001, "Liu Bei", 45, 5) { Position = Guild.POS_MASTER, Donate = 300, Time = Player.UnixNow() - 8 * 86400 });
+            wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200 });
+            wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150 });
+            wolves.AddLog(Guild.LOG_JOIN, "Guan Yu", "", 0, 0);
+            wolves.AddLog(Guild.LOG_DONATE, "Zhang Fei", "", 150, 0);
+            Guild dragons = new Guild(7003, "Dragons", 5001) { Level = 3, Exp = 900, Rank = 3, NeedLevel = 40, Notice = "Veterans only" };
+            dragons.Members.Add(new GuildMember(20006, "Cao Cao", 50, 6) { Position = Guild.POS_MASTER, Donate = 500, Online = true });
+            Guild tigers = new Guild(7002, "Tigers", 5002) { Level = 1, Exp = 40, Rank = 2, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
+            tigers.Members.Add(new GuildMember(20004, "Sun Quan", 42, 4) { Position = Guild.POS_MASTER, Donate = 250, Online = true });
+            tigers.Members.Add(new GuildMember(20005, "Zhou Yu", 39, 1) { Donate = 120 });
+            return new List<Guild> { wolves, tigers, dragons };
+        }
+
+        public Guild FindGuild(long id)
+        {
+            return Guilds.Find(g => g.Id == id);
+        }
+    }
+
+    public partial class Player
+    {
+        /// <summary>The player's guild (0: none), the time he last left one, his donations today.</summary>
+        public long CorpsId;
+        public int LeaveCorpsTime;
+        public int CorpsDonate;
+        public int CorpsDonateTimes;
+        /// <summary>The guilds whose leaders invited the player (until he joins one).</summary>
+        public readonly List<long> GuildInvites = new List<long>();
+    }
+
+    public partial class GameSession
+    {
+        public const short GUILD_MSG_QUERY = 1436;
+        public const short GUILD_MSG_OPT = 1437;
+        public const short GUILD_MSG_APPLY_OPT = 1438;
+        public const short GUILD_MSG_DETAIL = 1439;
+        public const short GUILD_MSG_QUERY_APPLY = 1459;
+        public const short GUILD_MSG_QUERY_LOG = 1460;
+        public const short GUILD_MSG_FUN_USERS = 1451;
+        const byte GUILD_FUN_DONATION = 35;     // E_USE_FUN_TYPE.E_FUN_CORP_DONATION
+        const short GUILD_ATTRIB_CORPSDONATE = 0x4;     // PLAYER_INFO_CHANGE_TYPE: the player's guild points (added)
+
+        // stCorpsOpt.OPERATE.
+        const byte GUILD_OPT_ADD = 1;
+        const byte GUILD_OPT_NAME_LENGTH = 2;
+        const byte GUILD_OPT_NAME_ILLEGAL = 3;
+        const byte GUILD_OPT_NAME_REPEAT = 4;
+        const byte GUILD_OPT_TRANSFER = 5;
+        const byte GUILD_OPT_DEL = 6;
+        const byte GUILD_OPT_NOTICE_LENGTH = 8;
+        const byte GUILD_OPT_MODIFY_SET = 10;
+        const byte GUILD_OPT_FIRE_COST_EMONEY = 12;
+        const byte GUILD_OPT_FIRE_ADD = 13;
+        const byte GUILD_OPT_RENAME = 14;
+
+        // stCorpsApplyOpt.OPERATE.
+        const byte GUILD_APPLY_JOIN = 1;
+        const byte GUILD_APPLY_OUT_NUM = 2;
+        const byte GUILD_APPLY_CANCEL = 3;
+        const byte GUILD_APPLY_PASS = 4;
+        const byte GUILD_APPLY_HAS_TOP = 5;
+        const byte GUILD_APPLY_PASS_TO_TARGET = 6;
+        const byte GUILD_APPLY_REFUSE = 7;
+        const byte GUILD_APPLY_CHANGE = 9;
+        const byte GUILD_QUIT = 10;
+        const byte GUILD_DRIVE_OUT = 11;
+        const byte GUILD_MEMBER_CHANGE = 13;
+        const byte GUILD_POSITION_UP = 14;
+        const byte GUILD_POSITION_DOWN = 15;
+        const byte GUILD_JOIN_ONE_KEY = 16;
+        const byte GUILD_JOIN_ONE_KEY_FAIL = 17;
+        const byte GUILD_ADD_DONATE = 18;
+        const byte GUILD_INVITE_REPLY = 27;
+        const byte GUILD_DELATE = 28;
+        const byte GUILD_DELATE_CANCEL = 29;
+
+        // Sizes of the guild messages' fixed strings (the client's CMsgCorpsOpt / parseCorps*).
+        const int GUILD_NOTICE_SIZE = 256;
+        // Members a 1439 reply carries (the client's buffer takes 1024 bytes a message).
+        const int GUILD_MEMBERS_A_PAGE = 8;
+
+        Guild MyGuild()
+        {
+            return m_server.FindGuild(m_server.Player.CorpsId);
+        }
+
+        GuildMember Me(Guild g)
+        {
+            return g == null ? null : g.Member(m_server.Player.Id);
+        }
+
+        static string FixedStr(MsgReader r, int size)
+        {
+            byte[] bytes = new byte[size];
+            for (int i = 0; i < size; i++)
+            {
+                bytes[i] = r.Byte();
+            }
+            int n = Array.IndexOf(bytes, (byte)0);
+            return Encoding.UTF8.GetString(bytes, 0, n < 0 ? size : n);
+        }
+
+        // --- 1436: the list, or the guilds whose name holds the key, one a message --------------
+        // CMsgQueryCorps: n64 corpsID, key[16]. stCorps: n64 id, name[16], int leave time, int count,
+        // byte end flag, count x stCorpInfoSub.
+        [Handles(GUILD_MSG_QUERY)]
+        void OnGuildQuery(MsgReader r)
+        {
+            s_guildSession = this;
+            r.Int64();
+            string key = FixedStr(r, NameSize).Trim();
+            Player p = m_server.Player;
+            List<Guild> found = m_server.Guilds.FindAll(g => key.Length == 0 || g.Name.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0);
+            if (found.Count == 0)
+            {
+                Send(GUILD_MSG_QUERY, new MsgWriter().Int64(0).Fixed("", NameSize).Int(p.LeaveCorpsTime).Int(0).Byte(1));
+                return;
+            }
+            for (int i = 0; i < found.Count; i++)
+            {
+                Guild g = found[i];
+                MsgWriter w = new MsgWriter().Int64(0).Fixed("", NameSize).Int(p.LeaveCorpsTime).Int(1).Byte(i == found.Count - 1 ? 1 : 0);
+                w.Int64(g.Id).Int(g.Members.Count).Int(g.Face).Int(g.Level).Int(g.JoinType).Int(g.NeedForce).Int(g.NeedLevel).Int(g.Rank);
+                w.Fixed(g.Name, NameSize).Fixed(g.Master.Name, NameSize).Fixed(g.Notice, GUILD_NOTICE_SIZE);
+                w.Byte(g.Applicants.Exists(a => a.Id == p.Id) ? 1 : 0).Int(g.MapId);
+                Send(GUILD_MSG_QUERY, w);
+            }
+        }
+
+        // --- 1439: a guild's details and members, in pages ------------------------------------------
+        // CMsgQueryCorpsMemberDetail: byte op, n64 corpsID.
+        [Handles(GUILD_MSG_DETAIL)]
+        void OnGuildDetail(MsgReader r)
+        {
+            byte op = r.Byte();
+            Guild g = m_server.FindGuild(r.Int64());
+            if (g == null)
+            {
+                m_server.Log("tcp: guild detail of an unknown guild");
+                return;
+            }
+            SendGuildDetail(op, g);
+        }
+
+        // stCorpDetailed: byte op, n64 id, face, level, join type, need force, need level, rank, exp,
+        // donate, name[16], master[16], notice[256], int amount, byte count, members, int map,
+        // int delate end, byte delate allowed, byte end flag.
+        void SendGuildDetail(byte op, Guild g)
+        {
+            int pages = Math.Max(1, (g.Members.Count + GUILD_MEMBERS_A_PAGE - 1) / GUILD_MEMBERS_A_PAGE);
+            int donate = 0;
+            foreach (GuildMember m in g.Members)
+            {
+                donate += m.Donate;
+            }
+            bool delate = g.Members.Exists(m => m.Delate);
+            // An impeachment is allowed while the leader is offline.
+            bool allowed = !g.Master.Online;
+            for (int page = 0; page < pages; page++)
+            {
+                List<GuildMember> part = g.Members.GetRange(page * GUILD_MEMBERS_A_PAGE, Math.Min(GUILD_MEMBERS_A_PAGE, g.Members.Count - page * GUILD_MEMBERS_A_PAGE));
+                MsgWriter w = new MsgWriter().Byte(op).Int64(g.Id).Int(g.Face).Int(g.Level).Int(g.JoinType).Int(g.NeedForce).Int(g.NeedLevel).Int(g.Rank).Int(g.Exp).Int(donate);
+                w.Fixed(g.Name, NameSize).Fixed(g.Master.Name, NameSize).Fixed(g.Notice, GUILD_NOTICE_SIZE);
+                w.Int(g.Members.Count).Byte(part.Count);
+                foreach (GuildMember m in part)
+                {
+                    w.Int64(m.Id).Fixed(m.Name, NameSize).Int(m.Face).Int(m.Level).Int(m.Position).Int(m.Donate);
+                    w.Byte(m.Online ? 1 : 0).Int(m.Time).Int(m.Vip).Int(m.Force).Int(m.Delate ? 1 : 0).Int(m.Donate);
+                }
+                w.Int(g.MapId).Int(delate ? g.DelateEnd : 0).Byte(allowed ? 1 : 0).Byte(page == pages - 1 ? 1 : 0);
+                Send(GUILD_MSG_DETAIL, w);
+            }
+        }
+
+        // --- 1459: the applicants -------------------------------------------------------------------
+        // stCorpsApplyDetail: n64 id, int count, byte end flag, count x (n64 user, face, level, time,
+        // force, name[16]).
+        [Handles(GUILD_MSG_QUERY_APPLY)]
+        void OnGuildQueryApply(MsgReader r)
+        {
+            Guild g = m_server.FindGuild(r.Int64());
+            List<GuildMember> list = g == null ? new List<GuildMember>() : g.Applicants;
+            MsgWriter w = new MsgWriter().Int64(g == null ? 0 : g.Id).Int(list.Count).Byte(1);
+            foreach (GuildMember a in list)
+            {
+                w.Int64(a.Id).Int(a.Face).Int(a.Level).Int(a.Time).Int(a.Force).Fixed(a.Name, NameSize);
+            }
+            Send(GUILD_MSG_QUERY_APPLY, w);
+        }
+
+        // --- 1460: the log, newest last -------------------------------------------------------------
+        // stCorpsLog: n64 id, int count, byte end flag, count x (type, position, who[16], by[16],
+        // count, time).
+        [Handles(GUILD_MSG_QUERY_LOG)]
+        void OnGuildQueryLog(MsgReader r)
+        {
+            Guild g = m_server.FindGuild(r.Int64());
+            List<GuildLog> logs = g == null ? new List<GuildLog>() : g.Log;
+            const int aPage = 20;
+            int pages = Math.Max(1, (logs.Count + aPage - 1) / aPage);
+            for (int page = 0; page < pages; page++)
+            {
+                List<GuildLog> part = logs.GetRange(page * aPage, Math.Min(aPage, logs.Count - page * aPage));
+                MsgWriter w = new MsgWriter().Int64(g == null ? 0 : g.Id).Int(part.Count).Byte(page == pages - 1 ? 1 : 0);
+                foreach (GuildLog l in part)
+                {
+                    w.Byte(l.Type).Byte(l.Position).Fixed(l.Who, NameSize).Fixed(l.By, NameSize).Int(l.Count).Int(l.Time);
+                }
+                Send(GUILD_MSG_QUERY_LOG, w);
+            }
+        }
+
+        // --- 1437: the guild's own operations -------------------------------------------------------
+        // CMsgCorpsOpt: byte op, n64 d1, n64 d2, int d3, int d4, name[16], notice[256]; stCorpsOpt the same.
+        void SendGuildOpt(byte op, long d1, long d2, string name)
+        {
+            Send(GUILD_MSG_OPT, new MsgWriter().Byte(op).Int64(d1).Int64(d2).Int(0).Int(0).Fixed(name, NameSize).Fixed("", GUILD_NOTICE_SIZE));
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_ADD)]
+        void OnGuildCreate(MsgReader r)
+        {
+            r.Byte();
+            long face = r.Int64();
+            r.Int64();
+            r.Int();
+            r.Int();
+            string name = FixedStr(r, NameSize).Trim();
+            string notice = FixedStr(r, GUILD_NOTICE_SIZE);
+            Player p = m_server.Player;
+            if (p.CorpsId != 0 || name.Length == 0)
+            {
+                SendGuildOpt(GUILD_OPT_NAME_ILLEGAL, 0, 0, name);
+                return;
+            }
+            if (m_server.Guilds.Exists(g => g.Name == name))
+            {
+                SendGuildOpt(GUILD_OPT_NAME_REPEAT, 0, 0, name);
+                return;
+            }
+            int cost = 0;
+            foreach (string[] row in Tables.Rows("config.csv"))
+            {
+                if (Tables.Int(row, 0) == 36)
+                {
+                    cost = Tables.Int(row, 1);
+                }
+            }
+            // config.csv 36: the gold a guild costs (the client compares it with the player's gold).
+            if (!ChangeEmoney(-cost))
+            {
+                SendGuildOpt(GUILD_OPT_NAME_LENGTH, 0, 0, name);
+                return;
+            }
+            Guild guild = new Guild(m_server.NextGuildId++, name, 5001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL };
+            guild.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Position = Guild.POS_MASTER, Online = true, Time = Player.UnixNow() });
+            // The players without a guild ask to join the new one.
+            foreach (GuildMember free in m_server.Guildless)
+            {
+                guild.Applicants.Add(new GuildMember(free.Id, free.Name, free.Level, free.Vip) { Time = Player.UnixNow() });
+            }
+            guild.AddLog(Guild.LOG_JOIN, p.Name, "", 0, 0);
+            m_server.Guilds.Add(guild);
+            LeaveApplications(p.Id);
+            p.CorpsId = guild.Id;
+            SendGuildOpt(GUILD_OPT_ADD, face, guild.Id, name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_TRANSFER)]
+        void OnGuildTransfer(MsgReader r)
+        {
+            r.Byte();
+            long to = r.Int64();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GuildMember target = g == null ? null : g.Member(to);
+            if (me == null || me.Position != Guild.POS_MASTER || target == null || target == me)
+            {
+                m_server.Log("tcp: guild hand-over refused");
+                return;
+            }
+            target.Position = Guild.POS_MASTER;
+            me.Position = Guild.POS_NORMAL;
+            g.AddLog(Guild.LOG_UP, target.Name, me.Name, 0, Guild.POS_MASTER);
+            SendGuildOpt(GUILD_OPT_TRANSFER, to, 0, g.Name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_DEL)]
+        void OnGuildDisband(MsgReader r)
+        {
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            // The client asks only when the leader is alone (corp_delete_error otherwise).
+            if (me == null || me.Position != Guild.POS_MASTER || g.Members.Count > 1)
+            {
+                m_server.Log("tcp: guild disband refused");
+                return;
+            }
+            m_server.Guilds.Remove(g);
+            Player p = m_server.Player;
+            p.CorpsId = 0;
+            p.LeaveCorpsTime = Player.UnixNow();
+            SendGuildOpt(GUILD_OPT_DEL, g.Id, 0, g.Name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_MODIFY_SET)]
+        void OnGuildModify(MsgReader r)
+        {
+            r.Byte();
+            long face = r.Int64();
+            long joinType = r.Int64();
+            int force = r.Int();
+            int level = r.Int();
+            FixedStr(r, NameSize);
+            string notice = FixedStr(r, GUILD_NOTICE_SIZE);
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            if (me == null || me.Position == Guild.POS_NORMAL)
+            {
+                m_server.Log("tcp: guild settings refused");
+                return;
+            }
+            g.Face = (int)face;
+            g.JoinType = (int)joinType;
+            g.NeedForce = force;
+            g.NeedLevel = level;
+            g.Notice = notice;
+            SendGuildOpt(GUILD_OPT_MODIFY_SET, face, joinType, g.Name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_RENAME)]
+        void OnGuildRename(MsgReader r)
+        {
+            r.Byte();
+            r.Int64();
+            r.Int64();
+            r.Int();
+            r.Int();
+            string name = FixedStr(r, NameSize).Trim();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            if (me == null || me.Position != Guild.POS_MASTER || name.Length == 0)
+            {
+                SendGuildOpt(GUILD_OPT_NAME_ILLEGAL, 0, 0, name);
+                return;
+            }
+            if (m_server.Guilds.Exists(o => o.Name == name))
+            {
+                SendGuildOpt(GUILD_OPT_NAME_REPEAT, 0, 0, name);
+                return;
+            }
+            // config.csv 303: the gold a rename costs.
+            string[] set = Tables.Rows("config.csv").Find(row => Tables.Int(row, 0) == 303);
+            if (set != null && !ChangeEmoney(-Tables.Int(set, 2)))
+            {
+                m_server.Log("tcp: guild rename: not enough gold");
+                return;
+            }
+            g.Name = name;
+            SendGuildOpt(GUILD_OPT_RENAME, 0, 0, name);
+        }
+
+        // --- 1438: membership -----------------------------------------------------------------------
+        // CMsgCorpsApplyOpt / stCorpsApplyOpt: byte op, n64 corpsID, n64 user.
+        void SendGuildApply(byte op, long corpsId, long user)
+        {
+            Send(GUILD_MSG_APPLY_OPT, new MsgWriter().Byte(op).Int64(corpsId).Int64(user));
+        }
+
+        // The player's pending applications are dropped (he joined or founded a guild).
+        void LeaveApplications(long user)
+        {
+            foreach (Guild g in m_server.Guilds)
+            {
+                g.Applicants.RemoveAll(a => a.Id == user);
+            }
+        }
+
+        // The player enters guild g: a free guild takes him at once; an approval guild keeps the
+        // application (its leader, another player, decides later).
+        void JoinGuild(Guild g, byte op)
+        {
+            Player p = m_server.Player;
+            LeaveApplications(p.Id);
+            g.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Online = true, Time = Player.UnixNow() });
+            g.AddLog(Guild.LOG_JOIN, p.Name, "", 0, 0);
+            p.CorpsId = g.Id;
+            SendGuildApply(op, g.Id, p.Id);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_APPLY_JOIN)]
+        void OnGuildApply(MsgReader r)
+        {
+            r.Byte();
+            Guild g = m_server.FindGuild(r.Int64());
+            Player p = m_server.Player;
+            if (p.CorpsId != 0)
+            {
+                SendGuildApply(GUILD_APPLY_HAS_TOP, g == null ? 0 : g.Id, p.Id);
+                return;
+            }
+            if (g == null || g.Members.Count >= g.MemberCap())
+            {
+                SendGuildApply(GUILD_APPLY_OUT_NUM, g == null ? 0 : g.Id, p.Id);
+                return;
+            }
+            if (g.JoinType != Guild.JOIN_APPROVAL)
+            {
+                JoinGuild(g, GUILD_APPLY_PASS_TO_TARGET);
+                return;
+            }
+            if (!g.Applicants.Exists(a => a.Id == p.Id))
+            {
+                g.Applicants.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Time = Player.UnixNow() });
+            }
+            SendGuildApply(GUILD_APPLY_JOIN, g.Id, p.Id);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_APPLY_CANCEL)]
+        void OnGuildApplyCancel(MsgReader r)
+        {
+            r.Byte();
+            Guild g = m_server.FindGuild(r.Int64());
+            if (g == null || g.Applicants.RemoveAll(a => a.Id == m_server.Player.Id) == 0)
+            {
+                m_server.Log("tcp: no application to cancel");
+                return;
+            }
+            SendGuildApply(GUILD_APPLY_CANCEL, g.Id, m_server.Player.Id);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_JOIN_ONE_KEY)]
+        void OnGuildJoinOneKey(MsgReader r)
+        {
+            Player p = m_server.Player;
+            Guild g = p.CorpsId != 0 ? null : m_server.Guilds.Find(o => o.JoinType != Guild.JOIN_APPROVAL && o.Members.Count < o.MemberCap() && p.Level >= o.NeedLevel);
+            if (g == null)
+            {
+                SendGuildApply(GUILD_JOIN_ONE_KEY_FAIL, 0, p.Id);
+                return;
+            }
+            JoinGuild(g, GUILD_JOIN_ONE_KEY);
+        }
+
+        // Approving or refusing an applicant: the leader or a deputy of the player's guild.
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_APPLY_PASS)]
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_APPLY_REFUSE)]
+        void OnGuildVerify(MsgReader r)
+        {
+            byte op = r.Byte();
+            r.Int64();
+            long user = r.Int64();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GuildMember applicant = g == null ? null : g.Applicants.Find(a => a.Id == user);
+            if (me == null || me.Position == Guild.POS_NORMAL || applicant == null)
+            {
+                m_server.Log("tcp: guild verify refused");
+                return;
+            }
+            if (op == GUILD_APPLY_PASS && g.Members.Count >= g.MemberCap())
+            {
+                SendGuildApply(GUILD_APPLY_OUT_NUM, g.Id, user);
+                return;
+            }
+            g.Applicants.Remove(applicant);
+            // The applicants changed: the leader's client asks for them again.
+            SendGuildApply(GUILD_APPLY_CHANGE, g.Id, user);
+            if (op == GUILD_APPLY_PASS)
+            {
+                applicant.Time = Player.UnixNow();
+                g.Members.Add(applicant);
+                g.AddLog(Guild.LOG_JOIN, applicant.Name, me.Name, 0, 0);
+                // The applicant left the guildless; the other guilds drop his applications.
+                m_server.Guildless.RemoveAll(m => m.Id == user);
+                foreach (Guild o in m_server.Guilds)
+                {
+                    o.Applicants.RemoveAll(a => a.Id == user);
+                }
+                SendGuildApply(GUILD_MEMBER_CHANGE, g.Id, user);
+                return;
+            }
+            SendGuildApply(GUILD_APPLY_REFUSE, g.Id, user);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_QUIT)]
+        void OnGuildQuit(MsgReader r)
+        {
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            // The leader hands over or disbands; he does not quit.
+            if (me == null || me.Position == Guild.POS_MASTER)
+            {
+                m_server.Log("tcp: guild quit refused");
+                return;
+            }
+            g.Members.Remove(me);
+            g.AddLog(Guild.LOG_QUIT, me.Name, "", 0, 0);
+            Player p = m_server.Player;
+            p.CorpsId = 0;
+            p.LeaveCorpsTime = Player.UnixNow();
+            SendGuildApply(GUILD_QUIT, g.Id, p.Id);
+        }
+
+        // Kicking, promoting, demoting: the leader (a deputy may kick plain members).
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_DRIVE_OUT)]
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_POSITION_UP)]
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_POSITION_DOWN)]
+        void OnGuildRank(MsgReader r)
+        {
+            byte op = r.Byte();
+            r.Int64();
+            long user = r.Int64();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GuildMember target = g == null ? null : g.Member(user);
+            bool allowed = me != null && target != null && target != me && target.Position != Guild.POS_MASTER
+                && (me.Position == Guild.POS_MASTER || (op == GUILD_DRIVE_OUT && me.Position == Guild.POS_DEPUTY && target.Position == Guild.POS_NORMAL));
+            if (!allowed)
+            {
+                m_server.Log("tcp: guild rank change " + op + " refused");
+                return;
+            }
+            if (op == GUILD_DRIVE_OUT)
+            {
+                g.Members.Remove(target);
+                g.AddLog(Guild.LOG_QUIT, target.Name, me.Name, 0, 0);
+                target.Position = Guild.POS_NORMAL;
+                m_server.Guildless.Add(target);
+            }
+            else if (op == GUILD_POSITION_UP)
+            {
+                target.Position = Guild.POS_DEPUTY;
+                g.AddLog(Guild.LOG_UP, target.Name, me.Name, 0, Guild.POS_DEPUTY);
+            }
+            else
+            {
+                target.Position = Guild.POS_NORMAL;
+                g.AddLog(Guild.LOG_DOWN, target.Name, me.Name, 0, Guild.POS_NORMAL);
+            }
+            SendGuildApply(op, g.Id, user);
+        }
+
+        // Donating: corpsID is 1 (coins) or 2 (gold); config.csv type 122 gives the price and the
+        // points, fun_config the uses a day (the client counts them).
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_ADD_DONATE)]
+        void OnGuildDonate(MsgReader r)
+        {
+            r.Byte();
+            long type = r.Int64();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            string[] set = Tables.Rows("config.csv").Find(row => Tables.Int(row, 0) == 122);
+            if (me == null || set == null || (type != 1 && type != 2) || m_server.Player.CorpsDonateTimes >= DonationsADay())
+            {
+                m_server.Log("tcp: guild donation refused");
+                return;
+            }
+            int score = Tables.Int(set, type == 1 ? 1 : 3);
+            int price = Tables.Int(set, type == 1 ? 2 : 4);
+            if (!(type == 1 ? ChangeMoney(-price) : ChangeEmoney(-price)))
+            {
+                m_server.Log("tcp: guild donation: not enough money");
+                return;
+            }
+            Player p = m_server.Player;
+            me.Donate += score;
+            g.Exp += Tables.Int(set, 5);
+            p.CorpsDonate += score;
+            p.CorpsDonateTimes++;
+            g.AddLog(Guild.LOG_DONATE, me.Name, "", score, 0);
+            // stFunUsers: byte count, count x (byte use type, short times): the donations used today.
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_DONATION).Short(p.CorpsDonateTimes));
+            SendAttrib(GUILD_ATTRIB_CORPSDONATE, score);
+            SendGuildApply(GUILD_ADD_DONATE, type, p.Id);
+        }
+
+        // fun_config.csv: the donations a day at the player's VIP (3018 * 100 + VIP, else 3018).
+        int DonationsADay()
+        {
+            string[] row = Tables.Rows("fun_config.csv").Find(o => Tables.Int(o, 0) == 301800 + m_server.Player.Vip)
+                ?? Tables.Rows("fun_config.csv").Find(o => Tables.Int(o, 0) == 3018);
+            return row == null ? 0 : Tables.Int(row, 4);
+        }
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_DELATE)]
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_DELATE_CANCEL)]
+        void OnGuildDelate(MsgReader r)
+        {
+            byte op = r.Byte();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            if (me == null || me.Position == Guild.POS_MASTER || g.Master.Online)
+            {
+                m_server.Log("tcp: guild impeachment refused");
+                return;
+            }
+            me.Delate = op == GUILD_DELATE;
+            if (!g.Members.Exists(m => m.Delate))
+            {
+                g.DelateEnd = 0;
+            }
+            else if (g.DelateEnd == 0)
+            {
+                g.DelateEnd = Player.UnixNow() + 86400;
+            }
+            // The reply's corpsID carries the impeachment's end.
+            SendGuildApply(op, g.DelateEnd, me.Id);
+        }
+        // --- 1478 / 1438 op27: invitations ---------------------------------------------------------
+        public const short GUILD_MSG_INVITE = 1478;
+        // The answers to the player's reply (corp_invite_reply_state_<n>): joined, the invitation no
+        // longer stands, the guild is full, he is in a guild already.
+        const long GUILD_INVITE_JOINED = 0;
+        const long GUILD_INVITE_GONE = 1;
+        const long GUILD_INVITE_FULL = 2;
+        const long GUILD_INVITE_IN_GUILD = 3;
+
+        // The session that last asked for the guild list (the one a leader's invitation reaches).
+        static GameSession s_guildSession;
+
+        /// <summary>The leader of guild `id` invites the player (another player's act: only a test
+        /// calls this). The invitation is kept and pushed (stCorpsInvite: who[16], guild[16], n64 id,
+        /// int emblem, int level). False without a session or such a guild.</summary>
+        public static bool InviteToGuild(long id)
+        {
+            GameSession s = s_guildSession;
+            Guild g = s == null ? null : s.m_server.FindGuild(id);
+            if (g == null)
+                return false;
+            Player p = s.m_server.Player;
+            lock (p)
+            {
+                if (!p.GuildInvites.Contains(id))
+                    p.GuildInvites.Add(id);
+                s.Send(GUILD_MSG_INVITE, new MsgWriter().Fixed(g.Master.Name, NameSize).Fixed(g.Name, NameSize).Int64(g.Id).Int(g.Face).Int(g.Level));
+            }
+            return true;
+        }
+
+        // CMsgCorpsApplyOpt op27 {guild}: the player takes an invitation. Joined: corpsID 0, the
+        // guild in the target field; else corpsID carries why not.
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_INVITE_REPLY)]
+        void OnGuildInviteReply(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Player p = m_server.Player;
+            Guild g = m_server.FindGuild(id);
+            long answer = p.CorpsId != 0 ? GUILD_INVITE_IN_GUILD
+                : g == null || !p.GuildInvites.Contains(id) ? GUILD_INVITE_GONE
+                : g.Members.Count >= g.MemberCap() ? GUILD_INVITE_FULL : GUILD_INVITE_JOINED;
+            if (answer != GUILD_INVITE_JOINED)
+            {
+                SendGuildApply(GUILD_INVITE_REPLY, answer, id);
+                return;
+            }
+            LeaveApplications(p.Id);
+            p.GuildInvites.Clear();
+            g.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Online = true, Time = Player.UnixNow() });
+            g.AddLog(Guild.LOG_JOIN, p.Name, g.Master.Name, 0, 0);
+            p.CorpsId = g.Id;
+            SendGuildApply(GUILD_INVITE_REPLY, GUILD_INVITE_JOINED, g.Id);
+        }
+
+        // --- 1526: the guild's auction ---------------------------------------------------------------
+        // CMsgCorpAuctionOpt: byte act (0 list, 1 buy out, 2 bid, 3 record), byte 0, n64 lot, int
+        // price, int 0. stCorpAuction: byte act, byte result, n64 lot, int data, int data2.
+        public const short GUILD_MSG_AUCTION = 1526;
+        public const short GUILD_MSG_AUCTION_LOTS = 1527;
+        public const short GUILD_MSG_AUCTION_LOG = 1528;
+        const byte GUILD_AUCTION_LIST = 0;
+        const byte GUILD_AUCTION_BUY_OUT = 1;
+        const byte GUILD_AUCTION_BID = 2;
+        const byte GUILD_AUCTION_RECORD = 3;
+        // EFACorpsAuctionRes: done, over, gone, the price changed.
+        const byte GUILD_AUCTION_OK = 0;
+        const byte GUILD_AUCTION_GONE = 2;
+        const byte GUILD_AUCTION_PRICE_CHANGED = 3;
+        const int GUILD_AUCTION_LIMIT = 3;
+
+        // stCorpAuctionItemList: byte end, int bonus, byte count, count x (n64 id, int item,
+        // short count, int deadline, int price, int buy-out, byte mine, short limit, short bought).
+        [Handles(GUILD_MSG_AUCTION, GUILD_AUCTION_LIST)]
+        void OnGuildAuctionList(MsgReader r)
+        {
+            Guild g = MyGuild();
+            List<GuildLot> lots = g == null ? new List<GuildLot>() : g.Lots;
+            MsgWriter w = new MsgWriter().Byte(1).Int(0).Byte(lots.Count);
+            foreach (GuildLot l in lots)
+            {
+                w.Int64(l.Id).Int(l.ItemType).Short(l.Count).Int(l.Deadline).Int(l.Price).Int(l.BuyOut);
+                // The lots a player may win of this auction (the client refuses at its limit), and
+                // the ones he won.
+                w.Byte(l.Bidder == m_server.Player.Id ? 1 : 0).Short(GUILD_AUCTION_LIMIT).Short(g.Sold.Count);
+            }
+            Send(GUILD_MSG_AUCTION_LOTS, w);
+        }
+
+        [Handles(GUILD_MSG_AUCTION, GUILD_AUCTION_BUY_OUT)]
+        [Handles(GUILD_MSG_AUCTION, GUILD_AUCTION_BID)]
+        void OnGuildAuctionBid(MsgReader r)
+        {
+            byte act = r.Byte();
+            r.Byte();
+            long id = r.Int64();
+            int price = r.Int();
+            Guild g = MyGuild();
+            GuildLot lot = g == null ? null : g.Lots.Find(l => l.Id == id);
+            MsgWriter w = new MsgWriter().Byte(act);
+            if (lot == null)
+            {
+                Send(GUILD_MSG_AUCTION, w.Byte(GUILD_AUCTION_GONE).Int64(id).Int(0).Int(0));
+                return;
+            }
+            if (act == GUILD_AUCTION_BID && price != lot.Price)
+            {
+                Send(GUILD_MSG_AUCTION, w.Byte(GUILD_AUCTION_PRICE_CHANGED).Int64(id).Int(lot.Price).Int(0));
+                return;
+            }
+            int cost = act == GUILD_AUCTION_BID ? lot.Price : lot.BuyOut;
+            if (!ChangeEmoney(-cost))
+            {
+                m_server.Log("tcp: guild auction: not enough gold");
+                return;
+            }
+            if (act == GUILD_AUCTION_BID)
+            {
+                // The bid holds the lot at that price; the next bid must give more.
+                lot.Bidder = m_server.Player.Id;
+                lot.Price = lot.NextPrice();
+                Send(GUILD_MSG_AUCTION, w.Byte(GUILD_AUCTION_OK).Int64(id).Int(lot.Price).Int(0));
+                return;
+            }
+            g.Lots.Remove(lot);
+            lot.Price = cost;
+            lot.Time = Player.UnixNow();
+            g.Sold.Add(lot);
+            Send(GUILD_MSG_AUCTION, w.Byte(GUILD_AUCTION_OK).Int64(id).Int(0).Int(0));
+        }
+
+        // stCorpAuctionLog: byte end, byte count, count x (int item, short count, int price, int time).
+        [Handles(GUILD_MSG_AUCTION, GUILD_AUCTION_RECORD)]
+        void OnGuildAuctionRecord(MsgReader r)
+        {
+            Guild g = MyGuild();
+            List<GuildLot> sold = g == null ? new List<GuildLot>() : g.Sold;
+            MsgWriter w = new MsgWriter().Byte(1).Byte(sold.Count);
+            foreach (GuildLot l in sold)
+            {
+                w.Int(l.ItemType).Short(l.Count).Int(l.Price).Int(l.Time);
+            }
+            Send(GUILD_MSG_AUCTION_LOG, w);
+        }
+        // --- 1437 12/13: the bonfire's bonus on the grounds ---------------------------------------
+        // config.csv 293: the bonus a purchase adds, its gold, the bonus's cap.
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_FIRE_COST_EMONEY)]
+        void OnGuildBuyFireBuff(MsgReader r)
+        {
+            Guild g = MyGuild();
+            string[] set = Tables.Rows("config.csv").Find(row => Tables.Int(row, 0) == 293);
+            if (Me(g) == null || set == null || g.FireBuff + Tables.Int(set, 1) > Tables.Int(set, 3))
+            {
+                m_server.Log("tcp: bonfire bonus refused");
+                return;
+            }
+            if (!ChangeEmoney(-Tables.Int(set, 2)))
+            {
+                m_server.Log("tcp: bonfire bonus: not enough gold");
+                return;
+            }
+            g.FireBuff += Tables.Int(set, 1);
+            SendGuildOpt(GUILD_OPT_FIRE_COST_EMONEY, 0, 0, g.Name);
+        }
+
+        [Handles(GUILD_MSG_OPT, GUILD_OPT_FIRE_ADD)]
+        void OnGuildQueryFireBuff(MsgReader r)
+        {
+            Guild g = MyGuild();
+            SendGuildOpt(GUILD_OPT_FIRE_ADD, g == null ? 0 : g.FireBuff, 0, g == null ? "" : g.Name);
+        }
+    }
+}

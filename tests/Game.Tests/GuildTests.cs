@@ -1,0 +1,463 @@
+// The guild's jobs from the city: finding, joining and founding a guild, its members' management,
+// donations, the log and the settings, each answered by the game-server stand-in's guilds. Every
+// test starts and ends outside any guild, with its panels closed.
+using System.Threading;
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class GuildTests
+{
+    const string Hud = "MainHUDMainPanel(Clone)";
+    const string BtnCorp = Hud + "/BottomRightContainer/MainMenuList/BtnCorp";
+    const string Join = "CorpJoinPanel(Clone)/PanelMain";
+    const string Info = "CorpMainPanel(Clone)/MainPanel/PageCorpInfo";
+    const string Mgr = "CorpSubManagePanel(Clone)/PanelMain";
+    const string Sheet = "CorpSubManagePanel(Clone)/SelectMemberInfoPanel/PanelMain";
+    const string Return = "MainHUDMainTopPanel(Clone)/Container/btnReturn";
+    const string Ok = "CommonConfirmPanel(Clone)/PanelMain/btnOK";
+
+    static void Run(params string[] steps)
+    {
+        Assert.True(Script.Run(steps), string.Join(" | ", steps));
+    }
+
+    // A tap on a path that holds a space (a script line can't).
+    static void Tap(string path)
+    {
+        Assert.True(Script.Tap(path), path);
+    }
+
+    static string Tip()
+    {
+        return Script.Show("TipPanel(Clone)") ?? "";
+    }
+
+    // The join panel from the city (the player is in no guild). The client refuses a join or a
+    // founding until its clock is past the second the player left his last guild (config.csv 36:
+    // no delay beyond it; the list's reply tells when he left): the user waits that out.
+    static void OpenJoinPanel()
+    {
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        Thread.Sleep(1100);
+        Script.Frames(40);
+        Run("tap " + BtnCorp, "wait CorpJoinPanel");
+        for (int i = 0; i < 30 && Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime <= CConfig.Config.corpQuitDelayTime; i++)
+            Script.Frames(30);
+        Assert.True(Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime > CConfig.Config.corpQuitDelayTime);
+    }
+
+    static void Found(string name)
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnCreate", "wait CorpCreatePanel",
+            "type CorpCreatePanel(Clone)/PanelMain/InputCorpName " + name,
+            "tap CorpCreatePanel(Clone)/PanelMain/btnCreate", "wait CorpMainPanel");
+        Script.Frames(20);
+    }
+
+    // Leaves the guild: a member quits on the info page, a leader alone disbands it on the
+    // management panel's last page; back to the city.
+    static void Leave()
+    {
+        if (CData.corps.GetMyPosition() == 1)
+        {
+            OpenManagement();
+            Run("tap " + Mgr + "/Buttons/btnDelete", "tap " + Mgr + "/SubPageList/PageDelete/btnDelete", "wait CommonConfirmPanel", "tap " + Ok);
+        }
+        else
+        {
+            Run("tap " + Info + "/MemberList/btnQuit", "wait CommonConfirmPanel", "tap " + Ok);
+        }
+        Script.Frames(20);
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        CloseToCity();
+    }
+
+    static void CloseToCity()
+    {
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1557))
+            Run("tap " + Join + "/btnClose");
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1533))
+            Run("tap " + Return);
+        Run("wait MainHUDMainPanel");
+    }
+
+    static void OpenManagement()
+    {
+        Run("tap " + Info + "/CorpInfo/btnCorpManage", "wait CorpSubManagePanel");
+    }
+
+    static string Row(string list, int i)
+    {
+        return Mgr + "/SubPageList/" + list + "/Scroll View/GameObject/" + i + "/0";
+    }
+
+    [Fact]
+    public void FindAGuildByName()
+    {
+        OpenJoinPanel();
+        string all = Script.Show(Join + "/CorpList");
+        Assert.Contains("txtCorpName: Wolves", all);
+        Assert.Contains("txtCorpName: Tigers", all);
+        Run("type " + Join + "/CorpList/sprInput/KeyInput tig", "tap " + Join + "/CorpList/sprInput/btnSearch");
+        string found = Script.Show(Join + "/CorpList/ListScrollView");
+        Assert.Contains("txtCorpName: Tigers", found);
+        Assert.DoesNotContain("Wolves", found);
+        Assert.Contains("txtCorpMaster: Sun Quan", found);
+        CloseToCity();
+    }
+
+    [Fact]
+    public void JoinAnOpenGuildAndOpenIt()
+    {
+        OpenJoinPanel();
+        // Wolves, listed first and selected, takes anyone: the reply is the membership itself.
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        string info = Script.Show(Info);
+        Assert.Contains("CorpInfo/Info/txtCorpName: Wolves", info);
+        Assert.Contains("CorpInfo/Info/txtMasterTitle/txtValue: Liu Bei", info);
+        Assert.Contains("GameObject/0/0/txtName: [u][ffd97d]StandIn[/u]", info);
+        Assert.Contains("Liu Bei[/u]", info);
+        Assert.Contains("Leader", info);
+        Leave();
+        // Out again: the guild button opens the list.
+        OpenJoinPanel();
+        CloseToCity();
+    }
+
+    [Fact]
+    public void ApplyingToAGuildThatApprovesWaitsAndCanBeWithdrawn()
+    {
+        OpenJoinPanel();
+        Run("type " + Join + "/CorpList/sprInput/KeyInput Tigers", "tap " + Join + "/CorpList/sprInput/btnSearch",
+            "tap " + Join + "/CorpInfo/ActionButton/btnJoin");
+        Assert.Contains("Applied: wait for the guild's approval.", Tip());
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnCancelJoin");
+        Assert.Contains("Application withdrawn.", Tip());
+        Assert.False(CData.corps.GetCorpInfoByID(7002).isApplyFlag);
+        CloseToCity();
+    }
+
+    [Fact]
+    public void FoundAGuildAndDisbandIt()
+    {
+        int gold = CData.playerInfo.nEMoney;
+        Found("Phoenix");
+        string info = Script.Show(Info);
+        Assert.Contains("CorpInfo/Info/txtCorpName: Phoenix", info);
+        Assert.Contains("txtOffice: [ffd97d]Leader", info);
+        // config.csv 36: a guild costs 500 gold.
+        Assert.Equal(gold - 500, CData.playerInfo.nEMoney);
+        // The leader alone disbands; the name is free again.
+        Leave();
+        Assert.Null(CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID));
+    }
+
+    [Fact]
+    public void ALeaderRefusesApprovesPromotesDemotesAndKicks()
+    {
+        Found("Eagles");
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnApply");
+        string applicant = CData.corps.GetCorpApplyDetailsList()[0].strUserName;
+        Assert.Contains("txtUserName: " + applicant, Script.Show(Mgr + "/SubPageList/PageApplyDetail"));
+        // One refused, one taken in: the list shows who is left.
+        int applicants = CData.corps.GetCorpApplyDetailsList().Count;
+        string refused = CData.corps.GetCorpApplyDetailsList()[1].strUserName;
+        Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", 1) + "/btnCancel"));
+        Script.Frames(20);
+        Assert.Equal(applicants - 1, CData.corps.GetCorpApplyDetailsList().Count);
+        Assert.DoesNotContain(refused, Script.Show(Mgr + "/SubPageList/PageApplyDetail"));
+        Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", 0) + "/btnYes"));
+        Script.Frames(20);
+        Assert.DoesNotContain(applicant, Script.Show(Mgr + "/SubPageList/PageApplyDetail"));
+        Run("tap " + Mgr + "/Buttons/btnMember");
+        Assert.Contains(applicant, Script.Show(Row("PageMembers/MemberList", 1) + "/txtUserName"));
+
+        // Promote the new member to deputy, then back.
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", 1)));
+        Run("tap " + Sheet + "/btnPositionUp", "tap " + Ok);
+        Assert.Contains("Appointed.", Tip());
+        Script.Frames(20);
+        Assert.EndsWith("Deputy", Script.Show(Row("PageMembers/MemberList", 1) + "/txtPosition"));
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", 1)));
+        Run("tap " + Sheet + "/btnPositionDown", "tap " + Ok);
+        Assert.Contains("Relieved.", Tip());
+        Script.Frames(20);
+        Assert.EndsWith("Member", Script.Show(Row("PageMembers/MemberList", 1) + "/txtPosition"));
+
+        // Kick him: one member left, and the log tells it all.
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", 1)));
+        Run("tap " + Sheet + "/btnTick", "tap " + Ok);
+        Script.Frames(20);
+        Assert.Single(CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).members);
+        CloseManagement();
+        Run("tap " + Info + "/CorpInfo/Info/btnCorpAction", "wait CorpSubHistoryInfoPanel");
+        string log = Script.Show("CorpSubHistoryInfoPanel(Clone)/PanelMain");
+        Assert.Contains(applicant + " joined the guild.", log);
+        Assert.Contains(applicant + " became Deputy.", log);
+        Assert.Contains(applicant + " left the guild.", log);
+        Run("tap CorpSubHistoryInfoPanel(Clone)/PanelMain/btnClose");
+        Leave();
+    }
+
+    static int ApplicantIndex(System.Predicate<CCorpsApplyDetailUnitData> which)
+    {
+        return CData.corps.GetCorpApplyDetailsList().FindIndex(which);
+    }
+
+    static int MemberIndex(System.Predicate<CCorpsMemberUnitData> which)
+    {
+        return CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).GetAlllMembers().FindIndex(which);
+    }
+
+    [Fact]
+    public void ALeaderHandsOverToAMemberWithTheVipItNeeds()
+    {
+        Found("Cranes");
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnApply");
+        Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", ApplicantIndex(a => a.strUserName == "Ma Chao")) + "/btnYes"));
+        Script.Frames(20);
+        Run("tap " + Mgr + "/Buttons/btnApply");
+        Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", ApplicantIndex(a => a.strUserName != "Ma Chao")) + "/btnYes"));
+        Script.Frames(20);
+        Run("tap " + Mgr + "/Buttons/btnMember");
+
+        // Ma Chao has VIP 0; config.csv 337 asks VIP 1 of a new leader. He is kicked again.
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", MemberIndex(m => m.strUserName == "Ma Chao"))));
+        Run("tap " + Sheet + "/btnTransferMaster");
+        Assert.Contains("The new leader needs VIP 1.", Tip());
+        Run("tap " + Sheet + "/btnTick", "tap " + Ok);
+        Script.Frames(20);
+
+        int other = MemberIndex(m => m.nUserID != CData.playerInfo.nAccountID);
+        string heir = CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).GetAlllMembers()[other].strUserName;
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", other)));
+        Run("tap " + Sheet + "/btnTransferMaster", "tap " + Ok);
+        Script.Frames(20);
+        Assert.Equal(3, CData.corps.GetMyPosition());
+        Assert.Equal(heir, CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).strMasterName);
+        CloseManagement();
+        Leave();
+    }
+
+    static void CloseManagement()
+    {
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1571))
+            Run("tap " + Mgr + "/btnClose");
+    }
+
+    [Fact]
+    public void ALeaderChangesTheSettingsAndTheListShowsThem()
+    {
+        Found("Herons");
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnOption",
+            "type " + Mgr + "/SubPageList/PageCorpEdit/InputMinLevel 25",
+            "type " + Mgr + "/SubPageList/PageCorpEdit/InputCorpNotice Strong only",
+            "tap " + Mgr + "/SubPageList/PageCorpEdit/btnChange");
+        Script.Frames(20);
+        CCorpsUnitData mine = CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID);
+        Assert.Equal(25, mine.nMinLevel);
+        Assert.Equal("Strong only", mine.strNotice);
+        CloseManagement();
+        Assert.Contains("Notice/Scroll View/txtDesc: Strong only", Script.Show(Info + "/CorpInfo"));
+        Leave();
+    }
+
+    [Fact]
+    public void ALeaderRenamesTheGuildForGold()
+    {
+        Found("Swans");
+        int gold = CData.playerInfo.nEMoney;
+        const string Name = "CorpChooseNamePanel(Clone)/NameContainer/hero";
+        Run("tap " + Info + "/CorpInfo/Info/btnChangeName", "wait CorpChooseNamePanel",
+            "type " + Name + "/Input Swans", "tap " + Name + "/btnOK");
+        Assert.Contains("That is the guild's name already.", Tip());
+        Run("type " + Name + "/Input Geese", "tap " + Name + "/btnOK");
+        Assert.Contains("The guild is renamed.", Tip());
+        Assert.Equal("Geese", CData.playerInfo.strCorpName);
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        Leave();
+    }
+
+    [Fact]
+    public void AMemberDonatesAsOftenAsTheDayAllows()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        int money = CData.playerInfo.nMoney;
+        int points = CData.playerInfo.nCorpsDonate;
+        const string Give = "CorpSubDonationPanel(Clone)/PanelMain";
+        Run("tap " + Info + "/CorpInfo/Info/btnDevote", "wait CorpSubDonationPanel", "tap " + Give + "/btnMoneyDonation");
+        Assert.Contains("Donated.", Tip());
+        Assert.Equal(money - 10000, CData.playerInfo.nMoney);
+        // VIP 0 donates twice a day (fun_config 301800).
+        Run("tap " + Give + "/btnEMoneyDonation", "tap " + Give + "/btnMoneyDonation");
+        Assert.Contains("No donations left today.", Tip());
+        Assert.Equal(money - 10000, CData.playerInfo.nMoney);
+        Run("tap " + Give + "/btnClose");
+        Script.Frames(20);
+        Assert.Equal(30, CData.corps.GetMyCorpMemberData(CData.playerInfo.nAccountID).nAllDonate);
+        Assert.Equal(points + 30, CData.playerInfo.nCorpsDonate);
+        Leave();
+    }
+
+    [Fact]
+    public void AMemberBuysOutAndBidsAtTheAuctionAndReadsTheRecord()
+    {
+        Found("Owls");
+        const string Lots = "CorpMainPanel(Clone)/MainPanel/PageAuctionInfo/AuctionInfo";
+        const string Cell = Lots + "/Scroll View/auctionCell(Clone)";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnAuction");
+        Assert.Equal(2, CData.corps.GetCorpAuctionAllItems().Count);
+        int gold = CData.playerInfo.nEMoney - 500;
+        string shown = Script.Show(Cell);
+        Assert.Contains("txtPrice1: 100", shown);
+        Assert.Contains("txtPrice2: 500", shown);
+
+        // The first lot bought out: gone from the list, in the record.
+        Tap(Cell + "/btnBuy");
+        Run("wait CommonConfirmPanel", "tap " + Ok);
+        Assert.Contains("Bought.", Tip());
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.Single(CData.corps.GetCorpAuctionAllItems());
+        Run("tap " + Lots + "/btnRecord", "wait CorpSubAuctionRecordPanel");
+        Assert.Contains("txtPrice: 500", Script.Show("CorpSubAuctionRecordPanel(Clone)/AuctionRecord"));
+        Run("tap CorpSubAuctionRecordPanel(Clone)/AuctionRecord/close", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+
+        // A new guild's auction: a bid at the price shown makes the lot the player's and raises
+        // its price a tenth; a second bid or a buy-out of a lot he leads is refused.
+        Found("Doves");
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnAuction");
+        gold = CData.playerInfo.nEMoney;
+        Assert.Contains("txtPrice1: 100", Script.Show(Cell));
+        Tap(Cell + "/btnBid");
+        Run("wait CommonCorpAuctionConfirmPanel", "tap CommonCorpAuctionConfirmPanel(Clone)/PanelMain/btnOK");
+        Assert.Contains("Your bid leads.", Tip());
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        Assert.Equal(110, CData.corps.GetCorpAuctionAllItems()[0].nCurPrice);
+        Tap(Cell + "/btnBid");
+        Assert.Contains("Your bid leads already.", Tip());
+        Tap(Cell + "/btnBuy");
+        Assert.Contains("You lead the bidding already.", Tip());
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
+
+    [Fact]
+    public void JoiningBelowTheGuildsLevelAndFoundingUnderATakenNameAreRefused()
+    {
+        OpenJoinPanel();
+        Run("type " + Join + "/CorpList/sprInput/KeyInput Dragons", "tap " + Join + "/CorpList/sprInput/btnSearch",
+            "tap " + Join + "/CorpInfo/ActionButton/btnJoin");
+        Assert.Contains("Joining needs level 40.", Tip());
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+
+        int gold = CData.playerInfo.nEMoney;
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnCreate", "wait CorpCreatePanel",
+            "type CorpCreatePanel(Clone)/PanelMain/InputCorpName Wolves",
+            "tap CorpCreatePanel(Clone)/PanelMain/btnCreate");
+        Assert.Contains("That name is taken.", Tip());
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Run("tap CorpCreatePanel(Clone)/PanelMain/btnCancel");
+        CloseToCity();
+    }
+
+    [Fact]
+    public void OneKeyJoinsTheFirstGuildThatTakesThePlayer()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoinOneKey", "wait CorpMainPanel");
+        Script.Frames(20);
+        Assert.Equal(7001, CData.playerInfo.nCorpsID);
+        Assert.Contains("CorpInfo/Info/txtCorpName: Wolves", Script.Show(Info));
+        Leave();
+    }
+
+    [Fact]
+    public void AMemberImpeachesTheAbsentLeaderAndWithdraws()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        // Wolves' leader is offline for days: the impeachment is open to the members.
+        const string Delate = Info + "/DelateInfo/Main/ImpeachContent";
+        Run("tap " + Info + "/MemberList/btnTanhe", "tap " + Delate + "/Btns/btnImpeach");
+        Script.Frames(20);
+        Assert.Equal(1, CData.corps.GetMyCorpMemberData(CData.playerInfo.nAccountID).nJoinDelate);
+        Assert.Contains("Label: Withdraw", Script.Show(Delate + "/Btns/btnImpeach"));
+        Assert.Contains("StandIn", Script.Show(Delate + "/Panel"));
+        Run("tap " + Delate + "/Btns/btnImpeach");
+        Script.Frames(20);
+        Assert.Equal(0, CData.corps.GetMyCorpMemberData(CData.playerInfo.nAccountID).nJoinDelate);
+        Assert.Contains("Label: Impeach", Script.Show(Delate + "/Btns/btnImpeach"));
+        Run("tap " + Delate + "/Btns/CloseBtn");
+        Leave();
+    }
+
+    [Fact]
+    public void AMemberVisitsTheGuildGroundsFeedsTheBonfireAndComesBack()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        // Wolves' grounds: map.csv 5001, a map of type 3, with its own HUD.
+        Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel");
+        Assert.Equal("5001", UnityEngine.StandIn.Host.LoadedSceneName);
+        Assert.Contains("bgLine/Lev: Lv." + CData.playerInfo.nLev, Script.Show("FamilyHUDMainPanel(Clone)/TopContainer"));
+
+        // The bonfire's bonus for gold (config.csv 293: +10% for 50 gold, up to 30%).
+        const string Fire = "FamilyHUDMainPanel(Clone)/FamilySubFireInfo";
+        int gold = CData.playerInfo.nEMoney;
+        Run("tap " + Fire + "/BtnPurchaseBuff", "wait FamilySubBuyFireBuffPanel", "tap FamilySubBuyFireBuffPanel(Clone)/btnOK");
+        Assert.Contains("StandIn fed the bonfire: +10%", Tip());
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.Contains("LabelJingyan: 110%", Script.Show(Fire));
+        Run("tap " + Fire + "/BtnPurchaseBuff", "wait FamilySubBuyFireBuffPanel", "tap FamilySubBuyFireBuffPanel(Clone)/btnOK",
+            "tap " + Fire + "/BtnPurchaseBuff", "wait FamilySubBuyFireBuffPanel", "tap FamilySubBuyFireBuffPanel(Clone)/btnOK",
+            "tap " + Fire + "/BtnPurchaseBuff");
+        Assert.Contains("The bonfire burns at its highest.", Tip());
+        Assert.Contains("LabelJingyan: 130%", Script.Show(Fire));
+        Run("tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel");
+        Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
+        Script.Frames(40);
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
+
+    [Fact]
+    public void AnInvitationIsDeclinedAndAnotherTakenFromTheMessageButton()
+    {
+        OpenJoinPanel();
+        // Two leaders invite the player while he looks at the list (their act: the test's call).
+        Assert.True(GameServer.GameSession.InviteToGuild(7002));
+        Assert.True(GameServer.GameSession.InviteToGuild(7001));
+        Script.Frames(10);
+        CloseToCity();
+        const string Invites = "CorpInvitePanel(Clone)/PanelMain/InviteList/Scroll View/GameObject";
+        Run("tap " + Hud + "/BottomLeftContainer/BtnMessage", "wait CorpInvitePanel");
+        string shown = Script.Show(Invites);
+        Assert.Contains("0/0/txtUserName: Sun Quan invites you", shown);
+        Assert.Contains("1/0/txtCorpName: Wolves", shown);
+        // Tigers' declined (on the client alone); Wolves' taken: the player is a member.
+        Tap(Invites + "/0/0/BtnCancel");
+        Assert.DoesNotContain("Tigers", Script.Show(Invites));
+        Tap(Invites + "/0/0/BtnJoin");
+        Assert.Contains("You joined the guild.", Tip());
+        Assert.Equal(7001, CData.playerInfo.nCorpsID);
+        Assert.Empty(CData.corps.GetCorpInviteList());
+        Assert.Null(UnityEngine.GameObject.Find(Hud + "/BottomLeftContainer/BtnMessage"));
+        Run("tap CorpInvitePanel(Clone)/PanelMain/sprTitle/btnClose", "tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Assert.Contains("CorpInfo/Info/txtCorpName: Wolves", Script.Show(Info));
+        Leave();
+    }
+}
