@@ -1,0 +1,157 @@
+// Stand-in for the game's servers (not the real server): the guild war (castle siege) and the guild
+// resource war's rankings, answering the guild-war jobs' requests from this small state: the castles
+// of dict_corp_war.csv and the guilds holding them, the guilds that declared war on each, and the
+// guild-war and resource-war scores. The player's own guild is the guild area's; here the player
+// has none, so every castle is held by another guild.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class GwCastle
+    {
+        public int Id;
+        public long OwnerCorps;
+        public string OwnerName;
+        public List<GwWanted> Wanted = new List<GwWanted>();   // guilds at war on it (up to 3)
+        public int Defenders;
+    }
+
+    public class GwWanted
+    {
+        public string Corps;
+        public int Force;
+        public int Attackers;
+    }
+
+    public class GwScore
+    {
+        public long UserId;
+        public string User;
+        public string Corps;
+        public int Score;
+        public int Kills;
+        public int Streak;
+    }
+
+    public partial class Player
+    {
+        // The castles by dict_corp_war.csv id, with their holders.
+        public SortedDictionary<int, GwCastle> GwCastles = new SortedDictionary<int, GwCastle>
+        {
+            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", Defenders = 12, Wanted = { new GwWanted { Corps = "Shu", Force = 52000, Attackers = 9 } } } },
+            { 2, new GwCastle { Id = 2, OwnerCorps = 30002, OwnerName = "Shu", Defenders = 8 } },
+            { 3, new GwCastle { Id = 3, OwnerCorps = 30003, OwnerName = "Wu", Defenders = 5 } },
+        };
+        // The guild-war scores of the last war (players), and the resource war's (players, guilds).
+        public List<GwScore> GwPlayerScores = new List<GwScore>
+        {
+            new GwScore { UserId = 40001, User = "ZhangFei", Corps = "Shu", Score = 900, Kills = 12, Streak = 4 },
+            new GwScore { UserId = 40002, User = "GanNing", Corps = "Wu", Score = 640, Kills = 7, Streak = 2 },
+        };
+        public List<GwScore> GwResourceScores = new List<GwScore>
+        {
+            new GwScore { User = "XuChu", Corps = "Wei", Score = 3200 },
+            new GwScore { User = "ZhaoYun", Corps = "Shu", Score = 2100 },
+        };
+    }
+
+    public partial class GameSession
+    {
+        public const short GW_MSG_CORPS_CASTLES_LIST = 1062;
+        public const short GW_MSG_CORPS_BATTLE_PLAYER_SCORE_LIST = 1068;
+        public const short GW_MSG_QUERY_USER_CORPS_RESOURCE_RANK = 1484;
+        public const short GW_MSG_QUERY_CORPS_RESOURCE_RANK = 1485;
+
+        // CMsgCorpsCastleListInfo: byte op (1 all castles, 2 one castle), byte 0, byte occupy flag,
+        // int castle. stCorpsCastleList: byte op, byte end flag, byte occupy flag, int target castle
+        // (of the player's guild: none), byte count, count x castle.
+        [Handles(GW_MSG_CORPS_CASTLES_LIST)]
+        void OnGwCastleList(MsgReader r)
+        {
+            byte op = r.Byte();
+            r.Byte();
+            r.Byte();
+            int castleId = r.Int();
+            List<GwCastle> list = new List<GwCastle>();
+            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            {
+                if (op == 1 || c.Id == castleId)
+                {
+                    list.Add(c);
+                }
+            }
+            MsgWriter w = new MsgWriter().Byte(op).Byte(1).Byte(0).Int(0).Byte(list.Count);
+            foreach (GwCastle c in list)
+            {
+                w.Int(c.Id).Int(c.Wanted.Count).Int(c.Defenders).Int64(c.OwnerCorps);
+                for (int i = 0; i < 3; i++)
+                {
+                    GwWanted g = i < c.Wanted.Count ? c.Wanted[i] : null;
+                    w.Int(g == null ? 0 : g.Force).Int(g == null ? 0 : g.Attackers).Fixed(g == null ? "" : g.Corps, 16);
+                }
+                w.Fixed(c.OwnerName, 16);
+            }
+            Send(GW_MSG_CORPS_CASTLES_LIST, w);
+        }
+
+        // CMsgCorpsBattlePlayerScoreList (no body). stCorpsBattlePlayerScoreList: byte count, count x
+        // (n64 user, int rank, int score, int kills, int streak, user name, guild name), by score.
+        [Handles(GW_MSG_CORPS_BATTLE_PLAYER_SCORE_LIST)]
+        void OnGwPlayerScores(MsgReader r)
+        {
+            List<GwScore> list = Ranked(m_server.Player.GwPlayerScores);
+            MsgWriter w = new MsgWriter().Byte(list.Count);
+            for (int i = 0; i < list.Count; i++)
+            {
+                GwScore s = list[i];
+                w.Int64(s.UserId).Int(i + 1).Int(s.Score).Int(s.Kills).Int(s.Streak).Fixed(s.User, 16).Fixed(s.Corps, 16);
+            }
+            Send(GW_MSG_CORPS_BATTLE_PLAYER_SCORE_LIST, w);
+        }
+
+        // The resource war's player ranking (no body): int my rank, int my score (none: no guild),
+        // byte end flag, int count, count x (int rank, user name, guild name, int score).
+        [Handles(GW_MSG_QUERY_USER_CORPS_RESOURCE_RANK)]
+        void OnGwResourceUserRank(MsgReader r)
+        {
+            List<GwScore> list = Ranked(m_server.Player.GwResourceScores);
+            MsgWriter w = new MsgWriter().Int(0).Int(0).Byte(1).Int(list.Count);
+            for (int i = 0; i < list.Count; i++)
+            {
+                w.Int(i + 1).Fixed(list[i].User, 16).Fixed(list[i].Corps, 16).Int(list[i].Score);
+            }
+            Send(GW_MSG_QUERY_USER_CORPS_RESOURCE_RANK, w);
+        }
+
+        // The resource war's guild ranking (no body): the players' scores summed by guild; int my
+        // guild's rank, int its score (none), byte end flag, int count, count x (int rank, guild name, int score).
+        [Handles(GW_MSG_QUERY_CORPS_RESOURCE_RANK)]
+        void OnGwResourceCorpsRank(MsgReader r)
+        {
+            Dictionary<string, GwScore> byCorps = new Dictionary<string, GwScore>();
+            foreach (GwScore s in m_server.Player.GwResourceScores)
+            {
+                if (!byCorps.ContainsKey(s.Corps))
+                {
+                    byCorps[s.Corps] = new GwScore { Corps = s.Corps };
+                }
+                byCorps[s.Corps].Score += s.Score;
+            }
+            List<GwScore> list = Ranked(new List<GwScore>(byCorps.Values));
+            MsgWriter w = new MsgWriter().Int(0).Int(0).Byte(1).Int(list.Count);
+            for (int i = 0; i < list.Count; i++)
+            {
+                w.Int(i + 1).Fixed(list[i].Corps, 16).Int(list[i].Score);
+            }
+            Send(GW_MSG_QUERY_CORPS_RESOURCE_RANK, w);
+        }
+
+        static List<GwScore> Ranked(List<GwScore> scores)
+        {
+            List<GwScore> list = new List<GwScore>(scores);
+            list.Sort((a, b) => b.Score.CompareTo(a.Score));
+            return list;
+        }
+    }
+}
