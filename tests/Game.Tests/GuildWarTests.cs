@@ -24,6 +24,7 @@ public class GuildWarTests
             "frames 30",
         }));
         string res = Script.Show(Rank + "RankList/CorpResBossCorps");
+        Assert.Contains("txtDayInfo: Resource war: guild scores", res);
         Assert.Contains("txtCorpName: [ffa800]Wei", res);
         Assert.Contains("txtScore: [ffa800]3200", res);
         Assert.True(Script.Tap(Rank + "ButtonList/CorpResBossButtons/BtnPlayerInfo"));
@@ -34,6 +35,7 @@ public class GuildWarTests
         Script.Frames(10);
         Assert.Equal(3, CData.guildwar.GetCorpsCastleList().Count);
         string castles = Script.Show(Rank + "RankList/CorpBattleCorps");
+        Assert.Contains("txtDayInfo: Castles and the guilds holding them", castles);
         Assert.Contains(Cell + "txtCityName: [ffa800]", castles);
         Assert.True(Script.Tap(Rank + "ButtonList/CorpBattleButtons/BtnPlayerInfo"));
         Script.Frames(10);
