@@ -107,7 +107,7 @@ public class GuildWarHUDMainPanel : MonoBehaviour
                     {
                         // 非本盟主发消息查询位置不正确
                         CGlobalData.nGuildWarCastleID = CConfig.CorpsCastle.GetCastleIDByMapID(CData.playerInfo.nMapID);
-                        CData.guildwar.QuerySingleCorpsCastleInfo(0);
+                        CData.guildwar.QuerySingleCorpsCastleInfo(CGlobalData.nGuildWarCastleID);
                     }
                     else
                     {

@@ -15,6 +15,9 @@ namespace GameServer
         public string OwnerName;
         public List<GwWanted> Wanted = new List<GwWanted>();   // guilds at war on it (up to 3)
         public int Defenders;
+        public int Score;                                       // the holder's score in this war
+        public int Kills;
+        public byte[] TowerFlag = new byte[7];                  // the holder's order on each tower (1 attack, 2 defend)
     }
 
     public class GwWanted
@@ -22,6 +25,9 @@ namespace GameServer
         public string Corps;
         public int Force;
         public int Attackers;
+        public long CorpsId;
+        public int Score;
+        public int Kills;
     }
 
     public class GwScore
@@ -39,7 +45,7 @@ namespace GameServer
         // The castles by dict_corp_war.csv id, with their holders.
         public SortedDictionary<int, GwCastle> GwCastles = new SortedDictionary<int, GwCastle>
         {
-            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", Defenders = 12, Wanted = { new GwWanted { Corps = "Shu", Force = 52000, Attackers = 9 } } } },
+            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", Defenders = 12, Score = 450, Kills = 6, Wanted = { new GwWanted { CorpsId = 30002, Corps = "Shu", Force = 52000, Attackers = 9, Score = 300, Kills = 4 } } } },
             { 2, new GwCastle { Id = 2, OwnerCorps = 30002, OwnerName = "Shu", Defenders = 8 } },
             { 3, new GwCastle { Id = 3, OwnerCorps = 30003, OwnerName = "Wu", Defenders = 5 } },
         };
@@ -59,6 +65,8 @@ namespace GameServer
     public partial class GameSession
     {
         public const short GW_MSG_CORPS_CASTLES_LIST = 1062;
+        public const short GW_MSG_CORPS_BATTLE_SCORE_LIST = 1065;
+        public const short GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO = 1067;
         public const short GW_MSG_CORPS_BATTLE_PLAYER_SCORE_LIST = 1068;
         public const short GW_MSG_QUERY_USER_CORPS_RESOURCE_RANK = 1484;
         public const short GW_MSG_QUERY_CORPS_RESOURCE_RANK = 1485;
@@ -145,6 +153,46 @@ namespace GameServer
                 w.Int(i + 1).Fixed(list[i].Corps, 16).Int(list[i].Score);
             }
             Send(GW_MSG_QUERY_CORPS_RESOURCE_RANK, w);
+        }
+
+        // CMsgCorpsBattleScoreList: int castle. stCorpsBattleScoreList: int castle, byte end flag, byte
+        // count, count x (n64 guild, byte camp 1 attacker/2 defender, int force, int score, int kills, name).
+        [Handles(GW_MSG_CORPS_BATTLE_SCORE_LIST)]
+        void OnGwScoreBoard(MsgReader r)
+        {
+            int castleId = r.Int();
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            MsgWriter w = new MsgWriter().Int(castleId).Byte(1).Byte(c == null ? 0 : 1 + c.Wanted.Count);
+            if (c != null)
+            {
+                w.Int64(c.OwnerCorps).Byte(2).Int(0).Int(c.Score).Int(c.Kills).Fixed(c.OwnerName, 16);
+                foreach (GwWanted g in c.Wanted)
+                {
+                    w.Int64(g.CorpsId).Byte(1).Int(g.Force).Int(g.Score).Int(g.Kills).Fixed(g.Corps, 16);
+                }
+            }
+            Send(GW_MSG_CORPS_BATTLE_SCORE_LIST, w);
+        }
+
+        // CMsgCorpsBattleTowerOwnerInfo: int castle. stCorpsBattleTowerOwnerInfo: int castle, byte
+        // count, count x (byte tower 0-6, byte order flag, n64 holder, holder's name): the castle's
+        // holder holds its seven towers.
+        [Handles(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO)]
+        void OnGwTowerOwners(MsgReader r)
+        {
+            int castleId = r.Int();
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            MsgWriter w = new MsgWriter().Int(castleId).Byte(c == null ? 0 : c.TowerFlag.Length);
+            if (c != null)
+            {
+                for (int t = 0; t < c.TowerFlag.Length; t++)
+                {
+                    w.Byte(t).Byte(c.TowerFlag[t]).Int64(c.OwnerCorps).Fixed(c.OwnerName, 16);
+                }
+            }
+            Send(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO, w);
         }
 
         static List<GwScore> Ranked(List<GwScore> scores)
