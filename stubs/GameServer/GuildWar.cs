@@ -1,7 +1,8 @@
 // Stand-in for the game's servers (not the real server): the guild war (castle siege) and the guild
 // resource war's rankings, answering the guild-war jobs' requests from this small state: the castles
-// of dict_corp_war.csv and the guilds holding them, the guilds that declared war on each, and the
-// guild-war and resource-war scores. The player's own guild is the guild area's; here the player
+// of dict_corp_war.csv and the guilds holding them (and their seven towers, with the holder's order on
+// each), the guilds that declared war on each and the war's scores, and the guild-war players' and the
+// resource war's scores. The player's own guild is the guild area's; here the player
 // has none, so every castle is held by another guild.
 using System;
 using System.Collections.Generic;
