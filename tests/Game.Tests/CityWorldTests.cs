@@ -219,4 +219,29 @@ public class CityWorldTests
         Assert.Equal("The news is at its best.", TipPanel.s_strTipPanelTip);
         BackToCity();
     }
+
+    [Fact]
+    public void BigMapShowsACityMastersBoxesByDayHeld()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnMap",
+            "wait BigMapPanel",
+            "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGovernor",
+            // Xuchang's boxes (award_config.csv's types 73..75 for city 103; config.csv's 424: three).
+            "tap BigMapPanel(Clone)/GoGovernor/GoCityList/Scroll View/Table/CityListItem(Clone)/BtnMasterBox",
+            "wait LairdBoxAwardPanel",
+        }));
+        string boxes = Script.Show("LairdBoxAwardPanel(Clone)/PanelMain");
+        Assert.Contains("ItemCell(Clone)/Day: 3 days", boxes);
+        Assert.Contains("ItemCell(Clone)/Award(Clone)/Item/NumLabel: 30000", boxes);
+        Assert.Contains("Time: 2 hours ", boxes);
+        // Held by LiuBei for two hours: none is the player's to draw.
+        Assert.Null(Script.Show("LairdBoxAwardPanel(Clone)/PanelMain/AwardList/ItemCell(Clone)/Get"));
+        Assert.True(Script.Tap("LairdBoxAwardPanel(Clone)/PanelMain/btnClose"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("LairdBoxAwardPanel(Clone)"));
+        BackToCity();
+    }
 }
