@@ -244,4 +244,26 @@ public class CityWorldTests
         Assert.Null(Script.Show("LairdBoxAwardPanel(Clone)"));
         BackToCity();
     }
+
+    [Fact]
+    public void RumoursSwitchTabsAndTheCityWarsJumpsToTheCityList()
+    {
+        const string Rumours = "MapRumourPanel(Clone)/PanelMain";
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel" }));
+        // The war for the cities is on all day (config.csv's 401).
+        Assert.Contains("TipLabel: The war for the cities' masters is on", Script.Show(Rumours + "/GoMainScroll"));
+        // The timed page's tab: its own image shows, the event tab's hides, the event list goes.
+        Assert.True(Script.Tap(Rumours + "/btnPanel/btnTime"));
+        Assert.NotNull(Script.Show(Rumours + "/btnPanel/btnTime/Selected"));
+        Assert.Null(Script.Show(Rumours + "/btnPanel/btnEvent/Selected"));
+        Assert.Null(Script.Show(Rumours + "/GoMainScroll"));
+        Assert.True(Script.Tap(Rumours + "/btnPanel/btnEvent"));
+        Assert.NotNull(Script.Show(Rumours + "/btnPanel/btnEvent/Selected"));
+        // The city war's go: the big map's list of the cities to fight for.
+        Assert.True(Script.Run(new[] { "frames 35", "tap " + Rumours + "/GoMainScroll/Scroll View/Grid/0/BtnGo", "wait BigMapPanel" }));
+        Assert.Contains("CityListItem(Clone)/LabelCityName: Big city.Xuchang", Script.Show("BigMapPanel(Clone)/GoGovernor"));
+        BackToCity();
+        Assert.Null(Script.Show("MapRumourPanel(Clone)"));
+    }
 }

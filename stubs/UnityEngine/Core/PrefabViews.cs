@@ -6,12 +6,14 @@
 // into the placeholder when it makes it, so the scripts exist before any of them wakes (Awake comes
 // at Instantiate: parents before children, siblings in the order of their first line).
 // Format, one object a line, '#' starts a comment:
-//     PATH  [Class ...]  [tag=TAG]  [closed]
+//     PATH  [Class ...]  [tag=TAG]  [FIELD=CHILD ...]  [closed]
 // PATH is the child's path under the prefab's root ("a/b", made with its parents), "." the root itself;
 // each Class is a MonoBehaviour of the game (or NGUI) by name (ignoring case), added in the line's order
 // after the class of the prefab's name; one the object already holds is not added again. "closed": the
 // object's children are only those the view names, none grows under it (FindChild of another gives
-// null, as the code that probes for optional children expects of the real prefab).
+// null, as the code that probes for optional children expects of the real prefab). FIELD=CHILD: the
+// prefab's wiring of a script's public field (a component type, e.g. a button's normalSprite) on the
+// object to the component of that type on its child CHILD (a path under the object), made as asked for.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,6 +50,12 @@ namespace UnityEngine.StandIn
                         target.gameObject.tag = words[i].Substring(4);
                         continue;
                     }
+                    int eq = words[i].IndexOf('=');
+                    if (eq > 0)
+                    {
+                        Wire(target, words[i].Substring(0, eq), words[i].Substring(eq + 1), file + ":" + number);
+                        continue;
+                    }
                     Type type = scriptType(words[i]);
                     if (type == null)
                         Host.Log("[View] " + file + ":" + number + ": no class " + words[i]);
@@ -57,6 +65,21 @@ namespace UnityEngine.StandIn
             }
             foreach (GameObject go in closed)
                 go.closedChildren = true;
+        }
+
+        // Sets the public field of a script on target to the component of the field's type on target's child.
+        static void Wire(Transform target, string field, string child, string where)
+        {
+            foreach (Component c in target.gameObject.components)
+            {
+                System.Reflection.FieldInfo f = c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+                if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType))
+                    continue;
+                GameObject to = target.FindPath(child, true).gameObject;
+                f.SetValue(c, to.FindComponent(f.FieldType) ?? to.AddComponent(f.FieldType));
+                return;
+            }
+            Host.Log("[View] " + where + ": no script with a field " + field);
         }
     }
 }

@@ -80,6 +80,11 @@ namespace UnityEngine
         {
             if (path == null)
                 return null;
+            // As Unity, a path goes on under each child of the part's name in turn until it is
+            // found whole (children of one name: a list's cells); only then does a placeholder grow it.
+            Transform found = FindExisting(path.Split('/'), 0);
+            if (found != null || !grow)
+                return found;
             Transform current = this;
             foreach (string part in path.Split('/'))
             {
@@ -103,6 +108,23 @@ namespace UnityEngine
                 current = next;
             }
             return current;
+        }
+
+        Transform FindExisting(string[] parts, int at)
+        {
+            while (at < parts.Length && parts[at].Length == 0)
+                at++;
+            if (at == parts.Length)
+                return this;
+            foreach (Transform child in children)
+            {
+                if (child.name != parts[at] || child.isDestroyed)
+                    continue;
+                Transform found = child.FindExisting(parts, at + 1);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         Transform GrowChild(string childName)
