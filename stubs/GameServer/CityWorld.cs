@@ -163,7 +163,11 @@ namespace GameServer
         {
             r.Byte();
             r.Byte();
-            int city = r.Int();
+            SendCityPosts(r.Int());
+        }
+
+        void SendCityPosts(int city)
+        {
             List<CityOfficer> posts;
             if (!m_server.CityOfficers.TryGetValue(city, out posts))
                 posts = new List<CityOfficer>();
@@ -186,6 +190,36 @@ namespace GameServer
                 w.Int(0).Int(0).Int(0);
                 w.Int(0).Int(0).Int(0);
             }
+            Send(MSG_OCCUPY_CITY_OPT, w);
+        }
+
+        // Challenges of a city's posts a day (config.csv's type 83, data2).
+        public const int CityFightsADay = 5;
+
+        // CMsgOccupyCityOpt type 2 {byte 2, byte 1, int city, int post, 3 attacking hero ids, 3 zeros}:
+        // a challenge of one of the city's posts. The fight itself is the battle engine's (not this
+        // stand-in's): here the challenge is counted and answered (stOccupyCityOpt type 2, the city,
+        // the fights made); the post stays its holder's. A challenge with no fights left, of a city
+        // or post nobody holds, or with no hero is answered with the city's posts again (type 1).
+        [Handles(MSG_OCCUPY_CITY_OPT, 2)]
+        void OnChallengeCityPost(MsgReader r)
+        {
+            r.Byte();
+            r.Byte();
+            int city = r.Int();
+            int post = r.Int();
+            long hero = r.Int64();
+            Player p = m_server.Player;
+            List<CityOfficer> posts;
+            if (p.CityFightsMade >= CityFightsADay || hero == 0 || !m_server.CityOfficers.TryGetValue(city, out posts) || posts.Find(o => o.Index == post) == null)
+            {
+                SendCityPosts(city);
+                return;
+            }
+            p.CityFightsMade++;
+            MsgWriter w = new MsgWriter().Byte(2).Byte(1).Int(city).Int(0).Int(0).Int(p.CityFightsMade).Int(0).Int(0).Int(1000).Int(0).Int(0).Int(0).Byte(0);
+            for (int i = 0; i < 6; i++)
+                w.Int64(0);
             Send(MSG_OCCUPY_CITY_OPT, w);
         }
 

@@ -166,7 +166,7 @@ public class CityWorldTests
         Assert.True(Script.Tap("CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1"));
         string challenge = Script.Show("CityBarrackPanel(Clone)/panel_challenge");
         Assert.Contains("label_player_name: XiahouDun", challenge);
-        Assert.Contains("GoChallengeCity/label_challenge_time: 5", challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: " + (5 - CData.cityInfo.nowCityOfficalInfo.nFightTimes), challenge);
         BackToCity();
     }
 
@@ -265,5 +265,31 @@ public class CityWorldTests
         Assert.Contains("CityListItem(Clone)/LabelCityName: Big city.Xuchang", Script.Show("BigMapPanel(Clone)/GoGovernor"));
         BackToCity();
         Assert.Null(Script.Show("MapRumourPanel(Clone)"));
+    }
+
+    [Fact]
+    public void GarrisonChallengeOfAPostIsSentWithAHeroAndCounted()
+    {
+        const string Barrack = "CityBarrackPanel(Clone)";
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap " + Barrack + "/panel_main/generals_area/generals_item_1" }));
+        int made = CData.cityInfo.nowCityOfficalInfo.nFightTimes;
+        // XiahouDun's post, challenged with GuanYu: the challenge is counted (the fight is the battle
+        // engine's), the panel asks again and shows one challenge fewer; the post stays his.
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge",
+            "wait BattleRoleSelectPanel",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK",
+            "frames 10",
+        }));
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        Assert.Equal(made + 1, CData.cityInfo.nowCityOfficalInfo.nFightTimes);
+        Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_1"));
+        string challenge = Script.Show(Barrack + "/panel_challenge");
+        Assert.Contains("label_player_name: XiahouDun", challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: " + (4 - made), challenge);
+        BackToCity();
     }
 }
