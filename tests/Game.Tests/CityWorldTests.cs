@@ -292,4 +292,25 @@ public class CityWorldTests
         Assert.Contains("GoChallengeCity/label_challenge_time: " + (4 - made), challenge);
         BackToCity();
     }
+
+    [Fact]
+    public void MineIsEnteredFromTheRumoursTimedPageAndLeft()
+    {
+        const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime" }));
+        // dict_fix_activity.csv's timed activities, open all day; the mine's details first.
+        string timed = Script.Show(Timed);
+        Assert.Contains("ScrollView/Item(Clone)/name: World monsters", timed);
+        Assert.Contains("Detail/name: Mine", timed);
+        // Join: the mine's map (map.csv's 1021, a mine) and its HUD, the player's picks on the dig buttons.
+        Assert.True(Script.Run(new[] { "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait MinHUDMainPanel", "frames 10" }));
+        Assert.Equal(1021, CData.social.GetCurrentMapID());
+        Assert.Contains("BottomContainer/DigBtn1/num/Label: ", Script.Show("MinHUDMainPanel(Clone)/MainPanel"));
+        // Leave: back on the world map.
+        Assert.True(Script.Run(new[] { "tap MinHUDMainPanel(Clone)/MainPanel/BottomRightContainer/BtnLeave", "wait MainHUDMainPanel" }));
+        Assert.Equal(1000, CData.social.GetCurrentMapID());
+        Assert.Null(Script.Show("MinHUDMainPanel(Clone)"));
+        BackToCity();
+    }
 }
