@@ -166,7 +166,7 @@ public class CityWorldTests
         Assert.True(Script.Tap("CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1"));
         string challenge = Script.Show("CityBarrackPanel(Clone)/panel_challenge");
         Assert.Contains("label_player_name: XiahouDun", challenge);
-        Assert.Contains("GoChallengeCity/label_challenge_time: 5", challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: " + (5 - CData.cityInfo.nowCityOfficalInfo.nFightTimes), challenge);
         BackToCity();
     }
 
@@ -217,6 +217,100 @@ public class CityWorldTests
         Assert.Contains("[ffd97d]Changan[-] pays any price for goods from [ffd97d]Luoyang[-].", Script.Show("CityTradePanel(Clone)/PanelMain/PurchasePage/LabelDesc"));
         Assert.True(Script.Tap("CityTradePanel(Clone)/PanelMain/BtnReset"));
         Assert.Equal("The news is at its best.", TipPanel.s_strTipPanelTip);
+        BackToCity();
+    }
+
+    [Fact]
+    public void BigMapShowsACityMastersBoxesByDayHeld()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnMap",
+            "wait BigMapPanel",
+            "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGovernor",
+            // Xuchang's boxes (award_config.csv's types 73..75 for city 103; config.csv's 424: three).
+            "tap BigMapPanel(Clone)/GoGovernor/GoCityList/Scroll View/Table/CityListItem(Clone)/BtnMasterBox",
+            "wait LairdBoxAwardPanel",
+        }));
+        string boxes = Script.Show("LairdBoxAwardPanel(Clone)/PanelMain");
+        Assert.Contains("ItemCell(Clone)/Day: 3 days", boxes);
+        Assert.Contains("ItemCell(Clone)/Award(Clone)/Item/NumLabel: 30000", boxes);
+        Assert.Contains("Time: 2 hours ", boxes);
+        // Held by LiuBei for two hours: none is the player's to draw.
+        Assert.Null(Script.Show("LairdBoxAwardPanel(Clone)/PanelMain/AwardList/ItemCell(Clone)/Get"));
+        Assert.True(Script.Tap("LairdBoxAwardPanel(Clone)/PanelMain/btnClose"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("LairdBoxAwardPanel(Clone)"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void RumoursSwitchTabsAndTheCityWarsJumpsToTheCityList()
+    {
+        const string Rumours = "MapRumourPanel(Clone)/PanelMain";
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel" }));
+        // The war for the cities is on all day (config.csv's 401).
+        Assert.Contains("TipLabel: The war for the cities' masters is on", Script.Show(Rumours + "/GoMainScroll"));
+        // The timed page's tab: its own image shows, the event tab's hides, the event list goes.
+        Assert.True(Script.Tap(Rumours + "/btnPanel/btnTime"));
+        Assert.NotNull(Script.Show(Rumours + "/btnPanel/btnTime/Selected"));
+        Assert.Null(Script.Show(Rumours + "/btnPanel/btnEvent/Selected"));
+        Assert.Null(Script.Show(Rumours + "/GoMainScroll"));
+        Assert.True(Script.Tap(Rumours + "/btnPanel/btnEvent"));
+        Assert.NotNull(Script.Show(Rumours + "/btnPanel/btnEvent/Selected"));
+        // The city war's go: the big map's list of the cities to fight for.
+        Assert.True(Script.Run(new[] { "frames 35", "tap " + Rumours + "/GoMainScroll/Scroll View/Grid/0/BtnGo", "wait BigMapPanel" }));
+        Assert.Contains("CityListItem(Clone)/LabelCityName: Big city.Xuchang", Script.Show("BigMapPanel(Clone)/GoGovernor"));
+        BackToCity();
+        Assert.Null(Script.Show("MapRumourPanel(Clone)"));
+    }
+
+    [Fact]
+    public void GarrisonChallengeOfAPostIsSentWithAHeroAndCounted()
+    {
+        const string Barrack = "CityBarrackPanel(Clone)";
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap " + Barrack + "/panel_main/generals_area/generals_item_1" }));
+        int made = CData.cityInfo.nowCityOfficalInfo.nFightTimes;
+        // XiahouDun's post, challenged with GuanYu: the challenge is counted (the fight is the battle
+        // engine's), the panel asks again and shows one challenge fewer; the post stays his.
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge",
+            "wait BattleRoleSelectPanel",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK",
+            "frames 10",
+        }));
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        Assert.Equal(made + 1, CData.cityInfo.nowCityOfficalInfo.nFightTimes);
+        Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_1"));
+        string challenge = Script.Show(Barrack + "/panel_challenge");
+        Assert.Contains("label_player_name: XiahouDun", challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: " + (4 - made), challenge);
+        BackToCity();
+    }
+
+    [Fact]
+    public void MineIsEnteredFromTheRumoursTimedPageAndLeft()
+    {
+        const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime" }));
+        // dict_fix_activity.csv's timed activities, open all day; the mine's details first.
+        string timed = Script.Show(Timed);
+        Assert.Contains("ScrollView/Item(Clone)/name: World monsters", timed);
+        Assert.Contains("Detail/name: Mine", timed);
+        // Join: the mine's map (map.csv's 1021, a mine) and its HUD, the player's picks on the dig buttons.
+        Assert.True(Script.Run(new[] { "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait MinHUDMainPanel", "frames 10" }));
+        Assert.Equal(1021, CData.social.GetCurrentMapID());
+        Assert.Contains("BottomContainer/DigBtn1/num/Label: ", Script.Show("MinHUDMainPanel(Clone)/MainPanel"));
+        // Leave: back on the world map.
+        Assert.True(Script.Run(new[] { "tap MinHUDMainPanel(Clone)/MainPanel/BottomRightContainer/BtnLeave", "wait MainHUDMainPanel" }));
+        Assert.Equal(1000, CData.social.GetCurrentMapID());
+        Assert.Null(Script.Show("MinHUDMainPanel(Clone)"));
         BackToCity();
     }
 }
