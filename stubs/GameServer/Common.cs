@@ -179,6 +179,19 @@ namespace GameServer
             }
         }
 
+        // The row of NAME whose first cell is id, or null.
+        public static string[] Row(string name, int id)
+        {
+            foreach (string[] row in Rows(name))
+            {
+                if (Int(row, 0) == id)
+                {
+                    return row;
+                }
+            }
+            return null;
+        }
+
         public static int Int(string[] row, int column)
         {
             int n;

@@ -76,7 +76,7 @@ namespace GameServer
         // columns: id, name, level, cost type, times, base fee, grow fee, fee cap, cost flag.
         static string[] ShopFunRow(int funId, int vip)
         {
-            return ShopRow("fun_config.csv", funId * 100 + vip) ?? ShopRow("fun_config.csv", funId);
+            return Tables.Row("fun_config.csv", funId * 100 + vip) ?? Tables.Row("fun_config.csv", funId);
         }
 
         // The fee of the purchase after `times` (CFunConfigUnitConfig.GetFunFeeByTimes): cost flag 0
@@ -85,7 +85,7 @@ namespace GameServer
         {
             if (Tables.Int(fun, 8) == 0)
             {
-                string[] cost = ShopRow("fun_config_cost.csv", Tables.Int(fun, 0) / 100 * 1000 + times);
+                string[] cost = Tables.Row("fun_config_cost.csv", Tables.Int(fun, 0) / 100 * 1000 + times);
                 return cost == null ? 0 : Tables.Int(cost, 1);
             }
             return Math.Min(Tables.Int(fun, 5) + times * Tables.Int(fun, 6), Tables.Int(fun, 7));
@@ -94,15 +94,6 @@ namespace GameServer
         // shop_item.csv columns (CShopItemUnitConfig.Init).
         const int ShopColType = 1, ShopColItem = 3, ShopColAmount = 4, ShopColActivePoint = 9, ShopColEmoney = 10,
             ShopColMoney = 11, ShopColGift = 16, ShopColLimitType = 17, ShopColLimit = 18;
-
-        // The row of Config/NAME (Tables) whose first cell is id, or null.
-        static string[] ShopRow(string name, int id)
-        {
-            foreach (string[] row in Tables.Rows(name))
-                if (Tables.Int(row, 0) == id)
-                    return row;
-            return null;
-        }
 
         // The session that asked for its recharges (at login): the payment server credits its player.
         static GameSession s_shopSession;
@@ -161,7 +152,7 @@ namespace GameServer
             r.Int();
             int times = Math.Max(1, r.Int());
             Player p = m_server.Player;
-            string[] row = ShopRow("shop_item.csv", shopItemId);
+            string[] row = Tables.Row("shop_item.csv", shopItemId);
             if (row == null || Tables.Int(row, ShopColType) != shopType)
             {
                 ShopTip("This item is not sold here.");
@@ -342,9 +333,9 @@ namespace GameServer
                     pool.Add(row);
             int count = 1, price = 0;
             bool hero = type >= 5 && type <= 7;
-            string[] costRow = ShopRow("config.csv", hero ? 2 : 1);
+            string[] costRow = Tables.Row("config.csv", hero ? 2 : 1);
             // The extreme draws (51 once, 52 ten): config.csv type 600's prices.
-            string[] extremeRow = ShopRow("config.csv", 600);
+            string[] extremeRow = Tables.Row("config.csv", 600);
             switch (type)
             {
                 case 51:
@@ -424,7 +415,7 @@ namespace GameServer
             }
             int bought = strength ? p.StrengthBuys : p.ProactiveBuys;
             string[] fun = ShopFunRow(strength ? 3001 : 3003, p.Vip);
-            string[] gain = ShopRow("config.csv", strength ? 3 : 30);
+            string[] gain = Tables.Row("config.csv", strength ? 3 : 30);
             if (fun == null || bought >= Tables.Int(fun, 4))
             {
                 ShopTip("No purchases are left today.");
@@ -495,7 +486,7 @@ namespace GameServer
             else if (op == 2)
             {
                 // The next chest opens once the purchases reach its count (config.csv type 205).
-                string[] chests = ShopRow("config.csv", 205);
+                string[] chests = Tables.Row("config.csv", 205);
                 int need = chests == null ? 0 : Tables.Int(chests, 1 + p.CoinChests);
                 if (need == 0 || p.CoinBuys < need)
                 {
@@ -571,7 +562,7 @@ namespace GameServer
                 p.StrengthBuys = p.ProactiveBuys = p.CoinBuys = p.CoinChests = p.MysteryRefreshes = 0;
                 foreach (Dictionary<int, int> times in p.ShopBuyTimes.Values)
                     foreach (int id in new List<int>(times.Keys))
-                        if (Tables.Int(ShopRow("shop_item.csv", id) ?? new string[0], ShopColLimitType) == 3)
+                        if (Tables.Int(Tables.Row("shop_item.csv", id) ?? new string[0], ShopColLimitType) == 3)
                             times.Remove(id);
                 foreach (int type in new[] { 3, 9, 49, ShopMsg.MysteryRefreshTimes })
                     s.Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(type).Int(0));
@@ -585,7 +576,7 @@ namespace GameServer
         public static bool CompletePayment(int rechargeId)
         {
             GameSession s = s_shopSession;
-            string[] row = ShopRow("recharge.csv", rechargeId);
+            string[] row = Tables.Row("recharge.csv", rechargeId);
             if (s == null || row == null)
                 return false;
             Player p = s.m_server.Player;

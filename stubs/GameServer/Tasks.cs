@@ -45,19 +45,6 @@ namespace GameServer
         const int CONFIG_STAMINA_GIFT = 219;
         const short ATTRIB_STRENGTH = 3;
 
-        // config.csv's row of that type.
-        static string[] ConfigRow(int type)
-        {
-            foreach (string[] row in Tables.Rows("config.csv"))
-            {
-                if (Tables.Int(row, 0) == type)
-                {
-                    return row;
-                }
-            }
-            return null;
-        }
-
         // Seconds into the day as the client counts them (from 00:00, before 05:00 as the day before).
         static int DaySeconds()
         {
@@ -82,7 +69,8 @@ namespace GameServer
         void OnStaminaGiftQuery(MsgReader r)
         {
             int opened = 0;
-            while (opened < 3 && ConfigRow(CONFIG_STAMINA_GIFT + opened) != null && DaySeconds() >= Tables.Int(ConfigRow(CONFIG_STAMINA_GIFT + opened), 1))
+            string[] window;
+            while (opened < 3 && (window = Tables.Row("config.csv", CONFIG_STAMINA_GIFT + opened)) != null && DaySeconds() >= Tables.Int(window, 1))
             {
                 opened++;
             }
@@ -103,14 +91,14 @@ namespace GameServer
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    string[] window = ConfigRow(CONFIG_STAMINA_GIFT + i);
+                    string[] window = Tables.Row("config.csv", CONFIG_STAMINA_GIFT + i);
                     if (window != null && now >= Tables.Int(window, 1) && now <= Tables.Int(window, 2))
                     {
                         slot = i;
                     }
                 }
             }
-            string[] gift = slot < 0 || slot > 2 ? null : ConfigRow(CONFIG_STAMINA_GIFT + slot);
+            string[] gift = slot < 0 || slot > 2 ? null : Tables.Row("config.csv", CONFIG_STAMINA_GIFT + slot);
             if (gift == null || now < Tables.Int(gift, 1) || (GiftsTaken(p) & (1 << slot)) != 0
                 || (act == GIFT_LATE && !ChangeEmoney(-Tables.Int(gift, 4))))
             {
@@ -185,7 +173,7 @@ namespace GameServer
 
         static int SignFillCost()
         {
-            string[] row = ConfigRow(CONFIG_SIGN_FILL_COST);
+            string[] row = Tables.Row("config.csv", CONFIG_SIGN_FILL_COST);
             return row == null ? 0 : Tables.Int(row, 1);
         }
 
