@@ -1319,16 +1319,17 @@ public class CommonDefine
 	}
 	public const int CORPS_RECRUIT_FUN_ID = 3017;	// CFunCostConfig.FUN_CONFIG_TYPE_CORPS_LUCKY_DRAW_TIMES
 
-	// Jump to the world from the HUD (Utils.JumpPanel: DROP_UI_TYPE_SOCIAL 6, whose parameters 0
-	// and 6 both need the world function; the province map takes the unchecked 11).
+	// Jump from the HUD (Utils.JumpPanel: DROP_UI_TYPE_SOCIAL 6): the task board's action page
+	// (DROP_SOCIAL_TYPE_DAILY_TASK 3) and its city page (DROP_SOCIAL_TYPE_WEEKLY_TASK 4), as
+	// CheckAndShowActionTaskPanel reopens the page last used; the province map takes the unchecked 11.
 	public enum MainHUDMainPanelJumpMainPage
 	{
 		 MainHUDMainPanelJumpMainPageActionI = 6
 	}
 	public enum MainHUDMainPanelJumpMainPageActionI_Sub
 	{
-		 MainHUDMainPanelJumpMainPageActionISubMainPage = 0
-		,MainHUDMainPanelJumpMainPageActionISubWorld = 6
+		 MainHUDMainPanelJumpMainPageActionISubMainPage = 3
+		,MainHUDMainPanelJumpMainPageActionISubWorld = 4
 		,MainHUDMainPanelJumpMainPageActionISubMapProvince = 11
 	}
 
