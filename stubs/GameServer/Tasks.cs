@@ -1,8 +1,10 @@
-// Stand-in for the game's servers (not the real server): the tasks and growth jobs — the month's
+// Stand-in for the game's servers (not the real server): the tasks and growth jobs — the task board
+// (action and city tasks, the task box), the grow-up road's rewards, missed rewards recovered; the month's
 // sign-in (sign today, make up a missed day for gold, the running days' rewards), its rewards from
 // award_config.csv; the day's three stamina gifts (config.csv 219-221: open and end times, stamina,
 // the gold a late claim costs).
 using System;
+using System.Collections.Generic;
 
 namespace GameServer
 {
@@ -198,6 +200,324 @@ namespace GameServer
                     }
                 }
             }
+        }
+    }
+}
+
+namespace GameServer
+{
+    // One task of the player's (stTaskInfo): its template (task_template.csv), progress and state.
+    // Data1 > 0: done (the grow-up road's: Data1 reached, Data2 the progress shown); Complete: its
+    // reward taken; a city task's Data4 > 0: accepted, Time its end; a road task's Data3: bit 0 its
+    // base reward taken.
+    public class TaskRecord
+    {
+        public long Id;
+        public int Template;
+        public int Data1, Data2, Data3, Data4;
+        public byte Complete;
+        public int Time;
+    }
+
+    public partial class Player
+    {
+        // The task board's action tasks (one done, its reward waiting; one to do), the city tasks on
+        // offer, the grow-up road's three stages (two reached).
+        public List<TaskRecord> Tasks = new List<TaskRecord>
+        {
+            new TaskRecord { Id = 101, Template = 4001, Data1 = 1 },
+            new TaskRecord { Id = 102, Template = 4002 },
+            new TaskRecord { Id = 201, Template = 7001 },
+            new TaskRecord { Id = 202, Template = 7002 },
+            new TaskRecord { Id = 301, Template = 9001, Data1 = 1, Data2 = 5 },
+            new TaskRecord { Id = 302, Template = 9002, Data1 = 1, Data2 = 3 },
+            new TaskRecord { Id = 303, Template = 9003, Data2 = 4 },
+        };
+        public long NextTaskId = 1000;
+        // Action tasks handed in today, the task box's levels taken (bit level - 1), refreshes today.
+        public int ActionTasksDone;
+        public long TaskBoxTaken;
+        public int TaskRefreshes;
+        // Missed rewards to recover: function (fun_open.csv) -> times left.
+        public Dictionary<int, int> BackAwardTimes = new Dictionary<int, int> { { 1001, 2 }, { 3002, 1 } };
+    }
+
+    public partial class GameSession
+    {
+        public const short MSG_TASK_OPT = 1418;
+        public const short MSG_TASK_LIST = 1420;
+
+        // CMsgTaskOpt acts (TaskOptType); the reply carries the same act.
+        const byte TASK_LIST = 0;
+        const byte TASK_COMPLETE = 1;
+        const byte TASK_INTEGRAL = 3;
+        const byte TASK_PROACTIVE = 5;
+        const byte TASK_REFRESH = 6;
+        const byte TASK_BOX = 7;
+        const byte TASK_DROP = 8;
+        const byte TASK_EXECUTE = 9;
+        const byte CITY_TASK_ACCEPT = 16;
+        const byte TASK_NOT_FOUND = 17;
+        const byte CITY_TASK_DROP = 19;
+        const byte ROAD_BASE_AWARD = 24;
+
+        // task_template.csv task types; award_config.csv types: a task's reward (Data0 its template),
+        // the task box (Data0 level, Data1 tasks needed), the road's base reward, a recovered reward.
+        const int TASK_TYPE_ACTION = 4;
+        const int TASK_TYPE_CITY = 7;
+        const int TASK_TYPE_ROAD = 9;
+        const int AWARD_TASK = 5;
+        const int AWARD_TASK_BOX = 15;
+        const int AWARD_ROAD_BASE = 61;
+        const int AWARD_GET_BACK = 87;
+        // config.csv: the action tasks' refresh (data1 gold, data2 most a day, data3 free ones); the
+        // prize channel of the road's rewards (COMMON_PRIZE_CHANNEL_RTASK_LEVEL).
+        const int CONFIG_ACTION_REFRESH = 29;
+        const byte PRIZE_CHANNEL_ROAD = 97;
+
+        static int TaskType(TaskRecord t)
+        {
+            string[] row = Tables.Row("task_template.csv", t.Template);
+            return row == null ? 0 : Tables.Int(row, 1);
+        }
+
+        TaskRecord FindTask(long id)
+        {
+            return m_server.Player.Tasks.Find(t => t.Id == id);
+        }
+
+        // stTaskOpt: byte act, long data, int data1..data4, int time.
+        void SendTaskOpt(byte act, long data, TaskRecord t = null)
+        {
+            MsgWriter w = new MsgWriter().Byte(act).Int64(data);
+            if (t == null)
+            {
+                w.Int(0).Int(0).Int(0).Int(0).Int(0);
+            }
+            else
+            {
+                w.Int(t.Data1).Int(t.Data2).Int(t.Data3).Int(t.Data4).Int(t.Time);
+            }
+            Send(MSG_TASK_OPT, w);
+        }
+
+        // stTaskList: int task type (0: all), byte end flag, byte count, count x stTaskInfo (long id,
+        // int template, int data1..data4, byte reward taken, int time, 16-byte publisher name).
+        void SendTaskList(int type)
+        {
+            List<TaskRecord> tasks = m_server.Player.Tasks.FindAll(t => type == 0 || TaskType(t) == type);
+            MsgWriter w = new MsgWriter().Int(type).Byte(1).Byte(tasks.Count);
+            foreach (TaskRecord t in tasks)
+            {
+                w.Int64(t.Id).Int(t.Template).Int(t.Data1).Int(t.Data2).Int(t.Data3).Int(t.Data4).Byte(t.Complete).Int(t.Time).Fixed("", 16);
+            }
+            Send(MSG_TASK_LIST, w);
+        }
+
+        // CMsgTaskOpt: byte act, long data, int extra, int data2, int data3, int 0.
+        // 0: the list of a task type (0: all, and then the grow-up road's, which the client keeps apart).
+        [Handles(MSG_TASK_OPT, TASK_LIST)]
+        void OnTaskList(MsgReader r)
+        {
+            r.Byte();
+            int type = (int)r.Int64();
+            SendTaskList(type);
+            if (type == 0)
+            {
+                SendTaskList(TASK_TYPE_ROAD);
+            }
+        }
+
+        // 1: hand in a done task for its reward (award_config type 5); the list of its type follows.
+        [Handles(MSG_TASK_OPT, TASK_COMPLETE)]
+        void OnTaskComplete(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            TaskRecord t = FindTask(id);
+            if (t == null)
+            {
+                SendTaskOpt(TASK_NOT_FOUND, id);
+                return;
+            }
+            if (t.Data1 <= 0 || t.Complete != 0)
+            {
+                m_server.Log("tcp: task " + id + " not done or its reward taken: refused");
+                return;
+            }
+            t.Complete = 1;
+            if (TaskType(t) == TASK_TYPE_ACTION)
+            {
+                m_server.Player.ActionTasksDone++;
+            }
+            GiveAward(AWARD_TASK, t.Template, 0);
+            SendTaskOpt(TASK_COMPLETE, id, t);
+            SendTaskList(TaskType(t));
+        }
+
+        // 3: the daily tasks' score and its boxes taken (no daily tasks here: none).
+        [Handles(MSG_TASK_OPT, TASK_INTEGRAL)]
+        void OnTaskIntegral(MsgReader r)
+        {
+            SendTaskOpt(TASK_INTEGRAL, 0);
+        }
+
+        // 5: the task box's levels taken, action tasks handed in, refreshes made (data, data1, data2).
+        [Handles(MSG_TASK_OPT, TASK_PROACTIVE)]
+        void OnTaskProactive(MsgReader r)
+        {
+            Player p = m_server.Player;
+            Send(MSG_TASK_OPT, new MsgWriter().Byte(TASK_PROACTIVE).Int64(p.TaskBoxTaken).Int(p.ActionTasksDone).Int(p.TaskRefreshes).Int(0).Int(0).Int(0));
+        }
+
+        // 6: new action tasks for the ones not done (free for config.csv 29's data3 a day, then its
+        // gold, at most data2 a day); the action list follows.
+        [Handles(MSG_TASK_OPT, TASK_REFRESH)]
+        void OnTaskRefresh(MsgReader r)
+        {
+            Player p = m_server.Player;
+            string[] cfg = Tables.Row("config.csv", CONFIG_ACTION_REFRESH);
+            if (cfg == null || p.TaskRefreshes >= Tables.Int(cfg, 2)
+                || (p.TaskRefreshes >= Tables.Int(cfg, 3) && !ChangeEmoney(-Tables.Int(cfg, 1))))
+            {
+                m_server.Log("tcp: action task refresh refused");
+                return;
+            }
+            p.TaskRefreshes++;
+            foreach (TaskRecord t in p.Tasks)
+            {
+                if (TaskType(t) == TASK_TYPE_ACTION && t.Data1 <= 0)
+                {
+                    t.Id = p.NextTaskId++;
+                }
+            }
+            SendTaskOpt(TASK_REFRESH, 0);
+            SendTaskList(TASK_TYPE_ACTION);
+        }
+
+        // 7: the task box of a level (award_config type 15) once enough action tasks are handed in.
+        [Handles(MSG_TASK_OPT, TASK_BOX)]
+        void OnTaskBox(MsgReader r)
+        {
+            r.Byte();
+            r.Int64();
+            int level = r.Int();
+            Player p = m_server.Player;
+            string[] box = Tables.Rows("award_config.csv").Find(row => Tables.Int(row, 1) == AWARD_TASK_BOX && Tables.Int(row, 2) == level);
+            long bit = 1L << (level - 1);
+            if (box == null || p.ActionTasksDone < Tables.Int(box, 3) || (p.TaskBoxTaken & bit) != 0)
+            {
+                m_server.Log("tcp: task box " + level + " refused");
+                return;
+            }
+            p.TaskBoxTaken |= bit;
+            GiveAward(AWARD_TASK_BOX, level, Tables.Int(box, 3));
+            SendTaskOpt(TASK_BOX, p.TaskBoxTaken);
+        }
+
+        // 8: drop an action task.
+        [Handles(MSG_TASK_OPT, TASK_DROP)]
+        void OnTaskDrop(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            TaskRecord t = FindTask(id);
+            if (t == null || TaskType(t) != TASK_TYPE_ACTION)
+            {
+                SendTaskOpt(TASK_NOT_FOUND, id);
+                return;
+            }
+            m_server.Player.Tasks.Remove(t);
+            SendTaskOpt(TASK_DROP, id);
+        }
+
+        // 9: an action task carried out (talked, collected, answered): done.
+        [Handles(MSG_TASK_OPT, TASK_EXECUTE)]
+        void OnTaskExecute(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            TaskRecord t = FindTask(id);
+            if (t == null)
+            {
+                SendTaskOpt(TASK_NOT_FOUND, id);
+                return;
+            }
+            t.Data1 = 1;
+            SendTaskOpt(TASK_EXECUTE, id, t);
+        }
+
+        // 16: accept a city task (one at a time; its troops out, Data4, until Time); 19: drop it.
+        [Handles(MSG_TASK_OPT, CITY_TASK_ACCEPT)]
+        [Handles(MSG_TASK_OPT, CITY_TASK_DROP)]
+        void OnCityTask(MsgReader r)
+        {
+            byte act = r.Byte();
+            long id = r.Int64();
+            TaskRecord t = FindTask(id);
+            if (t == null || TaskType(t) != TASK_TYPE_CITY)
+            {
+                SendTaskOpt(TASK_NOT_FOUND, id);
+                return;
+            }
+            if (act == CITY_TASK_ACCEPT)
+            {
+                if (t.Data1 > 0 || m_server.Player.Tasks.Exists(o => TaskType(o) == TASK_TYPE_CITY && o.Data4 > 0))
+                {
+                    m_server.Log("tcp: city task " + id + " refused: one is under way");
+                    return;
+                }
+                string[] cfg = Tables.Row("config.csv", 89);
+                t.Data4 = 1;
+                t.Time = Player.UnixNow() + (cfg == null ? 3600 : Tables.Int(cfg, 2));
+            }
+            else
+            {
+                t.Data4 = 0;
+                t.Time = 0;
+            }
+            SendTaskOpt(act, id, t);
+        }
+
+        // 24: a reached grow-up road stage's base reward (award_config type 61), once; its prize list
+        // (1021, the road's channel) and the reply, on which the client asks for the road again.
+        [Handles(MSG_TASK_OPT, ROAD_BASE_AWARD)]
+        void OnRoadBaseAward(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            TaskRecord t = FindTask(id);
+            string[] row = t == null ? null : Tables.Row("task_template.csv", t.Template);
+            if (t == null || TaskType(t) != TASK_TYPE_ROAD || t.Data1 < Tables.Int(row, 11) || (t.Data3 & 1) != 0)
+            {
+                m_server.Log("tcp: grow-up road reward of task " + id + " refused");
+                return;
+            }
+            t.Data3 |= 1;
+            GiveAward(AWARD_ROAD_BASE, t.Template, 0);
+            SendPrizeList(PRIZE_CHANNEL_ROAD, AWARD_ROAD_BASE, t.Template);
+            SendTaskOpt(ROAD_BASE_AWARD, id, t);
+        }
+
+        // stAwardPrize (1021): byte channel, int condition, int star, byte end flag, byte count,
+        // count x {byte extra, int prize type, int amount}: the award_config row's prizes.
+        void SendPrizeList(byte channel, int type, int data0)
+        {
+            string[] row = Tables.Rows("award_config.csv").Find(a => Tables.Int(a, 1) == type && Tables.Int(a, 2) == data0);
+            List<int[]> prizes = new List<int[]>();
+            for (int award = 4; row != null && award + 1 < row.Length; award += 3)
+            {
+                if (Tables.Int(row, award) != 0)
+                {
+                    prizes.Add(new[] { Tables.Int(row, award), Tables.Int(row, award + 1) });
+                }
+            }
+            MsgWriter w = new MsgWriter().Byte(channel).Int(0).Int(0).Byte(1).Byte(prizes.Count);
+            foreach (int[] prize in prizes)
+            {
+                w.Byte(0).Int(prize[0]).Int(prize[1]);
+            }
+            Send(MSG_AWARD_PRIZE, w);
         }
     }
 }

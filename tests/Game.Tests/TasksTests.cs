@@ -107,4 +107,51 @@ public class TasksTests
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
+    const string Board = "ActionTaskPanel(Clone)/MainPanel/GameObject/";
+
+    // From the world, the reward button opens the task board on its action tasks; the done one's
+    // reward (award_config type 5: coins and gold) is handed in once, and its claim button goes.
+    [Fact]
+    public void ClaimAnActionTaskOnTheTaskBoard()
+    {
+        OpenTaskBoard();
+        Assert.Contains("Carry the letter", Script.Show(Board + "ActionTaskList/TaskList/TaskCell1"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
+        Assert.True(CData.taskData.GetTaskByID(101).isGetReward);
+        Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
+        Assert.Null(UnityEngine.GameObject.Find(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
+        CloseTaskBoard();
+    }
+
+    // The board's city tasks: one accepted (1418 act 16) is under way, with the game's tip.
+    [Fact]
+    public void AcceptACityTask()
+    {
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "BtnCityTask"));
+        Assert.Contains("Clear the bandits", Script.Show(Board + "CityTaskList/TaskList/Fill/Grid/0"));
+        Assert.True(Script.Tap(Board + "CityTaskList/TaskList/Fill/Grid/0/Box/btnAccept"));
+        Assert.Contains("You took the city task.", Script.Show("TipPanel(Clone)"));
+        Assert.True(CData.taskData.GetTaskByID(201).nData4 > 0);
+        CloseTaskBoard();
+    }
+
+    static void OpenTaskBoard()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/BtnMain",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/World/btnReward",
+            "wait ActionTaskPanel",
+        }));
+    }
+
+    static void CloseTaskBoard()
+    {
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
+    }
 }

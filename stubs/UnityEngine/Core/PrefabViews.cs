@@ -6,15 +6,18 @@
 // into the placeholder when it makes it, so the scripts exist before any of them wakes (Awake comes
 // at Instantiate: parents before children, siblings in the order of their first line).
 // Format, one object a line, '#' starts a comment:
-//     PATH  [Class ...]  [tag=TAG]  [closed]
+//     PATH  [Class ...]  [tag=TAG]  [Class.field=CHILD ...]  [closed]
 // PATH is the child's path under the prefab's root ("a/b", made with its parents), "." the root itself;
 // each Class is a MonoBehaviour of the game (or NGUI) by name (ignoring case), added in the line's order
 // after the class of the prefab's name; one the object already holds is not added again. "closed": the
 // object's children are only those the view names, none grows under it (FindChild of another gives
-// null, as the code that probes for optional children expects of the real prefab).
+// null, as the code that probes for optional children expects of the real prefab). "Class.field=CHILD":
+// the inspector reference the prefab gives that script's field (a GameObject, or a component of it):
+// the object CHILD (a path under this one), set before the script wakes.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine.StandIn
 {
@@ -46,6 +49,21 @@ namespace UnityEngine.StandIn
                     if (words[i].StartsWith("tag="))
                     {
                         target.gameObject.tag = words[i].Substring(4);
+                        continue;
+                    }
+                    int eq = words[i].IndexOf('='), dot = words[i].IndexOf('.');
+                    if (eq > 0 && dot > 0 && dot < eq)
+                    {
+                        Type owner = scriptType(words[i].Substring(0, dot));
+                        Component script = owner == null ? null : target.gameObject.FindComponent(owner);
+                        FieldInfo field = script == null ? null : owner.GetField(words[i].Substring(dot + 1, eq - dot - 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (field == null)
+                        {
+                            Host.Log("[View] " + file + ":" + number + ": no field " + words[i].Substring(0, eq));
+                            continue;
+                        }
+                        GameObject value = target.FindPath(words[i].Substring(eq + 1), true).gameObject;
+                        field.SetValue(script, field.FieldType == typeof(GameObject) ? (object)value : value.GetComponent(field.FieldType));
                         continue;
                     }
                     Type type = scriptType(words[i]);
