@@ -273,7 +273,7 @@ namespace GameServer
         // config.csv: the action tasks' refresh (data1 gold, data2 most a day, data3 free ones); the
         // prize channel of the road's rewards (COMMON_PRIZE_CHANNEL_RTASK_LEVEL).
         const int CONFIG_ACTION_REFRESH = 29;
-        const byte PRIZE_CHANNEL_ROAD = 97;
+        const int PRIZE_CHANNEL_ROAD = 97;
 
         static int TaskType(TaskRecord t)
         {
@@ -480,7 +480,7 @@ namespace GameServer
         }
 
         // 24: a reached grow-up road stage's base reward (award_config type 61), once; its prize list
-        // (1021, the road's channel) and the reply, on which the client asks for the road again.
+        // (1027, the road's channel) and the reply, on which the client asks for the road again.
         [Handles(MSG_TASK_OPT, ROAD_BASE_AWARD)]
         void OnRoadBaseAward(MsgReader r)
         {
@@ -499,9 +499,9 @@ namespace GameServer
             SendTaskOpt(ROAD_BASE_AWARD, id, t);
         }
 
-        // stAwardPrize (1021): byte channel, int condition, int star, byte end flag, byte count,
-        // count x {byte extra, int prize type, int amount}: the award_config row's prizes.
-        void SendPrizeList(byte channel, int type, int data0)
+        // stAwardCommonPrize (1027): byte 0, int channel, byte count, count x {int prize type, int
+        // amount, int 0, int 0, int 0}: the award_config row's prizes.
+        void SendPrizeList(int channel, int type, int data0)
         {
             string[] row = Tables.Rows("award_config.csv").Find(a => Tables.Int(a, 1) == type && Tables.Int(a, 2) == data0);
             List<int[]> prizes = new List<int[]>();
@@ -512,12 +512,12 @@ namespace GameServer
                     prizes.Add(new[] { Tables.Int(row, award), Tables.Int(row, award + 1) });
                 }
             }
-            MsgWriter w = new MsgWriter().Byte(channel).Int(0).Int(0).Byte(1).Byte(prizes.Count);
+            MsgWriter w = new MsgWriter().Byte(0).Int(channel).Byte(prizes.Count);
             foreach (int[] prize in prizes)
             {
-                w.Byte(0).Int(prize[0]).Int(prize[1]);
+                w.Int(prize[0]).Int(prize[1]).Int(0).Int(0).Int(0);
             }
-            Send(MSG_AWARD_PRIZE, w);
+            Send(MSG_AWARD_COMMON_PRIZE, w);
         }
     }
 }

@@ -154,4 +154,28 @@ public class TasksTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
         Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
     }
+    // The grow-up road opens on its first reached stage; its base reward (award_config type 61) is
+    // claimed once, shown in the award window, and the road moves on to the next reached stage.
+    [Fact]
+    public void ClaimAGrowUpRoadReward()
+    {
+        const string Road = "GrowUpRoadPanel(Clone)/MainPanel/";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel" }));
+        Assert.Contains("Recruit 5 heroes", Script.Show(Road + "Target/title"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Road + "btnAwardAll", "wait CommonAwardPanel" }));
+        Assert.Contains("1000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Assert.Equal(gold + 5, CData.playerInfo.nEMoney);
+        Assert.Equal(1, CData.taskData.GetGrowUpRoadTask(9001).nData3 & 1);
+        if (Script.Show("GrowUpRoadPanel(Clone)") != null)
+        {
+            Assert.Contains("Strengthen 3 pieces", Script.Show(Road + "Target/title"));
+            Assert.True(Script.Tap(Road + "btnClose"));
+        }
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(Script.Show("GrowUpRoadPanel(Clone)"));
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+    }
 }
