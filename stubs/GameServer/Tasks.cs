@@ -519,5 +519,53 @@ namespace GameServer
             }
             Send(MSG_AWARD_COMMON_PRIZE, w);
         }
-    }
+            public const short MSG_QUERY_USER_GET_BACK_AWARD = 1479;
+        public const short MSG_USER_GET_BACK_AWARD_OPT = 1480;
+
+        // CMsgQueryUserGetBackAward: empty. stUserGetBackAward: int count, count x {int function,
+        // int times left}.
+        [Handles(MSG_QUERY_USER_GET_BACK_AWARD)]
+        void OnQueryGetBackAward(MsgReader r)
+        {
+            Dictionary<int, int> times = m_server.Player.BackAwardTimes;
+            MsgWriter w = new MsgWriter().Int(times.Count);
+            foreach (KeyValuePair<int, int> fun in times)
+            {
+                w.Int(fun.Key).Int(fun.Value);
+            }
+            Send(MSG_QUERY_USER_GET_BACK_AWARD, w);
+        }
+
+        // CMsgGetBackAwardOpt: byte mode (1 perfect, 2 normal), int function. back_award.csv's row of
+        // that function and mode for the player's level (ID, name, function, mode, cost type 2 gold
+        // else coins, cost, level) gives its cost and its reward (award_config type 87). The reply
+        // (stGetBackAwardOpt: the same two) carries no result: what has no times left or can't be paid
+        // is not answered.
+        [Handles(MSG_USER_GET_BACK_AWARD_OPT)]
+        void OnGetBackAward(MsgReader r)
+        {
+            byte mode = r.Byte();
+            int fun = r.Int();
+            Player p = m_server.Player;
+            string[] best = null;
+            foreach (string[] row in Tables.Rows("back_award.csv"))
+            {
+                if (Tables.Int(row, 2) == fun && Tables.Int(row, 3) == mode && Tables.Int(row, 6) <= p.Level
+                    && (best == null || Tables.Int(row, 6) > Tables.Int(best, 6)))
+                {
+                    best = row;
+                }
+            }
+            int left;
+            if (best == null || !p.BackAwardTimes.TryGetValue(fun, out left) || left <= 0
+                || !(Tables.Int(best, 4) == 2 ? ChangeEmoney(-Tables.Int(best, 5)) : ChangeMoney(-Tables.Int(best, 5))))
+            {
+                m_server.Log("tcp: missed reward of function " + fun + " (mode " + mode + ") refused");
+                return;
+            }
+            p.BackAwardTimes[fun] = left - 1;
+            GiveAward(AWARD_GET_BACK, Tables.Int(best, 0), 0);
+            Send(MSG_USER_GET_BACK_AWARD_OPT, new MsgWriter().Byte(mode).Int(fun));
+        }
+}
 }

@@ -178,4 +178,26 @@ public class TasksTests
         Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
     }
+    // The sign-in panel's recovery page (shown while rewards are missed): the action tasks' missed
+    // reward is recovered in the perfect mode for back_award.csv's gold, and one time less is left.
+    [Fact]
+    public void RecoverAMissedReward()
+    {
+        const string Row = "SignPanel(Clone)/SubPages/ResRecoverPanel/AwardInfoPage/RankAwardInfoScrollView/GameObject/0/0/";
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift",
+            "wait SignPanel",
+            "tap SignPanel(Clone)/MenuButtons/ResRecoverButton",
+        }));
+        Assert.Contains("Action tasks", Script.Show(Row + "txtTitle"));
+        int times = CData.active.GetBackAwardDataByFunOpenID(1001).nLastTimes;
+        int gold = CData.playerInfo.nEMoney, coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Row + "BtnExchange"));
+        Assert.Equal(times - 1, CData.active.GetBackAwardDataByFunOpenID(1001).nLastTimes);
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 10000, CData.playerInfo.nMoney);
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
 }
