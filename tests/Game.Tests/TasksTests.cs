@@ -109,13 +109,17 @@ public class TasksTests
     }
     const string Board = "ActionTaskPanel(Clone)/MainPanel/GameObject/";
 
-    // From the world, the reward button opens the task board on its action tasks; the done one's
-    // reward (award_config type 5: coins and gold) is handed in once, and its claim button goes.
+    // From the world, the reward button opens the task board on its action tasks; no refresh while
+    // one is done; the done one's reward (award_config type 5: coins and gold) is handed in once,
+    // and its claim button goes.
     [Fact]
     public void ClaimAnActionTaskOnTheTaskBoard()
     {
         OpenTaskBoard();
         Assert.Contains("Carry the letter", Script.Show(Board + "ActionTaskList/TaskList/TaskCell1"));
+        // No refresh while a done task is on the board.
+        Assert.True(Script.Tap(Board + "ActionTaskList/btnFree"));
+        Assert.Contains("Claim the finished task's reward first.", Script.Show("TipPanel(Clone)"));
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
         Assert.True(CData.taskData.GetTaskByID(101).isGetReward);
