@@ -107,4 +107,101 @@ public class TasksTests
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
+    const string Board = "ActionTaskPanel(Clone)/MainPanel/GameObject/";
+
+    // From the world, the reward button opens the task board on its action tasks; no refresh while
+    // one is done; the done one's reward (award_config type 5: coins and gold) is handed in once,
+    // and its claim button goes.
+    [Fact]
+    public void ClaimAnActionTaskOnTheTaskBoard()
+    {
+        OpenTaskBoard();
+        Assert.Contains("Carry the letter", Script.Show(Board + "ActionTaskList/TaskList/TaskCell1"));
+        // No refresh while a done task is on the board.
+        Assert.True(Script.Tap(Board + "ActionTaskList/btnFree"));
+        Assert.Contains("Claim the finished task's reward first.", Script.Show("TipPanel(Clone)"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
+        Assert.True(CData.taskData.GetTaskByID(101).isGetReward);
+        Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
+        Assert.Null(UnityEngine.GameObject.Find(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
+        CloseTaskBoard();
+    }
+
+    // The board's city tasks: one accepted (1418 act 16) is under way, with the game's tip.
+    [Fact]
+    public void AcceptACityTask()
+    {
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "BtnCityTask"));
+        Assert.Contains("Clear the bandits", Script.Show(Board + "CityTaskList/TaskList/Fill/Grid/0"));
+        Assert.True(Script.Tap(Board + "CityTaskList/TaskList/Fill/Grid/0/Box/btnAccept"));
+        Assert.Contains("You took the city task.", Script.Show("TipPanel(Clone)"));
+        Assert.True(CData.taskData.GetTaskByID(201).nData4 > 0);
+        CloseTaskBoard();
+    }
+
+    static void OpenTaskBoard()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/BtnMain",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/World/btnReward",
+            "wait ActionTaskPanel",
+        }));
+    }
+
+    static void CloseTaskBoard()
+    {
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
+    }
+    // The grow-up road opens on its first reached stage; its base reward (award_config type 61) is
+    // claimed once, shown in the award window, and the road moves on to the next reached stage.
+    [Fact]
+    public void ClaimAGrowUpRoadReward()
+    {
+        const string Road = "GrowUpRoadPanel(Clone)/MainPanel/";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel" }));
+        Assert.Contains("Recruit 5 heroes", Script.Show(Road + "Target/title"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Road + "btnAwardAll", "wait CommonAwardPanel" }));
+        Assert.Contains("1000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Assert.Equal(gold + 5, CData.playerInfo.nEMoney);
+        Assert.Equal(1, CData.taskData.GetGrowUpRoadTask(9001).nData3 & 1);
+        if (Script.Show("GrowUpRoadPanel(Clone)") != null)
+        {
+            Assert.Contains("Strengthen 3 pieces", Script.Show(Road + "Target/title"));
+            Assert.True(Script.Tap(Road + "btnClose"));
+        }
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(Script.Show("GrowUpRoadPanel(Clone)"));
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+    }
+    // The sign-in panel's recovery page (shown while rewards are missed): the action tasks' missed
+    // reward is recovered in the perfect mode for back_award.csv's gold, and one time less is left.
+    [Fact]
+    public void RecoverAMissedReward()
+    {
+        const string Row = "SignPanel(Clone)/SubPages/ResRecoverPanel/AwardInfoPage/RankAwardInfoScrollView/GameObject/0/0/";
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift",
+            "wait SignPanel",
+            "tap SignPanel(Clone)/MenuButtons/ResRecoverButton",
+        }));
+        Assert.Contains("Action tasks", Script.Show(Row + "txtTitle"));
+        int times = CData.active.GetBackAwardDataByFunOpenID(1001).nLastTimes;
+        int gold = CData.playerInfo.nEMoney, coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Row + "BtnExchange"));
+        Assert.Equal(times - 1, CData.active.GetBackAwardDataByFunOpenID(1001).nLastTimes);
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 10000, CData.playerInfo.nMoney);
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
 }

@@ -6,20 +6,22 @@
 // into the placeholder when it makes it, so the scripts exist before any of them wakes (Awake comes
 // at Instantiate: parents before children, siblings in the order of their first line).
 // Format, one object a line, '#' starts a comment:
-//     PATH  [Class ...]  [Class.field=VALUE ...]  [tag=TAG]  [FIELD=CHILD ...]  [closed]
+//     PATH  [Class ...]  [tag=TAG]  [Class.field=VALUE ...]  [FIELD=CHILD ...]  [closed]
 // PATH is the child's path under the prefab's root ("a/b", made with its parents; in double quotes
 // when a name holds a space), "." the root itself;
 // each Class is a MonoBehaviour of the game (or NGUI) by name (ignoring case), added in the line's order
 // after the class of the prefab's name; one the object already holds is not added again. "closed": the
 // object's children are only those the view names, none grows under it (FindChild of another gives
-// null, as the code that probes for optional children expects of the real prefab). Class.field=VALUE:
-// a setting of the prefab that the code reads (e.g. UIScrollView.movement=Vertical, which a
-// ScrollViewWrapContent lays its lines by), set on that component (added if missing).
-// prefab's wiring of a script's public field (a component type, e.g. a button's normalSprite) on the
-// object to the component of that type on its child CHILD (a path under the object), made as asked for.
+// null, as the code that probes for optional children expects of the real prefab). "Class.field=VALUE":
+// what the prefab gives that script's field (the script added if missing): for a GameObject or component
+// field, the inspector reference to the object VALUE (a path under this one, or its component of the
+// field's type); else a setting the code reads (e.g. UIScrollView.movement=Vertical, which a
+// ScrollViewWrapContent lays its lines by). FIELD=CHILD: the same reference, on whichever script of
+// the object has a component field of that name.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine.StandIn
 {
@@ -61,7 +63,7 @@ namespace UnityEngine.StandIn
                     if (dot > 0)
                     {
                         Type owner = scriptType(words[i].Substring(0, dot));
-                        System.Reflection.FieldInfo field = owner == null ? null : owner.GetField(words[i].Substring(dot + 1, eq - dot - 1));
+                        System.Reflection.FieldInfo field = owner == null ? null : owner.GetField(words[i].Substring(dot + 1, eq - dot - 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                         if (field == null)
                         {
                             Host.Log("[View] " + file + ":" + number + ": no field " + words[i].Substring(0, eq));
@@ -69,7 +71,13 @@ namespace UnityEngine.StandIn
                         }
                         Component held = target.gameObject.FindComponent(owner) ?? target.gameObject.AddComponent(owner);
                         string value = words[i].Substring(eq + 1);
-                        field.SetValue(held, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType));
+                        if (field.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType))
+                        {
+                            GameObject to = target.FindPath(value, true).gameObject;
+                            field.SetValue(held, field.FieldType == typeof(GameObject) ? (object)to : to.GetComponent(field.FieldType));
+                        }
+                        else
+                            field.SetValue(held, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType));
                         continue;
                     }
                     if (eq > 0)
