@@ -355,8 +355,6 @@ namespace GameServer
         // Relation types: 0 friend, 1 blacklist.
         const byte REL_FRIEND = 0, REL_BLACK = 1;
         const int RelationRowsPerFrame = 18;
-        // PLAYER_INFO_CHANGE_TYPE_STRENGTH: the player's stamina changed by the data.
-        const short ATTRIB_STRENGTH = 0x3;
         // Stamina a friend's gift gives (config row 182, data 1).
         const int FriendStaminaGift = 1;
 
