@@ -138,19 +138,59 @@ public class AccountTests
 
     static void SignIn(string account)
     {
-        OpenSettings();
+        LogOut();
         Assert.True(Script.Run(new[]
         {
-            "tap " + Option + "PlayerIDInfo/BtnGrid/btnQuit",
-            "frames 60",
             "tap UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser",
             "type UserLoginPanel/AccountPanel/Input/UserNameInput " + account,
             "tap UserLoginPanel/AccountPanel/BtnLogin",
             "frames 60",
-            "tap UserLoginPanel/MainPanel/BottomWidget/BtnLogin",
         }));
+        LogIn();
+    }
+
+    static void LogOut()
+    {
+        OpenSettings();
+        Assert.True(Script.Run(new[] { "tap " + Option + "PlayerIDInfo/BtnGrid/btnQuit", "frames 60" }));
+    }
+
+    static void LogIn()
+    {
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnLogin"));
         for (int i = 0; i < 10 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
             Script.Frames(30);
         Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // The login screen's server list (after signing in to the platform again as the same account): the
+    // group tab lists both servers; the player picks the second,
+    // the login screen names it and the login goes to it; then back to the first, the recommended one.
+    [Fact]
+    public void ChooseAnotherServer()
+    {
+        const string Select = "UserLoginPanel/SelectServerPanel/";
+        LogOut();
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60" }));
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer"));
+        Assert.True(Script.Tap(Select + "GroupList/Scroll View/Table/GroupItem(Clone)"));
+        string listed = Script.Show(Select + "ServerListPage");
+        Assert.Contains("LabelName: Stand-in 1", listed);
+        Assert.Contains("LabelName: Stand-in 2", listed);
+        // The group's list holds the newest server first.
+        Assert.Contains("Stand-in 2", Script.Show(Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)/LabelName"));
+        Assert.True(Script.Tap(Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)"));
+        Assert.Contains("ServerName: Stand-in 2", Script.Show("UserLoginPanel/MainPanel/BottomWidget"));
+        LogIn();
+        Assert.Equal(2, CSDKInterface.singleton.GetCurServer().nID);
+
+        LogOut();
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60" }));
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer"));
+        Assert.True(Script.Tap(Select + "MyServerPage/SuggestScrollView/Table/ServerItem(Clone)"));
+        Assert.Contains("ServerName: Stand-in 1", Script.Show("UserLoginPanel/MainPanel/BottomWidget"));
+        LogIn();
+        Assert.Equal(1, CSDKInterface.singleton.GetCurServer().nID);
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
 }
