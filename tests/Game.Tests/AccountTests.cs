@@ -193,4 +193,29 @@ public class AccountTests
         Assert.Equal(1, CSDKInterface.singleton.GetCurServer().nID);
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
+
+    // The formation's help button: the help page's lines (string.csv's fun_open_<id>, one row a line);
+    // its close button, then back to the city.
+    [Fact]
+    public void ReadAHelpPage()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnZhenFa",
+            "wait PhalanxPanel",
+            "tap PhalanxPanel(Clone)/MainPanel/BtnHelp",
+            "wait CommonHelpPanel",
+        }));
+        string page = Script.Show("CommonHelpPanel(Clone)/PanelMain/Scroll View");
+        Assert.Contains("txtInfo(Clone): Formation: three rows of heroes fight together.", page);
+        Assert.Contains("txtInfo(Clone): Each row adds its own bonus to the heroes in it.", page);
+        Assert.True(Script.Run(new[]
+        {
+            "tap CommonHelpPanel(Clone)/PanelMain/btnClose",
+            "frames 3",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn",
+            "wait MainHUDMainPanel",
+        }));
+        Assert.Null(UnityEngine.GameObject.Find("CommonHelpPanel(Clone)"));
+    }
 }
