@@ -47,6 +47,9 @@ namespace GameServer
         // the gift page), with its coins and gold; and a code every player has used already.
         static readonly Dictionary<string, int> GiftCodes = new Dictionary<string, int> { { "STANDIN2026", 200020 } };
         const string GiftCodeUsedByAll = "STANDINOLD";
+        // Codes that give the player exp (a level's exp from level_up.csv type 1 raises the level).
+        static readonly Dictionary<string, int> ExpCodes = new Dictionary<string, int> { { "STANDINEXP", 20000 } };
+        const short ATTRIB_EXP = 0x6;
         const int GiftCoins = 1000, GiftGold = 50;
 
         // stGiftCode.nActData of a refusal (PlayerOptionPanel's gift_fail_* tips).
@@ -65,8 +68,16 @@ namespace GameServer
             Player p = m_server.Player;
             int giftType;
             int fail = 0;
+            int exp;
             if (code == GiftCodeUsedByAll)
                 fail = GIFT_FAIL_USED;
+            else if (ExpCodes.TryGetValue(code, out exp))
+            {
+                if (!p.GiftCodesUsed.Add(code))
+                    fail = GIFT_FAIL_REPEATED;
+                else
+                    AddExp(exp);
+            }
             else if (!GiftCodes.TryGetValue(code, out giftType))
                 fail = GIFT_FAIL_NO_CODE;
             else if (!p.GiftCodesUsed.Add(code))
@@ -82,6 +93,33 @@ namespace GameServer
             }
             m_server.Log("tcp: gift code '" + code + "': " + (fail == 0 ? "awarded" : "refused " + fail));
             Send(MSG_GIFT_CODE, new MsgWriter().Byte(fail == 0 ? 1 : 2).Fixed(code, 128).Int(fail));
+        }
+
+        // The player's exp grows; each level's exp (level_up.csv, type 1) that it reaches raises the
+        // level (Common's SetLevel: the functions it opens, then the new level).
+        void AddExp(int exp)
+        {
+            Player p = m_server.Player;
+            int level = p.Level;
+            p.Exp += exp;
+            for (int need = LevelExp(level); need > 0 && p.Exp >= need; need = LevelExp(level))
+            {
+                p.Exp -= need;
+                level++;
+            }
+            SendAttrib(ATTRIB_EXP, p.Exp);
+            if (level != p.Level)
+                SetLevel(level);
+        }
+
+        static int LevelExp(int level)
+        {
+            foreach (string[] row in Tables.Rows("level_up.csv"))
+            {
+                if (Tables.Int(row, 1) == 1 && Tables.Int(row, 2) == level)
+                    return Tables.Int(row, 3);
+            }
+            return 0;
         }
     }
 }

@@ -74,13 +74,13 @@ namespace GameServer
         }
 
         /// <summary>Sets the player's level (an area's reply that raises it calls this): the client
-        /// gets the new level, then the functions it opens.</summary>
+        /// gets the functions it opens, then the new level.</summary>
         public void SetLevel(int level)
         {
             Player p = m_server.Player;
             int old = p.Level;
             p.Level = level;
-            SendAttrib(ATTRIB_LEVEL, level);
+            // The functions first: the level-up summary the new level opens asks for them.
             if (level > old)
             {
                 List<int> opened = OpenFunctions(p, old);
@@ -89,6 +89,7 @@ namespace GameServer
                     SendFunOpen(FUN_OPEN_SYNC, opened);
                 }
             }
+            SendAttrib(ATTRIB_LEVEL, level);
         }
 
         /// <summary>Adds to (or, negative, takes from) the player's coins and tells the client.

@@ -218,4 +218,43 @@ public class AccountTests
         }));
         Assert.Null(UnityEngine.GameObject.Find("CommonHelpPanel(Clone)"));
     }
+
+    // An exp code on the second account (level 30, 12000 exp): the exp reaches level 30's 30000
+    // (level_up.csv) and the level becomes 31; the level-up summary shows 30 -> 31 and the function
+    // level 31 opens (fun_open.csv 2005) shows, each closed with a tap (which comes first depends on
+    // the frame the two messages arrive in); then back as the first account.
+    [Fact]
+    public void LevelUpShowsItsSummaryAndTheNewFunction()
+    {
+        SignIn("second");
+        OpenSettings();
+        Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDINEXP"));
+        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        string summary = null, opened = null;
+        for (int i = 0; i < 60 && (summary == null || opened == null); i++)
+        {
+            Script.Frames(5);
+            if (summary == null && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+            {
+                summary = Script.Show("PlayerLevelUpPanel(Clone)/PanelMain/PlayerLevel");
+                Assert.True(Script.Tap("PlayerLevelUpPanel(Clone)/sprMask"));
+            }
+            if (opened == null && CUIManager.singleton.IsUIPanelVisiableByID(1540))
+            {
+                opened = Script.Show("FunOpenPanel(Clone)/MainPanel");
+                Assert.True(Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask"));
+            }
+        }
+        Assert.Contains("sprRoleLevel/value: 30", summary);
+        Assert.Contains("sprRoleLevel/valueTo: 31", summary);
+        Assert.Contains("Gold heart", opened);
+        Assert.True(CData.playerInfo.IsFunOpen(2005));
+        Script.Frames(10);
+        Assert.Null(UnityEngine.GameObject.Find("PlayerLevelUpPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("FunOpenPanel(Clone)"));
+        if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerOptionPanel))
+            CloseSettings();
+        SignIn("test");
+        Assert.Equal(30, CData.playerInfo.nLev);
+    }
 }
