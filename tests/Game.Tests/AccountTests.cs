@@ -138,19 +138,123 @@ public class AccountTests
 
     static void SignIn(string account)
     {
-        OpenSettings();
+        LogOut();
         Assert.True(Script.Run(new[]
         {
-            "tap " + Option + "PlayerIDInfo/BtnGrid/btnQuit",
-            "frames 60",
             "tap UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser",
             "type UserLoginPanel/AccountPanel/Input/UserNameInput " + account,
             "tap UserLoginPanel/AccountPanel/BtnLogin",
             "frames 60",
-            "tap UserLoginPanel/MainPanel/BottomWidget/BtnLogin",
         }));
+        LogIn();
+    }
+
+    static void LogOut()
+    {
+        OpenSettings();
+        Assert.True(Script.Run(new[] { "tap " + Option + "PlayerIDInfo/BtnGrid/btnQuit", "frames 60" }));
+    }
+
+    static void LogIn()
+    {
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnLogin"));
         for (int i = 0; i < 10 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
             Script.Frames(30);
         Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // The login screen's server list (after signing in to the platform again as the same account): the
+    // group tab lists both servers; the player picks the second,
+    // the login screen names it and the login goes to it; then back to the first, the recommended one.
+    [Fact]
+    public void ChooseAnotherServer()
+    {
+        const string Select = "UserLoginPanel/SelectServerPanel/";
+        LogOut();
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60" }));
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer"));
+        Assert.True(Script.Tap(Select + "GroupList/Scroll View/Table/GroupItem(Clone)"));
+        string listed = Script.Show(Select + "ServerListPage");
+        Assert.Contains("LabelName: Stand-in 1", listed);
+        Assert.Contains("LabelName: Stand-in 2", listed);
+        // The group's list holds the newest server first.
+        Assert.Contains("Stand-in 2", Script.Show(Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)/LabelName"));
+        Assert.True(Script.Tap(Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)"));
+        Assert.Contains("ServerName: Stand-in 2", Script.Show("UserLoginPanel/MainPanel/BottomWidget"));
+        LogIn();
+        Assert.Equal(2, CSDKInterface.singleton.GetCurServer().nID);
+
+        LogOut();
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60" }));
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer"));
+        Assert.True(Script.Tap(Select + "MyServerPage/SuggestScrollView/Table/ServerItem(Clone)"));
+        Assert.Contains("ServerName: Stand-in 1", Script.Show("UserLoginPanel/MainPanel/BottomWidget"));
+        LogIn();
+        Assert.Equal(1, CSDKInterface.singleton.GetCurServer().nID);
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
+    // The formation's help button: the help page's lines (string.csv's fun_open_<id>, one row a line);
+    // its close button, then back to the city.
+    [Fact]
+    public void ReadAHelpPage()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnZhenFa",
+            "wait PhalanxPanel",
+            "tap PhalanxPanel(Clone)/MainPanel/BtnHelp",
+            "wait CommonHelpPanel",
+        }));
+        string page = Script.Show("CommonHelpPanel(Clone)/PanelMain/Scroll View");
+        Assert.Contains("txtInfo(Clone): Formation: three rows of heroes fight together.", page);
+        Assert.Contains("txtInfo(Clone): Each row adds its own bonus to the heroes in it.", page);
+        Assert.True(Script.Run(new[]
+        {
+            "tap CommonHelpPanel(Clone)/PanelMain/btnClose",
+            "frames 3",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn",
+            "wait MainHUDMainPanel",
+        }));
+        Assert.Null(UnityEngine.GameObject.Find("CommonHelpPanel(Clone)"));
+    }
+
+    // An exp code on the second account (level 30, 12000 exp): the exp reaches level 30's 30000
+    // (level_up.csv) and the level becomes 31; the level-up summary shows 30 -> 31 and the function
+    // level 31 opens (fun_open.csv 2005) shows, each closed with a tap (which comes first depends on
+    // the frame the two messages arrive in); then back as the first account.
+    [Fact]
+    public void LevelUpShowsItsSummaryAndTheNewFunction()
+    {
+        SignIn("second");
+        OpenSettings();
+        Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDINEXP"));
+        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        string summary = null, opened = null;
+        for (int i = 0; i < 60 && (summary == null || opened == null); i++)
+        {
+            Script.Frames(5);
+            if (summary == null && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+            {
+                summary = Script.Show("PlayerLevelUpPanel(Clone)/PanelMain/PlayerLevel");
+                Assert.True(Script.Tap("PlayerLevelUpPanel(Clone)/sprMask"));
+            }
+            if (opened == null && CUIManager.singleton.IsUIPanelVisiableByID(1540))
+            {
+                opened = Script.Show("FunOpenPanel(Clone)/MainPanel");
+                Assert.True(Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask"));
+            }
+        }
+        Assert.Contains("sprRoleLevel/value: 30", summary);
+        Assert.Contains("sprRoleLevel/valueTo: 31", summary);
+        Assert.Contains("Gold heart", opened);
+        Assert.True(CData.playerInfo.IsFunOpen(2005));
+        Script.Frames(10);
+        Assert.Null(UnityEngine.GameObject.Find("PlayerLevelUpPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("FunOpenPanel(Clone)"));
+        if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerOptionPanel))
+            CloseSettings();
+        SignIn("test");
+        Assert.Equal(30, CData.playerInfo.nLev);
     }
 }
