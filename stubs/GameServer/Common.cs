@@ -1,9 +1,8 @@
 // Stand-in for the game's servers (not the real server): what every area rests on. The open functions
 // (MSG_FUN_OPEN 1020: the fun_open.csv rows whose condition the player meets, sent whole on the
 // client's query and again, the newly opened ones, when the level changes), the player's attribute
-// changes (MSG_PLAYER_ATTRIB_CHANGE 1014: money, gold, level), the player's tasks (MSG_TASK_OPT
-// 1418 list and hand-in, MSG_TASK_LIST 1420) and the server's copy of the game's tables (Config/*.csv
-// beside the program).
+// changes (MSG_PLAYER_ATTRIB_CHANGE 1014: money, gold, level) and the server's copy of the game's
+// tables (Config/*.csv beside the program).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,23 +17,6 @@ namespace GameServer
         public int GoldHeartExp = 0;
         // The player's power, as the power boards rank it (the social board, the power race).
         public int Power = 30000;
-        // The player's tasks (several areas' tasks: task_template.csv rows): the event tasks of the
-        // stage hunt (activity 71): 3 of 3 normal stages cleared (done), 4 of 10.
-        public readonly List<PlayerTask> Tasks = new List<PlayerTask>
-        {
-            new PlayerTask { Id = 900001, Template = 71001, Data1 = 3 },
-            new PlayerTask { Id = 900002, Template = 71002, Data1 = 4 },
-        };
-    }
-
-    /// <summary>One task of the player: its task_template.csv id, progress (data1..4) and whether its
-    /// reward was taken.</summary>
-    public class PlayerTask
-    {
-        public long Id;
-        public int Template;
-        public int Data1, Data2, Data3, Data4;
-        public byte Complete;
     }
 
     public partial class GameSession
@@ -166,68 +148,6 @@ namespace GameServer
                     m_server.Log("tcp: message " + MSG_PLAYER_ATTRIB_CHANGE + " type " + type + " not answered");
                     break;
             }
-        }
-
-        public const short MSG_TASK_OPT = 1418;
-        public const short MSG_TASK_LIST = 1420;
-        // TaskOptType: the list, hand in.
-        const byte TASK_QUERY = 0, TASK_COMPLETE = 1;
-        // task_template.csv columns: task type, require type, data1, data2.
-        const int TASK_COL_TYPE = 1, TASK_COL_REQUIRE = 2, TASK_COL_DATA1 = 11, TASK_COL_DATA2 = 12;
-        const int TASK_REQUIRE_DATA2 = 45001;
-
-        // CMsgTaskOpt: byte type, int64 data, 4 ints. Query (0): data is the task type (0 all). Reply
-        // stTaskList 1420: int the type asked, byte end 1, byte count, per task: int64 id, int
-        // template, data1..4, byte reward taken, int time, name[16].
-        [Handles(MSG_TASK_OPT, TASK_QUERY)]
-        void OnTaskQuery(MsgReader r)
-        {
-            r.Byte();
-            SendTasks((int)r.Int64());
-        }
-
-        void SendTasks(int type)
-        {
-            List<PlayerTask> tasks = m_server.Player.Tasks.FindAll(t => type == 0 || Tables.Int(TaskRow(t.Template), TASK_COL_TYPE) == type);
-            MsgWriter w = new MsgWriter().Int(type).Byte(1).Byte(tasks.Count);
-            foreach (PlayerTask t in tasks)
-            {
-                w.Int64(t.Id).Int(t.Template).Int(t.Data1).Int(t.Data2).Int(t.Data3).Int(t.Data4).Byte(t.Complete).Int(0).Fixed(string.Empty, NameSize);
-            }
-            Send(MSG_TASK_LIST, w);
-        }
-
-        // Hand in (1): data is the task id. A task whose progress meets its template (data1, or data2
-        // for require type 45001) and whose reward is not yet taken gives the coins and gold of the
-        // award_config.csv row whose data0 is its template, is marked taken, and its type's list is
-        // sent again; reply stTaskOpt (1, id, 0, 0, 0, 0, 0).
-        [Handles(MSG_TASK_OPT, TASK_COMPLETE)]
-        void OnTaskComplete(MsgReader r)
-        {
-            r.Byte();
-            long id = r.Int64();
-            PlayerTask t = m_server.Player.Tasks.Find(x => x.Id == id);
-            string[] row = t == null ? null : TaskRow(t.Template);
-            bool done = row != null && (Tables.Int(row, TASK_COL_REQUIRE) == TASK_REQUIRE_DATA2 ? t.Data2 >= Tables.Int(row, TASK_COL_DATA2) : t.Data1 >= Tables.Int(row, TASK_COL_DATA1));
-            if (!done || t.Complete != 0)
-            {
-                m_server.Log("tcp: message " + MSG_TASK_OPT + " hand in " + id + " refused");
-                return;
-            }
-            string[] award = Tables.Rows("award_config.csv").Find(x => Tables.Int(x, 2) == t.Template);
-            for (int i = 4; award != null && i + 1 < award.Length; i += 3)
-            {
-                if (Tables.Int(award, i) == AWARD_MONEY) ChangeMoney(Tables.Int(award, i + 1));
-                else if (Tables.Int(award, i) == AWARD_EMONEY) ChangeEmoney(Tables.Int(award, i + 1));
-            }
-            t.Complete = 1;
-            SendTasks(Tables.Int(row, TASK_COL_TYPE));
-            Send(MSG_TASK_OPT, new MsgWriter().Byte(TASK_COMPLETE).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
-        }
-
-        static string[] TaskRow(int template)
-        {
-            return Tables.Rows("task_template.csv").Find(x => Tables.Int(x, 0) == template) ?? new string[0];
         }
     }
 

@@ -222,7 +222,8 @@ namespace GameServer
     public partial class Player
     {
         // The task board's action tasks (one done, its reward waiting; one to do), the city tasks on
-        // offer, the grow-up road's three stages (two reached).
+        // offer, the grow-up road's three stages (two reached), the stage hunt's event tasks (activity 71:
+        // 3 of 3 normal stages cleared, 4 of 10).
         public List<TaskRecord> Tasks = new List<TaskRecord>
         {
             new TaskRecord { Id = 101, Template = 4001, Data1 = 1 },
@@ -232,6 +233,8 @@ namespace GameServer
             new TaskRecord { Id = 301, Template = 9001, Data1 = 1, Data2 = 5 },
             new TaskRecord { Id = 302, Template = 9002, Data1 = 1, Data2 = 3 },
             new TaskRecord { Id = 303, Template = 9003, Data2 = 4 },
+            new TaskRecord { Id = 900001, Template = 71001, Data1 = 3 },
+            new TaskRecord { Id = 900002, Template = 71002, Data1 = 4 },
         };
         public long NextTaskId = 1000;
         // Action tasks handed in today, the task box's levels taken (bit level - 1), refreshes today.
@@ -266,7 +269,14 @@ namespace GameServer
         const int TASK_TYPE_ACTION = 4;
         const int TASK_TYPE_CITY = 7;
         const int TASK_TYPE_ROAD = 9;
+        const int TASK_TYPE_EVENT = 11;
+        // task_template.csv columns: require type, data1, data2 (a task is done when its progress meets
+        // data1, or data2 for require type 45001).
+        const int TASK_COL_REQUIRE = 2, TASK_COL_DATA1 = 11, TASK_COL_DATA2 = 12;
+        const int TASK_REQUIRE_DATA2 = 45001;
         const int AWARD_TASK = 5;
+        // The event tasks' rewards (the stage hunt's award type).
+        const int AWARD_EVENT_TASK = 7100;
         const int AWARD_TASK_BOX = 15;
         const int AWARD_ROAD_BASE = 61;
         const int AWARD_GET_BACK = 87;
@@ -328,7 +338,8 @@ namespace GameServer
             }
         }
 
-        // 1: hand in a done task for its reward (award_config type 5); the list of its type follows.
+        // 1: hand in a done task (its progress meets its template) for its reward (award_config type 5, an
+        // event task's 7100); the list of its type follows.
         [Handles(MSG_TASK_OPT, TASK_COMPLETE)]
         void OnTaskComplete(MsgReader r)
         {
@@ -340,7 +351,9 @@ namespace GameServer
                 SendTaskOpt(TASK_NOT_FOUND, id);
                 return;
             }
-            if (t.Data1 <= 0 || t.Complete != 0)
+            string[] row = Tables.Row("task_template.csv", t.Template);
+            bool done = row != null && (Tables.Int(row, TASK_COL_REQUIRE) == TASK_REQUIRE_DATA2 ? t.Data2 >= Tables.Int(row, TASK_COL_DATA2) : t.Data1 >= Tables.Int(row, TASK_COL_DATA1));
+            if (!done || t.Complete != 0)
             {
                 m_server.Log("tcp: task " + id + " not done or its reward taken: refused");
                 return;
@@ -350,7 +363,7 @@ namespace GameServer
             {
                 m_server.Player.ActionTasksDone++;
             }
-            GiveAward(AWARD_TASK, t.Template, 0);
+            GiveAward(TaskType(t) == TASK_TYPE_EVENT ? AWARD_EVENT_TASK : AWARD_TASK, t.Template, 0);
             SendTaskOpt(TASK_COMPLETE, id, t);
             SendTaskList(TaskType(t));
         }
