@@ -220,7 +220,7 @@ public class PveTests
         Assert.True(Script.Tap("RedCloudMountainPanel(Clone)/PanelMain/Scroll View/Zhen_3"));
         string shown = ShowWhen(Challenge, "LabelPlayerName: Lu Bu");
         Assert.Contains("PlayerInfo/LabelPlayerName: Lu Bu", shown);
-        Assert.Contains("PlayerInfo/LabelPlayerLevel: Lv 35", shown);
+        Assert.Contains("PlayerInfo/LabelPlayerLevel: Lv.35", shown);
         Assert.Contains("PlayerInfo/LabelFightPoint: 5600", shown);
         Assert.Contains("PlayerInfo/UIRoleIconObject_3/LabelName: SimaYi", shown);
         Assert.Contains("PlayerInfo/LabelTip: Not reached yet.", shown);
