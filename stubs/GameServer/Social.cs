@@ -752,6 +752,56 @@ namespace GameServer
             return new MsgWriter().Byte(1).Int(1).Byte(0).Int(p.DaysOnline);
         }
 
+        public const short MSG_QUERY_TITLE_RIGHT = 1488;
+        public const short MSG_TITLE_RIGHT_OPT = 1489;
+
+        // CMsgQueryTitleRightExtension: the player's active title privileges (title_right_extention
+        // ids, one per privilege at its level). stQueryTitleRightExtension: int count, ids.
+        [Handles(MSG_QUERY_TITLE_RIGHT)]
+        void OnQueryTitleRights(MsgReader r)
+        {
+            SendTitleRights();
+        }
+
+        void SendTitleRights()
+        {
+            List<int> rights = m_server.Player.TitleRights;
+            MsgWriter w = new MsgWriter().Int(rights.Count);
+            foreach (int id in rights)
+            {
+                w.Int(id);
+            }
+            Send(MSG_QUERY_TITLE_RIGHT, w);
+        }
+
+        // CMsgTitleRightExtensionOpt: int id, a privilege's level to reach: level 1 activates it, a
+        // higher one upgrades the privilege held at the level below (same type and addition type).
+        // It needs the row's title (upgrade_title_id) and condition (title_upgrade_req.csv). Done:
+        // stTitleRightExtensionOpt (the id); refused: the unchanged list (the client has no code).
+        [Handles(MSG_TITLE_RIGHT_OPT)]
+        void OnTitleRightUpgrade(MsgReader r)
+        {
+            int id = r.Int();
+            Player p = m_server.Player;
+            List<string[]> table = Tables.Rows("title_right_extention.csv");
+            string[] row = table.Find(x => Tables.Int(x, 0) == id);
+            // the privilege of the same kind the player holds
+            int held = row == null ? 0 : p.TitleRights.Find(h => table.Exists(x => Tables.Int(x, 0) == h
+                && Tables.Int(x, 1) == Tables.Int(row, 1) && Tables.Int(x, 6) == Tables.Int(row, 6)));
+            int heldLevel = held == 0 ? 0 : Tables.Int(table.Find(x => Tables.Int(x, 0) == held), 3);
+            string[] req = row == null ? null : Tables.Rows("title_upgrade_req.csv").Find(q => Tables.Int(q, 0) == Tables.Int(row, 5));
+            if (row == null || Tables.Int(row, 3) != heldLevel + 1 || p.Title < Tables.Int(row, 4)
+                || (req != null && TitleCondition(p, Tables.Int(req, 1)) < Tables.Int(req, 2)))
+            {
+                m_server.Log("tcp: message " + MSG_TITLE_RIGHT_OPT + " for privilege " + id + " refused");
+                SendTitleRights();
+                return;
+            }
+            p.TitleRights.Remove(held);
+            p.TitleRights.Add(id);
+            Send(MSG_TITLE_RIGHT_OPT, new MsgWriter().Int(id));
+        }
+
         // The present value of an upgrade condition of that type.
         static int TitleCondition(Player p, int type)
         {
@@ -796,6 +846,8 @@ namespace GameServer
         public int DaysOnline = 1;
         public int GongXunRank = 15;
         public int TitlePrivilege = 0;
+        /// <summary>The title privileges held (title_right_extention ids).</summary>
+        public readonly List<int> TitleRights = new List<int>();
 
         public Friend FindFriend(long id)
         {
