@@ -257,4 +257,33 @@ public class AccountTests
         SignIn("test");
         Assert.Equal(30, CData.playerInfo.nLev);
     }
+
+    // A title tier's details list the functions the tier opens (fun_open.csv rows of its title); a tap
+    // on one's icon shows how it opens (name, description, condition).
+    [Fact]
+    public void ReadHowAFunctionOpens()
+    {
+        const string Tier = "TitleTypeInfoPanel(Clone)/PanelMain/TreasureList/Scroll View/TreasureCell_1/";
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState",
+            "wait TitleMainPanel",
+            "tap TitleMainPanel(Clone)/Anchor-Left/GameObject/PeerageList/Scroll View/CellLayer/TitleCell_1",
+            "wait TitleTypeInfoPanel",
+        }));
+        Assert.Contains("imgFunIcon_1/txtLabel: Guild training", Script.Show(Tier + "FunIcons"));
+        Assert.True(Script.Tap(Tier + "FunIcons/imgFunIcon_1"));
+        Assert.True(Script.Wait("FunOpenDescPanel"));
+        string desc = Script.Show("FunOpenDescPanel(Clone)/MainPanel");
+        Assert.Contains("txtFunDesc: Train your guild's troops together.", desc);
+        Assert.Contains("txtUnlockCondition: Opens: Sergeant", desc);
+        Assert.True(Script.Run(new[]
+        {
+            "tap FunOpenDescPanel(Clone)/sprMask",
+            "tap TitleTypeInfoPanel(Clone)/PanelMain/sprTitle/btnClose",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn",
+            "wait MainHUDMainPanel",
+        }));
+        Assert.Null(UnityEngine.GameObject.Find("FunOpenDescPanel(Clone)"));
+    }
 }
