@@ -22,6 +22,8 @@ namespace GameServer
             if (m_first == null)
             {
                 m_first = Player;
+                // The second account holds a rename card.
+                m_second.AddItem(GameSession.ItemRenameCard, 1);
             }
             foreach (Player p in new[] { m_first, m_second })
             {
@@ -38,6 +40,15 @@ namespace GameServer
     {
         public const short MSG_AWARD_PRIZE = 1021;
         public const short MSG_GIFT_CODE = 1044;
+        public const short MSG_CHANGE_NAME = 1049;
+
+        // The rename card (dict_item_type.csv): the bag's Use opens the rename panel.
+        public const int ItemRenameCard = 200010;
+
+        // stChangeNameOpt.ucActType: renamed, refused (name too long or empty, name taken).
+        const byte NAME_CHANGED = 6;
+        const byte NAME_LENGTH = 2;
+        const byte NAME_REPEAT = 4;
 
         // CommonDefine.AWARD_TYPE_*.
         public const int AWARD_MONEY = 1;
@@ -120,6 +131,35 @@ namespace GameServer
                     return Tables.Int(row, 3);
             }
             return 0;
+        }
+
+        // CMsgChangeNameOpt: byte 6 (use the rename card), byte name type (1 the player's), name[16].
+        // Reply stChangeNameOpt: byte act, byte name type, name[16]; the card used (1005 act 11).
+        [Handles(MSG_CHANGE_NAME, NAME_CHANGED)]
+        void OnChangeName(MsgReader r)
+        {
+            r.Byte();
+            byte type = r.Byte();
+            string name = r.Fixed(16).Trim();
+            Player p = m_server.Player;
+            Item card = p.Items.Find(i => i.TypeId == ItemRenameCard);
+            if (card == null)
+            {
+                m_server.Log("tcp: rename to '" + name + "' without a rename card: not answered");
+                return;
+            }
+            byte act = NAME_CHANGED;
+            if (name.Length == 0)
+                act = NAME_LENGTH;
+            else if (name != p.Name && (m_server.Account("test").Name == name || m_server.Account("second").Name == name))
+                act = NAME_REPEAT;
+            else
+            {
+                p.Name = name;
+                TakeItem(card, 1);
+            }
+            m_server.Log("tcp: rename to '" + name + "': " + act);
+            Send(MSG_CHANGE_NAME, new MsgWriter().Byte(act).Byte(type).Fixed(name, 16));
         }
     }
 }

@@ -1,4 +1,5 @@
 // Account, settings and common screens, from the city as a user reaches them (issue: account and settings).
+using System.Linq;
 using Player;
 using Xunit;
 
@@ -131,7 +132,7 @@ public class AccountTests
     {
         SignIn("second");
         Assert.Equal(10002, CData.playerInfo.nAccountID);
-        Assert.Contains("PlayerName: Second", Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
+        Assert.Contains("PlayerName: " + Player.Program.Server.Account("second").Name, Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
         SignIn("test");
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
@@ -285,5 +286,40 @@ public class AccountTests
             "wait MainHUDMainPanel",
         }));
         Assert.Null(UnityEngine.GameObject.Find("FunOpenDescPanel(Clone)"));
+    }
+
+    // The second account's rename card: the bag's Use opens the rename panel; a name another account
+    // holds is refused (its tip), a new one is taken (the HUD shows it), the card is used up; then
+    // back as the first account.
+    [Fact]
+    public void RenameThePlayerWithARenameCard()
+    {
+        const string Cells = "BagPanel(Clone)/Center/GameObject/ScrollView/GameObject";
+        const string Name = "PlayerChangeNamePanel(Clone)/NameContainer/hero/";
+        SignIn("second");
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnBag", "wait BagPanel", "frames 3" }));
+        string line = Script.Show(Cells).Split('\n').First(l => l.EndsWith("/Item/txtName: Rename Card[-]"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Cells + "/" + line.Substring(0, line.IndexOf("/Item/txtName")) + "/Item",
+            "wait ItemTipsPanel",
+            "tap ItemTipsPanel(Clone)/bgMask",
+            "frames 2",
+            "tap BagPanel(Clone)/Right/UseButton",
+            "wait PlayerChangeNamePanel",
+        }));
+        Assert.True(Script.Type(Name + "Input", "StandIn"));
+        Assert.True(Script.Tap(Name + "btnOK"));
+        Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Type(Name + "Input", "Renamed"));
+        Assert.True(Script.Tap(Name + "btnOK"));
+        Script.Frames(10);
+        Assert.Equal("Your name is changed.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("PlayerChangeNamePanel(Clone)"));
+        Assert.Equal("Renamed", CData.playerInfo.strPlayerName);
+        Assert.DoesNotContain("Rename Card", Script.Show(Cells));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        Assert.Contains("PlayerName: Renamed", Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
+        SignIn("test");
     }
 }
