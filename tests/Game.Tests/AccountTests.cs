@@ -165,8 +165,8 @@ public class AccountTests
     }
 
     // The login screen's server list (after signing in to the platform again as the same account): the
-    // group tab lists both servers; the player picks the second,
-    // the login screen names it and the login goes to it; then back to the first, the recommended one.
+    // group tab lists both servers; the player picks the second, the login screen names it and the
+    // login goes to it; "my servers" then holds both; back to the first, the recommended one.
     [Fact]
     public void ChooseAnotherServer()
     {
@@ -188,6 +188,10 @@ public class AccountTests
         LogOut();
         Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60" }));
         Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer"));
+        // "My servers": the last one first, then the others this device logged into.
+        string mine = Script.Show(Select + "MyServerPage/MyScrollView");
+        Assert.Contains("LabelName: Stand-in 2", mine);
+        Assert.Contains("LabelName: Stand-in 1", mine);
         Assert.True(Script.Tap(Select + "MyServerPage/SuggestScrollView/Table/ServerItem(Clone)"));
         Assert.Contains("ServerName: Stand-in 1", Script.Show("UserLoginPanel/MainPanel/BottomWidget"));
         LogIn();
