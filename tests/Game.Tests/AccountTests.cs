@@ -1,4 +1,5 @@
 // Account, settings and common screens, from the city as a user reaches them (issue: account and settings).
+using System.Linq;
 using Player;
 using Xunit;
 
@@ -131,7 +132,7 @@ public class AccountTests
     {
         SignIn("second");
         Assert.Equal(10002, CData.playerInfo.nAccountID);
-        Assert.Contains("PlayerName: Second", Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
+        Assert.Contains("PlayerName: " + Player.Program.Server.Account("second").Name, Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
         SignIn("test");
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
@@ -164,8 +165,8 @@ public class AccountTests
     }
 
     // The login screen's server list (after signing in to the platform again as the same account): the
-    // group tab lists both servers; the player picks the second,
-    // the login screen names it and the login goes to it; then back to the first, the recommended one.
+    // group tab lists both servers; the player picks the second, the login screen names it and the
+    // login goes to it; "my servers" then holds both; back to the first, the recommended one.
     [Fact]
     public void ChooseAnotherServer()
     {
@@ -187,6 +188,10 @@ public class AccountTests
         LogOut();
         Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60" }));
         Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer"));
+        // "My servers": the last one first, then the others this device logged into.
+        string mine = Script.Show(Select + "MyServerPage/MyScrollView");
+        Assert.Contains("LabelName: Stand-in 2", mine);
+        Assert.Contains("LabelName: Stand-in 1", mine);
         Assert.True(Script.Tap(Select + "MyServerPage/SuggestScrollView/Table/ServerItem(Clone)"));
         Assert.Contains("ServerName: Stand-in 1", Script.Show("UserLoginPanel/MainPanel/BottomWidget"));
         LogIn();
@@ -256,5 +261,69 @@ public class AccountTests
             CloseSettings();
         SignIn("test");
         Assert.Equal(30, CData.playerInfo.nLev);
+    }
+
+    // A title tier's details list the functions the tier opens (fun_open.csv rows of its title); a tap
+    // on one's icon shows how it opens (name, description, condition).
+    [Fact]
+    public void ReadHowAFunctionOpens()
+    {
+        const string Tier = "TitleTypeInfoPanel(Clone)/PanelMain/TreasureList/Scroll View/TreasureCell_1/";
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState",
+            "wait TitleMainPanel",
+            "tap TitleMainPanel(Clone)/Anchor-Left/GameObject/PeerageList/Scroll View/CellLayer/TitleCell_1",
+            "wait TitleTypeInfoPanel",
+        }));
+        Assert.Contains("imgFunIcon_1/txtLabel: Guild training", Script.Show(Tier + "FunIcons"));
+        Assert.True(Script.Tap(Tier + "FunIcons/imgFunIcon_1"));
+        Assert.True(Script.Wait("FunOpenDescPanel"));
+        string desc = Script.Show("FunOpenDescPanel(Clone)/MainPanel");
+        Assert.Contains("txtFunDesc: Train your guild's troops together.", desc);
+        Assert.Contains("txtUnlockCondition: Opens: Sergeant", desc);
+        Assert.True(Script.Run(new[]
+        {
+            "tap FunOpenDescPanel(Clone)/sprMask",
+            "tap TitleTypeInfoPanel(Clone)/PanelMain/sprTitle/btnClose",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn",
+            "wait MainHUDMainPanel",
+        }));
+        Assert.Null(UnityEngine.GameObject.Find("FunOpenDescPanel(Clone)"));
+    }
+
+    // The second account's rename card: the bag's Use opens the rename panel; a name another account
+    // holds is refused (its tip), a new one is taken (the HUD shows it), the card is used up; then
+    // back as the first account.
+    [Fact]
+    public void RenameThePlayerWithARenameCard()
+    {
+        const string Cells = "BagPanel(Clone)/Center/GameObject/ScrollView/GameObject";
+        const string Name = "PlayerChangeNamePanel(Clone)/NameContainer/hero/";
+        SignIn("second");
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnBag", "wait BagPanel", "frames 3" }));
+        string line = Script.Show(Cells).Split('\n').First(l => l.EndsWith("/Item/txtName: Rename Card[-]"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Cells + "/" + line.Substring(0, line.IndexOf("/Item/txtName")) + "/Item",
+            "wait ItemTipsPanel",
+            "tap ItemTipsPanel(Clone)/bgMask",
+            "frames 2",
+            "tap BagPanel(Clone)/Right/UseButton",
+            "wait PlayerChangeNamePanel",
+        }));
+        Assert.True(Script.Type(Name + "Input", "StandIn"));
+        Assert.True(Script.Tap(Name + "btnOK"));
+        Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Type(Name + "Input", "Renamed"));
+        Assert.True(Script.Tap(Name + "btnOK"));
+        Script.Frames(10);
+        Assert.Equal("Your name is changed.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("PlayerChangeNamePanel(Clone)"));
+        Assert.Equal("Renamed", CData.playerInfo.strPlayerName);
+        Assert.DoesNotContain("Rename Card", Script.Show(Cells));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        Assert.Contains("PlayerName: Renamed", Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
+        SignIn("test");
     }
 }
