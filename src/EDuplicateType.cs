@@ -36,7 +36,7 @@ public static class EDuplicateType
 	public const int MULT_CAMP = 45;
 	public const int ANCIENT_TOWER = 46;
 	public const int DUEL_CAMP = 47;
-	public const int TRIAL_CAMP = 48;
+	public const int TRIAL_CAMP = CDuplicateTypeConfig.DUPLICATE_TYPE_ARENA;						// 10 试炼场 (CFightStage's arena fight)
 
 	public const int E_SHANG_LU = CTaskTemplateConfig.MAP_EVENT_TRADE;	// 1006 商队交易
 	public const int E_JIU_GUAN = CTaskTemplateConfig.MAP_EVENT_PUB;	// 1008 酒馆

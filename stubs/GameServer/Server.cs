@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace GameServer
 {
-    public class Server
+    public partial class Server
     {
         private HttpListener m_http;
         private TcpListener m_tcp;

@@ -106,7 +106,14 @@ namespace UnityEngine
             return copy;
         }
 
-        public static Object[] FindObjectsOfType(Type type) { return Host.FindLiveObjects(type).ToArray(); }
+        // As Unity, an array of the type asked for (callers cast it to T[]).
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = Host.FindLiveObjects(type);
+            Object[] array = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(array);
+            return array;
+        }
 
         public static T[] FindObjectsOfType<T>() where T : Object { return Host.FindLiveObjects(typeof(T)).ConvertAll(o => (T)o).ToArray(); }
     }
