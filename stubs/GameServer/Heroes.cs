@@ -92,7 +92,6 @@ namespace GameServer
     {
         const short MSG_GENERALS_OPT = 1004;
         const short MSG_ITEM = 1005;
-        const short MSG_PLAYER_ATTRIB_CHANGE = 1014;
         const short MSG_QUERY_GENERALS_FORCE = 1030;
         const short MSG_GENERALS_ATTRIBUTE = 1407;
         const short MSG_QUERY_GENERALS_ATTR = 1440;
