@@ -23,6 +23,7 @@ public class ArenaPointItem : MonoBehaviour, ICell<CAwardUnitConfig>
     private void FindObject(Transform tr)
     {
         tr.Find(ref m_grid, "Awards/Grid");
+        tr.Find(ref m_awardCell, "Awards/AwardCell");
         tr.Find(ref m_btnOpt, "BtnOpt");
         tr.Find(ref m_complete, "Complete");
         tr.Find(ref m_title, "Title");

@@ -27,6 +27,7 @@ public class ArenaRankAwardItem : MonoBehaviour, IItem<CAwardUnitConfig>
         tr.Find(ref m_complete, "Complete");
         tr.Find(ref m_btnOpt, "BtnOpt");
         tr.Find(ref m_grid, "Awards/Grid");
+        tr.Find(ref m_awardCell, "Awards/AwardCell");
         tr.Find(ref m_text, "Rank/Text");
         CacheTransform = tr;
     }

@@ -1,0 +1,129 @@
+// Battle and PvP jobs (07): from the city, the arena's rank list, a challenge whose fight the game's
+// own code runs to its end in the fight scene (CFightStage, the fight HUD, the result screen), the
+// line-up, attempts, cooldown and rewards, against the game-server stand-in.
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class BattleTests
+{
+    static readonly string[] OpenArena =
+    {
+        "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory",
+        "wait GameActivePanel",
+        "frames 35",        // a second between two panels (CUIPanelContral.CheckTimeOpenPanel)
+        "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3002",
+        "wait ArenaPanel",
+    };
+
+    const string Main = "ArenaPanel(Clone)/MainPanel/";
+
+    // The top bar's return closes one panel a tap (dialogs, the arena, the activities) until the city.
+    static void BackToCity()
+    {
+        for (int i = 0; i < 4 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
+            Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 35" }));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // A running cooldown is cleared as the user does: its button, then the dialog's OK.
+    static void ClearCooldown()
+    {
+        if (Utils.GetTimeDifference(CData.arena.rankData.nCDTime) > 0)
+            Assert.True(Script.Run(new[]
+            {
+                "tap " + Main + "Btns/ChallengingCool/BtnClear",
+                "wait CommonClearCDTimePanel",
+                "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK",
+            }));
+    }
+
+    [Fact]
+    public void ArenaOpensFromTheCityWithRankRivalsAndAttempts()
+    {
+        Assert.True(Script.Run(OpenArena));
+        string shown = Script.Show(Main);
+        Assert.Contains("TopLeft/Num: " + CData.arena.rankData.nRank, shown);
+        Assert.Contains("Name/Text: Rival1", shown);
+        Assert.Contains("Name/Text: StandIn", shown);
+        // A new set of rivals (1015 act 7 -> 1018) redraws the list.
+        Assert.True(Script.Tap(Main + "Btns/BtnChange"));
+        Assert.Contains("Name/Text: Rival4", Script.Show(Main + "RankList"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void ArenaChallengeFightsToTheEndAndTakesTheRivalsRank()
+    {
+        Assert.True(Script.Run(OpenArena));
+        ClearCooldown();
+        int rank = CData.arena.rankData.nRank;
+        int above = CData.arena.myIndexInList - 1;
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "RankList/ScrollView/Fill/Grid/" + above + "/Box/BtnOpt",
+            "wait FightHUDMainPanel",
+            "frames 150",       // the 3-2-1 count, the fight, its slow end
+            "wait FightResultPanel",
+        }));
+        // The server named the player the winner; the result shows both sides and the new rank.
+        string result = Script.Show("FightResultPanel(Clone)/SubPanel/Arena");
+        Assert.Contains("PVPInfo/LabelName: StandIn", result);
+        Assert.Contains("LabelRankUp/LabelNowRank: " + (rank - 1), result);
+        Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/Arena/BtnExit", "wait ArenaPanel" }));
+        Assert.Contains("TopLeft/Num: " + (rank - 1), Script.Show(Main));
+        // The challenge started the cooldown; clearing it (config 900: 20 gold) shows the attempts again.
+        Assert.Contains("ChallengingCool/Num: ", Script.Show(Main + "Btns"));
+        int gold = CData.playerInfo.nEMoney;
+        ClearCooldown();
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Contains("ChallengingTimes/Num: ", Script.Show(Main + "Btns"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void ArenaAttemptIsBoughtForGold()
+    {
+        Assert.True(Script.Run(OpenArena));
+        ClearCooldown();
+        int left = CData.arena.lastTimes, gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "Btns/ChallengingTimes/BtnPlus",
+            "wait CommonBuyPanel",
+            "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK",
+        }));
+        // fun_config 300200: 10 gold, then 10 more for each one bought before.
+        Assert.Equal(left + 1, CData.arena.lastTimes);
+        Assert.True(CData.playerInfo.nEMoney < gold);
+        Assert.Contains("ChallengingTimes/Num: " + (left + 1), Script.Show(Main + "Btns"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void ArenaRewardsAreClaimedWhenReached()
+    {
+        Assert.True(Script.Run(OpenArena));
+        // Highest-rank rewards (award_config type 7): rank 10 is reached (701, 1000 coins).
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "TopBtns/Grid/BtnAwawd",
+            "tap ArenaPanel(Clone)/RankAwardPanel/MainPanel/RankList/ScrollView/Fill/RankCell(Clone)/BtnOpt",
+        }));
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        Assert.True(CData.arena.IsAchievementReceived(1));
+        // Point rewards (type 10): 6 points are not reached yet; claiming all takes the 2-point one.
+        Assert.True(Script.Run(new[]
+        {
+            "tap ArenaPanel(Clone)/RankAwardPanel/MainPanel/BtnClose",
+            "tap " + Main + "TopBtns/Grid/BtnPoint",
+            "tap ArenaPanel(Clone)/PointPanel/MainPanel/RankList/ScrollView/Fill/Grid/1/BtnOpt",
+        }));
+        Assert.Contains("Not enough points yet.", Script.Show("TipPanel(Clone)"));
+        Assert.True(Script.Tap("ArenaPanel(Clone)/PointPanel/MainPanel/BtnOneKey"));
+        Assert.Equal(coins + 1300, CData.playerInfo.nMoney);
+        Assert.True(CData.arena.IsPointReceived(1));
+        BackToCity();
+    }
+}
