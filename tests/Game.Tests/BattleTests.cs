@@ -55,17 +55,11 @@ public class BattleTests
     [Fact]
     public void ArenaChallengeFightsToTheEndAndTakesTheRivalsRank()
     {
-        Assert.True(Script.Run(OpenArena));
-        ClearCooldown();
+        ChallengeAndWaitForTheStart();
         int rank = CData.arena.rankData.nRank;
-        int above = CData.arena.myIndexInList - 1;
-        Assert.True(Script.Run(new[]
-        {
-            "tap " + Main + "RankList/ScrollView/Fill/Grid/" + above + "/Box/BtnOpt",
-            "wait FightHUDMainPanel",
-            "frames 150",       // the 3-2-1 count, the fight, its slow end
-            "wait FightResultPanel",
-        }));
+        // The heroes fight on their own (arena: no skill bar, no joystick) until one side is down.
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
         // The server named the player the winner; the result shows both sides and the new rank.
         string result = Script.Show("FightResultPanel(Clone)/SubPanel/Arena");
         Assert.Contains("PVPInfo/LabelName: StandIn", result);
@@ -124,6 +118,42 @@ public class BattleTests
         Assert.True(Script.Tap("ArenaPanel(Clone)/PointPanel/MainPanel/BtnOneKey"));
         Assert.Equal(coins + 1300, CData.playerInfo.nMoney);
         Assert.True(CData.arena.IsPointReceived(1));
+        BackToCity();
+    }
+
+    // Challenges the rival ranked just above the player and waits for the fight's 3-2-1 start.
+    static void ChallengeAndWaitForTheStart()
+    {
+        Assert.True(Script.Run(OpenArena));
+        ClearCooldown();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "RankList/ScrollView/Fill/Grid/" + (CData.arena.myIndexInList - 1) + "/Box/BtnOpt",
+            "wait FightHUDMainPanel",
+        }));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.True(CFightStage.singleton.isStart);
+    }
+
+    [Fact]
+    public void FightPausesResumesAndIsLeftLost()
+    {
+        ChallengeAndWaitForTheStart();
+        int rank = CData.arena.rankData.nRank;
+        const string Setting = "tap FightHUDMainPanel(Clone)/TopLeftContainer/Setting/Setting";
+        Assert.True(Script.Run(new[] { Setting, "wait FightPausePanel" }));
+        Assert.True(CFightStage.singleton.isPause);
+        float time = CFightStage.singleton.fightTime;
+        Script.Frames(30);
+        Assert.Equal(time, CFightStage.singleton.fightTime);
+        Assert.True(Script.Tap("FightPausePanel(Clone)/PanelMain/BtnGo"));
+        Assert.False(CFightStage.singleton.isPause);
+        // Leaving (1011 act 6) loses the fight: back in the city's map, the rank kept, the cooldown on.
+        Assert.True(Script.Run(new[] { Setting, "wait FightPausePanel", "tap FightPausePanel(Clone)/PanelMain/BtnLeave", "wait ArenaPanel" }));
+        Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
+        Assert.Contains("TopLeft/Num: " + rank, Script.Show(Main));
+        ClearCooldown();
         BackToCity();
     }
 }
