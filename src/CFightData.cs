@@ -1363,7 +1363,7 @@ public class CFightData : Singleton<CFightData>
                 }
                 else if (randomType == RANDOM_TYPE_AMBIT_SKILL)
                 {
-                    return m_roleRandomList[i].attendantUnderAttackStatusList;
+                    return m_roleRandomList[i].ambitSkillList;
                 }
             }
         }

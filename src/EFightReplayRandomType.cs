@@ -1,14 +1,14 @@
 /// <summary>
-/// EFightReplayRandomType, as its callers use it (CFightReplay). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// EFightReplayRandomType, as its callers use it (CFightReplay): the random lists a replay reads back,
+/// numbered as CFightData records them (AppendFightRandomInfo's types, GetFightRoleRandomList).
 /// </summary>
 public enum EFightReplayRandomType
 {
-	FIGHT_REPLAY_RANDOM_ATTACK = 0,
-	FIGHT_REPLAY_RANDOM_SKILLATTACK = 1,
-	FIGHT_REPLAY_RANDOM_HIT_DODGE = 2,
-	FIGHT_REPLAY_RANDOM_STATUS = 3,
-	FIGHT_REPLAY_RANDOM_ATTENDANT_HIT_STATUS = 4,
-	FIGHT_REPLAY_RANDOM_ATTENDANT_UNDERATTACK_STATUS = 5,
-	FIGHT_REPLAY_RANDOM_AMIBT_SKILL = 6,
+	FIGHT_REPLAY_RANDOM_ATTACK = CFightData.RANDOM_TYPE_ATTACK,
+	FIGHT_REPLAY_RANDOM_SKILLATTACK = CFightData.RANDOM_TYPE_SKILL_ATTACK,
+	FIGHT_REPLAY_RANDOM_HIT_DODGE = CFightData.RANDOM_TYPE_HIT_DODGE,
+	FIGHT_REPLAY_RANDOM_STATUS = CFightData.RANDOM_TYPE_STATUS,
+	FIGHT_REPLAY_RANDOM_ATTENDANT_HIT_STATUS = CFightData.RANDOM_TYPE_ATTENDANT_HIT_STATUS,
+	FIGHT_REPLAY_RANDOM_ATTENDANT_UNDERATTACK_STATUS = CFightData.RANDOM_TYPE_ATTENDANT_UNDERATTACK_STATUS,
+	FIGHT_REPLAY_RANDOM_AMIBT_SKILL = CFightData.RANDOM_TYPE_AMBIT_SKILL,
 }

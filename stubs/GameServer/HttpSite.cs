@@ -4,6 +4,7 @@
 //   /serverconfig.txt      serverURLHostNormal + serverConfigPath
 //   /notice.xml            serverURLHostNormal + noticeURLPath
 //   /res/MaxResVersion.txt updateURLHostPermanent + resUpdateURLPath ("res/")
+//   /report/...            reportURLHostNormal + a fight report's path (Server.FightReport)
 using System;
 using System.Net;
 using System.Text;
@@ -43,7 +44,7 @@ namespace GameServer
                     // so the version check finds nothing to update.
                     return "0,0";
                 default:
-                    return null;
+                    return path.StartsWith("/report/") ? m_server.FightReport(path.Substring("/report/".Length)) : null;
             }
         }
 

@@ -156,4 +156,35 @@ public class BattleTests
         ClearCooldown();
         BackToCity();
     }
+
+    // Waits for the fight's result screen (the fight runs on its own).
+    static void WaitForTheResult()
+    {
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        Assert.True(Script.Wait("FightResultPanel"));
+    }
+
+    [Fact]
+    public void ArenaFightIsReplayedFromTheRecords()
+    {
+        ChallengeAndWaitForTheStart();
+        WaitForTheResult();
+        Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/Arena/BtnExit", "wait ArenaPanel" }));
+        // The record list (1015 act 4 -> 1017) holds the fight; its replay is the report the game
+        // server keeps from the lines the client sent, fetched over HTTP and run as a fight again.
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "TopBtns/Grid/BtnReport",
+            "tap ArenaPanel(Clone)/RecordPanel/PanelMain/RankList/0/btnRecord",
+            "wait FightHUDMainPanel",
+        }));
+        Assert.True(CData.fight.GetFightReplay());
+        WaitForTheResult();
+        string report = Script.Show("FightResultPanel(Clone)/SubPanel/ReportArena");
+        Assert.Contains("AttackName: StandIn", report);
+        Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/ReportArena/btnExit", "wait ArenaPanel" }));
+        ClearCooldown();
+        BackToCity();
+    }
 }
