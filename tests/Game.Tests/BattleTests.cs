@@ -187,4 +187,39 @@ public class BattleTests
         ClearCooldown();
         BackToCity();
     }
+
+    static readonly string[] OpenLeague =
+    {
+        "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory",
+        "wait GameActivePanel",
+        "frames 35",
+        "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3009",
+        "wait MartialArtsPanel",
+    };
+
+    [Fact]
+    public void LeagueOpensWithRankScoreAndItsTeamIsSet()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        // Base info (1509 act 6 -> 1514) and the fights left (dict_league 66, counter 62).
+        string shown = Script.Show("MartialArtsPanel(Clone)/PanelMain");
+        Assert.Contains("MyRank/value: 20", shown);
+        Assert.Contains("CurPoint/value: 1000", shown);
+        Assert.Contains("ChallengeTimes/value: ", shown);
+        // A hero tapped in the team panel joins the first free slot; closing the panel saves the
+        // teams (1508), which the server keeps and confirms (1509 act 0).
+        Assert.True(Script.Run(new[]
+        {
+            "frames 35",
+            "tap MartialArtsPanel(Clone)/PanelMain/RoleList/btnChange",
+            "wait MartialArtsTeamPanel",
+            "tap MartialArtsTeamPanel(Clone)/MainPanel/RolesList/ScrollView/RoleItem(Clone)",
+        }));
+        // The attack teams (type 1, the panel's default) are slots 9-17.
+        int slot = CData.martialArts.m_nCurTeamType == 0 ? 0 : 9;
+        long hero = CData.martialArts.m_curListRoleID[slot];
+        Assert.NotEqual(0L, hero);
+        BackToCity();
+        Assert.Equal(hero, CData.martialArts.m_saveListRoleID[slot]);
+    }
 }
