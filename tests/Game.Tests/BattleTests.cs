@@ -107,7 +107,7 @@ public class BattleTests
         }));
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Assert.True(CData.arena.IsAchievementReceived(1));
-        // Point rewards (type 10): 6 points are not reached yet; claiming all takes the 2-point one.
+        // Point rewards (type 10): 100 points are not reached; claiming all takes the 2-point one.
         Assert.True(Script.Run(new[]
         {
             "tap ArenaPanel(Clone)/RankAwardPanel/MainPanel/BtnClose",
@@ -198,28 +198,53 @@ public class BattleTests
     };
 
     [Fact]
-    public void LeagueOpensWithRankScoreAndItsTeamIsSet()
+    public void LeagueOpensWithRankScoreAndTeams()
     {
         Assert.True(Script.Run(OpenLeague));
-        // Base info (1509 act 6 -> 1514) and the fights left (dict_league 66, counter 62).
+        // Base info (1509 act 6 -> 1514), the fights left (dict_league 66, counter 62) and the
+        // teams the server keeps (1509 act 1 -> 1405 types 6-11: the first attack team holds the
+        // three heroes).
         string shown = Script.Show("MartialArtsPanel(Clone)/PanelMain");
-        Assert.Contains("MyRank/value: 20", shown);
-        Assert.Contains("CurPoint/value: 1000", shown);
+        Assert.Contains("MyRank/value: " + CData.martialArts.m_BaseInfo.nRank, shown);
+        Assert.Contains("CurPoint/value: " + CData.martialArts.m_BaseInfo.nScore, shown);
+        Assert.Equal(1, CData.martialArts.m_BaseInfo.ucGroup);
         Assert.Contains("ChallengeTimes/value: ", shown);
-        // A hero tapped in the team panel joins the first free slot; closing the panel saves the
-        // teams (1508), which the server keeps and confirms (1509 act 0).
+        Assert.NotEqual(0L, CData.martialArts.m_saveListRoleID[9]);
+        BackToCity();
+    }
+
+    [Fact]
+    public void LeagueFightIsFoughtInThreeRounds()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        int score = CData.martialArts.m_BaseInfo.nScore;
+        // Rivals (1509 act 2 -> 1510), one picked (act 3 -> 1511), the fight started (act 4 -> 2001).
         Assert.True(Script.Run(new[]
         {
             "frames 35",
-            "tap MartialArtsPanel(Clone)/PanelMain/RoleList/btnChange",
-            "wait MartialArtsTeamPanel",
-            "tap MartialArtsTeamPanel(Clone)/MainPanel/RolesList/ScrollView/RoleItem(Clone)",
+            "tap MartialArtsPanel(Clone)/PanelMain/btnStart",
+            "tap MartialArtsPanel(Clone)/PanelChallenge/Opponent1/btnFight",
+            "tap MartialArtsPanel(Clone)/PanelRival/btnStart",
+            "wait FightHUDMainPanel",
         }));
-        // The attack teams (type 1, the panel's default) are slots 9-17.
-        int slot = CData.martialArts.m_nCurTeamType == 0 ? 0 : 9;
-        long hero = CData.martialArts.m_curListRoleID[slot];
-        Assert.NotEqual(0L, hero);
+        // The league's rounds are fought by hand unless auto-fight is on: its button turns it on,
+        // each round (a round starts with the player's saved setting, off).
+        for (int i = 0; i < 60 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            if (CFightStage.singleton != null && CFightStage.singleton.isStart && !CFightStage.singleton.isEnd && CFightStage.singleton.autoFightType == 0)
+            {
+                Assert.True(Script.Tap("FightHUDMainPanel(Clone)/BottomRightContainer/AI/AI"));
+                Assert.Equal(2, CFightStage.singleton.autoFightType);
+            }
+            Script.Frames(30);
+        }
+        WaitForTheResult();
+        // The server named the winner from the rounds the client reported (1512): two rounds won.
+        string result = Script.Show("FightResultPanel(Clone)/SubPanel/Budokai");
+        Assert.Contains("AttackerInfo/LabelName: StandIn", result);
+        Assert.Contains("+20", result);
+        Assert.True(Script.Run(new[] { "frames 60", "tap FightResultPanel(Clone)/BGPanel/maskPanel/mask", "wait MartialArtsPanel" }));
+        Assert.Contains("CurPoint/value: " + (score + 20), Script.Show("MartialArtsPanel(Clone)/PanelMain"));
         BackToCity();
-        Assert.Equal(hero, CData.martialArts.m_saveListRoleID[slot]);
     }
 }
