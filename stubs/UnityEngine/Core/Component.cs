@@ -40,8 +40,10 @@ namespace UnityEngine
 
         public Transform transform { get { return owner != null ? owner.transform : null; } }
 
-        // Unity 4's shortcuts to the object's components.
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        // Unity 4's shortcuts to the object's components. The renderer is the one attached, null if
+        // none (as Unity documents it): a placeholder grows none, so code telling art from other hits
+        // by its renderer (CFightRaycast: UI buttons' colliders have none) sees what the prefab holds.
+        public Renderer renderer { get { return owner != null ? (Renderer)owner.FindComponent(typeof(Renderer)) : null; } }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 

@@ -46,7 +46,8 @@ namespace UnityEngine
         // Unity 4's shortcuts to the object's components.
         public Camera camera { get { return GetComponent<Camera>(); } }
 
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        // The renderer attached, null if none: a placeholder grows none (see Component.renderer).
+        public Renderer renderer { get { return (Renderer)FindComponent(typeof(Renderer)); } }
 
         public string tag
         {

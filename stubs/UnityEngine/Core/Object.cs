@@ -106,7 +106,7 @@ namespace UnityEngine
             return copy;
         }
 
-        // As Unity, an array of the type asked for (callers cast it to T[]).
+        // As Unity's, an array of the type asked for (callers cast it, e.g. (CJoystick[])FindObjectsOfType(typeof(CJoystick))).
         public static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = Host.FindLiveObjects(type);
