@@ -247,4 +247,25 @@ public class BattleTests
         Assert.Contains("CurPoint/value: " + (score + 20), Script.Show("MartialArtsPanel(Clone)/PanelMain"));
         BackToCity();
     }
+
+    [Fact]
+    public void LeagueRulesAndRecordsOpenFromTheLeague()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        // The rules: string.csv's text, the group (dict_league 9) and the week's reward for the
+        // player's rank (award_config 69: ranks 11-50 of group 1, 4000 coins).
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRule", "wait MartialArtsRulePanel", "frames 5" }));
+        string rules = Script.Show("MartialArtsRulePanel(Clone)/PanelMain");
+        Assert.Contains("txtGroup: Bronze group", rules);
+        Assert.Contains("the top 10 move up", rules);
+        Assert.Contains("NumLabel: 4000", rules);
+        // The records (1509 act 5 -> 1513): the fights fought, newest first (one from yesterday).
+        Assert.True(Script.Run(new[] { "tap MartialArtsRulePanel(Clone)/btnClose", "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel" }));
+        string records = Script.Show("MartialArtsRecordPanel(Clone)/ScrollView");
+        Assert.Contains("Attack ", records);
+        Assert.Contains("name: Rival", records);
+        Assert.True(Script.Tap("MartialArtsRecordPanel(Clone)/btnClose"));
+        Assert.Null(Script.Show("MartialArtsRecordPanel(Clone)"));
+        BackToCity();
+    }
 }
