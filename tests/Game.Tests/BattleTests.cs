@@ -1,0 +1,271 @@
+// Battle and PvP jobs (07): from the city, the arena's rank list, a challenge whose fight the game's
+// own code runs to its end in the fight scene (CFightStage, the fight HUD, the result screen), the
+// line-up, attempts, cooldown and rewards, against the game-server stand-in.
+using Player;
+using Xunit;
+
+[Collection("City")]
+public class BattleTests
+{
+    static readonly string[] OpenArena =
+    {
+        "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory",
+        "wait GameActivePanel",
+        "frames 35",        // a second between two panels (CUIPanelContral.CheckTimeOpenPanel)
+        "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3002",
+        "wait ArenaPanel",
+    };
+
+    const string Main = "ArenaPanel(Clone)/MainPanel/";
+
+    // The top bar's return closes one panel a tap (dialogs, the arena, the activities) until the city.
+    static void BackToCity()
+    {
+        for (int i = 0; i < 4 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
+            Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 35" }));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // A running cooldown is cleared as the user does: its button, then the dialog's OK.
+    static void ClearCooldown()
+    {
+        if (Utils.GetTimeDifference(CData.arena.rankData.nCDTime) > 0)
+            Assert.True(Script.Run(new[]
+            {
+                "tap " + Main + "Btns/ChallengingCool/BtnClear",
+                "wait CommonClearCDTimePanel",
+                "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK",
+            }));
+    }
+
+    [Fact]
+    public void ArenaOpensFromTheCityWithRankRivalsAndAttempts()
+    {
+        Assert.True(Script.Run(OpenArena));
+        string shown = Script.Show(Main);
+        Assert.Contains("TopLeft/Num: " + CData.arena.rankData.nRank, shown);
+        Assert.Contains("Name/Text: Rival1", shown);
+        Assert.Contains("Name/Text: StandIn", shown);
+        // A new set of rivals (1015 act 7 -> 1018) redraws the list.
+        Assert.True(Script.Tap(Main + "Btns/BtnChange"));
+        Assert.Contains("Name/Text: Rival4", Script.Show(Main + "RankList"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void ArenaChallengeFightsToTheEndAndTakesTheRivalsRank()
+    {
+        ChallengeAndWaitForTheStart();
+        int rank = CData.arena.rankData.nRank;
+        // The heroes fight on their own (arena: no skill bar, no joystick) until one side is down.
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        // The server named the player the winner; the result shows both sides and the new rank.
+        string result = Script.Show("FightResultPanel(Clone)/SubPanel/Arena");
+        Assert.Contains("PVPInfo/LabelName: StandIn", result);
+        Assert.Contains("LabelRankUp/LabelNowRank: " + (rank - 1), result);
+        Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/Arena/BtnExit", "wait ArenaPanel" }));
+        Assert.Contains("TopLeft/Num: " + (rank - 1), Script.Show(Main));
+        // The challenge started the cooldown; clearing it (config 900: 20 gold) shows the attempts again.
+        Assert.Contains("ChallengingCool/Num: ", Script.Show(Main + "Btns"));
+        int gold = CData.playerInfo.nEMoney;
+        ClearCooldown();
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Contains("ChallengingTimes/Num: ", Script.Show(Main + "Btns"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void ArenaAttemptIsBoughtForGold()
+    {
+        Assert.True(Script.Run(OpenArena));
+        ClearCooldown();
+        int left = CData.arena.lastTimes, gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "Btns/ChallengingTimes/BtnPlus",
+            "wait CommonBuyPanel",
+            "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK",
+        }));
+        // fun_config 300200: 10 gold, then 10 more for each one bought before.
+        Assert.Equal(left + 1, CData.arena.lastTimes);
+        Assert.True(CData.playerInfo.nEMoney < gold);
+        Assert.Contains("ChallengingTimes/Num: " + (left + 1), Script.Show(Main + "Btns"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void ArenaRewardsAreClaimedWhenReached()
+    {
+        Assert.True(Script.Run(OpenArena));
+        // Highest-rank rewards (award_config type 7): rank 10 is reached (701, 1000 coins).
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "TopBtns/Grid/BtnAwawd",
+            "tap ArenaPanel(Clone)/RankAwardPanel/MainPanel/RankList/ScrollView/Fill/RankCell(Clone)/BtnOpt",
+        }));
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        Assert.True(CData.arena.IsAchievementReceived(1));
+        // Point rewards (type 10): 100 points are not reached; claiming all takes the 2-point one.
+        Assert.True(Script.Run(new[]
+        {
+            "tap ArenaPanel(Clone)/RankAwardPanel/MainPanel/BtnClose",
+            "tap " + Main + "TopBtns/Grid/BtnPoint",
+            "tap ArenaPanel(Clone)/PointPanel/MainPanel/RankList/ScrollView/Fill/Grid/1/BtnOpt",
+        }));
+        Assert.Contains("Not enough points yet.", Script.Show("TipPanel(Clone)"));
+        Assert.True(Script.Tap("ArenaPanel(Clone)/PointPanel/MainPanel/BtnOneKey"));
+        Assert.Equal(coins + 1300, CData.playerInfo.nMoney);
+        Assert.True(CData.arena.IsPointReceived(1));
+        BackToCity();
+    }
+
+    // Challenges the rival ranked just above the player and waits for the fight's 3-2-1 start.
+    static void ChallengeAndWaitForTheStart()
+    {
+        Assert.True(Script.Run(OpenArena));
+        ClearCooldown();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "RankList/ScrollView/Fill/Grid/" + (CData.arena.myIndexInList - 1) + "/Box/BtnOpt",
+            "wait FightHUDMainPanel",
+        }));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.True(CFightStage.singleton.isStart);
+    }
+
+    [Fact]
+    public void FightPausesResumesAndIsLeftLost()
+    {
+        ChallengeAndWaitForTheStart();
+        int rank = CData.arena.rankData.nRank;
+        const string Setting = "tap FightHUDMainPanel(Clone)/TopLeftContainer/Setting/Setting";
+        Assert.True(Script.Run(new[] { Setting, "wait FightPausePanel" }));
+        Assert.True(CFightStage.singleton.isPause);
+        float time = CFightStage.singleton.fightTime;
+        Script.Frames(30);
+        Assert.Equal(time, CFightStage.singleton.fightTime);
+        Assert.True(Script.Tap("FightPausePanel(Clone)/PanelMain/BtnGo"));
+        Assert.False(CFightStage.singleton.isPause);
+        // Leaving (1011 act 6) loses the fight: back in the city's map, the rank kept, the cooldown on.
+        Assert.True(Script.Run(new[] { Setting, "wait FightPausePanel", "tap FightPausePanel(Clone)/PanelMain/BtnLeave", "wait ArenaPanel" }));
+        Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
+        Assert.Contains("TopLeft/Num: " + rank, Script.Show(Main));
+        ClearCooldown();
+        BackToCity();
+    }
+
+    // Waits for the fight's result screen (the fight runs on its own).
+    static void WaitForTheResult()
+    {
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        Assert.True(Script.Wait("FightResultPanel"));
+    }
+
+    [Fact]
+    public void ArenaFightIsReplayedFromTheRecords()
+    {
+        ChallengeAndWaitForTheStart();
+        WaitForTheResult();
+        Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/Arena/BtnExit", "wait ArenaPanel" }));
+        // The record list (1015 act 4 -> 1017) holds the fight; its replay is the report the game
+        // server keeps from the lines the client sent, fetched over HTTP and run as a fight again.
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "TopBtns/Grid/BtnReport",
+            "tap ArenaPanel(Clone)/RecordPanel/PanelMain/RankList/0/btnRecord",
+            "wait FightHUDMainPanel",
+        }));
+        Assert.True(CData.fight.GetFightReplay());
+        WaitForTheResult();
+        string report = Script.Show("FightResultPanel(Clone)/SubPanel/ReportArena");
+        Assert.Contains("AttackName: StandIn", report);
+        Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/ReportArena/btnExit", "wait ArenaPanel" }));
+        ClearCooldown();
+        BackToCity();
+    }
+
+    static readonly string[] OpenLeague =
+    {
+        "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory",
+        "wait GameActivePanel",
+        "frames 35",
+        "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3009",
+        "wait MartialArtsPanel",
+    };
+
+    [Fact]
+    public void LeagueOpensWithRankScoreAndTeams()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        // Base info (1509 act 6 -> 1514), the fights left (dict_league 66, counter 62) and the
+        // teams the server keeps (1509 act 1 -> 1405 types 6-11: the first attack team holds the
+        // three heroes).
+        string shown = Script.Show("MartialArtsPanel(Clone)/PanelMain");
+        Assert.Contains("MyRank/value: " + CData.martialArts.m_BaseInfo.nRank, shown);
+        Assert.Contains("CurPoint/value: " + CData.martialArts.m_BaseInfo.nScore, shown);
+        Assert.Equal(1, CData.martialArts.m_BaseInfo.ucGroup);
+        Assert.Contains("ChallengeTimes/value: ", shown);
+        Assert.NotEqual(0L, CData.martialArts.m_saveListRoleID[9]);
+        BackToCity();
+    }
+
+    [Fact]
+    public void LeagueFightIsFoughtInThreeRounds()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        int score = CData.martialArts.m_BaseInfo.nScore;
+        // Rivals (1509 act 2 -> 1510), one picked (act 3 -> 1511), the fight started (act 4 -> 2001).
+        Assert.True(Script.Run(new[]
+        {
+            "frames 35",
+            "tap MartialArtsPanel(Clone)/PanelMain/btnStart",
+            "tap MartialArtsPanel(Clone)/PanelChallenge/Opponent1/btnFight",
+            "tap MartialArtsPanel(Clone)/PanelRival/btnStart",
+            "wait FightHUDMainPanel",
+        }));
+        // The league's rounds are fought by hand unless auto-fight is on: its button turns it on,
+        // each round (a round starts with the player's saved setting, off).
+        for (int i = 0; i < 60 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            if (CFightStage.singleton != null && CFightStage.singleton.isStart && !CFightStage.singleton.isEnd && CFightStage.singleton.autoFightType == 0)
+            {
+                Assert.True(Script.Tap("FightHUDMainPanel(Clone)/BottomRightContainer/AI/AI"));
+                Assert.Equal(2, CFightStage.singleton.autoFightType);
+            }
+            Script.Frames(30);
+        }
+        WaitForTheResult();
+        // The server named the winner from the rounds the client reported (1512): two rounds won.
+        string result = Script.Show("FightResultPanel(Clone)/SubPanel/Budokai");
+        Assert.Contains("AttackerInfo/LabelName: StandIn", result);
+        Assert.Contains("+20", result);
+        Assert.True(Script.Run(new[] { "frames 60", "tap FightResultPanel(Clone)/BGPanel/maskPanel/mask", "wait MartialArtsPanel" }));
+        Assert.Contains("CurPoint/value: " + (score + 20), Script.Show("MartialArtsPanel(Clone)/PanelMain"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void LeagueRulesAndRecordsOpenFromTheLeague()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        // The rules: string.csv's text, the group (dict_league 9) and the week's reward for the
+        // player's rank (award_config 69: ranks 11-50 of group 1, 4000 coins).
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRule", "wait MartialArtsRulePanel", "frames 5" }));
+        string rules = Script.Show("MartialArtsRulePanel(Clone)/PanelMain");
+        Assert.Contains("txtGroup: Bronze group", rules);
+        Assert.Contains("the top 10 move up", rules);
+        Assert.Contains("NumLabel: 4000", rules);
+        // The records (1509 act 5 -> 1513): the fights fought, newest first (one from yesterday).
+        Assert.True(Script.Run(new[] { "tap MartialArtsRulePanel(Clone)/btnClose", "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel" }));
+        string records = Script.Show("MartialArtsRecordPanel(Clone)/ScrollView");
+        Assert.Contains("Attack ", records);
+        Assert.Contains("name: Rival", records);
+        Assert.True(Script.Tap("MartialArtsRecordPanel(Clone)/btnClose"));
+        Assert.Null(Script.Show("MartialArtsRecordPanel(Clone)"));
+        BackToCity();
+    }
+}
