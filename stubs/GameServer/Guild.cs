@@ -4,9 +4,9 @@
 // operations (1437: create, hand over, disband, settings, rename, bonfire buff), the membership
 // operations (1438: apply, cancel, approve, refuse, quit, kick, promote, demote, one-key join,
 // donate, impeach, an invitation taken), the member details (1439), the applicants (1459) and the
-// log (1460). What the player's rank, money or the guild can't meet gets the refusal code the
-// client handles. A leader's invitation (1478) is another player's act: a test's call
-// (InviteToGuild).
+// log (1460), the guild gift (1401 type 20). What the player's rank, money or the guild can't meet
+// gets the refusal code the client handles. A leader's invitation (1478) is another player's act:
+// a test's call (InviteToGuild).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -189,11 +189,13 @@ namespace GameServer
 
     public partial class Player
     {
-        /// <summary>The player's guild (0: none), the time he last left one, his donations today.</summary>
+        /// <summary>The player's guild (0: none), the time he last left one, his guild points (50
+        /// earned before), his donations and guild gift draws today.</summary>
         public long CorpsId;
         public int LeaveCorpsTime;
-        public int CorpsDonate;
+        public int CorpsDonate = 50;
         public int CorpsDonateTimes;
+        public int CorpsGiftDraws;
         /// <summary>The guilds whose leaders invited the player (until he joins one).</summary>
         public readonly List<long> GuildInvites = new List<long>();
     }
@@ -831,6 +833,37 @@ namespace GameServer
             g.AddLog(Guild.LOG_JOIN, p.Name, g.Master.Name, 0, 0);
             p.CorpsId = g.Id;
             SendGuildApply(GUILD_INVITE_REPLY, GUILD_INVITE_JOINED, g.Id);
+        }
+
+        // --- 1401 type 20: the guild gift ------------------------------------------------------------
+        // CMsgLuckyDrawOpt: int draw type (20, LUCKY_DRAW_TYPE_CORP), int 0. fun_config 3025 (a row a
+        // VIP level, 3025 * 100 + VIP): the draws a day and the guild points one costs; the pool is
+        // lucky_draw.csv's type 20. The reply as the shops' draws: type, 0, {draw id, byte 1, int num};
+        // the draws used today (stFunUsers, EDT_FunOpenCorpGift) and the points spent go first.
+        const int GUILD_GIFT_DRAW = 20;
+        const byte GUILD_FUN_GIFT = 83;
+
+        [Handles(1401, GUILD_GIFT_DRAW)]
+        void OnGuildGiftDraw(MsgReader r)
+        {
+            Player p = m_server.Player;
+            string[] fun = Tables.Rows("fun_config.csv").Find(o => Tables.Int(o, 0) == 302500 + p.Vip)
+                ?? Tables.Rows("fun_config.csv").Find(o => Tables.Int(o, 0) == 3025);
+            List<string[]> pool = Tables.Rows("lucky_draw.csv").FindAll(o => Tables.Int(o, 1) == GUILD_GIFT_DRAW);
+            if (Me(MyGuild()) == null || fun == null || pool.Count == 0 || p.CorpsGiftDraws >= Tables.Int(fun, 4) || p.CorpsDonate < Tables.Int(fun, 5))
+            {
+                m_server.Log("tcp: guild gift draw refused");
+                return;
+            }
+            int fee = Tables.Int(fun, 5);
+            p.CorpsDonate -= fee;
+            p.CorpsGiftDraws++;
+            string[] row = pool[new Random().Next(pool.Count)];
+            int amount = Math.Max(1, Tables.Int(row, 4));
+            ShopGive(Tables.Int(row, 3), amount);
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_GIFT).Short(p.CorpsGiftDraws));
+            SendAttrib(GUILD_ATTRIB_CORPSDONATE, -fee);
+            Send(1401, new MsgWriter().Int(GUILD_GIFT_DRAW).Int(0).Byte(1).Int(Tables.Int(row, 0)).Byte(1).Int(amount));
         }
 
         // --- 1526: the guild's auction ---------------------------------------------------------------

@@ -460,4 +460,31 @@ public class GuildTests
         Assert.Contains("CorpInfo/Info/txtCorpName: Wolves", Script.Show(Info));
         Leave();
     }
+
+    [Fact]
+    public void AMemberDrawsTheGuildGiftOnceADayForPoints()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        const string Gift = "CorpMainPanel(Clone)/MainPanel/PageCorpGift";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnActive", "tap " + Gift + "/GiftButtonList/ScrollView/CorpGift/btnGO");
+        // fun_config 302500: one draw a day at VIP 0, for 20 guild points.
+        string info = Script.Show(Gift + "/CorpGiftInfo");
+        Assert.Contains("txtLastTime/value: [ffd97d]1/1", info);
+        Assert.Contains("txtNeed/value: [ffd97d]20", info);
+        int points = CData.playerInfo.nCorpsDonate;
+        Run("tap " + Gift + "/CorpGiftInfo/btnLuckDraw", "wait CommonAwardPanel");
+        Assert.Matches("NameLabel: (Ruby|Sapphire)", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(points - 20, CData.playerInfo.nCorpsDonate);
+        Script.Frames(40);
+        Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+        Script.Frames(2);
+        Assert.Null(UnityEngine.GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Contains("txtLastTime/value: [ffd97d]0/1", Script.Show(Gift + "/CorpGiftInfo"));
+        Run("tap " + Gift + "/CorpGiftInfo/btnLuckDraw");
+        Assert.Contains("No gift draws left today.", Tip());
+        Run("tap " + Gift + "/CorpGiftInfo/btnClose", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
 }
