@@ -4,9 +4,10 @@
 // operations (1437: create, hand over, disband, settings, rename, bonfire buff), the membership
 // operations (1438: apply, cancel, approve, refuse, quit, kick, promote, demote, one-key join,
 // donate, impeach, an invitation taken), the member details (1439), the applicants (1459) and the
-// log (1460), the guild gift (1401 type 20). What the player's rank, money or the guild can't meet
-// gets the refusal code the client handles. A leader's invitation (1478) is another player's act:
-// a test's call (InviteToGuild).
+// log (1460), the guild gift (1401 type 20), the guild's red packets (1522-1525: the list, a share
+// taken, who took what). What the player's rank, money or the guild can't meet gets the refusal
+// code the client handles. A leader's invitation (1478) is another player's act: a test's call
+// (InviteToGuild).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -76,6 +77,28 @@ namespace GameServer
         }
     }
 
+    /// <summary>A red packet sent to a guild: dict_red_bag.csv's kind, its rate (0: x1), the gold
+    /// in it, its shares, and who took which share (name, gold).</summary>
+    public class GuildRedPacket
+    {
+        public long Id;
+        public int Dict;
+        public int Multiply;
+        public int Gold;
+        public int Shares;
+        public string Sender;
+        public int Dead = Player.UnixNow() + 86400;
+        public readonly List<KeyValuePair<string, int>> Taken = new List<KeyValuePair<string, int>>();
+
+        public int Left()
+        {
+            int left = Gold;
+            foreach (KeyValuePair<string, int> t in Taken)
+                left -= t.Value;
+            return left;
+        }
+    }
+
     /// <summary>A guild: its settings, members, applicants, log and auction.</summary>
     public class Guild
     {
@@ -110,6 +133,7 @@ namespace GameServer
         public readonly List<GuildLog> Log = new List<GuildLog>();
         public readonly List<GuildLot> Lots = new List<GuildLot>();
         public readonly List<GuildLot> Sold = new List<GuildLot>();
+        public readonly List<GuildRedPacket> RedPackets = new List<GuildRedPacket>();
 
         public Guild(long id, string name, int mapId)
         {
@@ -173,6 +197,12 @@ namespace GameServer
             wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150 });
             wolves.AddLog(Guild.LOG_JOIN, "Guan Yu", "", 0, 0);
             wolves.AddLog(Guild.LOG_DONATE, "Zhang Fei", "", 150, 0);
+            // Two red packets: Guan Yu's with shares left, Zhang Fei's all taken.
+            wolves.RedPackets.Add(new GuildRedPacket { Id = 70011, Dict = 1, Gold = 100, Shares = 4, Sender = "Guan Yu" });
+            GuildRedPacket gone = new GuildRedPacket { Id = 70012, Dict = 2, Multiply = 1, Gold = 60, Shares = 2, Sender = "Zhang Fei" };
+            gone.Taken.Add(new KeyValuePair<string, int>("Liu Bei", 30));
+            gone.Taken.Add(new KeyValuePair<string, int>("Guan Yu", 30));
+            wolves.RedPackets.Add(gone);
             Guild dragons = new Guild(7003, "Dragons", 5001) { Level = 3, Exp = 900, Rank = 3, NeedLevel = 40, Notice = "Veterans only" };
             dragons.Members.Add(new GuildMember(20006, "Cao Cao", 50, 6) { Position = Guild.POS_MASTER, Donate = 500, Online = true });
             Guild tigers = new Guild(7002, "Tigers", 5002) { Level = 1, Exp = 40, Rank = 2, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
@@ -864,6 +894,86 @@ namespace GameServer
             Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_GIFT).Short(p.CorpsGiftDraws));
             SendAttrib(GUILD_ATTRIB_CORPSDONATE, -fee);
             Send(1401, new MsgWriter().Int(GUILD_GIFT_DRAW).Int(0).Byte(1).Int(Tables.Int(row, 0)).Byte(1).Int(amount));
+        }
+
+        // --- 1522-1525: red packets ----------------------------------------------------------------
+        // CMsgRedBagOpt: byte act (0 mine, 1 the guild's, 2 send, 3 take a share, 4 who took what),
+        // n64 packet, int rate, int shares. stRedPacket (1522): byte act, n64 packet, int, int.
+        public const short GUILD_MSG_RED_BAG = 1522;
+        public const short GUILD_MSG_RED_BAG_MINE = 1523;
+        public const short GUILD_MSG_RED_BAG_CORPS = 1524;
+        public const short GUILD_MSG_RED_BAG_SPLIT = 1525;
+        const byte GUILD_RED_MINE = 0;
+        const byte GUILD_RED_CORPS = 1;
+        const byte GUILD_RED_TAKE = 3;
+        const byte GUILD_RED_SPLIT = 4;
+
+        // A packet's line (stRedPacketInofSub): n64 id, int end time, int gold left, sender[16],
+        // byte rate, byte taken by the player, byte kind, byte tag.
+        void WriteRedPacket(MsgWriter w, GuildRedPacket rp)
+        {
+            bool mine = rp.Taken.Exists(t => t.Key == m_server.Player.Name);
+            w.Int64(rp.Id).Int(rp.Dead).Int(rp.Left()).Fixed(rp.Sender, NameSize).Byte(rp.Multiply).Byte(mine ? 1 : 0).Byte(rp.Dict).Byte(0);
+        }
+
+        // The player's own packets to send (none kept yet): an empty last page.
+        [Handles(GUILD_MSG_RED_BAG, GUILD_RED_MINE)]
+        void OnGuildRedPacketsMine(MsgReader r)
+        {
+            Send(GUILD_MSG_RED_BAG_MINE, new MsgWriter().Byte(1).Byte(0));
+        }
+
+        // stRedPacketCorps: guild name[16], byte end, byte count, count x packet.
+        [Handles(GUILD_MSG_RED_BAG, GUILD_RED_CORPS)]
+        void OnGuildRedPacketsCorps(MsgReader r)
+        {
+            Guild g = MyGuild();
+            List<GuildRedPacket> list = g == null ? new List<GuildRedPacket>() : g.RedPackets;
+            MsgWriter w = new MsgWriter().Fixed(g == null ? "" : g.Name, NameSize).Byte(1).Byte(list.Count);
+            foreach (GuildRedPacket rp in list)
+                WriteRedPacket(w, rp);
+            Send(GUILD_MSG_RED_BAG_CORPS, w);
+        }
+
+        // A member takes a share of a packet of his guild: the gold left split evenly over the
+        // shares left (the last takes the rest); once a player.
+        [Handles(GUILD_MSG_RED_BAG, GUILD_RED_TAKE)]
+        void OnGuildRedPacketTake(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Guild g = MyGuild();
+            GuildRedPacket rp = g == null ? null : g.RedPackets.Find(o => o.Id == id);
+            Player p = m_server.Player;
+            if (rp == null || rp.Taken.Count >= rp.Shares || rp.Taken.Exists(t => t.Key == p.Name))
+            {
+                m_server.Log("tcp: red packet share refused");
+                return;
+            }
+            int share = rp.Left() / (rp.Shares - rp.Taken.Count);
+            rp.Taken.Add(new KeyValuePair<string, int>(p.Name, share));
+            ChangeEmoney(share);
+            Send(GUILD_MSG_RED_BAG, new MsgWriter().Byte(GUILD_RED_TAKE).Int64(id).Int(share).Int(0));
+        }
+
+        // stRedPacketSplit: byte end, int gold, int gold left, byte shares, byte shares left, byte
+        // count, count x (name[16], int gold).
+        [Handles(GUILD_MSG_RED_BAG, GUILD_RED_SPLIT)]
+        void OnGuildRedPacketSplit(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Guild g = MyGuild();
+            GuildRedPacket rp = g == null ? null : g.RedPackets.Find(o => o.Id == id);
+            if (rp == null)
+            {
+                m_server.Log("tcp: red packet " + id + " not found");
+                return;
+            }
+            MsgWriter w = new MsgWriter().Byte(1).Int(rp.Gold).Int(rp.Left()).Byte(rp.Shares).Byte(rp.Shares - rp.Taken.Count).Byte(rp.Taken.Count);
+            foreach (KeyValuePair<string, int> t in rp.Taken)
+                w.Fixed(t.Key, NameSize).Int(t.Value);
+            Send(GUILD_MSG_RED_BAG_SPLIT, w);
         }
 
         // --- 1526: the guild's auction ---------------------------------------------------------------

@@ -487,4 +487,41 @@ public class GuildTests
         Run("tap " + Gift + "/CorpGiftInfo/btnClose", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
     }
+
+    [Fact]
+    public void AMemberTakesAShareOfARedPacketAndSeesWhoTookTheRest()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        const string Packets = "CorpMainPanel(Clone)/MainPanel/PageCorpRedPacket/Right/Scroll View/GameObject";
+        const string View = "CorpSubRedPacketViewPanel(Clone)/RedPacket";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnRedPacket");
+        Script.Frames(10);
+        // Wolves' packets: Guan Yu's 100 gold in four shares, Zhang Fei's all taken.
+        string shown = Script.Show(Packets);
+        Assert.Contains("roleName: From Guan Yu", shown);
+        Assert.Contains("roleName: From Zhang Fei", shown);
+        int row = CData.corps.GetCorpRedPacket().FindIndex(p => p.strRoleName == "Guan Yu");
+        int gold = CData.playerInfo.nEMoney;
+        Tap(Packets + "/" + row + "/0/packet");
+        Run("wait CorpSubRedPacketViewPanel");
+        Script.Frames(10);
+        Assert.Equal(gold + 25, CData.playerInfo.nEMoney);
+        string view = Script.Show(View);
+        Assert.Contains("cost/Label: You took 25 gold", view);
+        Assert.Contains("content/Label: 1/4 shares taken: 25/100 gold", view);
+        Run("tap " + View + "/btnClose");
+        // Zhang Fei's is empty: it only shows who took it.
+        row = CData.corps.GetCorpRedPacket().FindIndex(p => p.strRoleName == "Zhang Fei");
+        Tap(Packets + "/" + row + "/0/packet");
+        Run("wait CorpSubRedPacketViewPanel");
+        Script.Frames(10);
+        view = Script.Show(View);
+        Assert.Contains("Guan Yu took 30 gold", view);
+        Assert.Contains("txtNothing: All taken.", view);
+        Assert.Equal(gold + 25, CData.playerInfo.nEMoney);
+        Run("tap " + View + "/btnClose", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
 }
