@@ -4,8 +4,8 @@
 // operations (1437: create, hand over, disband, settings, rename, bonfire buff), the membership
 // operations (1438: apply, cancel, approve, refuse, quit, kick, promote, demote, one-key join,
 // donate, impeach, an invitation taken), the member details (1439), the applicants (1459) and the
-// log (1460), the guild gift (1401 type 20), the guild's red packets (1522-1525: the list, a share
-// taken, who took what). What the player's rank, money or the guild can't meet gets the refusal
+// log (1460), the guild gift (1401 type 20), the red packets (1522-1525: the player's and the
+// guild's, one sent to the guild, a share taken, who took what). What the player's rank, money or the guild can't meet gets the refusal
 // code the client handles. A leader's invitation (1478) is another player's act: a test's call
 // (InviteToGuild).
 using System;
@@ -226,6 +226,11 @@ namespace GameServer
         public int CorpsDonate = 50;
         public int CorpsDonateTimes;
         public int CorpsGiftDraws;
+        /// <summary>The red packets the player holds to send to his guild (dict_red_bag.csv's kind).</summary>
+        public readonly List<GuildRedPacket> RedPackets = new List<GuildRedPacket>
+        {
+            new GuildRedPacket { Id = 80001, Dict = 1 },
+        };
         /// <summary>The guilds whose leaders invited the player (until he joins one).</summary>
         public readonly List<long> GuildInvites = new List<long>();
     }
@@ -905,6 +910,7 @@ namespace GameServer
         public const short GUILD_MSG_RED_BAG_SPLIT = 1525;
         const byte GUILD_RED_MINE = 0;
         const byte GUILD_RED_CORPS = 1;
+        const byte GUILD_RED_SEND = 2;
         const byte GUILD_RED_TAKE = 3;
         const byte GUILD_RED_SPLIT = 4;
 
@@ -916,11 +922,57 @@ namespace GameServer
             w.Int64(rp.Id).Int(rp.Dead).Int(rp.Left()).Fixed(rp.Sender, NameSize).Byte(rp.Multiply).Byte(mine ? 1 : 0).Byte(rp.Dict).Byte(0);
         }
 
-        // The player's own packets to send (none kept yet): an empty last page.
+        // dict_red_bag.csv's row of a packet's kind (cost: its gold at rate x1; split_min, split_max).
+        static string[] RedPacketKind(int dict)
+        {
+            return Tables.Rows("dict_red_bag.csv").Find(o => Tables.Int(o, 0) == dict);
+        }
+
+        // The player's own packets (stRedPacketMine): byte end, byte count, count x packet; each shows
+        // its kind's gold, tag 0 (to send).
         [Handles(GUILD_MSG_RED_BAG, GUILD_RED_MINE)]
         void OnGuildRedPacketsMine(MsgReader r)
         {
-            Send(GUILD_MSG_RED_BAG_MINE, new MsgWriter().Byte(1).Byte(0));
+            List<GuildRedPacket> mine = m_server.Player.RedPackets;
+            MsgWriter w = new MsgWriter().Byte(1).Byte(mine.Count);
+            foreach (GuildRedPacket rp in mine)
+            {
+                string[] kind = RedPacketKind(rp.Dict);
+                w.Int64(rp.Id).Int(rp.Dead).Int(kind == null ? 0 : Tables.Int(kind, 6)).Fixed(m_server.Player.Name, NameSize).Byte(0).Byte(0).Byte(rp.Dict).Byte(0);
+            }
+            Send(GUILD_MSG_RED_BAG_MINE, w);
+        }
+
+        // Sending one of his packets to his guild (act 2 {packet, rate - 1, shares}): the kind's gold
+        // times the rate, the extra rates paid in gold; shares within the kind's split_min..max.
+        [Handles(GUILD_MSG_RED_BAG, GUILD_RED_SEND)]
+        void OnGuildRedPacketSend(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            int rate = r.Int();
+            int shares = r.Int();
+            Player p = m_server.Player;
+            Guild g = MyGuild();
+            GuildRedPacket rp = p.RedPackets.Find(o => o.Id == id);
+            string[] kind = rp == null ? null : RedPacketKind(rp.Dict);
+            if (g == null || kind == null || rate < 0 || shares < Tables.Int(kind, 7) || shares > Tables.Int(kind, 8))
+            {
+                m_server.Log("tcp: red packet send refused");
+                return;
+            }
+            if (!ChangeEmoney(-Tables.Int(kind, 6) * rate))
+            {
+                m_server.Log("tcp: red packet send: not enough gold");
+                return;
+            }
+            p.RedPackets.Remove(rp);
+            rp.Multiply = rate;
+            rp.Gold = Tables.Int(kind, 6) * (rate + 1);
+            rp.Shares = shares;
+            rp.Sender = p.Name;
+            g.RedPackets.Add(rp);
+            Send(GUILD_MSG_RED_BAG, new MsgWriter().Byte(GUILD_RED_SEND).Int64(id).Int(0).Int(0));
         }
 
         // stRedPacketCorps: guild name[16], byte end, byte count, count x packet.

@@ -524,4 +524,36 @@ public class GuildTests
         Run("tap " + View + "/btnClose", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
     }
+
+    [Fact]
+    public void AMemberSendsHisRedPacketToTheGuild()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        const string Mine = "CorpMainPanel(Clone)/MainPanel/PageCorpRedPacket/Center/Scroll View/GameObject/0/0/packet1";
+        const string Send = "CorpSubRedPacketSendPanel(Clone)/RedPacket";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnRedPacket");
+        Script.Frames(10);
+        // The player holds a small red packet (dict_red_bag 1: 100 gold, 2 to 10 shares).
+        string shown = Script.Show(Mine);
+        Assert.Contains("redPacketName: Small red packet", shown);
+        Assert.Contains("sprCoin/Label: 100", shown);
+        int gold = CData.playerInfo.nEMoney;
+        Tap(Mine + "/button");
+        Run("wait CorpSubRedPacketSendPanel");
+        string send = Script.Show(Send);
+        Assert.Contains("count: 2", send);
+        Assert.Contains("cost/Label: 0", send);
+        Run("tap " + Send + "/button");
+        Assert.Contains("The red packet is sent.", Tip());
+        Script.Frames(10);
+        Assert.Null(UnityEngine.GameObject.Find("CorpSubRedPacketSendPanel(Clone)"));
+        Assert.Empty(CData.corps.GetMyRedPacket());
+        CRedPacketUnitData sent = CData.corps.GetCorpRedPacket().Find(p => p.strRoleName == "StandIn");
+        Assert.Equal(100, sent.nEMoney);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
 }
