@@ -1,8 +1,9 @@
 /// <summary>
 /// ENUM_WORLD_MONSTER_ACTIVIFY_STATE, as its callers use it (WorldMonsterMapPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// open is the state the server sends when the event starts (GameDefine.ACTIFVIFY_WORLD_MONSTER_STATE.ACTIFVIFY_START,
+/// CSocialStage's "start").
 /// </summary>
 public enum ENUM_WORLD_MONSTER_ACTIVIFY_STATE
 {
-	ENUM_WORLD_MONSTER_ACTIVIFY_STATE_OPEN = 0,
+	ENUM_WORLD_MONSTER_ACTIVIFY_STATE_OPEN = 1,
 }

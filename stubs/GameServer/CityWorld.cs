@@ -61,6 +61,25 @@ namespace GameServer
         };
     }
 
+    /// <summary>A monster roaming the world map (dict_monster_npc.csv's batch and NPC); Status 0 free, 1 in a fight.</summary>
+    public class WorldMonster
+    {
+        public int Id;
+        public int BatchId;
+        public int NpcId;
+        public byte Status;
+    }
+
+    public partial class Server
+    {
+        /// <summary>The world monsters' event runs all day; these roam the world map.</summary>
+        public readonly List<WorldMonster> WorldMonsters = new List<WorldMonster>
+        {
+            new WorldMonster { Id = 1, BatchId = 1, NpcId = 1 },
+            new WorldMonster { Id = 2, BatchId = 1, NpcId = 2 },
+        };
+    }
+
     public partial class Player
     {
         // Trade (CCityTradeInfo): goods are bought in TradeBuyCity and sold in TradeSaleCity;
@@ -121,6 +140,51 @@ namespace GameServer
             p.PosX = x;
             p.PosY = y;
             p.PosZ = z;
+        }
+
+        public const short MSG_MONSTER_EVENT = 1517;
+        public const short MSG_MONSTER_LST = 1518;
+        public const short MSG_FIGHT_WORLD_MONSTER = 1519;
+        const byte ACT_SET_RECV_BIG_WORLD_MSG = 12;
+
+        // CMsgAction act 12 {int 1 on / 0 off, 0}: the client wants the world map's news (on going out
+        // to the world). The world monsters' event state (stWorldMonsterEvent: int 1 started) and
+        // its monsters (stWorldMonsterList type 0: byte type, byte count, int next refresh, each {int id,
+        // int batch, int NPC, byte status}) are sent; nothing is answered to "off".
+        [Handles(MSG_ACTION, ACT_SET_RECV_BIG_WORLD_MSG)]
+        void OnBigWorldNews(MsgReader r)
+        {
+            r.Byte();
+            if (r.Int() != 1)
+                return;
+            Send(MSG_MONSTER_EVENT, new MsgWriter().Int(1));
+            SendWorldMonsters(0, m_server.WorldMonsters);
+        }
+
+        void SendWorldMonsters(byte type, List<WorldMonster> monsters)
+        {
+            MsgWriter w = new MsgWriter().Byte(type).Byte(monsters.Count).Int(Player.UnixNow() + 3600);
+            foreach (WorldMonster m in monsters)
+                w.Int(m.Id).Int(m.BatchId).Int(m.NpcId).Byte(m.Status);
+            Send(MSG_MONSTER_LST, w);
+        }
+
+        // CMsgFightWorldMonster {int monster}: a fight with a world monster. A monster that is gone is
+        // answered stFightWorldMonster {int 1: refreshed}, one already in a fight {int 2}. Otherwise
+        // the monster is in this player's fight (its state sent to the map, stWorldMonsterList type 1);
+        // the fight itself is the battle engine's, not this stand-in's.
+        [Handles(MSG_FIGHT_WORLD_MONSTER)]
+        void OnFightWorldMonster(MsgReader r)
+        {
+            int id = r.Int();
+            WorldMonster m = m_server.WorldMonsters.Find(x => x.Id == id);
+            if (m == null || m.Status == 1)
+            {
+                Send(MSG_FIGHT_WORLD_MONSTER, new MsgWriter().Int(m == null ? 1 : 2));
+                return;
+            }
+            m.Status = 1;
+            SendWorldMonsters(1, new List<WorldMonster> { m });
         }
 
         // CMsgCityList: byte type (0 all cities, 2 one city), byte 0, byte count, [int city, ...].

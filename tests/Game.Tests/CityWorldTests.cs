@@ -299,10 +299,10 @@ public class CityWorldTests
         const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
         GoOut();
         Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime" }));
-        // dict_fix_activity.csv's timed activities, open all day; the mine's details first.
-        string timed = Script.Show(Timed);
-        Assert.Contains("ScrollView/Item(Clone)/name: World monsters", timed);
-        Assert.Contains("Detail/name: Mine", timed);
+        // dict_fix_activity.csv's timed activities, open all day; the mine's row (listed first) shows its details.
+        Assert.Contains("ScrollView/Item(Clone)/name: World monsters", Script.Show(Timed));
+        Assert.True(Script.Tap(Timed + "/ScrollView/Item(Clone)"));
+        Assert.Contains("Detail/name: Mine", Script.Show(Timed));
         // Join: the mine's map (map.csv's 1021, a mine) and its HUD, the player's picks on the dig buttons.
         Assert.True(Script.Run(new[] { "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait MinHUDMainPanel", "frames 10" }));
         Assert.Equal(1021, CData.social.GetCurrentMapID());
@@ -312,5 +312,26 @@ public class CityWorldTests
         Assert.Equal(1000, CData.social.GetCurrentMapID());
         Assert.Null(Script.Show("MinHUDMainPanel(Clone)"));
         BackToCity();
+    }
+
+    [Fact]
+    public void WorldMonsterIsFoundOnItsMapWalkedToAndFought()
+    {
+        const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
+        GoOut();
+        // The world's news brought the monsters' event (open) and its monsters (dict_monster_npc.csv).
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime" }));
+        Assert.Contains("Detail/name: World monsters", Script.Show(Timed));
+        Assert.True(Script.Run(new[] { "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait WorldMonsterMapPanel", "frames 5" }));
+        string map = Script.Show("WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells");
+        Assert.Contains("MonsterInfo(Clone): sprite s1", map);
+        Assert.Contains("MonsterInfo(Clone): sprite s3", map);
+        // The bandit's mark: the player walks to it and, there, asks to fight it (1519); the
+        // monster is in the player's fight (the fight is the battle engine's).
+        Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)", "frames 200" }));
+        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f);
+        Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
+        BackToCity();
+        Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
     }
 }
