@@ -80,8 +80,39 @@ namespace GameServer
         };
     }
 
+    /// <summary>Another player digging in the mine (Level decides a rob: the player wins against a lower one);
+    /// for a robber of the player, what was taken and when.</summary>
+    public class MineDigger
+    {
+        public long Id;
+        public string Name = "";
+        public int Level;
+        public int Force;
+        public int ItemTypeId;
+        public int Amount;
+        public int RobbedAt;
+    }
+
+    public partial class Server
+    {
+        /// <summary>Who digs in the mine beside the player, and who robbed the player there.</summary>
+        public readonly List<MineDigger> MineDiggers = new List<MineDigger>
+        {
+            new MineDigger { Id = 20005, Name = "ZhangJiao", Level = 25, Force = 9000 },
+            new MineDigger { Id = 20001, Name = "CaoCao", Level = 40, Force = 52000 },
+        };
+
+        public readonly List<MineDigger> MineRobbers = new List<MineDigger>
+        {
+            new MineDigger { Id = 20002, Name = "XiahouDun", Level = 35, Force = 31000, ItemTypeId = 240001, Amount = 2, RobbedAt = Player.UnixNow() - 1800 },
+        };
+    }
+
     public partial class Player
     {
+        // Robs in the mine made today (of MineRobsADay).
+        public int MineRobsMade;
+
         // Trade (CCityTradeInfo): goods are bought in TradeBuyCity and sold in TradeSaleCity;
         // TradeGoods 0 while the player carries none; the news level (1..5) raises the sale price.
         public const int TradeBuysADay = 3;          // task_template.csv's trade task (require type 1006), data11
@@ -185,6 +216,63 @@ namespace GameServer
             }
             m.Status = 1;
             SendWorldMonsters(1, new List<WorldMonster> { m });
+        }
+
+        public const short MSG_MIN_OCCUPY = 1432;
+        public const short MSG_MIN_PLAYER_LIST = 1475;
+        public const short MSG_MIN_REVENGE_PLAYER_LIST = 1476;
+        public const int MineRobsADay = 5;
+        // What a won rob takes from the digger: dict_item_type.csv's Forge Stone.
+        const int MineRobItem = 240001, MineRobAmount = 1;
+
+        // CMsgQueryMinPlayerList (empty). stMinPlayerList: byte type, byte robs left, byte count, each
+        // {long id, byte level, byte VIP, int force, name (16)}: the other diggers in the mine.
+        [Handles(MSG_MIN_PLAYER_LIST)]
+        void OnQueryMineDiggers(MsgReader r)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(0).Byte(MineRobsADay - p.MineRobsMade).Byte(m_server.MineDiggers.Count);
+            foreach (MineDigger d in m_server.MineDiggers)
+                w.Int64(d.Id).Byte(d.Level).Byte(0).Int(d.Force).Fixed(d.Name, NameSize);
+            Send(MSG_MIN_PLAYER_LIST, w);
+        }
+
+        // CMsgQueryMinRevengePlayerList (empty). stMinRevengePlayerList: byte type, byte robs left,
+        // byte count, each {long id, int face, int force, int robbed at, int item type, int amount, name (16)}.
+        [Handles(MSG_MIN_REVENGE_PLAYER_LIST)]
+        void OnQueryMineRobbers(MsgReader r)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(0).Byte(MineRobsADay - p.MineRobsMade).Byte(m_server.MineRobbers.Count);
+            foreach (MineDigger d in m_server.MineRobbers)
+                w.Int64(d.Id).Int(1).Int(d.Force).Int(d.RobbedAt).Int(d.ItemTypeId).Int(d.Amount).Fixed(d.Name, NameSize);
+            Send(MSG_MIN_REVENGE_PLAYER_LIST, w);
+        }
+
+        // CMsgMinOccupy act 1 {long target, 0, 0}: the player robs a digger. stMinOccupyOpt: byte act
+        // (3 won, 4 lost, 5 the target is not in the mine), long target, int item type, int amount.
+        // The fight is the battle engine's; here a digger of a lower level than the player's is beaten.
+        // With no robs left the diggers' list is sent again (its robs left, 0).
+        [Handles(MSG_MIN_OCCUPY, 1)]
+        void OnMineRob(MsgReader r)
+        {
+            r.Byte();
+            long target = r.Int64();
+            Player p = m_server.Player;
+            if (p.MineRobsMade >= MineRobsADay)
+            {
+                OnQueryMineDiggers(r);
+                return;
+            }
+            MineDigger d = m_server.MineDiggers.Find(x => x.Id == target);
+            if (d == null)
+            {
+                Send(MSG_MIN_OCCUPY, new MsgWriter().Byte(5).Int64(target).Int(0).Int(0));
+                return;
+            }
+            p.MineRobsMade++;
+            bool won = d.Level < p.Level;
+            Send(MSG_MIN_OCCUPY, new MsgWriter().Byte(won ? 3 : 4).Int64(target).Int(won ? MineRobItem : 0).Int(won ? MineRobAmount : 0));
         }
 
         // CMsgCityList: byte type (0 all cities, 2 one city), byte 0, byte count, [int city, ...].

@@ -293,6 +293,46 @@ public class CityWorldTests
         BackToCity();
     }
 
+    // Out to the world, the rumours' timed page, the mine's row and its join: the mine's HUD.
+    static void EnterTheMine()
+    {
+        const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime",
+            "tap " + Timed + "/ScrollView/Item(Clone)", "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait MinHUDMainPanel", "frames 10",
+        }));
+    }
+
+    static void LeaveTheMine()
+    {
+        Assert.True(Script.Run(new[] { "tap MinHUDMainPanel(Clone)/MainPanel/BottomRightContainer/BtnLeave", "wait MainHUDMainPanel" }));
+        BackToCity();
+    }
+
+    [Fact]
+    public void MineRobsADiggerAndShowsWhoRobbedThePlayer()
+    {
+        const string Bottom = "MinHUDMainPanel(Clone)/MainPanel/BottomRightContainer";
+        EnterTheMine();
+        Assert.True(Script.Run(new[] { "tap " + Bottom + "/btnRob", "wait MinRobPanel", "frames 5" }));
+        int left = CData.social.ucMinRobLeftTimes;
+        string rob = Script.Show("MinRobPanel(Clone)/MainPanel");
+        Assert.Contains("Bottom/LeftTime: Robs left today: " + left, rob);
+        Assert.Contains("GameObject/0/0/name: [ffd97d]VIP0 [8e87cf]ZhangJiao", rob);
+        // ZhangJiao (level 25) is beaten: the rob is counted and takes his Forge Stone (the fight
+        // and its award are the battle engine's).
+        Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/Scroll View/GameObject/0/0/button"));
+        Assert.Equal(left - 1, CData.social.ucMinRobLeftTimes);
+        Assert.Equal(240001, CGlobalData.awardMine.awardTypeID);
+        Assert.True(Script.Run(new[] { "tap MinRobPanel(Clone)/MainPanel/close", "frames 35", "tap " + Bottom + "/btnRevenge", "wait MinRevengePanel", "frames 5" }));
+        Assert.Contains("GameObject/0/0/name: XiahouDun", Script.Show("MinRevengePanel(Clone)/MainPanel"));
+        Assert.True(Script.Tap("MinRevengePanel(Clone)/MainPanel/close"));
+        Assert.Null(Script.Show("MinRevengePanel(Clone)"));
+        LeaveTheMine();
+    }
+
     [Fact]
     public void MineIsEnteredFromTheRumoursTimedPageAndLeft()
     {
