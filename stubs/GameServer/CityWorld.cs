@@ -61,8 +61,58 @@ namespace GameServer
         };
     }
 
+    /// <summary>A monster roaming the world map (dict_monster_npc.csv's batch and NPC); Status 0 free, 1 in a fight.</summary>
+    public class WorldMonster
+    {
+        public int Id;
+        public int BatchId;
+        public int NpcId;
+        public byte Status;
+    }
+
+    public partial class Server
+    {
+        /// <summary>The world monsters' event runs all day; these roam the world map.</summary>
+        public readonly List<WorldMonster> WorldMonsters = new List<WorldMonster>
+        {
+            new WorldMonster { Id = 1, BatchId = 1, NpcId = 1 },
+            new WorldMonster { Id = 2, BatchId = 1, NpcId = 2 },
+        };
+    }
+
+    /// <summary>Another player digging in the mine (Level decides a rob: the player wins against a lower one);
+    /// for a robber of the player, what was taken and when.</summary>
+    public class MineDigger
+    {
+        public long Id;
+        public string Name = "";
+        public int Level;
+        public int Force;
+        public int ItemTypeId;
+        public int Amount;
+        public int RobbedAt;
+    }
+
+    public partial class Server
+    {
+        /// <summary>Who digs in the mine beside the player, and who robbed the player there.</summary>
+        public readonly List<MineDigger> MineDiggers = new List<MineDigger>
+        {
+            new MineDigger { Id = 20005, Name = "ZhangJiao", Level = 25, Force = 9000 },
+            new MineDigger { Id = 20001, Name = "CaoCao", Level = 40, Force = 52000 },
+        };
+
+        public readonly List<MineDigger> MineRobbers = new List<MineDigger>
+        {
+            new MineDigger { Id = 20002, Name = "XiahouDun", Level = 35, Force = 31000, ItemTypeId = 240001, Amount = 2, RobbedAt = Player.UnixNow() - 1800 },
+        };
+    }
+
     public partial class Player
     {
+        // Robs in the mine made today (of MineRobsADay).
+        public int MineRobsMade;
+
         // Trade (CCityTradeInfo): goods are bought in TradeBuyCity and sold in TradeSaleCity;
         // TradeGoods 0 while the player carries none; the news level (1..5) raises the sale price.
         public const int TradeBuysADay = 3;          // task_template.csv's trade task (require type 1006), data11
@@ -121,6 +171,108 @@ namespace GameServer
             p.PosX = x;
             p.PosY = y;
             p.PosZ = z;
+        }
+
+        public const short MSG_MONSTER_EVENT = 1517;
+        public const short MSG_MONSTER_LST = 1518;
+        public const short MSG_FIGHT_WORLD_MONSTER = 1519;
+        const byte ACT_SET_RECV_BIG_WORLD_MSG = 12;
+
+        // CMsgAction act 12 {int 1 on / 0 off, 0}: the client wants the world map's news (on going out
+        // to the world). The world monsters' event state (stWorldMonsterEvent: int 1 started) and
+        // its monsters (stWorldMonsterList type 0: byte type, byte count, int next refresh, each {int id,
+        // int batch, int NPC, byte status}) are sent; nothing is answered to "off".
+        [Handles(MSG_ACTION, ACT_SET_RECV_BIG_WORLD_MSG)]
+        void OnBigWorldNews(MsgReader r)
+        {
+            r.Byte();
+            if (r.Int() != 1)
+                return;
+            Send(MSG_MONSTER_EVENT, new MsgWriter().Int(1));
+            SendWorldMonsters(0, m_server.WorldMonsters);
+        }
+
+        void SendWorldMonsters(byte type, List<WorldMonster> monsters)
+        {
+            MsgWriter w = new MsgWriter().Byte(type).Byte(monsters.Count).Int(Player.UnixNow() + 3600);
+            foreach (WorldMonster m in monsters)
+                w.Int(m.Id).Int(m.BatchId).Int(m.NpcId).Byte(m.Status);
+            Send(MSG_MONSTER_LST, w);
+        }
+
+        // CMsgFightWorldMonster {int monster}: a fight with a world monster. A monster that is gone is
+        // answered stFightWorldMonster {int 1: refreshed}, one already in a fight {int 2}. Otherwise
+        // the monster is in this player's fight (its state sent to the map, stWorldMonsterList type 1);
+        // the fight itself is the battle engine's, not this stand-in's.
+        [Handles(MSG_FIGHT_WORLD_MONSTER)]
+        void OnFightWorldMonster(MsgReader r)
+        {
+            int id = r.Int();
+            WorldMonster m = m_server.WorldMonsters.Find(x => x.Id == id);
+            if (m == null || m.Status == 1)
+            {
+                Send(MSG_FIGHT_WORLD_MONSTER, new MsgWriter().Int(m == null ? 1 : 2));
+                return;
+            }
+            m.Status = 1;
+            SendWorldMonsters(1, new List<WorldMonster> { m });
+        }
+
+        public const short MSG_MIN_OCCUPY = 1432;
+        public const short MSG_MIN_PLAYER_LIST = 1475;
+        public const short MSG_MIN_REVENGE_PLAYER_LIST = 1476;
+        public const int MineRobsADay = 5;
+        // What a won rob takes from the digger: dict_item_type.csv's Forge Stone.
+        const int MineRobItem = 240001, MineRobAmount = 1;
+
+        // CMsgQueryMinPlayerList (empty). stMinPlayerList: byte type, byte robs left, byte count, each
+        // {long id, byte level, byte VIP, int force, name (16)}: the other diggers in the mine.
+        [Handles(MSG_MIN_PLAYER_LIST)]
+        void OnQueryMineDiggers(MsgReader r)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(0).Byte(MineRobsADay - p.MineRobsMade).Byte(m_server.MineDiggers.Count);
+            foreach (MineDigger d in m_server.MineDiggers)
+                w.Int64(d.Id).Byte(d.Level).Byte(0).Int(d.Force).Fixed(d.Name, NameSize);
+            Send(MSG_MIN_PLAYER_LIST, w);
+        }
+
+        // CMsgQueryMinRevengePlayerList (empty). stMinRevengePlayerList: byte type, byte robs left,
+        // byte count, each {long id, int face, int force, int robbed at, int item type, int amount, name (16)}.
+        [Handles(MSG_MIN_REVENGE_PLAYER_LIST)]
+        void OnQueryMineRobbers(MsgReader r)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(0).Byte(MineRobsADay - p.MineRobsMade).Byte(m_server.MineRobbers.Count);
+            foreach (MineDigger d in m_server.MineRobbers)
+                w.Int64(d.Id).Int(1).Int(d.Force).Int(d.RobbedAt).Int(d.ItemTypeId).Int(d.Amount).Fixed(d.Name, NameSize);
+            Send(MSG_MIN_REVENGE_PLAYER_LIST, w);
+        }
+
+        // CMsgMinOccupy act 1 {long target, 0, 0}: the player robs a digger. stMinOccupyOpt: byte act
+        // (3 won, 4 lost, 5 the target is not in the mine), long target, int item type, int amount.
+        // The fight is the battle engine's; here a digger of a lower level than the player's is beaten.
+        // With no robs left the diggers' list is sent again (its robs left, 0).
+        [Handles(MSG_MIN_OCCUPY, 1)]
+        void OnMineRob(MsgReader r)
+        {
+            r.Byte();
+            long target = r.Int64();
+            Player p = m_server.Player;
+            if (p.MineRobsMade >= MineRobsADay)
+            {
+                OnQueryMineDiggers(r);
+                return;
+            }
+            MineDigger d = m_server.MineDiggers.Find(x => x.Id == target);
+            if (d == null)
+            {
+                Send(MSG_MIN_OCCUPY, new MsgWriter().Byte(5).Int64(target).Int(0).Int(0));
+                return;
+            }
+            p.MineRobsMade++;
+            bool won = d.Level < p.Level;
+            Send(MSG_MIN_OCCUPY, new MsgWriter().Byte(won ? 3 : 4).Int64(target).Int(won ? MineRobItem : 0).Int(won ? MineRobAmount : 0));
         }
 
         // CMsgCityList: byte type (0 all cities, 2 one city), byte 0, byte count, [int city, ...].

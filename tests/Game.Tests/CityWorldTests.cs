@@ -293,16 +293,56 @@ public class CityWorldTests
         BackToCity();
     }
 
+    // Out to the world, the rumours' timed page, the mine's row and its join: the mine's HUD.
+    static void EnterTheMine()
+    {
+        const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime",
+            "tap " + Timed + "/ScrollView/Item(Clone)", "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait MinHUDMainPanel", "frames 10",
+        }));
+    }
+
+    static void LeaveTheMine()
+    {
+        Assert.True(Script.Run(new[] { "tap MinHUDMainPanel(Clone)/MainPanel/BottomRightContainer/BtnLeave", "wait MainHUDMainPanel" }));
+        BackToCity();
+    }
+
+    [Fact]
+    public void MineRobsADiggerAndShowsWhoRobbedThePlayer()
+    {
+        const string Bottom = "MinHUDMainPanel(Clone)/MainPanel/BottomRightContainer";
+        EnterTheMine();
+        Assert.True(Script.Run(new[] { "tap " + Bottom + "/btnRob", "wait MinRobPanel", "frames 5" }));
+        int left = CData.social.ucMinRobLeftTimes;
+        string rob = Script.Show("MinRobPanel(Clone)/MainPanel");
+        Assert.Contains("Bottom/LeftTime: Robs left today: " + left, rob);
+        Assert.Contains("GameObject/0/0/name: [ffd97d]VIP0 [8e87cf]ZhangJiao", rob);
+        // ZhangJiao (level 25) is beaten: the rob is counted and takes his Forge Stone (the fight
+        // and its award are the battle engine's).
+        Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/Scroll View/GameObject/0/0/button"));
+        Assert.Equal(left - 1, CData.social.ucMinRobLeftTimes);
+        Assert.Equal(240001, CGlobalData.awardMine.awardTypeID);
+        Assert.True(Script.Run(new[] { "tap MinRobPanel(Clone)/MainPanel/close", "frames 35", "tap " + Bottom + "/btnRevenge", "wait MinRevengePanel", "frames 5" }));
+        Assert.Contains("GameObject/0/0/name: XiahouDun", Script.Show("MinRevengePanel(Clone)/MainPanel"));
+        Assert.True(Script.Tap("MinRevengePanel(Clone)/MainPanel/close"));
+        Assert.Null(Script.Show("MinRevengePanel(Clone)"));
+        LeaveTheMine();
+    }
+
     [Fact]
     public void MineIsEnteredFromTheRumoursTimedPageAndLeft()
     {
         const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
         GoOut();
         Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime" }));
-        // dict_fix_activity.csv's timed activities, open all day; the mine's details first.
-        string timed = Script.Show(Timed);
-        Assert.Contains("ScrollView/Item(Clone)/name: World monsters", timed);
-        Assert.Contains("Detail/name: Mine", timed);
+        // dict_fix_activity.csv's timed activities, open all day; the mine's row (listed first) shows its details.
+        Assert.Contains("ScrollView/Item(Clone)/name: World monsters", Script.Show(Timed));
+        Assert.True(Script.Tap(Timed + "/ScrollView/Item(Clone)"));
+        Assert.Contains("Detail/name: Mine", Script.Show(Timed));
         // Join: the mine's map (map.csv's 1021, a mine) and its HUD, the player's picks on the dig buttons.
         Assert.True(Script.Run(new[] { "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait MinHUDMainPanel", "frames 10" }));
         Assert.Equal(1021, CData.social.GetCurrentMapID());
@@ -312,5 +352,26 @@ public class CityWorldTests
         Assert.Equal(1000, CData.social.GetCurrentMapID());
         Assert.Null(Script.Show("MinHUDMainPanel(Clone)"));
         BackToCity();
+    }
+
+    [Fact]
+    public void WorldMonsterIsFoundOnItsMapWalkedToAndFought()
+    {
+        const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
+        GoOut();
+        // The world's news brought the monsters' event (open) and its monsters (dict_monster_npc.csv).
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime" }));
+        Assert.Contains("Detail/name: World monsters", Script.Show(Timed));
+        Assert.True(Script.Run(new[] { "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait WorldMonsterMapPanel", "frames 5" }));
+        string map = Script.Show("WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells");
+        Assert.Contains("MonsterInfo(Clone): sprite s1", map);
+        Assert.Contains("MonsterInfo(Clone): sprite s3", map);
+        // The bandit's mark: the player walks to it and, there, asks to fight it (1519); the
+        // monster is in the player's fight (the fight is the battle engine's).
+        Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)", "frames 200" }));
+        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f);
+        Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
+        BackToCity();
+        Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
     }
 }
