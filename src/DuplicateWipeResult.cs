@@ -323,6 +323,7 @@ public class DuplicateWipeResult : MonoBehaviour {
                 GameObject goWipeResultChild = NGUITools.AddChild(m_scrollviewParent.gameObject, m_scriptWipeResultChild.gameObject);
                 if (null != goWipeResultChild)
                 {
+                    goWipeResultChild.SetActive(true);
                     DuplicateWipeResultChild scriptWipeResultChild = goWipeResultChild.GetComponent<DuplicateWipeResultChild>();
                     if (null != scriptWipeResultChild)
                     {

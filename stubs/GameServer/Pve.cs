@@ -226,8 +226,9 @@ namespace GameServer
             SendDupOpt(6, o.Id, times);
             for (int i = 0; i < times; i++)
             {
-                // stAwardPrize: type, condition, star, end flag (each round is one batch), no items.
-                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(1).Byte(0));
+                // stAwardPrize: type, condition, star, end flag (each round is one batch), n, [extra,
+                // prize type (1 coins), amount].
+                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(1).Byte(1).Byte(0).Int(1).Int(100));
             }
             SendDupOpt(5, o.Id, p.StageFights[o.Id]);
         }

@@ -336,6 +336,8 @@ public class PveTests
         Assert.True(Script.Tap(Wipe + "/Ready/Wipe/WipeBtn"));
         Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) == used + 1));
         Assert.Contains("Result/BGSprite/Top/TitleLabel: 1-1Stage 1-1", ShowWhen(Wipe, "Result/BGSprite/Top/TitleLabel"));
+        // The round's row: the stage's 100 coins.
+        Assert.Contains("DuplicateResultChild(Clone)/Process/Award/UIItemIcon0/txtAmount: 100", ShowWhen(Wipe + "/Result", "UIItemIcon0/txtAmount: 100"));
         BackFromActivity();
     }
 }
