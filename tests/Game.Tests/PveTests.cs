@@ -161,6 +161,25 @@ public class PveTests
         BackFromActivity();
     }
 
+    // The drill's hero: the line-up's first (Guan Yu) until one is chosen; an empty pick is
+    // refused, the chosen one kept by the server (1405, the drill's line-up) and shown.
+    [Fact]
+    public void DrillHeroIsChosen()
+    {
+        const string Main = "MilitrayDuplicateMainPanel(Clone)/MainPanel", Select = "BattleRoleSelectPanel(Clone)/PanelMain/";
+        OpenActivity(3005, "MilitrayDuplicateMainPanel");
+        Assert.Contains("sprRoleInfo/txtRoleName: GuanYu", ShowWhen(Main + "/ActiveRoleInfo", "txtRoleName: GuanYu"));
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveRoleInfo/btnChange", "wait BattleRoleSelectPanel", "frames 5" }));
+        // Guan Yu, chosen already, taken off: nothing to fight with.
+        Assert.True(Script.Run(new[] { "tap " + Select + "Scroll View/RoleItemCell(Clone)", "tap " + Select + "BtnOK" }));
+        Assert.Equal("Put at least one hero in the line-up.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap " + Select + "Scroll View/RoleItemCell(Clone)", "tap " + Select + "BtnOK" }));
+        Assert.True(Until(() => Singleton<CRoleData>.singleton.nowSaveMilitrayDuplicateRoleId == 20001));
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_BATTLE_ROLE_SELECT_PANEL));
+        Assert.Contains("sprRoleInfo/txtRoleName: GuanYu", Script.Show(Main + "/ActiveRoleInfo"));
+        BackFromActivity();
+    }
+
     [Fact]
     public void StageAttemptsAreBoughtOnlyOnceUsed()
     {
