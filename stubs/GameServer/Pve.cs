@@ -770,8 +770,11 @@ namespace GameServer
                 Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w.Byte(0));
                 return;
             }
-            w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(0).Fixed(p.Name, NameSize)
-                .Int(0).Int(0).Int(0).Int(0);
+            // The member's hero: the one its team-boss line-up (establish type 2) holds, if any.
+            long[] lineUp;
+            Hero h = p.Establish.TryGetValue(2, out lineUp) ? p.FindHero(lineUp[0]) : null;
+            w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(h != null ? h.TypeId : 0).Fixed(p.Name, NameSize)
+                .Int(h != null ? h.Level : 0).Int(h != null ? h.Rank : 0).Int(h != null ? h.Star : 0).Int(h != null ? HeroForce(h) : 0);
             Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w);
         }
     }

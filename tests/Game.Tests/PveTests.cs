@@ -336,6 +336,14 @@ public class PveTests
         Assert.Contains("Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn", ShowWhen(Main + "/TeamPanel", "Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn"));
         // The day's fights (config.csv 43), none used yet.
         Assert.Contains("FightTimes/FightProcessLabel: Fights left: 2/2", Script.Show(Main + "/TeamPanel"));
+        // The player's hero for the team boss, chosen from the hero pick, kept by the server (1405)
+        // and shown in the member's slot.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/TeamPanel/Teamate0/HaveTeam/ChangeGeneralBtn", "wait BattleRoleSelectPanel", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        string slot = ShowWhen(Main + "/TeamPanel/Teamate0", "HaveTeam/GeneralName: GuanYu");
+        Assert.Contains("HaveTeam/GeneralName: GuanYu", slot);
+        Assert.Contains("HaveTeam/BattleBG/BattleLabel: 740", slot);
+        Assert.Equal(20001, CData.role.GetTeamBossEstablish());
         Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
         Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
         Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
