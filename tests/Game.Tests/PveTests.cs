@@ -350,6 +350,21 @@ public class PveTests
         BackFromActivity();
     }
 
+    // A sweep needs the stage cleared (1-3 is not), and three stars there or VIP 1 (config.csv
+    // 32; 1-2 has one star, the player VIP 0).
+    [Fact]
+    public void SweepIsRefusedBeforeClearingAndWithFewStars()
+    {
+        const string Info = "UIDuplicateInfoPanel(Clone)";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint2/sprBackground", "wait UIDuplicateInfoPanel", "tap " + Info + "/DuplicateInfo/WipeBtn" }));
+        Assert.Equal("Clear the stage before sweeping it.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap " + Info + "/DuplicateInfo/CloseBtn", "frames 31", "tap " + Map + "NormalPoint1/sprBackground", "wait UIDuplicateInfoPanel", "tap " + Info + "/DuplicateInfo/WipeBtn" }));
+        Assert.Equal("A sweep needs 3 stars at this stage or VIP 1.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Info + "/DuplicateInfo/CloseBtn"));
+        BackToCity();
+    }
+
     [Fact]
     public void ClearedStageIsSweptOnce()
     {
