@@ -226,8 +226,9 @@ namespace GameServer
             SendDupOpt(6, o.Id, times);
             for (int i = 0; i < times; i++)
             {
-                // stAwardPrize: type, condition, star, end flag (each round is one batch), no items.
-                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(1).Byte(0));
+                // stAwardPrize: type, condition, star, end flag (each round is one batch), n, [extra,
+                // prize type (1 coins), amount].
+                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(1).Byte(1).Byte(0).Int(1).Int(100));
             }
             SendDupOpt(5, o.Id, p.StageFights[o.Id]);
         }
@@ -769,8 +770,11 @@ namespace GameServer
                 Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w.Byte(0));
                 return;
             }
-            w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(0).Fixed(p.Name, NameSize)
-                .Int(0).Int(0).Int(0).Int(0);
+            // The member's hero: the one its team-boss line-up (establish type 2) holds, if any.
+            long[] lineUp;
+            Hero h = p.Establish.TryGetValue(2, out lineUp) ? p.FindHero(lineUp[0]) : null;
+            w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(h != null ? h.TypeId : 0).Fixed(p.Name, NameSize)
+                .Int(h != null ? h.Level : 0).Int(h != null ? h.Rank : 0).Int(h != null ? h.Star : 0).Int(h != null ? HeroForce(h) : 0);
             Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w);
         }
     }

@@ -161,6 +161,25 @@ public class PveTests
         BackFromActivity();
     }
 
+    // The drill's hero: the line-up's first (Guan Yu) until one is chosen; an empty pick is
+    // refused, the chosen one kept by the server (1405, the drill's line-up) and shown.
+    [Fact]
+    public void DrillHeroIsChosen()
+    {
+        const string Main = "MilitrayDuplicateMainPanel(Clone)/MainPanel", Select = "BattleRoleSelectPanel(Clone)/PanelMain/";
+        OpenActivity(3005, "MilitrayDuplicateMainPanel");
+        Assert.Contains("sprRoleInfo/txtRoleName: GuanYu", ShowWhen(Main + "/ActiveRoleInfo", "txtRoleName: GuanYu"));
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveRoleInfo/btnChange", "wait BattleRoleSelectPanel", "frames 5" }));
+        // Guan Yu, chosen already, taken off: nothing to fight with.
+        Assert.True(Script.Run(new[] { "tap " + Select + "Scroll View/RoleItemCell(Clone)", "tap " + Select + "BtnOK" }));
+        Assert.Equal("Put at least one hero in the line-up.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap " + Select + "Scroll View/RoleItemCell(Clone)", "tap " + Select + "BtnOK" }));
+        Assert.True(Until(() => Singleton<CRoleData>.singleton.nowSaveMilitrayDuplicateRoleId == 20001));
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_BATTLE_ROLE_SELECT_PANEL));
+        Assert.Contains("sprRoleInfo/txtRoleName: GuanYu", Script.Show(Main + "/ActiveRoleInfo"));
+        BackFromActivity();
+    }
+
     [Fact]
     public void StageAttemptsAreBoughtOnlyOnceUsed()
     {
@@ -317,10 +336,33 @@ public class PveTests
         Assert.Contains("Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn", ShowWhen(Main + "/TeamPanel", "Teamate0/HaveTeam/NameBGSprite/NameLabel: StandIn"));
         // The day's fights (config.csv 43), none used yet.
         Assert.Contains("FightTimes/FightProcessLabel: Fights left: 2/2", Script.Show(Main + "/TeamPanel"));
+        // The player's hero for the team boss, chosen from the hero pick, kept by the server (1405)
+        // and shown in the member's slot.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/TeamPanel/Teamate0/HaveTeam/ChangeGeneralBtn", "wait BattleRoleSelectPanel", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        string slot = ShowWhen(Main + "/TeamPanel/Teamate0", "HaveTeam/GeneralName: GuanYu");
+        Assert.Contains("HaveTeam/GeneralName: GuanYu", slot);
+        Assert.Contains("HaveTeam/BattleBG/BattleLabel: 740", slot);
+        Assert.Equal(20001, CData.role.GetTeamBossEstablish());
         Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
         Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
         Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
         BackFromActivity();
+    }
+
+    // A sweep needs the stage cleared (1-3 is not), and three stars there or VIP 1 (config.csv
+    // 32; 1-2 has one star, the player VIP 0).
+    [Fact]
+    public void SweepIsRefusedBeforeClearingAndWithFewStars()
+    {
+        const string Info = "UIDuplicateInfoPanel(Clone)";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint2/sprBackground", "wait UIDuplicateInfoPanel", "tap " + Info + "/DuplicateInfo/WipeBtn" }));
+        Assert.Equal("Clear the stage before sweeping it.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap " + Info + "/DuplicateInfo/CloseBtn", "frames 31", "tap " + Map + "NormalPoint1/sprBackground", "wait UIDuplicateInfoPanel", "tap " + Info + "/DuplicateInfo/WipeBtn" }));
+        Assert.Equal("A sweep needs 3 stars at this stage or VIP 1.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Info + "/DuplicateInfo/CloseBtn"));
+        BackToCity();
     }
 
     [Fact]
@@ -336,6 +378,8 @@ public class PveTests
         Assert.True(Script.Tap(Wipe + "/Ready/Wipe/WipeBtn"));
         Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) == used + 1));
         Assert.Contains("Result/BGSprite/Top/TitleLabel: 1-1Stage 1-1", ShowWhen(Wipe, "Result/BGSprite/Top/TitleLabel"));
+        // The round's row: the stage's 100 coins.
+        Assert.Contains("DuplicateResultChild(Clone)/Process/Award/UIItemIcon0/txtAmount: 100", ShowWhen(Wipe + "/Result", "UIItemIcon0/txtAmount: 100"));
         BackFromActivity();
     }
 }
