@@ -121,6 +121,30 @@ public class ItemsTests
         BackToCity();
     }
 
+    // A fragment's source (item_drop_index.csv) from the equipment screen: its shop row jumps to
+    // the shop; closing the shop goes back to the equipment screen.
+    [Fact]
+    public void A3_JumpsFromAFragmentToWhereItDrops()
+    {
+        OpenFunctions(2007);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/ButtonList/BtnFragment", "frames 3",
+            "tap " + Equip + "/Left/GameObject/EquipScrollView/GameObject/0/0", "frames 2",
+            "tap " + Equip + "/Right/EquipContainer/Bottom/GetFragmentMethodButton", "wait ItemTipsPanel", "frames 3" }));
+        string help = Script.Show("ItemTipsPanel(Clone)/HelpPanel");
+        Assert.Contains("HelpCell_0/txtActiveName: Shop", help);
+        Assert.Contains("HelpCell_1/txtActiveName: Other", help);
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/HelpPanel/Scroll View/HelpCell_0/btnGOTO"));
+        Assert.True(Script.Wait("ShopMainPanel"));
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("ItemTipsPanel(Clone)"));
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("EquipPanel"));
+        Assert.Null(Script.Show("ShopMainPanel(Clone)"));
+        BackToCity();
+    }
+
     // Boxes open ten at a time (or all there are); other items are used one a tap, with no award.
     [Fact]
     public void OpensTenBoxesAndUsesAnItem()
