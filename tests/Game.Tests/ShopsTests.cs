@@ -291,4 +291,30 @@ public class ShopsTests
         Assert.Equal(freeTime, CData.playerInfo.nDrawItemFreeTime);
         BackToCity();
     }
+
+    // The recruit screen's hero shop (config.csv 2052 opens it) lists shop_item.csv's heroes; one
+    // the hero points reach is bought for its gold after the confirm page.
+    [Fact]
+    public void BuyAHeroInTheGeneralShop()
+    {
+        const string Cell = "GeneralShopPanel(Clone)/Center/GameObject/RoleScrollView/GeneralShopItem(Clone)";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin"));
+        Assert.True(Script.Wait("LotteryGeneralPanel"));
+        Assert.True(Script.Tap("LotteryGeneralPanel(Clone)/Main/GeneralShop"));
+        Assert.True(Script.Wait("GeneralShopPanel"));
+        Assert.Contains("RoleName/txtRoleName: [e7e7e7]ZhaoYun", Script.Show(Cell));
+        int gold = CData.playerInfo.nEMoney;
+        int bought = CData.shop.GetShopItemBuyTimes(19, 1901);
+        Assert.True(Script.Tap(Cell + "/Buy"));
+        Assert.True(Script.Wait("CommonNormalBuyPanel"));
+        Assert.True(Script.Tap("CommonNormalBuyPanel(Clone)/PanelMain/btnOK"));
+        Script.Frames(5);
+        Assert.Equal(gold - 300, CData.playerInfo.nEMoney);
+        Assert.Equal(bought + 1, CData.shop.GetShopItemBuyTimes(19, 1901));
+        Assert.True(Script.Tap("GeneralShopPanel(Clone)/Mask"));
+        Script.Frames(5);
+        Assert.Null(GameObject.Find("GeneralShopPanel(Clone)"));
+        BackToCity();
+        Assert.Null(GameObject.Find("LotteryGeneralPanel(Clone)"));
+    }
 }
