@@ -28,6 +28,8 @@ namespace GameServer
             new ActEvent { Id = 21101, Data = 5 },
             // The gold slots (type 49): the spins used.
             new ActEvent { Id = 4901 },
+            // The gold wheel (type 57): its spins are lucky draws (Shops.cs).
+            new ActEvent { Id = 5701 },
             // The power race: its prizes (type 23) and its standings (type 24).
             new ActEvent { Id = 2301 },
             new ActEvent { Id = 2401 },

@@ -328,8 +328,9 @@ namespace GameServer
             Player p = m_server.Player;
             int now = Player.UnixNow();
             List<string[]> pool = new List<string[]>();
+            // The gold wheel (60) draws from its two lucky_draw.csv pools, 67 and 68.
             foreach (string[] row in Tables.Rows("lucky_draw.csv"))
-                if (Tables.Int(row, 1) == type)
+                if (Tables.Int(row, 1) == type || (type == 60 && (Tables.Int(row, 1) == 67 || Tables.Int(row, 1) == 68)))
                     pool.Add(row);
             int count = 1, price = 0;
             bool hero = type >= 5 && type <= 7;
@@ -338,6 +339,11 @@ namespace GameServer
             string[] extremeRow = Tables.Row("config.csv", 600);
             switch (type)
             {
+                case 60:
+                    // config.csv type 353: a spin's gold.
+                    string[] wheelRow = Tables.Row("config.csv", 353);
+                    price = wheelRow == null ? 0 : Tables.Int(wheelRow, 1);
+                    break;
                 case 51:
                     price = extremeRow == null ? 0 : Tables.Int(extremeRow, 1);
                     break;

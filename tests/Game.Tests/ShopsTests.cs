@@ -317,4 +317,25 @@ public class ShopsTests
         BackToCity();
         Assert.Null(GameObject.Find("LotteryGeneralPanel(Clone)"));
     }
+
+    // The gold wheel (activity 57): a spin costs config.csv 353's gold; the needle stops on the
+    // server's draw from lucky_draw.csv's pools 67/68 and its prize pops up.
+    [Fact]
+    public void SpinTheGoldWheel()
+    {
+        const string Wheel = "LuckDrawCriclePanel(Clone)/EmoneyPanel";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnCricleEmoney"));
+        Assert.True(Script.Wait("LuckDrawCriclePanel"));
+        Assert.Contains("btnStart/cost: 100", Script.Show(Wheel));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Wheel + "/btnStart", "wait CommonAwardPanel" }));
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        Script.Frames(30);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Assert.Null(GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        BackToCity();
+        Assert.Null(GameObject.Find("LuckDrawCriclePanel(Clone)"));
+    }
 }
