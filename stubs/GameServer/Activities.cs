@@ -30,6 +30,8 @@ namespace GameServer
             new ActEvent { Id = 4901 },
             // The gold wheel (type 57): its spins are lucky draws (Shops.cs).
             new ActEvent { Id = 5701 },
+            // The coin wheel (type 58): its progress is the wheel's coins (none yet).
+            new ActEvent { Id = 5801 },
             // The power race: its prizes (type 23) and its standings (type 24).
             new ActEvent { Id = 2301 },
             new ActEvent { Id = 2401 },

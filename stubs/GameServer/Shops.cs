@@ -21,6 +21,8 @@ namespace GameServer
         // When the next free hero / equipment draw comes (0: now).
         public int DrawGeneralsFreeTime;
         public int DrawItemFreeTime;
+        // The coin wheel's spins today (fun-user count 89).
+        public int CoinWheelSpins;
         // Recharge id -> times paid (stChargeShop); gold paid in all.
         public readonly Dictionary<int, int> RechargeTimes = new Dictionary<int, int>();
         public int EmoneyPay;
@@ -330,7 +332,8 @@ namespace GameServer
             List<string[]> pool = new List<string[]>();
             // The gold wheel (60) draws from its two lucky_draw.csv pools, 67 and 68.
             foreach (string[] row in Tables.Rows("lucky_draw.csv"))
-                if (Tables.Int(row, 1) == type || (type == 60 && (Tables.Int(row, 1) == 67 || Tables.Int(row, 1) == 68)))
+                if (Tables.Int(row, 1) == type || (type == 60 && (Tables.Int(row, 1) == 67 || Tables.Int(row, 1) == 68))
+                    || (type == 61 && (Tables.Int(row, 1) == 69 || Tables.Int(row, 1) == 70)))
                     pool.Add(row);
             int count = 1, price = 0;
             bool hero = type >= 5 && type <= 7;
@@ -343,6 +346,27 @@ namespace GameServer
                     // config.csv type 353: a spin's gold.
                     string[] wheelRow = Tables.Row("config.csv", 353);
                     price = wheelRow == null ? 0 : Tables.Int(wheelRow, 1);
+                    break;
+                case 61:
+                    // The coin wheel: config.csv type 354's free spins a day, then its coins a
+                    // spin, paid from the wheel's event (5801).
+                    string[] coinRow = Tables.Row("config.csv", 354);
+                    ActEvent wheel = p.Events.Find(e => e.Id == 5801);
+                    int cost = coinRow == null ? 0 : Tables.Int(coinRow, 2);
+                    if (pool.Count > 0 && p.CoinWheelSpins >= (coinRow == null ? 0 : Tables.Int(coinRow, 1)))
+                    {
+                        if (wheel == null || wheel.Data < cost)
+                        {
+                            ShopTip("No wheel coins left.");
+                            return;
+                        }
+                        wheel.Data -= cost;
+                    }
+                    if (pool.Count > 0)
+                    {
+                        p.CoinWheelSpins++;
+                        Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(89).Int(p.CoinWheelSpins));
+                    }
                     break;
                 case 51:
                     price = extremeRow == null ? 0 : Tables.Int(extremeRow, 1);
@@ -565,12 +589,12 @@ namespace GameServer
             Player p = s.m_server.Player;
             lock (p)
             {
-                p.StrengthBuys = p.ProactiveBuys = p.CoinBuys = p.CoinChests = p.MysteryRefreshes = 0;
+                p.StrengthBuys = p.ProactiveBuys = p.CoinBuys = p.CoinChests = p.MysteryRefreshes = p.CoinWheelSpins = 0;
                 foreach (Dictionary<int, int> times in p.ShopBuyTimes.Values)
                     foreach (int id in new List<int>(times.Keys))
                         if (Tables.Int(Tables.Row("shop_item.csv", id) ?? new string[0], ShopColLimitType) == 3)
                             times.Remove(id);
-                foreach (int type in new[] { 3, 9, 49, ShopMsg.MysteryRefreshTimes })
+                foreach (int type in new[] { 3, 9, 49, 89, ShopMsg.MysteryRefreshTimes })
                     s.Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(type).Int(0));
             }
             return true;

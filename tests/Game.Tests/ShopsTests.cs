@@ -338,4 +338,33 @@ public class ShopsTests
         BackToCity();
         Assert.Null(GameObject.Find("LuckDrawCriclePanel(Clone)"));
     }
+
+    // The coin wheel (activity 58): config.csv 354's one free spin a day draws from lucky_draw.csv's
+    // pools 69/70 and counts the day's spins (89); with no free spin and no wheel coins the game
+    // refuses the next spin itself. The day turns after.
+    [Fact]
+    public void SpinTheCoinWheelFreeOnce()
+    {
+        const string Wheel = "LuckDrawCriclePanel(Clone)/CoinPanel";
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnCricleCoin"));
+        Assert.True(Script.Wait("LuckDrawCriclePanel"));
+        Assert.True(Script.Run(new[] { "tap " + Wheel + "/btnStart", "wait CommonAwardPanel" }));
+        Assert.Equal(1, CData.playerInfo.GetFunUserTime(89));
+        Script.Frames(30);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Assert.Null(GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.True(Script.Tap(Wheel + "/btnStart"));
+        Script.Frames(10);
+        Assert.Null(GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Equal(1, CData.playerInfo.GetFunUserTime(89));
+        BackToCity();
+        Assert.Null(GameObject.Find("LuckDrawCriclePanel(Clone)"));
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
+        Assert.Equal(0, CData.playerInfo.GetFunUserTime(89));
+    }
 }
