@@ -32,6 +32,9 @@ namespace GameServer
             new ActEvent { Id = 5701 },
             // The coin wheel (type 58): its progress is the wheel's coins (none yet).
             new ActEvent { Id = 5801 },
+            // The awake box (type 60) and its points (type 59, none yet).
+            new ActEvent { Id = 6001 },
+            new ActEvent { Id = 5901 },
             // The power race: its prizes (type 23) and its standings (type 24).
             new ActEvent { Id = 2301 },
             new ActEvent { Id = 2401 },

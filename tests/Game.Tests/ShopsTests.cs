@@ -367,4 +367,27 @@ public class ShopsTests
         Script.Frames(5);
         Assert.Equal(0, CData.playerInfo.GetFunUserTime(89));
     }
+
+    // The awake box (activity 60): one box for config.csv 355's gold; its prize shows on the
+    // panel's own award page, which OK closes (the award queue left empty).
+    [Fact]
+    public void OpenAnAwakeBox()
+    {
+        const string Box = "AwakeBoxPanel(Clone)/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnAwakeBox"));
+        Assert.True(Script.Wait("AwakeBoxPanel"));
+        Assert.Contains("cost: 50", Script.Show(Box + "btnBuyOne"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Box + "btnBuyOne"));
+        Script.Frames(20);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.NotNull(GameObject.Find(Box + "GetAwardPanel"));
+        Script.Frames(15);
+        Assert.True(Script.Tap(Box + "GetAwardPanel/btnOK"));
+        Script.Frames(5);
+        Assert.Null(GameObject.Find(Box + "GetAwardPanel"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        BackToCity();
+        Assert.Null(GameObject.Find("AwakeBoxPanel(Clone)"));
+    }
 }
