@@ -28,6 +28,13 @@ namespace GameServer
             new ActEvent { Id = 21101, Data = 5 },
             // The gold slots (type 49): the spins used.
             new ActEvent { Id = 4901 },
+            // The gold wheel (type 57): its spins are lucky draws (Shops.cs).
+            new ActEvent { Id = 5701 },
+            // The coin wheel (type 58): its progress is the wheel's coins (none yet).
+            new ActEvent { Id = 5801 },
+            // The awake box (type 60) and its points (type 59, none yet).
+            new ActEvent { Id = 6001 },
+            new ActEvent { Id = 5901 },
             // The power race: its prizes (type 23) and its standings (type 24).
             new ActEvent { Id = 2301 },
             new ActEvent { Id = 2401 },

@@ -21,6 +21,8 @@ namespace GameServer
         // When the next free hero / equipment draw comes (0: now).
         public int DrawGeneralsFreeTime;
         public int DrawItemFreeTime;
+        // The coin wheel's spins today (fun-user count 89).
+        public int CoinWheelSpins;
         // Recharge id -> times paid (stChargeShop); gold paid in all.
         public readonly Dictionary<int, int> RechargeTimes = new Dictionary<int, int>();
         public int EmoneyPay;
@@ -328,8 +330,10 @@ namespace GameServer
             Player p = m_server.Player;
             int now = Player.UnixNow();
             List<string[]> pool = new List<string[]>();
+            // The gold wheel (60) draws from its two lucky_draw.csv pools, 67 and 68.
             foreach (string[] row in Tables.Rows("lucky_draw.csv"))
-                if (Tables.Int(row, 1) == type)
+                if (Tables.Int(row, 1) == type || (type == 60 && (Tables.Int(row, 1) == 67 || Tables.Int(row, 1) == 68))
+                    || (type == 61 && (Tables.Int(row, 1) == 69 || Tables.Int(row, 1) == 70)))
                     pool.Add(row);
             int count = 1, price = 0;
             bool hero = type >= 5 && type <= 7;
@@ -338,6 +342,43 @@ namespace GameServer
             string[] extremeRow = Tables.Row("config.csv", 600);
             switch (type)
             {
+                case 60:
+                    // config.csv type 353: a spin's gold.
+                    string[] wheelRow = Tables.Row("config.csv", 353);
+                    price = wheelRow == null ? 0 : Tables.Int(wheelRow, 1);
+                    break;
+                case 61:
+                    // The coin wheel: config.csv type 354's free spins a day, then its coins a
+                    // spin, paid from the wheel's event (5801).
+                    string[] coinRow = Tables.Row("config.csv", 354);
+                    ActEvent wheel = p.Events.Find(e => e.Id == 5801);
+                    int cost = coinRow == null ? 0 : Tables.Int(coinRow, 2);
+                    if (pool.Count > 0 && p.CoinWheelSpins >= (coinRow == null ? 0 : Tables.Int(coinRow, 1)))
+                    {
+                        if (wheel == null || wheel.Data < cost)
+                        {
+                            ShopTip("No wheel coins left.");
+                            return;
+                        }
+                        wheel.Data -= cost;
+                    }
+                    if (pool.Count > 0)
+                    {
+                        p.CoinWheelSpins++;
+                        Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(89).Int(p.CoinWheelSpins));
+                    }
+                    break;
+                case 62:
+                case 63:
+                    // The awake box: config.csv type 355's price for one / ten boxes (one free a
+                    // day is not kept here); each box adds 10 points to its event (5901).
+                    string[] boxRow = Tables.Row("config.csv", 355);
+                    count = type == 63 ? 10 : 1;
+                    price = boxRow == null ? 0 : Tables.Int(boxRow, type == 63 ? 3 : 2);
+                    ActEvent points = p.Events.Find(e => e.Id == 5901);
+                    if (pool.Count > 0 && price <= p.Emoney && points != null)
+                        points.Data += 10 * count;
+                    break;
                 case 51:
                     price = extremeRow == null ? 0 : Tables.Int(extremeRow, 1);
                     break;
@@ -559,12 +600,12 @@ namespace GameServer
             Player p = s.m_server.Player;
             lock (p)
             {
-                p.StrengthBuys = p.ProactiveBuys = p.CoinBuys = p.CoinChests = p.MysteryRefreshes = 0;
+                p.StrengthBuys = p.ProactiveBuys = p.CoinBuys = p.CoinChests = p.MysteryRefreshes = p.CoinWheelSpins = 0;
                 foreach (Dictionary<int, int> times in p.ShopBuyTimes.Values)
                     foreach (int id in new List<int>(times.Keys))
                         if (Tables.Int(Tables.Row("shop_item.csv", id) ?? new string[0], ShopColLimitType) == 3)
                             times.Remove(id);
-                foreach (int type in new[] { 3, 9, 49, ShopMsg.MysteryRefreshTimes })
+                foreach (int type in new[] { 3, 9, 49, 89, ShopMsg.MysteryRefreshTimes })
                     s.Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(type).Int(0));
             }
             return true;

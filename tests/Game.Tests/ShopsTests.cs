@@ -291,4 +291,103 @@ public class ShopsTests
         Assert.Equal(freeTime, CData.playerInfo.nDrawItemFreeTime);
         BackToCity();
     }
+
+    // The recruit screen's hero shop (config.csv 2052 opens it) lists shop_item.csv's heroes; one
+    // the hero points reach is bought for its gold after the confirm page.
+    [Fact]
+    public void BuyAHeroInTheGeneralShop()
+    {
+        const string Cell = "GeneralShopPanel(Clone)/Center/GameObject/RoleScrollView/GeneralShopItem(Clone)";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin"));
+        Assert.True(Script.Wait("LotteryGeneralPanel"));
+        Assert.True(Script.Tap("LotteryGeneralPanel(Clone)/Main/GeneralShop"));
+        Assert.True(Script.Wait("GeneralShopPanel"));
+        Assert.Contains("RoleName/txtRoleName: [e7e7e7]ZhaoYun", Script.Show(Cell));
+        int gold = CData.playerInfo.nEMoney;
+        int bought = CData.shop.GetShopItemBuyTimes(19, 1901);
+        Assert.True(Script.Tap(Cell + "/Buy"));
+        Assert.True(Script.Wait("CommonNormalBuyPanel"));
+        Assert.True(Script.Tap("CommonNormalBuyPanel(Clone)/PanelMain/btnOK"));
+        Script.Frames(5);
+        Assert.Equal(gold - 300, CData.playerInfo.nEMoney);
+        Assert.Equal(bought + 1, CData.shop.GetShopItemBuyTimes(19, 1901));
+        Assert.True(Script.Tap("GeneralShopPanel(Clone)/Mask"));
+        Script.Frames(5);
+        Assert.Null(GameObject.Find("GeneralShopPanel(Clone)"));
+        BackToCity();
+        Assert.Null(GameObject.Find("LotteryGeneralPanel(Clone)"));
+    }
+
+    // The gold wheel (activity 57): a spin costs config.csv 353's gold; the needle stops on the
+    // server's draw from lucky_draw.csv's pools 67/68 and its prize pops up.
+    [Fact]
+    public void SpinTheGoldWheel()
+    {
+        const string Wheel = "LuckDrawCriclePanel(Clone)/EmoneyPanel";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnCricleEmoney"));
+        Assert.True(Script.Wait("LuckDrawCriclePanel"));
+        Assert.Contains("btnStart/cost: 100", Script.Show(Wheel));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Wheel + "/btnStart", "wait CommonAwardPanel" }));
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        Script.Frames(30);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Assert.Null(GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        BackToCity();
+        Assert.Null(GameObject.Find("LuckDrawCriclePanel(Clone)"));
+    }
+
+    // The coin wheel (activity 58): config.csv 354's one free spin a day draws from lucky_draw.csv's
+    // pools 69/70 and counts the day's spins (89); with no free spin and no wheel coins the game
+    // refuses the next spin itself. The day turns after.
+    [Fact]
+    public void SpinTheCoinWheelFreeOnce()
+    {
+        const string Wheel = "LuckDrawCriclePanel(Clone)/CoinPanel";
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnCricleCoin"));
+        Assert.True(Script.Wait("LuckDrawCriclePanel"));
+        Assert.True(Script.Run(new[] { "tap " + Wheel + "/btnStart", "wait CommonAwardPanel" }));
+        Assert.Equal(1, CData.playerInfo.GetFunUserTime(89));
+        Script.Frames(30);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Assert.Null(GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.True(Script.Tap(Wheel + "/btnStart"));
+        Script.Frames(10);
+        Assert.Null(GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Equal(1, CData.playerInfo.GetFunUserTime(89));
+        BackToCity();
+        Assert.Null(GameObject.Find("LuckDrawCriclePanel(Clone)"));
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
+        Assert.Equal(0, CData.playerInfo.GetFunUserTime(89));
+    }
+
+    // The awake box (activity 60): one box for config.csv 355's gold; its prize shows on the
+    // panel's own award page, which OK closes (the award queue left empty).
+    [Fact]
+    public void OpenAnAwakeBox()
+    {
+        const string Box = "AwakeBoxPanel(Clone)/";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnAwakeBox"));
+        Assert.True(Script.Wait("AwakeBoxPanel"));
+        Assert.Contains("cost: 50", Script.Show(Box + "btnBuyOne"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Box + "btnBuyOne"));
+        Script.Frames(20);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.NotNull(GameObject.Find(Box + "GetAwardPanel"));
+        Script.Frames(15);
+        Assert.True(Script.Tap(Box + "GetAwardPanel/btnOK"));
+        Script.Frames(5);
+        Assert.Null(GameObject.Find(Box + "GetAwardPanel"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        BackToCity();
+        Assert.Null(GameObject.Find("AwakeBoxPanel(Clone)"));
+    }
 }
