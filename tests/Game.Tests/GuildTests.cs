@@ -460,4 +460,100 @@ public class GuildTests
         Assert.Contains("CorpInfo/Info/txtCorpName: Wolves", Script.Show(Info));
         Leave();
     }
+
+    [Fact]
+    public void AMemberDrawsTheGuildGiftOnceADayForPoints()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        const string Gift = "CorpMainPanel(Clone)/MainPanel/PageCorpGift";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnActive", "tap " + Gift + "/GiftButtonList/ScrollView/CorpGift/btnGO");
+        // fun_config 302500: one draw a day at VIP 0, for 20 guild points.
+        string info = Script.Show(Gift + "/CorpGiftInfo");
+        Assert.Contains("txtLastTime/value: [ffd97d]1/1", info);
+        Assert.Contains("txtNeed/value: [ffd97d]20", info);
+        int points = CData.playerInfo.nCorpsDonate;
+        Run("tap " + Gift + "/CorpGiftInfo/btnLuckDraw", "wait CommonAwardPanel");
+        Assert.Matches("NameLabel: (Ruby|Sapphire)", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(points - 20, CData.playerInfo.nCorpsDonate);
+        Script.Frames(40);
+        Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+        Script.Frames(2);
+        Assert.Null(UnityEngine.GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Contains("txtLastTime/value: [ffd97d]0/1", Script.Show(Gift + "/CorpGiftInfo"));
+        Run("tap " + Gift + "/CorpGiftInfo/btnLuckDraw");
+        Assert.Contains("No gift draws left today.", Tip());
+        Run("tap " + Gift + "/CorpGiftInfo/btnClose", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
+
+    [Fact]
+    public void AMemberTakesAShareOfARedPacketAndSeesWhoTookTheRest()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        const string Packets = "CorpMainPanel(Clone)/MainPanel/PageCorpRedPacket/Right/Scroll View/GameObject";
+        const string View = "CorpSubRedPacketViewPanel(Clone)/RedPacket";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnRedPacket");
+        Script.Frames(10);
+        // Wolves' packets: Guan Yu's 100 gold in four shares, Zhang Fei's all taken.
+        string shown = Script.Show(Packets);
+        Assert.Contains("roleName: From Guan Yu", shown);
+        Assert.Contains("roleName: From Zhang Fei", shown);
+        int row = CData.corps.GetCorpRedPacket().FindIndex(p => p.strRoleName == "Guan Yu");
+        int gold = CData.playerInfo.nEMoney;
+        Tap(Packets + "/" + row + "/0/packet");
+        Run("wait CorpSubRedPacketViewPanel");
+        Script.Frames(10);
+        Assert.Equal(gold + 25, CData.playerInfo.nEMoney);
+        string view = Script.Show(View);
+        Assert.Contains("cost/Label: You took 25 gold", view);
+        Assert.Contains("content/Label: 1/4 shares taken: 25/100 gold", view);
+        Run("tap " + View + "/btnClose");
+        // Zhang Fei's is empty: it only shows who took it.
+        row = CData.corps.GetCorpRedPacket().FindIndex(p => p.strRoleName == "Zhang Fei");
+        Tap(Packets + "/" + row + "/0/packet");
+        Run("wait CorpSubRedPacketViewPanel");
+        Script.Frames(10);
+        view = Script.Show(View);
+        Assert.Contains("Guan Yu took 30 gold", view);
+        Assert.Contains("txtNothing: All taken.", view);
+        Assert.Equal(gold + 25, CData.playerInfo.nEMoney);
+        Run("tap " + View + "/btnClose", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
+
+    [Fact]
+    public void AMemberSendsHisRedPacketToTheGuild()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        const string Mine = "CorpMainPanel(Clone)/MainPanel/PageCorpRedPacket/Center/Scroll View/GameObject/0/0/packet1";
+        const string Send = "CorpSubRedPacketSendPanel(Clone)/RedPacket";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnRedPacket");
+        Script.Frames(10);
+        // The player holds a small red packet (dict_red_bag 1: 100 gold, 2 to 10 shares).
+        string shown = Script.Show(Mine);
+        Assert.Contains("redPacketName: Small red packet", shown);
+        Assert.Contains("sprCoin/Label: 100", shown);
+        int gold = CData.playerInfo.nEMoney;
+        Tap(Mine + "/button");
+        Run("wait CorpSubRedPacketSendPanel");
+        string send = Script.Show(Send);
+        Assert.Contains("count: 2", send);
+        Assert.Contains("cost/Label: 0", send);
+        Run("tap " + Send + "/button");
+        Assert.Contains("The red packet is sent.", Tip());
+        Script.Frames(10);
+        Assert.Null(UnityEngine.GameObject.Find("CorpSubRedPacketSendPanel(Clone)"));
+        Assert.Empty(CData.corps.GetMyRedPacket());
+        CRedPacketUnitData sent = CData.corps.GetCorpRedPacket().Find(p => p.strRoleName == "StandIn");
+        Assert.Equal(100, sent.nEMoney);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
 }
