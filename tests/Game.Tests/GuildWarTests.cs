@@ -48,4 +48,76 @@ public class GuildWarTests
         Assert.True(Script.Tap(Hud + "/BottomRightContainer/BtnMainWorld"));
         Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL, CSceneManager.singleton.GetHUDModelType());
     }
+
+    const string BtnCorp = Hud + "/BottomRightContainer/MainMenuList/BtnCorp";
+    const string Join = "CorpJoinPanel(Clone)/PanelMain";
+    const string Gwp = "GuildWarPanel(Clone)";
+    const string Return = "MainHUDMainTopPanel(Clone)/Container/btnReturn";
+
+    static void Run(params string[] steps)
+    {
+        Assert.True(Script.Run(steps), string.Join(" | ", steps));
+    }
+
+    // Joins Wolves from the join panel, as GuildTests do (past the client's delay since the
+    // player last left a guild).
+    static void JoinAGuild()
+    {
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        System.Threading.Thread.Sleep(1100);
+        Script.Frames(40);
+        Run("tap " + BtnCorp, "wait CorpJoinPanel");
+        for (int i = 0; i < 30 && Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime <= CConfig.Config.corpQuitDelayTime; i++)
+            Script.Frames(30);
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Assert.Equal(7001, CData.playerInfo.nCorpsID);
+    }
+
+    // The guild's events page's guild-war entry opens the siege map.
+    static void OpenSiegeMap()
+    {
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnActive",
+            "tap CorpMainPanel(Clone)/MainPanel/PageCorpGift/GiftButtonList/ScrollView/CorpBattle/btnGO",
+            "wait GuildWarPanel");
+        Script.Frames(20);
+    }
+
+    // Back from the siege map to the guild's panel, the member quits, back to the city.
+    static void LeaveToCity()
+    {
+        Run("tap " + Return);
+        Script.Frames(10);
+        if (CUIManager.singleton.IsUIPanelVisiableByID(6200))
+            Run("tap " + Return);
+        Run("wait CorpMainPanel", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo",
+            "tap CorpMainPanel(Clone)/MainPanel/PageCorpInfo/MemberList/btnQuit", "wait CommonConfirmPanel",
+            "tap CommonConfirmPanel(Clone)/PanelMain/btnOK");
+        Script.Frames(20);
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1557))
+            Run("tap " + Join + "/btnClose");
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1533))
+            Run("tap " + Return);
+        Run("wait MainHUDMainPanel");
+        Assert.Null(Script.Show(Gwp));
+    }
+
+    // Job 1: a member opens the siege map from the guild's events; the castles of dict_corp_war.csv
+    // are on it; a castle tapped shows its holder and the guilds at war on it (the server's castles).
+    [Fact]
+    public void AMemberSeesTheSiegeMapAndACastlesHolder()
+    {
+        JoinAGuild();
+        OpenSiegeMap();
+        string map = Script.Show(Gwp + "/TextureMap");
+        Assert.Contains("1/LabelName: Luoyang", map);
+        Assert.Contains("3/LabelName: Wancheng", map);
+        Assert.True(Script.Tap(Gwp + "/TextureMap/1"));
+        Script.Frames(10);
+        string info = Script.Show(Gwp + "/TextureMap/PanelInfo");
+        Assert.Contains("Info/CityInfo/LabelGuild: [ff3131]Wei", info);
+        Assert.Contains("Info/CorpsInfo/LabelGuild_1: Shu", info);
+        LeaveToCity();
+    }
 }
