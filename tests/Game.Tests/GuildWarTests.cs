@@ -120,4 +120,26 @@ public class GuildWarTests
         Assert.Contains("Info/CorpsInfo/LabelGuild_1: Shu", info);
         LeaveToCity();
     }
+
+    // Job 4: the siege map's rewards button; each city size's page lists the ranks' rewards
+    // (award_config.csv types 91-93).
+    [Fact]
+    public void AMemberReadsTheSiegeRewardsOfEachCitySize()
+    {
+        JoinAGuild();
+        OpenSiegeMap();
+        const string Award = "GuildWarSubAwardPanel(Clone)";
+        Run("tap " + Gwp + "/BtnAward", "wait GuildWarSubAwardPanel");
+        Script.Frames(10);
+        string big = Script.Show(Award);
+        Assert.Contains("Content: Rewards for the guild's rank in the siege.", big);
+        Assert.Contains("LabelRank: Big city rank 1", big);
+        Assert.True(Script.Tap(Award + "/BtnSmallCity"));
+        Script.Frames(10);
+        Assert.Contains("LabelRank: Small city rank 2-5", Script.Show(Award));
+        Run("tap " + Award + "/BtnClose");
+        Script.Frames(5);
+        Assert.Null(Script.Show(Award));
+        LeaveToCity();
+    }
 }
