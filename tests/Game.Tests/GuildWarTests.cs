@@ -142,4 +142,17 @@ public class GuildWarTests
         Assert.Null(Script.Show(Award));
         LeaveToCity();
     }
+
+    // Job 3's refusal: a member of a guild that holds no castle and has declared war on none is
+    // told so at the battle button (the server's castle list: Wolves hold none).
+    [Fact]
+    public void AGuildWithoutACastleCannotEnterTheBattlefield()
+    {
+        JoinAGuild();
+        OpenSiegeMap();
+        Assert.Equal(0, CData.guildwar.nCorpCastleID);
+        Run("tap " + Gwp + "/PanelBtn/BtnBattle");
+        Assert.Contains("Your guild holds no castle and has declared war on none.", Script.Show("TipPanel(Clone)") ?? "");
+        LeaveToCity();
+    }
 }
