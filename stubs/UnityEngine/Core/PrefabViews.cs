@@ -6,7 +6,7 @@
 // into the placeholder when it makes it, so the scripts exist before any of them wakes (Awake comes
 // at Instantiate: parents before children, siblings in the order of their first line).
 // Format, one object a line, '#' starts a comment:
-//     PATH  [Class ...]  [tag=TAG]  [Class.field=VALUE ...]  [FIELD=CHILD ...]  [closed]
+//     PATH  [Class ...]  [tag=TAG]  [Class.field=VALUE ...]  [closed]
 // PATH is the child's path under the prefab's root ("a/b", made with its parents; in double quotes
 // when a name holds a space), "." the root itself;
 // each Class is a MonoBehaviour of the game (or NGUI) by name (ignoring case), added in the line's order
@@ -16,8 +16,7 @@
 // what the prefab gives that script's field (the script added if missing): for a GameObject or component
 // field, the inspector reference to the object VALUE (a path under this one, or its component of the
 // field's type); else a setting the code reads (e.g. UIScrollView.movement=Vertical, which a
-// ScrollViewWrapContent lays its lines by). FIELD=CHILD: the same reference, on whichever script of
-// the object has a component field of that name.
+// ScrollViewWrapContent lays its lines by).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,11 +79,6 @@ namespace UnityEngine.StandIn
                             field.SetValue(held, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType));
                         continue;
                     }
-                    if (eq > 0)
-                    {
-                        Wire(target, words[i].Substring(0, eq), words[i].Substring(eq + 1), file + ":" + number);
-                        continue;
-                    }
                     Type type = scriptType(words[i]);
                     if (type == null)
                         Host.Log("[View] " + file + ":" + number + ": no class " + words[i]);
@@ -94,21 +88,6 @@ namespace UnityEngine.StandIn
             }
             foreach (GameObject go in closed)
                 go.closedChildren = true;
-        }
-
-        // Sets the public field of a script on target to the component of the field's type on target's child.
-        static void Wire(Transform target, string field, string child, string where)
-        {
-            foreach (Component c in target.gameObject.components)
-            {
-                System.Reflection.FieldInfo f = c.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
-                if (f == null || !typeof(Component).IsAssignableFrom(f.FieldType))
-                    continue;
-                GameObject to = target.FindPath(child, true).gameObject;
-                f.SetValue(c, to.FindComponent(f.FieldType) ?? to.AddComponent(f.FieldType));
-                return;
-            }
-            Host.Log("[View] " + where + ": no script with a field " + field);
         }
     }
 }
