@@ -234,8 +234,9 @@ namespace GameServer
             new TaskRecord { Id = 303, Template = 9003, Data2 = 4 },
         };
         public long NextTaskId = 1000;
-        // Action tasks handed in today, the task box's levels taken (bit level - 1), refreshes today.
-        public int ActionTasksDone;
+        // Action tasks handed in today (one before the game starts), the task box's levels taken (bit
+        // level - 1), refreshes today.
+        public int ActionTasksDone = 1;
         public long TaskBoxTaken;
         public int TaskRefreshes;
         // Missed rewards to recover: function (fun_open.csv) -> times left.

@@ -141,6 +141,23 @@ public class TasksTests
         CloseTaskBoard();
     }
 
+    // The task box of the first level (award_config type 15: one action task handed in) is opened
+    // for its gold once; its tip window closes with a tap beside it.
+    [Fact]
+    public void OpenTheTaskBox()
+    {
+        OpenTaskBoard();
+        int gold = CData.playerInfo.nEMoney;
+        Assert.False(CData.taskData.IsGetReward(1));
+        Assert.True(Script.Tap(Board + "ActionTaskList/sprTips"));
+        Assert.True(CData.taskData.IsGetReward(1));
+        Assert.Equal(gold + 20, CData.playerInfo.nEMoney);
+        if (Script.Show("BoxAwardPanel(Clone)") != null)
+            Assert.True(Script.Tap("BoxAwardPanel(Clone)/bgMask"));
+        Assert.Null(Script.Show("BoxAwardPanel(Clone)"));
+        CloseTaskBoard();
+    }
+
     static void OpenTaskBoard()
     {
         Assert.True(Script.Run(new[]
