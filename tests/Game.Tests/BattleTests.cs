@@ -268,4 +268,28 @@ public class BattleTests
         Assert.Null(Script.Show("MartialArtsRecordPanel(Clone)"));
         BackToCity();
     }
+
+    [Fact]
+    public void LeagueAwardsShowEachGroupsDailyAndWeeklyRewards()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        // The awards open on the player's group (1): its tab chosen, its daily rewards (award_config 68).
+        const string Award = "MartialArtsAwardPanel(Clone)/";
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnAward", "wait MartialArtsAwardPanel" }));
+        string shown = Script.Show(Award);
+        Assert.Contains("LevelButtons/BtnLevel1/Background: sprite fy2", shown);
+        Assert.Contains("txtReward: Daily rewards", shown);
+        Assert.Contains("rankLabel: 2-10", shown);
+        Assert.Contains("txtAmount: 3000", shown);
+        // The week's rewards (69) of group 2, which also moves players down.
+        Assert.True(Script.Run(new[] { "tap " + Award + "btnWeek", "tap " + Award + "LevelButtons/BtnLevel2" }));
+        shown = Script.Show(Award);
+        Assert.Contains("LevelButtons/BtnLevel2/Background: sprite fy2", shown);
+        Assert.Contains("LevelButtons/BtnLevel1/Background: sprite fy3", shown);
+        Assert.Contains("txtReward: Weekly rewards", shown);
+        Assert.Contains("txtAmount: 12000", shown);
+        Assert.DoesNotContain("11-50", shown);
+        Assert.Contains("From rank 40 down", shown);
+        BackToCity();
+    }
 }
