@@ -379,7 +379,7 @@ public class MartialArtsPanel : MonoBehaviour
 
     void OnAddTimes()
     {
-
+        CUIPanelContral.ShowLeagueTimeBuyPanel();
     }
 
     void OnChangeTeamBtn()

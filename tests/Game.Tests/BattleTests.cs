@@ -292,4 +292,23 @@ public class BattleTests
         Assert.Contains("From rank 40 down", shown);
         BackToCity();
     }
+
+    [Fact]
+    public void LeagueFightIsBoughtForGold()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        const string Times = "MartialArtsPanel(Clone)/PanelMain/ChallengeTimes";
+        int left = int.Parse(Script.Show(Times).Split(':')[1]);
+        int gold = CData.playerInfo.nEMoney;
+        // fun_config 302400: 20 gold, then 10 more for each fight bought before (1509 act 7).
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnAddTimes", "wait CommonBuyPanel" }));
+        const string Buy = "CommonBuyPanel(Clone)/MainPanel/";
+        int cost = int.Parse(Script.Show(Buy + "PanelHasTimes/txtInfo/UICost").Split(':')[1]);
+        Assert.True(Script.Tap(Buy + "PanelHasTimes/btnOK"));
+        Assert.Equal(gold - cost, CData.playerInfo.nEMoney);
+        Assert.Contains("value: " + (left + 1), Script.Show(Times));
+        Assert.True(Script.Tap(Buy + "PanelBackground/btnClose"));
+        Assert.Null(UnityEngine.GameObject.Find("CommonBuyPanel(Clone)"));
+        BackToCity();
+    }
 }
