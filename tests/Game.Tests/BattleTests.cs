@@ -311,4 +311,24 @@ public class BattleTests
         Assert.Null(UnityEngine.GameObject.Find("CommonBuyPanel(Clone)"));
         BackToCity();
     }
+
+    [Fact]
+    public void LeagueRivalsAreChangedFreeThenForGold()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        const string Challenge = "MartialArtsPanel(Clone)/PanelChallenge/";
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnStart" }));
+        Assert.Contains("Opponent1/name: Rival1", Script.Show(Challenge));
+        // dict_league 64: one new set a day free (counter 63), the next three in turn.
+        Assert.True(Script.Tap(Challenge + "btnChange"));
+        Assert.Contains("Opponent1/name: Rival2", Script.Show(Challenge));
+        // Then each for dict_league 65's gold (group 1: 10), after the popup's OK.
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Challenge + "btnChange"));
+        Assert.Contains("Money: 10", Script.Show(Challenge + "AddTimes"));
+        Assert.True(Script.Tap(Challenge + "AddTimes/btnOK"));
+        Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
+        Assert.Contains("Opponent1/name: Rival3", Script.Show(Challenge));
+        BackToCity();
+    }
 }
