@@ -24,6 +24,10 @@ public class BattleTests
         for (int i = 0; i < 4 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
             Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 35" }));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+        // The city as the test found it: no award window open nor award queued for the next one.
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_COMM_AWARD_PANEL));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.Empty(CGlobalData.GetAwardPrizeData());
     }
 
     // A running cooldown is cleared as the user does: its button, then the dialog's OK.
@@ -107,6 +111,7 @@ public class BattleTests
         }));
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Assert.True(CData.arena.IsAchievementReceived(1));
+        CloseAward();
         // Point rewards (type 10): 100 points are not reached; claiming all takes the 2-point one.
         Assert.True(Script.Run(new[]
         {
@@ -118,7 +123,20 @@ public class BattleTests
         Assert.True(Script.Tap("ArenaPanel(Clone)/PointPanel/MainPanel/BtnOneKey"));
         Assert.Equal(coins + 1300, CData.playerInfo.nMoney);
         Assert.True(CData.arena.IsPointReceived(1));
+        CloseAward();
         BackToCity();
+    }
+
+    // The award window shows what a claim gave; a touch of its mask (after its first 0.3 s) closes it.
+    static void CloseAward()
+    {
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_COMM_AWARD_PANEL); i++)
+        {
+            Script.Frames(Script.SettleFrames);
+            Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+        }
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_COMM_AWARD_PANEL));
     }
 
     // Challenges the rival ranked just above the player and waits for the fight's 3-2-1 start.
