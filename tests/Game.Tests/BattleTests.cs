@@ -24,7 +24,12 @@ public class BattleTests
         for (int i = 0; i < 4 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
             Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 35" }));
         Assert.True(Script.Wait("MainHUDMainPanel"));
-        // The city as the test found it: no award window open nor award queued for the next one.
+        // The city as the test found it: the arena, the league and what they opened closed, no award
+        // window open nor award queued for the next one.
+        Assert.True(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.RoleAvatarPanel));
+        foreach (enUIPanelID panel in new[] { enUIPanelID.GameActivePanel, enUIPanelID.ArenaPanel, enUIPanelID.MartialArtsPanel, enUIPanelID.FightResultPanel })
+            Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)panel));
+        Assert.Null(UnityEngine.GameObject.Find("CommonBuyPanel(Clone)"));
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_COMM_AWARD_PANEL));
         Assert.Empty(CGlobalData.lstAwardList);
         Assert.Empty(CGlobalData.GetAwardPrizeData());
@@ -347,6 +352,31 @@ public class BattleTests
         Assert.True(Script.Tap(Challenge + "AddTimes/btnOK"));
         Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
         Assert.Contains("Opponent1/name: Rival3", Script.Show(Challenge));
+        BackToCity();
+    }
+
+    [Fact]
+    public void ArenaRivalWhoBeatThePlayerIsFoughtBackFromTheCity()
+    {
+        Assert.True(Script.Run(OpenArena));
+        ClearCooldown();
+        int rank = CData.arena.rankData.nRank;
+        BackToCity();
+        // The rival ranked below challenges the player and wins (another player's act: the test's
+        // call); the city's message button tells of it (1529).
+        Assert.True(GameServer.GameSession.ArenaAttackFromBelow());
+        const string Message = "MainHUDMainPanel(Clone)/BottomLeftContainer/BtnMessage";
+        Assert.True(Script.Run(new[] { "frames 10", "tap " + Message, "wait CommonConfirmPanel" }));
+        Assert.Contains("you are ranked " + (rank + 1) + " now", Script.Show("CommonConfirmPanel(Clone)/PanelMain"));
+        // Fighting back wins the rank back.
+        Assert.True(Script.Run(new[] { "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "wait FightHUDMainPanel" }));
+        WaitForTheResult();
+        Assert.Contains("LabelRankUp/LabelNowRank: " + rank, Script.Show("FightResultPanel(Clone)/SubPanel/Arena"));
+        Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/Arena/BtnExit", "frames 60" }));
+        Assert.Equal(rank, CData.arena.rankData.nRank);
+        Assert.Null(UnityEngine.GameObject.Find(Message));
+        Assert.True(Script.Run(OpenArena));
+        ClearCooldown();
         BackToCity();
     }
 }
