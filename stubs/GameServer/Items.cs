@@ -58,6 +58,7 @@ namespace GameServer
         public const int ItemBronzeMirror = 180001;
         public const int ItemGoldenSeal = 170002;    // composed from two quality-3 treasures
         public const int ItemTreasureEssence = 240003; // treasure stars
+        public const int ItemStarToken = 240004;     // exchanged for Star Stones (shop_item.csv 1801, shop 18)
 
         public Item AddItem(int typeId, int amount)
         {
@@ -94,7 +95,7 @@ namespace GameServer
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
-                { ItemTreasureEssence, 40 },
+                { ItemTreasureEssence, 40 }, { ItemStarToken, 10 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
             {
@@ -209,6 +210,27 @@ namespace GameServer
             }
             SendItemChanged(item);
             return item;
+        }
+
+        // A shop's goods that are bag items (dict_item_type.csv's rows) go to the bag; false for others.
+        bool GiveShopItem(int typeId, int amount)
+        {
+            if (Tables.Row("dict_item_type.csv", typeId) == null)
+            {
+                return false;
+            }
+            GiveItem(typeId, amount);
+            return true;
+        }
+
+        // The bag item a shop row costs (consume_item1 × consume_amount1 a time): null when it costs
+        // none; false when the player has too few.
+        bool ShopConsumable(string[] row, int times, out Item item, out int amount)
+        {
+            int typeId = Tables.Int(row, 12);
+            amount = Tables.Int(row, 13) * times;
+            item = typeId == 0 ? null : m_server.Player.Items.Find(i => i.TypeId == typeId);
+            return typeId == 0 || (item != null && item.Amount >= amount);
         }
 
         // stAwardPrize: type, condition, star, end flag 1, n × {extra, prize type, amount}.

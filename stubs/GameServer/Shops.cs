@@ -113,6 +113,8 @@ namespace GameServer
         // Goods into the player's state.
         void ShopGive(int itemTypeId, int amount)
         {
+            if (GiveShopItem(itemTypeId, amount))
+                return;
             Dictionary<int, int> goods = m_server.Player.ShopGoods;
             int had;
             goods.TryGetValue(itemTypeId, out had);
@@ -186,6 +188,15 @@ namespace GameServer
                 ShopTip("Not enough points.");
                 return;
             }
+            Item consumed;
+            int consumedAmount;
+            if (!ShopConsumable(row, times, out consumed, out consumedAmount))
+            {
+                ShopTip("Not enough materials.");
+                return;
+            }
+            if (consumed != null)
+                TakeItem(consumed, consumedAmount);
             ChangeMoney(-money);
             ChangeEmoney(-emoney);
             if (points > 0)

@@ -284,6 +284,32 @@ public class ItemsTests
         BackToCity();
     }
 
+    // A material slot of the star panel whose material a shop of type 18 exchanges (shop_item.csv
+    // 1801: a Star Token for a Star Stone) opens the exchange panel; exchanging once takes the
+    // token and gives the stone.
+    [Fact]
+    public void A10_ExchangesATokenForAMissingMaterial()
+    {
+        OpenFunctions(2007, 2008);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/Right/EquipContainer/Bottom/UpgradeButton", "wait EquipUpgradeStarPanel", "frames 3",
+            "tap " + Stars + "/ExendInfo/ItemList/UIMetailItem_1/UIItemIcon", "wait UIItemExchangePanel", "frames 3" }));
+        const string Exchange = "UIItemExchangePanel(Clone)/MainPanel";
+        int tokens = Amount(240004), stones = Amount(240002);
+        Assert.Contains("UIItemIconLeft/txtAmount: " + tokens + "/1", Script.Show(Exchange + "/ExchangeInfo"));
+        Assert.True(Script.Tap(Exchange + "/btnOnce"));
+        Script.Frames(10);
+        Assert.Equal(tokens - 1, Amount(240004));
+        Assert.Equal(stones + 1, Amount(240002));
+        Assert.Contains("UIItemIconLeft/txtAmount: " + (tokens - 1) + "/1", Script.Show(Exchange + "/ExchangeInfo"));
+        Assert.True(Script.Tap(Exchange + "/btnClose"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("UIItemExchangePanel(Clone)"));
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackToCity();
+    }
+
     // A star the server can't give (an item the player doesn't have) is refused with act 2.
     [Fact]
     public void StarUpgradeRefusedForAMissingItem()
