@@ -58,6 +58,7 @@ namespace GameServer
         public const int ItemBronzeMirror = 180001;
         public const int ItemGoldenSeal = 170002;    // composed from two quality-3 treasures
         public const int ItemTreasureEssence = 240003; // treasure stars
+        public const int ItemGodWeapon = 110007;     // a god weapon (slot 7): GuanYu's, its stars lowered
         public const int ItemStarToken = 240004;     // exchanged for Star Stones (shop_item.csv 1801, shop 18)
 
         public Item AddItem(int typeId, int amount)
@@ -101,6 +102,10 @@ namespace GameServer
             {
                 AddItem(items, start[i, 0], start[i, 1]);
             }
+            Item godWeapon = AddItem(items, ItemGodWeapon, 1);
+            godWeapon.SaverId = 20001;      // GuanYu (Heroes.cs)
+            godWeapon.Position = 7;
+            godWeapon.Star = 2;
             return items;
         }
     }
@@ -125,6 +130,7 @@ namespace GameServer
         const byte ITEM_EQUIP = 15;
         const byte ITEM_UNEQUIP = 16;
         const byte ITEM_DISCARD = 11;
+        const byte ITEM_DOWN_STAR = 12;
 
         // Items in one 1006 frame (120 bytes each; a frame holds 1024).
         const int ItemsPerFrame = 8;
@@ -411,6 +417,28 @@ namespace GameServer
             }
             TakeItem(stones, need);
             item.Star++;
+            SendItemOpt(act, role, itemId, item.Star);
+        }
+
+        // 1005 act 12: one star fewer for an item, paid in gold (config.csv 201: 20); the Star Stones
+        // its last star took (item_upgrade_star.csv) come back. The client takes the star off itself
+        // on the echo; what can't be met is not answered (the client checks the gold first).
+        [Handles(MSG_ITEM, ITEM_DOWN_STAR)]
+        void OnDownStar(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            Player p = m_server.Player;
+            Item item = p.FindItem(itemId);
+            if (item == null || !ItemTable.IsEquipment(item.TypeId) || item.Star < 1 || p.Emoney < ItemTable.DownStarGold)
+            {
+                m_server.Log("tcp: down star of item " + itemId + ": refused");
+                return;
+            }
+            ChangeEmoney(-ItemTable.DownStarGold);
+            GiveItem(Player.ItemStarStone, ItemTable.StarCost(item.Star));
+            item.Star--;
             SendItemOpt(act, role, itemId, item.Star);
         }
 
@@ -952,6 +980,7 @@ namespace GameServer
             return breakThroughLev == 0 ? 10 : breakThroughLev;
         }
         public const int MaxStar = 5;
+        public const int DownStarGold = 20;
 
         // Star Stones for the given star.
         public static int StarCost(int star)

@@ -64,11 +64,19 @@ public class ItemsTests
         return CData.item.GetAmountByTypeID(typeId);
     }
 
+    // The award window closed by its mask (as often as it shows again), nothing queued behind it.
     static void CloseAward()
     {
-        Script.Frames(40);
-        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
-        Script.Frames(2);
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        for (int i = 0; i < 5 && Script.Show("CommonAwardPanel(Clone)") != null; i++)
+        {
+            Script.Frames(40);
+            Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+            Script.Frames(2);
+        }
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.Empty(CGlobalData.GetAwardPrizeData());
     }
 
     [Fact]
@@ -468,6 +476,35 @@ public class ItemsTests
         Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
         Script.Frames(10);
         Assert.Empty(CData.item.GetAllEquipment().Where(i => i.nSaverID == role));
+        BackFromHero();
+    }
+
+    // GuanYu's god weapon (slot 7, two stars): its star panel's down-star button asks to confirm
+    // the gold (config.csv 201); confirmed, the star goes and its Star Stones come back, shown
+    // in the award window.
+    [Fact]
+    public void A7_LowersAGodWeaponsStar()
+    {
+        OpenHero();
+        OpenFunctions(2009, 2014);
+        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7", "frames 2",
+            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar", "wait EquipUpgradeStarPanel", "frames 3" }));
+        CItemUnitData weapon = CData.item.GetItemByID(CGlobalData.nowSelectItemID);
+        Assert.Equal(7, weapon.nPosition);
+        int star = weapon.nStar, stones = Amount(240002), gold = CData.playerInfo.nEMoney;
+        Assert.True(star >= 1);
+        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
+        Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
+        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(star - 1, CData.item.GetItemByID(weapon.nItemID).nStar);
+        Assert.Equal(stones + 2 * star, Amount(240002));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
+        CloseAward();
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
         BackFromHero();
     }
 
