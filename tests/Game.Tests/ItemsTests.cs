@@ -318,6 +318,25 @@ public class ItemsTests
         BackToCity();
     }
 
+    // The coin-buying panel's first chest (config.csv 205: after 2 purchases) previews what it
+    // holds (award_config.csv 5801: 1000 coins); its mask closes the preview.
+    [Fact]
+    public void A15_PreviewsAChest()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd"));
+        Assert.True(Script.Wait("MidasPanel"));
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/ProgressBar/box1(Clone)"));
+        Assert.True(Script.Wait("BoxAwardPanel"));
+        Script.Frames(2);
+        string box = Script.Show("BoxAwardPanel(Clone)/PanelMain");
+        Assert.Contains("AwardList/ItemCell(Clone)/txtName: Coins[-]*1000", box);
+        Assert.True(Script.Tap("BoxAwardPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("BoxAwardPanel(Clone)"));
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
     // A star the server can't give (an item the player doesn't have) is refused with act 2.
     [Fact]
     public void StarUpgradeRefusedForAMissingItem()
