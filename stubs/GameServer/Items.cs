@@ -58,6 +58,8 @@ namespace GameServer
         public const int ItemBronzeMirror = 180001;
         public const int ItemGoldenSeal = 170002;    // composed from two quality-3 treasures
         public const int ItemTreasureEssence = 240003; // treasure stars
+        public const int ItemGodWeapon = 110007;     // a god weapon (slot 7): GuanYu's, its stars lowered
+        public const int ItemStarToken = 240004;     // exchanged for Star Stones (shop_item.csv 1801, shop 18)
 
         public Item AddItem(int typeId, int amount)
         {
@@ -94,12 +96,16 @@ namespace GameServer
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
-                { ItemTreasureEssence, 40 },
+                { ItemTreasureEssence, 40 }, { ItemStarToken, 10 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
             {
                 AddItem(items, start[i, 0], start[i, 1]);
             }
+            Item godWeapon = AddItem(items, ItemGodWeapon, 1);
+            godWeapon.SaverId = 20001;      // GuanYu (Heroes.cs)
+            godWeapon.Position = 7;
+            godWeapon.Star = 2;
             return items;
         }
     }
@@ -124,6 +130,7 @@ namespace GameServer
         const byte ITEM_EQUIP = 15;
         const byte ITEM_UNEQUIP = 16;
         const byte ITEM_DISCARD = 11;
+        const byte ITEM_DOWN_STAR = 12;
 
         // Items in one 1006 frame (120 bytes each; a frame holds 1024).
         const int ItemsPerFrame = 8;
@@ -209,6 +216,27 @@ namespace GameServer
             }
             SendItemChanged(item);
             return item;
+        }
+
+        // A shop's goods that are bag items (dict_item_type.csv's rows) go to the bag; false for others.
+        bool GiveShopItem(int typeId, int amount)
+        {
+            if (Tables.Row("dict_item_type.csv", typeId) == null)
+            {
+                return false;
+            }
+            GiveItem(typeId, amount);
+            return true;
+        }
+
+        // The bag item a shop row costs (consume_item1 × consume_amount1 a time): null when it costs
+        // none; false when the player has too few.
+        bool ShopConsumable(string[] row, int times, out Item item, out int amount)
+        {
+            int typeId = Tables.Int(row, 12);
+            amount = Tables.Int(row, 13) * times;
+            item = typeId == 0 ? null : m_server.Player.Items.Find(i => i.TypeId == typeId);
+            return typeId == 0 || (item != null && item.Amount >= amount);
         }
 
         // stAwardPrize: type, condition, star, end flag 1, n × {extra, prize type, amount}.
@@ -389,6 +417,28 @@ namespace GameServer
             }
             TakeItem(stones, need);
             item.Star++;
+            SendItemOpt(act, role, itemId, item.Star);
+        }
+
+        // 1005 act 12: one star fewer for an item, paid in gold (config.csv 201: 20); the Star Stones
+        // its last star took (item_upgrade_star.csv) come back. The client takes the star off itself
+        // on the echo; what can't be met is not answered (the client checks the gold first).
+        [Handles(MSG_ITEM, ITEM_DOWN_STAR)]
+        void OnDownStar(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            Player p = m_server.Player;
+            Item item = p.FindItem(itemId);
+            if (item == null || !ItemTable.IsEquipment(item.TypeId) || item.Star < 1 || p.Emoney < ItemTable.DownStarGold)
+            {
+                m_server.Log("tcp: down star of item " + itemId + ": refused");
+                return;
+            }
+            ChangeEmoney(-ItemTable.DownStarGold);
+            GiveItem(Player.ItemStarStone, ItemTable.StarCost(item.Star));
+            item.Star--;
             SendItemOpt(act, role, itemId, item.Star);
         }
 
@@ -930,6 +980,7 @@ namespace GameServer
             return breakThroughLev == 0 ? 10 : breakThroughLev;
         }
         public const int MaxStar = 5;
+        public const int DownStarGold = 20;
 
         // Star Stones for the given star.
         public static int StarCost(int star)

@@ -64,11 +64,19 @@ public class ItemsTests
         return CData.item.GetAmountByTypeID(typeId);
     }
 
+    // The award window closed by its mask (as often as it shows again), nothing queued behind it.
     static void CloseAward()
     {
-        Script.Frames(40);
-        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
-        Script.Frames(2);
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        for (int i = 0; i < 5 && Script.Show("CommonAwardPanel(Clone)") != null; i++)
+        {
+            Script.Frames(40);
+            Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+            Script.Frames(2);
+        }
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.Empty(CGlobalData.GetAwardPrizeData());
     }
 
     [Fact]
@@ -284,6 +292,51 @@ public class ItemsTests
         BackToCity();
     }
 
+    // A material slot of the star panel whose material a shop of type 18 exchanges (shop_item.csv
+    // 1801: a Star Token for a Star Stone) opens the exchange panel; exchanging once takes the
+    // token and gives the stone.
+    [Fact]
+    public void A10_ExchangesATokenForAMissingMaterial()
+    {
+        OpenFunctions(2007, 2008);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/Right/EquipContainer/Bottom/UpgradeButton", "wait EquipUpgradeStarPanel", "frames 3",
+            "tap " + Stars + "/ExendInfo/ItemList/UIMetailItem_1/UIItemIcon", "wait UIItemExchangePanel", "frames 3" }));
+        const string Exchange = "UIItemExchangePanel(Clone)/MainPanel";
+        int tokens = Amount(240004), stones = Amount(240002);
+        Assert.Contains("UIItemIconLeft/txtAmount: " + tokens + "/1", Script.Show(Exchange + "/ExchangeInfo"));
+        Assert.True(Script.Tap(Exchange + "/btnOnce"));
+        Script.Frames(10);
+        Assert.Equal(tokens - 1, Amount(240004));
+        Assert.Equal(stones + 1, Amount(240002));
+        Assert.Contains("UIItemIconLeft/txtAmount: " + (tokens - 1) + "/1", Script.Show(Exchange + "/ExchangeInfo"));
+        Assert.True(Script.Tap(Exchange + "/btnClose"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("UIItemExchangePanel(Clone)"));
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackToCity();
+    }
+
+    // The coin-buying panel's first chest (config.csv 205: after 2 purchases) previews what it
+    // holds (award_config.csv 5801: 1000 coins); its mask closes the preview.
+    [Fact]
+    public void A15_PreviewsAChest()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd"));
+        Assert.True(Script.Wait("MidasPanel"));
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/ProgressBar/box1(Clone)"));
+        Assert.True(Script.Wait("BoxAwardPanel"));
+        Script.Frames(2);
+        string box = Script.Show("BoxAwardPanel(Clone)/PanelMain");
+        Assert.Contains("AwardList/ItemCell(Clone)/txtName: Coins[-]*1000", box);
+        Assert.True(Script.Tap("BoxAwardPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("BoxAwardPanel(Clone)"));
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
     // A star the server can't give (an item the player doesn't have) is refused with act 2.
     [Fact]
     public void StarUpgradeRefusedForAMissingItem()
@@ -442,6 +495,35 @@ public class ItemsTests
         Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
         Script.Frames(10);
         Assert.Empty(CData.item.GetAllEquipment().Where(i => i.nSaverID == role));
+        BackFromHero();
+    }
+
+    // GuanYu's god weapon (slot 7, two stars): its star panel's down-star button asks to confirm
+    // the gold (config.csv 201); confirmed, the star goes and its Star Stones come back, shown
+    // in the award window.
+    [Fact]
+    public void A7_LowersAGodWeaponsStar()
+    {
+        OpenHero();
+        OpenFunctions(2009, 2014);
+        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7", "frames 2",
+            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar", "wait EquipUpgradeStarPanel", "frames 3" }));
+        CItemUnitData weapon = CData.item.GetItemByID(CGlobalData.nowSelectItemID);
+        Assert.Equal(7, weapon.nPosition);
+        int star = weapon.nStar, stones = Amount(240002), gold = CData.playerInfo.nEMoney;
+        Assert.True(star >= 1);
+        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
+        Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
+        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(star - 1, CData.item.GetItemByID(weapon.nItemID).nStar);
+        Assert.Equal(stones + 2 * star, Amount(240002));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
+        CloseAward();
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
         BackFromHero();
     }
 
