@@ -504,6 +504,7 @@ namespace GameServer
                 return;
             }
             m_server.Guilds.Remove(g);
+            GwForgetGuild(g.Id);
             Player p = m_server.Player;
             p.CorpsId = 0;
             p.LeaveCorpsTime = Player.UnixNow();

@@ -2,8 +2,8 @@
 // resource war's rankings, answering the guild-war jobs' requests from this small state: the castles
 // of dict_corp_war.csv and the guilds holding them (and their seven towers, with the holder's order on
 // each), the guilds that declared war on each and the war's scores, and the guild-war players' and the
-// resource war's scores. The player's own guild is the guild area's; here the player
-// has none, so every castle is held by another guild.
+// resource war's scores. The player's own guild is the guild area's (Guild.cs); every castle is held
+// by another guild, and the player's guild's leader or deputy declares war on one (1061 op 1).
 using System;
 using System.Collections.Generic;
 
@@ -65,7 +65,71 @@ namespace GameServer
 
     public partial class GameSession
     {
+        public const short GW_MSG_CORPS_BATTLE = 1061;
         public const short GW_MSG_CORPS_CASTLES_LIST = 1062;
+        const byte GW_BATTLE_DECLARE = 1;       // stCorpsBattle.TYPE.TYPE_JOIN_BATTLE
+
+        // The castle the player's guild declared war on (0: none).
+        int GwTarget()
+        {
+            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            {
+                if (m_server.Player.CorpsId != 0 && c.Wanted.Exists(g => g.CorpsId == m_server.Player.CorpsId))
+                {
+                    return c.Id;
+                }
+            }
+            return 0;
+        }
+
+        // A disbanded guild's declarations of war lapse.
+        void GwForgetGuild(long corpsId)
+        {
+            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            {
+                c.Wanted.RemoveAll(g => g.CorpsId == corpsId);
+            }
+        }
+
+        // CMsgCorpsBattle op 1: byte op, int castle, int tower, int flag. The leader or deputy of a
+        // guild with no target yet declares war on a castle another guild holds (a guild holding no
+        // castle: one of dict_corp_war.csv's level 1), beside at most two other guilds. stCorpsBattle:
+        // byte op, int castle, int 0, int 0, 3 x n64 0. What the guild can't meet is not answered
+        // (the client has no refusal for it).
+        [Handles(GW_MSG_CORPS_BATTLE, GW_BATTLE_DECLARE)]
+        void OnGwDeclareWar(MsgReader r)
+        {
+            r.Byte();
+            int castleId = r.Int();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            string[] row = Tables.Row("dict_corp_war.csv", castleId);
+            bool holds = false;
+            foreach (GwCastle other in m_server.Player.GwCastles.Values)
+            {
+                holds |= g != null && other.OwnerCorps == g.Id;
+            }
+            if (me == null || me.Position > Guild.POS_DEPUTY || c == null || row == null || c.OwnerCorps == g.Id
+                || GwTarget() != 0 || c.Wanted.Count >= 3 || (!holds && Tables.Int(row, 3) != 1))
+            {
+                m_server.Log("tcp: guild war declaration refused");
+                return;
+            }
+            int force = 0;
+            foreach (GuildMember m in g.Members)
+            {
+                force += m.Force;
+            }
+            c.Wanted.Add(new GwWanted { CorpsId = g.Id, Corps = g.Name, Force = force });
+            MsgWriter w = new MsgWriter().Byte(GW_BATTLE_DECLARE).Int(castleId).Int(0).Int(0);
+            for (int i = 0; i < 3; i++)
+            {
+                w.Int64(0);
+            }
+            Send(GW_MSG_CORPS_BATTLE, w);
+        }
         public const short GW_MSG_CORPS_BATTLE_SCORE_LIST = 1065;
         public const short GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO = 1067;
         public const short GW_MSG_CORPS_BATTLE_PLAYER_SCORE_LIST = 1068;
@@ -74,7 +138,7 @@ namespace GameServer
 
         // CMsgCorpsCastleListInfo: byte op (1 all castles, 2 one castle), byte 0, byte occupy flag,
         // int castle. stCorpsCastleList: byte op, byte end flag, byte occupy flag, int target castle
-        // (of the player's guild: none), byte count, count x castle.
+        // the player's guild declared war on (0: none), byte count, count x castle.
         [Handles(GW_MSG_CORPS_CASTLES_LIST)]
         void OnGwCastleList(MsgReader r)
         {
@@ -90,7 +154,7 @@ namespace GameServer
                     list.Add(c);
                 }
             }
-            MsgWriter w = new MsgWriter().Byte(op).Byte(1).Byte(0).Int(0).Byte(list.Count);
+            MsgWriter w = new MsgWriter().Byte(op).Byte(1).Byte(0).Int(GwTarget()).Byte(list.Count);
             foreach (GwCastle c in list)
             {
                 w.Int(c.Id).Int(c.Wanted.Count).Int(c.Defenders).Int64(c.OwnerCorps);

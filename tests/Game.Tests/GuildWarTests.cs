@@ -155,4 +155,47 @@ public class GuildWarTests
         Assert.Contains("Your guild holds no castle and has declared war on none.", Script.Show("TipPanel(Clone)") ?? "");
         LeaveToCity();
     }
+
+    // Job 2: the leader of a guild he founds declares war on a small city (dict_corp_war.csv level 1)
+    // from its info; the castle's info then shows the guild among those at war on it and the siege
+    // map names it the guild's target. Disbanding the guild ends its declaration.
+    [Fact]
+    public void ALeaderDeclaresWarOnACastle()
+    {
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        System.Threading.Thread.Sleep(1100);
+        Script.Frames(40);
+        Run("tap " + BtnCorp, "wait CorpJoinPanel");
+        for (int i = 0; i < 30 && Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime <= CConfig.Config.corpQuitDelayTime; i++)
+            Script.Frames(30);
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnCreate", "wait CorpCreatePanel",
+            "type CorpCreatePanel(Clone)/PanelMain/InputCorpName Eagles",
+            "tap CorpCreatePanel(Clone)/PanelMain/btnCreate", "wait CorpMainPanel");
+        Script.Frames(20);
+        OpenSiegeMap();
+        Run("tap " + Gwp + "/TextureMap/1", "frames 10", "tap " + Gwp + "/TextureMap/PanelInfo/Info/BtnChallenge",
+            "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 20");
+        Assert.Equal(1, CData.guildwar.nCorpTargetCastleID);
+        Assert.Contains("LabelTargetCastle: Luoyang", Script.Show(Gwp));
+        Run("tap " + Gwp + "/TextureMap/1", "frames 10");
+        string info = Script.Show(Gwp + "/TextureMap/PanelInfo");
+        Assert.Contains("LabelTip: Your guild has declared war on this castle.", info);
+        Assert.Contains("LabelGuild_2: Eagles", info);
+        Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Return, "wait CorpMainPanel",
+            "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo",
+            "tap CorpMainPanel(Clone)/MainPanel/PageCorpInfo/CorpInfo/btnCorpManage", "wait CorpSubManagePanel",
+            "tap CorpSubManagePanel(Clone)/PanelMain/Buttons/btnDelete",
+            "tap CorpSubManagePanel(Clone)/PanelMain/SubPageList/PageDelete/btnDelete", "wait CommonConfirmPanel",
+            "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 20");
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1557))
+            Run("tap " + Join + "/btnClose");
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1533))
+            Run("tap " + Return);
+        Run("wait MainHUDMainPanel");
+        Assert.Null(Script.Show(Gwp));
+        CData.guildwar.QueryAllCorpsCastleInfo();
+        Script.Frames(10);
+        Assert.Equal(0, CData.guildwar.nCorpTargetCastleID);
+    }
 }
