@@ -233,6 +233,8 @@ namespace GameServer
         };
         /// <summary>The guilds whose leaders invited the player (until he joins one).</summary>
         public readonly List<long> GuildInvites = new List<long>();
+        /// <summary>The guild tasks done today.</summary>
+        public int GuildTasksDone;
     }
 
     public partial class GameSession
@@ -470,6 +472,7 @@ namespace GameServer
             m_server.Guilds.Add(guild);
             LeaveApplications(p.Id);
             p.CorpsId = guild.Id;
+            SyncGuildTasks();
             SendGuildOpt(GUILD_OPT_ADD, face, guild.Id, name);
         }
 
@@ -507,6 +510,7 @@ namespace GameServer
             GwForgetGuild(g.Id);
             Player p = m_server.Player;
             p.CorpsId = 0;
+            SyncGuildTasks();
             p.LeaveCorpsTime = Player.UnixNow();
             SendGuildOpt(GUILD_OPT_DEL, g.Id, 0, g.Name);
         }
@@ -593,6 +597,7 @@ namespace GameServer
             g.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Online = true, Time = Player.UnixNow() });
             g.AddLog(Guild.LOG_JOIN, p.Name, "", 0, 0);
             p.CorpsId = g.Id;
+            SyncGuildTasks();
             SendGuildApply(op, g.Id, p.Id);
         }
 
@@ -706,6 +711,7 @@ namespace GameServer
             g.AddLog(Guild.LOG_QUIT, me.Name, "", 0, 0);
             Player p = m_server.Player;
             p.CorpsId = 0;
+            SyncGuildTasks();
             p.LeaveCorpsTime = Player.UnixNow();
             SendGuildApply(GUILD_QUIT, g.Id, p.Id);
         }
@@ -868,6 +874,7 @@ namespace GameServer
             g.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Online = true, Time = Player.UnixNow() });
             g.AddLog(Guild.LOG_JOIN, p.Name, g.Master.Name, 0, 0);
             p.CorpsId = g.Id;
+            SyncGuildTasks();
             SendGuildApply(GUILD_INVITE_REPLY, GUILD_INVITE_JOINED, g.Id);
         }
 
@@ -1144,6 +1151,58 @@ namespace GameServer
         {
             Guild g = MyGuild();
             SendGuildOpt(GUILD_OPT_FIRE_ADD, g == null ? 0 : g.FireBuff, 0, g == null ? "" : g.Name);
+        }
+    
+        // --- guild tasks (task_template.csv type 6) -------------------------------------------------
+        const int TASK_TYPE_GUILD = 6;
+        const byte TASK_GUILD_QUICK = 11;                // TaskOptType.CompleteSingleCorpTaskOneKey
+        const byte GUILD_FUN_TASK = 13;                  // FUN_USER_TYPE_CORPS_TASK_TIMES
+        const int CONFIG_GUILD_TASK = 75;                // config.csv: data1 a quick completion's gold, data3 tasks a day
+
+        // A member holds one guild task (the templates in turn) while today's tasks are not all
+        // done; out of a guild he holds none.
+        void SyncGuildTasks()
+        {
+            Player p = m_server.Player;
+            p.Tasks.RemoveAll(t => TaskType(t) == TASK_TYPE_GUILD && (p.CorpsId == 0 || t.Complete != 0));
+            string[] set = Tables.Row("config.csv", CONFIG_GUILD_TASK);
+            List<string[]> templates = Tables.Rows("task_template.csv").FindAll(o => Tables.Int(o, 1) == TASK_TYPE_GUILD);
+            if (p.CorpsId != 0 && set != null && templates.Count > 0 && p.GuildTasksDone < Tables.Int(set, 3)
+                && !p.Tasks.Exists(t => TaskType(t) == TASK_TYPE_GUILD))
+            {
+                p.Tasks.Add(new TaskRecord { Id = p.NextTaskId++, Template = Tables.Int(templates[p.GuildTasksDone % templates.Count], 0) });
+            }
+        }
+
+        // CMsgTaskOpt op 11: byte op, long task. A member finishes his guild task at once for
+        // config.csv 75's gold: its reward (award_config.csv type 5) is his, today's count grows
+        // (stFunUsers) and the next task follows (the guild tasks' list).
+        [Handles(MSG_TASK_OPT, TASK_GUILD_QUICK)]
+        void OnGuildTaskQuick(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Player p = m_server.Player;
+            TaskRecord t = FindTask(id);
+            string[] set = Tables.Row("config.csv", CONFIG_GUILD_TASK);
+            if (t == null || TaskType(t) != TASK_TYPE_GUILD || t.Complete != 0 || p.CorpsId == 0 || set == null)
+            {
+                SendTaskOpt(TASK_NOT_FOUND, id);
+                return;
+            }
+            if (!ChangeEmoney(-Tables.Int(set, 1)))
+            {
+                m_server.Log("tcp: guild task: not enough gold");
+                return;
+            }
+            t.Data1 = Math.Max(t.Data1, 1);
+            t.Complete = 1;
+            p.GuildTasksDone++;
+            GiveAward(AWARD_TASK, t.Template, 0);
+            SendTaskOpt(TASK_GUILD_QUICK, id, t);
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_TASK).Short(p.GuildTasksDone));
+            SyncGuildTasks();
+            SendTaskList(TASK_TYPE_GUILD);
         }
     }
 }

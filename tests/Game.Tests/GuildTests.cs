@@ -556,4 +556,30 @@ public class GuildTests
         Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
     }
+
+    // Job 18: a member's guild task (task_template.csv type 6) finished at once for gold (config.csv
+    // 75: 20 gold, three tasks a day); its reward (award_config.csv) is paid and the next task shows.
+    [Fact]
+    public void AMemberFinishesAGuildTaskAtOnceForGold()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        const string Task = "CorpMainPanel(Clone)/MainPanel/PageCorpTask/TaskDesc";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnTask", "frames 10");
+        string task = Script.Show(Task);
+        Assert.Contains("txtTaskInfo: Patrol the guild's roads.", task);
+        Assert.Contains("txtStep: Guild tasks today: 0/3", task);
+        Assert.Contains("btnFastComplete/txtEMoneyCost: 20", task);
+        int gold = CData.playerInfo.nEMoney;
+        long coins = CData.playerInfo.nMoney;
+        Run("tap " + Task + "/btnFastComplete", "frames 10");
+        task = Script.Show(Task);
+        Assert.Contains("txtTaskInfo: Bring supplies to the guild hall.", task);
+        Assert.Contains("txtStep: Guild tasks today: 1/3", task);
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 1500, CData.playerInfo.nMoney);
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
 }
