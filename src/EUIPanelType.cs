@@ -1,7 +1,7 @@
 /// <summary>
-/// Panel id CorpBossPanel compares: the world boss panel (1116, CUIIDDefine).
+/// Panel id CorpBossPanel compares: its own, the guild boss panel (1117, CUIIDDefine).
 /// </summary>
 public enum EUIPanelType
 {
-	UIPANLE_WORLD_BOSS = 1116,
+	UIPANLE_WORLD_BOSS = 1117,
 }

@@ -28,6 +28,7 @@ namespace GameServer
         public bool Online;
         public bool Delate;
         public int Time = Player.UnixNow() - 3600;   // login time, or the time of the application
+        public int BossDamage;                        // his damage to the guild boss today
 
         public GuildMember(long id, string name, int level, int vip)
         {
@@ -128,6 +129,7 @@ namespace GameServer
         public int MapId;
         public int DelateEnd;       // the end of the members' impeachment of the leader (0: none)
         public int FireBuff;        // what the members bought of the bonfire's bonus (config.csv 293)
+        public int BossLife = -1;   // the guild boss's life left (-1: not hurt yet, its full life)
         public readonly List<GuildMember> Members = new List<GuildMember>();
         public readonly List<GuildMember> Applicants = new List<GuildMember>();
         public readonly List<GuildLog> Log = new List<GuildLog>();
@@ -193,8 +195,9 @@ namespace GameServer
             Guild wolves = new Guild(7001, "Wolves", 5001) { Level = 2, Exp = 120, Rank = 1, Notice = "All welcome" };
             // Wolves' leader is away for days: its members may impeach him.
             wolves.Members.Add(new GuildMember(20001, "Liu Bei", 45, 5) { Position = Guild.POS_MASTER, Donate = 300, Time = Player.UnixNow() - 8 * 86400 });
-            wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200 });
-            wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150 });
+            wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200, BossDamage = 23000 });
+            wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150, BossDamage = 15000 });
+            wolves.BossLife = 62000;
             wolves.AddLog(Guild.LOG_JOIN, "Guan Yu", "", 0, 0);
             wolves.AddLog(Guild.LOG_DONATE, "Zhang Fei", "", 150, 0);
             // Two red packets: Guan Yu's with shares left, Zhang Fei's all taken.
@@ -235,6 +238,8 @@ namespace GameServer
         public readonly List<long> GuildInvites = new List<long>();
         /// <summary>The guild tasks done today.</summary>
         public int GuildTasksDone;
+        /// <summary>What the player's gold inspiration adds to his attack on the guild boss (percent).</summary>
+        public int GuildBossInspire;
     }
 
     public partial class GameSession
@@ -1203,6 +1208,89 @@ namespace GameServer
             Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_TASK).Short(p.GuildTasksDone));
             SyncGuildTasks();
             SendTaskList(TASK_TYPE_GUILD);
+        }
+    
+        // --- the guild boss (1056 CMsgCorpBossOpt: byte op, int d1, int d2, int d3) ----------------
+        // stCorpBossOpt: byte op, int d1..d5. The boss of config.csv 259 (data1 its duplicate, data2
+        // its life) stands in the guild's grounds at config.csv 260 while the guild has hurt it less
+        // than its life; 257: data2 the gold an inspiration costs, data3 the VIP it asks, data5 what
+        // it adds (tenths of a percent); 258: data2 the most inspiration.
+        public const short GUILD_MSG_BOSS = 1056;
+        public const short GUILD_MSG_BOSS_DAMAGE = 1057;
+        const byte BOSS_INFO = 1, BOSS_STATUS = 2, BOSS_DAMAGE = 3, BOSS_INSPIRE = 6, BOSS_QUERY_INSPIRE = 7, BOSS_INSPIRE_FAIL = 9;
+        const int CONFIG_BOSS_INSPIRE = 257, CONFIG_BOSS_SET = 258, CONFIG_BOSS = 259, CONFIG_BOSS_POS = 260;
+
+        static int ConfigData(int type, int data)
+        {
+            string[] row = Tables.Row("config.csv", type);
+            return row == null ? 0 : Tables.Int(row, data);
+        }
+
+        void SendBoss(byte op, int d1, int d2, int d3, int d4, int d5)
+        {
+            Send(GUILD_MSG_BOSS, new MsgWriter().Byte(op).Int(d1).Int(d2).Int(d3).Int(d4).Int(d5));
+        }
+
+        // Op 1: where the boss stands, its full life, its duplicate.
+        [Handles(GUILD_MSG_BOSS, BOSS_INFO)]
+        void OnGuildBossInfo(MsgReader r)
+        {
+            if (MyGuild() == null)
+            {
+                return;
+            }
+            SendBoss(BOSS_INFO, ConfigData(CONFIG_BOSS_POS, 1), ConfigData(CONFIG_BOSS_POS, 2), ConfigData(CONFIG_BOSS_POS, 3),
+                ConfigData(CONFIG_BOSS, 2), ConfigData(CONFIG_BOSS, 1));
+        }
+
+        // Op 2: the boss's status (1 up, 2 killed, 0 a player in no guild), life left, full life,
+        // duplicate, 0 (the player may join).
+        [Handles(GUILD_MSG_BOSS, BOSS_STATUS)]
+        void OnGuildBossStatus(MsgReader r)
+        {
+            Guild g = MyGuild();
+            int max = ConfigData(CONFIG_BOSS, 2);
+            int life = g == null ? 0 : g.BossLife < 0 ? max : g.BossLife;
+            SendBoss(BOSS_STATUS, g == null ? 0 : life > 0 ? 1 : 2, life, max, ConfigData(CONFIG_BOSS, 1), 0);
+        }
+
+        // Op 3: the members who hurt the boss, by damage (1057: byte count, count x (int rank, int
+        // damage, n64 user, name)).
+        [Handles(GUILD_MSG_BOSS, BOSS_DAMAGE)]
+        void OnGuildBossDamage(MsgReader r)
+        {
+            Guild g = MyGuild();
+            List<GuildMember> list = g == null ? new List<GuildMember>() : g.Members.FindAll(m => m.BossDamage > 0);
+            list.Sort((a, b) => b.BossDamage.CompareTo(a.BossDamage));
+            MsgWriter w = new MsgWriter().Byte(list.Count);
+            for (int i = 0; i < list.Count; i++)
+            {
+                w.Int(i + 1).Int(list[i].BossDamage).Int64(list[i].Id).Fixed(list[i].Name, NameSize);
+            }
+            Send(GUILD_MSG_BOSS_DAMAGE, w);
+        }
+
+        // Op 7: the player's inspiration.
+        [Handles(GUILD_MSG_BOSS, BOSS_QUERY_INSPIRE)]
+        void OnGuildBossQueryInspire(MsgReader r)
+        {
+            SendBoss(BOSS_QUERY_INSPIRE, m_server.Player.GuildBossInspire, 0, 0, 0, 0);
+        }
+
+        // Op 6: an inspiration for gold while the boss is up, at the VIP it asks, up to the most.
+        [Handles(GUILD_MSG_BOSS, BOSS_INSPIRE)]
+        void OnGuildBossInspire(MsgReader r)
+        {
+            Player p = m_server.Player;
+            Guild g = MyGuild();
+            if (g == null || g.BossLife == 0 || p.Vip < ConfigData(CONFIG_BOSS_INSPIRE, 3)
+                || p.GuildBossInspire >= ConfigData(CONFIG_BOSS_SET, 2) || !ChangeEmoney(-ConfigData(CONFIG_BOSS_INSPIRE, 2)))
+            {
+                SendBoss(BOSS_INSPIRE_FAIL, p.GuildBossInspire, 0, 0, 0, 0);
+                return;
+            }
+            p.GuildBossInspire = Math.Min(ConfigData(CONFIG_BOSS_SET, 2), p.GuildBossInspire + ConfigData(CONFIG_BOSS_INSPIRE, 5) / 10);
+            SendBoss(BOSS_INSPIRE, p.GuildBossInspire, 0, 0, 0, 0);
         }
     }
 }

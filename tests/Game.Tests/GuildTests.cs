@@ -582,4 +582,33 @@ public class GuildTests
         Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
     }
+
+    // Job 21: in Wolves' grounds the guild boss (config.csv 259: Dong Zhuo, 100000 life) stands up;
+    // the boss button walks the role to it and its panel shows its life left and the members'
+    // damage; an inspiration for gold (config.csv 257: 20 gold, +10%).
+    [Fact]
+    public void AMemberWalksToTheGuildBossAndInspiresHimself()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel", "frames 10",
+            "tap FamilyHUDMainPanel(Clone)/BottomContainer/BtnBoss", "wait CorpBossPanel", "frames 10");
+        const string Boss = "CorpBossPanel(Clone)/BossBattleInfoPanel";
+        string boss = Script.Show(Boss);
+        Assert.Contains("LabelBossName: Dong Zhuo", boss);
+        Assert.Contains("DamagePercentLabel: 62%", boss);
+        Assert.Contains("Rank0/NameLabel: Guan Yu", boss);
+        Assert.Contains("Rank1/DamageLabel: 15000", boss);
+        int gold = CData.playerInfo.nEMoney;
+        Run("tap " + Boss + "/BossInfo/PanelInfo/SpecialInspireBtn");
+        Assert.Contains("Inspired: your attack is stronger.", Tip());
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Run("tap " + Boss + "/sprBackground/BtnReturn", "wait FamilyHUDMainPanel",
+            "tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel");
+        Script.Frames(40);
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
 }
