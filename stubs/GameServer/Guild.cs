@@ -136,6 +136,7 @@ namespace GameServer
         public readonly List<GuildLot> Lots = new List<GuildLot>();
         public readonly List<GuildLot> Sold = new List<GuildLot>();
         public readonly List<GuildRedPacket> RedPackets = new List<GuildRedPacket>();
+        public readonly List<long> Invited = new List<long>();   // the players its members invited
 
         public Guild(long id, string name, int mapId)
         {
@@ -284,6 +285,7 @@ namespace GameServer
         const byte GUILD_JOIN_ONE_KEY = 16;
         const byte GUILD_JOIN_ONE_KEY_FAIL = 17;
         const byte GUILD_ADD_DONATE = 18;
+        const byte GUILD_INVITE = 26;
         const byte GUILD_INVITE_REPLY = 27;
         const byte GUILD_DELATE = 28;
         const byte GUILD_DELATE_CANCEL = 29;
@@ -1291,6 +1293,35 @@ namespace GameServer
             }
             p.GuildBossInspire = Math.Min(ConfigData(CONFIG_BOSS_SET, 2), p.GuildBossInspire + ConfigData(CONFIG_BOSS_INSPIRE, 5) / 10);
             SendBoss(BOSS_INSPIRE, p.GuildBossInspire, 0, 0, 0, 0);
+        }
+    
+        // --- a member invites another player (1438 op 26 {corpsID: the player}) ----------------------
+        // The reply's n64CorpsID is how it went (string.csv corp_invite_member_state_<n>): 0 sent,
+        // 1 he is in a guild, 2 the guild invited him already, 3 no such player or he is offline.
+        const int INVITE_SENT = 0, INVITE_IN_GUILD = 1, INVITE_AGAIN = 2, INVITE_NOT_FOUND = 3;
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_INVITE)]
+        void OnGuildInvite(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Guild g = MyGuild();
+            if (Me(g) == null)
+            {
+                m_server.Log("tcp: guild invitation from outside a guild refused");
+                return;
+            }
+            OtherPlayer o = m_server.FindOther(id);
+            int state = INVITE_SENT;
+            if (o == null || !o.Online)
+                state = INVITE_NOT_FOUND;
+            else if (m_server.Guilds.Exists(x => x.Member(id) != null))
+                state = INVITE_IN_GUILD;
+            else if (g.Invited.Contains(id))
+                state = INVITE_AGAIN;
+            else
+                g.Invited.Add(id);
+            SendGuildApply(GUILD_INVITE, state, id);
         }
     }
 }

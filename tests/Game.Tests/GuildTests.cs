@@ -611,4 +611,32 @@ public class GuildTests
         Script.Frames(20);
         Leave();
     }
+
+    // Job 6: a member invites a player without a guild from his world chat line (Sun Ce); a second
+    // invitation is refused: the guild invited him already.
+    [Fact]
+    public void AMemberInvitesAPlayerFromHisChatLine()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap " + Return, "wait MainHUDMainPanel");
+        GameServer.Server world = Player.Program.Server;
+        world.Say(world.FindOther("Sun Ce"), 1, "any guild for me?");
+        Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap ChatPanel(Clone)/Anchor-Left/GameObject/world",
+            "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel");
+        const string Opera = "PlayerOperaPanel(Clone)/PanelMain";
+        Assert.Contains("txtPlayerName: Sun Ce", Script.Show(Opera + "/PlayerInfo"));
+        Run("tap " + Opera + "/Buttons/btnInvite");
+        Assert.Contains("Your request has been sent.", Tip());
+        Run("tap " + Opera + "/Buttons/btnInvite");
+        Assert.Contains("Your guild has invited this player already.", Tip());
+        // The tip closed the chat; the player's panel is closed by its button.
+        Run("tap " + Opera + "/btnClose", "frames 10");
+        Assert.Null(UnityEngine.GameObject.Find("ChatPanel(Clone)/Anchor-Left/GameObject"));
+        Assert.Null(Script.Show(Opera));
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
 }
