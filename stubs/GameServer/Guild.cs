@@ -5,9 +5,11 @@
 // operations (1438: apply, cancel, approve, refuse, quit, kick, promote, demote, one-key join,
 // donate, impeach, an invitation taken), the member details (1439), the applicants (1459) and the
 // log (1460), the guild gift (1401 type 20), the red packets (1522-1525: the player's and the
-// guild's, one sent to the guild, a share taken, who took what). What the player's rank, money or the guild can't meet gets the refusal
-// code the client handles. A leader's invitation (1478) is another player's act: a test's call
-// (InviteToGuild).
+// guild's, one sent to the guild, a share taken, who took what), a member's invitation of another
+// player (1438 op 26), the guild tasks (1418 op 11: one finished at once for gold) and the guild boss in
+// the grounds (1056/1057: where it stands, its life, the members' damage, inspiration for gold). What
+// the player's rank, money or the guild can't meet gets the refusal code the client handles. A
+// leader's invitation (1478) is another player's act: a test's call (InviteToGuild).
 using System;
 using System.Collections.Generic;
 using System.Text;
