@@ -118,6 +118,8 @@ public class GuildWarTests
         string info = Script.Show(Gwp + "/TextureMap/PanelInfo");
         Assert.Contains("Info/CityInfo/LabelGuild: [ff3131]Wei", info);
         Assert.Contains("Info/CorpsInfo/LabelGuild_1: Shu", info);
+        // A plain member declares no war (job 2's check).
+        Assert.Contains("Info/LabelTip: Only the guild's leader or deputy declares war.", info);
         LeaveToCity();
     }
 
