@@ -5,9 +5,11 @@
 // operations (1438: apply, cancel, approve, refuse, quit, kick, promote, demote, one-key join,
 // donate, impeach, an invitation taken), the member details (1439), the applicants (1459) and the
 // log (1460), the guild gift (1401 type 20), the red packets (1522-1525: the player's and the
-// guild's, one sent to the guild, a share taken, who took what). What the player's rank, money or the guild can't meet gets the refusal
-// code the client handles. A leader's invitation (1478) is another player's act: a test's call
-// (InviteToGuild).
+// guild's, one sent to the guild, a share taken, who took what), a member's invitation of another
+// player (1438 op 26), the guild tasks (1418 op 11: one finished at once for gold) and the guild boss in
+// the grounds (1056/1057: where it stands, its life, the members' damage, inspiration for gold). What
+// the player's rank, money or the guild can't meet gets the refusal code the client handles. A
+// leader's invitation (1478) is another player's act: a test's call (InviteToGuild).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -28,6 +30,7 @@ namespace GameServer
         public bool Online;
         public bool Delate;
         public int Time = Player.UnixNow() - 3600;   // login time, or the time of the application
+        public int BossDamage;                        // his damage to the guild boss today
 
         public GuildMember(long id, string name, int level, int vip)
         {
@@ -128,12 +131,14 @@ namespace GameServer
         public int MapId;
         public int DelateEnd;       // the end of the members' impeachment of the leader (0: none)
         public int FireBuff;        // what the members bought of the bonfire's bonus (config.csv 293)
+        public int BossLife = -1;   // the guild boss's life left (-1: not hurt yet, its full life)
         public readonly List<GuildMember> Members = new List<GuildMember>();
         public readonly List<GuildMember> Applicants = new List<GuildMember>();
         public readonly List<GuildLog> Log = new List<GuildLog>();
         public readonly List<GuildLot> Lots = new List<GuildLot>();
         public readonly List<GuildLot> Sold = new List<GuildLot>();
         public readonly List<GuildRedPacket> RedPackets = new List<GuildRedPacket>();
+        public readonly List<long> Invited = new List<long>();   // the players its members invited
 
         public Guild(long id, string name, int mapId)
         {
@@ -193,8 +198,9 @@ namespace GameServer
             Guild wolves = new Guild(7001, "Wolves", 5001) { Level = 2, Exp = 120, Rank = 1, Notice = "All welcome" };
             // Wolves' leader is away for days: its members may impeach him.
             wolves.Members.Add(new GuildMember(20001, "Liu Bei", 45, 5) { Position = Guild.POS_MASTER, Donate = 300, Time = Player.UnixNow() - 8 * 86400 });
-            wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200 });
-            wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150 });
+            wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200, BossDamage = 23000 });
+            wolves.Members.Add(new GuildMember(20003, "Zhang Fei", 38, 1) { Donate = 150, BossDamage = 15000 });
+            wolves.BossLife = 62000;
             wolves.AddLog(Guild.LOG_JOIN, "Guan Yu", "", 0, 0);
             wolves.AddLog(Guild.LOG_DONATE, "Zhang Fei", "", 150, 0);
             // Two red packets: Guan Yu's with shares left, Zhang Fei's all taken.
@@ -233,6 +239,10 @@ namespace GameServer
         };
         /// <summary>The guilds whose leaders invited the player (until he joins one).</summary>
         public readonly List<long> GuildInvites = new List<long>();
+        /// <summary>The guild tasks done today.</summary>
+        public int GuildTasksDone;
+        /// <summary>What the player's gold inspiration adds to his attack on the guild boss (percent).</summary>
+        public int GuildBossInspire;
     }
 
     public partial class GameSession
@@ -277,6 +287,7 @@ namespace GameServer
         const byte GUILD_JOIN_ONE_KEY = 16;
         const byte GUILD_JOIN_ONE_KEY_FAIL = 17;
         const byte GUILD_ADD_DONATE = 18;
+        const byte GUILD_INVITE = 26;
         const byte GUILD_INVITE_REPLY = 27;
         const byte GUILD_DELATE = 28;
         const byte GUILD_DELATE_CANCEL = 29;
@@ -470,6 +481,7 @@ namespace GameServer
             m_server.Guilds.Add(guild);
             LeaveApplications(p.Id);
             p.CorpsId = guild.Id;
+            SyncGuildTasks();
             SendGuildOpt(GUILD_OPT_ADD, face, guild.Id, name);
         }
 
@@ -504,8 +516,10 @@ namespace GameServer
                 return;
             }
             m_server.Guilds.Remove(g);
+            GwForgetGuild(g.Id);
             Player p = m_server.Player;
             p.CorpsId = 0;
+            SyncGuildTasks();
             p.LeaveCorpsTime = Player.UnixNow();
             SendGuildOpt(GUILD_OPT_DEL, g.Id, 0, g.Name);
         }
@@ -592,6 +606,7 @@ namespace GameServer
             g.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Online = true, Time = Player.UnixNow() });
             g.AddLog(Guild.LOG_JOIN, p.Name, "", 0, 0);
             p.CorpsId = g.Id;
+            SyncGuildTasks();
             SendGuildApply(op, g.Id, p.Id);
         }
 
@@ -705,6 +720,7 @@ namespace GameServer
             g.AddLog(Guild.LOG_QUIT, me.Name, "", 0, 0);
             Player p = m_server.Player;
             p.CorpsId = 0;
+            SyncGuildTasks();
             p.LeaveCorpsTime = Player.UnixNow();
             SendGuildApply(GUILD_QUIT, g.Id, p.Id);
         }
@@ -867,6 +883,7 @@ namespace GameServer
             g.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Online = true, Time = Player.UnixNow() });
             g.AddLog(Guild.LOG_JOIN, p.Name, g.Master.Name, 0, 0);
             p.CorpsId = g.Id;
+            SyncGuildTasks();
             SendGuildApply(GUILD_INVITE_REPLY, GUILD_INVITE_JOINED, g.Id);
         }
 
@@ -1143,6 +1160,170 @@ namespace GameServer
         {
             Guild g = MyGuild();
             SendGuildOpt(GUILD_OPT_FIRE_ADD, g == null ? 0 : g.FireBuff, 0, g == null ? "" : g.Name);
+        }
+    
+        // --- guild tasks (task_template.csv type 6) -------------------------------------------------
+        const int TASK_TYPE_GUILD = 6;
+        const byte TASK_GUILD_QUICK = 11;                // TaskOptType.CompleteSingleCorpTaskOneKey
+        const byte GUILD_FUN_TASK = 13;                  // FUN_USER_TYPE_CORPS_TASK_TIMES
+        const int CONFIG_GUILD_TASK = 75;                // config.csv: data1 a quick completion's gold, data3 tasks a day
+
+        // A member holds one guild task (the templates in turn) while today's tasks are not all
+        // done; out of a guild he holds none.
+        void SyncGuildTasks()
+        {
+            Player p = m_server.Player;
+            p.Tasks.RemoveAll(t => TaskType(t) == TASK_TYPE_GUILD && (p.CorpsId == 0 || t.Complete != 0));
+            string[] set = Tables.Row("config.csv", CONFIG_GUILD_TASK);
+            List<string[]> templates = Tables.Rows("task_template.csv").FindAll(o => Tables.Int(o, 1) == TASK_TYPE_GUILD);
+            if (p.CorpsId != 0 && set != null && templates.Count > 0 && p.GuildTasksDone < Tables.Int(set, 3)
+                && !p.Tasks.Exists(t => TaskType(t) == TASK_TYPE_GUILD))
+            {
+                p.Tasks.Add(new TaskRecord { Id = p.NextTaskId++, Template = Tables.Int(templates[p.GuildTasksDone % templates.Count], 0) });
+            }
+        }
+
+        // CMsgTaskOpt op 11: byte op, long task. A member finishes his guild task at once for
+        // config.csv 75's gold: its reward (award_config.csv type 5) is his, today's count grows
+        // (stFunUsers) and the next task follows (the guild tasks' list).
+        [Handles(MSG_TASK_OPT, TASK_GUILD_QUICK)]
+        void OnGuildTaskQuick(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Player p = m_server.Player;
+            TaskRecord t = FindTask(id);
+            string[] set = Tables.Row("config.csv", CONFIG_GUILD_TASK);
+            if (t == null || TaskType(t) != TASK_TYPE_GUILD || t.Complete != 0 || p.CorpsId == 0 || set == null)
+            {
+                SendTaskOpt(TASK_NOT_FOUND, id);
+                return;
+            }
+            if (!ChangeEmoney(-Tables.Int(set, 1)))
+            {
+                m_server.Log("tcp: guild task: not enough gold");
+                return;
+            }
+            t.Data1 = Math.Max(t.Data1, 1);
+            t.Complete = 1;
+            p.GuildTasksDone++;
+            GiveAward(AWARD_TASK, t.Template, 0);
+            SendTaskOpt(TASK_GUILD_QUICK, id, t);
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_TASK).Short(p.GuildTasksDone));
+            SyncGuildTasks();
+            SendTaskList(TASK_TYPE_GUILD);
+        }
+    
+        // --- the guild boss (1056 CMsgCorpBossOpt: byte op, int d1, int d2, int d3) ----------------
+        // stCorpBossOpt: byte op, int d1..d5. The boss of config.csv 259 (data1 its duplicate, data2
+        // its life) stands in the guild's grounds at config.csv 260 while the guild has hurt it less
+        // than its life; 257: data2 the gold an inspiration costs, data3 the VIP it asks, data5 what
+        // it adds (tenths of a percent); 258: data2 the most inspiration.
+        public const short GUILD_MSG_BOSS = 1056;
+        public const short GUILD_MSG_BOSS_DAMAGE = 1057;
+        const byte BOSS_INFO = 1, BOSS_STATUS = 2, BOSS_DAMAGE = 3, BOSS_INSPIRE = 6, BOSS_QUERY_INSPIRE = 7, BOSS_INSPIRE_FAIL = 9;
+        const int CONFIG_BOSS_INSPIRE = 257, CONFIG_BOSS_SET = 258, CONFIG_BOSS = 259, CONFIG_BOSS_POS = 260;
+
+        static int ConfigData(int type, int data)
+        {
+            string[] row = Tables.Row("config.csv", type);
+            return row == null ? 0 : Tables.Int(row, data);
+        }
+
+        void SendBoss(byte op, int d1, int d2, int d3, int d4, int d5)
+        {
+            Send(GUILD_MSG_BOSS, new MsgWriter().Byte(op).Int(d1).Int(d2).Int(d3).Int(d4).Int(d5));
+        }
+
+        // Op 1: where the boss stands, its full life, its duplicate.
+        [Handles(GUILD_MSG_BOSS, BOSS_INFO)]
+        void OnGuildBossInfo(MsgReader r)
+        {
+            if (MyGuild() == null)
+            {
+                return;
+            }
+            SendBoss(BOSS_INFO, ConfigData(CONFIG_BOSS_POS, 1), ConfigData(CONFIG_BOSS_POS, 2), ConfigData(CONFIG_BOSS_POS, 3),
+                ConfigData(CONFIG_BOSS, 2), ConfigData(CONFIG_BOSS, 1));
+        }
+
+        // Op 2: the boss's status (1 up, 2 killed, 0 a player in no guild), life left, full life,
+        // duplicate, 0 (the player may join).
+        [Handles(GUILD_MSG_BOSS, BOSS_STATUS)]
+        void OnGuildBossStatus(MsgReader r)
+        {
+            Guild g = MyGuild();
+            int max = ConfigData(CONFIG_BOSS, 2);
+            int life = g == null ? 0 : g.BossLife < 0 ? max : g.BossLife;
+            SendBoss(BOSS_STATUS, g == null ? 0 : life > 0 ? 1 : 2, life, max, ConfigData(CONFIG_BOSS, 1), 0);
+        }
+
+        // Op 3: the members who hurt the boss, by damage (1057: byte count, count x (int rank, int
+        // damage, n64 user, name)).
+        [Handles(GUILD_MSG_BOSS, BOSS_DAMAGE)]
+        void OnGuildBossDamage(MsgReader r)
+        {
+            Guild g = MyGuild();
+            List<GuildMember> list = g == null ? new List<GuildMember>() : g.Members.FindAll(m => m.BossDamage > 0);
+            list.Sort((a, b) => b.BossDamage.CompareTo(a.BossDamage));
+            MsgWriter w = new MsgWriter().Byte(list.Count);
+            for (int i = 0; i < list.Count; i++)
+            {
+                w.Int(i + 1).Int(list[i].BossDamage).Int64(list[i].Id).Fixed(list[i].Name, NameSize);
+            }
+            Send(GUILD_MSG_BOSS_DAMAGE, w);
+        }
+
+        // Op 7: the player's inspiration.
+        [Handles(GUILD_MSG_BOSS, BOSS_QUERY_INSPIRE)]
+        void OnGuildBossQueryInspire(MsgReader r)
+        {
+            SendBoss(BOSS_QUERY_INSPIRE, m_server.Player.GuildBossInspire, 0, 0, 0, 0);
+        }
+
+        // Op 6: an inspiration for gold while the boss is up, at the VIP it asks, up to the most.
+        [Handles(GUILD_MSG_BOSS, BOSS_INSPIRE)]
+        void OnGuildBossInspire(MsgReader r)
+        {
+            Player p = m_server.Player;
+            Guild g = MyGuild();
+            if (g == null || g.BossLife == 0 || p.Vip < ConfigData(CONFIG_BOSS_INSPIRE, 3)
+                || p.GuildBossInspire >= ConfigData(CONFIG_BOSS_SET, 2) || !ChangeEmoney(-ConfigData(CONFIG_BOSS_INSPIRE, 2)))
+            {
+                SendBoss(BOSS_INSPIRE_FAIL, p.GuildBossInspire, 0, 0, 0, 0);
+                return;
+            }
+            p.GuildBossInspire = Math.Min(ConfigData(CONFIG_BOSS_SET, 2), p.GuildBossInspire + ConfigData(CONFIG_BOSS_INSPIRE, 5) / 10);
+            SendBoss(BOSS_INSPIRE, p.GuildBossInspire, 0, 0, 0, 0);
+        }
+    
+        // --- a member invites another player (1438 op 26 {corpsID: the player}) ----------------------
+        // The reply's n64CorpsID is how it went (string.csv corp_invite_member_state_<n>): 0 sent,
+        // 1 he is in a guild, 2 the guild invited him already, 3 no such player or he is offline.
+        const int INVITE_SENT = 0, INVITE_IN_GUILD = 1, INVITE_AGAIN = 2, INVITE_NOT_FOUND = 3;
+
+        [Handles(GUILD_MSG_APPLY_OPT, GUILD_INVITE)]
+        void OnGuildInvite(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Guild g = MyGuild();
+            if (Me(g) == null)
+            {
+                m_server.Log("tcp: guild invitation from outside a guild refused");
+                return;
+            }
+            OtherPlayer o = m_server.FindOther(id);
+            int state = INVITE_SENT;
+            if (o == null || !o.Online)
+                state = INVITE_NOT_FOUND;
+            else if (m_server.Guilds.Exists(x => x.Member(id) != null))
+                state = INVITE_IN_GUILD;
+            else if (g.Invited.Contains(id))
+                state = INVITE_AGAIN;
+            else
+                g.Invited.Add(id);
+            SendGuildApply(GUILD_INVITE, state, id);
         }
     }
 }

@@ -556,4 +556,87 @@ public class GuildTests
         Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
     }
+
+    // Job 18: a member's guild task (task_template.csv type 6) finished at once for gold (config.csv
+    // 75: 20 gold, three tasks a day); its reward (award_config.csv) is paid and the next task shows.
+    [Fact]
+    public void AMemberFinishesAGuildTaskAtOnceForGold()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        const string Task = "CorpMainPanel(Clone)/MainPanel/PageCorpTask/TaskDesc";
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnTask", "frames 10");
+        string task = Script.Show(Task);
+        Assert.Contains("txtTaskInfo: Patrol the guild's roads.", task);
+        Assert.Contains("txtStep: Guild tasks today: 0/3", task);
+        Assert.Contains("btnFastComplete/txtEMoneyCost: 20", task);
+        int gold = CData.playerInfo.nEMoney;
+        long coins = CData.playerInfo.nMoney;
+        Run("tap " + Task + "/btnFastComplete", "frames 10");
+        task = Script.Show(Task);
+        Assert.Contains("txtTaskInfo: Bring supplies to the guild hall.", task);
+        Assert.Contains("txtStep: Guild tasks today: 1/3", task);
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 1500, CData.playerInfo.nMoney);
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+        Leave();
+    }
+
+    // Job 21: in Wolves' grounds the guild boss (config.csv 259: Dong Zhuo, 100000 life) stands up;
+    // the boss button walks the role to it and its panel shows its life left and the members'
+    // damage; an inspiration for gold (config.csv 257: 20 gold, +10%).
+    [Fact]
+    public void AMemberWalksToTheGuildBossAndInspiresHimself()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel", "frames 10",
+            "tap FamilyHUDMainPanel(Clone)/BottomContainer/BtnBoss", "wait CorpBossPanel", "frames 10");
+        const string Boss = "CorpBossPanel(Clone)/BossBattleInfoPanel";
+        string boss = Script.Show(Boss);
+        Assert.Contains("LabelBossName: Dong Zhuo", boss);
+        Assert.Contains("DamagePercentLabel: 62%", boss);
+        Assert.Contains("Rank0/NameLabel: Guan Yu", boss);
+        Assert.Contains("Rank1/DamageLabel: 15000", boss);
+        int gold = CData.playerInfo.nEMoney;
+        Run("tap " + Boss + "/BossInfo/PanelInfo/SpecialInspireBtn");
+        Assert.Contains("Inspired: your attack is stronger.", Tip());
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Run("tap " + Boss + "/sprBackground/BtnReturn", "wait FamilyHUDMainPanel",
+            "tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel");
+        Script.Frames(40);
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
+
+    // Job 6: a member invites a player without a guild from his world chat line (Sun Ce); a second
+    // invitation is refused: the guild invited him already.
+    [Fact]
+    public void AMemberInvitesAPlayerFromHisChatLine()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap " + Return, "wait MainHUDMainPanel");
+        GameServer.Server world = Player.Program.Server;
+        world.Say(world.FindOther("Sun Ce"), 1, "any guild for me?");
+        Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap ChatPanel(Clone)/Anchor-Left/GameObject/world",
+            "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel");
+        const string Opera = "PlayerOperaPanel(Clone)/PanelMain";
+        Assert.Contains("txtPlayerName: Sun Ce", Script.Show(Opera + "/PlayerInfo"));
+        Run("tap " + Opera + "/Buttons/btnInvite");
+        Assert.Contains("Your request has been sent.", Tip());
+        Run("tap " + Opera + "/Buttons/btnInvite");
+        Assert.Contains("Your guild has invited this player already.", Tip());
+        // The tip closed the chat; the player's panel is closed by its button.
+        Run("tap " + Opera + "/btnClose", "frames 10");
+        Assert.Null(UnityEngine.GameObject.Find("ChatPanel(Clone)/Anchor-Left/GameObject"));
+        Assert.Null(Script.Show(Opera));
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
 }
