@@ -254,6 +254,7 @@ namespace GameServer
         // CMsgTaskOpt acts (TaskOptType); the reply carries the same act.
         const byte TASK_LIST = 0;
         const byte TASK_COMPLETE = 1;
+        const byte TASK_UPDATE = 2;
         const byte TASK_INTEGRAL = 3;
         const byte TASK_PROACTIVE = 5;
         const byte TASK_REFRESH = 6;
@@ -445,7 +446,8 @@ namespace GameServer
             SendTaskOpt(TASK_DROP, id);
         }
 
-        // 9: an action task carried out (talked, collected, answered): done.
+        // 9: an action task carried out (talked, collected, answered): done; its progress follows (act 2),
+        // which the board shows.
         [Handles(MSG_TASK_OPT, TASK_EXECUTE)]
         void OnTaskExecute(MsgReader r)
         {
@@ -459,6 +461,7 @@ namespace GameServer
             }
             t.Data1 = 1;
             SendTaskOpt(TASK_EXECUTE, id, t);
+            SendTaskOpt(TASK_UPDATE, id, t);
         }
 
         // 16: accept a city task (one at a time; its troops out, Data4, until Time); 19: drop it.

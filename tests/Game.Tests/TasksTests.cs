@@ -158,6 +158,28 @@ public class TasksTests
         CloseTaskBoard();
     }
 
+    // An action task not done yet is done on the map: "go" walks the hero to its place in the world,
+    // the collecting bar runs, the task is carried out (1418 act 9) and the board comes back with the
+    // task done; its reward is then handed in.
+    [Fact]
+    public void DoAnActionTaskOnTheMap()
+    {
+        OpenTaskBoard();
+        Assert.Contains("Hunt in the hills", Script.Show(Board + "ActionTaskList/TaskList/TaskCell2"));
+        Assert.False(CData.taskData.GetTaskByID(102).isFinish);
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Board + "ActionTaskList/TaskList/TaskCell2/btnGo",
+            "wait ActionTaskCollectPanel",
+            "wait ActionTaskPanel",
+        }));
+        // The board shows the claim button once the server's answer marks the task done.
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell2/btnAward"));
+        Assert.True(CData.taskData.GetTaskByID(102).isFinish);
+        Assert.True(CData.taskData.GetTaskByID(102).isGetReward);
+        CloseTaskBoard();
+    }
+
     static void OpenTaskBoard()
     {
         Assert.True(Script.Run(new[]
