@@ -68,6 +68,8 @@ namespace GameServer
             new HeroItem { Id = 30004, Type = SoulStone, Amount = 50 },
         };
 
+        public long NextHeroItemId = 30101;
+
         public Hero FindHero(long id)
         {
             return Heroes.Find(h => h.Id == id);
@@ -170,6 +172,20 @@ namespace GameServer
             }
             Send(MSG_ITEM_OPT, new MsgWriter().Byte(11).Int64(0).Int64(item.Id).Int64(amount));
             return true;
+        }
+
+        // Gives amount of a hero item (a new one after the last id): the client gets it on the item list.
+        void GiveHeroItem(int type, int amount)
+        {
+            Player p = m_server.Player;
+            HeroItem item = p.FindHeroItem(type);
+            if (item == null)
+            {
+                item = new HeroItem { Id = p.NextHeroItemId++, Type = type };
+                p.HeroItems.Add(item);
+            }
+            item.Amount += amount;
+            SendHeroItems(new List<HeroItem> { item });
         }
 
         void SendHeroAttribute(Hero h, byte type, int data)

@@ -95,7 +95,10 @@ namespace GameServer
 
         // shop_item.csv columns (CShopItemUnitConfig.Init).
         const int ShopColType = 1, ShopColItem = 3, ShopColAmount = 4, ShopColActivePoint = 9, ShopColEmoney = 10,
-            ShopColMoney = 11, ShopColGift = 16, ShopColLimitType = 17, ShopColLimit = 18;
+            ShopColMoney = 11, ShopColConsumeItem = 12, ShopColConsumeAmount = 13, ShopColGift = 16, ShopColLimitType = 17, ShopColLimit = 18;
+        // The heroes' fragment exchange (SHOP_TYPE_GENERALS_FRAGMENT_CONVERT): soul stones for a hero's
+        // fragments, both hero items.
+        const byte ShopFragmentConvert = 15;
 
         // The session that asked for its recharges (at login): the payment server credits its player.
         static GameSession s_shopSession;
@@ -178,6 +181,14 @@ namespace GameServer
                 ShopTip("Not enough gold.");
                 return;
             }
+            // A row's consumed item (the fragment exchange's soul stones) is a hero item here.
+            int consumeType = Tables.Int(row, ShopColConsumeItem);
+            int consume = Tables.Int(row, ShopColConsumeAmount) * times;
+            if (consume > 0 && p.HeroItemAmount(consumeType) < consume)
+            {
+                ShopTip("Not enough soul stones.");
+                return;
+            }
             int points = Tables.Int(row, ShopColActivePoint) * times;
             if (points > 0 && (shopType != 8 || points > p.TreasureScore))
             {
@@ -190,6 +201,8 @@ namespace GameServer
             ChangeEmoney(-emoney);
             if (points > 0)
                 p.TreasureScore -= points;
+            if (consume > 0)
+                TakeHeroItem(consumeType, consume);
             int itemTypeId = Tables.Int(row, ShopColItem);
             string gift = ShopColGift < row.Length ? row[ShopColGift] : string.Empty;
             if (gift.Length > 0)
@@ -200,6 +213,10 @@ namespace GameServer
                     if (pair.Length >= 2)
                         ShopGive(int.Parse(pair[0]), int.Parse(pair[1]) * times);
                 }
+            }
+            else if (shopType == ShopFragmentConvert)
+            {
+                GiveHeroItem(itemTypeId, Tables.Int(row, ShopColAmount) * times);
             }
             else
             {

@@ -371,4 +371,22 @@ public class HeroesTests
         Assert.True(int.Parse(after.Substring(after.LastIndexOf('.') + 1).Trim()) > level, before + " -> " + after);
         BackFromHero();
     }
+
+    // The star page's exchange: soul stones (item 300004) for a hero's fragments (shop_item.csv type
+    // 15): one exchange takes 5 stones for 1 fragment.
+    [Fact]
+    public void SoulStonesAreExchangedForAHerosFragments()
+    {
+        const string Exchange = "RoleFragmentExchangePanel(Clone)/MainPanel/";
+        OpenHero("HuaTuo");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnUpgradeStar", "tap " + StarPage + "ActiveInfo/btnExchange", "wait RoleFragmentExchangePanel" }));
+        int stones = CData.item.GetAmountByTypeID(300004L), fragments = CData.item.GetAmountByTypeID(200103L);
+        Assert.True(Script.Run(new[] { "tap " + Exchange + "btnOnce", "frames 5" }));
+        Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
+        Assert.Equal(fragments + 1, CData.item.GetAmountByTypeID(200103L));
+        Assert.Contains("HuaTuo Fragment", Script.Show(Exchange + "ExchangeInfo/txtSoulName"));
+        Assert.True(Script.Run(new[] { "tap " + Exchange + "btnClose", "frames 3" }));
+        Assert.Null(UnityEngine.GameObject.Find("RoleFragmentExchangePanel(Clone)"));
+        BackFromHero();
+    }
 }

@@ -154,7 +154,7 @@ public class TasksTests
         Assert.Equal(gold + 20, CData.playerInfo.nEMoney);
         if (Script.Show("BoxAwardPanel(Clone)") != null)
             Assert.True(Script.Tap("BoxAwardPanel(Clone)/bgMask"));
-        Assert.Null(Script.Show("BoxAwardPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("BoxAwardPanel(Clone)"));
         CloseTaskBoard();
     }
 
@@ -195,7 +195,7 @@ public class TasksTests
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
-        Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("ActionTaskPanel(Clone)"));
     }
     // The grow-up road opens on its first reached stage; its base reward (award_config type 61) is
     // claimed once, shown in the award window, and the road moves on to the next reached stage.
@@ -217,8 +217,8 @@ public class TasksTests
             Assert.True(Script.Tap(Road + "btnClose"));
         }
         Assert.True(Script.Wait("MainHUDMainPanel"));
-        Assert.Null(Script.Show("GrowUpRoadPanel(Clone)"));
-        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("GrowUpRoadPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("CommonAwardPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
     }
     // The sign-in panel's recovery page (shown while rewards are missed): the action tasks' missed
