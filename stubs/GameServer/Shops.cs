@@ -41,6 +41,9 @@ namespace GameServer
         public int MysteryShopEnd;
         public readonly Dictionary<int, bool> MysteryStock = new Dictionary<int, bool>();
         public int MysteryRefreshes;
+        // Honor in each war area (dict_honor.csv ids 1..6): the first area's at dict_honor_lvl.csv's
+        // level 2.
+        public readonly int[] AreaHonor = { 150, 0, 0, 0, 0, 0 };
     }
 
     public partial class GameSession
@@ -94,11 +97,37 @@ namespace GameServer
         }
 
         // shop_item.csv columns (CShopItemUnitConfig.Init).
-        const int ShopColType = 1, ShopColItem = 3, ShopColAmount = 4, ShopColActivePoint = 9, ShopColEmoney = 10,
+        const int ShopColType = 1, ShopColLev = 2, ShopColItem = 3, ShopColAmount = 4, ShopColActivePoint = 9, ShopColEmoney = 10,
             ShopColMoney = 11, ShopColConsumeItem = 12, ShopColConsumeAmount = 13, ShopColGift = 16, ShopColLimitType = 17, ShopColLimit = 18;
         // The heroes' fragment exchange (SHOP_TYPE_GENERALS_FRAGMENT_CONVERT): soul stones for a hero's
         // fragments, both hero items.
         const byte ShopFragmentConvert = 15;
+        // The first honor shop (ENUM_SHOP_HONOR: area n's is 29 + n - 1); CMsgHonor (1502) acts.
+        const int ShopHonor = 29;
+        const short MsgHonor = 1502;
+        const byte HonorQuery = 2;
+
+        // dict_honor_lvl.csv (lev, exp, name): the highest level whose honor the value reaches.
+        static int HonorLevel(int honor)
+        {
+            int level = 0;
+            foreach (string[] row in Tables.Rows("dict_honor_lvl.csv"))
+            {
+                if (honor >= Tables.Int(row, 1) && Tables.Int(row, 0) > level)
+                    level = Tables.Int(row, 0);
+            }
+            return level;
+        }
+
+        // CMsgHonor query (at login): stHonor act 2, the six areas' honor.
+        [Handles(MsgHonor, HonorQuery)]
+        void OnHonorQuery(MsgReader r)
+        {
+            MsgWriter w = new MsgWriter().Byte(HonorQuery);
+            foreach (int honor in m_server.Player.AreaHonor)
+                w.Int(honor);
+            Send(MsgHonor, w);
+        }
 
         // The session that asked for its recharges (at login): the payment server credits its player.
         static GameSession s_shopSession;
@@ -179,6 +208,13 @@ namespace GameServer
             if (emoney > p.Emoney)
             {
                 ShopTip("Not enough gold.");
+                return;
+            }
+            // An honor shop's goods (types 29.. for areas 1..6) ask its area's honor level (shop_lev).
+            int area = shopType - ShopHonor + 1;
+            if (area >= 1 && area <= p.AreaHonor.Length && HonorLevel(p.AreaHonor[area - 1]) < Tables.Int(row, ShopColLev))
+            {
+                ShopTip("Your honor is too low.");
                 return;
             }
             // A row's consumed item (the fragment exchange's soul stones) is a hero item here.

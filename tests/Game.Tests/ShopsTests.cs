@@ -390,4 +390,29 @@ public class ShopsTests
         BackToCity();
         Assert.Null(GameObject.Find("AwakeBoxPanel(Clone)"));
     }
+
+    // The world bar's prestige button opens the honor shop on the first war area (its honor at the
+    // second level); goods that level reaches are bought for their coins (1429 into shop 29), with
+    // the game's tip.
+    [Fact]
+    public void BuyFromTheHonorShop()
+    {
+        const string Honor = "HonorPanel(Clone)/";
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/BtnMain",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/World/btnPrestige",
+            "wait HonorPanel",
+        }));
+        Assert.Contains("Central Plains", Script.Show(Honor + "HonorInfo/AreaName"));
+        Assert.Contains("Sergeant", Script.Show(Honor + "HonorInfo/HonorName"));
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Honor + "Center/ScrollView/HonorShopChild(Clone)/ExchangeBtn"));
+        Assert.Contains("Bought.", Script.Show("TipPanel(Clone)"));
+        Assert.Equal(coins - 1000, CData.playerInfo.nMoney);
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(GameObject.Find("HonorPanel(Clone)"));
+    }
 }
