@@ -47,6 +47,8 @@ namespace GameServer
             new ActEvent { Id = 111001 },
             // The stage hunt (type 71, layout 45): its rows are the player's event tasks (Common.cs).
             new ActEvent { Id = 71 },
+            // The skin collection (type 131, layout 131): its exchanges are the player's event tasks (Tasks.cs).
+            new ActEvent { Id = 13101 },
         };
         // The flash sale's goods bought: shop_item.csv id -> times.
         public readonly Dictionary<int, int> RushBought = new Dictionary<int, int>();

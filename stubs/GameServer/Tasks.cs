@@ -235,6 +235,9 @@ namespace GameServer
             new TaskRecord { Id = 303, Template = 9003, Data2 = 4 },
             new TaskRecord { Id = 900001, Template = 71001, Data1 = 3 },
             new TaskRecord { Id = 900002, Template = 71002, Data1 = 4 },
+            // The skin collection's exchanges (activity type 131): Data1 trades made.
+            new TaskRecord { Id = 900101, Template = 13101 },
+            new TaskRecord { Id = 900102, Template = 13102 },
         };
         public long NextTaskId = 1000;
         // Action tasks handed in today (one before the game starts), the task box's levels taken (bit
@@ -276,6 +279,10 @@ namespace GameServer
         // data1, or data2 for require type 45001).
         const int TASK_COL_REQUIRE = 2, TASK_COL_DATA1 = 11, TASK_COL_DATA2 = 12;
         const int TASK_REQUIRE_DATA2 = 45001;
+        // An event task of require type 131 is the skin collection's exchange: the hero items of its
+        // data1/data2, data3/data4, data5/data6 pairs (type, count) for its reward, at most data7 times.
+        const int TASK_REQUIRE_COLLECT = 131, TASK_COL_DATA7 = 27;
+        const int AWARD_COLLECT = 13100;
         const int AWARD_TASK = 5;
         // The event tasks' rewards (the stage hunt's award type).
         const int AWARD_EVENT_TASK = 7100;
@@ -354,6 +361,11 @@ namespace GameServer
                 return;
             }
             string[] row = Tables.Row("task_template.csv", t.Template);
+            if (row != null && TaskType(t) == TASK_TYPE_EVENT && Tables.Int(row, TASK_COL_REQUIRE) == TASK_REQUIRE_COLLECT)
+            {
+                CollectExchange(t, row);
+                return;
+            }
             bool done = row != null && (Tables.Int(row, TASK_COL_REQUIRE) == TASK_REQUIRE_DATA2 ? t.Data2 >= Tables.Int(row, TASK_COL_DATA2) : t.Data1 >= Tables.Int(row, TASK_COL_DATA1));
             if (!done || t.Complete != 0)
             {
@@ -368,6 +380,34 @@ namespace GameServer
             GiveAward(TaskType(t) == TASK_TYPE_EVENT ? AWARD_EVENT_TASK : AWARD_TASK, t.Template, 0);
             SendTaskOpt(TASK_COMPLETE, id, t);
             SendTaskList(TaskType(t));
+        }
+
+        // The skin collection's exchange: the items taken, one trade more, the reward; the event
+        // tasks' list follows.
+        void CollectExchange(TaskRecord t, string[] row)
+        {
+            Player p = m_server.Player;
+            bool enough = t.Data1 < Tables.Int(row, TASK_COL_DATA7);
+            for (int c = TASK_COL_DATA1; c < TASK_COL_DATA1 + 6; c += 2)
+            {
+                enough &= Tables.Int(row, c) == 0 || p.HeroItemAmount(Tables.Int(row, c)) >= Tables.Int(row, c + 1);
+            }
+            if (!enough)
+            {
+                m_server.Log("tcp: exchange " + t.Id + " short of items or trades: refused");
+                return;
+            }
+            for (int c = TASK_COL_DATA1; c < TASK_COL_DATA1 + 6; c += 2)
+            {
+                if (Tables.Int(row, c) != 0)
+                {
+                    TakeHeroItem(Tables.Int(row, c), Tables.Int(row, c + 1));
+                }
+            }
+            t.Data1++;
+            GiveAward(AWARD_COLLECT, t.Template, 0);
+            SendTaskOpt(TASK_COMPLETE, t.Id, t);
+            SendTaskList(TASK_TYPE_EVENT);
         }
 
         // 3: the daily tasks' score and its boxes taken (no daily tasks here: none).

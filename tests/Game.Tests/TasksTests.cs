@@ -243,4 +243,26 @@ public class TasksTests
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
+
+    // The events' skin collection (activity type 131, its exchange tab): each trade is one of the
+    // player's event tasks; one takes 5 soul stones for 2000 coins and leaves one trade fewer.
+    [Fact]
+    public void TradeSoulStonesInTheSkinCollection()
+    {
+        const string Row = "OperateActivePanel(Clone)/MainPanel/ActiveSubPanel/Layout131(Clone)/ChangeScrollView/ItemCell(Clone)";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnOperateActive", "wait OperateActivePanel" }));
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 13101);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        string row = Script.Show(Row);
+        Assert.True(row.Contains("Amount: 3") && row.Contains("2000"), row);
+        int coins = CData.playerInfo.nMoney, stones = CData.item.GetAmountByTypeID(300004L);
+        Assert.True(Script.Tap(Row + "/btnAward"));
+        Script.Frames(10);
+        Assert.Equal(coins + 2000, CData.playerInfo.nMoney);
+        Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
+        Assert.Contains("Amount: 2", Script.Show(Row));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
 }
