@@ -393,7 +393,7 @@ public class ShopsTests
 
     // The world bar's prestige button opens the honor shop on the first war area (its honor at the
     // second level); goods that level reaches are bought for their coins (1429 into shop 29), with
-    // the game's tip.
+    // the game's tip; goods above its level are refused.
     [Fact]
     public void BuyFromTheHonorShop()
     {
@@ -409,6 +409,13 @@ public class ShopsTests
         int coins = CData.playerInfo.nMoney;
         Assert.True(Script.Tap(Honor + "Center/ScrollView/HonorShopChild(Clone)/ExchangeBtn"));
         Assert.Contains("Bought.", Script.Show("TipPanel(Clone)"));
+        Assert.Equal(coins - 1000, CData.playerInfo.nMoney);
+        // The third goods ask the third honor level: refused with the game's tip, nothing taken.
+        Transform third = GameObject.Find(Honor + "Center/ScrollView").transform.GetChild(2);
+        Assert.Equal("Captain", third.Find("HonerAsk/HonerAskLevLabel").GetComponent<UILabel>().text);
+        third.Find("ExchangeBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Contains("Your honor rank is too low", Script.Show("TipPanel(Clone)"));
         Assert.Equal(coins - 1000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));

@@ -245,7 +245,8 @@ public class TasksTests
     }
 
     // The events' skin collection (activity type 131, its exchange tab): each trade is one of the
-    // player's event tasks; one takes 5 soul stones for 2000 coins and leaves one trade fewer.
+    // player's event tasks; one takes 5 soul stones for 2000 coins and leaves one trade fewer; one
+    // asking more stones than are held is refused by the page.
     [Fact]
     public void TradeSoulStonesInTheSkinCollection()
     {
@@ -263,6 +264,11 @@ public class TasksTests
         Assert.Equal(coins + 2000, CData.playerInfo.nMoney);
         Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
         Assert.Contains("Amount: 2", Script.Show(Row));
+        // The big trade asks more soul stones than are held: its button is grey, with the game's tip.
+        UnityEngine.GameObject big = UnityEngine.GameObject.Find(Row).transform.parent.GetComponentsInChildren<Layout131ChangeItem>()[1].gameObject;
+        big.transform.Find("btnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Contains("You lack the items for this trade.", Script.Show("TipPanel(Clone)"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 }
