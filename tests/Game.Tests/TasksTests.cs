@@ -167,12 +167,13 @@ public class TasksTests
         OpenTaskBoard();
         Assert.Contains("Hunt in the hills", Script.Show(Board + "ActionTaskList/TaskList/TaskCell2"));
         Assert.False(CData.taskData.GetTaskByID(102).isFinish);
-        Assert.True(Script.Run(new[]
-        {
-            "tap " + Board + "ActionTaskList/TaskList/TaskCell2/btnGo",
-            "wait ActionTaskCollectPanel",
-            "wait ActionTaskPanel",
-        }));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell2/btnGo"));
+        // The walk takes longer the farther the hero stands (other jobs move it on the map).
+        bool collecting = false;
+        for (int i = 0; i < 4 && !collecting; i++)
+            collecting = Script.Wait("ActionTaskCollectPanel");
+        Assert.True(collecting);
+        Assert.True(Script.Wait("ActionTaskPanel"));
         // The board shows the claim button once the server's answer marks the task done.
         Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell2/btnAward"));
         Assert.True(CData.taskData.GetTaskByID(102).isFinish);
