@@ -154,7 +154,30 @@ public class TasksTests
         Assert.Equal(gold + 20, CData.playerInfo.nEMoney);
         if (Script.Show("BoxAwardPanel(Clone)") != null)
             Assert.True(Script.Tap("BoxAwardPanel(Clone)/bgMask"));
-        Assert.Null(Script.Show("BoxAwardPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("BoxAwardPanel(Clone)"));
+        CloseTaskBoard();
+    }
+
+    // An action task not done yet is done on the map: "go" walks the hero to its place in the world,
+    // the collecting bar runs, the task is carried out (1418 act 9) and the board comes back with the
+    // task done; its reward is then handed in.
+    [Fact]
+    public void DoAnActionTaskOnTheMap()
+    {
+        OpenTaskBoard();
+        Assert.Contains("Hunt in the hills", Script.Show(Board + "ActionTaskList/TaskList/TaskCell2"));
+        Assert.False(CData.taskData.GetTaskByID(102).isFinish);
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell2/btnGo"));
+        // The walk takes longer the farther the hero stands (other jobs move it on the map).
+        bool collecting = false;
+        for (int i = 0; i < 4 && !collecting; i++)
+            collecting = Script.Wait("ActionTaskCollectPanel");
+        Assert.True(collecting);
+        Assert.True(Script.Wait("ActionTaskPanel"));
+        // The board shows the claim button once the server's answer marks the task done.
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell2/btnAward"));
+        Assert.True(CData.taskData.GetTaskByID(102).isFinish);
+        Assert.True(CData.taskData.GetTaskByID(102).isGetReward);
         CloseTaskBoard();
     }
 
@@ -173,7 +196,7 @@ public class TasksTests
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
-        Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("ActionTaskPanel(Clone)"));
     }
     // The grow-up road opens on its first reached stage; its base reward (award_config type 61) is
     // claimed once, shown in the award window, and the road moves on to the next reached stage.
@@ -195,8 +218,8 @@ public class TasksTests
             Assert.True(Script.Tap(Road + "btnClose"));
         }
         Assert.True(Script.Wait("MainHUDMainPanel"));
-        Assert.Null(Script.Show("GrowUpRoadPanel(Clone)"));
-        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("GrowUpRoadPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("CommonAwardPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
     }
     // The sign-in panel's recovery page (shown while rewards are missed): the action tasks' missed
@@ -220,5 +243,33 @@ public class TasksTests
         Assert.Equal(coins + 10000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // The events' skin collection (activity type 131, its exchange tab): each trade is one of the
+    // player's event tasks; one takes 5 soul stones for 2000 coins and leaves one trade fewer; one
+    // asking more stones than are held is refused by the page.
+    [Fact]
+    public void TradeSoulStonesInTheSkinCollection()
+    {
+        const string Row = "OperateActivePanel(Clone)/MainPanel/ActiveSubPanel/Layout131(Clone)/ChangeScrollView/ItemCell(Clone)";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnOperateActive", "wait OperateActivePanel" }));
+        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 13101);
+        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        string row = Script.Show(Row);
+        Assert.True(row.Contains("Amount: 3") && row.Contains("2000"), row);
+        int coins = CData.playerInfo.nMoney, stones = CData.item.GetAmountByTypeID(300004L);
+        Assert.True(Script.Tap(Row + "/btnAward"));
+        Script.Frames(10);
+        Assert.Equal(coins + 2000, CData.playerInfo.nMoney);
+        Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
+        Assert.Contains("Amount: 2", Script.Show(Row));
+        // The big trade asks more soul stones than are held: its button is grey, with the game's tip.
+        UnityEngine.GameObject big = UnityEngine.GameObject.Find(Row).transform.parent.GetComponentsInChildren<Layout131ChangeItem>()[1].gameObject;
+        big.transform.Find("btnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Contains("You lack the items for this trade.", Script.Show("TipPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 }
