@@ -219,9 +219,9 @@ namespace GameServer
                 ShopTip("Your honor is too low.");
                 return;
             }
-            // A row's consumed item (the fragment exchange's soul stones) is a hero item here.
+            // A row's consumed item: the fragment exchange's soul stones are hero items, other shops' a bag item.
             int consumeType = Tables.Int(row, ShopColConsumeItem);
-            int consume = Tables.Int(row, ShopColConsumeAmount) * times;
+            int consume = shopType == ShopFragmentConvert ? Tables.Int(row, ShopColConsumeAmount) * times : 0;
             if (consume > 0 && p.HeroItemAmount(consumeType) < consume)
             {
                 ShopTip("Not enough soul stones.");
@@ -235,9 +235,9 @@ namespace GameServer
                 ShopTip("Not enough points.");
                 return;
             }
-            Item consumed;
-            int consumedAmount;
-            if (!ShopConsumable(row, times, out consumed, out consumedAmount))
+            Item consumed = null;
+            int consumedAmount = 0;
+            if (shopType != ShopFragmentConvert && !ShopConsumable(row, times, out consumed, out consumedAmount))
             {
                 ShopTip("Not enough materials.");
                 return;
