@@ -68,6 +68,27 @@ namespace GameServer
         // The team boss: the team the player is in (0: none), its fights left and bought today.
         public int TeamId = 0;
         public int TeamBossLeft = 2, TeamBossBought = 0;
+
+        // The world boss: the inspiration bought today (thousandths), its prices, steps and caps
+        // (config.csv 97, 98).
+        public int BossInspire = 0;
+        public const int BossInspireCoins = 1000, BossInspireGold = 10;
+        public const int BossInspireCoinAdd = 50, BossInspireGoldAdd = 100;
+        public const int BossInspireCoinCap = 200, BossInspireGoldCap = 500;
+    }
+
+    // The world boss, up on the world map (a map unit is 1000): its fight (duplicate_type.csv),
+    // its life, the damage others dealt it.
+    public class WorldBoss
+    {
+        public int X = 6000, Z = 8000;
+        public int DuplicateId = 95001;
+        public int MaxLife = 1000000, Life = 640000;
+        public List<BossRankRow> Ranks = new List<BossRankRow>
+        {
+            new BossRankRow { Id = 20004, Name = "Ma Chao", Damage = 210000 },
+            new BossRankRow { Id = 20005, Name = "Huang Zhong", Damage = 150000 },
+        };
     }
 
     // The boss's damage ranks by level group (config.csv 33/34: 1 lv 1-29, 2 lv 30-49 ...): the
@@ -81,6 +102,8 @@ namespace GameServer
 
     public partial class Server
     {
+        public readonly WorldBoss Boss = new WorldBoss();
+
         // Team boss teams: the next id a created team gets (the player's is the only team).
         public int NextTeamId = 1;
 
@@ -776,6 +799,72 @@ namespace GameServer
             w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(h != null ? h.TypeId : 0).Fixed(p.Name, NameSize)
                 .Int(h != null ? h.Level : 0).Int(h != null ? h.Rank : 0).Int(h != null ? h.Star : 0).Int(h != null ? HeroForce(h) : 0);
             Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w);
+        }
+
+        // ---- The world boss (CMsgWorldBossOpt 1038: act, 3 ints; stWorldBossOpt: act, 5 ints) ----
+
+        public const short MSG_WORLD_BOSS_OPT = 1038;
+        public const short MSG_WORLD_BOSS_DAMAGE_LIST = 1039;
+
+        void SendWorldBoss(int act, int d1 = 0, int d2 = 0, int d3 = 0, int d4 = 0, int d5 = 0)
+        {
+            Send(MSG_WORLD_BOSS_OPT, new MsgWriter().Byte(act).Int(d1).Int(d2).Int(d3).Int(d4).Int(d5));
+        }
+
+        // Where it stands on the world map (thousandths), its life, its fight (config.csv 2030).
+        [Handles(MSG_WORLD_BOSS_OPT, 1)]
+        void OnWorldBossInfo(MsgReader r)
+        {
+            WorldBoss b = m_server.Boss;
+            SendWorldBoss(1, b.X, 0, b.Z, b.MaxLife, b.DuplicateId);
+        }
+
+        // Status (1 up, 2 killed), life left, full life.
+        [Handles(MSG_WORLD_BOSS_OPT, 2)]
+        void OnWorldBossStatus(MsgReader r)
+        {
+            WorldBoss b = m_server.Boss;
+            SendWorldBoss(2, b.Life > 0 ? 1 : 2, b.Life, b.MaxLife);
+        }
+
+        // The player's inspiration (thousandths of attack added).
+        [Handles(MSG_WORLD_BOSS_OPT, 7)]
+        void OnWorldBossInspiration(MsgReader r)
+        {
+            SendWorldBoss(7, m_server.Player.BossInspire);
+        }
+
+        // Inspiring for coins (act 5) or gold (act 6), config.csv 97 (costs, additions) and 98 (caps);
+        // refused (9) when the boss is down, the cap reached or the money short.
+        [Handles(MSG_WORLD_BOSS_OPT, 5)]
+        [Handles(MSG_WORLD_BOSS_OPT, 6)]
+        void OnWorldBossInspire(MsgReader r)
+        {
+            byte act = r.Byte();
+            Player p = m_server.Player;
+            bool coins = act == 5;
+            int cap = coins ? Player.BossInspireCoinCap : Player.BossInspireGoldCap;
+            if (m_server.Boss.Life <= 0 || p.BossInspire >= cap
+                || !(coins ? ChangeMoney(-Player.BossInspireCoins) : ChangeEmoney(-Player.BossInspireGold)))
+            {
+                m_server.Log("tcp: world boss inspiration refused");
+                SendWorldBoss(9, p.BossInspire);
+                return;
+            }
+            p.BossInspire = Math.Min(cap, p.BossInspire + (coins ? Player.BossInspireCoinAdd : Player.BossInspireGoldAdd));
+            SendWorldBoss(act, p.BossInspire);
+        }
+
+        // The damage rank, best first (stWorldBossDamageList: n, [rank, damage, user, name 16]).
+        [Handles(MSG_WORLD_BOSS_OPT, 3)]
+        void OnWorldBossRank(MsgReader r)
+        {
+            List<BossRankRow> rows = new List<BossRankRow>(m_server.Boss.Ranks);
+            rows.Sort((a, b) => b.Damage.CompareTo(a.Damage));
+            MsgWriter w = new MsgWriter().Byte(rows.Count);
+            for (int i = 0; i < rows.Count; i++)
+                w.Int(i + 1).Int(rows[i].Damage).Int64(rows[i].Id).Fixed(rows[i].Name, NameSize);
+            Send(MSG_WORLD_BOSS_DAMAGE_LIST, w);
         }
     }
 }

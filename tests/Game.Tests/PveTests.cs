@@ -382,4 +382,37 @@ public class PveTests
         Assert.Contains("DuplicateResultChild(Clone)/Process/Award/UIItemIcon0/txtAmount: 100", ShowWhen(Wipe + "/Result", "UIItemIcon0/txtAmount: 100"));
         BackFromActivity();
     }
+
+    // The world boss stands on the world map (the server's 1038: at 6, 8, up, 64% of its life
+    // left): out to the world, the player walks to it, its panel opens; an inspiration for coins
+    // (config.csv 97: 1000 coins, +5%) shows on it.
+    [Fact]
+    public void WorldBossIsWalkedToAndInspired()
+    {
+        const string Hud = "MainHUDMainPanel(Clone)", Panel = "WorldBossPanel(Clone)";
+        // Just in front of the boss, where its body does not hide the ground (its collider takes
+        // the taps).
+        Vector3 front = new Vector3(6f, 0f, 7.3f);
+        Assert.True(Script.Run(new[] { "frames 31", "tap " + Hud + "/BottomRightContainer/BtnMain" }));
+        Assert.True(Until(() => CSocialStage.singleton.GetWorldBossObject() != null));
+        for (int hop = 0; hop < 12 && Vector3.Distance(CSocialRole.controlRole.transform.position, front) > 0.1f; hop++)
+        {
+            Vector3 at = CSocialRole.controlRole.transform.position;
+            Vector3 to = Vector3.Distance(at, front) <= 2.5f ? front : at + (front - at).normalized * 2.5f;
+            Assert.True(Script.TapGround(to.x, to.z));
+            Script.Frames(10);
+        }
+        Assert.True(Script.Wait("WorldBossPanel"));
+        string shown = ShowWhen(Panel, "DamagePercentLabel: 64%");
+        Assert.Contains("PanelInfo/Damage/DamagePercentLabel: 64%", shown);
+        Assert.Contains("Rank/Rank0/NameLabel: Ma Chao", shown);
+        Assert.Contains("PanelInfo/LabelInsprieNum: Inspired: +0%", shown);
+        Assert.True(Script.Tap(Panel + "/PanelInfo/NormalInspireBtn"));
+        Assert.Contains("PanelInfo/LabelInsprieNum: Inspired: +5%", ShowWhen(Panel, "Inspired: +5%"));
+        Assert.True(Script.Tap(Panel + "/BtnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.True(Script.Tap(Hud + "/BottomRightContainer/BtnMainWorld"));
+        Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL, CSceneManager.singleton.GetHUDModelType());
+        AssertNoAwardLeft();
+    }
 }
