@@ -3,6 +3,7 @@
 // from the player's PvE progress kept below.
 using System;
 using System.Collections.Generic;
+using System.Text;
 
 namespace GameServer
 {
@@ -611,7 +612,101 @@ namespace GameServer
                 SendExpeditionStep(16, p, 0);
                 return;
             }
+            if (IsStoryStage(o.Id))
+            {
+                EnterStage(o);
+                return;
+            }
             m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
+        }
+
+        // ---- A story stage's fight ----
+
+        static bool IsStoryStage(int id)
+        {
+            return Array.IndexOf(Player.Chapters, id / 1000) >= 0 && id % 10 == 0 && id % 1000 / 10 >= 1 && id % 1000 / 10 <= Player.ChapterStages;
+        }
+
+        // The stage after the furthest cleared (the next chapter's first after a chapter's last).
+        static int NextStage(int step)
+        {
+            return step % 1000 / 10 < Player.ChapterStages ? step + 10 : (step / 1000 + 1) * 1000 + 10;
+        }
+
+        // The stage's defender (a dict_generals_type.csv hero), stronger further on.
+        static List<Fighter> StageDefenders(int id)
+        {
+            int n = id % 1000 / 10;
+            return new List<Fighter> { new Fighter { Id = id * 10, TypeId = 104010, Level = n, Life = 600 * n, Attack = 20 * n, Defend = 5 * n } };
+        }
+
+        // Entering a stage reached (cleared or the next), with a fight left today: the answer hides
+        // the loading, the fight starts with the stage's line-up (establish
+        // type 1) against its defender. Refused: the answer alone, no fight.
+        void EnterStage(DupOpt o)
+        {
+            Player p = m_server.Player;
+            long[] lineUp;
+            Battle b = new Battle { DuplicateId = o.Id, Type = 0, RivalId = 0 };
+            if (p.Establish.TryGetValue(1, out lineUp))
+                foreach (long id in lineUp)
+                {
+                    Fighter f = OwnFighter(p, id);
+                    if (f != null)
+                        b.Own.Add(f);
+                }
+            bool reached = p.StageStars.ContainsKey(o.Id) || o.Id == NextStage(p.StoryStep);
+            if (!reached || b.Own.Count == 0 || Get(p.StageFights, o.Id) >= Player.StageLimit)
+            {
+                m_server.Log("tcp: stage " + o.Id + ": fight refused");
+                SendDupOpt(0, o.Id);
+                return;
+            }
+            b.Enemy.AddRange(StageDefenders(o.Id));
+            SendDupOpt(0, o.Id);
+            StartStageBattle(b, "Stage " + o.Id / 1000 % 100 + "-" + o.Id % 1000 / 10);
+        }
+
+        // As StartBattle, with the stage's defenders in the enemy's lines (no other player).
+        void StartStageBattle(Battle b, string enemyName)
+        {
+            Player p = m_server.Player;
+            b.Id = ++p.LastBattleId;
+            b.StartTime = Player.UnixNow();
+            p.Battle = b;
+            SendBattleLine(BATTLE_START, b, string.Empty);
+            int i = 0;
+            foreach (Fighter f in b.Own)
+                SendBattleLine(BATTLE_CONTENT, b, "#1," + FighterLine(p.Id, p.Name, p.Face, p.Level, f, -300, i++ % 3));
+            i = 0;
+            foreach (Fighter f in b.Enemy)
+            {
+                // A stage's defenders are its own (create type 1, field 58), not another player's.
+                string[] fields = FighterLine(0, enemyName, 1, f.Level, f, 300, i++ % 3).Split(',');
+                fields[58] = "1";
+                SendBattleLine(BATTLE_CONTENT, b, "#2," + string.Join(",", fields));
+            }
+            StringBuilder random = new StringBuilder("#97");
+            foreach (Fighter f in b.Own)
+                random.Append("," + f.Id + ",1010|1010|1111|0101|0|0|0");
+            foreach (Fighter f in b.Enemy)
+                random.Append("," + f.Id + ",0101|0101|1010|0101|0|0|0");
+            SendBattleLine(BATTLE_CONTENT, b, random.ToString());
+            SendBattleLine(BATTLE_CONTENT, b, "#9,");
+            m_server.Log("tcp: battle " + b.Id + " (stage " + b.DuplicateId + ") started");
+        }
+
+        // A won stage uses one of the day's fights (the client counts it so too), is cleared with
+        // three stars and the next is reached.
+        void EndStageFight(Battle b, bool won)
+        {
+            Player p = m_server.Player;
+            if (!won)
+                return;
+            p.StageFights[b.DuplicateId] = Get(p.StageFights, b.DuplicateId) + 1;
+            p.StageStars[b.DuplicateId] = 3;
+            if (b.DuplicateId == NextStage(p.StoryStep))
+                p.StoryStep = b.DuplicateId;
         }
     
         // ---- The personal boss (CMsgBossOpt 1022: act, d1, d2, d3, 3 heroes; stBossOpt the same) ----

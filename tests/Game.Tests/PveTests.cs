@@ -415,4 +415,35 @@ public class PveTests
         Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL, CSceneManager.singleton.GetHUDModelType());
         AssertNoAwardLeft();
     }
+
+    // A stage fought to its end: stage 1-1 (cleared) is entered from its panel, the fight runs in
+    // the fight scene until the stage's defender is down, the result shows the win and its
+    // three goals; the win uses one of the stage's fights. A touch leaves the result.
+    [Fact]
+    public void StageIsFoughtToItsEnd()
+    {
+        const string Result = "FightResultPanel(Clone)";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
+        Script.Frames(Script.SettleFrames * 2);     // the stage's fights used come with the panel
+        int used = CData.duplicate.GetDuplicateFightTimes(101010);
+        Assert.True(Script.Run(new[] { "tap UIDuplicateInfoPanel(Clone)/DuplicateInfo/StartBtn", "wait FightHUDMainPanel" }));
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        string shown = Script.Show(Result + "/SubPanel/Win");
+        Assert.Contains("Goal2/Value: Lose no hero", shown);
+        Assert.Contains("WinExp/Role1/UIRoleIconObject/LabelName: GuanYu", shown);
+        Assert.Equal(used + 1, CData.duplicate.GetDuplicateFightTimes(101010));
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap(Result + "/BGPanel/maskPanel/mask");
+        }
+        Assert.True(Script.Wait("UIDuplicatePanel"));
+        // The fight's prize (1021: its stars) stays queued until the next fight starts
+        // (FightResultPanel clears it then, as the arena's does); the city is left as found.
+        Assert.Single(CGlobalData.GetAwardPrizeData());
+        CGlobalData.ClearAwardPrize();
+        BackFromActivity();
+    }
 }
