@@ -3,6 +3,7 @@
 // from the player's PvE progress kept below.
 using System;
 using System.Collections.Generic;
+using System.Text;
 
 namespace GameServer
 {
@@ -68,6 +69,27 @@ namespace GameServer
         // The team boss: the team the player is in (0: none), its fights left and bought today.
         public int TeamId = 0;
         public int TeamBossLeft = 2, TeamBossBought = 0;
+
+        // The world boss: the inspiration bought today (thousandths), its prices, steps and caps
+        // (config.csv 97, 98).
+        public int BossInspire = 0;
+        public const int BossInspireCoins = 1000, BossInspireGold = 10;
+        public const int BossInspireCoinAdd = 50, BossInspireGoldAdd = 100;
+        public const int BossInspireCoinCap = 200, BossInspireGoldCap = 500;
+    }
+
+    // The world boss, up on the world map (a map unit is 1000): its fight (duplicate_type.csv),
+    // its life, the damage others dealt it.
+    public class WorldBoss
+    {
+        public int X = 6000, Z = 8000;
+        public int DuplicateId = 95001;
+        public int MaxLife = 1000000, Life = 640000;
+        public List<BossRankRow> Ranks = new List<BossRankRow>
+        {
+            new BossRankRow { Id = 20004, Name = "Ma Chao", Damage = 210000 },
+            new BossRankRow { Id = 20005, Name = "Huang Zhong", Damage = 150000 },
+        };
     }
 
     // The boss's damage ranks by level group (config.csv 33/34: 1 lv 1-29, 2 lv 30-49 ...): the
@@ -81,6 +103,8 @@ namespace GameServer
 
     public partial class Server
     {
+        public readonly WorldBoss Boss = new WorldBoss();
+
         // Team boss teams: the next id a created team gets (the player's is the only team).
         public int NextTeamId = 1;
 
@@ -588,7 +612,101 @@ namespace GameServer
                 SendExpeditionStep(16, p, 0);
                 return;
             }
+            if (IsStoryStage(o.Id))
+            {
+                EnterStage(o);
+                return;
+            }
             m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
+        }
+
+        // ---- A story stage's fight ----
+
+        static bool IsStoryStage(int id)
+        {
+            return Array.IndexOf(Player.Chapters, id / 1000) >= 0 && id % 10 == 0 && id % 1000 / 10 >= 1 && id % 1000 / 10 <= Player.ChapterStages;
+        }
+
+        // The stage after the furthest cleared (the next chapter's first after a chapter's last).
+        static int NextStage(int step)
+        {
+            return step % 1000 / 10 < Player.ChapterStages ? step + 10 : (step / 1000 + 1) * 1000 + 10;
+        }
+
+        // The stage's defender (a dict_generals_type.csv hero), stronger further on.
+        static List<Fighter> StageDefenders(int id)
+        {
+            int n = id % 1000 / 10;
+            return new List<Fighter> { new Fighter { Id = id * 10, TypeId = 104010, Level = n, Life = 600 * n, Attack = 20 * n, Defend = 5 * n } };
+        }
+
+        // Entering a stage reached (cleared or the next), with a fight left today: the answer hides
+        // the loading, the fight starts with the stage's line-up (establish
+        // type 1) against its defender. Refused: the answer alone, no fight.
+        void EnterStage(DupOpt o)
+        {
+            Player p = m_server.Player;
+            long[] lineUp;
+            Battle b = new Battle { DuplicateId = o.Id, Type = 0, RivalId = 0 };
+            if (p.Establish.TryGetValue(1, out lineUp))
+                foreach (long id in lineUp)
+                {
+                    Fighter f = OwnFighter(p, id);
+                    if (f != null)
+                        b.Own.Add(f);
+                }
+            bool reached = p.StageStars.ContainsKey(o.Id) || o.Id == NextStage(p.StoryStep);
+            if (!reached || b.Own.Count == 0 || Get(p.StageFights, o.Id) >= Player.StageLimit)
+            {
+                m_server.Log("tcp: stage " + o.Id + ": fight refused");
+                SendDupOpt(0, o.Id);
+                return;
+            }
+            b.Enemy.AddRange(StageDefenders(o.Id));
+            SendDupOpt(0, o.Id);
+            StartStageBattle(b, "Stage " + o.Id / 1000 % 100 + "-" + o.Id % 1000 / 10);
+        }
+
+        // As StartBattle, with the stage's defenders in the enemy's lines (no other player).
+        void StartStageBattle(Battle b, string enemyName)
+        {
+            Player p = m_server.Player;
+            b.Id = ++p.LastBattleId;
+            b.StartTime = Player.UnixNow();
+            p.Battle = b;
+            SendBattleLine(BATTLE_START, b, string.Empty);
+            int i = 0;
+            foreach (Fighter f in b.Own)
+                SendBattleLine(BATTLE_CONTENT, b, "#1," + FighterLine(p.Id, p.Name, p.Face, p.Level, f, -300, i++ % 3));
+            i = 0;
+            foreach (Fighter f in b.Enemy)
+            {
+                // A stage's defenders are its own (create type 1, field 58), not another player's.
+                string[] fields = FighterLine(0, enemyName, 1, f.Level, f, 300, i++ % 3).Split(',');
+                fields[58] = "1";
+                SendBattleLine(BATTLE_CONTENT, b, "#2," + string.Join(",", fields));
+            }
+            StringBuilder random = new StringBuilder("#97");
+            foreach (Fighter f in b.Own)
+                random.Append("," + f.Id + ",1010|1010|1111|0101|0|0|0");
+            foreach (Fighter f in b.Enemy)
+                random.Append("," + f.Id + ",0101|0101|1010|0101|0|0|0");
+            SendBattleLine(BATTLE_CONTENT, b, random.ToString());
+            SendBattleLine(BATTLE_CONTENT, b, "#9,");
+            m_server.Log("tcp: battle " + b.Id + " (stage " + b.DuplicateId + ") started");
+        }
+
+        // A won stage uses one of the day's fights (the client counts it so too), is cleared with
+        // three stars and the next is reached.
+        void EndStageFight(Battle b, bool won)
+        {
+            Player p = m_server.Player;
+            if (!won)
+                return;
+            p.StageFights[b.DuplicateId] = Get(p.StageFights, b.DuplicateId) + 1;
+            p.StageStars[b.DuplicateId] = 3;
+            if (b.DuplicateId == NextStage(p.StoryStep))
+                p.StoryStep = b.DuplicateId;
         }
     
         // ---- The personal boss (CMsgBossOpt 1022: act, d1, d2, d3, 3 heroes; stBossOpt the same) ----
@@ -776,6 +894,72 @@ namespace GameServer
             w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(h != null ? h.TypeId : 0).Fixed(p.Name, NameSize)
                 .Int(h != null ? h.Level : 0).Int(h != null ? h.Rank : 0).Int(h != null ? h.Star : 0).Int(h != null ? HeroForce(h) : 0);
             Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w);
+        }
+
+        // ---- The world boss (CMsgWorldBossOpt 1038: act, 3 ints; stWorldBossOpt: act, 5 ints) ----
+
+        public const short MSG_WORLD_BOSS_OPT = 1038;
+        public const short MSG_WORLD_BOSS_DAMAGE_LIST = 1039;
+
+        void SendWorldBoss(int act, int d1 = 0, int d2 = 0, int d3 = 0, int d4 = 0, int d5 = 0)
+        {
+            Send(MSG_WORLD_BOSS_OPT, new MsgWriter().Byte(act).Int(d1).Int(d2).Int(d3).Int(d4).Int(d5));
+        }
+
+        // Where it stands on the world map (thousandths), its life, its fight (config.csv 2030).
+        [Handles(MSG_WORLD_BOSS_OPT, 1)]
+        void OnWorldBossInfo(MsgReader r)
+        {
+            WorldBoss b = m_server.Boss;
+            SendWorldBoss(1, b.X, 0, b.Z, b.MaxLife, b.DuplicateId);
+        }
+
+        // Status (1 up, 2 killed), life left, full life.
+        [Handles(MSG_WORLD_BOSS_OPT, 2)]
+        void OnWorldBossStatus(MsgReader r)
+        {
+            WorldBoss b = m_server.Boss;
+            SendWorldBoss(2, b.Life > 0 ? 1 : 2, b.Life, b.MaxLife);
+        }
+
+        // The player's inspiration (thousandths of attack added).
+        [Handles(MSG_WORLD_BOSS_OPT, 7)]
+        void OnWorldBossInspiration(MsgReader r)
+        {
+            SendWorldBoss(7, m_server.Player.BossInspire);
+        }
+
+        // Inspiring for coins (act 5) or gold (act 6), config.csv 97 (costs, additions) and 98 (caps);
+        // refused (9) when the boss is down, the cap reached or the money short.
+        [Handles(MSG_WORLD_BOSS_OPT, 5)]
+        [Handles(MSG_WORLD_BOSS_OPT, 6)]
+        void OnWorldBossInspire(MsgReader r)
+        {
+            byte act = r.Byte();
+            Player p = m_server.Player;
+            bool coins = act == 5;
+            int cap = coins ? Player.BossInspireCoinCap : Player.BossInspireGoldCap;
+            if (m_server.Boss.Life <= 0 || p.BossInspire >= cap
+                || !(coins ? ChangeMoney(-Player.BossInspireCoins) : ChangeEmoney(-Player.BossInspireGold)))
+            {
+                m_server.Log("tcp: world boss inspiration refused");
+                SendWorldBoss(9, p.BossInspire);
+                return;
+            }
+            p.BossInspire = Math.Min(cap, p.BossInspire + (coins ? Player.BossInspireCoinAdd : Player.BossInspireGoldAdd));
+            SendWorldBoss(act, p.BossInspire);
+        }
+
+        // The damage rank, best first (stWorldBossDamageList: n, [rank, damage, user, name 16]).
+        [Handles(MSG_WORLD_BOSS_OPT, 3)]
+        void OnWorldBossRank(MsgReader r)
+        {
+            List<BossRankRow> rows = new List<BossRankRow>(m_server.Boss.Ranks);
+            rows.Sort((a, b) => b.Damage.CompareTo(a.Damage));
+            MsgWriter w = new MsgWriter().Byte(rows.Count);
+            for (int i = 0; i < rows.Count; i++)
+                w.Int(i + 1).Int(rows[i].Damage).Int64(rows[i].Id).Fixed(rows[i].Name, NameSize);
+            Send(MSG_WORLD_BOSS_DAMAGE_LIST, w);
         }
     }
 }
