@@ -1069,6 +1069,7 @@ public class UserLoginPanel : MonoBehaviour
     }
     object OnLoginServerFailRoleNotExist(params object[] objs)
     {
+        CData.playerInfo.RegisterUser(0, 0, 0, string.Empty);
         return null;
     }
     object OnLoginServerFailProhibit(params object[] objs)

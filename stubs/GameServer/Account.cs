@@ -12,9 +12,11 @@ namespace GameServer
 
     public partial class Server
     {
-        // The accounts that have a role: the player the server started with, and a second one.
+        // The accounts that have a role: the player the server started with, a second one, and the
+        // roles new accounts create.
         private Player m_first;
         private readonly Player m_second = new Player { Account = "second", Id = 10002, Name = "Second" };
+        private readonly List<Player> m_created = new List<Player>();
 
         /// <summary>The player record of an account that has a role, or null.</summary>
         public Player Account(string account)
@@ -32,7 +34,16 @@ namespace GameServer
                     return p;
                 }
             }
-            return null;
+            return m_created.Find(p => p.Account == account);
+        }
+
+        /// <summary>A new account's role: level 1, no name yet, the newbie guide not begun.</summary>
+        public Player CreateRole(string account)
+        {
+            Player p = new Player { Account = account, Id = 10003 + m_created.Count, Name = string.Empty, Level = 1, Exp = 0,
+                Money = 0, Emoney = 0, NewbieGuideFlag = 0, NewbieGuideProcess = string.Empty, CreateTime = Player.UnixNow() };
+            m_created.Add(p);
+            return p;
         }
     }
 
@@ -40,6 +51,11 @@ namespace GameServer
     {
         public const short MSG_AWARD_PRIZE = 1021;
         public const short MSG_GIFT_CODE = 1044;
+        public const short MSG_REGISTER = 1052;
+
+        // stLogin.TYPE: the account has no role on this server; stRegister.ucType: the role is made.
+        const byte LOGIN_NO_ROLE = 2;
+        const byte REGISTER_DONE = 1;
         public const short MSG_CHANGE_NAME = 1049;
 
         // The rename card (dict_item_type.csv): the bag's Use opens the rename panel.
@@ -104,6 +120,31 @@ namespace GameServer
             }
             m_server.Log("tcp: gift code '" + code + "': " + (fail == 0 ? "awarded" : "refused " + fail));
             Send(MSG_GIFT_CODE, new MsgWriter().Byte(fail == 0 ? 1 : 2).Fixed(code, 128).Int(fail));
+        }
+
+        // CMsgRegister (after a login answered LOGIN_NO_ROLE, on the same connection): byte type, int role
+        // type, int face, name[16], the login's string. The role is made and the login goes on: the
+        // player's data, the register's reply (stRegister: the same layout), the login's success.
+        void OnRegister(MsgReader r)
+        {
+            byte type = r.Byte();
+            int role = r.Int();
+            int face = r.Int();
+            string name = r.Fixed(16);
+            string info = r.LowStr();
+            string account = LoginField(info, "account");
+            if (account.Length == 0 || m_server.Account(account) != null)
+            {
+                m_server.Log("tcp: register by '" + account + "': not answered");
+                return;
+            }
+            Player p = m_server.CreateRole(account);
+            m_server.Log("tcp: register by '" + account + "': role " + p.Id + " made");
+            m_loggedIn = true;
+            m_server.Player = p;
+            SendPlayerInfo(p);
+            Send(MSG_REGISTER, new MsgWriter().Byte(REGISTER_DONE).Int(role).Int(face).Fixed(p.Name, NameSize).LowStr(info));
+            Send(MSG_LOGIN, new MsgWriter().Int(0).Byte(LOGIN_SUCCESS));
         }
 
         // The player's exp grows; each level's exp (level_up.csv, type 1) that it reaches raises the

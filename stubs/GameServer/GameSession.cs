@@ -124,6 +124,11 @@ namespace GameServer
                 OnLogin(r);
                 return;
             }
+            if (msgId == MSG_REGISTER)
+            {
+                OnRegister(r);
+                return;
+            }
             if (!m_loggedIn)
             {
                 m_server.Log("tcp: message " + msgId + " (" + body.Length + " bytes) before login, not answered");
@@ -187,8 +192,9 @@ namespace GameServer
             Player player = m_server.Account(account);
             if (player == null)
             {
-                m_server.Log("tcp: login type " + type + " by unknown account '" + account + "': fail");
-                Send(MSG_LOGIN, new MsgWriter().Int(peerIp).Byte(LOGIN_FAIL));
+                // An account with no role here: the client registers one (Account.cs OnRegister).
+                m_server.Log("tcp: login type " + type + " by '" + account + "': no role");
+                Send(MSG_LOGIN, new MsgWriter().Int(peerIp).Byte(account.Length == 0 ? LOGIN_FAIL : LOGIN_NO_ROLE));
                 return;
             }
             m_server.Log("tcp: login type " + type + " by '" + account + "': success");

@@ -326,4 +326,46 @@ public class AccountTests
         Assert.Contains("PlayerName: Renamed", Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
         SignIn("test");
     }
+
+    // A new account (no role on the server): the login registers one (1001 "no role" -> 1052), the
+    // game goes into the prologue (world map, its drama); the drama's talk shows its lines
+    // (dialogue.csv), a tap each, the last closes it; then back as the first account.
+    [Fact]
+    public void NewAccountCreatesItsRoleAndHearsThePrologue()
+    {
+        const string Talk = "UICommTalkDialogPanel(Clone)";
+        LogOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser",
+            "type UserLoginPanel/AccountPanel/Input/UserNameInput newbie",
+            "tap UserLoginPanel/AccountPanel/BtnLogin",
+            "frames 60",
+            "tap UserLoginPanel/MainPanel/BottomWidget/BtnLogin",
+            "wait UICommTalkDialogPanel",
+            "frames 20",
+        }));
+        Assert.Equal(10003, CData.playerInfo.nAccountID);
+        Assert.True(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
+        Assert.Contains("TalkInfoLeft/txtTalkInfo: The Yellow Turbans are burning the villages.", Script.Show(Talk));
+        Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "frames 20" }));
+        Assert.Contains("TalkInfoRight/txtName: Village Elder", Script.Show(Talk));
+        Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "frames 20" }));
+        Assert.Null(UnityEngine.GameObject.Find(Talk));
+        Assert.False(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
+
+        // Back to the login screen (the platform's logout, as the settings' button does) and in
+        // as the first account.
+        CSDKInterface.singleton.Logout();
+        Assert.True(Script.Run(new[]
+        {
+            "frames 60",
+            "tap UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser",
+            "type UserLoginPanel/AccountPanel/Input/UserNameInput test",
+            "tap UserLoginPanel/AccountPanel/BtnLogin",
+            "frames 60",
+        }));
+        LogIn();
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
 }
