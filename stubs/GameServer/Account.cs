@@ -37,6 +37,16 @@ namespace GameServer
             return m_created.Find(p => p.Account == account);
         }
 
+        /// <summary>Whether a role other than p holds the name.</summary>
+        public bool NameTaken(string name, Player p)
+        {
+            Account(p.Account);
+            foreach (Player other in new[] { m_first, m_second })
+                if (other != p && other.Name == name)
+                    return true;
+            return m_created.Exists(other => other != p && other.Name == name);
+        }
+
         /// <summary>A new account's role: level 1, no name yet, the newbie guide not begun.</summary>
         public Player CreateRole(string account)
         {
@@ -147,6 +157,53 @@ namespace GameServer
             Send(MSG_LOGIN, new MsgWriter().Int(0).Byte(LOGIN_SUCCESS));
         }
 
+        // The prologue's fight (config.csv 61: its three heroes, dict_generals_type rows, and its
+        // duplicate_type.csv row), against the first of the arena's players.
+        public const int PrologueDuplicateId = 100001;
+        static readonly int[] PrologueHeroes = { 101010, 102010, 104010 };
+
+        void EnterPrologueFight()
+        {
+            Player p = m_server.Player;
+            Rival rival = m_server.Rivals[0];
+            Battle b = new Battle { DuplicateId = PrologueDuplicateId, Type = 0, RivalId = rival.Id };
+            for (int i = 0; i < PrologueHeroes.Length; i++)
+                b.Own.Add(new Fighter { Id = p.Id * 10 + i, TypeId = PrologueHeroes[i], Level = 1, Life = 5000, Attack = 200, Defend = 50 });
+            b.Enemy.AddRange(rival.Heroes);
+            StartBattle(b);
+        }
+
+        // CMsgNewGuideOpt act 1 (the prologue's choice): int role type, int face, int 0, name[16].
+        // Reply stNewGuideOpt: act (1 kept; 3 name empty or too long, 5 taken), role type, face, the
+        // guide flags (the choice's bit set), name[16].
+        public const short MSG_NEW_GUIDE_OPT = 1031;
+        const byte GUIDE_CHOOSE_NAME = 1, GUIDE_NAME_LENGTH = 3, GUIDE_NAME_REPEAT = 5;
+        const int GUIDE_FLAG_CHOSEN = 1;
+
+        [Handles(MSG_NEW_GUIDE_OPT, GUIDE_CHOOSE_NAME)]
+        void OnChooseName(MsgReader r)
+        {
+            r.Byte();
+            int role = r.Int();
+            int face = r.Int();
+            r.Int();
+            string name = r.Fixed(16).Trim();
+            Player p = m_server.Player;
+            byte act = GUIDE_CHOOSE_NAME;
+            if (name.Length == 0)
+                act = GUIDE_NAME_LENGTH;
+            else if (m_server.NameTaken(name, p))
+                act = GUIDE_NAME_REPEAT;
+            else
+            {
+                p.Name = name;
+                p.Face = face;
+                p.NewbieGuideFlag |= GUIDE_FLAG_CHOSEN;
+            }
+            m_server.Log("tcp: role " + role + " named '" + name + "': " + act);
+            Send(MSG_NEW_GUIDE_OPT, new MsgWriter().Byte(act).Int(role).Int(face).Int(p.NewbieGuideFlag).Fixed(name, NameSize));
+        }
+
         // The player's exp grows; each level's exp (level_up.csv, type 1) that it reaches raises the
         // level (Common's SetLevel: the functions it opens, then the new level).
         void AddExp(int exp)
@@ -192,7 +249,7 @@ namespace GameServer
             byte act = NAME_CHANGED;
             if (name.Length == 0)
                 act = NAME_LENGTH;
-            else if (name != p.Name && (m_server.Account("test").Name == name || m_server.Account("second").Name == name))
+            else if (m_server.NameTaken(name, p))
                 act = NAME_REPEAT;
             else
             {

@@ -588,6 +588,11 @@ namespace GameServer
                 SendExpeditionStep(16, p, 0);
                 return;
             }
+            if (o.Id == PrologueDuplicateId)
+            {
+                EnterPrologueFight();
+                return;
+            }
             m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
         }
     

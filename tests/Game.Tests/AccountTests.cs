@@ -328,12 +328,15 @@ public class AccountTests
     }
 
     // A new account (no role on the server): the login registers one (1001 "no role" -> 1052), the
-    // game goes into the prologue (world map, its drama); the drama's talk shows its lines
-    // (dialogue.csv), a tap each, the last closes it; then back as the first account.
+    // game goes into the prologue (world map, its drama): the drama's talk shows its lines
+    // (dialogue.csv), a tap each, the last ends the drama; the prologue's fight (config 61) opens the
+    // hero and name choice: a name another role holds is refused, a new one is kept (1031 act 1);
+    // then back as the first account.
     [Fact]
-    public void NewAccountCreatesItsRoleAndHearsThePrologue()
+    public void NewAccountCreatesItsRoleAndChoosesAName()
     {
         const string Talk = "UICommTalkDialogPanel(Clone)";
+        const string Choose = "DramaChooseNamePanel(Clone)/PanelMain/";
         LogOut();
         Assert.True(Script.Run(new[]
         {
@@ -350,9 +353,22 @@ public class AccountTests
         Assert.Contains("TalkInfoLeft/txtTalkInfo: The Yellow Turbans are burning the villages.", Script.Show(Talk));
         Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "frames 20" }));
         Assert.Contains("TalkInfoRight/txtName: Village Elder", Script.Show(Talk));
-        Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "frames 20" }));
-        Assert.Null(UnityEngine.GameObject.Find(Talk));
+        Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "wait FightHUDMainPanel", "wait DramaChooseNamePanel" }));
         Assert.False(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
+
+        Assert.Contains("role2/tip: A strategist who reads the field.", Script.Show(Choose + "role"));
+        Assert.True(Script.Tap(Choose + "role/role2/rolebg"));
+        Assert.True(Script.Type(Choose + "hero/Input", "StandIn"));
+        Assert.True(Script.Tap(Choose + "hero/btnOK"));
+        Script.Frames(10);
+        Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Type(Choose + "hero/Input", "Liu Bei"));
+        Assert.True(Script.Tap(Choose + "hero/btnOK"));
+        Script.Frames(10);
+        Assert.Null(UnityEngine.GameObject.Find("DramaChooseNamePanel(Clone)"));
+        Assert.Equal("Liu Bei", CData.playerInfo.strPlayerName);
+        Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideChooseName());
+        Assert.Equal("Liu Bei", Player.Program.Server.Account("newbie").Name);
 
         // Back to the login screen (the platform's logout, as the settings' button does) and in
         // as the first account.
@@ -367,5 +383,7 @@ public class AccountTests
         }));
         LogIn();
         Assert.Equal(10001, CData.playerInfo.nAccountID);
+        Assert.True(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.RoleAvatarPanel));
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightHUDPanel));
     }
 }
