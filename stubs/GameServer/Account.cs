@@ -17,6 +17,8 @@ namespace GameServer
         private Player m_first;
         private readonly Player m_second = new Player { Account = "second", Id = 10002, Name = "Second" };
         private readonly List<Player> m_created = new List<Player>();
+        // An account past the prologue whose newbie guide (newbie_guide.csv) has not begun.
+        private readonly Player m_pupil = new Player { Account = "pupil", Id = 10009, Name = "Pupil", NewbieGuideProcess = string.Empty };
 
         /// <summary>The player record of an account that has a role, or null.</summary>
         public Player Account(string account)
@@ -27,7 +29,7 @@ namespace GameServer
                 // The second account holds a rename card.
                 m_second.AddItem(GameSession.ItemRenameCard, 1);
             }
-            foreach (Player p in new[] { m_first, m_second })
+            foreach (Player p in new[] { m_first, m_second, m_pupil })
             {
                 if (p.Account == account)
                 {
@@ -41,7 +43,7 @@ namespace GameServer
         public bool NameTaken(string name, Player p)
         {
             Account(p.Account);
-            foreach (Player other in new[] { m_first, m_second })
+            foreach (Player other in new[] { m_first, m_second, m_pupil })
                 if (other != p && other.Name == name)
                     return true;
             return m_created.Exists(other => other != p && other.Name == name);
@@ -202,6 +204,19 @@ namespace GameServer
             }
             m_server.Log("tcp: role " + role + " named '" + name + "': " + act);
             Send(MSG_NEW_GUIDE_OPT, new MsgWriter().Byte(act).Int(role).Int(face).Int(p.NewbieGuideFlag).Fixed(name, NameSize));
+        }
+
+        // CMsgNewGuideProcessOpt: the guide's progress, str[256] ("step;version,index,fun:index;,soft;");
+        // kept as the player's and sent back (stNewGuideProcessOpt, the same).
+        public const short MSG_NEW_GUIDE_PROCESS_OPT = 1032;
+
+        [Handles(MSG_NEW_GUIDE_PROCESS_OPT)]
+        void OnGuideProgress(MsgReader r)
+        {
+            string progress = r.Fixed(GuideProcessSize);
+            m_server.Player.NewbieGuideProcess = progress;
+            m_server.Log("tcp: newbie guide at '" + progress + "'");
+            Send(MSG_NEW_GUIDE_PROCESS_OPT, new MsgWriter().Fixed(progress, GuideProcessSize));
         }
 
         // The player's exp grows; each level's exp (level_up.csv, type 1) that it reaches raises the

@@ -386,4 +386,23 @@ public class AccountTests
         Assert.True(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.RoleAvatarPanel));
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightHUDPanel));
     }
+
+    // An account whose newbie guide has not begun (the server's "pupil"): in the city the guide's
+    // first step (newbie_guide.csv 1-1, the advisor's words) shows; a tap on it goes on (the step
+    // sent as 1032 and kept by the server) and the guide panel hides; then back as the first account.
+    [Fact]
+    public void NewbieGuideShowsItsFirstStep()
+    {
+        SignIn("pupil");
+        Assert.True(Script.Wait("NewbieGuidePanel"));
+        Script.Frames(10);
+        Assert.Contains("TalkInfoLeft/txtTalkInfo: Welcome to the city. Your adventure begins here.", Script.Show("NewbieGuidePanel(Clone)/DramaPanel"));
+        // The talk's own object (a tap on it reaches the guide as a tap inside its panel).
+        Assert.True(Script.Tap("NewbieGuidePanel(Clone)/DramaPanel"));
+        Script.Frames(10);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.NewbieGuidePanel));
+        Assert.StartsWith("1;1,1", Player.Program.Server.Account("pupil").NewbieGuideProcess);
+        SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
 }
