@@ -1,5 +1,6 @@
 // Stand-in for the game's servers (not the real server): the account and settings jobs — a second
-// account with its own role, gift codes checked against the server's own few codes.
+// account with its own role, an account whose newbie guide has not begun, the roles new accounts
+// register (the prologue's fight and name choice), gift codes checked against the server's own few codes.
 using System.Collections.Generic;
 
 namespace GameServer
