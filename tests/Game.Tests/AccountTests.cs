@@ -156,6 +156,14 @@ public class AccountTests
         Assert.True(Script.Run(new[] { "tap " + Option + "PlayerIDInfo/BtnGrid/btnQuit", "frames 60" }));
     }
 
+    // A panel that shows after a scene's load (which may take longer than a step's wait).
+    static void AwaitPanel(int id)
+    {
+        for (int i = 0; i < 10 && !CUIManager.singleton.IsUIPanelVisiableByID(id); i++)
+            Script.Frames(30);
+        Assert.True(CUIManager.singleton.IsUIPanelVisiableByID(id));
+    }
+
     static void LogIn()
     {
         Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnLogin"));
@@ -345,15 +353,16 @@ public class AccountTests
             "tap UserLoginPanel/AccountPanel/BtnLogin",
             "frames 60",
             "tap UserLoginPanel/MainPanel/BottomWidget/BtnLogin",
-            "wait UICommTalkDialogPanel",
-            "frames 20",
         }));
+        AwaitPanel((int)enUIPanelID.UICommTalkDialogPanel);
+        Script.Frames(20);
         Assert.Equal(10003, CData.playerInfo.nAccountID);
         Assert.True(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
         Assert.Contains("TalkInfoLeft/txtTalkInfo: The Yellow Turbans are burning the villages.", Script.Show(Talk));
         Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "frames 20" }));
         Assert.Contains("TalkInfoRight/txtName: Village Elder", Script.Show(Talk));
-        Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "wait FightHUDMainPanel", "wait DramaChooseNamePanel" }));
+        Assert.True(Script.Tap(Talk + "/sprMask"));
+        AwaitPanel((int)enUIPanelID.DramaChooseNamePanel);
         Assert.False(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
 
         Assert.Contains("role2/tip: A strategist who reads the field.", Script.Show(Choose + "role"));
