@@ -1,5 +1,6 @@
 // Stand-in for the game's servers (not the real server): the account and settings jobs — a second
-// account with its own role, gift codes checked against the server's own few codes.
+// account with its own role, an account whose newbie guide has not begun, the roles new accounts
+// register (the prologue's fight and name choice), gift codes checked against the server's own few codes.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -12,9 +13,13 @@ namespace GameServer
 
     public partial class Server
     {
-        // The accounts that have a role: the player the server started with, and a second one.
+        // The accounts that have a role: the player the server started with, a second one, and the
+        // roles new accounts create.
         private Player m_first;
         private readonly Player m_second = new Player { Account = "second", Id = 10002, Name = "Second" };
+        private readonly List<Player> m_created = new List<Player>();
+        // An account past the prologue whose newbie guide (newbie_guide.csv) has not begun.
+        private readonly Player m_pupil = new Player { Account = "pupil", Id = 10009, Name = "Pupil", NewbieGuideProcess = string.Empty };
 
         /// <summary>The player record of an account that has a role, or null.</summary>
         public Player Account(string account)
@@ -25,14 +30,33 @@ namespace GameServer
                 // The second account holds a rename card.
                 m_second.AddItem(GameSession.ItemRenameCard, 1);
             }
-            foreach (Player p in new[] { m_first, m_second })
+            foreach (Player p in new[] { m_first, m_second, m_pupil })
             {
                 if (p.Account == account)
                 {
                     return p;
                 }
             }
-            return null;
+            return m_created.Find(p => p.Account == account);
+        }
+
+        /// <summary>Whether a role other than p holds the name.</summary>
+        public bool NameTaken(string name, Player p)
+        {
+            Account(p.Account);
+            foreach (Player other in new[] { m_first, m_second, m_pupil })
+                if (other != p && other.Name == name)
+                    return true;
+            return m_created.Exists(other => other != p && other.Name == name);
+        }
+
+        /// <summary>A new account's role: level 1, no name yet, the newbie guide not begun.</summary>
+        public Player CreateRole(string account)
+        {
+            Player p = new Player { Account = account, Id = 10003 + m_created.Count, Name = string.Empty, Level = 1, Exp = 0,
+                Money = 0, Emoney = 0, NewbieGuideFlag = 0, NewbieGuideProcess = string.Empty, CreateTime = Player.UnixNow() };
+            m_created.Add(p);
+            return p;
         }
     }
 
@@ -40,6 +64,11 @@ namespace GameServer
     {
         public const short MSG_AWARD_PRIZE = 1021;
         public const short MSG_GIFT_CODE = 1044;
+        public const short MSG_REGISTER = 1052;
+
+        // stLogin.TYPE: the account has no role on this server; stRegister.ucType: the role is made.
+        const byte LOGIN_NO_ROLE = 2;
+        const byte REGISTER_DONE = 1;
         public const short MSG_CHANGE_NAME = 1049;
 
         // The rename card (dict_item_type.csv): the bag's Use opens the rename panel.
@@ -106,6 +135,91 @@ namespace GameServer
             Send(MSG_GIFT_CODE, new MsgWriter().Byte(fail == 0 ? 1 : 2).Fixed(code, 128).Int(fail));
         }
 
+        // CMsgRegister (after a login answered LOGIN_NO_ROLE, on the same connection): byte type, int role
+        // type, int face, name[16], the login's string. The role is made and the login goes on: the
+        // player's data, the register's reply (stRegister: the same layout), the login's success.
+        void OnRegister(MsgReader r)
+        {
+            byte type = r.Byte();
+            int role = r.Int();
+            int face = r.Int();
+            string name = r.Fixed(16);
+            string info = r.LowStr();
+            string account = LoginField(info, "account");
+            if (account.Length == 0 || m_server.Account(account) != null)
+            {
+                m_server.Log("tcp: register by '" + account + "': not answered");
+                return;
+            }
+            Player p = m_server.CreateRole(account);
+            m_server.Log("tcp: register by '" + account + "': role " + p.Id + " made");
+            m_loggedIn = true;
+            m_server.Player = p;
+            SendPlayerInfo(p);
+            Send(MSG_REGISTER, new MsgWriter().Byte(REGISTER_DONE).Int(role).Int(face).Fixed(p.Name, NameSize).LowStr(info));
+            Send(MSG_LOGIN, new MsgWriter().Int(0).Byte(LOGIN_SUCCESS));
+        }
+
+        // The prologue's fight (config.csv 61: its three heroes, dict_generals_type rows, and its
+        // duplicate_type.csv row), against the first of the arena's players.
+        public const int PrologueDuplicateId = 100001;
+        static readonly int[] PrologueHeroes = { 101010, 102010, 104010 };
+
+        void EnterPrologueFight()
+        {
+            Player p = m_server.Player;
+            Rival rival = m_server.Rivals[0];
+            Battle b = new Battle { DuplicateId = PrologueDuplicateId, Type = 0, RivalId = rival.Id };
+            for (int i = 0; i < PrologueHeroes.Length; i++)
+                b.Own.Add(new Fighter { Id = p.Id * 10 + i, TypeId = PrologueHeroes[i], Level = 1, Life = 5000, Attack = 200, Defend = 50 });
+            b.Enemy.AddRange(rival.Heroes);
+            StartBattle(b);
+        }
+
+        // CMsgNewGuideOpt act 1 (the prologue's choice): int role type, int face, int 0, name[16].
+        // Reply stNewGuideOpt: act (1 kept; 3 name empty or too long, 5 taken), role type, face, the
+        // guide flags (the choice's bit set), name[16].
+        public const short MSG_NEW_GUIDE_OPT = 1031;
+        const byte GUIDE_CHOOSE_NAME = 1, GUIDE_NAME_LENGTH = 3, GUIDE_NAME_REPEAT = 5;
+        const int GUIDE_FLAG_CHOSEN = 1;
+
+        [Handles(MSG_NEW_GUIDE_OPT, GUIDE_CHOOSE_NAME)]
+        void OnChooseName(MsgReader r)
+        {
+            r.Byte();
+            int role = r.Int();
+            int face = r.Int();
+            r.Int();
+            string name = r.Fixed(16).Trim();
+            Player p = m_server.Player;
+            byte act = GUIDE_CHOOSE_NAME;
+            if (name.Length == 0)
+                act = GUIDE_NAME_LENGTH;
+            else if (m_server.NameTaken(name, p))
+                act = GUIDE_NAME_REPEAT;
+            else
+            {
+                p.Name = name;
+                p.Face = face;
+                p.NewbieGuideFlag |= GUIDE_FLAG_CHOSEN;
+            }
+            m_server.Log("tcp: role " + role + " named '" + name + "': " + act);
+            Send(MSG_NEW_GUIDE_OPT, new MsgWriter().Byte(act).Int(role).Int(face).Int(p.NewbieGuideFlag).Fixed(name, NameSize));
+        }
+
+        // CMsgNewGuideProcessOpt: the guide's progress, str[256] ("step;version,index,fun:index;,soft;");
+        // kept as the player's and sent back (stNewGuideProcessOpt, the same).
+        public const short MSG_NEW_GUIDE_PROCESS_OPT = 1032;
+
+        [Handles(MSG_NEW_GUIDE_PROCESS_OPT)]
+        void OnGuideProgress(MsgReader r)
+        {
+            string progress = r.Fixed(GuideProcessSize);
+            m_server.Player.NewbieGuideProcess = progress;
+            m_server.Log("tcp: newbie guide at '" + progress + "'");
+            Send(MSG_NEW_GUIDE_PROCESS_OPT, new MsgWriter().Fixed(progress, GuideProcessSize));
+        }
+
         // The player's exp grows; each level's exp (level_up.csv, type 1) that it reaches raises the
         // level (Common's SetLevel: the functions it opens, then the new level).
         void AddExp(int exp)
@@ -151,7 +265,7 @@ namespace GameServer
             byte act = NAME_CHANGED;
             if (name.Length == 0)
                 act = NAME_LENGTH;
-            else if (name != p.Name && (m_server.Account("test").Name == name || m_server.Account("second").Name == name))
+            else if (m_server.NameTaken(name, p))
                 act = NAME_REPEAT;
             else
             {

@@ -617,6 +617,11 @@ namespace GameServer
                 EnterStage(o);
                 return;
             }
+            if (o.Id == PrologueDuplicateId)
+            {
+                EnterPrologueFight();
+                return;
+            }
             m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
         }
 

@@ -156,6 +156,14 @@ public class AccountTests
         Assert.True(Script.Run(new[] { "tap " + Option + "PlayerIDInfo/BtnGrid/btnQuit", "frames 60" }));
     }
 
+    // A panel that shows after a scene's load (which may take longer than a step's wait).
+    static void AwaitPanel(int id)
+    {
+        for (int i = 0; i < 10 && !CUIManager.singleton.IsUIPanelVisiableByID(id); i++)
+            Script.Frames(30);
+        Assert.True(CUIManager.singleton.IsUIPanelVisiableByID(id));
+    }
+
     static void LogIn()
     {
         Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnLogin"));
@@ -325,5 +333,85 @@ public class AccountTests
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         Assert.Contains("PlayerName: Renamed", Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
         SignIn("test");
+    }
+
+    // A new account (no role on the server): the login registers one (1001 "no role" -> 1052), the
+    // game goes into the prologue (world map, its drama): the drama's talk shows its lines
+    // (dialogue.csv), a tap each, the last ends the drama; the prologue's fight (config 61) opens the
+    // hero and name choice: a name another role holds is refused, a new one is kept (1031 act 1);
+    // then back as the first account.
+    [Fact]
+    public void NewAccountCreatesItsRoleAndChoosesAName()
+    {
+        const string Talk = "UICommTalkDialogPanel(Clone)";
+        const string Choose = "DramaChooseNamePanel(Clone)/PanelMain/";
+        LogOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser",
+            "type UserLoginPanel/AccountPanel/Input/UserNameInput newbie",
+            "tap UserLoginPanel/AccountPanel/BtnLogin",
+            "frames 60",
+            "tap UserLoginPanel/MainPanel/BottomWidget/BtnLogin",
+        }));
+        AwaitPanel((int)enUIPanelID.UICommTalkDialogPanel);
+        Script.Frames(20);
+        Assert.Equal(10003, CData.playerInfo.nAccountID);
+        Assert.True(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
+        Assert.Contains("TalkInfoLeft/txtTalkInfo: The Yellow Turbans are burning the villages.", Script.Show(Talk));
+        Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "frames 20" }));
+        Assert.Contains("TalkInfoRight/txtName: Village Elder", Script.Show(Talk));
+        Assert.True(Script.Tap(Talk + "/sprMask"));
+        AwaitPanel((int)enUIPanelID.DramaChooseNamePanel);
+        Assert.False(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
+
+        Assert.Contains("role2/tip: A strategist who reads the field.", Script.Show(Choose + "role"));
+        Assert.True(Script.Tap(Choose + "role/role2/rolebg"));
+        Assert.True(Script.Type(Choose + "hero/Input", "StandIn"));
+        Assert.True(Script.Tap(Choose + "hero/btnOK"));
+        Script.Frames(10);
+        Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Type(Choose + "hero/Input", "Liu Bei"));
+        Assert.True(Script.Tap(Choose + "hero/btnOK"));
+        Script.Frames(10);
+        Assert.Null(UnityEngine.GameObject.Find("DramaChooseNamePanel(Clone)"));
+        Assert.Equal("Liu Bei", CData.playerInfo.strPlayerName);
+        Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideChooseName());
+        Assert.Equal("Liu Bei", Player.Program.Server.Account("newbie").Name);
+
+        // Back to the login screen (the platform's logout, as the settings' button does) and in
+        // as the first account.
+        CSDKInterface.singleton.Logout();
+        Assert.True(Script.Run(new[]
+        {
+            "frames 60",
+            "tap UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser",
+            "type UserLoginPanel/AccountPanel/Input/UserNameInput test",
+            "tap UserLoginPanel/AccountPanel/BtnLogin",
+            "frames 60",
+        }));
+        LogIn();
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+        Assert.True(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.RoleAvatarPanel));
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightHUDPanel));
+    }
+
+    // An account whose newbie guide has not begun (the server's "pupil"): in the city the guide's
+    // first step (newbie_guide.csv 1-1, the advisor's words) shows; a tap on it goes on (the step
+    // sent as 1032 and kept by the server) and the guide panel hides; then back as the first account.
+    [Fact]
+    public void NewbieGuideShowsItsFirstStep()
+    {
+        SignIn("pupil");
+        Assert.True(Script.Wait("NewbieGuidePanel"));
+        Script.Frames(10);
+        Assert.Contains("TalkInfoLeft/txtTalkInfo: Welcome to the city. Your adventure begins here.", Script.Show("NewbieGuidePanel(Clone)/DramaPanel"));
+        // The talk's own object (a tap on it reaches the guide as a tap inside its panel).
+        Assert.True(Script.Tap("NewbieGuidePanel(Clone)/DramaPanel"));
+        Script.Frames(10);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.NewbieGuidePanel));
+        Assert.StartsWith("1;1,1", Player.Program.Server.Account("pupil").NewbieGuideProcess);
+        SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
 }
