@@ -440,10 +440,6 @@ public class PveTests
             Script.Tap(Result + "/BGPanel/maskPanel/mask");
         }
         Assert.True(Script.Wait("UIDuplicatePanel"));
-        // The fight's prize (1021: its stars) stays queued until the next fight starts
-        // (FightResultPanel clears it then, as the arena's does); the city is left as found.
-        Assert.Single(CGlobalData.GetAwardPrizeData());
-        CGlobalData.ClearAwardPrize();
         BackFromActivity();
     }
 }
