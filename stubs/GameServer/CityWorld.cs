@@ -31,6 +31,7 @@ namespace GameServer
         public int Face = 1;
         public int OccupyTime;
         public int[] Heroes = new int[3];   // dict_generals_type.csv's heroes
+        public long[] Guards = new long[6]; // for the player's own post: its heroes (ids) guarding it
     }
 
     public partial class Server
@@ -48,6 +49,12 @@ namespace GameServer
                 {
                     new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, Force = 61000, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
                     new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, Force = 40000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
+                }
+            },
+            // The player (Player's Id, Name, Level) holds Changan's third post, its hero 20003 guarding it.
+            { 102, new List<CityOfficer>
+                {
+                    new CityOfficer { Index = 3, PlayerId = 10001, Name = "StandIn", Level = 30, Force = 3000, OccupyTime = Player.UnixNow() - 600, Guards = new long[] { 20003, 0, 0, 0, 0, 0 } },
                 }
             },
         };
@@ -139,6 +146,11 @@ namespace GameServer
 
         // Where the player stands on its map (thousandths), as its last move said.
         public int PosX, PosY, PosZ;
+
+        // City tasks: the one offered to publish (task_template.csv), those published today {publish id, template, city}.
+        public int CityTaskOffer = 7001;
+        public List<int[]> CityTasksPublished = new List<int[]>();
+        public int NextCityTaskPublishId = 1;
 
         // Salary (world prize): ordinary payouts not yet drawn.
         public int SalaryPayouts = 1;
@@ -417,8 +429,8 @@ namespace GameServer
             foreach (KeyValuePair<int, CityOfficer> g in held)
             {
                 w.Int(g.Key).Int(g.Value.OccupyTime).Byte(g.Value.Index);
-                for (int i = 0; i < 6; i++)
-                    w.Int64(0);
+                foreach (long guard in g.Value.Guards)
+                    w.Int64(guard);
             }
             Send(MSG_OCCUPY_CITY_GENERALS_OPT, w);
         }
@@ -657,6 +669,79 @@ namespace GameServer
         void OnQueryTavernRank(MsgReader r)
         {
             Send(MSG_QUERY_DRUNKERY_RANK, new MsgWriter().Byte(0));
+        }
+
+        public const short MSG_QUERY_CITY_TASK = 1444;
+        const byte CITY_TASK_PUBLISH_QUERY = 13;
+        const byte CITY_TASK_PUBLISH = 14;
+        // config.csv's type 149: the publishes a day a post (data1..data5 for posts 1..5) gives.
+        const int CONFIG_CITY_TASK_PUBLISH_TIMES = 149;
+
+        // The publishes a day the player's posts give (its posts 1..5 in the cities).
+        int CityTaskPublishesADay()
+        {
+            string[] cfg = Tables.Row("config.csv", CONFIG_CITY_TASK_PUBLISH_TIMES);
+            int times = 0;
+            foreach (List<CityOfficer> posts in m_server.CityOfficers.Values)
+                foreach (CityOfficer o in posts)
+                    if (o.PlayerId == m_server.Player.Id && o.Index >= 1 && o.Index <= 5 && cfg != null)
+                        times += Tables.Int(cfg, o.Index);
+            return times;
+        }
+
+        // CMsgTaskOpt 13 (the city task the player may publish): stTaskOpt 13, data1 the task's
+        // template, data3 the tasks published today.
+        [Handles(MSG_TASK_OPT, CITY_TASK_PUBLISH_QUERY)]
+        void OnQueryCityTaskPublish(MsgReader r)
+        {
+            SendCityTaskPublish();
+        }
+
+        void SendCityTaskPublish()
+        {
+            Player p = m_server.Player;
+            Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH_QUERY).Int64(0).Int(p.CityTaskOffer).Int(0).Int(p.CityTasksPublished.Count).Int(0).Int(0));
+        }
+
+        // CMsgTaskOpt 14 {long 0 (the player's own cities), int template}: the offered task is
+        // published in the player's city (stTaskOpt 14, its publish id) and another (the other city
+        // task of task_template.csv) offered. A task not offered, or with no publishes left, is
+        // answered with the offer again.
+        [Handles(MSG_TASK_OPT, CITY_TASK_PUBLISH)]
+        void OnPublishCityTask(MsgReader r)
+        {
+            r.Byte();
+            r.Int64();
+            int template = r.Int();
+            Player p = m_server.Player;
+            if (template != p.CityTaskOffer || p.CityTasksPublished.Count >= CityTaskPublishesADay())
+            {
+                SendCityTaskPublish();
+                return;
+            }
+            int id = p.NextCityTaskPublishId++;
+            int city = 0;
+            foreach (KeyValuePair<int, List<CityOfficer>> posts in m_server.CityOfficers)
+                if (posts.Value.Exists(o => o.PlayerId == p.Id))
+                    city = posts.Key;
+            p.CityTasksPublished.Add(new[] { id, template, city });
+            p.CityTaskOffer = template == 7001 ? 7002 : 7001;
+            Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
+        }
+
+        // CMsgQueryCityTask (empty). stQueryCityTask: byte count, each {int city level, int publish id,
+        // int template, byte completed, byte prizes drawn, byte state}: the tasks the player published.
+        [Handles(MSG_QUERY_CITY_TASK)]
+        void OnQueryPublishedCityTasks(MsgReader r)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(p.CityTasksPublished.Count);
+            foreach (int[] t in p.CityTasksPublished)
+            {
+                string[] city = Tables.Row("city_type.csv", t[2]);
+                w.Int(city != null ? Tables.Int(city, 1) : 0).Int(t[0]).Int(t[1]).Byte(0).Byte(0).Byte(0);
+            }
+            Send(MSG_QUERY_CITY_TASK, w);
         }
     }
 }

@@ -201,7 +201,8 @@ namespace GameServer
         }
 
         // CMsgChatSend: byte channel, name[16] (the addressee of a private or friend line), text.
-        // A world line goes to everyone, a corps line to the corps (the player's alone); a private or
+        // A world line goes to everyone; a corps line back to its sender, a member of a corps (the
+        // corps' other members are not on line here), none for a player in no corps; a private or
         // friend line goes to its addressee and back to its sender; an addressee who is not there
         // (unknown, or offline for friend chat) gets tip code 1.
         [Handles(MSG_CHATSEND)]
@@ -218,7 +219,10 @@ namespace GameServer
             }
             if (channel == CHAT_ARMY)
             {
-                Send(MSG_CHATBROADCAST, ChatLine(channel, p.Id, 0, p.Face, p.Level, p.Vip, p.Name, text));
+                if (p.CorpsId != 0)
+                    Send(MSG_CHATBROADCAST, ChatLine(channel, p.Id, 0, p.Face, p.Level, p.Vip, p.Name, text));
+                else
+                    m_server.Log("tcp: corps line of a player in no corps: refused");
                 return;
             }
             OtherPlayer to = m_server.FindOther(name);

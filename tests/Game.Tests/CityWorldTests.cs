@@ -368,10 +368,41 @@ public class CityWorldTests
         Assert.Contains("MonsterInfo(Clone): sprite s3", map);
         // The bandit's mark: the player walks to it and, there, asks to fight it (1519); the
         // monster is in the player's fight (the fight is the battle engine's).
-        Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)", "frames 200" }));
-        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f);
+        Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)", "frames 200" }), "tap");
+        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f, "at " + CSocialRole.controlRole.transform.position);
         Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
         BackToCity();
         Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
+    }
+
+    [Fact]
+    public void CityTaskIsPublishedFromThePlayersPost()
+    {
+        const string Publish = "CityTaskPublishPanel(Clone)/PanelMain/Pages/PublishInfoPage";
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnReward", "wait ActionTaskPanel",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/BtnCityTask",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/CityTaskList/btnPublish", "wait CityTaskPublishPanel", "frames 5",
+        }));
+        // The player's post in Changan (the third: config.csv's 149 gives it 2 a day) offers task_template.csv's 7001.
+        int published = CData.taskData.GetPublishCityTaskTimes();
+        string page = Script.Show(Publish);
+        Assert.Contains("CityTaskItem/Name: ", page);
+        Assert.Contains("Clear the bandits", page);
+        // Its publisher's reward (award_config.csv's type 52).
+        Assert.Contains("AwardBase/AwardCell1/ItemIcon/txtAmount: 2000", page);
+        Assert.Contains("txtDelayTime: Tasks you can publish today: " + (2 - published), page);
+        Assert.True(Script.Run(new[] { "tap " + Publish + "/btnPublish", "frames 5" }));
+        Assert.Equal("Your city task is published.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(published + 1, CData.taskData.GetPublishCityTaskTimes());
+        Assert.Contains(CData.taskData.GetAllPublishCityTask(), t => t.nTaskTemplateID == 7001);
+        Assert.Contains("Guard the gate", Script.Show(Publish));
+        Assert.True(Script.Tap("CityTaskPublishPanel(Clone)/PanelMain/btnClose"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("CityTaskPublishPanel(Clone)"));
+        BackToCity();
+        Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
     }
 }

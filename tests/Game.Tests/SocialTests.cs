@@ -79,6 +79,43 @@ public class SocialTests
         CloseChat();
     }
 
+    // A member of a corps (joined from the corps' join panel, as GuildTests do, and left again) writes
+    // on the corps channel: the line comes back on the corps' page.
+    [Fact]
+    public void CorpsLineOfAMemberComesBackOnTheCorpsPage()
+    {
+        const string Corp = "MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnCorp";
+        const string Join = "CorpJoinPanel(Clone)/PanelMain";
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        System.Threading.Thread.Sleep(1100);
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Corp, "wait CorpJoinPanel" }));
+        for (int i = 0; i < 30 && Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime <= CConfig.Config.corpQuitDelayTime; i++)
+            Script.Frames(30);
+        Assert.True(Script.Run(new[] { "tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel", "frames 20" }));
+        Assert.NotEqual(0, CData.playerInfo.nCorpsID);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+
+        OpenChat("crop");
+        Assert.True(Script.Run(new[] { "type " + Chat + "/Input to the corps", "tap " + Chat + "/send" }));
+        Assert.Contains("MyContent/RichText: to the corps", Script.Show(Chat + "/ChatListNormal"));
+        CloseChat();
+
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Corp, "wait CorpMainPanel", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo",
+            "tap CorpMainPanel(Clone)/MainPanel/PageCorpInfo/MemberList/btnQuit", "wait CommonConfirmPanel",
+            "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 20",
+        }));
+        Assert.Equal(0, CData.playerInfo.nCorpsID);
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1557))
+            Assert.True(Script.Tap(Join + "/btnClose"));
+        if (CUIManager.singleton.IsUIPanelVisiableByID(1533))
+            Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(Script.Show("CorpMainPanel(Clone)"));
+    }
+
     [Fact]
     public void ChatRefusals()
     {
