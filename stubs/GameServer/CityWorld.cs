@@ -77,8 +77,22 @@ namespace GameServer
         public byte Status;
     }
 
+    /// <summary>Another player (Server.Others' id) standing on the world map, at X, Z (thousandths).</summary>
+    public class WorldWalker
+    {
+        public long Id;
+        public int X, Z;
+        public int HeroTypeId = 101010;   // dict_generals_type.csv's hero he shows as
+    }
+
     public partial class Server
     {
+        /// <summary>Who stands on the world map besides the player.</summary>
+        public readonly List<WorldWalker> WorldWalkers = new List<WorldWalker>
+        {
+            new WorldWalker { Id = 20004, X = 3000, Z = -3000 },
+        };
+
         /// <summary>The world monsters' event runs all day; these roam the world map.</summary>
         public readonly List<WorldMonster> WorldMonsters = new List<WorldMonster>
         {
@@ -202,6 +216,32 @@ namespace GameServer
                 return;
             Send(MSG_MONSTER_EVENT, new MsgWriter().Int(1));
             SendWorldMonsters(0, m_server.WorldMonsters);
+            SendWorldWalkers();
+        }
+
+        public const short MSG_MAP_PLAYER_LIST = 1008;
+        const int WORLD_MAP = 1000;
+
+        // stMapPlayerList: int map, byte count, each {long id, int x, y, z (thousandths), short
+        // direction, byte status, int hero type, int skin, int VIP, int level, int title, int mount,
+        // name (16), corps name (16)}: the other players on the world map.
+        void SendWorldWalkers()
+        {
+            var walkers = new List<KeyValuePair<WorldWalker, OtherPlayer>>();
+            foreach (WorldWalker w in m_server.WorldWalkers)
+            {
+                OtherPlayer o = m_server.FindOther(w.Id);
+                if (o != null && o.Online)
+                    walkers.Add(new KeyValuePair<WorldWalker, OtherPlayer>(w, o));
+            }
+            MsgWriter m = new MsgWriter().Int(WORLD_MAP).Byte(walkers.Count);
+            foreach (KeyValuePair<WorldWalker, OtherPlayer> w in walkers)
+            {
+                m.Int64(w.Value.Id).Int(w.Key.X).Int(0).Int(w.Key.Z).Short(0).Byte(0);
+                m.Int(w.Key.HeroTypeId).Int(0).Int(w.Value.Vip).Int(w.Value.Level).Int(0).Int(0);
+                m.Fixed(w.Value.Name, NameSize).Fixed("", NameSize);
+            }
+            Send(MSG_MAP_PLAYER_LIST, m);
         }
 
         void SendWorldMonsters(byte type, List<WorldMonster> monsters)

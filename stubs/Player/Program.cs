@@ -220,11 +220,15 @@ namespace Player
         // A map scene (map.csv's scene column, loaded by its number) holds the map's art, which is not
         // written, its camera, which the game's own code (CSocialStage) finds by its tag, and its
         // ground: one flat collider named as the stage's raycast tells ground from outside
-        // (CSocialCamera.CAMERA_RAY_CAST_HIT_GROUND), at height 0 and wide enough for the map.
+        // (CSocialCamera.CAMERA_RAY_CAST_HIT_GROUND), at height 0 and wide enough for the map. The
+        // model the stage puts on each role to be tapped (CFightPath's role collider) is a box.
         static void BuildMapScene()
         {
             new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
             new GameObject(CSocialCamera.CAMERA_RAY_CAST_HIT_GROUND).AddComponent<BoxCollider>().size = new Vector3(1000f, 0f, 1000f);
+            GameObject roleCollider = (GameObject)Resources.Load(CFightPath.GetAssetsResourcesRoleColliderPath());
+            if (roleCollider.GetComponents<BoxCollider>().Length == 0)
+                roleCollider.AddComponent<BoxCollider>();
         }
 
         static List<string> MapScenes(string zipPath)

@@ -405,4 +405,44 @@ public class CityWorldTests
         BackToCity();
         Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
     }
+
+    static bool OnScreen(Vector3 ground)
+    {
+        Vector3 seen = Camera.main.WorldToScreenPoint(ground);
+        return seen.z > 0f && seen.x >= 0f && seen.x <= Screen.width && seen.y >= 0f && seen.y <= Screen.height;
+    }
+
+    [Fact]
+    public void APlayerOnTheWorldMapIsTappedAndLookedAt()
+    {
+        // Ma Chao stands on the world map (the server's world walkers): the player walks near him.
+        Vector3 him = new Vector3(3f, 0f, -3f);
+        GoOut();
+        for (int hop = 0; hop < 40 && Vector3.Distance(CSocialRole.controlRole.transform.position, him) > 3f; hop++)
+        {
+            // A step as far as the screen shows the ground that way (toward the camera, less).
+            Vector3 at = CSocialRole.controlRole.transform.position;
+            Vector3 to = at;
+            for (float step = 2.5f; step > 0.3f && (to == at || !OnScreen(to)); step /= 2f)
+                to = at + (him - at).normalized * Mathf.Min(step, Vector3.Distance(at, him) - 2f);
+            Assert.True(Script.TapGround(to.x, to.z), "from " + at + " to " + to);
+            Script.Frames(10);
+        }
+        CSocialRole role = CSocialStage.singleton.GetRole(20004);
+        Assert.NotNull(role);
+        // A tap on him (on the ground beyond, where the camera's ray through his body meets it):
+        // his menu, with his card (1424).
+        Vector3 eye = Camera.main.transform.position, body = role.transform.position + new Vector3(0f, 0.5f, 0f);
+        Vector3 beyond = eye + (body - eye) * (eye.y / (eye.y - body.y));
+        Assert.True(Script.TapGround(beyond.x, beyond.z));
+        Assert.True(Script.Run(new[] { "wait PlayerOperaPanel", "frames 5" }));
+        string card = Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo");
+        Assert.Contains("txtPlayerName: Ma Chao", card);
+        Assert.True(Script.Run(new[] { "tap PlayerOperaPanel(Clone)/PanelMain/Buttons/btnLook", "wait OtherPlayerInfoPanel" }));
+        Assert.Contains("PlayerInfo/txtPlayerName: Ma Chao", Script.Show("OtherPlayerInfoPanel(Clone)"));
+        Assert.Equal(20004, CGlobalData.nowDisplayOtherPlayer.nAccountID);
+        BackToCity();
+        Assert.Null(Script.Show("OtherPlayerInfoPanel(Clone)"));
+        Assert.Null(Script.Show("PlayerOperaPanel(Clone)"));
+    }
 }

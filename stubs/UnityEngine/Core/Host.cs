@@ -1,5 +1,5 @@
 // Part of the Unity stand-in (not the engine): the player loop that the start program drives.
-// Step() runs one frame: time advances, pending scene loads, Start, FixedUpdate steps, Update, nav-mesh agents' walk, coroutines, Invoke,
+// Step() runs one frame: time advances, pending scene loads, Start, FixedUpdate steps, the mouse messages to colliders, Update, nav-mesh agents' walk, coroutines, Invoke,
 // LateUpdate, end-of-frame coroutines, then the destroys that are due.
 using System;
 using System.Collections.Generic;
@@ -89,6 +89,7 @@ namespace UnityEngine.StandIn
                     Time.inFixedStep = false;
                 }
             }
+            SendMouseEvents();
             SendToRunning("Update", true);
             NavMeshAgent.MoveAll(Time.deltaTime);
             Scheduler.Resume(Scheduler.Phase.Update);
@@ -101,6 +102,37 @@ namespace UnityEngine.StandIn
         }
 
         // Runs frames until the count is reached or the game asks to quit.
+        // Unity's mouse messages to the collider under the mouse (the main camera's ray): OnMouseDown
+        // when the left button goes down on it, OnMouseUp when it is let go, and OnMouseUpAsButton
+        // when it is let go over the collider it went down on.
+        static GameObject mouseDownOn;
+
+        static void SendMouseEvents()
+        {
+            bool down = HostInput.mouseButtonsDown.Contains(0), up = HostInput.mouseButtonsUp.Contains(0);
+            Camera camera = Camera.main;
+            if ((!down && !up) || camera == null)
+                return;
+            RaycastHit hit;
+            GameObject under = Physics.Raycast(camera.ScreenPointToRay(HostInput.mousePosition), out hit) ? hit.collider.gameObject : null;
+            if (down)
+            {
+                mouseDownOn = under;
+                if (under != null)
+                    under.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            }
+            if (up && mouseDownOn != null)
+            {
+                GameObject was = mouseDownOn;
+                mouseDownOn = null;
+                if (!Object.IsAlive(was))
+                    return;
+                was.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+                if (was == under)
+                    was.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
         public static void Run(int frames)
         {
             for (int i = 0; i < frames && !QuitRequested; i++)
