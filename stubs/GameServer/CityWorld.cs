@@ -90,7 +90,7 @@ namespace GameServer
         /// <summary>Who stands on the world map besides the player.</summary>
         public readonly List<WorldWalker> WorldWalkers = new List<WorldWalker>
         {
-            new WorldWalker { Id = 20004, X = 3000, Z = -3000 },
+            new WorldWalker { Id = 20004, X = 8000, Z = 2800 },   // north of Luoyang
         };
 
         /// <summary>The world monsters' event runs all day; these roam the world map.</summary>

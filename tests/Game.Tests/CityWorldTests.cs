@@ -368,7 +368,10 @@ public class CityWorldTests
         Assert.Contains("MonsterInfo(Clone): sprite s3", map);
         // The bandit's mark: the player walks to it and, there, asks to fight it (1519); the
         // monster is in the player's fight (the fight is the battle engine's).
-        Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)", "frames 200" }), "tap");
+        Assert.True(Script.Tap("WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)"));
+        // The walk takes as long as the way from where the player stood.
+        for (int i = 0; i < 20 && !CData.worldMonster.GetMonsterByID(1).isInBattle; i++)
+            Script.Frames(50);
         Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f, "at " + CSocialRole.controlRole.transform.position);
         Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
         BackToCity();
@@ -406,36 +409,21 @@ public class CityWorldTests
         Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
     }
 
-    static bool OnScreen(Vector3 ground)
-    {
-        Vector3 seen = Camera.main.WorldToScreenPoint(ground);
-        return seen.z > 0f && seen.x >= 0f && seen.x <= Screen.width && seen.y >= 0f && seen.y <= Screen.height;
-    }
-
     [Fact]
     public void APlayerOnTheWorldMapIsTappedAndLookedAt()
     {
-        // Ma Chao stands on the world map (the server's world walkers): the player walks near him.
-        Vector3 him = new Vector3(3f, 0f, -3f);
-        GoOut();
-        for (int hop = 0; hop < 40 && Vector3.Distance(CSocialRole.controlRole.transform.position, him) > 3f; hop++)
-        {
-            // A step as far as the screen shows the ground that way (toward the camera, less).
-            Vector3 at = CSocialRole.controlRole.transform.position;
-            Vector3 to = at;
-            for (float step = 2.5f; step > 0.3f && (to == at || !OnScreen(to)); step /= 2f)
-                to = at + (him - at).normalized * Mathf.Min(step, Vector3.Distance(at, him) - 2f);
-            Assert.True(Script.TapGround(to.x, to.z), "from " + at + " to " + to);
-            Script.Frames(10);
-        }
+        // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player
+        // walks into Luoyang and steps out of its menu.
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         CSocialRole role = CSocialStage.singleton.GetRole(20004);
         Assert.NotNull(role);
         // A tap on him (on the ground beyond, where the camera's ray through his body meets it):
         // his menu, with his card (1424).
-        Vector3 eye = Camera.main.transform.position, body = role.transform.position + new Vector3(0f, 0.5f, 0f);
+        Vector3 eye = Camera.main.transform.position, body = role.transform.position + new Vector3(0f, 0.3f, 0f);
         Vector3 beyond = eye + (body - eye) * (eye.y / (eye.y - body.y));
-        Assert.True(Script.TapGround(beyond.x, beyond.z));
-        Assert.True(Script.Run(new[] { "wait PlayerOperaPanel", "frames 5" }));
+        Assert.True(Script.TapGround(beyond.x, beyond.z), "player " + CSocialRole.controlRole.transform.position + ", him " + role.transform.position + ", eye " + eye + ", screen " + Camera.main.WorldToScreenPoint(beyond) + " of " + Screen.width + "x" + Screen.height);
+        Assert.True(Script.Run(new[] { "wait PlayerOperaPanel", "frames 5" }), "tapped: player " + CSocialRole.controlRole.transform.position);
         string card = Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo");
         Assert.Contains("txtPlayerName: Ma Chao", card);
         Assert.True(Script.Run(new[] { "tap PlayerOperaPanel(Clone)/PanelMain/Buttons/btnLook", "wait OtherPlayerInfoPanel" }));
