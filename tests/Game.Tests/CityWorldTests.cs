@@ -368,10 +368,69 @@ public class CityWorldTests
         Assert.Contains("MonsterInfo(Clone): sprite s3", map);
         // The bandit's mark: the player walks to it and, there, asks to fight it (1519); the
         // monster is in the player's fight (the fight is the battle engine's).
-        Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)", "frames 200" }));
-        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f);
+        Assert.True(Script.Tap("WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)"));
+        // The walk takes as long as the way from where the player stood.
+        for (int i = 0; i < 20 && !CData.worldMonster.GetMonsterByID(1).isInBattle; i++)
+            Script.Frames(50);
+        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f, "at " + CSocialRole.controlRole.transform.position);
         Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
         BackToCity();
         Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
+    }
+
+    [Fact]
+    public void CityTaskIsPublishedFromThePlayersPost()
+    {
+        const string Publish = "CityTaskPublishPanel(Clone)/PanelMain/Pages/PublishInfoPage";
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnReward", "wait ActionTaskPanel",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/BtnCityTask",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/CityTaskList/btnPublish", "wait CityTaskPublishPanel", "frames 5",
+        }));
+        // The player's post in Changan (the third: config.csv's 149 gives it 2 a day) offers task_template.csv's 7001.
+        int published = CData.taskData.GetPublishCityTaskTimes();
+        string page = Script.Show(Publish);
+        Assert.Contains("CityTaskItem/Name: ", page);
+        Assert.Contains("Clear the bandits", page);
+        // Its publisher's reward (award_config.csv's type 52).
+        Assert.Contains("AwardBase/AwardCell1/ItemIcon/txtAmount: 2000", page);
+        Assert.Contains("txtDelayTime: Tasks you can publish today: " + (2 - published), page);
+        Assert.True(Script.Run(new[] { "tap " + Publish + "/btnPublish", "frames 5" }));
+        Assert.Equal("Your city task is published.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(published + 1, CData.taskData.GetPublishCityTaskTimes());
+        Assert.Contains(CData.taskData.GetAllPublishCityTask(), t => t.nTaskTemplateID == 7001);
+        Assert.Contains("Guard the gate", Script.Show(Publish));
+        Assert.True(Script.Tap("CityTaskPublishPanel(Clone)/PanelMain/btnClose"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("CityTaskPublishPanel(Clone)"));
+        BackToCity();
+        Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
+    }
+
+    [Fact]
+    public void APlayerOnTheWorldMapIsTappedAndLookedAt()
+    {
+        // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player
+        // walks into Luoyang and steps out of its menu.
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        CSocialRole role = CSocialStage.singleton.GetRole(20004);
+        Assert.NotNull(role);
+        // A tap on him (on the ground beyond, where the camera's ray through his body meets it):
+        // his menu, with his card (1424).
+        Vector3 eye = Camera.main.transform.position, body = role.transform.position + new Vector3(0f, 0.3f, 0f);
+        Vector3 beyond = eye + (body - eye) * (eye.y / (eye.y - body.y));
+        Assert.True(Script.TapGround(beyond.x, beyond.z), "player " + CSocialRole.controlRole.transform.position + ", him " + role.transform.position + ", eye " + eye + ", screen " + Camera.main.WorldToScreenPoint(beyond) + " of " + Screen.width + "x" + Screen.height);
+        Assert.True(Script.Run(new[] { "wait PlayerOperaPanel", "frames 5" }), "tapped: player " + CSocialRole.controlRole.transform.position);
+        string card = Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo");
+        Assert.Contains("txtPlayerName: Ma Chao", card);
+        Assert.True(Script.Run(new[] { "tap PlayerOperaPanel(Clone)/PanelMain/Buttons/btnLook", "wait OtherPlayerInfoPanel" }));
+        Assert.Contains("PlayerInfo/txtPlayerName: Ma Chao", Script.Show("OtherPlayerInfoPanel(Clone)"));
+        Assert.Equal(20004, CGlobalData.nowDisplayOtherPlayer.nAccountID);
+        BackToCity();
+        Assert.Null(Script.Show("OtherPlayerInfoPanel(Clone)"));
+        Assert.Null(Script.Show("PlayerOperaPanel(Clone)"));
     }
 }
