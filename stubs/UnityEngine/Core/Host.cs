@@ -101,7 +101,6 @@ namespace UnityEngine.StandIn
                 Quit();
         }
 
-        // Runs frames until the count is reached or the game asks to quit.
         // Unity's mouse messages to the collider under the mouse (the main camera's ray): OnMouseDown
         // when the left button goes down on it, OnMouseUp when it is let go, and OnMouseUpAsButton
         // when it is let go over the collider it went down on.
@@ -133,6 +132,7 @@ namespace UnityEngine.StandIn
             }
         }
 
+        // Runs frames until the count is reached or the game asks to quit.
         public static void Run(int frames)
         {
             for (int i = 0; i < frames && !QuitRequested; i++)
