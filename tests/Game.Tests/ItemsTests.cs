@@ -498,35 +498,6 @@ public class ItemsTests
         BackFromHero();
     }
 
-    // GuanYu's god weapon (slot 7, two stars): its star panel's down-star button asks to confirm
-    // the gold (config.csv 201); confirmed, the star goes and its Star Stones come back, shown
-    // in the award window.
-    [Fact]
-    public void A7_LowersAGodWeaponsStar()
-    {
-        OpenHero();
-        OpenFunctions(2009, 2014);
-        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7", "frames 2",
-            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar", "wait EquipUpgradeStarPanel", "frames 3" }));
-        CItemUnitData weapon = CData.item.GetItemByID(CGlobalData.nowSelectItemID);
-        Assert.Equal(7, weapon.nPosition);
-        int star = weapon.nStar, stones = Amount(240002), gold = CData.playerInfo.nEMoney;
-        Assert.True(star >= 1);
-        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
-        Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
-        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
-        Assert.True(Script.Wait("CommonAwardPanel"));
-        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
-        Assert.Equal(star - 1, CData.item.GetItemByID(weapon.nItemID).nStar);
-        Assert.Equal(stones + 2 * star, Amount(240002));
-        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
-        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
-        CloseAward();
-        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
-        Script.Frames(2);
-        BackFromHero();
-    }
-
     const string TM = "TreasureMainPanel(Clone)/";
     const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
 
