@@ -27,10 +27,11 @@ public class CityWorldTests
     {
         if (CSceneManager.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
             GoOut();
-        // Standing in the city already (a test before stepped out of its menu): out of it first.
+        // Standing in the city already (a test before stepped out of its menu): out of it first, toward the map's middle.
         if (Vector3.Distance(CSocialRole.controlRole.transform.position, city) < 2f)
         {
-            Assert.True(Script.TapGround(city.x, city.z - 3f));
+            Vector3 outside = city - city.normalized * 3f;
+            Assert.True(Script.TapGround(outside.x, outside.z));
             Script.Frames(60);
         }
         for (int hop = 0; hop < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(1544); hop++)
