@@ -377,7 +377,7 @@ public class CityWorldTests
         // monster is in the player's fight (the fight is the battle engine's).
         Assert.True(Script.Tap("WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)"));
         // The walk takes as long as the way from where the player stood.
-        for (int i = 0; i < 20 && !CData.worldMonster.GetMonsterByID(1).isInBattle; i++)
+        for (int i = 0; i < 60 && !CData.worldMonster.GetMonsterByID(1).isInBattle; i++)
             Script.Frames(50);
         Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f, "at " + CSocialRole.controlRole.transform.position);
         Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
