@@ -233,8 +233,8 @@ namespace GameServer
         // none; false when the player has too few.
         bool ShopConsumable(string[] row, int times, out Item item, out int amount)
         {
-            int typeId = Tables.Int(row, 12);
-            amount = Tables.Int(row, 13) * times;
+            int typeId = Tables.Int(row, ShopColConsumeItem);
+            amount = Tables.Int(row, ShopColConsumeAmount) * times;
             item = typeId == 0 ? null : m_server.Player.Items.Find(i => i.TypeId == typeId);
             return typeId == 0 || (item != null && item.Amount >= amount);
         }
