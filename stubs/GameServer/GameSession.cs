@@ -81,6 +81,7 @@ namespace GameServer
                     {
                         break;
                     }
+                    m_server.LastTraffic = DateTime.UtcNow.Ticks;
                     foreach (KeyValuePair<short, byte[]> frame in cutter.Add(buf, n))
                     {
                         Handle(frame.Key, frame.Value);
@@ -113,6 +114,7 @@ namespace GameServer
             {
                 m_stream.Write(frame, 0, frame.Length);
                 m_stream.Flush();
+                m_server.LastTraffic = DateTime.UtcNow.Ticks;
             }
         }
 

@@ -22,6 +22,8 @@ namespace GameServer
 
         /// <summary>The one player record; its Account is the account that logs in.</summary>
         public Player Player = new Player();
+        // When the last request came in or the last reply went out (DateTime.UtcNow ticks).
+        public long LastTraffic;
 
         public void Start(int port)
         {
@@ -93,6 +95,7 @@ namespace GameServer
                 try
                 {
                     ctx = m_http.GetContext();
+                    LastTraffic = DateTime.UtcNow.Ticks;
                 }
                 catch (Exception)
                 {
@@ -122,6 +125,8 @@ namespace GameServer
                 {
                     break;
                 }
+                // Each reply goes out as written (no Nagle wait for the client's acknowledgement).
+                client.NoDelay = true;
                 Log("tcp: client connected");
                 GameSession session = new GameSession(this, client);
                 lock (m_sessions)

@@ -7,7 +7,7 @@
 // with a script it then plays the user's taps (Script.cs). The log names each panel shown and hidden.
 // Start: dotnet run --project stubs/Player -- [options]  (the SDK runs "mono Player.exe" for net48)
 //   Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME]
-//          [--platform N] [--frames N] [--seconds S] [--script FILE]
+//          [--platform N] [--frames N] [--seconds S] [--speed N] [--script FILE]
 // Each option is a setting (UnityEngine.StandIn.Settings; also STANDIN_<NAME> in the environment):
 //   --data DataPath              the app's folder; its files are DIR/assets/... (default <exe dir>/Data)
 //   --persistent PersistentDataPath   the app's own storage (default <exe dir>/Persistent)
@@ -17,6 +17,7 @@
 //   --platform GetPlatform       the Android bridge's platform answer (9999: the base platform)
 //   --frames Frames / --seconds Seconds   how long to run (300 frames at 30 a second; seconds 0 = no limit;
 //                                with a script, until its last step and a few frames after it)
+//   --speed Speed                frames run N times faster than real time (1; the tests run at 5)
 //   --script Script              the steps run once the city is up (at once with --account ""); a step
 //                                that finds no object makes the exit code 1
 //   (setting only) Views         the prefab views' folder (default <exe dir>/Views, copied from Views/ at build)
@@ -85,7 +86,7 @@ namespace Player
         static readonly Dictionary<string, string> Options = new Dictionary<string, string>
         {
             { "--data", "DataPath" }, { "--persistent", "PersistentDataPath" }, { "--port", "ServerPort" },
-            { "--account", "Account" }, { "--platform", "GetPlatform" }, { "--frames", "Frames" }, { "--seconds", "Seconds" },
+            { "--account", "Account" }, { "--platform", "GetPlatform" }, { "--frames", "Frames" }, { "--seconds", "Seconds" }, { "--speed", "Speed" },
             { "--script", "Script" },
         };
 
@@ -98,7 +99,8 @@ namespace Player
         static readonly HashSet<string> panelsUp = new HashSet<string>(), configsLoaded = new HashSet<string>();
         static int loginStep;
         static Stopwatch clock = Stopwatch.StartNew();
-        static int paced;
+        static double due;
+        static double speed = 1;
 
         public static int Main(string[] args)
         {
@@ -146,7 +148,7 @@ namespace Player
                 else if (Options.ContainsKey(args[i]) && i + 1 < args.Length)
                     Settings.Values[Options[args[i]]] = args[++i];
                 else
-                    throw new ArgumentException("unknown option " + args[i] + "; usage: Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME] [--platform N] [--frames N] [--seconds S] [--script FILE]");
+                    throw new ArgumentException("unknown option " + args[i] + "; usage: Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME] [--platform N] [--frames N] [--seconds S] [--speed N] [--script FILE]");
             }
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
             Set("DataPath", Path.Combine(exeDir, "Data"));
@@ -154,6 +156,7 @@ namespace Player
             Set("GetPlatform", "9999");
             Host.ViewFolder = Set("Views", Path.Combine(exeDir, "Views"));
             int port = int.Parse(Set("ServerPort", "9500"));
+            speed = double.Parse(Set("Speed", "1"), System.Globalization.CultureInfo.InvariantCulture);
 
             for (int i = 0; i < Managers.GetLength(0); i++)
                 Host.PrefabClassNames[Managers[i, 1]] = Managers[i, 2];
@@ -255,12 +258,12 @@ namespace Player
             return scenes;
         }
 
-        // Runs frames, paced at Host.DefaultDeltaTime, until the count, the seconds or the game's quit;
+        // Runs frames, paced at Host.DefaultDeltaTime (over the speed), until the count, the seconds or the game's quit;
         // with script lines, runs them once the city is up (at once with no account), then a few frames.
         public static void Run(int frames, float seconds, string[] script = null)
         {
             clock = Stopwatch.StartNew();
-            paced = 0;
+            due = 0;
             Script.Frame = Frame;
             int start = Time.frameCount;
             while (Time.frameCount - start < frames && !Host.QuitRequested && (seconds <= 0 || clock.Elapsed.TotalSeconds < seconds))
@@ -286,12 +289,15 @@ namespace Player
         static void Frame()
         {
             Host.Step();
-            paced++;
             if (Time.frameCount == 1)
                 Log("first frame: Start sent");
             Watch(Settings.Get("Account", "test"));
             Script.WatchPanels();
-            int wait = (int)(paced * Host.DefaultDeltaTime * 1000 - clock.ElapsedMilliseconds);
+            // At the speed, but at real time while the game talks with its server (traffic in the last 0.1 s).
+            bool talking = server != null && DateTime.UtcNow.Ticks - server.LastTraffic < TimeSpan.TicksPerSecond / 10;
+            // A frame late (a slow frame, a pause between steps) is not made up by the next ones.
+            due = Math.Max(due, clock.ElapsedMilliseconds) + Host.DefaultDeltaTime * 1000 / (talking ? 1 : speed);
+            int wait = (int)(due - clock.ElapsedMilliseconds);
             if (wait > 0)
                 Thread.Sleep(wait);
         }
@@ -318,8 +324,10 @@ namespace Player
             for (int i = 0; i < Panels.GetLength(0); i++)
             {
                 // Shown: active and at the origin (CUIManager parks a loaded panel it hides far off).
+                if (panelsUp.Contains(Panels[i, 0]))
+                    continue;
                 GameObject panel = GameObject.Find(Panels[i, 0]) ?? GameObject.Find(Panels[i, 0] + "(Clone)");
-                if (!panelsUp.Contains(Panels[i, 0]) && panel != null && panel.transform.localPosition == Vector3.zero)
+                if (panel != null && panel.transform.localPosition == Vector3.zero)
                 {
                     panelsUp.Add(Panels[i, 0]);
                     Log(Panels[i, 1] + " up (frame " + Time.frameCount + ")");

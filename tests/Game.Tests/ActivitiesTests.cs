@@ -133,7 +133,7 @@ public class ActivitiesTests
         Assert.Contains("LeftTimes: " + (2 - used), Script.Show(Slots));
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Run(new[] { "tap " + Slots + "/BtnOpt", "wait CommonAwardPanel" }));
-        Script.Frames(5);
+        Script.Frames(Script.SettleFrames);
         // The reels stop on the win; the history's newest line is the player's.
         string history = Script.Show(Slots + "/History");
         int won = int.Parse(System.Text.RegularExpressions.Regex.Match(history, "StandIn won (\\d+) gold").Groups[1].Value);
@@ -250,7 +250,7 @@ public class ActivitiesTests
         int gold = CData.playerInfo.nEMoney;
         long coins = CData.playerInfo.nMoney;
         Assert.True(Script.Run(new[] { "tap " + Goods + "/btnBuy", "wait CommonAwardPanel" }));
-        Script.Frames(5);
+        Script.Frames(Script.SettleFrames);
         Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
         Assert.Equal(coins + 10000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));

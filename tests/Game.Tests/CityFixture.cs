@@ -13,8 +13,9 @@ public class CityFixture : IDisposable
 
     public CityFixture()
     {
-        // The GameServer's port: STANDIN_SERVERPORT where several test runs share the machine.
-        Player.Program.Build("--persistent", Persistent, "--port", Environment.GetEnvironmentVariable("STANDIN_SERVERPORT") ?? "9540");
+        // The GameServer's port: STANDIN_SERVERPORT where several test runs share the machine. The
+        // frames run five times faster than real time (the game's network replies still come in time).
+        Player.Program.Build("--persistent", Persistent, "--port", Environment.GetEnvironmentVariable("STANDIN_SERVERPORT") ?? "9540", "--speed", "5");
         for (int i = 0; i < 20 && !Player.Program.InCity(); i++)
             Player.Program.Run(30, 0);
         // The login unpacked the app's files and went through the loading scene into the city's map.

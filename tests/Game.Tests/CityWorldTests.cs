@@ -131,6 +131,7 @@ public class CityWorldTests
         Assert.True(Script.Run(new[] { "tap SalaryPanel(Clone)/MainPanel/btnAward", "wait CommonAwardPanel" }));
         Assert.Contains("5000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
         Assert.Equal(0, CData.cityInfo.GetSalaryPrizeByType(1, 0).nAmount);
+        Script.Frames(Script.SettleFrames);
         Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
         // Drawn: the button is grey and tells the salary is not due.
         Assert.True(Script.Tap("SalaryPanel(Clone)/MainPanel/btnAward"));
@@ -150,7 +151,7 @@ public class CityWorldTests
         Assert.True(Script.Run(new[] { "tap CityPubPanel(Clone)/PanelMain/MeetHero/btnStart", "tap " + Game + "/GuessActive/btnModel1", "frames 90" }));
         Assert.Equal(1, CData.cityInfo.nowPubInfo.nLittleTimes);
         Assert.Contains("WinLose/win: 1", Script.Show(Game + "/TopFace"));
-        Assert.True(Script.Run(new[] { "tap " + Game + "/ResultPanel/btnGetAward", "wait CommonAwardPanel", "tap CommonAwardPanel(Clone)/MaskPanel/sprMask" }));
+        Assert.True(Script.Run(new[] { "tap " + Game + "/ResultPanel/btnGetAward", "wait CommonAwardPanel", "frames 15", "tap CommonAwardPanel(Clone)/MaskPanel/sprMask" }));
         Assert.True(Script.Run(new[] { "frames 20", "tap " + Game + "/GuessActive/btnModel2", "frames 90" }));
         Assert.Contains("WinLose/lose: 1", Script.Show(Game + "/TopFace"));
         // The paid guess wins for its gold (fun_config.csv's 300700: 20 the first).

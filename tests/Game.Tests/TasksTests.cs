@@ -209,6 +209,7 @@ public class TasksTests
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Run(new[] { "tap " + Road + "btnAwardAll", "wait CommonAwardPanel" }));
         Assert.Contains("1000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Script.Frames(Script.SettleFrames);
         Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
         Assert.Equal(gold + 5, CData.playerInfo.nEMoney);
         Assert.Equal(1, CData.taskData.GetGrowUpRoadTask(9001).nData3 & 1);

@@ -243,7 +243,7 @@ namespace UnityEngine
             string path = rootOnly ? name.Substring(1) : name;
             int slash = path.IndexOf('/');
             string first = slash < 0 ? path : path.Substring(0, slash);
-            foreach (GameObject go in Host.LiveObjects())
+            foreach (GameObject go in Host.LiveObjectsNow())
             {
                 if (go.name != first || !go.activeInHierarchy)
                     continue;
@@ -262,7 +262,7 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject go in Host.LiveObjects())
+            foreach (GameObject go in Host.LiveObjectsNow())
                 if (go.tagValue == tag && go.activeInHierarchy)
                     return go;
             return null;
@@ -271,7 +271,7 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             var result = new List<GameObject>();
-            foreach (GameObject go in Host.LiveObjects())
+            foreach (GameObject go in Host.LiveObjectsNow())
                 if (go.tagValue == tag && go.activeInHierarchy)
                     result.Add(go);
             return result.ToArray();

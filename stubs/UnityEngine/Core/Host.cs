@@ -1,6 +1,6 @@
 // Part of the Unity stand-in (not the engine): the player loop that the start program drives.
 // Step() runs one frame: time advances, pending scene loads, Start, FixedUpdate steps, the mouse messages to colliders, Update, nav-mesh agents' walk, coroutines, Invoke,
-// LateUpdate, end-of-frame coroutines, then the destroys that are due.
+// LateUpdate, end-of-frame coroutines, then the destroys that are due (and the destroyed leave the lists).
 using System;
 using System.Collections.Generic;
 
@@ -97,6 +97,9 @@ namespace UnityEngine.StandIn
             SendToRunning("LateUpdate", true);
             Scheduler.Resume(Scheduler.Phase.EndOfFrame);
             RunDueDestroys();
+            // What was destroyed leaves the host's lists (a destroyed object equals any other destroyed one, so List.Remove may miss it).
+            liveObjects.RemoveAll(go => go.isDestroyed);
+            behaviours.RemoveAll(mb => mb.isDestroyed);
             if (QuitRequested && !quitSent)
                 Quit();
         }
@@ -204,6 +207,9 @@ namespace UnityEngine.StandIn
         internal static void RegisterBehaviour(MonoBehaviour mb) { behaviours.Add(mb); }
 
         internal static List<GameObject> LiveObjects() { return new List<GameObject>(liveObjects); }
+
+        // The live objects themselves, for a lookup that makes and destroys nothing while it reads them.
+        internal static List<GameObject> LiveObjectsNow() { return liveObjects; }
 
         // The live objects (or components) of that type on active objects.
         internal static List<Object> FindLiveObjects(Type type)

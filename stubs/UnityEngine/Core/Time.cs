@@ -1,12 +1,10 @@
 // Stand-in for Unity's UnityEngine.Time (not the engine): the clock the stand-in's player loop
 // (StandIn.Host.Step) advances each frame.
-using System.Diagnostics;
-
 namespace UnityEngine
 {
     public static class Time
     {
-        static readonly Stopwatch realClock = Stopwatch.StartNew();
+        static double realSeconds;
         static float scale = 1f;
 
         internal static float timeValue;
@@ -33,12 +31,13 @@ namespace UnityEngine
             set { scale = value < 0f ? 0f : value; }
         }
 
-        // Real seconds since the program started.
-        public static float realtimeSinceStartup { get { return (float)realClock.Elapsed.TotalSeconds; } }
+        // Real seconds since the program started: the frames' unscaled time, as the player paces them.
+        public static float realtimeSinceStartup { get { return (float)realSeconds; } }
 
         internal static void Advance(float unscaledDelta)
         {
             frameCountValue++;
+            realSeconds += unscaledDelta;
             unscaledDeltaTimeValue = unscaledDelta;
             deltaTimeValue = unscaledDelta * scale;
             timeValue += deltaTimeValue;
