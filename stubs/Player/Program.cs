@@ -17,7 +17,8 @@
 //   --platform GetPlatform       the Android bridge's platform answer (9999: the base platform)
 //   --frames Frames / --seconds Seconds   how long to run (300 frames at 30 a second; seconds 0 = no limit;
 //                                with a script, until its last step and a few frames after it)
-//   --speed Speed                frames run N times faster than real time (1; the tests run at 5)
+//   --speed Speed                frames run N times faster than real time, at real time while the game
+//                                talks with the GameServer (1; the tests run at 5)
 //   --script Script              the steps run once the city is up (at once with --account ""); a step
 //                                that finds no object makes the exit code 1
 //   (setting only) Views         the prefab views' folder (default <exe dir>/Views, copied from Views/ at build)
