@@ -76,6 +76,9 @@ namespace GameServer
         public const int BossInspireCoins = 1000, BossInspireGold = 10;
         public const int BossInspireCoinAdd = 50, BossInspireGoldAdd = 100;
         public const int BossInspireCoinCap = 200, BossInspireGoldCap = 500;
+        // The world boss's cooldown after a fight (unix time it ends), its length.
+        public int BossCDEnd;
+        public const int BossCDSeconds = 60;
     }
 
     // The world boss, up on the world map (a map unit is 1000): its fight (duplicate_type.csv),
@@ -953,6 +956,63 @@ namespace GameServer
             }
             p.BossInspire = Math.Min(cap, p.BossInspire + (coins ? Player.BossInspireCoinAdd : Player.BossInspireGoldAdd));
             SendWorldBoss(act, p.BossInspire);
+        }
+
+        // Fight (act 4): the stage line-up (establish type 1), its attack raised by the inspiration,
+        // against the boss with the life it has left; no answer of its own (the client reads none),
+        // the fight starts (2001). Refused while the boss is down, cooling down or with no hero.
+        public const short MSG_WORLD_BOSS_OVER_INFO = 1040;
+        const int CD_WORLD_BOSS = 903;
+
+        [Handles(MSG_WORLD_BOSS_OPT, 4)]
+        void OnWorldBossFight(MsgReader r)
+        {
+            Player p = m_server.Player;
+            WorldBoss boss = m_server.Boss;
+            Battle b = new Battle { DuplicateId = boss.DuplicateId, Type = 0, RivalId = 0 };
+            long[] lineUp;
+            if (p.Establish.TryGetValue(1, out lineUp))
+                foreach (long id in lineUp)
+                {
+                    Fighter f = OwnFighter(p, id);
+                    if (f != null)
+                    {
+                        f.Attack = f.Attack * (1000 + p.BossInspire) / 1000;
+                        b.Own.Add(f);
+                    }
+                }
+            if (boss.Life <= 0 || p.BossCDEnd > Player.UnixNow() || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: world boss fight refused");
+                return;
+            }
+            b.Enemy.Add(new Fighter { Id = boss.DuplicateId * 10L, TypeId = 104010, Level = 60, Life = boss.Life, Attack = 3000, Defend = 20 });
+            StartStageBattle(b, "World boss");
+        }
+
+        // The fight's end: the damage the heroes dealt comes off the boss's life and into the rank;
+        // the result's damage (1040: the boss's damage taken, n >= 3, [hero, damage]), the cooldown.
+        void EndWorldBossFight(Battle b)
+        {
+            Player p = m_server.Player;
+            WorldBoss boss = m_server.Boss;
+            int total = 0;
+            MsgWriter w = new MsgWriter();
+            List<long> heroes = new List<long>(b.Damage.Keys);
+            foreach (long id in heroes)
+                total += b.Damage[id];
+            boss.Life = Math.Max(0, boss.Life - total);
+            BossRankRow mine = boss.Ranks.Find(x => x.Id == p.Id);
+            if (mine == null)
+                boss.Ranks.Add(mine = new BossRankRow { Id = p.Id, Name = p.Name });
+            mine.Damage += total;
+            w.Int(boss.MaxLife - boss.Life).Byte(Math.Max(3, heroes.Count));
+            for (int i = 0; i < Math.Max(3, heroes.Count); i++)
+                w.Int64(i < heroes.Count ? heroes[i] : 0).Int(i < heroes.Count ? b.Damage[heroes[i]] : 0);
+            Send(MSG_WORLD_BOSS_OVER_INFO, w);
+            p.BossCDEnd = Player.UnixNow() + Player.BossCDSeconds;
+            Send(MSG_USER_CD_TIME_OPT, new MsgWriter().Byte(1).Byte(1).Int(CD_WORLD_BOSS).Int(Player.BossCDSeconds).Byte(0));
+            m_server.Log("tcp: world boss dealt " + total + ", life left " + boss.Life);
         }
 
         // The damage rank, best first (stWorldBossDamageList: n, [rank, damage, user, name 16]).

@@ -389,12 +389,36 @@ public class PveTests
     [Fact]
     public void WorldBossIsWalkedToAndInspired()
     {
-        const string Hud = "MainHUDMainPanel(Clone)", Panel = "WorldBossPanel(Clone)";
+        const string Panel = "WorldBossPanel(Clone)";
+        WalkToWorldBoss();
+        // 64% of its life left, less what the player's fights took.
+        string shown = ShowWhen(Panel, "DamagePercentLabel: 6");
+        Assert.Contains("PanelInfo/Damage/DamagePercentLabel: " + (int)((float)CData.duplicate.GetWorldBossCurrentLife() / (float)CData.duplicate.GetWorldBossMaxLife() * 10000f) / 100f + "%", shown);
+        Assert.True(CData.duplicate.GetWorldBossCurrentLife() <= 640000);
+        Assert.Contains("Rank/Rank0/NameLabel: Ma Chao", shown);
+        Assert.Contains("PanelInfo/LabelInsprieNum: Inspired: +0%", shown);
+        Assert.True(Script.Tap(Panel + "/PanelInfo/NormalInspireBtn"));
+        Assert.Contains("PanelInfo/LabelInsprieNum: Inspired: +5%", ShowWhen(Panel, "Inspired: +5%"));
+        Assert.True(Script.Tap(Panel + "/BtnReturn"));
+        BackFromWorld();
+    }
+
+    const string Hud = "MainHUDMainPanel(Clone)";
+
+    // Out to the world map, the player walks to the world boss until its panel opens.
+    static void WalkToWorldBoss()
+    {
         // Just in front of the boss, where its body does not hide the ground (its collider takes
         // the taps).
         Vector3 front = new Vector3(6f, 0f, 7.3f);
         Assert.True(Script.Run(new[] { "frames 31", "tap " + Hud + "/BottomRightContainer/BtnMain" }));
         Assert.True(Until(() => CSocialStage.singleton.GetWorldBossObject() != null));
+        // Back where an earlier walk ended (the boss's panel opened there): a step away first.
+        if (Vector3.Distance(CSocialRole.controlRole.transform.position, front) <= 0.1f)
+        {
+            Assert.True(Script.TapGround(front.x, front.z - 2f));
+            Script.Frames(10);
+        }
         for (int hop = 0; hop < 12 && Vector3.Distance(CSocialRole.controlRole.transform.position, front) > 0.1f; hop++)
         {
             Vector3 at = CSocialRole.controlRole.transform.position;
@@ -403,17 +427,42 @@ public class PveTests
             Script.Frames(10);
         }
         Assert.True(Script.Wait("WorldBossPanel"));
-        string shown = ShowWhen(Panel, "DamagePercentLabel: 64%");
-        Assert.Contains("PanelInfo/Damage/DamagePercentLabel: 64%", shown);
-        Assert.Contains("Rank/Rank0/NameLabel: Ma Chao", shown);
-        Assert.Contains("PanelInfo/LabelInsprieNum: Inspired: +0%", shown);
-        Assert.True(Script.Tap(Panel + "/PanelInfo/NormalInspireBtn"));
-        Assert.Contains("PanelInfo/LabelInsprieNum: Inspired: +5%", ShowWhen(Panel, "Inspired: +5%"));
-        Assert.True(Script.Tap(Panel + "/BtnReturn"));
+    }
+
+    static void BackFromWorld()
+    {
         Assert.True(Script.Wait("MainHUDMainPanel"));
         Assert.True(Script.Tap(Hud + "/BottomRightContainer/BtnMainWorld"));
         Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL, CSceneManager.singleton.GetHUDModelType());
         AssertNoAwardLeft();
+    }
+
+    // The world boss fought: the line-up fights it in the fight scene until the fight's time is
+    // up (duplicate_type 95001: 30 s), the result shows the damage the heroes dealt; it comes off
+    // the boss's life, as its panel shows on the way back, and the fight cools down.
+    [Fact]
+    public void WorldBossIsFought()
+    {
+        const string Result = "FightResultPanel(Clone)";
+        WalkToWorldBoss();
+        int life = CData.duplicate.GetWorldBossCurrentLife();
+        Assert.True(Script.Run(new[] { "tap WorldBossPanel(Clone)/FightBtn", "wait FightHUDMainPanel" }));
+        for (int i = 0; i < 20 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(60);
+        string shown = Script.Show(Result + "/SubPanel/WorldBoss");
+        Assert.Contains("Role1/name: GuanYu", shown);
+        int damage = int.Parse(System.Text.RegularExpressions.Regex.Match(shown, "^Damage: (\\d+)", System.Text.RegularExpressions.RegexOptions.Multiline).Groups[1].Value);
+        Assert.True(damage > 0);
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap(Result + "/BGPanel/maskPanel/mask");
+        }
+        Assert.True(Script.Wait("WorldBossPanel"));
+        Assert.True(Until(() => CData.duplicate.GetWorldBossCurrentLife() == life - damage));
+        Assert.True(CData.duplicate.GetWorldBossCDTime() > 0);
+        Assert.True(Script.Tap("WorldBossPanel(Clone)/BtnReturn"));
+        BackFromWorld();
     }
 
     // A stage fought to its end: stage 1-1 (cleared) is entered from its panel, the fight runs in
