@@ -129,6 +129,42 @@ namespace GameServer
             Send(MsgHonor, w);
         }
 
+        // CMsgHonor exchange: byte 1, int amount, int area. The honor items (config.csv 2041's data1)
+        // are taken, the area gains amount x the item's EXP (dict_item_type.csv), the area against it
+        // (dict_honor_against.csv: area, against, rate in thousandths) loses its share; the six areas
+        // follow (act 2), then stHonor act 1 {amount, area} (amount -1: refused, too few items).
+        const byte HonorExchange = 1;
+        const int ConfigHonorItem = 2041, ItemTypeColExp = 26;
+
+        [Handles(MsgHonor, HonorExchange)]
+        void OnHonorExchange(MsgReader r)
+        {
+            r.Byte();
+            int amount = r.Int();
+            int area = r.Int();
+            Player p = m_server.Player;
+            string[] config = Tables.Row("config.csv", ConfigHonorItem);
+            int itemType = config == null ? 0 : Tables.Int(config, 1);
+            Item medals = p.Items.Find(i => i.TypeId == itemType);
+            string[] type = Tables.Row("dict_item_type.csv", itemType);
+            if (amount <= 0 || area < 1 || area > p.AreaHonor.Length || medals == null || medals.Amount < amount || type == null)
+            {
+                Send(MsgHonor, new MsgWriter().Byte(HonorExchange).Int(-1).Int(area).Int(0).Int(0).Int(0).Int(0));
+                return;
+            }
+            TakeItem(medals, amount);
+            int added = amount * Tables.Int(type, ItemTypeColExp);
+            p.AreaHonor[area - 1] += added;
+            foreach (string[] row in Tables.Rows("dict_honor_against.csv"))
+            {
+                int against = Tables.Int(row, 0) == area ? Tables.Int(row, 1) : Tables.Int(row, 1) == area ? Tables.Int(row, 0) : 0;
+                if (against >= 1 && against <= p.AreaHonor.Length)
+                    p.AreaHonor[against - 1] = Math.Max(0, p.AreaHonor[against - 1] - added * Tables.Int(row, 2) / 1000);
+            }
+            OnHonorQuery(r);
+            Send(MsgHonor, new MsgWriter().Byte(HonorExchange).Int(amount).Int(area).Int(0).Int(0).Int(0).Int(0));
+        }
+
         // The session that asked for its recharges (at login): the payment server credits its player.
         static GameSession s_shopSession;
 

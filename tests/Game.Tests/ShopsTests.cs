@@ -422,4 +422,36 @@ public class ShopsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
         Assert.Null(GameObject.Find("HonorPanel(Clone)"));
     }
+    // The honor screen's add button opens the amount panel (HonorBuyPanel) on the honor medals held
+    // (config.csv 2041), bought first in the honor shop (5 for 500 coins); all of them go into the
+    // first area (1502 act 1): 10 honor each (their EXP), a quarter of it off the area against it
+    // (dict_honor_against.csv), with the game's tip, and the bar moves.
+    [Fact]
+    public void AddHonorWithMedals()
+    {
+        const string Honor = "HonorPanel(Clone)/";
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/BtnMain",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/World/btnPrestige",
+            "wait HonorPanel",
+        }));
+        int honor = CData.playerInfo.GetHonorByAreaID(1);
+        GameObject.Find(Honor + "Center/ScrollView").transform.GetChild(3).Find("ExchangeBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Equal(5, CData.item.GetAmountByTypeID(CConfig.Config.nAddHonorItemTypeID));
+        Assert.True(Script.Run(new[] { "tap " + Honor + "HonorInfo/BtnAddHonor", "wait HonorBuyPanel" }));
+        Assert.EndsWith(": 5", Script.Show("HonorBuyPanel(Clone)/PanelMain/UseAmountLabel").Trim());
+        Assert.True(Script.Tap("HonorBuyPanel(Clone)/PanelMain/btnOK"));
+        for (int i = 0; i < 10 && CData.playerInfo.GetHonorByAreaID(1) == honor; i++)
+            Script.Frames(5);
+        Assert.Equal(honor + 50, CData.playerInfo.GetHonorByAreaID(1));
+        Assert.Contains("Central Plains honor +50", Script.Show("TipPanel(Clone)"));
+        Assert.Equal(0, CData.item.GetAmountByTypeID(CConfig.Config.nAddHonorItemTypeID));
+        Assert.Null(GameObject.Find("HonorBuyPanel(Clone)"));
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(GameObject.Find("HonorPanel(Clone)"));
+    }
 }
