@@ -223,7 +223,7 @@ namespace GameServer
     {
         // The task board's action tasks (one done, its reward waiting; one to do), the city tasks on
         // offer, the grow-up road's three stages (two reached), the stage hunt's event tasks (activity 71:
-        // 3 of 3 normal stages cleared, 4 of 10).
+        // 3 of 3 normal stages cleared, 4 of 10), the achievements.
         public List<TaskRecord> Tasks = new List<TaskRecord>
         {
             new TaskRecord { Id = 101, Template = 4001, Data1 = 1 },
@@ -238,6 +238,9 @@ namespace GameServer
             // The skin collection's exchanges (activity type 131): Data1 trades made.
             new TaskRecord { Id = 900101, Template = 13101 },
             new TaskRecord { Id = 900102, Template = 13102 },
+            // The achievements (task type 8): one reached, its reward waiting; one under way.
+            new TaskRecord { Id = 401, Template = 8001, Data1 = 5 },
+            new TaskRecord { Id = 402, Template = 8002, Data1 = 3 },
         };
         public long NextTaskId = 1000;
         // Action tasks handed in today (one before the game starts), the task box's levels taken (bit

@@ -449,6 +449,8 @@ public class ShopsTests
         Assert.Contains("Central Plains honor +50", Script.Show("TipPanel(Clone)"));
         Assert.Equal(0, CData.item.GetAmountByTypeID(CConfig.Config.nAddHonorItemTypeID));
         Assert.Null(GameObject.Find("HonorBuyPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.Empty(CGlobalData.GetAwardPrizeData());
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
         Assert.True(Script.Wait("MainHUDMainPanel"));

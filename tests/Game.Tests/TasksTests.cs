@@ -273,4 +273,43 @@ public class TasksTests
         Assert.Contains("You lack the items for this trade.", Script.Show("TipPanel(Clone)"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
+    // The daily tasks' panel (DayTaskMainPanel, from the HUD's btnTask; its view joins the first
+    // commit's scripts that make it up): its achievements' page fills itself when the task list
+    // comes (asked here as the panel's own class, missing from the first commit, would ask); the
+    // reached achievement's reward (award_config type 5) is claimed (1418 act 1) and it goes to the
+    // end of the list. (Nothing in the first commit fills the daily tasks' rows and boxes.)
+    [Fact]
+    public void ClaimAnAchievementOnTheDailyTasksPanel()
+    {
+        const string Page = "DayTaskMainPanel(Clone)/AchievePanel/";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnTask", "wait DayTaskMainPanel" }));
+        UnityEngine.GameObject panel = UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)");
+        Assert.Equal(2, panel.GetComponentsInChildren<DayTaskItemCell>(true).Length);
+        Assert.Equal(2, panel.GetComponentsInChildren<DayTaskAwardBoxCell>(true).Length);
+        CData.taskData.QueryTaskList(8);
+        string rows = null;
+        for (int i = 0; i < 10 && (rows == null || !rows.Contains("Reach level 5.")); i++)
+        {
+            Script.Frames(5);
+            rows = Script.Show(Page + "ScrollView/wrap");
+        }
+        Assert.Contains("Reach level 5.", rows);
+        Assert.Contains("5/5", Script.Show(Page + "ScrollView/wrap/AchieveChild(Clone)"));
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Page + "ScrollView/wrap/AchieveChild(Clone)/AwardBtn"));
+        string first = null;
+        for (int i = 0; i < 10 && (first == null || !first.Contains("Recruit 10 heroes.")); i++)
+        {
+            Script.Frames(5);
+            first = Script.Show(Page + "ScrollView/wrap/AchieveChild(Clone)");
+        }
+        Assert.Contains("Recruit 10 heroes.", first);
+        Assert.True(CData.taskData.GetTaskByID(401).isGetReward);
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.Empty(CGlobalData.GetAwardPrizeData());
+    }
 }
