@@ -2,7 +2,8 @@
 // the shipped shop_item.csv (shop tabs, VIP bundles, the mystery shop, bulk buys), stamina, action
 // points and coins (fun_config, fun_config_cost, award_config) and draws from the pools of
 // lucky_draw.csv into the player's state, taking the price (coins, gold, treasure points) and refusing
-// what the player can't pay; it keeps what was bought and answers the next query with it. Recharge:
+// what the player can't pay; it keeps what was bought and answers the next query with it. Honor: the
+// six war areas' honor, raised with honor medals (dict_honor_against.csv takes the rival area's share). Recharge:
 // the SDK stand-in never pays, so gold comes only from a test's own call of CompletePayment, which
 // credits recharge.csv's gold as the payment server does. The server's timed events (a new day, a
 // mystery shop opening) are likewise a test's calls (NewDay, OpenMysteryShop).
