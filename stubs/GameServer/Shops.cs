@@ -598,6 +598,10 @@ namespace GameServer
                     ShopTip("This chest is not ready yet.");
                     return;
                 }
+                // Its prizes: award_config.csv type 58 (AWARD_TYPE_BUY_COIN_OPEN_CHEST), data0 the chest
+                // (0 the first), given and shown on the channel of that type (the award window).
+                GiveAward(58, p.CoinChests, 0);
+                SendPrizeList(58, 58, p.CoinChests);
                 p.CoinChests++;
             }
             else if (op != 0)

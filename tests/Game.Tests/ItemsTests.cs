@@ -337,6 +337,37 @@ public class ItemsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The day's second coin purchase readies the first chest: tapped, it opens and its 1000 coins
+    // show in the award window; its tick shows. (The day starts and ends fresh: today's purchases 0.)
+    [Fact]
+    public void A15_OpensAChestAndSeesWhatWasWon()
+    {
+        Assert.True(GameServer.GameSession.NewDay());
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd"));
+        Assert.True(Script.Wait("MidasPanel"));
+        const string Box = "MidasPanel(Clone)/MainPanel/ProgressBar/box1(Clone)";
+        for (int i = 1; i <= 2; i++)
+        {
+            Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnOK"));
+            for (int f = 0; f < 10 && !Script.Show("MidasPanel(Clone)/MainPanel").Contains("Count: " + i + "/"); f++)
+                Script.Frames(5);
+        }
+        Assert.Null(UnityEngine.GameObject.Find(Box + "/tick"));
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Box));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        string award = Script.Show("CommonAwardPanel(Clone)");
+        Assert.Contains("NameLabel: [e7e7e7]Coins", award);
+        Assert.Contains("NumLabel: 1000", award);
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        CloseAward();
+        Assert.NotNull(UnityEngine.GameObject.Find(Box + "/tick"));
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.True(GameServer.GameSession.NewDay());
+        Script.Frames(5);
+    }
+
     // A star the server can't give (an item the player doesn't have) is refused with act 2.
     [Fact]
     public void StarUpgradeRefusedForAMissingItem()
