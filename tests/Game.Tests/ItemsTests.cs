@@ -352,6 +352,7 @@ public class ItemsTests
             for (int f = 0; f < 10 && !Script.Show("MidasPanel(Clone)/MainPanel").Contains("Count: " + i + "/"); f++)
                 Script.Frames(5);
         }
+        Assert.Contains("box1(Clone)/Label: 2 times", Script.Show("MidasPanel(Clone)/MainPanel/ProgressBar"));
         Assert.Null(UnityEngine.GameObject.Find(Box + "/tick"));
         int coins = CData.playerInfo.nMoney;
         Assert.True(Script.Tap(Box));
