@@ -337,6 +337,38 @@ public class ItemsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The day's second coin purchase readies the first chest: tapped, it opens and its 1000 coins
+    // show in the award window; its tick shows. (The day starts and ends fresh: today's purchases 0.)
+    [Fact]
+    public void A15_OpensAChestAndSeesWhatWasWon()
+    {
+        Assert.True(GameServer.GameSession.NewDay());
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd"));
+        Assert.True(Script.Wait("MidasPanel"));
+        const string Box = "MidasPanel(Clone)/MainPanel/ProgressBar/box1(Clone)";
+        for (int i = 1; i <= 2; i++)
+        {
+            Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnOK"));
+            for (int f = 0; f < 10 && !Script.Show("MidasPanel(Clone)/MainPanel").Contains("Count: " + i + "/"); f++)
+                Script.Frames(5);
+        }
+        Assert.Contains("box1(Clone)/Label: 2 times", Script.Show("MidasPanel(Clone)/MainPanel/ProgressBar"));
+        Assert.Null(UnityEngine.GameObject.Find(Box + "/tick"));
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Box));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        string award = Script.Show("CommonAwardPanel(Clone)");
+        Assert.Contains("NameLabel: [e7e7e7]Coins", award);
+        Assert.Contains("NumLabel: 1000", award);
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        CloseAward();
+        Assert.NotNull(UnityEngine.GameObject.Find(Box + "/tick"));
+        Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.True(GameServer.GameSession.NewDay());
+        Script.Frames(5);
+    }
+
     // A star the server can't give (an item the player doesn't have) is refused with act 2.
     [Fact]
     public void StarUpgradeRefusedForAMissingItem()
@@ -495,6 +527,44 @@ public class ItemsTests
         Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
         Script.Frames(10);
         Assert.Empty(CData.item.GetAllEquipment().Where(i => i.nSaverID == role));
+        BackFromHero();
+    }
+
+    // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks
+    // to confirm the gold (config.csv 201); confirmed, the star goes and its Star Stones come back,
+    // shown in the award window. (The god-weapon function opens before the hero's screen, which
+    // shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
+    [Fact]
+    public void A7_LowersAGodWeaponsStar()
+    {
+        OpenFunctions(2009, 2014);
+        OpenHero();
+        CItemUnitData weapon = CData.item.GetItemByItemTypeID(110007)[0];
+        Func<bool> worn = () => weapon.nSaverID == CGlobalData.nowSelectRoleID && weapon.nPosition == 7;
+        if (!worn())
+        {
+            CData.item.EquipItem(CGlobalData.nowSelectRoleID, weapon.nItemID, 7);
+            for (int f = 0; f < 10 && !worn(); f++)
+                Script.Frames(5);
+        }
+        Assert.True(worn());
+        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7", "frames 2",
+            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar", "wait EquipUpgradeStarPanel", "frames 3" }));
+        Assert.Equal(weapon.nItemID, CGlobalData.nowSelectItemID);
+        int star = weapon.nStar, stones = Amount(240002), gold = CData.playerInfo.nEMoney;
+        Assert.True(star >= 1);
+        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
+        Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
+        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(star - 1, CData.item.GetItemByID(weapon.nItemID).nStar);
+        Assert.Equal(stones + 2 * star, Amount(240002));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
+        CloseAward();
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
         BackFromHero();
     }
 
