@@ -1,8 +1,8 @@
 /// <summary>
-/// CDType, as its callers use it (CorpBossPanel). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// CDType, as its callers use it (CorpBossPanel): a cooldown type is its CD config row, as
+/// NetworkMgr matches the reply's types (CConstDefineServer.eCDTimeType).
 /// </summary>
 public enum CDType
 {
-	CD_TYPE_CORP_BOSS = 0,
+	CD_TYPE_CORP_BOSS = CConfigConfig.CONFIG_TYPE_CD_CORP_BOSS,
 }

@@ -7,7 +7,8 @@
 // log (1460), the guild gift (1401 type 20), the red packets (1522-1525: the player's and the
 // guild's, one sent to the guild, a share taken, who took what), a member's invitation of another
 // player (1438 op 26), the guild tasks (1418 op 11: one finished at once for gold) and the guild boss in
-// the grounds (1056/1057: where it stands, its life, the members' damage, inspiration for gold). What
+// the grounds (1056/1057: where it stands, its life, the members' damage, inspiration for gold, a
+// member's fight: 2001/2002 and its damage on 1058; its cooldown on 1019). What
 // the player's rank, money or the guild can't meet gets the refusal code the client handles. A
 // leader's invitation (1478) is another player's act: a test's call (InviteToGuild).
 using System;
@@ -243,6 +244,8 @@ namespace GameServer
         public int GuildTasksDone;
         /// <summary>What the player's gold inspiration adds to his attack on the guild boss (percent).</summary>
         public int GuildBossInspire;
+        /// <summary>When the player may fight the guild boss again (unix time; config.csv 906's cooldown).</summary>
+        public int GuildBossCDEnd;
     }
 
     public partial class GameSession
@@ -1221,7 +1224,8 @@ namespace GameServer
         // it adds (tenths of a percent); 258: data2 the most inspiration.
         public const short GUILD_MSG_BOSS = 1056;
         public const short GUILD_MSG_BOSS_DAMAGE = 1057;
-        const byte BOSS_INFO = 1, BOSS_STATUS = 2, BOSS_DAMAGE = 3, BOSS_INSPIRE = 6, BOSS_QUERY_INSPIRE = 7, BOSS_INSPIRE_FAIL = 9;
+        public const short GUILD_MSG_BOSS_OVER = 1058;
+        const byte BOSS_INFO = 1, BOSS_STATUS = 2, BOSS_DAMAGE = 3, BOSS_INSPIRE = 6, BOSS_QUERY_INSPIRE = 7, BOSS_DIE = 8, BOSS_INSPIRE_FAIL = 9;
         const int CONFIG_BOSS_INSPIRE = 257, CONFIG_BOSS_SET = 258, CONFIG_BOSS = 259, CONFIG_BOSS_POS = 260;
 
         static int ConfigData(int type, int data)
@@ -1295,6 +1299,91 @@ namespace GameServer
             }
             p.GuildBossInspire = Math.Min(ConfigData(CONFIG_BOSS_SET, 2), p.GuildBossInspire + ConfigData(CONFIG_BOSS_INSPIRE, 5) / 10);
             SendBoss(BOSS_INSPIRE, p.GuildBossInspire, 0, 0, 0, 0);
+        }
+    
+        // Op 4: a member fights the boss while it is up and his cooldown is over, with his stages'
+        // line-up (establish type 1) against the boss at the life it has left (config.csv 259's
+        // duplicate, duplicate_type.csv: type 24, the guild boss's fight, 20 s). Refused: not answered.
+        const byte BOSS_FIGHT = 4;
+        const int CONFIG_CD_BOSS = 906;
+
+        [Handles(GUILD_MSG_BOSS, BOSS_FIGHT)]
+        void OnGuildBossFight(MsgReader r)
+        {
+            Player p = m_server.Player;
+            Guild g = MyGuild();
+            int max = ConfigData(CONFIG_BOSS, 2);
+            int life = g == null ? 0 : g.BossLife < 0 ? max : g.BossLife;
+            Battle b = new Battle { DuplicateId = ConfigData(CONFIG_BOSS, 1), Type = 0 };
+            long[] lineUp;
+            if (p.Establish.TryGetValue(1, out lineUp))
+                foreach (long id in lineUp)
+                {
+                    Fighter f = OwnFighter(p, id);
+                    if (f != null)
+                        b.Own.Add(f);
+                }
+            if (life <= 0 || p.GuildBossCDEnd > Player.UnixNow() || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: guild boss fight refused");
+                return;
+            }
+            b.Enemy.Add(new Fighter { Id = b.DuplicateId * 10L + 1, TypeId = 104010, Level = 40, Life = life, Attack = 300, Defend = 50 });
+            StartStageBattle(b, "Dong Zhuo");
+        }
+
+        // The fight's end, won or lost: the heroes' damage hurts the boss (at most its life left)
+        // and counts as the member's today; the cooldown starts; 1058 tells the heroes' damage and
+        // his damage today before the result (no award: the fight wins nothing itself).
+        void EndGuildBossFight(Battle b)
+        {
+            Player p = m_server.Player;
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            if (me == null)
+                return;
+            int max = ConfigData(CONFIG_BOSS, 2);
+            int life = g.BossLife < 0 ? max : g.BossLife;
+            int total = 0;
+            foreach (int d in b.Damage.Values)
+                total += Math.Max(d, 0);
+            total = Math.Min(total, life);
+            g.BossLife = life - total;
+            me.BossDamage += total;
+            p.GuildBossCDEnd = Player.UnixNow() + ConfigData(CONFIG_CD_BOSS, 1);
+            MsgWriter w = new MsgWriter().Int(me.BossDamage).Byte(b.Damage.Count);
+            foreach (KeyValuePair<long, int> d in b.Damage)
+                w.Int64(d.Key).Int(Math.Max(d.Value, 0));
+            Send(GUILD_MSG_BOSS_OVER, w);
+            if (g.BossLife == 0)
+                SendBoss(BOSS_DIE, 0, 0, 0, 0, 0);
+        }
+
+        // 1019 op 1: the cooldowns asked for (CMsgUserCDTimeOpt: byte op, byte n, n x {int type,
+        // int time, byte flag}); the reply the same, with the seconds left. The guild boss's (906)
+        // is answered; other types are not this stand-in's.
+        [Handles(MSG_USER_CD_TIME_OPT, 1)]
+        void OnQueryCD(MsgReader r)
+        {
+            r.Byte();
+            int n = r.Byte();
+            List<int> types = new List<int>();
+            for (int i = 0; i < n; i++)
+            {
+                int type = r.Int();
+                r.Int();
+                r.Byte();
+                if (type == CONFIG_CD_BOSS)
+                    types.Add(type);
+                else
+                    m_server.Log("tcp: cooldown " + type + " not answered");
+            }
+            if (types.Count == 0)
+                return;
+            MsgWriter w = new MsgWriter().Byte(1).Byte(types.Count);
+            foreach (int type in types)
+                w.Int(type).Int(Math.Max(m_server.Player.GuildBossCDEnd - Player.UnixNow(), 0)).Byte(0);
+            Send(MSG_USER_CD_TIME_OPT, w);
         }
     
         // --- a member invites another player (1438 op 26 {corpsID: the player}) ----------------------

@@ -585,9 +585,11 @@ public class GuildTests
 
     // Job 21: in Wolves' grounds the guild boss (config.csv 259: Dong Zhuo, 100000 life) stands up;
     // the boss button walks the role to it and its panel shows its life left and the members'
-    // damage; an inspiration for gold (config.csv 257: 20 gold, +10%).
+    // damage; an inspiration for gold (config.csv 257: 20 gold, +10%); then he fights it (1056 op 4:
+    // his stages' line-up for 20 s, duplicate_type.csv 500101): the result tells his heroes' damage
+    // (1058), back on the boss's panel the rank holds him and his cooldown runs (1019, config.csv 906).
     [Fact]
-    public void AMemberWalksToTheGuildBossAndInspiresHimself()
+    public void AMemberWalksToTheGuildBossInspiresHimselfAndFightsIt()
     {
         OpenJoinPanel();
         Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
@@ -604,6 +606,29 @@ public class GuildTests
         Run("tap " + Boss + "/BossInfo/PanelInfo/SpecialInspireBtn");
         Assert.Contains("Inspired: your attack is stronger.", Tip());
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+
+        const string Result = "FightResultPanel(Clone)";
+        Run("tap " + Boss + "/BossInfo/FightBtn", "wait FightHUDMainPanel");
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        int damage = 0;
+        foreach (CCorpBossOverSubUnitData hero in CData.duplicate.GetCorpBossOverInfo().listCorpBossGeneralDamage)
+            damage += hero.iDamage;
+        Assert.True(damage > 0);
+        string result = Script.Show(Result + "/SubPanel");
+        Assert.Contains("FamilyBoss/Damage: " + damage, result);
+        Assert.Contains("Role1/name: GuanYu", result);
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap(Result + "/BGPanel/maskPanel/mask");
+        }
+        Run("wait CorpBossPanel", "frames 10");
+        boss = Script.Show(Boss);
+        Assert.Contains("Rank2/NameLabel: StandIn", boss);
+        Assert.Contains("Rank2/DamageLabel: " + damage, boss);
+        Assert.Contains("CoolTimeLabel: 00:", boss);
+        Assert.Empty(CGlobalData.lstAwardList);
         Run("tap " + Boss + "/sprBackground/BtnReturn", "wait FamilyHUDMainPanel",
             "tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel");
         Script.Frames(40);
