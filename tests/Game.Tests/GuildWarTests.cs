@@ -160,7 +160,8 @@ public class GuildWarTests
 
     // Job 2: the leader of a guild he founds declares war on a small city (dict_corp_war.csv level 1)
     // from its info; the castle's info then shows the guild among those at war on it and the siege
-    // map names it the guild's target. Disbanding the guild ends its declaration.
+    // map names it the guild's target, and its battle button waits for the siege to open.
+    // Disbanding the guild ends its declaration.
     [Fact]
     public void ALeaderDeclaresWarOnACastle()
     {
@@ -183,7 +184,13 @@ public class GuildWarTests
         string info = Script.Show(Gwp + "/TextureMap/PanelInfo");
         Assert.Contains("LabelTip: Your guild has declared war on this castle.", info);
         Assert.Contains("LabelGuild_2: Eagles", info);
-        Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Return, "wait CorpMainPanel",
+        // Job 3's check: with a target the battle button waits for the siege to open
+        // (dict_fix_activity.csv holds no window for it: while open, the guild's members could
+        // neither quit nor be managed); its battle panel stays closed.
+        Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Gwp + "/PanelBtn/BtnBattle");
+        Assert.Contains("The siege has not begun: come back when it opens.", Script.Show("TipPanel(Clone)") ?? "");
+        Assert.Null(Script.Show(Gwp + "/PanelBattle"));
+        Run("tap " + Return, "wait CorpMainPanel",
             "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo",
             "tap CorpMainPanel(Clone)/MainPanel/PageCorpInfo/CorpInfo/btnCorpManage", "wait CorpSubManagePanel",
             "tap CorpSubManagePanel(Clone)/PanelMain/Buttons/btnDelete",
