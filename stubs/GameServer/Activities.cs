@@ -161,8 +161,8 @@ namespace GameServer
         }
 
         /// <summary>Test-called: a test that paid (CompletePayment) to reach a top-up event gives back
-        /// what the payment counted (not the gold), so that the VIP level the other jobs' tests expect
-        /// stays as it was. False when no such payment was made.</summary>
+        /// what the payment counted (not the gold) and the VIP level it raised, so that the VIP level
+        /// the other jobs' tests expect stays as it was. False when no such payment was made.</summary>
         public static bool ForgetPayment(int rechargeId)
         {
             GameSession s = s_shopSession;
@@ -178,6 +178,16 @@ namespace GameServer
                 p.RechargeTimes[rechargeId] = times - 1;
                 p.EmoneyPay -= gold;
                 s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(-gold));
+                // The VIP level the payments left: the highest of vip.csv whose gold they still reach.
+                int vip = 0;
+                foreach (string[] level in Tables.Rows("vip.csv"))
+                    if (Tables.Int(level, 1) <= p.EmoneyPay && Tables.Int(level, 0) > vip)
+                        vip = Tables.Int(level, 0);
+                if (vip != p.Vip)
+                {
+                    p.Vip = vip;
+                    s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.Vip).Int(vip));
+                }
             }
             return true;
         }

@@ -234,6 +234,38 @@ public class ActivitiesTests
     }
 
     [Fact]
+    public void TheRepeatTopUpGiftIsClaimedOnceAfter300GoldPaid()
+    {
+        const string Btn = "FirstChargePanel(Clone)/MainPanel/BtnGetRepeatChargeAward";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnFirstCharge", "wait FirstChargePanel" }));
+        Script.Frames(5);
+        // The repeat top-up (activity 10001, award 1100: 300 gold paid in all, 20000 coins); the
+        // test's own payment of 300 reaches it (VIP 1's popup closed), given back after (VIP level too).
+        Assert.Equal(".: sprite cz", Script.Show(Btn).Trim());
+        int vip = CData.playerInfo.nVip;
+        Assert.True(GameServer.GameSession.CompletePayment(2));
+        if (vip == 0)  // 300 gold reach VIP 1: its popup closed with a tap
+            Assert.True(Script.Run(new[] { "wait \u00b7LevelUpPanel", "tap \u00b7LevelUpPanel(Clone)/sprMask", "frames 5" }));
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.LevelUpPanel));
+        CData.active.QueryActiveInfo();
+        Script.Frames(10);
+        Assert.Equal(".: sprite cz1", Script.Show(Btn).Trim());
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Btn));
+        Script.Frames(10);
+        Assert.Equal(coins + 20000, CData.playerInfo.nMoney);
+        Assert.Null(Script.Show(Btn));
+        Assert.NotNull(Script.Show("FirstChargePanel(Clone)/MainPanel/RepeatChargeHaveGetAwardSpr"));
+        Assert.True(GameServer.GameSession.ForgetPayment(2));
+        Script.Frames(5);
+        Assert.Equal(vip, CData.playerInfo.nVip);
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel" }));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Assert.Empty(CGlobalData.GetAwardPrizeData());
+    }
+
+    [Fact]
     public void TheFlashSaleSellsTheDaysGoodsForGold()
     {
         const string Sale = Events + "/ActiveSubPanel/Layout111(Clone)";
