@@ -137,6 +137,26 @@ public class AccountTests
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
 
+    // The login screen's notice (the site's notice.xml: its page's title and text) and licence
+    // (string.csv), each closed with its button; then back into the city.
+    [Fact]
+    public void ReadTheNoticeAndTheLicence()
+    {
+        const string Top = "UserLoginPanel/MainPanel/TopRightWidget/";
+        LogOut();
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60", "tap " + Top + "BtnNotice", "frames 30" }));
+        string notice = Script.Show("UserLoginPanel/NoticePanel/MainPanel");
+        Assert.True(notice.Contains("Content: Stand-in server on 127.0.0.1."), notice);
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/NoticePanel/MainPanel/btnClose", "tap " + Top + "BtnLincense" }));
+        Assert.Null(Script.Show("UserLoginPanel/NoticePanel/MainPanel"));
+        string licence = Script.Show("UserLoginPanel/TipPanel/PanelMain");
+        Assert.True(licence.Contains("txtTitle: Licence") && licence.Contains("Play fair: one account a player"), licence);
+        Assert.True(Script.Tap("UserLoginPanel/TipPanel/PanelMain/btnClose"));
+        Assert.Null(Script.Show("UserLoginPanel/TipPanel/PanelMain"));
+        LogIn();
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
     static void SignIn(string account)
     {
         LogOut();
