@@ -38,6 +38,9 @@ namespace GameServer
             // The power race: its prizes (type 23) and its standings (type 24).
             new ActEvent { Id = 2301 },
             new ActEvent { Id = 2401 },
+            // The spending race: its prizes (type 25, progress the gold spent) and its standings (type 26).
+            new ActEvent { Id = 2501 },
+            new ActEvent { Id = 2601 },
             // The growth fund (type 16): 0 until bought.
             new ActEvent { Id = 1601 },
             // The first top-up (type 18) and the repeat top-up (type 100): their progress is the gold paid.
@@ -50,6 +53,8 @@ namespace GameServer
             // The skin collection (type 131, layout 131): its exchanges are the player's event tasks (Tasks.cs).
             new ActEvent { Id = 13101 },
         };
+        // Gold spent in all (the spending race's value).
+        public int EmoneySpent;
         // The flash sale's goods bought: shop_item.csv id -> times.
         public readonly Dictionary<int, int> RushBought = new Dictionary<int, int>();
         // The gold slots' winners, newest first: name and gold won.
@@ -75,7 +80,7 @@ namespace GameServer
         const int ACT_RUN_BEFORE = 86400, ACT_RUN_AFTER = 6 * 86400;
 
         // activity_type.csv columns; award_config.csv columns.
-        const int ACT_TYPE_PLAYER_LEV = 10, ACT_TYPE_FIRST_PAY = 18, ACT_TYPE_REPEAT_PAY = 100;
+        const int ACT_TYPE_PLAYER_LEV = 10, ACT_TYPE_FIRST_PAY = 18, ACT_TYPE_REPEAT_PAY = 100, ACT_TYPE_SPEND_RACE = 25;
         const int ACT_COL_TYPE = 8, ACT_COL_AWARD_TYPE = 9, ACT_COL_COMPARE1 = 11, ACT_COL_DRAW_TYPE = 19;
         const int AWARD_COL_TYPE = 1, AWARD_COL_DATA0 = 2, AWARD_COL_DATA1 = 3, AWARD_COL_FIRST = 4;
 
@@ -157,6 +162,10 @@ namespace GameServer
             {
                 return m_server.Player.EmoneyPay;
             }
+            if (type == ACT_TYPE_SPEND_RACE)
+            {
+                return m_server.Player.EmoneySpent;
+            }
             return type == ACT_TYPE_PLAYER_LEV ? m_server.Player.Level : e.Data;
         }
 
@@ -235,29 +244,33 @@ namespace GameServer
             Send(MSG_ACTIVITY_LOTTERY, new MsgWriter().Byte(act).Int(won));
         }
 
-        const byte ACT_RANK_OPEN_SVR_FORCE = 22;
+        const byte ACT_RANK_OPEN_SVR_FORCE = 22, ACT_RANK_OPEN_SVR_SPEND = 21;
 
         // CMsgQueryRankRec: byte rank type. The power race's standings (22): the players with a
         // role, by power (ties by id). Reply stRankList: byte type, int value, int value2, byte end,
         // int the player's rank, int old rank, byte count, then per row: int rank, value, value2,
         // int64 id, int face, level, 0, 0, name[16], guild[16], three heroes (int64, 4 ints) left empty.
+        // The spending race's standings (21) likewise, by gold spent, each row's level its VIP.
+        [Handles(MSG_QUERY_RANK_REC, ACT_RANK_OPEN_SVR_SPEND)]
         [Handles(MSG_QUERY_RANK_REC, ACT_RANK_OPEN_SVR_FORCE)]
         void OnPowerRace(MsgReader r)
         {
             byte type = r.Byte();
+            bool spend = type == ACT_RANK_OPEN_SVR_SPEND;
+            System.Func<Player, int> value = one => spend ? one.EmoneySpent : one.Power;
             List<Player> players = new List<Player>();
             foreach (string account in new[] { "test", "second" })
             {
                 Player one = m_server.Account(account);
                 if (one != null) players.Add(one);
             }
-            players.Sort((a, b) => a.Power != b.Power ? b.Power.CompareTo(a.Power) : a.Id.CompareTo(b.Id));
+            players.Sort((a, b) => value(a) != value(b) ? value(b).CompareTo(value(a)) : a.Id.CompareTo(b.Id));
             Player p = m_server.Player;
-            MsgWriter w = new MsgWriter().Byte(type).Int(p.Power).Int(0).Byte(1).Int(players.IndexOf(p) + 1).Int(0).Byte(players.Count);
+            MsgWriter w = new MsgWriter().Byte(type).Int(value(p)).Int(0).Byte(1).Int(players.IndexOf(p) + 1).Int(0).Byte(players.Count);
             for (int i = 0; i < players.Count; i++)
             {
                 Player one = players[i];
-                w.Int(i + 1).Int(one.Power).Int(0).Int64(one.Id).Int(one.Face).Int(one.Level).Int(0).Int(0).Fixed(one.Name, 16).Fixed("", 16);
+                w.Int(i + 1).Int(value(one)).Int(0).Int64(one.Id).Int(one.Face).Int(spend ? one.Vip : one.Level).Int(0).Int(0).Fixed(one.Name, 16).Fixed("", 16);
                 for (int k = 0; k < 3; k++) w.Int64(0).Int(0).Int(0).Int(0).Int(0);
             }
             Send(MSG_QUERY_RANK_REC, w);

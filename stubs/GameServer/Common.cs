@@ -119,6 +119,7 @@ namespace GameServer
                 return false;
             }
             p.Emoney += delta;
+            p.EmoneySpent -= System.Math.Min(delta, 0);
             SendAttrib(ATTRIB_CASH, delta);
             return true;
         }

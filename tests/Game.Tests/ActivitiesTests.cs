@@ -161,6 +161,23 @@ public class ActivitiesTests
     }
 
     [Fact]
+    public void TheSpendingRaceStandingsComeFromTheGoldSpent()
+    {
+        const string Race = "ForceRankActivePanel(Clone)/MainPanel/ForceRankPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnRankActive", "wait ForceRankActivePanel" }));
+        Assert.True(Script.Run(new[] { "tap ForceRankActivePanel(Clone)/MainPanel/ButtonList/BtnCostRank", "tap " + Race + "/ForceBtnList/Btn2" }));
+        Script.Frames(5);
+        // The spending race (1417 type 21): the gold the player spent (the type-25 event's progress)
+        // puts them first of the two with a role (ties by id).
+        int spent = CData.active.GetActiveData(25).nData;
+        string standings = Script.Show(Race + "/Page/RankInfoPage");
+        Assert.True(standings.Contains("BtnRoleInfo2/txt: StandIn") && standings.Contains("txtEmoney/txtValue: " + Utils.NumberToString(spent)), standings);
+        Assert.Contains("MyRank/txtFightValue: 1", Script.Show(Race + "/MyInfo"));
+        Close();
+    }
+
+    [Fact]
     public void TheGrowthFundIsBoughtOnceAfterTheCostConfirm()
     {
         OpenEvents();
