@@ -389,4 +389,64 @@ public class HeroesTests
         Assert.Null(UnityEngine.GameObject.Find("RoleFragmentExchangePanel(Clone)"));
         BackFromHero();
     }
+    // An unowned hero's preview (RoleViewPanel) lists his fates; its fate button opens the fates
+    // view: SimaYi's bond with HuaTuo, HuaTuo owned, SimaYi not.
+    [Fact]
+    public void PreviewOfAnUnownedHeroShowsHisFates()
+    {
+        OpenHeroList();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + CardOf("SimaYi"),
+            "wait RoleViewPanel",
+            "tap RoleViewPanel(Clone)/Anchor-Right/GameObject/RoleBaseInfoPanel/RoleFate",
+            "wait RoleMarriagePanel",
+            "frames 5",
+        }));
+        string fates = Script.Show("RoleMarriagePanel(Clone)/PanelMain");
+        Assert.Contains("Marriage/txtName: Healer and Schemer", fates);
+        Assert.Contains("txtActive1: [a2ff00]HuaTuo: (1/1)", fates);
+        Assert.Contains("txtActive2: [747474]SimaYi: (0/1)", fates);
+        Assert.True(Script.Run(new[] { "tap RoleMarriagePanel(Clone)/PanelMain/btnClose", "frames 5" }));
+        Assert.Null(Script.Show("RoleMarriagePanel(Clone)"));
+        BackFromHero();
+    }
+
+    // A formation row's bonus button opens the row's bonus view: each hero placed there and the
+    // share of his stats the row adds (config.csv 227: 30 = 3% a star).
+    [Fact]
+    public void FormationRowBonusShowsItsHeroesShare()
+    {
+        Assert.True(Script.Run(new[] { "tap " + H + "BtnZhenFa", "wait PhalanxPanel", "frames 5" }));
+        // the slot is filled as FormationSlotTakesTheChosenHero fills it, and emptied again after
+        bool placed = CData.role.GetPhalanxRoleByRowAndPos(1, 1) != 0;
+        if (!placed)
+            PlaceFirstHeroInFrontSlot();
+        CRoleUnitData hero = CData.role.GetRoleByID(CData.role.GetPhalanxRoleByRowAndPos(1, 1));
+        Assert.True(Script.Run(new[] { "tap " + Phalanx + "Phalanx_1/exAttr/button", "frames 5" }));
+        string bonus = Script.Show("PhalanxPanel(Clone)/AttrInfoPanel");
+        Assert.True(bonus.Contains("txtTitle: Tiger Row"), bonus);
+        Assert.Contains("Role1/Info/RoleFace/LabelName: GuanYu", bonus);
+        Assert.Contains("+" + hero.RoleStar * 3 + "% of the hero's stats at " + hero.RoleStar + " stars", bonus);
+        Assert.True(Script.Run(new[] { "tap PhalanxPanel(Clone)/AttrInfoPanel/close", "frames 3" }));
+        Assert.Null(Script.Show("PhalanxPanel(Clone)/AttrInfoPanel"));
+        if (!placed)
+            PlaceFirstHeroInFrontSlot();    // a second pick of the same hero empties the slot
+        Assert.Equal(placed, CData.role.GetPhalanxRoleByRowAndPos(1, 1) != 0);
+        BackToCity();
+    }
+
+    static void PlaceFirstHeroInFrontSlot()
+    {
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Phalanx + "Phalanx_1/TeamInfo/Role1",
+            "wait BattleRoleSelectPanel",
+            "frames 5",
+            "tap " + Select + "Scroll View/RoleItemCell(Clone)",
+            "frames 3",
+            "tap " + Select + "BtnOK",
+            "frames 15",
+        }));
+    }
 }
