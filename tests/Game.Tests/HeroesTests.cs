@@ -418,6 +418,9 @@ public class HeroesTests
     public void FormationRowBonusShowsItsHeroesShare()
     {
         Assert.True(Script.Run(new[] { "tap " + H + "BtnZhenFa", "wait PhalanxPanel", "frames 5" }));
+        // the rows' force (1472) shows once the rows (1464) are in
+        for (int i = 0; i < 10 && string.IsNullOrEmpty(Script.Show(Phalanx + "Phalanx_1/exAttr/dot1/Label")); i++)
+            Script.Frames(5);
         // the slot is filled as FormationSlotTakesTheChosenHero fills it, and emptied again after
         bool placed = CData.role.GetPhalanxRoleByRowAndPos(1, 1) != 0;
         if (!placed)
