@@ -156,6 +156,45 @@ namespace GameServer
             Broadcast(GameSession.MSG_QUERY_USER_ACHIEVEMENT, GameSession.Achievements(Player));
             Broadcast(GameSession.MSG_TITLE, GameSession.TitleProgress(Player));
         }
+
+        /// <summary>The court sets the player's level; each client hears it as a level change: the
+        /// functions a higher level opens, then the level; after a lower level, the whole list of
+        /// open functions again (those of the higher level close).</summary>
+        public void SetLevel(int level)
+        {
+            lock (Player)
+            {
+                int old = Player.Level;
+                lock (m_sessions)
+                {
+                    foreach (GameSession s in m_sessions)
+                    {
+                        Player.Level = old;
+                        try
+                        {
+                            s.ChangeLevel(level);
+                        }
+                        catch (Exception e)
+                        {
+                            Log("tcp: level " + level + ": " + e.Message);
+                        }
+                    }
+                }
+                Player.Level = level;
+            }
+        }
+
+        /// <summary>The court sets the player's title privileges (title_right_extention ids); the
+        /// client is told (the privileges held).</summary>
+        public void SetTitleRights(params int[] ids)
+        {
+            lock (Player)
+            {
+                Player.TitleRights.Clear();
+                Player.TitleRights.AddRange(ids);
+            }
+            Broadcast(GameSession.MSG_QUERY_TITLE_RIGHT, GameSession.TitleRightList(Player));
+        }
     }
 
     public partial class GameSession
@@ -769,13 +808,29 @@ namespace GameServer
 
         void SendTitleRights()
         {
-            List<int> rights = m_server.Player.TitleRights;
-            MsgWriter w = new MsgWriter().Int(rights.Count);
-            foreach (int id in rights)
+            Send(MSG_QUERY_TITLE_RIGHT, TitleRightList(m_server.Player));
+        }
+
+        public static MsgWriter TitleRightList(Player p)
+        {
+            MsgWriter w = new MsgWriter().Int(p.TitleRights.Count);
+            foreach (int id in p.TitleRights)
             {
                 w.Int(id);
             }
-            Send(MSG_QUERY_TITLE_RIGHT, w);
+            return w;
+        }
+
+        /// <summary>The player's level is set (Common's SetLevel); a lower level sends the whole
+        /// list of open functions after it.</summary>
+        public void ChangeLevel(int level)
+        {
+            bool lower = level < m_server.Player.Level;
+            SetLevel(level);
+            if (lower)
+            {
+                SendFunOpen(FUN_OPEN_QUERY, OpenFunctions(m_server.Player, 0));
+            }
         }
 
         // CMsgTitleRightExtensionOpt: int id, a privilege's level to reach: level 1 activates it, a

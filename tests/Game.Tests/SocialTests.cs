@@ -537,4 +537,56 @@ public class SocialTests
         Script.Frames(5);
         Assert.Equal(0, CData.playerInfo.nTitle);
     }
+    // Privileges open at level 40 (fun_open 6001): the court raises the level (the level-up summary
+    // and the new functions' windows come up and are closed) and the title (Sergeant, 100 prestige);
+    // the title screen's privilege button opens the list; the first privilege is activated, then
+    // upgraded to its last level. The level, title and privileges are put back.
+    [Fact]
+    public void ActivatingAndUpgradingATitlePrivilege()
+    {
+        const string Page = "TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject/PrivilageActiveInfo/";
+        World.SetLevel(40);
+        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == 40 && CData.playerInfo.IsFunOpen(6001) && !LevelUpShown()); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.True(CData.playerInfo.IsFunOpen(6001));
+        Assert.False(LevelUpShown());
+        World.SetTitle(11, 100, 1);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel",
+            "tap " + Title + "/MainPanel/ConditionInfo/btnPrivilege", "wait TitlePrivilageListPanel" }));
+        Assert.True(Script.Tap(Page + "btnActive"));
+        for (int i = 0; i < 20 && !CData.playerInfo.lstPrivilage.Contains(101); i++)
+            Script.Frames(5);
+        Assert.Contains(101, World.Player.TitleRights);
+        Assert.Contains("txtLevel: Level [e7e7e7]1[ffd97d]/2", Script.Show("TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject/PrivilegeName"));
+        Assert.True(Script.Tap(Page + "btnUpgrade"));
+        for (int i = 0; i < 20 && !CData.playerInfo.lstPrivilage.Contains(102); i++)
+            Script.Frames(5);
+        Assert.Equal(new List<int> { 102 }, World.Player.TitleRights);
+        string shown = Script.Show("TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject");
+        Assert.Contains("PrivilegeName/txtLevel: Level [ffd97d]2/2", shown);
+        Assert.Contains("txtAwardInfo_1: Trade income +10%", shown);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 3", "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        Assert.Null(Script.Show("TitlePrivilageListPanel(Clone)"));
+        Assert.Null(Script.Show(Title));
+        World.SetTitleRights();
+        World.SetTitle(0, 0, 1);
+        World.SetLevel(30);
+        for (int i = 0; i < 20 && (CData.playerInfo.nLev != 30 || CData.playerInfo.IsFunOpen(6001) || CData.playerInfo.lstPrivilage.Count > 0); i++)
+            Script.Frames(5);
+        Assert.False(CData.playerInfo.IsFunOpen(6001));
+        Assert.Empty(CData.playerInfo.lstPrivilage);
+        Assert.Equal(0, CData.playerInfo.nTitle);
+    }
+
+    static bool LevelUpShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel) || CData.playerInfo.IsNewFunOpen();
+    }
 }
