@@ -65,6 +65,35 @@ public class SocialTests
         CloseChat();
     }
 
+    // An item of the bag linked in a line: the attach panel's item page lists the equipment and the
+    // bag; the pick puts "[name]" in the input and the line goes out with the item's link in its place.
+    [Fact]
+    public void AnItemLinkedInALineGoesOutAsItsLink()
+    {
+        List<CItemUnitData> items = CData.item.GetAllEquipment();
+        items.AddRange(CData.item.GetBagItemList());
+        CItemUnitData first = items[0];
+        string name = CConfig.ItemType.GetItemTypeByID(first.nItemTypeID).strName;
+        OpenChat("person");
+        Assert.True(Script.Run(new[]
+        {
+            "type " + Chat + "/ChatListPerson/PersionInfo/Input Guan Yu",
+            "type " + Chat + "/Input look",
+            "tap " + Chat + "/face",
+            "tap " + Chat + "/AttachPanel/btnItem",
+            "tap " + Chat + "/ItemPanel/ItemList/Wrap/0",
+        }));
+        Assert.Contains("Input: look[" + name + "]", Script.Show(Chat));
+        Assert.True(Script.Tap(Chat + "/send"));
+        string link = "*#$" + first.nItemTypeID + "$" + first.nQuality + "$" + first.nStar + "$" + first.nStrengthLev + "$#*";
+        KeyValuePair<long, string> sent = new KeyValuePair<long, string>(20001, "look" + link);
+        for (int i = 0; i < 20 && !World.Player.ChatSent.Contains(sent); i++)
+            Script.Frames(5);
+        Assert.Contains(sent, World.Player.ChatSent);
+        Assert.Contains("MyContent/RichText: look*#item=[" + name + "]", Script.Show(Chat + "/ChatListPerson"));
+        CloseChat();
+    }
+
     [Fact]
     public void IncomingLinesOfOtherPlayersAreListed()
     {
