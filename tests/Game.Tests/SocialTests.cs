@@ -608,6 +608,7 @@ public class SocialTests
         World.SetLevel(30);
         for (int i = 0; i < 20 && (CData.playerInfo.nLev != 30 || CData.playerInfo.IsFunOpen(6001) || CData.playerInfo.lstPrivilage.Count > 0); i++)
             Script.Frames(5);
+        Assert.Equal(30, CData.playerInfo.nLev);
         Assert.False(CData.playerInfo.IsFunOpen(6001));
         Assert.Empty(CData.playerInfo.lstPrivilage);
         Assert.Equal(0, CData.playerInfo.nTitle);
