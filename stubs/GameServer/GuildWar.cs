@@ -130,6 +130,44 @@ namespace GameServer
             }
             Send(GW_MSG_CORPS_BATTLE, w);
         }
+        // The server's clock, as the heartbeat tells it (seconds added to the real time): a test
+        // moves it into the siege's window (dict_fix_activity.csv, fun-open 4024) and back.
+        static int s_gwClockShift;
+        static GameSession s_gwSession;
+        const byte GW_ACT_HEART_BEAT = 2;
+
+        // CMsgAction ACT_HEART_BEAT: stAction {act, int server time, int 0}.
+        [Handles(MSG_ACTION, GW_ACT_HEART_BEAT)]
+        void OnGwHeartBeat(MsgReader r)
+        {
+            s_gwSession = this;
+            Send(MSG_ACTION, new MsgWriter().Byte(GW_ACT_HEART_BEAT).Int(Player.UnixNow() + s_gwClockShift).Int(0));
+        }
+
+        /// <summary>The siege opens (the server's clock moves to the middle of today's window of
+        /// dict_fix_activity.csv's guild-war row) or closes (the clock is put back); the client is
+        /// told the time as by a heartbeat (only a test calls this). False without a session or row.</summary>
+        public static bool OpenSiege(bool open)
+        {
+            GameSession s = s_gwSession;
+            string[] row = null;
+            foreach (string[] r in Tables.Rows("dict_fix_activity.csv"))
+            {
+                if (Tables.Int(r, 11) == 4024)
+                    row = r;
+            }
+            if (s == null || row == null)
+                return false;
+            lock (s.m_server.Player)
+            {
+                DateTime now = DateTime.Now;
+                int mid = (Tables.Int(row, 4) + Tables.Int(row, 5)) / 2;
+                s_gwClockShift = open ? mid - (int)now.TimeOfDay.TotalSeconds : 0;
+                s.Send(MSG_ACTION, new MsgWriter().Byte(GW_ACT_HEART_BEAT).Int(Player.UnixNow() + s_gwClockShift).Int(0));
+            }
+            return true;
+        }
+
         public const short GW_MSG_CORPS_BATTLE_SCORE_LIST = 1065;
         public const short GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO = 1067;
         public const short GW_MSG_CORPS_BATTLE_PLAYER_SCORE_LIST = 1068;

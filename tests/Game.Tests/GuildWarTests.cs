@@ -165,6 +165,26 @@ public class GuildWarTests
     [Fact]
     public void ALeaderDeclaresWarOnACastle()
     {
+        FoundAGuildAtWarOnLuoyang();
+        Assert.Contains("LabelTargetCastle: Luoyang", Script.Show(Gwp));
+        Run("tap " + Gwp + "/TextureMap/1", "frames 10");
+        string info = Script.Show(Gwp + "/TextureMap/PanelInfo");
+        Assert.Contains("LabelTip: Your guild has declared war on this castle.", info);
+        Assert.Contains("LabelGuild_2: Eagles", info);
+        // Job 3's check: with a target the battle button waits for the siege to open
+        // (dict_fix_activity.csv holds no window for it: while open, the guild's members could
+        // neither quit nor be managed); its battle panel stays closed.
+        Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Gwp + "/PanelBtn/BtnBattle");
+        Assert.Contains("The siege has not begun: come back when it opens.", Script.Show("TipPanel(Clone)") ?? "");
+        Assert.Null(Script.Show(Gwp + "/PanelBattle"));
+        Run("tap " + Return);
+        DisbandToCity();
+    }
+
+    // The player founds Eagles (past the client's delay since he last left a guild) and, its
+    // leader, declares war on Luoyang from the siege map (job 2); the siege map stays open.
+    static void FoundAGuildAtWarOnLuoyang()
+    {
         Assert.Equal(0, CData.playerInfo.nCorpsID);
         System.Threading.Thread.Sleep(1100);
         Script.Frames(40);
@@ -179,18 +199,12 @@ public class GuildWarTests
         Run("tap " + Gwp + "/TextureMap/1", "frames 10", "tap " + Gwp + "/TextureMap/PanelInfo/Info/BtnChallenge",
             "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 20");
         Assert.Equal(1, CData.guildwar.nCorpTargetCastleID);
-        Assert.Contains("LabelTargetCastle: Luoyang", Script.Show(Gwp));
-        Run("tap " + Gwp + "/TextureMap/1", "frames 10");
-        string info = Script.Show(Gwp + "/TextureMap/PanelInfo");
-        Assert.Contains("LabelTip: Your guild has declared war on this castle.", info);
-        Assert.Contains("LabelGuild_2: Eagles", info);
-        // Job 3's check: with a target the battle button waits for the siege to open
-        // (dict_fix_activity.csv holds no window for it: while open, the guild's members could
-        // neither quit nor be managed); its battle panel stays closed.
-        Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Gwp + "/PanelBtn/BtnBattle");
-        Assert.Contains("The siege has not begun: come back when it opens.", Script.Show("TipPanel(Clone)") ?? "");
-        Assert.Null(Script.Show(Gwp + "/PanelBattle"));
-        Run("tap " + Return, "wait CorpMainPanel",
+    }
+
+    // From the guild's panel the leader disbands the guild (its declaration lapses), back to the city.
+    static void DisbandToCity()
+    {
+        Run("wait CorpMainPanel",
             "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo",
             "tap CorpMainPanel(Clone)/MainPanel/PageCorpInfo/CorpInfo/btnCorpManage", "wait CorpSubManagePanel",
             "tap CorpSubManagePanel(Clone)/PanelMain/Buttons/btnDelete",
@@ -206,5 +220,48 @@ public class GuildWarTests
         CData.guildwar.QueryAllCorpsCastleInfo();
         Script.Frames(10);
         Assert.Equal(0, CData.guildwar.nCorpTargetCastleID);
+    }
+
+    // Job 3: while the siege is open (the server's clock moved into dict_fix_activity.csv's window
+    // for the guild war, for this test only), the leader of a guild at war on Luoyang takes the
+    // siege map's battle button: the battle panel names the castle; its battle button enters the
+    // castle's battlefield (dict_corp_war.csv's map 4001, map.csv type 4), whose screen asks who
+    // holds its towers (1067). The quit button goes back to the world.
+    [Fact]
+    public void ALeaderAtWarEntersTheBattlefieldWhileTheSiegeIsOpen()
+    {
+        FoundAGuildAtWarOnLuoyang();
+        try
+        {
+            Assert.True(GameServer.GameSession.OpenSiege(true));
+            for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
+                Script.Frames(5);
+            Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10");
+            string battle = Script.Show(Gwp + "/PanelBattle") ?? "";
+            Assert.Contains("LabelBattleTitle: The siege of Luoyang", battle);
+            Assert.Contains("LabelGuild: [ff3131]Wei", battle);
+            Assert.Contains("LabelGuild_2: Eagles", battle);
+            Assert.Contains("BtnBattle/Label: Attack the castle", battle);
+            Run("tap " + Gwp + "/PanelBattle/BtnBattle", "wait GuildWarHUDMainPanel");
+            Assert.Equal(4001, CData.social.GetCurrentMapID());
+            Assert.Equal(1, CGlobalData.nGuildWarCastleID);
+            for (int i = 0; i < 20 && CData.guildwar.GetTowerBriefInfo(0) == null; i++)
+                Script.Frames(5);
+            Assert.Equal(30001, CData.guildwar.GetTowerBriefInfo(0).n64CorpsID);
+            if (CUIManager.singleton.IsUIPanelVisiableByID(6210))
+                Run("tap GuildWarSubNewbie(Clone)/BtnClose");
+            Run("tap GuildWarHUDMainPanel(Clone)/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
+            Assert.Equal(1000, CData.social.GetCurrentMapID());
+        }
+        finally
+        {
+            GameServer.GameSession.OpenSiege(false);
+        }
+        Script.Frames(10);
+        Assert.False(CData.guildwar.CheckGuildWarActivityOpen());
+        Assert.Null(Script.Show("GuildWarHUDMainPanel(Clone)"));
+        Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL, CSceneManager.singleton.GetHUDModelType());
+        Run("tap " + BtnCorp);
+        DisbandToCity();
     }
 }
