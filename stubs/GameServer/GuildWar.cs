@@ -180,6 +180,7 @@ namespace GameServer
         [Handles(GW_MSG_CORPS_CASTLES_LIST)]
         void OnGwCastleList(MsgReader r)
         {
+            s_gwSession = this;
             byte op = r.Byte();
             r.Byte();
             r.Byte();

@@ -248,8 +248,7 @@ public class GuildWarTests
             for (int i = 0; i < 20 && CData.guildwar.GetTowerBriefInfo(0) == null; i++)
                 Script.Frames(5);
             Assert.Equal(30001, CData.guildwar.GetTowerBriefInfo(0).n64CorpsID);
-            if (CUIManager.singleton.IsUIPanelVisiableByID(6210))
-                Run("tap GuildWarSubNewbie(Clone)/BtnClose");
+            Assert.Null(Script.Show("GuildWarSubNewbie(Clone)"));
             Run("tap GuildWarHUDMainPanel(Clone)/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
             Assert.Equal(1000, CData.social.GetCurrentMapID());
         }
