@@ -172,8 +172,8 @@ public class GuildWarTests
         Assert.Contains("LabelTip: Your guild has declared war on this castle.", info);
         Assert.Contains("LabelGuild_2: Eagles", info);
         // Job 3's check: with a target the battle button waits for the siege to open
-        // (dict_fix_activity.csv holds no window for it: while open, the guild's members could
-        // neither quit nor be managed); its battle panel stays closed.
+        // (dict_fix_activity.csv's window for it, 03:30-03:32, is not now: while open, the guild's
+        // members could neither quit nor be managed); its battle panel stays closed.
         Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Gwp + "/PanelBtn/BtnBattle");
         Assert.Contains("The siege has not begun: come back when it opens.", Script.Show("TipPanel(Clone)") ?? "");
         Assert.Null(Script.Show(Gwp + "/PanelBattle"));
