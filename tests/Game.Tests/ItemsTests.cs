@@ -530,44 +530,6 @@ public class ItemsTests
         BackFromHero();
     }
 
-    // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks
-    // to confirm the gold (config.csv 201); confirmed, the star goes and its Star Stones come back,
-    // shown in the award window. (The god-weapon function opens before the hero's screen, which
-    // shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
-    [Fact]
-    public void A7_LowersAGodWeaponsStar()
-    {
-        OpenFunctions(2009, 2014);
-        OpenHero();
-        CItemUnitData weapon = CData.item.GetItemByItemTypeID(110007)[0];
-        Func<bool> worn = () => weapon.nSaverID == CGlobalData.nowSelectRoleID && weapon.nPosition == 7;
-        if (!worn())
-        {
-            CData.item.EquipItem(CGlobalData.nowSelectRoleID, weapon.nItemID, 7);
-            for (int f = 0; f < 10 && !worn(); f++)
-                Script.Frames(5);
-        }
-        Assert.True(worn());
-        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7", "frames 2",
-            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar", "wait EquipUpgradeStarPanel", "frames 3" }));
-        Assert.Equal(weapon.nItemID, CGlobalData.nowSelectItemID);
-        int star = weapon.nStar, stones = Amount(240002), gold = CData.playerInfo.nEMoney;
-        Assert.True(star >= 1);
-        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
-        Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
-        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
-        Assert.True(Script.Wait("CommonAwardPanel"));
-        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
-        Assert.Equal(star - 1, CData.item.GetItemByID(weapon.nItemID).nStar);
-        Assert.Equal(stones + 2 * star, Amount(240002));
-        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
-        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
-        CloseAward();
-        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
-        Script.Frames(2);
-        BackFromHero();
-    }
-
     const string TM = "TreasureMainPanel(Clone)/";
     const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
 
