@@ -134,6 +134,12 @@ namespace GameServer
         // Robs in the mine made today (of MineRobsADay).
         public int MineRobsMade;
 
+        // The mine's picks (dict_item_type.csv): a dig uses one up.
+        public const int ItemPickCopper = 400001, ItemPickSilver = 400002, ItemPickGold = 400003;
+
+        // What the player's digs found in the mine (the mine's bag, 1431): item type, amount.
+        public readonly Dictionary<int, int> MineFinds = new Dictionary<int, int>();
+
         // Trade (CCityTradeInfo): goods are bought in TradeBuyCity and sold in TradeSaleCity;
         // TradeGoods 0 while the player carries none; the news level (1..5) raises the sale price.
         public const int TradeBuysADay = 3;          // task_template.csv's trade task (require type 1006), data11
@@ -274,8 +280,48 @@ namespace GameServer
         public const short MSG_MIN_PLAYER_LIST = 1475;
         public const short MSG_MIN_REVENGE_PLAYER_LIST = 1476;
         public const int MineRobsADay = 5;
-        // What a won rob takes from the digger: dict_item_type.csv's Forge Stone.
+        // What a won rob takes from the digger, and what a dig finds: dict_item_type.csv's Forge Stone.
         const int MineRobItem = 240001, MineRobAmount = 1;
+
+        public const short MSG_QUERY_MIN_ITEM = 1431;
+        public const int MineMap = 1021;        // map.csv's mine
+
+        static bool IsPick(int typeId)
+        {
+            return typeId == Player.ItemPickCopper || typeId == Player.ItemPickSilver || typeId == Player.ItemPickGold;
+        }
+
+        // A dig (1005 act 9 of a pick, sent at the end of the HUD's dig bar): the pick is used up (1005
+        // act 11: the HUD's pick counts follow), what it finds (Forge Stones, one a dig with copper, two
+        // with silver, three with gold) goes to the mine's bag and is told as an award (1021: the HUD's
+        // tip). Outside the mine, or short of picks, refused with no answer.
+        void Dig(Item pick, int amount)
+        {
+            Player p = m_server.Player;
+            if (p.MapId != MineMap || amount <= 0 || pick.Amount < amount)
+            {
+                m_server.Log("tcp: dig with " + pick.TypeId + " x" + amount + " on map " + p.MapId + ": refused");
+                return;
+            }
+            TakeItem(pick, amount);
+            int found = (pick.TypeId - Player.ItemPickCopper + 1) * amount;
+            int had;
+            p.MineFinds.TryGetValue(MineRobItem, out had);
+            p.MineFinds[MineRobItem] = had + found;
+            SendAwardPrize(new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(MineRobItem, found) });
+        }
+
+        // CMsgQueryMinItem (empty). stMinItem: byte end flag 1, byte count, each {int item type, int amount}:
+        // what the player's digs found.
+        [Handles(MSG_QUERY_MIN_ITEM)]
+        void OnQueryMineFinds(MsgReader r)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(1).Byte(p.MineFinds.Count);
+            foreach (KeyValuePair<int, int> find in p.MineFinds)
+                w.Int(find.Key).Int(find.Value);
+            Send(MSG_QUERY_MIN_ITEM, w);
+        }
 
         // CMsgQueryMinPlayerList (empty). stMinPlayerList: byte type, byte robs left, byte count, each
         // {long id, byte level, byte VIP, int force, name (16)}: the other diggers in the mine.

@@ -96,7 +96,7 @@ namespace GameServer
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
-                { ItemTreasureEssence, 40 }, { ItemStarToken, 10 },
+                { ItemTreasureEssence, 40 }, { ItemStarToken, 10 }, { ItemPickCopper, 5 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
             {
@@ -252,7 +252,8 @@ namespace GameServer
 
         // 1005 act 9 (CMsgItemOpt: byte act, long role, long item, long amount): use an item. A box
         // gives its prizes (ItemTable.BoxPrizes, per box opened) and an award message; an EXP item
-        // used on a hero (role) gives it its EXP (Heroes' HeroTakesExp); other items are used up. What the player lacks or can't use is refused with no answer, as the client
+        // used on a hero (role) gives it its EXP (Heroes' HeroTakesExp); a pick digs in the mine (CityWorld's
+        // Dig); other items are used up. What the player lacks or can't use is refused with no answer, as the client
         // greys such buttons.
         [Handles(MSG_ITEM, ITEM_USE)]
         void OnUseItem(MsgReader r)
@@ -262,6 +263,11 @@ namespace GameServer
             long itemId = r.Int64();
             int amount = (int)r.Int64();
             Item item = m_server.Player.FindItem(itemId);
+            if (item != null && IsPick(item.TypeId))
+            {
+                Dig(item, amount);
+                return;
+            }
             if (item == null || amount <= 0 || item.Amount < amount || !ItemTable.Usable(item.TypeId))
             {
                 m_server.Log("tcp: use item " + itemId + " x" + amount + ": refused");

@@ -342,6 +342,30 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void MineDigUsesAPickAndFindsAStone()
+    {
+        const string Main = "MinHUDMainPanel(Clone)/MainPanel";
+        EnterTheMine();
+        int picks = CData.item.GetFirstItemByItemTypeID(400001).nAmount;
+        Assert.Contains("BottomContainer/DigBtn1/num/Label: [e7e7e7]" + picks, Script.Show(Main));
+        // The copper pick's dig: the bar runs config.csv's 2601 (3 s), then the pick is used (1005 act 9).
+        Assert.True(Script.Tap(Main + "/BottomContainer/DigBtn1"));
+        Assert.NotNull(Script.Show(Main + "/Container"));
+        for (int i = 0; i < 60 && TipPanel.s_strTipPanelTip != "You dug up Forge Stone."; i++)
+            Script.Frames(5);
+        // It found a Forge Stone (in the mine's bag, 1431), the pick is gone from the button.
+        Assert.Equal("You dug up Forge Stone.", TipPanel.s_strTipPanelTip);
+        Assert.Null(Script.Show(Main + "/Container"));
+        Assert.Contains("BottomContainer/DigBtn1/num/Label: [e7e7e7]" + (picks - 1), Script.Show(Main));
+        // The game keeps the find queued (1021) until a fight's result takes it (FightResultPanel clears
+        // it as a fight starts); the shared game's next test must find none queued, so it is dropped here.
+        Assert.Equal(240001, Assert.Single(CGlobalData.GetAwardPrizeData()).lstAwardPrize[0].nPrizeType);
+        CGlobalData.ClearAwardPrize();
+        Assert.Empty(CGlobalData.lstAwardList);
+        LeaveTheMine();
+    }
+
+    [Fact]
     public void MineIsEnteredFromTheRumoursTimedPageAndLeft()
     {
         const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
