@@ -353,7 +353,7 @@ public class CityWorldTests
         Assert.NotNull(Script.Show(Main + "/Container"));
         for (int i = 0; i < 60 && TipPanel.s_strTipPanelTip != "You dug up Forge Stone."; i++)
             Script.Frames(5);
-        // It found a Forge Stone (in the mine's bag, 1431), the pick is gone from the button.
+        // It found a Forge Stone; the pick is gone from the button.
         Assert.Equal("You dug up Forge Stone.", TipPanel.s_strTipPanelTip);
         Assert.Null(Script.Show(Main + "/Container"));
         Assert.Contains("BottomContainer/DigBtn1/num/Label: [e7e7e7]" + (picks - 1), Script.Show(Main));
@@ -362,6 +362,11 @@ public class CityWorldTests
         Assert.Equal(240001, Assert.Single(CGlobalData.GetAwardPrizeData()).lstAwardPrize[0].nPrizeType);
         CGlobalData.ClearAwardPrize();
         Assert.Empty(CGlobalData.lstAwardList);
+        // The mine's bag holds it.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/BottomRightContainer/btnBag", "wait MinBagPanel", "frames 5" }));
+        Assert.Contains("GameObject/0/0/NameLabel: Forge Stone", Script.Show("MinBagPanel(Clone)/MainPanel/Scroll View"));
+        Assert.True(Script.Tap("MinBagPanel(Clone)/MainPanel/close"));
+        Assert.Null(Script.Show("MinBagPanel(Clone)"));
         LeaveTheMine();
     }
 
