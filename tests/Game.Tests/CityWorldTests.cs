@@ -409,7 +409,8 @@ public class CityWorldTests
         // The walk takes as long as the way from where the player stood.
         for (int i = 0; i < 60 && !CData.worldMonster.GetMonsterByID(1).isInBattle; i++)
             Script.Frames(50);
-        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < 1f, "at " + CSocialRole.controlRole.transform.position);
+        // (It walks to half a step before a random point beside the monster, within stage_config.csv's 16 reach.)
+        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < CStageDefine.OBJECT_ACTION_DISTANCE_LIMIT, "at " + CSocialRole.controlRole.transform.position);
         Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
         BackToCity();
         Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
