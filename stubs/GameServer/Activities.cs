@@ -187,16 +187,8 @@ namespace GameServer
                 p.RechargeTimes[rechargeId] = times - 1;
                 p.EmoneyPay -= gold;
                 s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(-gold));
-                // The VIP level the payments left: the highest of vip.csv whose gold they still reach.
-                int vip = 0;
-                foreach (string[] level in Tables.Rows("vip.csv"))
-                    if (Tables.Int(level, 1) <= p.EmoneyPay && Tables.Int(level, 0) > vip)
-                        vip = Tables.Int(level, 0);
-                if (vip != p.Vip)
-                {
-                    p.Vip = vip;
-                    s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.Vip).Int(vip));
-                }
+                // The VIP level the payments left.
+                s.SetVipOfPayments(0);
             }
             return true;
         }

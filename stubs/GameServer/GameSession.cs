@@ -41,6 +41,9 @@ namespace GameServer
         // Actions of MSG_ACTION (stAction.TYPE); the server answers with the same code.
         const byte ACT_QUERY_GENERALS_LIST = 1;
         const byte ACT_HEART_BEAT = 2;
+        // The server's clock, as the heartbeat tells it: seconds added to the real time (a test's
+        // OpenSiege moves it into the siege's window and back).
+        static int s_clockShift;
         const byte ACT_QUERY_ITEM_LIST = 3;
         const byte ACT_QUERY_SERVER_RUN_DAYS = 5;
         const byte ACT_CLIENT_LOGIN_QUERY_END = 11;
@@ -296,7 +299,7 @@ namespace GameServer
             switch (act)
             {
                 case ACT_HEART_BEAT:
-                    Send(MSG_ACTION, new MsgWriter().Byte(act).Int(Player.UnixNow()).Int(0));
+                    Send(MSG_ACTION, new MsgWriter().Byte(act).Int(Player.UnixNow() + s_clockShift).Int(0));
                     break;
                 case ACT_QUERY_SERVER_RUN_DAYS:
                     // nData: days the server has run (1 = opened today); nDataAddition: role creation time.

@@ -1315,14 +1315,7 @@ namespace GameServer
             int max = ConfigData(CONFIG_BOSS, 2);
             int life = g == null ? 0 : g.BossLife < 0 ? max : g.BossLife;
             Battle b = new Battle { DuplicateId = ConfigData(CONFIG_BOSS, 1), Type = 0 };
-            long[] lineUp;
-            if (p.Establish.TryGetValue(1, out lineUp))
-                foreach (long id in lineUp)
-                {
-                    Fighter f = OwnFighter(p, id);
-                    if (f != null)
-                        b.Own.Add(f);
-                }
+            b.Own.AddRange(StageFighters(p));
             if (life <= 0 || p.GuildBossCDEnd > Player.UnixNow() || b.Own.Count == 0)
             {
                 m_server.Log("tcp: guild boss fight refused");

@@ -130,19 +130,8 @@ namespace GameServer
             }
             Send(GW_MSG_CORPS_BATTLE, w);
         }
-        // The server's clock, as the heartbeat tells it (seconds added to the real time): a test
-        // moves it into the siege's window (dict_fix_activity.csv, fun-open 4024) and back.
-        static int s_gwClockShift;
+        // The session that asked for the castles (OpenSiege tells its client).
         static GameSession s_gwSession;
-        const byte GW_ACT_HEART_BEAT = 2;
-
-        // CMsgAction ACT_HEART_BEAT: stAction {act, int server time, int 0}.
-        [Handles(MSG_ACTION, GW_ACT_HEART_BEAT)]
-        void OnGwHeartBeat(MsgReader r)
-        {
-            s_gwSession = this;
-            Send(MSG_ACTION, new MsgWriter().Byte(GW_ACT_HEART_BEAT).Int(Player.UnixNow() + s_gwClockShift).Int(0));
-        }
 
         /// <summary>The siege opens (the server's clock moves to the middle of today's window of
         /// dict_fix_activity.csv's guild-war row) or closes (the clock is put back); the client is
@@ -162,8 +151,8 @@ namespace GameServer
             {
                 DateTime now = DateTime.Now;
                 int mid = (Tables.Int(row, 4) + Tables.Int(row, 5)) / 2;
-                s_gwClockShift = open ? mid - (int)now.TimeOfDay.TotalSeconds : 0;
-                s.Send(MSG_ACTION, new MsgWriter().Byte(GW_ACT_HEART_BEAT).Int(Player.UnixNow() + s_gwClockShift).Int(0));
+                s_clockShift = open ? mid - (int)now.TimeOfDay.TotalSeconds : 0;
+                s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow() + s_clockShift).Int(0));
             }
             return true;
         }

@@ -970,17 +970,11 @@ namespace GameServer
             Player p = m_server.Player;
             WorldBoss boss = m_server.Boss;
             Battle b = new Battle { DuplicateId = boss.DuplicateId, Type = 0, RivalId = 0 };
-            long[] lineUp;
-            if (p.Establish.TryGetValue(1, out lineUp))
-                foreach (long id in lineUp)
-                {
-                    Fighter f = OwnFighter(p, id);
-                    if (f != null)
-                    {
-                        f.Attack = f.Attack * (1000 + p.BossInspire) / 1000;
-                        b.Own.Add(f);
-                    }
-                }
+            foreach (Fighter f in StageFighters(p))
+            {
+                f.Attack = f.Attack * (1000 + p.BossInspire) / 1000;
+                b.Own.Add(f);
+            }
             if (boss.Life <= 0 || p.BossCDEnd > Player.UnixNow() || b.Own.Count == 0)
             {
                 m_server.Log("tcp: world boss fight refused");

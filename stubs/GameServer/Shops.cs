@@ -719,6 +719,21 @@ namespace GameServer
         /// <summary>A payment that went through (only a test calls this: the SDK stand-in never pays):
         /// the payment server credits recharge.csv's gold to the player who opened the recharge shop
         /// and tells the client (stRechargeBuySuccess). False when there is no such session or row.</summary>
+        // The VIP level is the highest of vip.csv whose gold the payments reach (not below floor); told when it changes.
+        void SetVipOfPayments(int floor)
+        {
+            Player p = m_server.Player;
+            int vip = floor;
+            foreach (string[] level in Tables.Rows("vip.csv"))
+                if (Tables.Int(level, 1) <= p.EmoneyPay && Tables.Int(level, 0) > vip)
+                    vip = Tables.Int(level, 0);
+            if (vip != p.Vip)
+            {
+                p.Vip = vip;
+                Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.Vip).Int(vip));
+            }
+        }
+
         public static bool CompletePayment(int rechargeId)
         {
             GameSession s = s_shopSession;
@@ -735,16 +750,7 @@ namespace GameServer
                 p.EmoneyPay += gold;
                 s.ChangeEmoney(gold);
                 s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(gold));
-                // The VIP level is the highest of vip.csv whose gold the payments reach.
-                int vip = p.Vip;
-                foreach (string[] level in Tables.Rows("vip.csv"))
-                    if (Tables.Int(level, 1) <= p.EmoneyPay && Tables.Int(level, 0) > vip)
-                        vip = Tables.Int(level, 0);
-                if (vip != p.Vip)
-                {
-                    p.Vip = vip;
-                    s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.Vip).Int(vip));
-                }
+                s.SetVipOfPayments(p.Vip);
                 s.Send(ShopMsg.RechargeBuySuccess, new MsgWriter().Int(rechargeId).Int(p.Emoney).LowStr("standin-" + rechargeId + "-" + (times + 1)));
             }
             return true;
