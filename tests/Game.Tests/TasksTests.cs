@@ -128,16 +128,24 @@ public class TasksTests
         CloseTaskBoard();
     }
 
-    // The board's city tasks: one accepted (1418 act 16) is under way, with the game's tip.
+    // The board's city tasks: one accepted (1418 act 16) is under way, with the game's tip; dropped
+    // (act 19), it is on offer again.
     [Fact]
     public void AcceptACityTask()
     {
+        const string Row = Board + "CityTaskList/TaskList/Fill/Grid/0";
         OpenTaskBoard();
         Assert.True(Script.Tap(Board + "BtnCityTask"));
-        Assert.Contains("Clear the bandits", Script.Show(Board + "CityTaskList/TaskList/Fill/Grid/0"));
-        Assert.True(Script.Tap(Board + "CityTaskList/TaskList/Fill/Grid/0/Box/btnAccept"));
+        Assert.Contains("Clear the bandits", Script.Show(Row));
+        Assert.True(Script.Tap(Row + "/Box/btnAccept"));
         Assert.Contains("You took the city task.", Script.Show("TipPanel(Clone)"));
         Assert.True(CData.taskData.GetTaskByID(201).nData4 > 0);
+        Assert.True(Script.Tap(Row + "/Box/btnCancel"));
+        Assert.Contains("You dropped the city task.", Script.Show("TipPanel(Clone)"));
+        for (int i = 0; i < 10 && CData.taskData.GetTaskByID(201).nData4 > 0; i++)
+            Script.Frames(5);
+        Assert.Equal(0, CData.taskData.GetTaskByID(201).nData4);
+        Assert.NotNull(UnityEngine.GameObject.Find(Row + "/Box/btnAccept"));
         CloseTaskBoard();
     }
 
@@ -178,6 +186,37 @@ public class TasksTests
         Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell2/btnAward"));
         Assert.True(CData.taskData.GetTaskByID(102).isFinish);
         Assert.True(CData.taskData.GetTaskByID(102).isGetReward);
+        CloseTaskBoard();
+    }
+
+    // An action task of questions (task_question.csv): "go" walks the hero to it, its two questions
+    // are answered right (the count shows), the task is carried out (1418 act 9 with the right
+    // answers) and the board comes back with it done; its reward is then handed in.
+    [Fact]
+    public void AnswerAnActionTasksQuestions()
+    {
+        const string Quiz = "ActionTaskQuestionPanel(Clone)/PanelMain/";
+        OpenTaskBoard();
+        Assert.Contains("Answer the scholar", Script.Show(Board + "ActionTaskList/TaskList/TaskCell3"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell3/btnGo"));
+        bool asked = false;
+        for (int i = 0; i < 4 && !asked; i++)
+            asked = Script.Wait("ActionTaskQuestionPanel");
+        Assert.True(asked);
+        Assert.Contains("Question 1 of 2", Script.Show(Quiz + "sprTopInfo"));
+        Assert.True(Script.Tap(Quiz + "sprAnswerList/AnswerCell_1"));
+        string top = null;
+        for (int i = 0; i < 20 && (top == null || !top.Contains("Question 2 of 2")); i++)
+        {
+            Script.Frames(5);
+            top = Script.Show(Quiz + "sprTopInfo");
+        }
+        Assert.Contains("Right answers: 1 of 2 (1 to pass)", top);
+        Assert.True(Script.Tap(Quiz + "sprAnswerList/AnswerCell_1"));
+        Assert.True(Script.Wait("ActionTaskPanel"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell3/btnAward"));
+        Assert.True(CData.taskData.GetTaskByID(103).isFinish);
+        Assert.True(CData.taskData.GetTaskByID(103).isGetReward);
         CloseTaskBoard();
     }
 
