@@ -270,6 +270,7 @@ namespace GameServer
         const byte TASK_EXECUTE = 9;
         const byte CITY_TASK_ACCEPT = 16;
         const byte TASK_NOT_FOUND = 17;
+        const byte CITY_TASK_SWEEP = 18;
         const byte CITY_TASK_DROP = 19;
         const byte ROAD_BASE_AWARD = 24;
 
@@ -297,6 +298,8 @@ namespace GameServer
         // prize channel of the road's rewards (COMMON_PRIZE_CHANNEL_RTASK_LEVEL).
         const int CONFIG_ACTION_REFRESH = 29;
         const int PRIZE_CHANNEL_ROAD = 97;
+        // config.csv: a city task's sweep (data1 the VIP level the client asks, data2 its gold).
+        const int CONFIG_CITY_TASK_SWEEP = 251;
 
         static int TaskType(TaskRecord t)
         {
@@ -352,7 +355,7 @@ namespace GameServer
         }
 
         // 1: hand in a done task (its progress meets its template) for its reward (award_config type 5, an
-        // event task's 7100); the list of its type follows.
+        // event task's 7100; a city task handed in leaves the offer); the list of its type follows.
         [Handles(MSG_TASK_OPT, TASK_COMPLETE)]
         void OnTaskComplete(MsgReader r)
         {
@@ -382,6 +385,10 @@ namespace GameServer
                 m_server.Player.ActionTasksDone++;
             }
             GiveAward(TaskType(t) == TASK_TYPE_EVENT ? AWARD_EVENT_TASK : AWARD_TASK, t.Template, 0);
+            if (TaskType(t) == TASK_TYPE_CITY)
+            {
+                m_server.Player.Tasks.Remove(t);
+            }
             SendTaskOpt(TASK_COMPLETE, id, t);
             SendTaskList(TaskType(t));
         }
@@ -538,6 +545,27 @@ namespace GameServer
                 t.Time = 0;
             }
             SendTaskOpt(act, id, t);
+        }
+
+        // 18: the accepted city task swept for config.csv 251's gold: done, its troops back; its progress
+        // follows (act 2), which the board shows (the client reads nothing of act 18).
+        [Handles(MSG_TASK_OPT, CITY_TASK_SWEEP)]
+        void OnCityTaskSweep(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            TaskRecord t = FindTask(id);
+            string[] cfg = Tables.Row("config.csv", CONFIG_CITY_TASK_SWEEP);
+            if (t == null || TaskType(t) != TASK_TYPE_CITY || t.Data4 <= 0 || t.Data1 > 0
+                || !ChangeEmoney(-(cfg == null ? 0 : Tables.Int(cfg, 2))))
+            {
+                m_server.Log("tcp: city task " + id + " sweep refused");
+                return;
+            }
+            t.Data1 = 1;
+            t.Data4 = 0;
+            SendTaskOpt(CITY_TASK_SWEEP, id, t);
+            SendTaskOpt(TASK_UPDATE, id, t);
         }
 
         // 24: a reached grow-up road stage's base reward (award_config type 61), once; its prize list

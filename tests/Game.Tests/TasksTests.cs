@@ -149,6 +149,27 @@ public class TasksTests
         CloseTaskBoard();
     }
 
+    // A city task taken is swept for config.csv's gold (1418 act 18; VIP 0 may): done, it is handed
+    // in (act 1) for its reward (award_config type 5: coins and gold) and leaves the board.
+    [Fact]
+    public void SweepAndHandInACityTask()
+    {
+        const string Row = Board + "CityTaskList/TaskList/Fill/Grid/1";
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "BtnCityTask"));
+        Assert.Contains("Guard the gate", Script.Show(Row));
+        Assert.True(Script.Tap(Row + "/Box/btnAccept"));
+        int gold = CData.playerInfo.nEMoney, coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Row + "/Box/btnSweep"));
+        Assert.True(Script.Tap(Row + "/Box/btnAward"));
+        for (int i = 0; i < 10 && CData.taskData.GetTaskByID(202) != null; i++)
+            Script.Frames(5);
+        Assert.Null(CData.taskData.GetTaskByID(202));
+        Assert.Equal(gold - 20 + 10, CData.playerInfo.nEMoney);
+        Assert.Equal(coins + 6000, CData.playerInfo.nMoney);
+        CloseTaskBoard();
+    }
+
     // The task box of the first level (award_config type 15: one action task handed in) is opened
     // for its gold once; its tip window closes with a tap beside it.
     [Fact]
