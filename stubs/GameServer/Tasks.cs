@@ -16,7 +16,7 @@ namespace GameServer
         public int SignDays;
         public int SignedOn;
         public int RunningDays = 3;
-        public int RunningDaysAward = 1 << 8;
+        public int RunningDaysAward = GameSession.FIRST_DAYS_OVER;
         // The stamina gifts taken (bit slot) on the day StaminaGiftDay (yyyymmdd).
         public int StaminaGifts;
         public int StaminaGiftDay;
@@ -32,9 +32,12 @@ namespace GameServer
         const byte SIGN_RUNNING_DAYS_AWARD = 2;
         const byte SIGN_MAKE_UP = 3;
 
-        // award_config.csv types: a month's day (Data0 month, Data1 day), the running days (Data0 day).
+        // award_config.csv types: a month's day (Data0 month, Data1 day), the running days (Data0 day),
+        // the first days' login (Data0 day: the running days' rewards before bit 8 is set).
         const int AWARD_SIGN_MONTH = 2;
         const int AWARD_SIGN_DAYS = 3;
+        const int AWARD_FIRST_DAYS = 53;
+        public const int FIRST_DAYS_OVER = 1 << 8;
         // config.csv: the gold a make-up costs (data1).
         const int CONFIG_SIGN_FILL_COST = 14;
 
@@ -152,8 +155,8 @@ namespace GameServer
                     m_server.Log("tcp: running days' reward " + day + " refused");
                     return;
                 }
+                GiveAward((p.RunningDaysAward & FIRST_DAYS_OVER) != 0 ? AWARD_SIGN_DAYS : AWARD_FIRST_DAYS, day, 0);
                 p.RunningDaysAward |= bit;
-                GiveAward(AWARD_SIGN_DAYS, day, 0);
                 Send(MSG_SIGNIN_DAYS, new MsgWriter().Byte(act).Int(day).Int(p.RunningDaysAward));
                 return;
             }

@@ -60,6 +60,40 @@ public class TasksTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // In a player's first days (the server's bit 8 of the running days' rewards not set) the login
+    // rewards (award_config type 53) come up in the city, by themselves or from btnEightDay; a
+    // reached day's reward is taken once (1413 act 2) and its row shows it claimed. The bit is set
+    // again (and asked for, as a login would).
+    [Fact]
+    public void ClaimAnEightDayLoginReward()
+    {
+        const string Days = "ContinueLoginPanel(Clone)/MainPanel/ScrollView";
+        Player.Program.Server.Player.RunningDaysAward &= ~GameServer.GameSession.FIRST_DAYS_OVER;
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift", "wait SignPanel",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        Script.Frames(Script.SettleFrames);
+        if (!CUIManager.singleton.IsUIPanelVisiableByID(1118))
+            Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnEightDay"));
+        Assert.True(Script.Wait("ContinueLoginPanel"));
+        // The rows follow the hidden template: day 2 is the third child.
+        UnityEngine.Transform day2 = UnityEngine.GameObject.Find(Days).transform.GetChild(2);
+        Assert.Equal("Day 2", day2.Find("Day").GetComponent<UILabel>().text);
+        int gold = CData.playerInfo.nEMoney;
+        day2.Find("BtnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        for (int i = 0; i < 10 && !CData.playerInfo.CheckSignContinueDays(2); i++)
+            Script.Frames(5);
+        Assert.True(CData.playerInfo.CheckSignContinueDays(2));
+        Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
+        Assert.False(day2.Find("BtnAward").gameObject.activeSelf);
+        Player.Program.Server.Player.RunningDaysAward |= GameServer.GameSession.FIRST_DAYS_OVER;
+        CData.playerInfo.QuerySignInfo();
+        for (int i = 0; i < 10 && !CData.playerInfo.CheckShowContinueLogin(); i++)
+            Script.Frames(5);
+        Assert.True(Script.Run(new[] { "tap ContinueLoginPanel(Clone)/MainPanel/CloseBtn", "wait MainHUDMainPanel" }));
+        Script.Frames(Script.SettleFrames);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(1118));
+    }
+
     // The stamina gift of the hour's slot (config.csv 219-221 cover the day) is free; one before it
     // is taken late for gold; a taken one keeps no button.
     [Fact]
