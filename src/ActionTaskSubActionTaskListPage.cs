@@ -243,7 +243,7 @@ public class ActionTaskSubActionTaskListPage : MonoBehaviour
         // A finished task waiting to be claimed blocks any refresh.
         for (int i = 0; i < taskList.Count; i++)
         {
-            if (taskList[i].isFinish)
+            if (taskList[i].isFinish && !taskList[i].isGetReward)
             {
                 CUIPanelContral.ShowTipByKey("city_task_first_receive_reward");
                 return;

@@ -145,7 +145,8 @@ public class TasksTests
 
     // From the world, the reward button opens the task board on its action tasks; no refresh while
     // one is done; the done one's reward (award_config type 5: coins and gold) is handed in once,
-    // and its claim button goes.
+    // and its claim button goes; then the free refresh (1418 act 6) brings new tasks for the ones
+    // not done (here new ids).
     [Fact]
     public void ClaimAnActionTaskOnTheTaskBoard()
     {
@@ -159,6 +160,12 @@ public class TasksTests
         Assert.True(CData.taskData.GetTaskByID(101).isGetReward);
         Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
         Assert.Null(UnityEngine.GameObject.Find(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
+        int refreshes = CData.taskData.GetActionTaskRefreshTimes();
+        Assert.True(Script.Tap(Board + "ActionTaskList/btnFree"));
+        for (int i = 0; i < 10 && CData.taskData.GetActionTaskRefreshTimes() == refreshes; i++)
+            Script.Frames(5);
+        Assert.Equal(refreshes + 1, CData.taskData.GetActionTaskRefreshTimes());
+        Assert.DoesNotContain(CData.taskData.GetAllActionTask(), t => !t.isFinish && t.taskID < 1000);
         CloseTaskBoard();
     }
 
@@ -229,7 +236,7 @@ public class TasksTests
     {
         OpenTaskBoard();
         Assert.Contains("Hunt in the hills", Script.Show(Board + "ActionTaskList/TaskList/TaskCell2"));
-        Assert.False(CData.taskData.GetTaskByID(102).isFinish);
+        Assert.False(ActionTask(4002).isFinish);
         Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell2/btnGo"));
         // The walk takes longer the farther the hero stands (other jobs move it on the map).
         bool collecting = false;
@@ -239,8 +246,8 @@ public class TasksTests
         Assert.True(Script.Wait("ActionTaskPanel"));
         // The board shows the claim button once the server's answer marks the task done.
         Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell2/btnAward"));
-        Assert.True(CData.taskData.GetTaskByID(102).isFinish);
-        Assert.True(CData.taskData.GetTaskByID(102).isGetReward);
+        Assert.True(ActionTask(4002).isFinish);
+        Assert.True(ActionTask(4002).isGetReward);
         CloseTaskBoard();
     }
 
@@ -270,9 +277,15 @@ public class TasksTests
         Assert.True(Script.Tap(Quiz + "sprAnswerList/AnswerCell_1"));
         Assert.True(Script.Wait("ActionTaskPanel"));
         Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell3/btnAward"));
-        Assert.True(CData.taskData.GetTaskByID(103).isFinish);
-        Assert.True(CData.taskData.GetTaskByID(103).isGetReward);
+        Assert.True(ActionTask(4003).isFinish);
+        Assert.True(ActionTask(4003).isGetReward);
         CloseTaskBoard();
+    }
+
+    // The board's action task of a template (a refresh gives the tasks not done new ids).
+    static CTaskUnitData ActionTask(int template)
+    {
+        return CData.taskData.GetAllActionTask().Find(t => t.nTaskTemplateID == template);
     }
 
     static void OpenTaskBoard()
