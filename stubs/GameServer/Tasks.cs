@@ -224,7 +224,7 @@ namespace GameServer
 
     public partial class Player
     {
-        // The task board's action tasks (one done, its reward waiting; one to collect; one to answer), the
+        // The task board's action tasks (one done, its reward waiting; one to collect, answer, talk), the
         // city tasks on offer, the grow-up road's three stages (two reached), the stage hunt's event tasks
         // (activity 71: 3 of 3 normal stages cleared, 4 of 10), the achievements.
         public List<TaskRecord> Tasks = new List<TaskRecord>
@@ -232,6 +232,7 @@ namespace GameServer
             new TaskRecord { Id = 101, Template = 4001, Data1 = 1 },
             new TaskRecord { Id = 102, Template = 4002 },
             new TaskRecord { Id = 103, Template = 4003 },
+            new TaskRecord { Id = 104, Template = 4004 },
             new TaskRecord { Id = 201, Template = 7001 },
             new TaskRecord { Id = 202, Template = 7002 },
             new TaskRecord { Id = 301, Template = 9001, Data1 = 1, Data2 = 5 },

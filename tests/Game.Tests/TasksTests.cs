@@ -282,6 +282,32 @@ public class TasksTests
         CloseTaskBoard();
     }
 
+    // An action task of talk: "go" walks the hero to it, its talk (dialogue.csv) runs a tap a line,
+    // the task is carried out (1418 act 9) and the board comes back with it done; its reward is
+    // then handed in.
+    [Fact]
+    public void TalkForAnActionTask()
+    {
+        const string Talk = "UICommTalkDialogPanel(Clone)";
+        OpenTaskBoard();
+        Assert.Contains("Tend the wounded", Script.Show(Board + "ActionTaskList/TaskList/TaskCell4"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell4/btnGo"));
+        bool talking = false;
+        for (int i = 0; i < 4 && !talking; i++)
+            talking = Script.Wait("UICommTalkDialogPanel");
+        Assert.True(talking);
+        Script.Frames(20);
+        Assert.Contains("The wounded lie in the temple.", Script.Show(Talk));
+        Assert.True(Script.Run(new[] { "tap " + Talk + "/sprMask", "frames 20" }));
+        Assert.Contains("I will see to them.", Script.Show(Talk));
+        Assert.True(Script.Tap(Talk + "/sprMask"));
+        Assert.True(Script.Wait("ActionTaskPanel"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell4/btnAward"));
+        Assert.True(ActionTask(4004).isFinish);
+        Assert.True(ActionTask(4004).isGetReward);
+        CloseTaskBoard();
+    }
+
     // The board's action task of a template (a refresh gives the tasks not done new ids).
     static CTaskUnitData ActionTask(int template)
     {
