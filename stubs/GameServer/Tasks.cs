@@ -276,6 +276,7 @@ namespace GameServer
         const byte TASK_NOT_FOUND = 17;
         const byte CITY_TASK_SWEEP = 18;
         const byte CITY_TASK_DROP = 19;
+        const byte CITY_TASK_REFRESH = 21;
         const byte ROAD_BASE_AWARD = 24;
 
         // task_template.csv task types; award_config.csv types: a task's reward (Data0 its template),
@@ -570,6 +571,23 @@ namespace GameServer
             t.Data4 = 0;
             SendTaskOpt(CITY_TASK_SWEEP, id, t);
             SendTaskOpt(TASK_UPDATE, id, t);
+        }
+
+        // 21: new city tasks on offer for the ones not taken (the refresh; its cooldown's clearing before
+        // it, 1019 op 0, goes unanswered); the city list follows.
+        [Handles(MSG_TASK_OPT, CITY_TASK_REFRESH)]
+        void OnCityTaskRefresh(MsgReader r)
+        {
+            Player p = m_server.Player;
+            foreach (TaskRecord t in p.Tasks)
+            {
+                if (TaskType(t) == TASK_TYPE_CITY && t.Data4 <= 0 && t.Data1 <= 0)
+                {
+                    t.Id = p.NextTaskId++;
+                }
+            }
+            SendTaskOpt(CITY_TASK_REFRESH, 0);
+            SendTaskList(TASK_TYPE_CITY);
         }
 
         // 24: a reached grow-up road stage's base reward (award_config type 61), once; its prize list

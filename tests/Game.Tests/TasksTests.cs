@@ -180,12 +180,12 @@ public class TasksTests
         Assert.Contains("Clear the bandits", Script.Show(Row));
         Assert.True(Script.Tap(Row + "/Box/btnAccept"));
         Assert.Contains("You took the city task.", Script.Show("TipPanel(Clone)"));
-        Assert.True(CData.taskData.GetTaskByID(201).nData4 > 0);
+        Assert.True(CityTask(7001).nData4 > 0);
         Assert.True(Script.Tap(Row + "/Box/btnCancel"));
         Assert.Contains("You dropped the city task.", Script.Show("TipPanel(Clone)"));
-        for (int i = 0; i < 10 && CData.taskData.GetTaskByID(201).nData4 > 0; i++)
+        for (int i = 0; i < 10 && CityTask(7001).nData4 > 0; i++)
             Script.Frames(5);
-        Assert.Equal(0, CData.taskData.GetTaskByID(201).nData4);
+        Assert.Equal(0, CityTask(7001).nData4);
         Assert.NotNull(UnityEngine.GameObject.Find(Row + "/Box/btnAccept"));
         CloseTaskBoard();
     }
@@ -203,12 +203,33 @@ public class TasksTests
         int gold = CData.playerInfo.nEMoney, coins = CData.playerInfo.nMoney;
         Assert.True(Script.Tap(Row + "/Box/btnSweep"));
         Assert.True(Script.Tap(Row + "/Box/btnAward"));
-        for (int i = 0; i < 10 && CData.taskData.GetTaskByID(202) != null; i++)
+        for (int i = 0; i < 10 && CityTask(7002) != null; i++)
             Script.Frames(5);
-        Assert.Null(CData.taskData.GetTaskByID(202));
+        Assert.Null(CityTask(7002));
         Assert.Equal(gold - 20 + 10, CData.playerInfo.nEMoney);
         Assert.Equal(coins + 6000, CData.playerInfo.nMoney);
         CloseTaskBoard();
+    }
+
+    // The city tasks' free refresh (1019 op 0, 1418 act 21) offers new tasks for the ones not taken
+    // (here the same ones under new ids).
+    [Fact]
+    public void RefreshTheCityTasks()
+    {
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "BtnCityTask"));
+        long before = CityTask(7001).taskID;
+        Assert.True(Script.Tap(Board + "CityTaskList/btnFreeRefresh"));
+        for (int i = 0; i < 10 && CityTask(7001).taskID == before; i++)
+            Script.Frames(5);
+        Assert.NotEqual(before, CityTask(7001).taskID);
+        Assert.Contains("Clear the bandits", Script.Show(Board + "CityTaskList/TaskList/Fill/Grid/0"));
+        CloseTaskBoard();
+    }
+
+    static CTaskUnitData CityTask(int template)
+    {
+        return CData.taskData.GetAllCityTask().Find(t => t.nTaskTemplateID == template);
     }
 
     // The task box of the first level (award_config type 15: one action task handed in) is opened
