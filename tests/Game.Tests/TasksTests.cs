@@ -377,6 +377,21 @@ public class TasksTests
         Assert.Null(UnityEngine.GameObject.Find("CommonAwardPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
     }
+    // The grow-up road's first stage (recruit heroes) chosen on the road: its "go" leads to the
+    // heroes' recruiting (Utils.JumpPanel 1).
+    [Fact]
+    public void GoFromAGrowUpRoadStage()
+    {
+        const string Road = "GrowUpRoadPanel(Clone)/MainPanel/";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel",
+            "tap " + Road + "Road/ScrollView/Item(Clone)" }));
+        Assert.Contains("Recruit 5 heroes", Script.Show(Road + "Target/title"));
+        Assert.True(Script.Run(new[] { "tap " + Road + "Target/goBtn", "wait LotteryGeneralPanel",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        Assert.Null(UnityEngine.GameObject.Find("GrowUpRoadPanel(Clone)"));
+        Assert.Null(UnityEngine.GameObject.Find("LotteryGeneralPanel(Clone)"));
+    }
+
     // The sign-in panel's recovery page (shown while rewards are missed): the action tasks' missed
     // reward is recovered in the perfect mode for back_award.csv's gold, and one time less is left.
     [Fact]
