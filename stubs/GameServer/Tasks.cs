@@ -212,7 +212,7 @@ namespace GameServer
     // One task of the player's (stTaskInfo): its template (task_template.csv), progress and state.
     // Data1 > 0: done (the grow-up road's: Data1 reached, Data2 the progress shown); Complete: its
     // reward taken; a city task's Data4 > 0: accepted, Time its end; a road task's Data3: bit 0 its
-    // base reward taken.
+    // base reward taken, bit 1 its time-limited one (Data4 1: reached in time).
     public class TaskRecord
     {
         public long Id;
@@ -235,7 +235,7 @@ namespace GameServer
             new TaskRecord { Id = 104, Template = 4004 },
             new TaskRecord { Id = 201, Template = 7001 },
             new TaskRecord { Id = 202, Template = 7002 },
-            new TaskRecord { Id = 301, Template = 9001, Data1 = 1, Data2 = 5 },
+            new TaskRecord { Id = 301, Template = 9001, Data1 = 1, Data2 = 5, Data4 = 1 },
             new TaskRecord { Id = 302, Template = 9002, Data1 = 1, Data2 = 3 },
             new TaskRecord { Id = 303, Template = 9003, Data2 = 4 },
             new TaskRecord { Id = 900001, Template = 71001, Data1 = 3 },
@@ -298,6 +298,7 @@ namespace GameServer
         const int AWARD_EVENT_TASK = 7100;
         const int AWARD_TASK_BOX = 15;
         const int AWARD_ROAD_BASE = 61;
+        const int AWARD_ROAD_LIMIT = 57;
         const int AWARD_GET_BACK = 87;
         // config.csv: the action tasks' refresh (data1 gold, data2 most a day, data3 free ones); the
         // prize channel of the road's rewards (COMMON_PRIZE_CHANNEL_RTASK_LEVEL).
@@ -590,8 +591,9 @@ namespace GameServer
             SendTaskList(TASK_TYPE_CITY);
         }
 
-        // 24: a reached grow-up road stage's base reward (award_config type 61), once; its prize list
-        // (1027, the road's channel) and the reply, on which the client asks for the road again.
+        // 24: a reached grow-up road stage's base reward (award_config type 61), once, and with it the
+        // time-limited one (type 57) of a stage reached in time (Data4 1); their prize lists (1027, the
+        // road's channel) and the reply, on which the client asks for the road again.
         [Handles(MSG_TASK_OPT, ROAD_BASE_AWARD)]
         void OnRoadBaseAward(MsgReader r)
         {
@@ -607,6 +609,12 @@ namespace GameServer
             t.Data3 |= 1;
             GiveAward(AWARD_ROAD_BASE, t.Template, 0);
             SendPrizeList(PRIZE_CHANNEL_ROAD, AWARD_ROAD_BASE, t.Template);
+            if (t.Data4 == 1 && (t.Data3 & 2) == 0)
+            {
+                t.Data3 |= 2;
+                GiveAward(AWARD_ROAD_LIMIT, t.Template, 0);
+                SendPrizeList(PRIZE_CHANNEL_ROAD, AWARD_ROAD_LIMIT, t.Template);
+            }
             SendTaskOpt(ROAD_BASE_AWARD, id, t);
         }
 

@@ -352,8 +352,9 @@ public class TasksTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
         Assert.Null(UnityEngine.GameObject.Find("ActionTaskPanel(Clone)"));
     }
-    // The grow-up road opens on its first reached stage; its base reward (award_config type 61) is
-    // claimed once, shown in the award window, and the road moves on to the next reached stage.
+    // The grow-up road opens on its first reached stage; its base reward (award_config type 61) and,
+    // as it was reached in time, its time-limited one (type 57) are claimed once, shown together in
+    // the award window, and the road moves on to the next reached stage.
     [Fact]
     public void ClaimAGrowUpRoadReward()
     {
@@ -362,11 +363,11 @@ public class TasksTests
         Assert.Contains("Recruit 5 heroes", Script.Show(Road + "Target/title"));
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Run(new[] { "tap " + Road + "btnAwardAll", "wait CommonAwardPanel" }));
-        Assert.Contains("1000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Assert.Contains("1500", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
         Script.Frames(Script.SettleFrames);
         Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
-        Assert.Equal(gold + 5, CData.playerInfo.nEMoney);
-        Assert.Equal(1, CData.taskData.GetGrowUpRoadTask(9001).nData3 & 1);
+        Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
+        Assert.Equal(3, CData.taskData.GetGrowUpRoadTask(9001).nData3);
         if (Script.Show("GrowUpRoadPanel(Clone)") != null)
         {
             Assert.Contains("Strengthen 3 pieces", Script.Show(Road + "Target/title"));
