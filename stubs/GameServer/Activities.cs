@@ -186,9 +186,9 @@ namespace GameServer
                     return false;
                 p.RechargeTimes[rechargeId] = times - 1;
                 p.EmoneyPay -= gold;
-                s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(-gold));
-                // The VIP level the payments left.
+                // The VIP level the payments left, then the paid gold's change.
                 s.SetVipOfPayments(0);
+                s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(-gold));
             }
             return true;
         }

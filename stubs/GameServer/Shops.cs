@@ -749,8 +749,9 @@ namespace GameServer
                 p.RechargeTimes[rechargeId] = times + 1;
                 p.EmoneyPay += gold;
                 s.ChangeEmoney(gold);
-                s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(gold));
+                // The VIP level first: the client's VIP screen redraws on the paid gold's change.
                 s.SetVipOfPayments(p.Vip);
+                s.Send(MSG_PLAYER_ATTRIB_CHANGE, new MsgWriter().Short(ShopMsg.EmoneyPay).Int(gold));
                 s.Send(ShopMsg.RechargeBuySuccess, new MsgWriter().Int(rechargeId).Int(p.Emoney).LowStr("standin-" + rechargeId + "-" + (times + 1)));
             }
             return true;

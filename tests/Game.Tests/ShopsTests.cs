@@ -206,9 +206,9 @@ public class ShopsTests
     }
 
     // The VIP screen pages through vip.csv's privileges from VIP 1; a player below a page's level
-    // finds its gift and bundle (shop_item.csv's VIP shop) greyed out.
+    // finds its gift and bundle (shop_item.csv's VIP shop) greyed out; at the level both are taken.
     [Fact]
-    public void VipScreenShowsThePrivilegesAndLocksHigherGifts()
+    public void VipScreenLocksHigherGiftsAndGivesThoseOfTheLevel()
     {
         const string Info = "VIPMainPanel(Clone)/MainPanel/sprVIPInfo/";
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnVIP"));
@@ -222,7 +222,31 @@ public class ShopsTests
         Assert.Contains("txtNowCost: 200", Script.Show(Info + "VIPGift/VIPEMoneyGift"));
         Assert.False(GameObject.Find(Info + "VIPGift/VIPEMoneyGift/BtnActive").GetComponent<ExButton>().isEnabled);
         Assert.True(Script.Tap(Info + "btnPrevPage"));
+        // Paid up to VIP 1 (the test's own 300 gold; its popup closed): page 1's free gift (award
+        // type 4: 1000 coins, 20 gold) is claimed once (1421), its bundle (shop_item 901, one a
+        // player) bought for 100 gold; the payment is given back after, the VIP level too.
+        int vip = CData.playerInfo.nVip;
+        Assert.True(GameSession.CompletePayment(2));
+        if (vip == 0)
+            Assert.True(Script.Run(new[] { "wait \u00b7LevelUpPanel", "tap \u00b7LevelUpPanel(Clone)/sprMask", "frames 5" }));
+        int coins = CData.playerInfo.nMoney, gold = CData.playerInfo.nEMoney, potions = CData.item.GetAmountByTypeID(141103L);
+        Assert.True(Script.Tap(Info + "VIPGift/VIPFreeGift/BtnActive"));
+        Script.Frames(5);
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        Assert.Equal(gold + 20, CData.playerInfo.nEMoney);
+        Assert.Contains("Label: Claimed", Script.Show(Info + "VIPGift/VIPFreeGift/BtnActive"));
+        Assert.True(Script.Run(new[] { "tap " + Info + "VIPGift/VIPEMoneyGift/BtnActive", "wait CommonAwardPanel" }));
+        Script.Frames(Script.SettleFrames);
+        Assert.Equal(gold + 20 - 100, CData.playerInfo.nEMoney);
+        Assert.Equal(potions + 2, CData.item.GetAmountByTypeID(141103L));
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Assert.Contains("Label: Bought", Script.Show(Info + "VIPGift/VIPEMoneyGift/BtnActive"));
+        Assert.True(GameSession.ForgetPayment(2));
+        Script.Frames(5);
+        Assert.Equal(vip, CData.playerInfo.nVip);
         BackToCity();
+        Assert.Empty(CGlobalData.lstAwardList);
     }
 
     // A mystery shop opens (the server's event): its tab lists the goods the server drew; a refresh
