@@ -133,6 +133,33 @@ public class ShopsTests
         Assert.Equal(bought, CData.playerInfo.GetFunUserTime(3));
     }
 
+    // Action points "+" (shown on the world map): as stamina, priced by fun_config 3003's cost rows; config.csv type 30's amount.
+    [Fact]
+    public void BuyActionPoints()
+    {
+        const string Page = "CommonBuyPanel(Clone)/MainPanel/PanelHasTimes";
+        int gold = CData.playerInfo.nEMoney, points = CData.playerInfo.nProactivePoint;
+        int bought = CData.playerInfo.GetFunUserTime(9);
+        Assert.True(Script.Run(new[]
+        {
+            "tap MainHUDMainPanel(Clone)/BottomRightContainer/BtnMain",
+            "tap MainHUDMainPanel(Clone)/TopContainer/MP/BtnAdd",
+            "wait CommonBuyPanel",
+        }));
+        Assert.Contains("txtInfo/UICost/txtValue: 50", Script.Show(Page));
+        Assert.True(Script.Tap(Page + "/btnOK"));
+        Assert.Equal(points + 50, CData.playerInfo.nProactivePoint);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.Equal(bought + 1, CData.playerInfo.GetFunUserTime(9));
+        Assert.Equal("Bought 50 action points.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
+        Assert.Equal(bought, CData.playerInfo.GetFunUserTime(9));
+    }
+
     // Coins "+" (Midas): one purchase costs the day's fee in gold and gives the level's coins.
     [Fact]
     public void BuyCoinsWithGold()
