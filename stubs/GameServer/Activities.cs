@@ -32,7 +32,7 @@ namespace GameServer
             new ActEvent { Id = 5701 },
             // The coin wheel (type 58): its progress is the wheel's coins (none yet).
             new ActEvent { Id = 5801 },
-            // The awake box (type 60) and its points (type 59, none yet).
+            // The awake box (type 60) and its points (type 59, none yet; chests at 10/50, award type 1059).
             new ActEvent { Id = 6001 },
             new ActEvent { Id = 5901 },
             // The power race: its prizes (type 23) and its standings (type 24).
@@ -230,10 +230,16 @@ namespace GameServer
             ChangeEmoney(won);
             e.Data++;
             p.SlotWins.Insert(0, new KeyValuePair<string, int>(p.Name, won));
+            SendEventUpdate(e);
+            Send(MSG_ACTIVITY_LOTTERY, new MsgWriter().Byte(act).Int(won));
+        }
+
+        // An event's change told (1434 type 2, the one event).
+        void SendEventUpdate(ActEvent e)
+        {
             int now = Player.UnixNow();
             Send(MSG_QUERY_ACTIVITY, new MsgWriter().Byte(2).Byte(1).Byte(1)
                 .Int(e.Id).Int(e.Data).Int(e.Award).Int(e.Addition).Int(now - ACT_RUN_BEFORE).Int(now + ACT_RUN_AFTER).Byte(e.Click));
-            Send(MSG_ACTIVITY_LOTTERY, new MsgWriter().Byte(act).Int(won));
         }
 
         const byte ACT_RANK_OPEN_SVR_FORCE = 22, ACT_RANK_OPEN_SVR_SPEND = 21;

@@ -472,13 +472,16 @@ namespace GameServer
                 case 62:
                 case 63:
                     // The awake box: config.csv type 355's price for one / ten boxes (one free a
-                    // day is not kept here); each box adds 10 points to its event (5901).
+                    // day is not kept here); each box adds 10 points to its event (5901), told first.
                     string[] boxRow = Tables.Row("config.csv", 355);
                     count = type == 63 ? 10 : 1;
                     price = boxRow == null ? 0 : Tables.Int(boxRow, type == 63 ? 3 : 2);
                     ActEvent points = p.Events.Find(e => e.Id == 5901);
                     if (pool.Count > 0 && price <= p.Emoney && points != null)
+                    {
                         points.Data += 10 * count;
+                        SendEventUpdate(points);
+                    }
                     break;
                 case 51:
                     price = extremeRow == null ? 0 : Tables.Int(extremeRow, 1);

@@ -69,6 +69,35 @@ public class ActivitiesTests
         Close();
     }
 
+    // The awake box's point chests (its points event 5901, award type 1059: 10 and 50 points): a box
+    // bought adds 10 points; the first chest reached is claimed once (1435), the second is not yet.
+    [Fact]
+    public void AnAwakeBoxPointChestIsClaimedOnceReached()
+    {
+        const string Box = "AwakeBoxPanel(Clone)/";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnAwakeBox", "wait AwakeBoxPanel" }));
+        int points = CData.active.GetActiveDataByID(5901).nData;
+        Assert.True(Script.Run(new[] { "tap " + Box + "btnBuyOne", "frames 20" }));
+        Assert.Contains("Awake points +10 - " + (points + 10) + " in all", Script.Show(Box + "GetAwardPanel"));
+        Script.Frames(15);
+        Assert.True(Script.Run(new[] { "tap " + Box + "GetAwardPanel/btnOK", "frames 5" }));
+        Assert.Equal(".: " + (points + 10), Script.Show(Box + "point").Trim());
+        AwakeBoxPointBoxItem[] chests = UnityEngine.GameObject.Find(Box + "BoxScrollView/BoxPanel").GetComponentsInChildren<AwakeBoxPointBoxItem>();
+        long coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Run(new[] { "tap " + Box + "BoxScrollView/BoxPanel/boxItem(Clone)", "frames 5" }));
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        Assert.Contains("box: sprite boxopen", Script.Show(Box + "BoxScrollView/BoxPanel/boxItem(Clone)"));
+        Assert.True(Script.Tap(Box + "BoxScrollView/BoxPanel/boxItem(Clone)"));
+        Assert.Equal("You have taken today's chest.", TipPanel.s_strTipPanelTip);
+        chests[1].gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Equal("Reach the floor first.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        Close();
+        Assert.Empty(CGlobalData.lstAwardList);
+    }
+
     [Fact]
     public void TheCarnivalShowsItsDaysAndADayOneTaskIsClaimed()
     {
