@@ -189,6 +189,26 @@ public class ActivitiesTests
         Close();
     }
 
+    // The power race's prizes are shown, not claimed (the race's end pays them): by rank (award type
+    // 1024), the player's own (first) under the list, and by power reached (1023).
+    [Fact]
+    public void ThePowerRacePrizesShowTheTiersAndThePlayersOwn()
+    {
+        const string Race = "ForceRankActivePanel(Clone)/MainPanel/ForceRankPanel";
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnRankActive", "wait ForceRankActivePanel" }));
+        Assert.True(Script.Tap(Race + "/ForceBtnList/Btn1"));
+        Script.Frames(5);
+        string prizes = Script.Show(Race + "/Page/RankAwardInfoPage");
+        Assert.True(prizes.Contains("txtRank: Rank 1") && prizes.Contains("txtRank: Rank 2 to 10"), prizes);
+        Assert.Contains("MyRankAward/AwardList/UICommonAward(Clone)/Item/NumLabel: 50000", Script.Show(Race + "/MyInfo"));
+        Assert.True(Script.Tap(Race + "/ForceBtnList/Btn3"));
+        Script.Frames(5);
+        prizes = Script.Show(Race + "/Page/FightAwardInfoPage");
+        Assert.True(prizes.Contains("FightValue/Label: 50000") && prizes.Contains("UICommonAward1/Item/NumLabel: 2000"), prizes);
+        Close();
+    }
+
     [Fact]
     public void TheSpendingRaceStandingsComeFromTheGoldSpent()
     {
