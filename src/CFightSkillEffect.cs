@@ -1,7 +1,7 @@
 /// <summary>
 /// Skill effect kinds as CFightRole reads them from a skill effect row (CWuSkillEffectUnitConfig:
-/// nOperateType, nRangeType, nType). The code gives no numbers: each group is numbered from 1 in
-/// the order CFightRole checks it, 0 being a row that sets none.
+/// nOperateType, nRangeType, nType). The code gives no numbers for the first two: each is numbered
+/// from 1 in the order CFightRole checks it, 0 being a row that sets none.
 /// </summary>
 public static class CFightSkillEffect
 {
@@ -19,13 +19,13 @@ public static class CFightSkillEffect
 	public const int RANGE_TYPE_SELF_ROUND = 6;
 	public const int RANGE_TYPE_THROW_ROUND = 7;
 
-	// nType: skills that move or change the caster
-	public const int SKILL_TYPE_CALL = 1;
-	public const int SKILL_TYPE_SPRINTING = 2;
-	public const int SKILL_TYPE_MOVE_DAMAGE = 3;
-	public const int SKILL_TYPE_JUMP = 4;
-	public const int SKILL_TYPE_REPEATEDLY_SPRINTING = 5;
-	public const int SKILL_TYPE_SHAPESHIFT = 6;
-	public const int SKILL_TYPE_TRANSFORM_VISUAL = 7;
-	public const int SKILL_TYPE_CONTINUE_RUN = 8;
+	// nType: skills that move or change the caster, as CFightRoleSkill numbers them
+	public const int SKILL_TYPE_CALL = CFightRoleSkill.SKILL_TYPE_CALL;
+	public const int SKILL_TYPE_SPRINTING = CFightRoleSkill.SKILL_TYPE_RUSH;
+	public const int SKILL_TYPE_MOVE_DAMAGE = CFightRoleSkill.SKILL_TYPE_MOVE_DAMAGE;
+	public const int SKILL_TYPE_JUMP = CFightRoleSkill.SKILL_TYPE_JUMP;
+	public const int SKILL_TYPE_REPEATEDLY_SPRINTING = CFightRoleSkill.SKILL_TYPE_REPEATEDLY_RUSH;
+	public const int SKILL_TYPE_SHAPESHIFT = CFightRoleSkill.SKILL_SHAPESHIFT;
+	public const int SKILL_TYPE_TRANSFORM_VISUAL = CFightRoleSkill.SKILL_TRANSFORM_VISUAL;
+	public const int SKILL_TYPE_CONTINUE_RUN = CFightRoleSkill.SKILL_CONTINUE_NO_ATTACK;
 }

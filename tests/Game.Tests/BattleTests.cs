@@ -272,6 +272,59 @@ public class BattleTests
     }
 
     [Fact]
+    public void SkillTipIsReadAndSkillIsCastFromTheSkillBar()
+    {
+        // A league fight (duplicate_type control_flag 1: the user's taps steer the heroes).
+        Assert.True(Script.Run(OpenLeague));
+        Assert.True(Script.Run(new[]
+        {
+            "frames 35",
+            "tap MartialArtsPanel(Clone)/PanelMain/btnStart",
+            "tap MartialArtsPanel(Clone)/PanelChallenge/Opponent1/btnFight",
+            "tap MartialArtsPanel(Clone)/PanelRival/btnStart",
+            "wait FightHUDMainPanel",
+        }));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.True(CFightStage.singleton.isStart);
+        // By hand (the saved auto setting off): the skill bar shows the hero's skill.
+        if (CFightStage.singleton.autoFightType != 0)
+            Assert.True(Script.Tap("FightHUDMainPanel(Clone)/BottomRightContainer/AI/AI"));
+        const string Skill1 = "FightHUDMainPanel(Clone)/BottomRightContainer/Skill/Skill1";
+        // Holding the slot shows the skill's tip (dict_wu_skill 101001); letting go hides it.
+        UnityEngine.GameObject mask = UnityEngine.GameObject.Find(Skill1 + "/Mask");
+        mask.SendMessage("OnPress", true);
+        Assert.True(Script.Wait("FightSkillTipPanel"));
+        Script.Frames(2);
+        string tip = Script.Show("FightSkillTipPanel(Clone)/MainPanel");
+        Assert.Contains("Green Dragon Slash", tip);
+        Assert.Contains("Cooldown: 10 s", tip);
+        mask.SendMessage("OnPress", false);
+        Script.Frames(5);
+        Assert.Null(UnityEngine.GameObject.Find("FightSkillTipPanel(Clone)"));
+        // A tap casts it once the hero can (not mid-swing): the slot counts its cooldown down.
+        for (int i = 0; i < 20 && string.IsNullOrEmpty(Label(Skill1 + "/CDTime")); i++)
+            Script.Tap(Skill1);
+        Assert.NotEmpty(Label(Skill1 + "/CDTime"));
+        // Auto-fight (its skills too) fights the rounds to the end.
+        for (int i = 0; i < 60 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            if (CFightStage.singleton != null && CFightStage.singleton.isStart && !CFightStage.singleton.isEnd && CFightStage.singleton.autoFightType == 0)
+                Assert.True(Script.Tap("FightHUDMainPanel(Clone)/BottomRightContainer/AI/AI"));
+            Script.Frames(30);
+        }
+        WaitForTheResult();
+        Assert.True(Script.Run(new[] { "frames 60", "tap FightResultPanel(Clone)/BGPanel/maskPanel/mask", "wait MartialArtsPanel" }));
+        BackToCity();
+    }
+
+    static string Label(string path)
+    {
+        UnityEngine.GameObject go = UnityEngine.GameObject.Find(path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
+    }
+
+    [Fact]
     public void LeagueRulesAndRecordsOpenFromTheLeague()
     {
         Assert.True(Script.Run(OpenLeague));
