@@ -318,6 +318,35 @@ public class BattleTests
         BackToCity();
     }
 
+    [Fact]
+    public void StageChestIsOpenedDuringTheFight()
+    {
+        // Stage 1-1 from the story map; its chest (duplicate_treasure.csv) stands where the heroes fight.
+        Assert.True(Script.Run(new[]
+        {
+            "frames 31",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnBattle",
+            "wait UIDuplicatePanel",
+            "tap UIDuplicatePanel(Clone)/Map_101/NormalPoint0/sprBackground",
+            "wait UIDuplicateInfoPanel",
+            "tap UIDuplicateInfoPanel(Clone)/DuplicateInfo/StartBtn",
+            "wait FightHUDMainPanel",
+        }));
+        // The hero near it opens it (1012 act 11), once; the fight counts it.
+        for (int i = 0; i < 40 && CFightStage.singleton.fightStatistics.GetOpenTreasureTimes() == 0; i++)
+            Script.Frames(5);
+        Assert.Equal(1, CFightStage.singleton.fightStatistics.GetOpenTreasureTimes());
+        WaitForTheResult();
+        Assert.Equal(1, CFightStage.singleton.fightStatistics.GetOpenTreasureTimes());
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
+        }
+        Assert.True(Script.Wait("UIDuplicatePanel"));
+        BackToCity();
+    }
+
     static string Label(string path)
     {
         UnityEngine.GameObject go = UnityEngine.GameObject.Find(path);
