@@ -347,6 +347,48 @@ public class BattleTests
         BackToCity();
     }
 
+    [Fact]
+    public void StageDramaTalksBeforeTheFight()
+    {
+        // Stage 1-3 (the next) opens with its drama (duplicate_type event1: event.csv 1, started on
+        // entry by event_trigger.csv 1): the talk's lines (dialogue.csv group 2), a tap each.
+        const string Talk = "UICommTalkDialogPanel(Clone)";
+        Assert.True(Script.Run(new[]
+        {
+            "frames 31",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnBattle",
+            "wait UIDuplicatePanel",
+            "tap UIDuplicatePanel(Clone)/Map_101/NormalPoint2/sprBackground",
+            "wait UIDuplicateInfoPanel",
+            "tap UIDuplicateInfoPanel(Clone)/DuplicateInfo/StartBtn",
+            "wait UICommTalkDialogPanel",
+        }));
+        Assert.Contains("txtTalkInfo: The rebels hold the pass ahead.", ShowWhen(Talk, "txtTalkInfo: "));
+        Assert.True(Script.Tap(Talk + "/sprMask"));
+        Assert.Contains("txtTalkInfo: Then we take it back.", ShowWhen(Talk, "take it back"));
+        Assert.True(Script.Tap(Talk + "/sprMask"));
+        // The drama's end shows the fight, which starts; leaving it loses it (the stage stays next).
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.True(CFightStage.singleton.isStart);
+        Assert.Null(UnityEngine.GameObject.Find(Talk));
+        const string Setting = "tap FightHUDMainPanel(Clone)/TopLeftContainer/Setting/Setting";
+        Assert.True(Script.Run(new[] { Setting, "wait FightPausePanel", "tap FightPausePanel(Clone)/PanelMain/BtnLeave", "wait UIDuplicatePanel" }));
+        BackToCity();
+    }
+
+    // What is shown under PATH once it holds TEXT, or as it is after the wait.
+    static string ShowWhen(string path, string text)
+    {
+        string shown = Script.Show(path);
+        for (int i = 0; i < Script.WaitFrames && (shown == null || !shown.Contains(text)); i++)
+        {
+            Script.Frames(1);
+            shown = Script.Show(path);
+        }
+        return shown;
+    }
+
     static string Label(string path)
     {
         UnityEngine.GameObject go = UnityEngine.GameObject.Find(path);
