@@ -272,6 +272,130 @@ public class BattleTests
     }
 
     [Fact]
+    public void SkillTipIsReadAndSkillIsCastFromTheSkillBar()
+    {
+        // A league fight (duplicate_type control_flag 1: the user's taps steer the heroes).
+        Assert.True(Script.Run(OpenLeague));
+        Assert.True(Script.Run(new[]
+        {
+            "frames 35",
+            "tap MartialArtsPanel(Clone)/PanelMain/btnStart",
+            "tap MartialArtsPanel(Clone)/PanelChallenge/Opponent1/btnFight",
+            "tap MartialArtsPanel(Clone)/PanelRival/btnStart",
+            "wait FightHUDMainPanel",
+        }));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.True(CFightStage.singleton.isStart);
+        // By hand (the saved auto setting off): the skill bar shows the hero's skill.
+        if (CFightStage.singleton.autoFightType != 0)
+            Assert.True(Script.Tap("FightHUDMainPanel(Clone)/BottomRightContainer/AI/AI"));
+        const string Skill1 = "FightHUDMainPanel(Clone)/BottomRightContainer/Skill/Skill1";
+        // Holding the slot shows the skill's tip (dict_wu_skill 101001); letting go hides it.
+        UnityEngine.GameObject mask = UnityEngine.GameObject.Find(Skill1 + "/Mask");
+        mask.SendMessage("OnPress", true);
+        Assert.True(Script.Wait("FightSkillTipPanel"));
+        Script.Frames(2);
+        string tip = Script.Show("FightSkillTipPanel(Clone)/MainPanel");
+        Assert.Contains("Green Dragon Slash", tip);
+        Assert.Contains("Cooldown: 10 s", tip);
+        mask.SendMessage("OnPress", false);
+        Script.Frames(5);
+        Assert.Null(UnityEngine.GameObject.Find("FightSkillTipPanel(Clone)"));
+        // A tap casts it once the hero can (not mid-swing): the slot counts its cooldown down.
+        for (int i = 0; i < 20 && string.IsNullOrEmpty(Label(Skill1 + "/CDTime")); i++)
+            Script.Tap(Skill1);
+        Assert.NotEmpty(Label(Skill1 + "/CDTime"));
+        // Auto-fight (its skills too) fights the rounds to the end.
+        for (int i = 0; i < 60 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            if (CFightStage.singleton != null && CFightStage.singleton.isStart && !CFightStage.singleton.isEnd && CFightStage.singleton.autoFightType == 0)
+                Assert.True(Script.Tap("FightHUDMainPanel(Clone)/BottomRightContainer/AI/AI"));
+            Script.Frames(30);
+        }
+        WaitForTheResult();
+        Assert.True(Script.Run(new[] { "frames 60", "tap FightResultPanel(Clone)/BGPanel/maskPanel/mask", "wait MartialArtsPanel" }));
+        BackToCity();
+    }
+
+    [Fact]
+    public void StageChestIsOpenedDuringTheFight()
+    {
+        // Stage 1-1 from the story map; its chest (duplicate_treasure.csv) stands where the heroes fight.
+        Assert.True(Script.Run(new[]
+        {
+            "frames 31",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnBattle",
+            "wait UIDuplicatePanel",
+            "tap UIDuplicatePanel(Clone)/Map_101/NormalPoint0/sprBackground",
+            "wait UIDuplicateInfoPanel",
+            "tap UIDuplicateInfoPanel(Clone)/DuplicateInfo/StartBtn",
+            "wait FightHUDMainPanel",
+        }));
+        // The hero near it opens it (1012 act 11), once; the fight counts it.
+        for (int i = 0; i < 40 && CFightStage.singleton.fightStatistics.GetOpenTreasureTimes() == 0; i++)
+            Script.Frames(5);
+        Assert.Equal(1, CFightStage.singleton.fightStatistics.GetOpenTreasureTimes());
+        WaitForTheResult();
+        Assert.Equal(1, CFightStage.singleton.fightStatistics.GetOpenTreasureTimes());
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
+        }
+        Assert.True(Script.Wait("UIDuplicatePanel"));
+        BackToCity();
+    }
+
+    [Fact]
+    public void StageDramaTalksBeforeTheFight()
+    {
+        // Stage 1-3 (the next) opens with its drama (duplicate_type event1: event.csv 1, started on
+        // entry by event_trigger.csv 1): the talk's lines (dialogue.csv group 2), a tap each.
+        const string Talk = "UICommTalkDialogPanel(Clone)";
+        Assert.True(Script.Run(new[]
+        {
+            "frames 31",
+            "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnBattle",
+            "wait UIDuplicatePanel",
+            "tap UIDuplicatePanel(Clone)/Map_101/NormalPoint2/sprBackground",
+            "wait UIDuplicateInfoPanel",
+            "tap UIDuplicateInfoPanel(Clone)/DuplicateInfo/StartBtn",
+            "wait UICommTalkDialogPanel",
+        }));
+        Assert.Contains("txtTalkInfo: The rebels hold the pass ahead.", ShowWhen(Talk, "txtTalkInfo: "));
+        Assert.True(Script.Tap(Talk + "/sprMask"));
+        Assert.Contains("txtTalkInfo: Then we take it back.", ShowWhen(Talk, "take it back"));
+        Assert.True(Script.Tap(Talk + "/sprMask"));
+        // The drama's end shows the fight, which starts; leaving it loses it (the stage stays next).
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.True(CFightStage.singleton.isStart);
+        Assert.Null(UnityEngine.GameObject.Find(Talk));
+        const string Setting = "tap FightHUDMainPanel(Clone)/TopLeftContainer/Setting/Setting";
+        Assert.True(Script.Run(new[] { Setting, "wait FightPausePanel", "tap FightPausePanel(Clone)/PanelMain/BtnLeave", "wait UIDuplicatePanel" }));
+        BackToCity();
+    }
+
+    // What is shown under PATH once it holds TEXT, or as it is after the wait.
+    static string ShowWhen(string path, string text)
+    {
+        string shown = Script.Show(path);
+        for (int i = 0; i < Script.WaitFrames && (shown == null || !shown.Contains(text)); i++)
+        {
+            Script.Frames(1);
+            shown = Script.Show(path);
+        }
+        return shown;
+    }
+
+    static string Label(string path)
+    {
+        UnityEngine.GameObject go = UnityEngine.GameObject.Find(path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
+    }
+
+    [Fact]
     public void LeagueRulesAndRecordsOpenFromTheLeague()
     {
         Assert.True(Script.Run(OpenLeague));
