@@ -351,7 +351,7 @@ public class BattleTests
     public void StageDramaTalksBeforeTheFight()
     {
         // Stage 1-3 (the next) opens with its drama (duplicate_type event1: event.csv 1, started on
-        // entry by event_trigger.csv 1): the talk's lines (dialogue.csv group 2), a tap each.
+        // entry by event_trigger.csv 1): the talk's lines (dialogue.csv group 3), a tap each.
         const string Talk = "UICommTalkDialogPanel(Clone)";
         Assert.True(Script.Run(new[]
         {
