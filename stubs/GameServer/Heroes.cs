@@ -268,12 +268,14 @@ namespace GameServer
             long role = r.Int64();
             int establish = r.Int();
             Hero h = m_server.Player.FindHero(role);
-            if (h == null)
+            OtherPlayer o = m_server.FindOther(user);
+            OtherHero oh = o != null ? o.Heroes.Find(x => x.Id == role) : null;     // another player's hero, inspected
+            if (h == null && oh == null)
             {
                 Refuse("attributes of hero " + role);
                 return;
             }
-            int grow = h.Level + 10 * h.Star;
+            int grow = h != null ? h.Level + 10 * h.Star : oh.Level + 10 * oh.Star;
             MsgWriter w = new MsgWriter().Int64(user).Int64(role).Int(establish);
             w.Int(1000 + 100 * grow).Int(300);                  // nLife, nMoveSpeed
             w.Int(100 + 10 * grow).Int(100 + 10 * grow);        // nPhysicalAttack, nMagicAttack

@@ -100,6 +100,28 @@ public class AccountTests
         CloseSettings();
     }
 
+    // Sound effects off: the settings' timer writes the account's choice to Setting.ltr; the next
+    // session's start (its sound manager on by default, a new CLocalDataManager loading the file)
+    // takes it back; then on again, written again.
+    [Fact]
+    public void SettingsAreKeptForTheNextSession()
+    {
+        string file = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "Setting.ltr");
+        OpenSettings();
+        Assert.True(CSoundManager.singleton.soundEffect);
+        Assert.True(Script.Tap(Option + "SoundOption/btnSoundEffect"));
+        for (int i = 0; i < 40 && !System.IO.File.ReadAllText(file).Contains("SoundEffect:0"); i++)
+            Script.Frames(30);
+        CSoundManager.singleton.soundEffect = true;
+        new CLocalDataManager().LoadSetting();
+        Assert.False(CSoundManager.singleton.soundEffect);
+        Assert.True(Script.Tap(Option + "SoundOption/btnSoundEffect"));
+        for (int i = 0; i < 40 && System.IO.File.ReadAllText(file).Contains("SoundEffect:0"); i++)
+            Script.Frames(30);
+        Assert.DoesNotContain("SoundEffect:0", System.IO.File.ReadAllText(file));
+        CloseSettings();
+    }
+
     // The back key opens the exit panel; a second press hides it again (its OK quits the game, ending
     // the process, as the Player's script shows).
     [Fact]

@@ -460,6 +460,10 @@ public class SocialTests
         Assert.Equal(20006, CGlobalData.nowDisplayOtherPlayer.nAccountID);
         Assert.Equal(2, CGlobalData.nowDisplayOtherPlayer.roleList.Count);
         Assert.Equal(Server.HeroType1, CGlobalData.nowDisplayOtherPlayer.roleList[1].nGeneralsTypeID);
+        // his second hero (level 48, star 4): its full attributes come from the server (1440)
+        Assert.True(Script.Tap("OtherPlayerInfoPanel(Clone)/Anchor-Left/GameObject/RolesInfo/UIRoleIcon_2"));
+        Script.Frames(5);
+        Assert.Contains("RoleBaseInfo/txtAttribLife/txtValue: 9800", Script.Show("OtherPlayerInfoPanel(Clone)/Anchor-Right/GameObject/RoleDetailInfoPanel"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait RankMainPanel",
             "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
