@@ -140,6 +140,13 @@ namespace GameServer
             Broadcast(GameSession.MSG_CHATBROADCAST, GameSession.ChatLine(channel, from.Id, to, from.Face, from.Level, from.Vip, from.Name, text));
         }
 
+        /// <summary>A notice of the world (channel 4, from no player): it scrolls across the notice bar
+        /// (nBroadCastTwist) and is listed on the chat's system page (nChatTwist, nShowLine 1).</summary>
+        public void Notice(string text)
+        {
+            Broadcast(GameSession.MSG_CHATBROADCAST, GameSession.ChatLine(GameSession.CHAT_NOTICE, 0, 0, 0, 0, 0, string.Empty, text, 1));
+        }
+
         /// <summary>The court sets the player's title and its progress (prestige, days online in a
         /// row); the client is told (the title's and the prestige's attribute changes, the days online,
         /// the progress).</summary>
@@ -207,6 +214,7 @@ namespace GameServer
         public const byte CHAT_WORLD = 1;
         public const byte CHAT_ARMY = 2;
         public const byte CHAT_PRIVATE = 3;
+        public const byte CHAT_NOTICE = 4;
         public const byte CHAT_FRIEND = 5;
 
         // stTipInfoOpt codes the client handles: 1 the addressee of a chat does not exist (or is offline).
@@ -225,14 +233,14 @@ namespace GameServer
         }
 
         // stChatBroadcast, in its field order.
-        internal static MsgWriter ChatLine(byte channel, long from, long to, int face, int level, int vip, string name, string text)
+        internal static MsgWriter ChatLine(byte channel, long from, long to, int face, int level, int vip, string name, string text, int twist = 0)
         {
             MsgWriter w = new MsgWriter();
             w.Byte(channel).Int64(from).Int64(to);
             w.Int(face);
             w.Int(0).Int(0);                // nNoticeType, nServiceFlag
             w.Int(level).Int(vip);
-            w.Int(0).Int(0).Int(0);         // nBroadCastTwist, nChatTwist, nShowLine
+            w.Int(twist).Int(twist).Int(twist); // nBroadCastTwist, nChatTwist, nShowLine
             w.Fixed(name, NameSize);
             w.Fixed(string.Empty, NameSize); // strCorpsName
             w.LowStr(text);

@@ -108,6 +108,18 @@ public class SocialTests
         CloseChat();
     }
 
+    // A notice of the world scrolls across the HUD's notice bar and is listed on the chat's system page.
+    [Fact]
+    public void AWorldNoticeScrollsAcrossTheHudAndIsListed()
+    {
+        World.Notice("The gates open at dawn");
+        Script.Frames(5);
+        Assert.Contains("txtInfo: The gates open at dawn", Script.Show("MainHUDMainPanel(Clone)/TopContainer/Notice"));
+        OpenChat("system");
+        Assert.Contains("The gates open at dawn", Script.Show(Chat + "/ChatListNormal"));
+        CloseChat();
+    }
+
     // A member of a corps (joined from the corps' join panel, as GuildTests do, and left again) writes
     // on the corps channel: the line comes back on the corps' page.
     [Fact]
@@ -188,7 +200,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void BlockingAPlayerFromHisChatLineThenClearingTheBlacklist()
+    public void BlockingAPlayerFromHisChatLineThenUnblockingAndClearing()
     {
         // Sun Ce is the only other player who speaks on the world channel: the first row with another's face is his
         World.Say(World.FindOther("Sun Ce"), 1, "cheap horses");
@@ -203,7 +215,16 @@ public class SocialTests
         OpenChat("world");
         Assert.DoesNotContain("cheap horses", Script.Show(Chat + "/ChatListNormal"));
         CloseChat();
-        // the blacklist cleared: everyone is unblocked; an empty blacklist has nothing to clear
+        // the first blocked player unblocked from his row, the rest with the blacklist cleared; an
+        // empty blacklist has nothing to clear
+        OpenFriends("BtnBlackList");
+        long first = World.FindOther(Script.Show(FirstCell + "/txtName").Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1]).Id;
+        Assert.True(Script.Tap(FirstCell + "/btnDel"));
+        Confirm();
+        Script.Frames(5);
+        Assert.DoesNotContain(first, World.Player.Black);
+        Assert.False(CData.userRelation.IsInBlackList(first));
+        Assert.NotEmpty(World.Player.Black);
         OpenFriends("BtnBlackList");
         Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
         Confirm();
