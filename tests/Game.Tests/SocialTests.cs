@@ -237,6 +237,31 @@ public class SocialTests
         CloseFriends();
     }
 
+    // The player menu of another's chat line (Sun Ce speaks on the world channel): write to him (the
+    // private page with his name), look at him (his card), ask him as a friend (the request sent).
+    [Fact]
+    public void ThePlayerMenuOfAChatLineWritesLooksAndAsks()
+    {
+        const string Menu = "PlayerOperaPanel(Clone)/PanelMain/Buttons/";
+        World.Say(World.FindOther("Sun Ce"), 1, "any news");
+        OpenChat("world");
+        Assert.True(Script.Run(new[] { "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel", "tap " + Menu + "btnSend", "frames 3" }));
+        Assert.Contains("Input: Sun Ce", Script.Show(Chat + "/ChatListPerson/PersionInfo"));
+        Assert.True(Script.Run(new[] { "tap " + Chat + "/world", "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel", "tap " + Menu + "btnLook" }));
+        Assert.True(Script.Wait("OtherPlayerInfoPanel"));
+        Assert.Contains("PlayerInfo/txtPlayerName: Sun Ce", Script.Show("OtherPlayerInfoPanel(Clone)"));
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        OpenChat("world");
+        Assert.True(Script.Run(new[] { "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel", "tap " + Menu + "btnFriend" }));
+        Assert.Contains("Your request has been sent.", Tip());
+        Assert.Contains(20007L, World.Player.Applied);
+        World.Player.Applied.Remove(20007);
+        CloseChat();
+        if (GameObject.Find("PlayerOperaPanel(Clone)") != null)
+            Script.Tap("PlayerOperaPanel(Clone)/PanelMain/btnClose");
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
     // ---- mail ----
 
     static Mail NewMail(string title, int itemType, int amount)
