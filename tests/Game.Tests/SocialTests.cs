@@ -295,6 +295,7 @@ public class SocialTests
     public void MailListShowsTheBox()
     {
         NewMail("Spring supplies", GameServer.Player.MailItemType1, 1);
+        Assert.NotNull(GameObject.Find(Hud + "/BtnMail/flag"));            // the new-mail dot
         OpenMail();
         Assert.Contains("txtMailName: Spring supplies", Script.Show(MailPanel + "/PanelMain"));
         CloseMail();
@@ -536,6 +537,10 @@ public class SocialTests
         Assert.True(Script.Tap(FirstCell));
         string name = Script.Show(Talk + "/FriendBaseInfo/txtName").Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1];
         OtherPlayer friend = World.FindOther(name);
+        // the confirm dialog's cancel keeps him
+        Assert.True(Script.Run(new[] { "tap " + Talk + "/FriendBaseInfo/btnDelete", "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnCancel", "frames 3" }));
+        Assert.NotNull(World.Player.FindFriend(friend.Id));
+        Assert.Null(GameObject.Find("CommonConfirmPanel(Clone)"));
         Assert.True(Script.Tap(Talk + "/FriendBaseInfo/btnDelete"));
         Confirm();
         Assert.Null(World.Player.FindFriend(friend.Id));
@@ -599,6 +604,10 @@ public class SocialTests
     [Fact]
     public void UpgradingTheTitleShowsTheResult()
     {
+        // without the prestige: refused
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel", "tap " + Title + "/MainPanel/btnUpgrade" }));
+        Assert.Contains("The next title's conditions are not met yet.", Tip());
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         // enough prestige and days online for the Sergeant (title 11)
         World.SetTitle(0, 500, 3);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel" }));
