@@ -59,15 +59,20 @@ public class AccountTests
         Assert.InRange(Utils.GetServerTimeStamp(), now - 2, now + 2);
     }
 
-    // A good code gives its coins once and clears the input; again, the game's own "already used" tip.
+    // A good code gives its pack's coins and gold once (the award window shows them) and clears the
+    // input; again, the game's own "already used" tip.
     [Fact]
     public void RedeemAGiftCodeOnce()
     {
         OpenSettings();
         int money = CData.playerInfo.nMoney;
         Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDIN2026"));
-        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        Assert.True(Script.Run(new[] { "tap " + Option + "GifeExchange/btnExchange", "wait CommonAwardPanel" }));
+        Assert.Contains("1000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Script.Frames(Script.SettleFrames);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
         Script.Frames(10);
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
         Assert.Equal(money + 1000, CData.playerInfo.nMoney);
         Assert.Equal("", UnityEngine.GameObject.Find(Option + "GifeExchange/Input").GetComponent<UIInput>().value);
         Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDIN2026"));
