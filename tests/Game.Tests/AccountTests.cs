@@ -140,12 +140,19 @@ public class AccountTests
     }
 
     // The link drops: the reconnect panel shows; its button (5 s after the drop, as the panel asks) logs
-    // in again (type 5) and the city comes back.
+    // in again (type 5) and the city comes back; a second drop is left to the panel's own retry.
     [Fact]
     public void ReconnectAfterTheLinkDrops()
     {
         Assert.True(Script.Run(new[] { "drop", "wait ReConnectServerPanel", "frames 160", "tap ReConnectServerPanel(Clone)/BtnReconnect" }));
         for (int i = 0; i < 10 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
+            Script.Frames(30);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
+        Assert.False(CData.playerInfo.CheckDisconnectServer());
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        // dropped again and left alone: the panel logs in again by itself when its 30 s count ends
+        Assert.True(Script.Run(new[] { "drop", "wait ReConnectServerPanel" }));
+        for (int i = 0; i < 60 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
             Script.Frames(30);
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
         Assert.False(CData.playerInfo.CheckDisconnectServer());
