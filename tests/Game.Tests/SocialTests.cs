@@ -337,7 +337,9 @@ public class SocialTests
         Assert.True(Script.Wait("CommonAwardPanel"));
         Assert.Empty(CData.mail.GetAllMail());
         Assert.DoesNotContain(World.Player.Mails, m => m.HasAttachment);
+        Assert.Equal(1f, GameObject.Find(MailPanel + "/PanelMain/txtNoMail").GetComponent<UILabel>().alpha);   // the box is empty
         CloseMail();
+        Assert.Null(GameObject.Find(Hud + "/BtnMail/flag"));               // no new-mail dot
     }
 
     // ---- friends ----
