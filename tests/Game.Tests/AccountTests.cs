@@ -59,15 +59,20 @@ public class AccountTests
         Assert.InRange(Utils.GetServerTimeStamp(), now - 2, now + 2);
     }
 
-    // A good code gives its coins once and clears the input; again, the game's own "already used" tip.
+    // A good code gives its pack's coins and gold once (the award window shows them) and clears the
+    // input; again, the game's own "already used" tip.
     [Fact]
     public void RedeemAGiftCodeOnce()
     {
         OpenSettings();
         int money = CData.playerInfo.nMoney;
         Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDIN2026"));
-        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        Assert.True(Script.Run(new[] { "tap " + Option + "GifeExchange/btnExchange", "wait CommonAwardPanel" }));
+        Assert.Contains("1000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Script.Frames(Script.SettleFrames);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
         Script.Frames(10);
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
         Assert.Equal(money + 1000, CData.playerInfo.nMoney);
         Assert.Equal("", UnityEngine.GameObject.Find(Option + "GifeExchange/Input").GetComponent<UIInput>().value);
         Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDIN2026"));
@@ -100,6 +105,28 @@ public class AccountTests
         CloseSettings();
     }
 
+    // Sound effects off: the settings' timer writes the account's choice to Setting.ltr; the next
+    // session's start (its sound manager on by default, a new CLocalDataManager loading the file)
+    // takes it back; then on again, written again.
+    [Fact]
+    public void SettingsAreKeptForTheNextSession()
+    {
+        string file = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "Setting.ltr");
+        OpenSettings();
+        Assert.True(CSoundManager.singleton.soundEffect);
+        Assert.True(Script.Tap(Option + "SoundOption/btnSoundEffect"));
+        for (int i = 0; i < 40 && !System.IO.File.ReadAllText(file).Contains("SoundEffect:0"); i++)
+            Script.Frames(30);
+        CSoundManager.singleton.soundEffect = true;
+        new CLocalDataManager().LoadSetting();
+        Assert.False(CSoundManager.singleton.soundEffect);
+        Assert.True(Script.Tap(Option + "SoundOption/btnSoundEffect"));
+        for (int i = 0; i < 40 && System.IO.File.ReadAllText(file).Contains("SoundEffect:0"); i++)
+            Script.Frames(30);
+        Assert.DoesNotContain("SoundEffect:0", System.IO.File.ReadAllText(file));
+        CloseSettings();
+    }
+
     // The back key opens the exit panel; a second press hides it again (its OK quits the game, ending
     // the process, as the Player's script shows).
     [Fact]
@@ -113,12 +140,19 @@ public class AccountTests
     }
 
     // The link drops: the reconnect panel shows; its button (5 s after the drop, as the panel asks) logs
-    // in again (type 5) and the city comes back.
+    // in again (type 5) and the city comes back; a second drop is left to the panel's own retry.
     [Fact]
     public void ReconnectAfterTheLinkDrops()
     {
         Assert.True(Script.Run(new[] { "drop", "wait ReConnectServerPanel", "frames 160", "tap ReConnectServerPanel(Clone)/BtnReconnect" }));
         for (int i = 0; i < 10 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
+            Script.Frames(30);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
+        Assert.False(CData.playerInfo.CheckDisconnectServer());
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        // dropped again and left alone: the panel logs in again by itself when its 30 s count ends
+        Assert.True(Script.Run(new[] { "drop", "wait ReConnectServerPanel" }));
+        for (int i = 0; i < 60 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
             Script.Frames(30);
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
         Assert.False(CData.playerInfo.CheckDisconnectServer());

@@ -108,6 +108,18 @@ public class SocialTests
         CloseChat();
     }
 
+    // A notice of the world scrolls across the HUD's notice bar and is listed on the chat's system page.
+    [Fact]
+    public void AWorldNoticeScrollsAcrossTheHudAndIsListed()
+    {
+        World.Notice("The gates open at dawn");
+        Script.Frames(5);
+        Assert.Contains("txtInfo: The gates open at dawn", Script.Show("MainHUDMainPanel(Clone)/TopContainer/Notice"));
+        OpenChat("system");
+        Assert.Contains("The gates open at dawn", Script.Show(Chat + "/ChatListNormal"));
+        CloseChat();
+    }
+
     // A member of a corps (joined from the corps' join panel, as GuildTests do, and left again) writes
     // on the corps channel: the line comes back on the corps' page.
     [Fact]
@@ -188,7 +200,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void BlockingAPlayerFromHisChatLineThenClearingTheBlacklist()
+    public void BlockingAPlayerFromHisChatLineThenUnblockingAndClearing()
     {
         // Sun Ce is the only other player who speaks on the world channel: the first row with another's face is his
         World.Say(World.FindOther("Sun Ce"), 1, "cheap horses");
@@ -203,7 +215,16 @@ public class SocialTests
         OpenChat("world");
         Assert.DoesNotContain("cheap horses", Script.Show(Chat + "/ChatListNormal"));
         CloseChat();
-        // the blacklist cleared: everyone is unblocked; an empty blacklist has nothing to clear
+        // the first blocked player unblocked from his row, the rest with the blacklist cleared; an
+        // empty blacklist has nothing to clear
+        OpenFriends("BtnBlackList");
+        long first = World.FindOther(Script.Show(FirstCell + "/txtName").Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1]).Id;
+        Assert.True(Script.Tap(FirstCell + "/btnDel"));
+        Confirm();
+        Script.Frames(5);
+        Assert.DoesNotContain(first, World.Player.Black);
+        Assert.False(CData.userRelation.IsInBlackList(first));
+        Assert.NotEmpty(World.Player.Black);
         OpenFriends("BtnBlackList");
         Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
         Confirm();
@@ -214,6 +235,31 @@ public class SocialTests
         Assert.True(Script.Tap(FriendList + "/friendList/btnDel"));
         Assert.Contains("Your blacklist is empty.", Tip());
         CloseFriends();
+    }
+
+    // The player menu of another's chat line (Sun Ce speaks on the world channel): write to him (the
+    // private page with his name), look at him (his card), ask him as a friend (the request sent).
+    [Fact]
+    public void ThePlayerMenuOfAChatLineWritesLooksAndAsks()
+    {
+        const string Menu = "PlayerOperaPanel(Clone)/PanelMain/Buttons/";
+        World.Say(World.FindOther("Sun Ce"), 1, "any news");
+        OpenChat("world");
+        Assert.True(Script.Run(new[] { "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel", "tap " + Menu + "btnSend", "frames 3" }));
+        Assert.Contains("Input: Sun Ce", Script.Show(Chat + "/ChatListPerson/PersionInfo"));
+        Assert.True(Script.Run(new[] { "tap " + Chat + "/world", "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel", "tap " + Menu + "btnLook" }));
+        Assert.True(Script.Wait("OtherPlayerInfoPanel"));
+        Assert.Contains("PlayerInfo/txtPlayerName: Sun Ce", Script.Show("OtherPlayerInfoPanel(Clone)"));
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        OpenChat("world");
+        Assert.True(Script.Run(new[] { "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel", "tap " + Menu + "btnFriend" }));
+        Assert.Contains("Your request has been sent.", Tip());
+        Assert.Contains(20007L, World.Player.Applied);
+        World.Player.Applied.Remove(20007);
+        CloseChat();
+        if (GameObject.Find("PlayerOperaPanel(Clone)") != null)
+            Script.Tap("PlayerOperaPanel(Clone)/PanelMain/btnClose");
+        Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
     // ---- mail ----
@@ -249,6 +295,7 @@ public class SocialTests
     public void MailListShowsTheBox()
     {
         NewMail("Spring supplies", GameServer.Player.MailItemType1, 1);
+        Assert.NotNull(GameObject.Find(Hud + "/BtnMail/flag"));            // the new-mail dot
         OpenMail();
         Assert.Contains("txtMailName: Spring supplies", Script.Show(MailPanel + "/PanelMain"));
         CloseMail();
@@ -290,7 +337,9 @@ public class SocialTests
         Assert.True(Script.Wait("CommonAwardPanel"));
         Assert.Empty(CData.mail.GetAllMail());
         Assert.DoesNotContain(World.Player.Mails, m => m.HasAttachment);
+        Assert.Equal(1f, GameObject.Find(MailPanel + "/PanelMain/txtNoMail").GetComponent<UILabel>().alpha);   // the box is empty
         CloseMail();
+        Assert.Null(GameObject.Find(Hud + "/BtnMail/flag"));               // no new-mail dot
     }
 
     // ---- friends ----
@@ -460,6 +509,10 @@ public class SocialTests
         Assert.Equal(20006, CGlobalData.nowDisplayOtherPlayer.nAccountID);
         Assert.Equal(2, CGlobalData.nowDisplayOtherPlayer.roleList.Count);
         Assert.Equal(Server.HeroType1, CGlobalData.nowDisplayOtherPlayer.roleList[1].nGeneralsTypeID);
+        // his second hero (level 48, star 4): its full attributes come from the server (1440)
+        Assert.True(Script.Tap("OtherPlayerInfoPanel(Clone)/Anchor-Left/GameObject/RolesInfo/UIRoleIcon_2"));
+        Script.Frames(5);
+        Assert.Contains("RoleBaseInfo/txtAttribLife/txtValue: 9800", Script.Show("OtherPlayerInfoPanel(Clone)/Anchor-Right/GameObject/RoleDetailInfoPanel"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait RankMainPanel",
             "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
@@ -486,6 +539,10 @@ public class SocialTests
         Assert.True(Script.Tap(FirstCell));
         string name = Script.Show(Talk + "/FriendBaseInfo/txtName").Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1];
         OtherPlayer friend = World.FindOther(name);
+        // the confirm dialog's cancel keeps him
+        Assert.True(Script.Run(new[] { "tap " + Talk + "/FriendBaseInfo/btnDelete", "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnCancel", "frames 3" }));
+        Assert.NotNull(World.Player.FindFriend(friend.Id));
+        Assert.Null(GameObject.Find("CommonConfirmPanel(Clone)"));
         Assert.True(Script.Tap(Talk + "/FriendBaseInfo/btnDelete"));
         Confirm();
         Assert.Null(World.Player.FindFriend(friend.Id));
@@ -549,6 +606,10 @@ public class SocialTests
     [Fact]
     public void UpgradingTheTitleShowsTheResult()
     {
+        // without the prestige: refused
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel", "tap " + Title + "/MainPanel/btnUpgrade" }));
+        Assert.Contains("The next title's conditions are not met yet.", Tip());
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         // enough prestige and days online for the Sergeant (title 11)
         World.SetTitle(0, 500, 3);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel" }));
