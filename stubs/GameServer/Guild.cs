@@ -8,7 +8,9 @@
 // guild's, one sent to the guild, a share taken, who took what), a member's invitation of another
 // player (1438 op 26), the guild tasks (1418 op 11: one finished at once for gold) and the guild boss in
 // the grounds (1056/1057: where it stands, its life, the members' damage, inspiration for gold, a
-// member's fight: 2001/2002 and its damage on 1058; its cooldown on 1019). What
+// member's fight: 2001/2002 and its damage on 1058; its cooldown on 1019), the resource boss in the
+// world (1481: where it stands, its life, a member's fight and its points; his and his guild's
+// resource-war log, 1482/1483; its cooldown on 1019). What
 // the player's rank, money or the guild can't meet gets the refusal code the client handles. A
 // leader's invitation (1478) is another player's act: a test's call (InviteToGuild).
 using System;
@@ -133,6 +135,7 @@ namespace GameServer
         public int DelateEnd;       // the end of the members' impeachment of the leader (0: none)
         public int FireBuff;        // what the members bought of the bonfire's bonus (config.csv 293)
         public int BossLife = -1;   // the guild boss's life left (-1: not hurt yet, its full life)
+        public int ResBossLife = -1;    // the resource boss's life left (-1: its full life)
         public readonly List<GuildMember> Members = new List<GuildMember>();
         public readonly List<GuildMember> Applicants = new List<GuildMember>();
         public readonly List<GuildLog> Log = new List<GuildLog>();
@@ -246,6 +249,10 @@ namespace GameServer
         public int GuildBossInspire;
         /// <summary>When the player may fight the guild boss again (unix time; config.csv 906's cooldown).</summary>
         public int GuildBossCDEnd;
+        /// <summary>When the player may fight the resource boss again (config.csv 908's cooldown),
+        /// and the points his fights on it won (his resource-war log, 1482).</summary>
+        public int ResBossCDEnd;
+        public readonly List<int> ResBossPoints = new List<int>();
     }
 
     public partial class GameSession
@@ -1354,7 +1361,8 @@ namespace GameServer
 
         // 1019 op 1: the cooldowns asked for (CMsgUserCDTimeOpt: byte op, byte n, n x {int type,
         // int time, byte flag}); the reply the same, with the seconds left. The guild boss's (906)
-        // is answered; other types are not this stand-in's.
+        // and the resource boss's (908; 909, the fights on players, never cools down here) are
+        // answered; other types are not this stand-in's.
         [Handles(MSG_USER_CD_TIME_OPT, 1)]
         void OnQueryCD(MsgReader r)
         {
@@ -1366,7 +1374,7 @@ namespace GameServer
                 int type = r.Int();
                 r.Int();
                 r.Byte();
-                if (type == CONFIG_CD_BOSS)
+                if (type == CONFIG_CD_BOSS || type == CONFIG_CD_RES_BOSS || type == CONFIG_CD_RES_USER)
                     types.Add(type);
                 else
                     m_server.Log("tcp: cooldown " + type + " not answered");
@@ -1375,7 +1383,7 @@ namespace GameServer
                 return;
             MsgWriter w = new MsgWriter().Byte(1).Byte(types.Count);
             foreach (int type in types)
-                w.Int(type).Int(Math.Max(m_server.Player.GuildBossCDEnd - Player.UnixNow(), 0)).Byte(0);
+                w.Int(type).Int(Math.Max((type == CONFIG_CD_BOSS ? m_server.Player.GuildBossCDEnd : type == CONFIG_CD_RES_BOSS ? m_server.Player.ResBossCDEnd : 0) - Player.UnixNow(), 0)).Byte(0);
             Send(MSG_USER_CD_TIME_OPT, w);
         }
     
@@ -1406,6 +1414,107 @@ namespace GameServer
             else
                 g.Invited.Add(id);
             SendGuildApply(GUILD_INVITE, state, id);
+        }
+
+        // --- the resource boss (1481 CMsgCorpsResourceOpt: byte op, n64 user) ---------------------
+        // stCorpsResourceOpt: byte op, n64 d1, int d2..d5. The boss of config.csv 2102 (data1 its
+        // duplicate) stands in the world at (-3, 8) for every guild while the guild has hurt it less
+        // than its life (the stand-in's: 2000).
+        public const short GUILD_MSG_RES = 1481;
+        public const short GUILD_MSG_RES_USER_LOG = 1482;
+        public const short GUILD_MSG_RES_CORPS_LOG = 1483;
+        const byte RES_APPEAR = 1, RES_STATUS = 2, RES_FIGHT = 3, RES_DIE = 4, RES_FIGHT_WON = 13;
+        const int CONFIG_RES_BOSS = 2102, CONFIG_CD_RES_BOSS = 908, CONFIG_CD_RES_USER = 909, RES_BOSS_LIFE = 2000;
+
+        void SendRes(byte op, long d1, int d2, int d3, int d4, int d5)
+        {
+            Send(GUILD_MSG_RES, new MsgWriter().Byte(op).Int64(d1).Int(d2).Int(d3).Int(d4).Int(d5));
+        }
+
+        int ResBossLife(Guild g)
+        {
+            return g == null ? 0 : g.ResBossLife < 0 ? RES_BOSS_LIFE : g.ResBossLife;
+        }
+
+        // Op 1: where the boss stands (thousandths), its full life, its duplicate.
+        [Handles(GUILD_MSG_RES, RES_APPEAR)]
+        void OnResBossAppear(MsgReader r)
+        {
+            if (MyGuild() != null)
+                SendRes(RES_APPEAR, -3000, 0, 8000, RES_BOSS_LIFE, ConfigData(CONFIG_RES_BOSS, 1));
+        }
+
+        // Op 2: its status (1 up, 2 killed, 0 a player in no guild), life left, full life, duplicate.
+        [Handles(GUILD_MSG_RES, RES_STATUS)]
+        void OnResBossStatus(MsgReader r)
+        {
+            Guild g = MyGuild();
+            int life = ResBossLife(g);
+            SendRes(RES_STATUS, g == null ? 0 : life > 0 ? 1 : 2, life, RES_BOSS_LIFE, ConfigData(CONFIG_RES_BOSS, 1), 0);
+        }
+
+        // Op 3: a member fights the boss while it is up and his cooldown is over, with his stages'
+        // line-up against the boss at the life it has left. Refused: not answered.
+        [Handles(GUILD_MSG_RES, RES_FIGHT)]
+        void OnResBossFight(MsgReader r)
+        {
+            Player p = m_server.Player;
+            int life = ResBossLife(MyGuild());
+            Battle b = new Battle { DuplicateId = ConfigData(CONFIG_RES_BOSS, 1), Type = 0 };
+            b.Own.AddRange(StageFighters(p));
+            if (life <= 0 || p.ResBossCDEnd > Player.UnixNow() || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: resource boss fight refused");
+                return;
+            }
+            b.Enemy.Add(new Fighter { Id = b.DuplicateId * 10L + 1, TypeId = 104010, Level = 40, Life = life, Attack = 300, Defend = 50 });
+            StartStageBattle(b, "Resource boss");
+        }
+
+        // The fight's end: the heroes' damage hurts the boss (at most its life left) and wins the
+        // member as many points (op 13: points, damage, before the result); the cooldown starts; a
+        // boss killed is told (op 4).
+        void EndResBossFight(Battle b)
+        {
+            Player p = m_server.Player;
+            Guild g = MyGuild();
+            if (g == null)
+                return;
+            int life = ResBossLife(g);
+            int total = 0;
+            foreach (int d in b.Damage.Values)
+                total += Math.Max(d, 0);
+            total = Math.Min(total, life);
+            g.ResBossLife = life - total;
+            p.ResBossPoints.Add(total);
+            p.ResBossCDEnd = Player.UnixNow() + ConfigData(CONFIG_CD_RES_BOSS, 1);
+            SendRes(RES_FIGHT_WON, total, total, 0, 0, 0);
+            if (g.ResBossLife == 0)
+                SendRes(RES_DIE, 0, 0, 0, 0, 0);
+        }
+
+        // 1482 (no body): the player's resource-war log: byte 0 (the whole list), int count, count x
+        // (byte type, user name, int points); a boss fight's line has no name.
+        [Handles(GUILD_MSG_RES_USER_LOG)]
+        void OnResUserLog(MsgReader r)
+        {
+            List<int> points = m_server.Player.ResBossPoints;
+            MsgWriter w = new MsgWriter().Byte(0).Int(points.Count);
+            foreach (int n in points)
+                w.Byte(1).Fixed("", NameSize).Int(n);
+            Send(GUILD_MSG_RES_USER_LOG, w);
+        }
+
+        // 1483 (no body): the guild's log: byte 0, int count, count x (who, byte type, whom, int
+        // points); the player's boss fights while in his guild.
+        [Handles(GUILD_MSG_RES_CORPS_LOG)]
+        void OnResCorpsLog(MsgReader r)
+        {
+            List<int> points = MyGuild() == null ? new List<int>() : m_server.Player.ResBossPoints;
+            MsgWriter w = new MsgWriter().Byte(0).Int(points.Count);
+            foreach (int n in points)
+                w.Fixed(m_server.Player.Name, NameSize).Byte(0).Fixed("", NameSize).Int(n);
+            Send(GUILD_MSG_RES_CORPS_LOG, w);
         }
     }
 }

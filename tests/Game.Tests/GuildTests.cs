@@ -664,4 +664,65 @@ public class GuildTests
         Script.Frames(20);
         Leave();
     }
+
+    // Job 22: a member goes out to the world, where his guild's resource boss stands (1481 op 1/2:
+    // at -3, 8, its full life), taps it and walks to it and its panel opens (the resource war's
+    // ranking, 1484); he fights it (op 3) with his line-up: the result tells his damage and the
+    // points it won (op 13), the boss (2000 life) falls (op 4), leaves the world, and its panel
+    // tells the war is over.
+    [Fact]
+    public void AMemberWalksToTheResourceBossInTheWorldAndFightsIt()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap " + Return, "wait MainHUDMainPanel", "frames 31", "tap " + Hud + "/BottomRightContainer/BtnMain");
+        for (int i = 0; i < 40 && UnityEngine.GameObject.Find("familyResBoss") == null; i++)
+            Script.Frames(5);
+        Assert.NotNull(UnityEngine.GameObject.Find("familyResBoss"));
+        // Near it (a step away first if a walk ended beside it), then a tap on it walks him to it.
+        UnityEngine.Vector3 boss = new UnityEngine.Vector3(-3f, 0f, 8f);
+        if (UnityEngine.Vector3.Distance(CSocialRole.controlRole.transform.position, boss) <= 1f)
+        {
+            Assert.True(Script.TapGround(boss.x, boss.z - 2.5f));
+            Script.Frames(10);
+        }
+        for (int hop = 0; hop < 12 && UnityEngine.Vector3.Distance(CSocialRole.controlRole.transform.position, boss) > 2.5f; hop++)
+        {
+            UnityEngine.Vector3 at = CSocialRole.controlRole.transform.position;
+            UnityEngine.Vector3 to = at + (boss - at).normalized * System.Math.Min(2.5f, UnityEngine.Vector3.Distance(at, boss) - 2f);
+            Assert.True(Script.TapGround(to.x, to.z));
+            Script.Frames(10);
+        }
+        Assert.True(Script.TapGround(boss.x, boss.z));
+        Run("wait CorpResBossPanel", "frames 10");
+        const string Panel = "CorpResBossPanel(Clone)/MainInfoPanel";
+        string shown = Script.Show(Panel);
+        Assert.Contains("BossInfo/hpBar/txtValue: 100%", shown);
+        Assert.Contains("PlayerScoreList/ScoreList/GameObject/0/0/txtUserName: [ffa800]XuChu", shown);
+
+        const string Result = "FightResultPanel(Clone)";
+        Run("tap " + Panel + "/ScoreRank/ActionButtons/BtnBattleBoss", "wait FightHUDMainPanel");
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        string result = Script.Show(Result + "/SubPanel/CorpResBoss");
+        Assert.Contains("Damage: 2000", result);
+        Assert.Contains("Score: 2000", result);
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap(Result + "/BGPanel/maskPanel/mask");
+        }
+        // Back in the world the boss is gone; its panel opens again and tells the war is over.
+        Run("wait CorpResBossPanel", "wait CommonConfirmPanel");
+        Assert.Contains("content: The resource boss is gone", Script.Show("CommonConfirmPanel(Clone)/PanelMain"));
+        Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
+        Run("tap CommonConfirmPanel(Clone)/PanelMain/btnOK1", "frames 10");
+        Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
+        Assert.Empty(CGlobalData.lstAwardList);
+        Run("wait MainHUDMainPanel", "tap " + Hud + "/BottomRightContainer/BtnMainWorld", "frames 40");
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
 }
