@@ -1,7 +1,8 @@
 /// <summary>
 /// Duplicate types the fight HUD switches on (CData.fight.GetDuplicateType()): the numbers of
 /// CDuplicateTypeConfig.DUPLICATE_TYPE_* where the comments name the same mode (main line, treasure
-/// challenge, NMRQ/ManZu, arena ranking, city guard, world boss, budokai, guild PVP). The modes
+/// challenge, NMRQ/ManZu, arena ranking, city guard, world boss, budokai, guild PVP; the ruins fight
+/// is the guild resource war's, whose boss panel is the ruins boss's, CUIRegister). The modes
 /// CDuplicateTypeConfig does not list take free numbers (29, then 31 on) in the order they are
 /// declared here. E_JIU_GUAN / E_SHANG_LU are map event task types (CTaskTemplateConfig.MAP_EVENT_*)
 /// that BigMapPanel reads from a map event's nRequireType.
@@ -34,7 +35,7 @@ public static class EDuplicateType
 	public const int NEW_CHAOS_CAMP = 43;
 	public const int ELITE_CAMP = 44;
 	public const int MULT_CAMP = 45;
-	public const int ANCIENT_TOWER = 46;
+	public const int ANCIENT_TOWER = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_RES_PVP;				// 27 遗迹战 (the resource war's fight)
 	public const int DUEL_CAMP = 47;
 	public const int TRIAL_CAMP = CDuplicateTypeConfig.DUPLICATE_TYPE_ARENA;						// 10 试炼场 (CFightStage's arena fight)
 

@@ -10,7 +10,8 @@
 // the grounds (1056/1057: where it stands, its life, the members' damage, inspiration for gold, a
 // member's fight: 2001/2002 and its damage on 1058; its cooldown on 1019), the resource boss in the
 // world (1481: where it stands, its life, a member's fight and its points; his and his guild's
-// resource-war log, 1482/1483; its cooldown on 1019). What
+// resource-war log, 1482/1483; its cooldown on 1019) and the resource war's challenges (1486 the
+// players he may fight, 1481 op 5 the fight and its points). What
 // the player's rank, money or the guild can't meet gets the refusal code the client handles. A
 // leader's invitation (1478) is another player's act: a test's call (InviteToGuild).
 using System;
@@ -250,9 +251,13 @@ namespace GameServer
         /// <summary>When the player may fight the guild boss again (unix time; config.csv 906's cooldown).</summary>
         public int GuildBossCDEnd;
         /// <summary>When the player may fight the resource boss again (config.csv 908's cooldown),
-        /// and the points his fights on it won (his resource-war log, 1482).</summary>
+        /// and the points his fights won (his resource-war log, 1482: the rival beaten, none for
+        /// the boss).</summary>
         public int ResBossCDEnd;
-        public readonly List<int> ResBossPoints = new List<int>();
+        public readonly List<KeyValuePair<string, int>> ResBossPoints = new List<KeyValuePair<string, int>>();
+        /// <summary>The resource-war points of the players of other guilds the player may challenge
+        /// (the arena's rivals, by id).</summary>
+        public readonly Dictionary<long, int> ResRivalPoints = new Dictionary<long, int> { { 30004, 300 }, { 30003, 200 } };
     }
 
     public partial class GameSession
@@ -1486,7 +1491,7 @@ namespace GameServer
                 total += Math.Max(d, 0);
             total = Math.Min(total, life);
             g.ResBossLife = life - total;
-            p.ResBossPoints.Add(total);
+            p.ResBossPoints.Add(new KeyValuePair<string, int>("", total));
             p.ResBossCDEnd = Player.UnixNow() + ConfigData(CONFIG_CD_RES_BOSS, 1);
             SendRes(RES_FIGHT_WON, total, total, 0, 0, 0);
             if (g.ResBossLife == 0)
@@ -1494,27 +1499,82 @@ namespace GameServer
         }
 
         // 1482 (no body): the player's resource-war log: byte 0 (the whole list), int count, count x
-        // (byte type, user name, int points); a boss fight's line has no name.
+        // (byte type 1, the rival beaten (none: the boss), int points).
         [Handles(GUILD_MSG_RES_USER_LOG)]
         void OnResUserLog(MsgReader r)
         {
-            List<int> points = m_server.Player.ResBossPoints;
+            List<KeyValuePair<string, int>> points = m_server.Player.ResBossPoints;
             MsgWriter w = new MsgWriter().Byte(0).Int(points.Count);
-            foreach (int n in points)
-                w.Byte(1).Fixed("", NameSize).Int(n);
+            foreach (KeyValuePair<string, int> n in points)
+                w.Byte(1).Fixed(n.Key, NameSize).Int(n.Value);
             Send(GUILD_MSG_RES_USER_LOG, w);
         }
 
-        // 1483 (no body): the guild's log: byte 0, int count, count x (who, byte type, whom, int
-        // points); the player's boss fights while in his guild.
+        // 1483 (no body): the guild's log: byte 0, int count, count x (who, byte type 1, whom, int
+        // points); the player's fights while in a guild.
         [Handles(GUILD_MSG_RES_CORPS_LOG)]
         void OnResCorpsLog(MsgReader r)
         {
-            List<int> points = MyGuild() == null ? new List<int>() : m_server.Player.ResBossPoints;
+            List<KeyValuePair<string, int>> points = MyGuild() == null ? new List<KeyValuePair<string, int>>() : m_server.Player.ResBossPoints;
             MsgWriter w = new MsgWriter().Byte(0).Int(points.Count);
-            foreach (int n in points)
-                w.Fixed(m_server.Player.Name, NameSize).Byte(0).Fixed("", NameSize).Int(n);
+            foreach (KeyValuePair<string, int> n in points)
+                w.Fixed(m_server.Player.Name, NameSize).Byte(1).Fixed(n.Key, NameSize).Int(n.Value);
             Send(GUILD_MSG_RES_CORPS_LOG, w);
+        }
+
+        // 1486 (no body): the players of other guilds the player may challenge: int count, count x
+        // (n64 user, name, int title, int points, int rank, int force, byte heroes, heroes x (int
+        // type, int rank, byte level, byte star)), by points.
+        public const short GUILD_MSG_RES_CAN_FIGHT = 1486;
+        const byte RES_FIGHT_PLAYER = 5, RES_PVP_WON = 8, RES_PVP_LOST = 9;
+        public const int ResPvpDuplicateId = 600201;
+
+        [Handles(GUILD_MSG_RES_CAN_FIGHT)]
+        void OnResCanFight(MsgReader r)
+        {
+            List<KeyValuePair<long, int>> list = new List<KeyValuePair<long, int>>(m_server.Player.ResRivalPoints);
+            list.Sort((a, b) => b.Value.CompareTo(a.Value));
+            MsgWriter w = new MsgWriter().Int(list.Count);
+            for (int i = 0; i < list.Count; i++)
+            {
+                Rival rival = m_server.FindRival(list[i].Key);
+                w.Int64(rival.Id).Fixed(rival.Name, NameSize).Int(0).Int(list[i].Value).Int(i + 1).Int(rival.Power).Byte(rival.Heroes.Count);
+                foreach (Fighter f in rival.Heroes)
+                    w.Int(f.TypeId).Int(1).Byte(f.Level).Byte(f.Star);
+            }
+            Send(GUILD_MSG_RES_CAN_FIGHT, w);
+        }
+
+        // Op 5 {user}: a member challenges one of them with his stages' line-up while the boss is up
+        // (duplicate_type.csv 600201, type 27). Refused: not answered.
+        [Handles(GUILD_MSG_RES, RES_FIGHT_PLAYER)]
+        void OnResFightPlayer(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            Player p = m_server.Player;
+            Rival rival = m_server.FindRival(id);
+            Battle b = new Battle { DuplicateId = ResPvpDuplicateId, Type = 0, RivalId = id };
+            b.Own.AddRange(StageFighters(p));
+            if (rival == null || !p.ResRivalPoints.ContainsKey(id) || ResBossLife(MyGuild()) <= 0 || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: resource war challenge of " + id + " refused");
+                return;
+            }
+            b.Enemy.AddRange(rival.Heroes);
+            StartBattle(b);
+        }
+
+        // The challenge's end: a win takes a tenth of the rival's points to the player (op 8, the
+        // points won), a loss takes none (op 9).
+        void EndResPvpFight(Battle b, bool won)
+        {
+            Player p = m_server.Player;
+            int points = won ? p.ResRivalPoints[b.RivalId] / 10 : 0;
+            p.ResRivalPoints[b.RivalId] -= points;
+            if (won)
+                p.ResBossPoints.Add(new KeyValuePair<string, int>(m_server.FindRival(b.RivalId).Name, points));
+            SendRes(won ? RES_PVP_WON : RES_PVP_LOST, points, 0, 0, 0, 0);
         }
     }
 }

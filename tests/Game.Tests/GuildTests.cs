@@ -665,13 +665,9 @@ public class GuildTests
         Leave();
     }
 
-    // Job 22: a member goes out to the world, where his guild's resource boss stands (1481 op 1/2:
-    // at -3, 8, its full life), taps it and walks to it and its panel opens (the resource war's
-    // ranking, 1484); he fights it (op 3) with his line-up: the result tells his damage and the
-    // points it won (op 13), the boss (2000 life) falls (op 4), leaves the world, and its panel
-    // tells the war is over.
-    [Fact]
-    public void AMemberWalksToTheResourceBossInTheWorldAndFightsIt()
+    // A member of Wolves (joined: the guild's resource boss is asked for, 1481 op 1/2) goes out to
+    // the world, where it stands (at -3, 8), near it, taps it and walks to it: its panel opens.
+    static void JoinAndWalkToTheResourceBoss()
     {
         OpenJoinPanel();
         Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
@@ -680,8 +676,8 @@ public class GuildTests
         for (int i = 0; i < 40 && UnityEngine.GameObject.Find("familyResBoss") == null; i++)
             Script.Frames(5);
         Assert.NotNull(UnityEngine.GameObject.Find("familyResBoss"));
-        // Near it (a step away first if a walk ended beside it), then a tap on it walks him to it.
         UnityEngine.Vector3 boss = new UnityEngine.Vector3(-3f, 0f, 8f);
+        // A step away first if a walk ended beside it.
         if (UnityEngine.Vector3.Distance(CSocialRole.controlRole.transform.position, boss) <= 1f)
         {
             Assert.True(Script.TapGround(boss.x, boss.z - 2.5f));
@@ -696,33 +692,85 @@ public class GuildTests
         }
         Assert.True(Script.TapGround(boss.x, boss.z));
         Run("wait CorpResBossPanel", "frames 10");
-        const string Panel = "CorpResBossPanel(Clone)/MainInfoPanel";
-        string shown = Script.Show(Panel);
-        Assert.Contains("BossInfo/hpBar/txtValue: 100%", shown);
-        Assert.Contains("PlayerScoreList/ScoreList/GameObject/0/0/txtUserName: [ffa800]XuChu", shown);
+    }
 
-        const string Result = "FightResultPanel(Clone)";
-        Run("tap " + Panel + "/ScoreRank/ActionButtons/BtnBattleBoss", "wait FightHUDMainPanel");
-        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
-            Script.Frames(30);
-        string result = Script.Show(Result + "/SubPanel/CorpResBoss");
-        Assert.Contains("Damage: 2000", result);
-        Assert.Contains("Score: 2000", result);
-        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
-        {
-            Script.Frames(Script.SettleFrames * 3);
-            Script.Tap(Result + "/BGPanel/maskPanel/mask");
-        }
-        // Back in the world the boss is gone; its panel opens again and tells the war is over.
-        Run("wait CorpResBossPanel", "wait CommonConfirmPanel");
-        Assert.Contains("content: The resource boss is gone", Script.Show("CommonConfirmPanel(Clone)/PanelMain"));
-        Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
-        Run("tap CommonConfirmPanel(Clone)/PanelMain/btnOK1", "frames 10");
-        Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
+    // Out of the world to the city, then out of the guild.
+    static void BackFromTheWorldAndLeave()
+    {
         Assert.Empty(CGlobalData.lstAwardList);
         Run("wait MainHUDMainPanel", "tap " + Hud + "/BottomRightContainer/BtnMainWorld", "frames 40");
         Run("tap " + BtnCorp, "wait CorpMainPanel");
         Script.Frames(20);
         Leave();
+    }
+
+    static void CloseFightResult()
+    {
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
+        }
+    }
+
+    static void WaitFightResult()
+    {
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+    }
+
+    const string ResBoss = "CorpResBossPanel(Clone)/MainInfoPanel/ScoreRank";
+
+    // Job 22: the resource boss's panel (its life, the resource war's ranking, 1484); the member
+    // fights it (op 3) with his line-up: the result tells his damage and the points it won (op 13),
+    // the boss (2000 life) falls (op 4) and leaves the world, and its panel tells the war is over.
+    [Fact]
+    public void AMemberWalksToTheResourceBossInTheWorldAndFightsIt()
+    {
+        JoinAndWalkToTheResourceBoss();
+        string shown = Script.Show("CorpResBossPanel(Clone)/MainInfoPanel");
+        Assert.Contains("BossInfo/hpBar/txtValue: 100%", shown);
+        Assert.Contains("PlayerScoreList/ScoreList/GameObject/0/0/txtUserName: [ffa800]XuChu", shown);
+        Run("tap " + ResBoss + "/ActionButtons/BtnBattleBoss", "wait FightHUDMainPanel");
+        WaitFightResult();
+        string result = Script.Show("FightResultPanel(Clone)/SubPanel/CorpResBoss");
+        Assert.Contains("Damage: 2000", result);
+        Assert.Contains("Score: 2000", result);
+        CloseFightResult();
+        Run("wait CorpResBossPanel", "wait CommonConfirmPanel");
+        Assert.Contains("content: The resource boss is gone", Script.Show("CommonConfirmPanel(Clone)/PanelMain"));
+        Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
+        Run("tap CommonConfirmPanel(Clone)/PanelMain/btnOK1", "frames 10");
+        Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
+        BackFromTheWorldAndLeave();
+        // The next war: the boss stands again for the other tests.
+        Player.Program.Server.FindGuild(7001).ResBossLife = -1;
+    }
+
+    // Job 23: from the boss's panel the member challenges a player of another guild (1486: those
+    // he may fight, by points; 1481 op 5, the fight duplicate_type.csv 600201, type 27) and beats
+    // him: the result tells the points won (op 8, a tenth of the rival's 300), his log holds them.
+    [Fact]
+    public void AMemberChallengesARivalOfTheResourceWar()
+    {
+        JoinAndWalkToTheResourceBoss();
+        const string List = "CorpResBossPanel(Clone)/ScoreBattlePanel/MainPanel/ListObject/Scroll View/GameObject/";
+        Run("tap " + ResBoss + "/ActionButtons/BtnBattleUser", "frames 10");
+        string list = Script.Show(List + "0/0/BaseRankInfo");
+        Assert.Contains("BtnRoleInfo/txt: Rival4", list);
+        Assert.Contains("txtScore: 300", list);
+        Tap(List + "0/0/BtnBattle");
+        Run("wait FightHUDMainPanel");
+        WaitFightResult();
+        Assert.Contains("LabelScoreInfo: You won 30 points.", Script.Show("FightResultPanel(Clone)/SubPanel/CorpResBossPVP"));
+        CloseFightResult();
+        // Back on the boss's panel his log holds the win (1482).
+        Run("wait CorpResBossPanel");
+        for (int i = 0; i < 40 && !(Script.Show(ResBoss + "/BattleInfo") ?? "").Contains("Rival4"); i++)
+            Script.Frames(5);
+        Assert.Contains("txtInfo: You beat Rival4 and won 30 points.", Script.Show(ResBoss + "/BattleInfo"));
+        Run("tap " + Return, "frames 10");
+        Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
+        BackFromTheWorldAndLeave();
     }
 }
