@@ -769,6 +769,11 @@ public class GuildTests
         for (int i = 0; i < 40 && !(Script.Show(ResBoss + "/BattleInfo") ?? "").Contains("Rival4"); i++)
             Script.Frames(5);
         Assert.Contains("txtInfo: You beat Rival4 and won 30 points.", Script.Show(ResBoss + "/BattleInfo"));
+        // The guild's tab: its members' fights (1483) and the guilds' ranking (1485).
+        Run("tap " + ResBoss + "/TopBtnList/BtnCorp", "frames 20");
+        string corps = Script.Show(ResBoss);
+        Assert.Contains("BattleInfo/txtInfo: StandIn beat Rival4 and won 30 points.", corps);
+        Assert.Contains("CorpScoreList/ScoreList/GameObject/0/0/txtCorpName: [ffa800]Wei", corps);
         Run("tap " + Return, "frames 10");
         Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
         BackFromTheWorldAndLeave();
