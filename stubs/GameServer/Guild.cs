@@ -13,7 +13,8 @@
 // resource-war log, 1482/1483; its cooldown on 1019) and the resource war's challenges (1486 the
 // players he may fight, 1481 op 5 the fight and its points). What
 // the player's rank, money or the guild can't meet gets the refusal code the client handles. A
-// leader's invitation (1478) is another player's act: a test's call (InviteToGuild).
+// leader's invitation (1478) and a member's line on the guild's channel (1404) are other players'
+// acts: a test's calls (InviteToGuild, SayInGuild).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -872,6 +873,22 @@ namespace GameServer
                 if (!p.GuildInvites.Contains(id))
                     p.GuildInvites.Add(id);
                 s.Send(GUILD_MSG_INVITE, new MsgWriter().Fixed(g.Master.Name, NameSize).Fixed(g.Name, NameSize).Int64(g.Id).Int(g.Face).Int(g.Level));
+            }
+            return true;
+        }
+
+        /// <summary>A member of the player's guild speaks on the guild's channel (another player's act:
+        /// only a test calls this): the line goes to the player (stChatBroadcast, channel 2). False
+        /// without a session or such a member.</summary>
+        public static bool SayInGuild(string name, string text)
+        {
+            GameSession s = s_guildSession;
+            GuildMember m = s == null ? null : s.Me(s.MyGuild()) == null ? null : s.MyGuild().Members.Find(x => x.Name == name);
+            if (m == null)
+                return false;
+            lock (s.m_server.Player)
+            {
+                s.Send(MSG_CHATBROADCAST, ChatLine(CHAT_ARMY, m.Id, 0, m.Face, m.Level, m.Vip, m.Name, text));
             }
             return true;
         }

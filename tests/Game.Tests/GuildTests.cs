@@ -433,6 +433,32 @@ public class GuildTests
         Leave();
     }
 
+    // The guild's chat in its grounds: a member's line on the guild's channel (1404, channel 2)
+    // shows in the grounds' chat and on the chat's guild page, which the grounds' chat opens.
+    [Fact]
+    public void AMemberReadsHisGuildsChatInTheGrounds()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel", "frames 10");
+        Assert.True(GameServer.GameSession.SayInGuild("Guan Yu", "the boss at eight"));
+        const string Model = "FamilyHUDMainPanel(Clone)/BottomLeftContainer/UIChatModel";
+        for (int i = 0; i < 40 && !(Script.Show(Model) ?? "").Contains("the boss at eight"); i++)
+            Script.Frames(5);
+        Assert.Contains("txtUserName: [5fd1ff]Guan Yu", Script.Show(Model));
+        const string Chat = "ChatPanel(Clone)/Anchor-Left/GameObject";
+        Run("tap " + Model + "/BtnChat", "wait ChatPanel", "tap " + Chat + "/crop");
+        string page = Script.Show(Chat + "/ChatListNormal");
+        Assert.Contains("ChatListItem(Clone)/Name: Guan Yu", page);
+        Assert.Contains("ChatListItem(Clone)/OtherContent/RichText: the boss at eight", page);
+        Run("tap " + Chat + "/HidePanel/hide", "frames 10");
+        Run("tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel", "frames 40");
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
+
     [Fact]
     public void AnInvitationIsDeclinedAndAnotherTakenFromTheMessageButton()
     {
