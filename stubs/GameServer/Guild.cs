@@ -739,6 +739,8 @@ namespace GameServer
             SyncGuildTasks();
             p.LeaveCorpsTime = Player.UnixNow();
             SendGuildApply(GUILD_QUIT, g.Id, p.Id);
+            // Out of the guild, its resource boss is none of his (status 0).
+            OnResBossStatus(null);
         }
 
         // Kicking, promoting, demoting: the leader (a deputy may kick plain members).

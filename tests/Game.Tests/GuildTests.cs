@@ -803,5 +803,7 @@ public class GuildTests
         Run("tap " + Return, "frames 10");
         Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
         BackFromTheWorldAndLeave();
+        // Out of the guild, its boss leaves the world.
+        Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
     }
 }
