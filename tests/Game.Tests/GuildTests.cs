@@ -433,6 +433,32 @@ public class GuildTests
         Leave();
     }
 
+    // The guild's chat in its grounds: a member's line on the guild's channel (1404, channel 2)
+    // shows in the grounds' chat and on the chat's guild page, which the grounds' chat opens.
+    [Fact]
+    public void AMemberReadsHisGuildsChatInTheGrounds()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel", "frames 10");
+        Assert.True(GameServer.GameSession.SayInGuild("Guan Yu", "the boss at eight"));
+        const string Model = "FamilyHUDMainPanel(Clone)/BottomLeftContainer/UIChatModel";
+        for (int i = 0; i < 40 && !(Script.Show(Model) ?? "").Contains("the boss at eight"); i++)
+            Script.Frames(5);
+        Assert.Contains("txtUserName: [5fd1ff]Guan Yu", Script.Show(Model));
+        const string Chat = "ChatPanel(Clone)/Anchor-Left/GameObject";
+        Run("tap " + Model + "/BtnChat", "wait ChatPanel", "tap " + Chat + "/crop");
+        string page = Script.Show(Chat + "/ChatListNormal");
+        Assert.Contains("ChatListItem(Clone)/Name: Guan Yu", page);
+        Assert.Contains("ChatListItem(Clone)/OtherContent/RichText: the boss at eight", page);
+        Run("tap " + Chat + "/HidePanel/hide", "frames 10");
+        Run("tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel", "frames 40");
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
+
     [Fact]
     public void AnInvitationIsDeclinedAndAnotherTakenFromTheMessageButton()
     {
@@ -663,5 +689,121 @@ public class GuildTests
         Run("tap " + BtnCorp, "wait CorpMainPanel");
         Script.Frames(20);
         Leave();
+    }
+
+    // A member of Wolves (joined: the guild's resource boss is asked for, 1481 op 1/2) goes out to
+    // the world, where it stands (at -3, 8), near it, taps it and walks to it: its panel opens.
+    static void JoinAndWalkToTheResourceBoss()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap " + Return, "wait MainHUDMainPanel", "frames 31", "tap " + Hud + "/BottomRightContainer/BtnMain");
+        for (int i = 0; i < 40 && UnityEngine.GameObject.Find("familyResBoss") == null; i++)
+            Script.Frames(5);
+        Assert.NotNull(UnityEngine.GameObject.Find("familyResBoss"));
+        UnityEngine.Vector3 boss = new UnityEngine.Vector3(-3f, 0f, 8f);
+        // A step away first if a walk ended beside it.
+        if (UnityEngine.Vector3.Distance(CSocialRole.controlRole.transform.position, boss) <= 1f)
+        {
+            Assert.True(Script.TapGround(boss.x, boss.z - 2.5f));
+            Script.Frames(10);
+        }
+        for (int hop = 0; hop < 12 && UnityEngine.Vector3.Distance(CSocialRole.controlRole.transform.position, boss) > 2.5f; hop++)
+        {
+            UnityEngine.Vector3 at = CSocialRole.controlRole.transform.position;
+            UnityEngine.Vector3 to = at + (boss - at).normalized * System.Math.Min(2.5f, UnityEngine.Vector3.Distance(at, boss) - 2f);
+            Assert.True(Script.TapGround(to.x, to.z));
+            Script.Frames(10);
+        }
+        Assert.True(Script.TapGround(boss.x, boss.z));
+        Run("wait CorpResBossPanel", "frames 10");
+    }
+
+    // Out of the world to the city, then out of the guild.
+    static void BackFromTheWorldAndLeave()
+    {
+        Assert.Empty(CGlobalData.lstAwardList);
+        Run("wait MainHUDMainPanel", "tap " + Hud + "/BottomRightContainer/BtnMainWorld", "frames 40");
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
+
+    static void CloseFightResult()
+    {
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
+        }
+    }
+
+    static void WaitFightResult()
+    {
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+    }
+
+    const string ResBoss = "CorpResBossPanel(Clone)/MainInfoPanel/ScoreRank";
+
+    // Job 22: the resource boss's panel (its life, the resource war's ranking, 1484); the member
+    // fights it (op 3) with his line-up: the result tells his damage and the points it won (op 13),
+    // the boss (2000 life) falls (op 4) and leaves the world, and its panel tells the war is over.
+    [Fact]
+    public void AMemberWalksToTheResourceBossInTheWorldAndFightsIt()
+    {
+        JoinAndWalkToTheResourceBoss();
+        string shown = Script.Show("CorpResBossPanel(Clone)/MainInfoPanel");
+        Assert.Contains("BossInfo/hpBar/txtValue: 100%", shown);
+        Assert.Contains("PlayerScoreList/ScoreList/GameObject/0/0/txtUserName: [ffa800]XuChu", shown);
+        Run("tap " + ResBoss + "/ActionButtons/BtnBattleBoss", "wait FightHUDMainPanel");
+        WaitFightResult();
+        string result = Script.Show("FightResultPanel(Clone)/SubPanel/CorpResBoss");
+        Assert.Contains("Damage: 2000", result);
+        Assert.Contains("Score: 2000", result);
+        CloseFightResult();
+        Run("wait CorpResBossPanel", "wait CommonConfirmPanel");
+        Assert.Contains("content: The resource boss is gone", Script.Show("CommonConfirmPanel(Clone)/PanelMain"));
+        Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
+        Run("tap CommonConfirmPanel(Clone)/PanelMain/btnOK1", "frames 10");
+        Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
+        BackFromTheWorldAndLeave();
+        // The next war: the boss stands again for the other tests.
+        Player.Program.Server.FindGuild(7001).ResBossLife = -1;
+    }
+
+    // Job 23: from the boss's panel the member challenges a player of another guild (1486: those
+    // he may fight, by points; 1481 op 5, the fight duplicate_type.csv 600201, type 27) and beats
+    // him: the result tells the points won (op 8, a tenth of the rival's 300), his log holds them.
+    [Fact]
+    public void AMemberChallengesARivalOfTheResourceWar()
+    {
+        JoinAndWalkToTheResourceBoss();
+        const string List = "CorpResBossPanel(Clone)/ScoreBattlePanel/MainPanel/ListObject/Scroll View/GameObject/";
+        Run("tap " + ResBoss + "/ActionButtons/BtnBattleUser", "frames 10");
+        string list = Script.Show(List + "0/0/BaseRankInfo");
+        Assert.Contains("BtnRoleInfo/txt: Rival4", list);
+        Assert.Contains("txtScore: 300", list);
+        Tap(List + "0/0/BtnBattle");
+        Run("wait FightHUDMainPanel");
+        WaitFightResult();
+        Assert.Contains("LabelScoreInfo: You won 30 points.", Script.Show("FightResultPanel(Clone)/SubPanel/CorpResBossPVP"));
+        CloseFightResult();
+        // Back on the boss's panel his log holds the win (1482).
+        Run("wait CorpResBossPanel");
+        for (int i = 0; i < 40 && !(Script.Show(ResBoss + "/BattleInfo") ?? "").Contains("Rival4"); i++)
+            Script.Frames(5);
+        Assert.Contains("txtInfo: You beat Rival4 and won 30 points.", Script.Show(ResBoss + "/BattleInfo"));
+        // The guild's tab: its members' fights (1483) and the guilds' ranking (1485).
+        Run("tap " + ResBoss + "/TopBtnList/BtnCorp", "frames 20");
+        string corps = Script.Show(ResBoss);
+        Assert.Contains("BattleInfo/txtInfo: StandIn beat Rival4 and won 30 points.", corps);
+        Assert.Contains("CorpScoreList/ScoreList/GameObject/0/0/txtCorpName: [ffa800]Wei", corps);
+        Run("tap " + Return, "frames 10");
+        Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
+        BackFromTheWorldAndLeave();
+        // Out of the guild, its boss leaves the world.
+        Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
     }
 }
