@@ -19,6 +19,26 @@ namespace GameServer
         public int Score;                                       // the holder's score in this war
         public int Kills;
         public byte[] TowerFlag = new byte[7];                  // the holder's order on each tower (1 attack, 2 defend)
+        public long[] TowerCorps = new long[7];                 // a tower taken by another guild (0: the holder's)
+        public string[] TowerCorpsName = new string[7];
+        public List<GwGuard> Guards = new List<GwGuard>();      // the teams stationed on its towers
+
+        public long TowerOwner(int t) { return TowerCorps[t] != 0 ? TowerCorps[t] : OwnerCorps; }
+        public string TowerOwnerName(int t) { return TowerCorps[t] != 0 ? TowerCorpsName[t] : OwnerName; }
+    }
+
+    // A team of up to three heroes (dict_generals_type.csv type ids) in a place (slot) of a tower.
+    public class GwGuard
+    {
+        public int Tower;
+        public int Slot;
+        public long UserId;
+        public long CorpsId;
+        public string User;
+        public string Corps;
+        public long[] Heroes = new long[3];
+        public int[] Types = new int[3];
+        public byte State;                                      // 1: under attack
     }
 
     public class GwWanted
@@ -46,7 +66,13 @@ namespace GameServer
         // The castles by dict_corp_war.csv id, with their holders.
         public SortedDictionary<int, GwCastle> GwCastles = new SortedDictionary<int, GwCastle>
         {
-            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", Defenders = 12, Score = 450, Kills = 6, Wanted = { new GwWanted { CorpsId = 30002, Corps = "Shu", Force = 52000, Attackers = 9, Score = 300, Kills = 4 } } } },
+            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", Defenders = 12, Score = 450, Kills = 6, Wanted = { new GwWanted { CorpsId = 30002, Corps = "Shu", Force = 52000, Attackers = 9, Score = 300, Kills = 4 } },
+                Guards =
+                {
+                    new GwGuard { Tower = 0, Slot = 0, UserId = 40003, CorpsId = 30001, User = "XuChu", Corps = "Wei", Types = new[] { 101010, 102010, 0 } },
+                    new GwGuard { Tower = 6, Slot = 0, UserId = 40004, CorpsId = 30001, User = "XiahouYuan", Corps = "Wei", Types = new[] { 103010, 0, 0 } },
+                    new GwGuard { Tower = 6, Slot = 1, UserId = 40003, CorpsId = 30001, User = "XuChu", Corps = "Wei", Types = new[] { 104010, 0, 0 } },
+                } } },
             { 2, new GwCastle { Id = 2, OwnerCorps = 30002, OwnerName = "Shu", Defenders = 8 } },
             { 3, new GwCastle { Id = 3, OwnerCorps = 30003, OwnerName = "Wu", Defenders = 5 } },
         };
@@ -82,12 +108,19 @@ namespace GameServer
             return 0;
         }
 
-        // A disbanded guild's declarations of war lapse.
+        // A disbanded guild's declarations of war lapse, its teams leave the towers and the towers
+        // it took go back to the castles' holders.
         void GwForgetGuild(long corpsId)
         {
             foreach (GwCastle c in m_server.Player.GwCastles.Values)
             {
                 c.Wanted.RemoveAll(g => g.CorpsId == corpsId);
+                c.Guards.RemoveAll(g => g.CorpsId == corpsId);
+                for (int t = 0; t < c.TowerCorps.Length; t++)
+                {
+                    if (c.TowerCorps[t] == corpsId)
+                        c.TowerCorps[t] = 0;
+                }
             }
         }
 
@@ -270,7 +303,7 @@ namespace GameServer
 
         // CMsgCorpsBattleTowerOwnerInfo: int castle. stCorpsBattleTowerOwnerInfo: int castle, byte
         // count, count x (byte tower 0-6, byte order flag, n64 holder, holder's name): the castle's
-        // holder holds its seven towers.
+        // holder holds its seven towers but those another guild took.
         [Handles(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO)]
         void OnGwTowerOwners(MsgReader r)
         {
@@ -282,10 +315,144 @@ namespace GameServer
             {
                 for (int t = 0; t < c.TowerFlag.Length; t++)
                 {
-                    w.Byte(t).Byte(c.TowerFlag[t]).Int64(c.OwnerCorps).Fixed(c.OwnerName, 16);
+                    w.Byte(t).Byte(c.TowerFlag[t]).Int64(c.TowerOwner(t)).Fixed(c.TowerOwnerName(t), 16);
                 }
             }
             Send(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO, w);
+        }
+
+        public const short GW_MSG_CORPS_BATTLE_TOWER_GUARD = 1063;
+        public const short GW_MSG_CORPS_BATTLE_GENERALS_OPT = 1064;
+        public const short GW_MSG_QUERY_GENERALS_LEFT_LIFE = 1054;
+        const byte GW_GUARD_MINE = 2;           // stCorpsBattleTowerGuard types: 1 one tower, 2 my teams, 3 a change
+        const byte GW_GUARD_CHANGE = 3;
+        const byte GW_GENERALS_SET = 1;         // stCorpsBattleGeneralsOpt types: 1 set, 2 withdrawn, refusals 3-5
+        const byte GW_RETREAT_FIGHTING = 3;
+        const byte GW_SET_NO_PLACE = 4;
+        const byte GW_SET_NOT_OWNER = 5;
+
+        // CMsgCorpsBattleTowerGuard: byte op (1 one tower's teams, 2 the player's teams), byte 0, byte
+        // tower, int castle. Answered with the teams asked for.
+        [Handles(GW_MSG_CORPS_BATTLE_TOWER_GUARD)]
+        void OnGwTowerGuards(MsgReader r)
+        {
+            byte op = r.Byte();
+            r.Byte();
+            int tower = r.Byte();
+            int castleId = r.Int();
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            if (op == GW_GUARD_MINE)
+                tower = 0;
+            List<GwGuard> list = c == null || tower > 6 ? new List<GwGuard>()
+                : c.Guards.FindAll(g => op == GW_GUARD_MINE ? g.UserId == m_server.Player.Id : g.Tower == tower);
+            SendGwGuards(op, castleId, c, tower, list);
+        }
+
+        // stCorpsBattleTowerGuard: byte op, byte end flag, byte tower, int castle, int protected time, n64
+        // the tower's holder, its name, byte count, count x (byte state, byte tower, int place, n64 user,
+        // n64 guild, user name, guild name, 3 x int hero type, 3 x int rank, 3 x int life); a team
+        // withdrawn has no heroes.
+        void SendGwGuards(byte op, int castleId, GwCastle c, int tower, List<GwGuard> list)
+        {
+            MsgWriter w = new MsgWriter().Byte(op).Byte(1).Byte(tower).Int(castleId).Int(0)
+                .Int64(c == null ? 0 : c.TowerOwner(tower)).Fixed(c == null ? "" : c.TowerOwnerName(tower), 16).Byte(list.Count);
+            foreach (GwGuard g in list)
+            {
+                w.Byte(g.State).Byte(g.Tower).Int(g.Slot).Int64(g.UserId).Int64(g.CorpsId).Fixed(g.User, 16).Fixed(g.Corps, 16);
+                foreach (int t in g.Types)
+                    w.Int(t);
+                for (int i = 0; i < 3; i++)
+                    w.Int(0);
+                foreach (int t in g.Types)
+                    w.Int(t == 0 ? 0 : 1000);
+            }
+            Send(GW_MSG_CORPS_BATTLE_TOWER_GUARD, w);
+        }
+
+        // The places for teams on a tower: config.csv's 465 (towers 0-4) and 466 (towers 5, 6).
+        static int GwPlaces(int tower)
+        {
+            string[] row = Tables.Row("config.csv", tower < 5 ? 465 : 466);
+            return row == null ? 0 : Tables.Int(row, tower < 5 ? tower + 1 : tower - 4);
+        }
+
+        // CMsgCorpsBattleGeneralsOpt: byte op (1 station, 2 withdraw), byte tower, int place, int castle,
+        // 3 x n64 hero. A guild's member stations a team of his heroes in a free place of a tower his
+        // guild holds, or of one no team guards (the guild takes it); he withdraws a team not under
+        // attack. stCorpsBattleGeneralsOpt: byte op, byte tower, byte place, int castle, 3 x n64 hero,
+        // or a refusal: 3 the team is under attack, 4 no such free place, 5 another guild's tower. The
+        // change follows as the tower's team (1063 type 3).
+        [Handles(GW_MSG_CORPS_BATTLE_GENERALS_OPT)]
+        void OnGwGenerals(MsgReader r)
+        {
+            byte op = r.Byte();
+            int tower = r.Byte();
+            int slot = r.Int();
+            int castleId = r.Int();
+            long[] heroes = { r.Int64(), r.Int64(), r.Int64() };
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            Guild g = MyGuild();
+            GwGuard mine = c == null ? null : c.Guards.Find(x => x.Tower == tower && x.UserId == m_server.Player.Id);
+            if (c == null || g == null || tower > 6 || (op != GW_GENERALS_SET && (mine == null || mine.Slot != slot)))
+            {
+                m_server.Log("tcp: guild war team change refused");
+                return;
+            }
+            byte result = op;
+            if (op == GW_GENERALS_SET)
+            {
+                if (c.TowerOwner(tower) != g.Id && c.Guards.Exists(x => x.Tower == tower))
+                    result = GW_SET_NOT_OWNER;
+                else if (slot >= GwPlaces(tower) || c.Guards.Exists(x => x.Tower == tower && x.Slot == slot && x != mine))
+                    result = GW_SET_NO_PLACE;
+                else
+                {
+                    if (mine == null)
+                    {
+                        mine = new GwGuard { Tower = tower, UserId = m_server.Player.Id, User = m_server.Player.Name };
+                        c.Guards.Add(mine);
+                    }
+                    mine.Slot = slot;
+                    mine.CorpsId = g.Id;
+                    mine.Corps = g.Name;
+                    mine.Heroes = heroes;
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Hero h = m_server.Player.Heroes.Find(x => x.Id == heroes[i]);
+                        mine.Types[i] = h == null ? 0 : h.TypeId;
+                    }
+                    c.TowerCorps[tower] = g.Id;
+                    c.TowerCorpsName[tower] = g.Name;
+                }
+            }
+            else if (mine.State == 1)
+                result = GW_RETREAT_FIGHTING;
+            else
+            {
+                c.Guards.Remove(mine);
+                mine.Types = new int[3];
+            }
+            MsgWriter w = new MsgWriter().Byte(result).Byte(tower).Byte(slot).Int(castleId);
+            foreach (long h in heroes)
+                w.Int64(h);
+            Send(GW_MSG_CORPS_BATTLE_GENERALS_OPT, w);
+            if (result == op)
+                SendGwGuards(GW_GUARD_CHANGE, castleId, c, tower, new List<GwGuard> { mine });
+        }
+
+        // CMsgQueryGeneralsLeftLife type 3: the life left of the player's heroes in the guild war.
+        // stQueryGeneralsLeftLife: byte type, byte count, count x (n64 hero, int life, int max life,
+        // int time of death, 0 alive); the stand-in's heroes are unhurt.
+        [Handles(GW_MSG_QUERY_GENERALS_LEFT_LIFE, 3)]
+        void OnGwHeroLife(MsgReader r)
+        {
+            List<Hero> heroes = m_server.Player.Heroes;
+            MsgWriter w = new MsgWriter().Byte(3).Byte(heroes.Count);
+            foreach (Hero h in heroes)
+                w.Int64(h.Id).Int(1000).Int(1000).Int(0);
+            Send(GW_MSG_QUERY_GENERALS_LEFT_LIFE, w);
         }
 
         static List<GwScore> Ranked(List<GwScore> scores)

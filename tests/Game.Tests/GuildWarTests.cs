@@ -263,4 +263,84 @@ public class GuildWarTests
         Run("tap " + BtnCorp);
         DisbandToCity();
     }
+
+    const string Ghud = "GuildWarHUDMainPanel(Clone)";
+
+    // The leader of Eagles, at war on Luoyang, enters its battlefield while the siege is open (job 3's
+    // steps); the screen has asked who holds the towers.
+    static void EnterLuoyangBattlefield()
+    {
+        FoundAGuildAtWarOnLuoyang();
+        Assert.True(GameServer.GameSession.OpenSiege(true));
+        for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
+            Script.Frames(5);
+        Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10", "tap " + Gwp + "/PanelBattle/BtnBattle",
+            "wait GuildWarHUDMainPanel", "frames 20");
+        Assert.Equal(1, CGlobalData.nGuildWarCastleID);
+    }
+
+    // Back to the world by the battlefield's quit button (job 17), the siege closed, the guild disbanded.
+    static void LeaveBattlefieldAndDisband()
+    {
+        Run("tap " + Ghud + "/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
+        GameServer.GameSession.OpenSiege(false);
+        Script.Frames(10);
+        Assert.Null(Script.Show(Ghud));
+        Run("tap " + BtnCorp);
+        DisbandToCity();
+    }
+
+    // Job 10: the battlefield's info button lists the castle's seven towers by size, each with its
+    // holder and the heroes on guard (1063 for each tower).
+    [Fact]
+    public void TheTowerOverviewShowsEachTowersHolderAndGuards()
+    {
+        EnterLuoyangBattlefield();
+        const string Info = "GuildWarSubBattleInfoPanel(Clone)";
+        Run("tap " + Ghud + "/BottomRightContainer/BtnInfo", "wait GuildWarSubBattleInfoPanel", "frames 10");
+        string towers = Script.Show(Info + "/Content/Scroll View/Table");
+        Assert.Contains("BigTower/LabelAward: 50 points every 60 s", towers);
+        Assert.Contains("BigTower/InfoItem_1/LabelTower: [ffa800]Great hall[-]", towers);
+        Assert.Contains("BigTower/InfoItem_1/LabelGuild: [ff3131]Wei", towers);
+        Assert.Contains("BigTower/InfoItem_1/LabelGuard: Guards: 2", towers);
+        Assert.Contains("MidTower/InfoItem_2/LabelTower: [aa65ff]Right keep[-]", towers);
+        Assert.Contains("TinyTower/InfoItem_2/LabelGuard: Guards: 0", towers);
+        Run("tap " + Info + "/BtnClose", "frames 5");
+        Assert.Null(Script.Show(Info));
+        LeaveBattlefieldAndDisband();
+    }
+
+    const string Bf = "GuildWarSubBattleFieldPanel(Clone)";
+
+    // From the tower overview the player walks to a tower (its texture tapped); its screen opens when
+    // he comes near, and asks for the tower's teams (1063).
+    static void WalkToTower(string item, int tower)
+    {
+        Run("tap " + Ghud + "/BottomRightContainer/BtnInfo", "wait GuildWarSubBattleInfoPanel", "frames 10",
+            "tap GuildWarSubBattleInfoPanel(Clone)/Content/Scroll View/Table/" + item + "/TextureTower");
+        for (int i = 0; i < 60 && !CUIManager.singleton.IsUIPanelVisiableByID(6212); i++)
+            Script.Frames(10);
+        Script.Frames(10);
+        Assert.Equal(tower, CGlobalData.nGuildWarTowerID);
+        Assert.Null(Script.Show("GuildWarSubBattleInfoPanel(Clone)"));
+    }
+
+    // Job 6: the leader walks to the East gate, which no team guards, and stations a team of one of
+    // his heroes on it (1054 his heroes' life, 1064 the team): the gate becomes his guild's, with his
+    // team on it (1063 type 3).
+    [Fact]
+    public void ALeaderStationsATeamOnAnUnguardedTower()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        Assert.Contains("LabelGuild: [ff3131]Wei", Script.Show(Bf));
+        Run("tap " + Bf + "/BtnSelectRole", "wait BattleRoleSelectPanel", "frames 5",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK", "frames 20");
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        Assert.Contains("LabelGuild: [a2ff00]Eagles", Script.Show(Bf));
+        Assert.Equal(101010, CData.guildwar.GetMyGuardByTowerID(1).arrRoleTypeID[0]);
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
 }
