@@ -18,7 +18,7 @@ namespace GameServer
         public int Defenders;
         public int Score;                                       // the holder's score in this war
         public int Kills;
-        public byte[] TowerFlag = new byte[7];                  // the holder's order on each tower (1 attack, 2 defend)
+        public Dictionary<long, byte[]> Orders = new Dictionary<long, byte[]>();   // each guild's order on each tower (1 attack, 2 defend)
         public long[] TowerCorps = new long[7];                 // a tower taken by another guild (0: the holder's)
         public string[] TowerCorpsName = new string[7];
         public List<GwGuard> Guards = new List<GwGuard>();      // the teams stationed on its towers
@@ -108,14 +108,15 @@ namespace GameServer
             return 0;
         }
 
-        // A disbanded guild's declarations of war lapse, its teams leave the towers and the towers
-        // it took go back to the castles' holders.
+        // A disbanded guild's declarations of war and orders lapse, its teams leave the towers and
+        // the towers it took go back to the castles' holders.
         void GwForgetGuild(long corpsId)
         {
             foreach (GwCastle c in m_server.Player.GwCastles.Values)
             {
                 c.Wanted.RemoveAll(g => g.CorpsId == corpsId);
                 c.Guards.RemoveAll(g => g.CorpsId == corpsId);
+                c.Orders.Remove(corpsId);
                 for (int t = 0; t < c.TowerCorps.Length; t++)
                 {
                     if (c.TowerCorps[t] == corpsId)
@@ -163,6 +164,44 @@ namespace GameServer
             }
             Send(GW_MSG_CORPS_BATTLE, w);
         }
+        const byte GW_BATTLE_ORDER = 4;         // stCorpsBattle.TYPE: the guild's order on a tower
+
+        // CMsgCorpsBattle op 4: byte op, int castle, int tower, int flag (1 attack, 2 defend). The
+        // leader or deputy of a guild at war on the castle, or holding it, orders his guild to attack
+        // or defend a tower (one tower for each order). Answered as stCorpsBattle op 4 {castle, tower,
+        // flag}; what the guild can't order is not answered (the client checks the rank itself).
+        [Handles(GW_MSG_CORPS_BATTLE, GW_BATTLE_ORDER)]
+        void OnGwOrder(MsgReader r)
+        {
+            r.Byte();
+            int castleId = r.Int();
+            int tower = r.Int();
+            int flag = r.Int();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            if (me == null || me.Position > Guild.POS_DEPUTY || c == null || tower < 0 || tower > 6 || flag < 1 || flag > 2
+                || (c.OwnerCorps != g.Id && !c.Wanted.Exists(x => x.CorpsId == g.Id)))
+            {
+                m_server.Log("tcp: guild war order refused");
+                return;
+            }
+            byte[] orders;
+            if (!c.Orders.TryGetValue(g.Id, out orders))
+                c.Orders[g.Id] = orders = new byte[7];
+            for (int t = 0; t < orders.Length; t++)
+            {
+                if (orders[t] == flag)
+                    orders[t] = 0;
+            }
+            orders[tower] = (byte)flag;
+            MsgWriter w = new MsgWriter().Byte(GW_BATTLE_ORDER).Int(castleId).Int(tower).Int(flag);
+            for (int i = 0; i < 3; i++)
+                w.Int64(0);
+            Send(GW_MSG_CORPS_BATTLE, w);
+        }
+
         // The session that asked for the castles (OpenSiege tells its client).
         static GameSession s_gwSession;
 
@@ -302,7 +341,7 @@ namespace GameServer
         }
 
         // CMsgCorpsBattleTowerOwnerInfo: int castle. stCorpsBattleTowerOwnerInfo: int castle, byte
-        // count, count x (byte tower 0-6, byte order flag, n64 holder, holder's name): the castle's
+        // count, count x (byte tower 0-6, the player's guild's order on it, n64 holder, holder's name): the castle's
         // holder holds its seven towers but those another guild took.
         [Handles(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO)]
         void OnGwTowerOwners(MsgReader r)
@@ -310,12 +349,15 @@ namespace GameServer
             int castleId = r.Int();
             GwCastle c;
             m_server.Player.GwCastles.TryGetValue(castleId, out c);
-            MsgWriter w = new MsgWriter().Int(castleId).Byte(c == null ? 0 : c.TowerFlag.Length);
+            byte[] orders = null;
+            if (c != null)
+                c.Orders.TryGetValue(m_server.Player.CorpsId, out orders);
+            MsgWriter w = new MsgWriter().Int(castleId).Byte(c == null ? 0 : c.TowerCorps.Length);
             if (c != null)
             {
-                for (int t = 0; t < c.TowerFlag.Length; t++)
+                for (int t = 0; t < c.TowerCorps.Length; t++)
                 {
-                    w.Byte(t).Byte(c.TowerFlag[t]).Int64(c.TowerOwner(t)).Fixed(c.TowerOwnerName(t), 16);
+                    w.Byte(t).Byte(orders == null ? 0 : orders[t]).Int64(c.TowerOwner(t)).Fixed(c.TowerOwnerName(t), 16);
                 }
             }
             Send(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO, w);

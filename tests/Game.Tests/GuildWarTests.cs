@@ -334,13 +334,127 @@ public class GuildWarTests
         EnterLuoyangBattlefield();
         WalkToTower("TinyTower/InfoItem_2", 1);
         Assert.Contains("LabelGuild: [ff3131]Wei", Script.Show(Bf));
+        StationATeam();
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        string tower = Script.Show(Bf);
+        Assert.Contains("LabelGuild: [a2ff00]Eagles", tower);
+        Assert.Contains("DefenderPage/LabelTeam: 1", tower);
+        Assert.Equal(101010, CData.guildwar.GetMyGuardByTowerID(1).arrRoleTypeID[0]);
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
+
+    // On a tower's screen the player picks his first hero for a team and stations it (job 6).
+    static void StationATeam()
+    {
         Run("tap " + Bf + "/BtnSelectRole", "wait BattleRoleSelectPanel", "frames 5",
             "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)",
             "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK", "frames 20");
-        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
-        Assert.Contains("LabelGuild: [a2ff00]Eagles", Script.Show(Bf));
-        Assert.Equal(101010, CData.guildwar.GetMyGuardByTowerID(1).arrRoleTypeID[0]);
+    }
+
+    // Job 8: the player withdraws his team from the East gate on its defenders' page (1064 withdraw,
+    // the team gone in 1063 type 3); with no team there the button tells him so.
+    [Fact]
+    public void APlayerWithdrawsHisTeamFromATower()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        StationATeam();
+        Run("tap " + Bf + "/DefenderPage/BtnRetreat", "frames 20");
+        Assert.Null(CData.guildwar.GetMyGuardByTowerID(1));
+        Assert.Contains("DefenderPage/LabelTeam: 0", Script.Show(Bf));
+        Run("tap " + Bf + "/DefenderPage/BtnRetreat");
+        Assert.Contains("You have no team on this tower.", Script.Show("TipPanel(Clone)") ?? "");
         Run("tap " + Bf + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 9: with a team on the East gate, the army button lists the player's teams (1063 type 2) once
+    // his heroes' life is known (1054 type 3): its tabs show, the attack tab first.
+    [Fact]
+    public void APlayerChecksHisArmy()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        StationATeam();
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        const string Army = "GuildWarSubArmyPanel(Clone)";
+        Run("tap " + Ghud + "/BottomRightContainer/BtnArmy", "wait GuildWarSubArmyPanel", "frames 10");
+        Assert.Contains("BtnAttack: sprite fy2", Script.Show(Army));
+        Assert.NotNull(UnityEngine.GameObject.Find(Army + "/AttackContent"));
+        Assert.Single(CData.guildwar.GetGuildWarMyAllGuardList());
+        Assert.Equal(1, CData.guildwar.GetGuildWarMyAllGuardList()[0].nTowerID);
+        Run("tap " + Army + "/BtnDefend", "frames 5");
+        Assert.Contains("BtnDefend: sprite fy2", Script.Show(Army));
+        Assert.NotNull(UnityEngine.GameObject.Find(Army + "/DefendContent"));
+        Assert.Null(UnityEngine.GameObject.Find(Army + "/AttackContent"));
+        Run("tap " + Army + "/BtnClose", "frames 5");
+        Assert.Null(Script.Show(Army));
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 13: on the battlefield the siege's timer asks for the war's scores (1065); the screen's
+    // scoreboard lists the leading guilds (the holder Wei, Shu) and the player's guild, third.
+    [Fact]
+    public void TheBattlefieldShowsTheLiveScoreboard()
+    {
+        EnterLuoyangBattlefield();
+        const string Board = Ghud + "/TopRightContainer/ScoreBoard";
+        // (asked again config.csv's 2403 seconds after the last answer)
+        for (int i = 0; i < 100 && !(Script.Show(Board) ?? "").Contains("LabelMyGuild/LabelRank: 3"); i++)
+            Script.Frames(30);
+        string board = Script.Show(Board);
+        Assert.Contains("LabelGuild_1: [ff3131]Wei", board);
+        Assert.Contains("LabelGuild_1/LabelScore: 450", board);
+        Assert.Contains("LabelGuild_2: [ff3131]Shu", board);
+        Assert.Contains("LabelMyGuild: [a2ff00]Eagles", board);
+        Assert.Contains("LabelMyGuild/LabelScore: 0", board);
+        Assert.Contains("LabelMyGuild/LabelRank: 3", board);
+        LeaveBattlefieldAndDisband();
+    }
+
+    const string Map = "GuildWarSubMapPanel(Clone)";
+
+    // The leader opens the battlefield's map from the minimap, taps the Great hall (Wei's) and orders
+    // his guild to attack it (job 11); the map stays open.
+    static void OrderAnAttackOnTheGreatHall()
+    {
+        Run("tap " + Ghud + "/TopRightContainer/MiniMap", "wait GuildWarSubMapPanel", "frames 10",
+            "tap " + Map + "/MapContent/6", "frames 5");
+        string command = Script.Show(Map + "/Command");
+        Assert.Contains("LabelTower: [ffa800]Great hall[-]", command);
+        Assert.Contains("LabelGuild: [ff3131]Wei", command);
+        Run("tap " + Map + "/Command/BtnMark");
+        for (int i = 0; i < 20 && CData.guildwar.nAttackCommandTowerID != 6; i++)
+            Script.Frames(5);
+    }
+
+    // Job 11: the leader's order (1061 op 4) is the guild's when the towers' holders are asked again
+    // (1067): the map marks the tower.
+    [Fact]
+    public void ALeaderOrdersAnAttackOnATower()
+    {
+        EnterLuoyangBattlefield();
+        OrderAnAttackOnTheGreatHall();
+        Assert.Equal(6, CData.guildwar.nAttackCommandTowerID);
+        Assert.Contains("SpriteMark: sprite mark_atk", Script.Show(Map + "/MapContent/6"));
+        Run("tap " + Map + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 12: after the leader's order the screen's attack order button shows; it opens the order,
+    // which names the tower; the mask closes it.
+    [Fact]
+    public void APlayerReadsHisGuildsOrder()
+    {
+        EnterLuoyangBattlefield();
+        OrderAnAttackOnTheGreatHall();
+        Run("tap " + Map + "/BtnClose", "frames 5");
+        const string Order = "GuildWarSubCommandPanel(Clone)";
+        Run("tap " + Ghud + "/TopLeftContainer/Command/BtnCommandAtk", "wait GuildWarSubCommandPanel", "frames 5");
+        Assert.Contains("LabelAtk: Your guild attacks the [ffa800]Great hall[-].", Script.Show(Order));
+        Run("tap " + Order + "/Mask", "frames 5");
+        Assert.Null(Script.Show(Order));
         LeaveBattlefieldAndDisband();
     }
 }
