@@ -14,6 +14,7 @@ namespace GameServer
         public int Id;
         public long OwnerCorps;
         public string OwnerName;
+        public string OwnerMaster = "";
         public List<GwWanted> Wanted = new List<GwWanted>();   // guilds at war on it (up to 3)
         public int Defenders;
         public int Score;                                       // the holder's score in this war
@@ -66,7 +67,7 @@ namespace GameServer
         // The castles by dict_corp_war.csv id, with their holders.
         public SortedDictionary<int, GwCastle> GwCastles = new SortedDictionary<int, GwCastle>
         {
-            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", Defenders = 12, Score = 450, Kills = 6, Wanted = { new GwWanted { CorpsId = 30002, Corps = "Shu", Force = 52000, Attackers = 9, Score = 300, Kills = 4 } },
+            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", OwnerMaster = "CaoPi", Defenders = 12, Score = 450, Kills = 6, Wanted = { new GwWanted { CorpsId = 30002, Corps = "Shu", Force = 52000, Attackers = 9, Score = 300, Kills = 4 } },
                 Guards =
                 {
                     new GwGuard { Tower = 0, Slot = 0, UserId = 40003, CorpsId = 30001, User = "XuChu", Corps = "Wei", Types = new[] { 101010, 102010, 0 } },
@@ -225,8 +226,41 @@ namespace GameServer
                 int mid = (Tables.Int(row, 4) + Tables.Int(row, 5)) / 2;
                 s_clockShift = open ? mid - (int)now.TimeOfDay.TotalSeconds : 0;
                 s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow() + s_clockShift).Int(0));
+                if (!open)
+                    s.GwSendResult();
             }
             return true;
+        }
+
+        public const short GW_MSG_CORPS_BATTLE_OVER = 1066;
+        public const short GW_MSG_CORPS_BATTLE_REPORT = 1069;
+        const byte GW_REPORT_CAPTURE = 0;       // CorpsBattleReportType.CorpsBattleRt_CaptureSite
+
+        // At the siege's end the war of the battlefield the player is on (dict_corp_war.csv's map) goes
+        // to the guild with the most points, the holder or one at war on it: stCorpsBattleOver (pushed):
+        // int castle, n64 winner, int its points, its name, its leader's name.
+        void GwSendResult()
+        {
+            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            {
+                string[] row = Tables.Row("dict_corp_war.csv", c.Id);
+                if (row == null || Tables.Int(row, 5) != m_server.Player.MapId)
+                    continue;
+                long winner = c.OwnerCorps;
+                string name = c.OwnerName, master = c.OwnerMaster;
+                int score = c.Score;
+                foreach (GwWanted g in c.Wanted)
+                {
+                    if (g.Score > score)
+                    {
+                        winner = g.CorpsId;
+                        name = g.Corps;
+                        master = "";
+                        score = g.Score;
+                    }
+                }
+                Send(GW_MSG_CORPS_BATTLE_OVER, new MsgWriter().Int(c.Id).Int64(winner).Int(score).Fixed(name, 16).Fixed(master, 16));
+            }
         }
 
         public const short GW_MSG_CORPS_BATTLE_SCORE_LIST = 1065;
@@ -424,7 +458,9 @@ namespace GameServer
         // guild holds, or of one no team guards (the guild takes it); he withdraws a team not under
         // attack. stCorpsBattleGeneralsOpt: byte op, byte tower, byte place, int castle, 3 x n64 hero,
         // or a refusal: 3 the team is under attack, 4 no such free place, 5 another guild's tower. The
-        // change follows as the tower's team (1063 type 3).
+        // change follows as the tower's team (1063 type 3); a tower taken, as the battlefield's report
+        // (stCorpsBattleReport, pushed: byte type 0 taken, byte tower, n64 attacker, n64 defender, n64
+        // their guilds, their names, their guilds' names).
         [Handles(GW_MSG_CORPS_BATTLE_GENERALS_OPT)]
         void OnGwGenerals(MsgReader r)
         {
@@ -443,6 +479,7 @@ namespace GameServer
                 return;
             }
             byte result = op;
+            MsgWriter report = null;
             if (op == GW_GENERALS_SET)
             {
                 if (c.TowerOwner(tower) != g.Id && c.Guards.Exists(x => x.Tower == tower))
@@ -465,6 +502,11 @@ namespace GameServer
                         Hero h = m_server.Player.Heroes.Find(x => x.Id == heroes[i]);
                         mine.Types[i] = h == null ? 0 : h.TypeId;
                     }
+                    if (c.TowerOwner(tower) != g.Id)
+                    {
+                        report = new MsgWriter().Byte(GW_REPORT_CAPTURE).Byte(tower).Int64(mine.UserId).Int64(0).Int64(g.Id)
+                            .Int64(c.TowerOwner(tower)).Fixed(mine.User, 16).Fixed("", 16).Fixed(g.Name, 16).Fixed(c.TowerOwnerName(tower), 16);
+                    }
                     c.TowerCorps[tower] = g.Id;
                     c.TowerCorpsName[tower] = g.Name;
                 }
@@ -482,6 +524,8 @@ namespace GameServer
             Send(GW_MSG_CORPS_BATTLE_GENERALS_OPT, w);
             if (result == op)
                 SendGwGuards(GW_GUARD_CHANGE, castleId, c, tower, new List<GwGuard> { mine });
+            if (report != null)
+                Send(GW_MSG_CORPS_BATTLE_REPORT, report);
         }
 
         // CMsgQueryGeneralsLeftLife type 3: the life left of the player's heroes in the guild war.

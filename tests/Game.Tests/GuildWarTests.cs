@@ -457,4 +457,49 @@ public class GuildWarTests
         Assert.Null(Script.Show(Order));
         LeaveBattlefieldAndDisband();
     }
+
+    // Job 14: a team stationed on the unguarded East gate takes it from Wei; the battlefield is told
+    // (1069): the screen's reports and the reports panel's pages (all, mine) show it.
+    [Fact]
+    public void APlayerReadsTheBattleReports()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        StationATeam();
+        Run("tap " + Bf + "/BtnClose", "frames 70");
+        const string Took = "Your guild took the [00a2ff]East gate[-].";
+        Assert.Contains(Took, Script.Show(Ghud + "/BottomLeftContainer/Report") ?? "");
+        const string Reports = "CorpBattleReportPanel(Clone)";
+        Run("tap " + Ghud + "/BottomLeftContainer/Report/Content/BtnReport", "wait CorpBattleReportPanel", "frames 5");
+        Assert.Contains("took the [00a2ff]East gate[-].", Script.Show(Reports + "/ListScrollView"));
+        Run("tap " + Reports + "/Spr_Btn/Btn_ FamilyBattlefield", "frames 5");
+        Assert.Contains(Took, Script.Show(Reports + "/ListScrollView"));
+        Run("tap " + Reports + "/Spr_Btn/btn_Colse", "frames 5");
+        Assert.Null(Script.Show(Reports));
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 15: the siege ends while the leader is on the battlefield: the war's result comes (1066:
+    // Wei, with the most points, keeps Luoyang) and the screen's timer opens it; its mask takes him
+    // back to the world.
+    [Fact]
+    public void APlayerSeesTheSiegesResult()
+    {
+        EnterLuoyangBattlefield();
+        const string Over = "GuildWarSubBattleOverPanel(Clone)";
+        Assert.True(GameServer.GameSession.OpenSiege(false));
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(6205); i++)
+            Script.Frames(10);
+        string result = Script.Show(Over);
+        Assert.Contains("LabelCastleTitle: Luoyang", result);
+        Assert.Contains("LabelDesc: Wei kept Luoyang: the attack failed.", result);
+        Assert.Contains("LabelGuildMaster: CaoPi", result);
+        Assert.Contains("LabelGuildScore: 450", result);
+        Run("frames 70", "tap " + Over + "/Mask", "wait MainHUDMainPanel", "frames 10");
+        Assert.Null(Script.Show(Over));
+        Assert.Null(Script.Show(Ghud));
+        Assert.Equal(1000, CData.social.GetCurrentMapID());
+        Run("tap " + BtnCorp);
+        DisbandToCity();
+    }
 }
