@@ -109,8 +109,8 @@ namespace GameServer
             return 0;
         }
 
-        // A disbanded guild's declarations of war and orders lapse, its teams leave the towers and
-        // the towers it took go back to the castles' holders.
+        // A disbanded guild's declarations of war and orders lapse, its teams leave the towers (their
+        // fights end) and the towers it took go back to the castles' holders.
         void GwForgetGuild(long corpsId)
         {
             foreach (GwCastle c in m_server.Player.GwCastles.Values)
@@ -118,6 +118,7 @@ namespace GameServer
                 c.Wanted.RemoveAll(g => g.CorpsId == corpsId);
                 c.Guards.RemoveAll(g => g.CorpsId == corpsId);
                 c.Orders.Remove(corpsId);
+                c.Guards.ForEach(x => x.State = 0);
                 for (int t = 0; t < c.TowerCorps.Length; t++)
                 {
                     if (c.TowerCorps[t] == corpsId)
@@ -165,6 +166,41 @@ namespace GameServer
             }
             Send(GW_MSG_CORPS_BATTLE, w);
         }
+        const byte GW_BATTLE_FIGHT = 2;         // stCorpsBattle.TYPE: a team attacks, 3: the tower has no defender
+        const byte GW_BATTLE_NO_DEFENDER = 3;
+
+        // CMsgCorpsBattle op 2: byte op, int castle, int tower, int place of the player's team on it,
+        // 3 x n64 hero. The team attacks a team of the tower's holder: both are under attack (state
+        // 1) until the fight ends; told as stCorpsBattle op 2 {castle, tower, place} and the tower's
+        // two teams (1063 type 3), or op 3 when no team of the holder guards it.
+        [Handles(GW_MSG_CORPS_BATTLE, GW_BATTLE_FIGHT)]
+        void OnGwAttack(MsgReader r)
+        {
+            r.Byte();
+            int castleId = r.Int();
+            int tower = r.Int();
+            int slot = r.Int();
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            GwGuard mine = c == null ? null : c.Guards.Find(x => x.Tower == tower && x.UserId == m_server.Player.Id && x.Slot == slot);
+            if (mine == null || mine.State == 1)
+            {
+                m_server.Log("tcp: guild war attack refused");
+                return;
+            }
+            GwGuard defender = c.Guards.Find(x => x.Tower == tower && x.CorpsId == c.TowerOwner(tower) && x.CorpsId != mine.CorpsId);
+            byte result = defender == null ? GW_BATTLE_NO_DEFENDER : GW_BATTLE_FIGHT;
+            MsgWriter w = new MsgWriter().Byte(result).Int(castleId).Int(tower).Int(slot);
+            for (int i = 0; i < 3; i++)
+                w.Int64(0);
+            Send(GW_MSG_CORPS_BATTLE, w);
+            if (defender != null)
+            {
+                mine.State = defender.State = 1;
+                SendGwGuards(GW_GUARD_CHANGE, castleId, c, tower, new List<GwGuard> { mine, defender });
+            }
+        }
+
         const byte GW_BATTLE_ORDER = 4;         // stCorpsBattle.TYPE: the guild's order on a tower
 
         // CMsgCorpsBattle op 4: byte op, int castle, int tower, int flag (1 attack, 2 defend). The
@@ -454,13 +490,14 @@ namespace GameServer
         }
 
         // CMsgCorpsBattleGeneralsOpt: byte op (1 station, 2 withdraw), byte tower, int place, int castle,
-        // 3 x n64 hero. A guild's member stations a team of his heroes in a free place of a tower his
-        // guild holds, or of one no team guards (the guild takes it); he withdraws a team not under
-        // attack. stCorpsBattleGeneralsOpt: byte op, byte tower, byte place, int castle, 3 x n64 hero,
-        // or a refusal: 3 the team is under attack, 4 no such free place, 5 another guild's tower. The
-        // change follows as the tower's team (1063 type 3); a tower taken, as the battlefield's report
-        // (stCorpsBattleReport, pushed: byte type 0 taken, byte tower, n64 attacker, n64 defender, n64
-        // their guilds, their names, their guilds' names).
+        // 3 x n64 hero. A guild's member stations a team of his heroes in a free place of a tower of
+        // the castle his guild holds or is at war on: on a tower no team of its holder guards, the
+        // guild takes the tower; on another guild's guarded tower the team is one of its attackers.
+        // He withdraws a team not under attack. stCorpsBattleGeneralsOpt: byte op, byte tower, byte
+        // place, int castle, 3 x n64 hero, or a refusal: 3 the team is under attack, 4 no such free
+        // place, 5 not his guild's war. The change follows as the tower's team (1063 type 3); a tower
+        // taken, as the battlefield's report (stCorpsBattleReport, pushed: byte type 0 taken, byte
+        // tower, n64 attacker, n64 defender, n64 their guilds, their names, their guilds' names).
         [Handles(GW_MSG_CORPS_BATTLE_GENERALS_OPT)]
         void OnGwGenerals(MsgReader r)
         {
@@ -482,7 +519,7 @@ namespace GameServer
             MsgWriter report = null;
             if (op == GW_GENERALS_SET)
             {
-                if (c.TowerOwner(tower) != g.Id && c.Guards.Exists(x => x.Tower == tower))
+                if (c.OwnerCorps != g.Id && !c.Wanted.Exists(x => x.CorpsId == g.Id))
                     result = GW_SET_NOT_OWNER;
                 else if (slot >= GwPlaces(tower) || c.Guards.Exists(x => x.Tower == tower && x.Slot == slot && x != mine))
                     result = GW_SET_NO_PLACE;
@@ -502,13 +539,13 @@ namespace GameServer
                         Hero h = m_server.Player.Heroes.Find(x => x.Id == heroes[i]);
                         mine.Types[i] = h == null ? 0 : h.TypeId;
                     }
-                    if (c.TowerOwner(tower) != g.Id)
+                    if (c.TowerOwner(tower) != g.Id && !c.Guards.Exists(x => x.Tower == tower && x.CorpsId == c.TowerOwner(tower)))
                     {
                         report = new MsgWriter().Byte(GW_REPORT_CAPTURE).Byte(tower).Int64(mine.UserId).Int64(0).Int64(g.Id)
                             .Int64(c.TowerOwner(tower)).Fixed(mine.User, 16).Fixed("", 16).Fixed(g.Name, 16).Fixed(c.TowerOwnerName(tower), 16);
+                        c.TowerCorps[tower] = g.Id;
+                        c.TowerCorpsName[tower] = g.Name;
                     }
-                    c.TowerCorps[tower] = g.Id;
-                    c.TowerCorpsName[tower] = g.Name;
                 }
             }
             else if (mine.State == 1)

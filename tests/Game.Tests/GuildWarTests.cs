@@ -502,4 +502,25 @@ public class GuildWarTests
         Run("tap " + BtnCorp);
         DisbandToCity();
     }
+
+    // Job 7: the leader walks to the North gate, which XuChu (Wei) guards, stations a team there (one
+    // of its attackers) and attacks (1061 op 2): both teams are under attack (1063 type 3); attacking
+    // again, or withdrawing the fighting team (1064 refusal 3), is refused.
+    [Fact]
+    public void APlayerAttacksATowersGuard()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_1", 0);
+        StationATeam();
+        Assert.Contains("AttackerPage/LabelTeam: 1", Script.Show(Bf));
+        Run("tap " + Bf + "/BtnAttack", "frames 20");
+        Assert.Equal(1, CData.guildwar.GetMyGuardByTowerID(0).nStats);
+        Assert.Equal(1, CData.guildwar.GetGuildWarTowerGuardData(0, 0).nStats);
+        Run("tap " + Bf + "/BtnAttack");
+        Assert.Contains("Your team is already fighting.", Script.Show("TipPanel(Clone)") ?? "");
+        Run("tap " + Bf + "/AttackerPage/BtnRetreat", "frames 20");
+        Assert.Contains("Your team is fighting and cannot withdraw.", Script.Show("TipPanel(Clone)") ?? "");
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
 }
