@@ -268,6 +268,25 @@ namespace GameServer
             return true;
         }
 
+        const int GW_GUIDE_FLAG = 1024;         // CNewbieGuideManager's NEW_GUIDE_FLAG_CORPS_BATTLE
+
+        /// <summary>The player has (not) seen the guild war's first-time guide: the server's guide flag
+        /// changes and the client is told it as by the answer to its guide flag query (1031 type 0;
+        /// only a test calls this). False without a session.</summary>
+        public static bool GuildWarGuideSeen(bool seen)
+        {
+            GameSession s = s_gwSession;
+            if (s == null)
+                return false;
+            lock (s.m_server.Player)
+            {
+                Player p = s.m_server.Player;
+                p.NewbieGuideFlag = seen ? p.NewbieGuideFlag | GW_GUIDE_FLAG : p.NewbieGuideFlag & ~GW_GUIDE_FLAG;
+                s.Send(MSG_NEW_GUIDE_OPT, new MsgWriter().Byte(0).Int(0).Int(0).Int(p.NewbieGuideFlag).Fixed(p.Name, NameSize));
+            }
+            return true;
+        }
+
         public const short GW_MSG_CORPS_BATTLE_OVER = 1066;
         public const short GW_MSG_CORPS_BATTLE_REPORT = 1069;
         const byte GW_REPORT_CAPTURE = 0;       // CorpsBattleReportType.CorpsBattleRt_CaptureSite

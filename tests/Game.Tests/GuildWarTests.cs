@@ -267,10 +267,13 @@ public class GuildWarTests
     const string Ghud = "GuildWarHUDMainPanel(Clone)";
 
     // The leader of Eagles, at war on Luoyang, enters its battlefield while the siege is open (job 3's
-    // steps); the screen has asked who holds the towers.
-    static void EnterLuoyangBattlefield()
+    // steps); the screen has asked who holds the towers. (Or, for job 16, the player has not seen the
+    // guild war's guide yet: the server's guide flag, for that test only.)
+    static void EnterLuoyangBattlefield(bool guideUnseen = false)
     {
         FoundAGuildAtWarOnLuoyang();
+        if (guideUnseen)
+            Assert.True(GameServer.GameSession.GuildWarGuideSeen(false));
         Assert.True(GameServer.GameSession.OpenSiege(true));
         for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
             Script.Frames(5);
@@ -521,6 +524,27 @@ public class GuildWarTests
         Run("tap " + Bf + "/AttackerPage/BtnRetreat", "frames 20");
         Assert.Contains("Your team is fighting and cannot withdraw.", Script.Show("TipPanel(Clone)") ?? "");
         Run("tap " + Bf + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 16: a player who has not seen the guild war's guide gets it on entering the battlefield; its
+    // close button closes it (the client keeps it seen).
+    [Fact]
+    public void AFirstTimerSeesTheGuildWarGuide()
+    {
+        const string Guide = "GuildWarSubNewbie(Clone)";
+        try
+        {
+            EnterLuoyangBattlefield(true);
+            Assert.NotNull(Script.Show(Guide));
+            Run("tap " + Guide + "/BtnClose", "frames 5");
+            Assert.Null(Script.Show(Guide));
+            Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideGuildWar());
+        }
+        finally
+        {
+            GameServer.GameSession.GuildWarGuideSeen(true);
+        }
         LeaveBattlefieldAndDisband();
     }
 }
