@@ -1,8 +1,8 @@
 // Stand-in for the game's servers (not the real server): the guild war (castle siege) and the guild
 // resource war's rankings, answering the guild-war jobs' requests from this small state: the castles
-// of dict_corp_war.csv and the guilds holding them (and their seven towers, with the holder's order on
-// each), the guilds that declared war on each and the war's scores, and the guild-war players' and the
-// resource war's scores. The player's own guild is the guild area's (Guild.cs); every castle is held
+// of dict_corp_war.csv and the guilds holding them (and their seven towers: who holds each, the teams
+// stationed on it, each guild's orders), the guilds that declared war on each and the war's scores, and
+// the guild-war players' and the resource war's scores. The player's own guild is the guild area's (Guild.cs); every castle is held
 // by another guild, and the player's guild's leader or deputy declares war on one (1061 op 1).
 using System;
 using System.Collections.Generic;
@@ -243,8 +243,9 @@ namespace GameServer
         static GameSession s_gwSession;
 
         /// <summary>The siege opens (the server's clock moves to the middle of today's window of
-        /// dict_fix_activity.csv's guild-war row) or closes (the clock is put back); the client is
-        /// told the time as by a heartbeat (only a test calls this). False without a session or row.</summary>
+        /// dict_fix_activity.csv's guild-war row) or closes (the clock is put back, and a player on a
+        /// battlefield is told its war's result); the client is told the time as by a heartbeat (only
+        /// a test calls this). False without a session or row.</summary>
         public static bool OpenSiege(bool open)
         {
             GameSession s = s_gwSession;
