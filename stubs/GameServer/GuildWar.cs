@@ -1,8 +1,8 @@
 // Stand-in for the game's servers (not the real server): the guild war (castle siege) and the guild
 // resource war's rankings, answering the guild-war jobs' requests from this small state: the castles
-// of dict_corp_war.csv and the guilds holding them (and their seven towers, with the holder's order on
-// each), the guilds that declared war on each and the war's scores, and the guild-war players' and the
-// resource war's scores. The player's own guild is the guild area's (Guild.cs); every castle is held
+// of dict_corp_war.csv and the guilds holding them (and their seven towers: who holds each, the teams
+// stationed on it, each guild's orders), the guilds that declared war on each and the war's scores, and
+// the guild-war players' and the resource war's scores. The player's own guild is the guild area's (Guild.cs); every castle is held
 // by another guild, and the player's guild's leader or deputy declares war on one (1061 op 1).
 using System;
 using System.Collections.Generic;
@@ -14,11 +14,32 @@ namespace GameServer
         public int Id;
         public long OwnerCorps;
         public string OwnerName;
+        public string OwnerMaster = "";
         public List<GwWanted> Wanted = new List<GwWanted>();   // guilds at war on it (up to 3)
         public int Defenders;
         public int Score;                                       // the holder's score in this war
         public int Kills;
-        public byte[] TowerFlag = new byte[7];                  // the holder's order on each tower (1 attack, 2 defend)
+        public Dictionary<long, byte[]> Orders = new Dictionary<long, byte[]>();   // each guild's order on each tower (1 attack, 2 defend)
+        public long[] TowerCorps = new long[7];                 // a tower taken by another guild (0: the holder's)
+        public string[] TowerCorpsName = new string[7];
+        public List<GwGuard> Guards = new List<GwGuard>();      // the teams stationed on its towers
+
+        public long TowerOwner(int t) { return TowerCorps[t] != 0 ? TowerCorps[t] : OwnerCorps; }
+        public string TowerOwnerName(int t) { return TowerCorps[t] != 0 ? TowerCorpsName[t] : OwnerName; }
+    }
+
+    // A team of up to three heroes (dict_generals_type.csv type ids) in a place (slot) of a tower.
+    public class GwGuard
+    {
+        public int Tower;
+        public int Slot;
+        public long UserId;
+        public long CorpsId;
+        public string User;
+        public string Corps;
+        public long[] Heroes = new long[3];
+        public int[] Types = new int[3];
+        public byte State;                                      // 1: under attack
     }
 
     public class GwWanted
@@ -46,7 +67,13 @@ namespace GameServer
         // The castles by dict_corp_war.csv id, with their holders.
         public SortedDictionary<int, GwCastle> GwCastles = new SortedDictionary<int, GwCastle>
         {
-            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", Defenders = 12, Score = 450, Kills = 6, Wanted = { new GwWanted { CorpsId = 30002, Corps = "Shu", Force = 52000, Attackers = 9, Score = 300, Kills = 4 } } } },
+            { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", OwnerMaster = "CaoPi", Defenders = 12, Score = 450, Kills = 6, Wanted = { new GwWanted { CorpsId = 30002, Corps = "Shu", Force = 52000, Attackers = 9, Score = 300, Kills = 4 } },
+                Guards =
+                {
+                    new GwGuard { Tower = 0, Slot = 0, UserId = 40003, CorpsId = 30001, User = "XuChu", Corps = "Wei", Types = new[] { 101010, 102010, 0 } },
+                    new GwGuard { Tower = 6, Slot = 0, UserId = 40004, CorpsId = 30001, User = "XiahouYuan", Corps = "Wei", Types = new[] { 103010, 0, 0 } },
+                    new GwGuard { Tower = 6, Slot = 1, UserId = 40003, CorpsId = 30001, User = "XuChu", Corps = "Wei", Types = new[] { 104010, 0, 0 } },
+                } } },
             { 2, new GwCastle { Id = 2, OwnerCorps = 30002, OwnerName = "Shu", Defenders = 8 } },
             { 3, new GwCastle { Id = 3, OwnerCorps = 30003, OwnerName = "Wu", Defenders = 5 } },
         };
@@ -82,12 +109,21 @@ namespace GameServer
             return 0;
         }
 
-        // A disbanded guild's declarations of war lapse.
+        // A disbanded guild's declarations of war and orders lapse, its teams leave the towers (their
+        // fights end) and the towers it took go back to the castles' holders.
         void GwForgetGuild(long corpsId)
         {
             foreach (GwCastle c in m_server.Player.GwCastles.Values)
             {
                 c.Wanted.RemoveAll(g => g.CorpsId == corpsId);
+                c.Guards.RemoveAll(g => g.CorpsId == corpsId);
+                c.Orders.Remove(corpsId);
+                c.Guards.ForEach(x => x.State = 0);
+                for (int t = 0; t < c.TowerCorps.Length; t++)
+                {
+                    if (c.TowerCorps[t] == corpsId)
+                        c.TowerCorps[t] = 0;
+                }
             }
         }
 
@@ -130,12 +166,86 @@ namespace GameServer
             }
             Send(GW_MSG_CORPS_BATTLE, w);
         }
+        const byte GW_BATTLE_FIGHT = 2;         // stCorpsBattle.TYPE: a team attacks, 3: the tower has no defender
+        const byte GW_BATTLE_NO_DEFENDER = 3;
+
+        // CMsgCorpsBattle op 2: byte op, int castle, int tower, int place of the player's team on it,
+        // 3 x n64 hero. The team attacks a team of the tower's holder: both are under attack (state
+        // 1) until the fight ends; told as stCorpsBattle op 2 {castle, tower, place} and the tower's
+        // two teams (1063 type 3), or op 3 when no team of the holder guards it.
+        [Handles(GW_MSG_CORPS_BATTLE, GW_BATTLE_FIGHT)]
+        void OnGwAttack(MsgReader r)
+        {
+            r.Byte();
+            int castleId = r.Int();
+            int tower = r.Int();
+            int slot = r.Int();
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            GwGuard mine = c == null ? null : c.Guards.Find(x => x.Tower == tower && x.UserId == m_server.Player.Id && x.Slot == slot);
+            if (mine == null || mine.State == 1)
+            {
+                m_server.Log("tcp: guild war attack refused");
+                return;
+            }
+            GwGuard defender = c.Guards.Find(x => x.Tower == tower && x.CorpsId == c.TowerOwner(tower) && x.CorpsId != mine.CorpsId);
+            byte result = defender == null ? GW_BATTLE_NO_DEFENDER : GW_BATTLE_FIGHT;
+            MsgWriter w = new MsgWriter().Byte(result).Int(castleId).Int(tower).Int(slot);
+            for (int i = 0; i < 3; i++)
+                w.Int64(0);
+            Send(GW_MSG_CORPS_BATTLE, w);
+            if (defender != null)
+            {
+                mine.State = defender.State = 1;
+                SendGwGuards(GW_GUARD_CHANGE, castleId, c, tower, new List<GwGuard> { mine, defender });
+            }
+        }
+
+        const byte GW_BATTLE_ORDER = 4;         // stCorpsBattle.TYPE: the guild's order on a tower
+
+        // CMsgCorpsBattle op 4: byte op, int castle, int tower, int flag (1 attack, 2 defend). The
+        // leader or deputy of a guild at war on the castle, or holding it, orders his guild to attack
+        // or defend a tower (one tower for each order). Answered as stCorpsBattle op 4 {castle, tower,
+        // flag}; what the guild can't order is not answered (the client checks the rank itself).
+        [Handles(GW_MSG_CORPS_BATTLE, GW_BATTLE_ORDER)]
+        void OnGwOrder(MsgReader r)
+        {
+            r.Byte();
+            int castleId = r.Int();
+            int tower = r.Int();
+            int flag = r.Int();
+            Guild g = MyGuild();
+            GuildMember me = Me(g);
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            if (me == null || me.Position > Guild.POS_DEPUTY || c == null || tower < 0 || tower > 6 || flag < 1 || flag > 2
+                || (c.OwnerCorps != g.Id && !c.Wanted.Exists(x => x.CorpsId == g.Id)))
+            {
+                m_server.Log("tcp: guild war order refused");
+                return;
+            }
+            byte[] orders;
+            if (!c.Orders.TryGetValue(g.Id, out orders))
+                c.Orders[g.Id] = orders = new byte[7];
+            for (int t = 0; t < orders.Length; t++)
+            {
+                if (orders[t] == flag)
+                    orders[t] = 0;
+            }
+            orders[tower] = (byte)flag;
+            MsgWriter w = new MsgWriter().Byte(GW_BATTLE_ORDER).Int(castleId).Int(tower).Int(flag);
+            for (int i = 0; i < 3; i++)
+                w.Int64(0);
+            Send(GW_MSG_CORPS_BATTLE, w);
+        }
+
         // The session that asked for the castles (OpenSiege tells its client).
         static GameSession s_gwSession;
 
         /// <summary>The siege opens (the server's clock moves to the middle of today's window of
-        /// dict_fix_activity.csv's guild-war row) or closes (the clock is put back); the client is
-        /// told the time as by a heartbeat (only a test calls this). False without a session or row.</summary>
+        /// dict_fix_activity.csv's guild-war row) or closes (the clock is put back, and a player on a
+        /// battlefield is told its war's result); the client is told the time as by a heartbeat (only
+        /// a test calls this). False without a session or row.</summary>
         public static bool OpenSiege(bool open)
         {
             GameSession s = s_gwSession;
@@ -153,8 +263,60 @@ namespace GameServer
                 int mid = (Tables.Int(row, 4) + Tables.Int(row, 5)) / 2;
                 s_clockShift = open ? mid - (int)now.TimeOfDay.TotalSeconds : 0;
                 s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow() + s_clockShift).Int(0));
+                if (!open)
+                    s.GwSendResult();
             }
             return true;
+        }
+
+        const int GW_GUIDE_FLAG = 1024;         // CNewbieGuideManager's NEW_GUIDE_FLAG_CORPS_BATTLE
+
+        /// <summary>The player has (not) seen the guild war's first-time guide: the server's guide flag
+        /// changes and the client is told it as by the answer to its guide flag query (1031 type 0;
+        /// only a test calls this). False without a session.</summary>
+        public static bool GuildWarGuideSeen(bool seen)
+        {
+            GameSession s = s_gwSession;
+            if (s == null)
+                return false;
+            lock (s.m_server.Player)
+            {
+                Player p = s.m_server.Player;
+                p.NewbieGuideFlag = seen ? p.NewbieGuideFlag | GW_GUIDE_FLAG : p.NewbieGuideFlag & ~GW_GUIDE_FLAG;
+                s.Send(MSG_NEW_GUIDE_OPT, new MsgWriter().Byte(0).Int(0).Int(0).Int(p.NewbieGuideFlag).Fixed(p.Name, NameSize));
+            }
+            return true;
+        }
+
+        public const short GW_MSG_CORPS_BATTLE_OVER = 1066;
+        public const short GW_MSG_CORPS_BATTLE_REPORT = 1069;
+        const byte GW_REPORT_CAPTURE = 0;       // CorpsBattleReportType.CorpsBattleRt_CaptureSite
+
+        // At the siege's end the war of the battlefield the player is on (dict_corp_war.csv's map) goes
+        // to the guild with the most points, the holder or one at war on it: stCorpsBattleOver (pushed):
+        // int castle, n64 winner, int its points, its name, its leader's name.
+        void GwSendResult()
+        {
+            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            {
+                string[] row = Tables.Row("dict_corp_war.csv", c.Id);
+                if (row == null || Tables.Int(row, 5) != m_server.Player.MapId)
+                    continue;
+                long winner = c.OwnerCorps;
+                string name = c.OwnerName, master = c.OwnerMaster;
+                int score = c.Score;
+                foreach (GwWanted g in c.Wanted)
+                {
+                    if (g.Score > score)
+                    {
+                        winner = g.CorpsId;
+                        name = g.Corps;
+                        master = "";
+                        score = g.Score;
+                    }
+                }
+                Send(GW_MSG_CORPS_BATTLE_OVER, new MsgWriter().Int(c.Id).Int64(winner).Int(score).Fixed(name, 16).Fixed(master, 16));
+            }
         }
 
         public const short GW_MSG_CORPS_BATTLE_SCORE_LIST = 1065;
@@ -269,23 +431,171 @@ namespace GameServer
         }
 
         // CMsgCorpsBattleTowerOwnerInfo: int castle. stCorpsBattleTowerOwnerInfo: int castle, byte
-        // count, count x (byte tower 0-6, byte order flag, n64 holder, holder's name): the castle's
-        // holder holds its seven towers.
+        // count, count x (byte tower 0-6, the player's guild's order on it, n64 holder, holder's name): the castle's
+        // holder holds its seven towers but those another guild took.
         [Handles(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO)]
         void OnGwTowerOwners(MsgReader r)
         {
             int castleId = r.Int();
             GwCastle c;
             m_server.Player.GwCastles.TryGetValue(castleId, out c);
-            MsgWriter w = new MsgWriter().Int(castleId).Byte(c == null ? 0 : c.TowerFlag.Length);
+            byte[] orders = null;
+            if (c != null)
+                c.Orders.TryGetValue(m_server.Player.CorpsId, out orders);
+            MsgWriter w = new MsgWriter().Int(castleId).Byte(c == null ? 0 : c.TowerCorps.Length);
             if (c != null)
             {
-                for (int t = 0; t < c.TowerFlag.Length; t++)
+                for (int t = 0; t < c.TowerCorps.Length; t++)
                 {
-                    w.Byte(t).Byte(c.TowerFlag[t]).Int64(c.OwnerCorps).Fixed(c.OwnerName, 16);
+                    w.Byte(t).Byte(orders == null ? 0 : orders[t]).Int64(c.TowerOwner(t)).Fixed(c.TowerOwnerName(t), 16);
                 }
             }
             Send(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO, w);
+        }
+
+        public const short GW_MSG_CORPS_BATTLE_TOWER_GUARD = 1063;
+        public const short GW_MSG_CORPS_BATTLE_GENERALS_OPT = 1064;
+        public const short GW_MSG_QUERY_GENERALS_LEFT_LIFE = 1054;
+        const byte GW_GUARD_MINE = 2;           // stCorpsBattleTowerGuard types: 1 one tower, 2 my teams, 3 a change
+        const byte GW_GUARD_CHANGE = 3;
+        const byte GW_GENERALS_SET = 1;         // stCorpsBattleGeneralsOpt types: 1 set, 2 withdrawn, refusals 3-5
+        const byte GW_RETREAT_FIGHTING = 3;
+        const byte GW_SET_NO_PLACE = 4;
+        const byte GW_SET_NOT_OWNER = 5;
+
+        // CMsgCorpsBattleTowerGuard: byte op (1 one tower's teams, 2 the player's teams), byte 0, byte
+        // tower, int castle. Answered with the teams asked for.
+        [Handles(GW_MSG_CORPS_BATTLE_TOWER_GUARD)]
+        void OnGwTowerGuards(MsgReader r)
+        {
+            byte op = r.Byte();
+            r.Byte();
+            int tower = r.Byte();
+            int castleId = r.Int();
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            if (op == GW_GUARD_MINE)
+                tower = 0;
+            List<GwGuard> list = c == null || tower > 6 ? new List<GwGuard>()
+                : c.Guards.FindAll(g => op == GW_GUARD_MINE ? g.UserId == m_server.Player.Id : g.Tower == tower);
+            SendGwGuards(op, castleId, c, tower, list);
+        }
+
+        // stCorpsBattleTowerGuard: byte op, byte end flag, byte tower, int castle, int protected time, n64
+        // the tower's holder, its name, byte count, count x (byte state, byte tower, int place, n64 user,
+        // n64 guild, user name, guild name, 3 x int hero type, 3 x int rank, 3 x int life); a team
+        // withdrawn has no heroes.
+        void SendGwGuards(byte op, int castleId, GwCastle c, int tower, List<GwGuard> list)
+        {
+            MsgWriter w = new MsgWriter().Byte(op).Byte(1).Byte(tower).Int(castleId).Int(0)
+                .Int64(c == null ? 0 : c.TowerOwner(tower)).Fixed(c == null ? "" : c.TowerOwnerName(tower), 16).Byte(list.Count);
+            foreach (GwGuard g in list)
+            {
+                w.Byte(g.State).Byte(g.Tower).Int(g.Slot).Int64(g.UserId).Int64(g.CorpsId).Fixed(g.User, 16).Fixed(g.Corps, 16);
+                foreach (int t in g.Types)
+                    w.Int(t);
+                for (int i = 0; i < 3; i++)
+                    w.Int(0);
+                foreach (int t in g.Types)
+                    w.Int(t == 0 ? 0 : 1000);
+            }
+            Send(GW_MSG_CORPS_BATTLE_TOWER_GUARD, w);
+        }
+
+        // The places for teams on a tower: config.csv's 465 (towers 0-4) and 466 (towers 5, 6).
+        static int GwPlaces(int tower)
+        {
+            string[] row = Tables.Row("config.csv", tower < 5 ? 465 : 466);
+            return row == null ? 0 : Tables.Int(row, tower < 5 ? tower + 1 : tower - 4);
+        }
+
+        // CMsgCorpsBattleGeneralsOpt: byte op (1 station, 2 withdraw), byte tower, int place, int castle,
+        // 3 x n64 hero. A guild's member stations a team of his heroes in a free place of a tower of
+        // the castle his guild holds or is at war on: on a tower no team of its holder guards, the
+        // guild takes the tower; on another guild's guarded tower the team is one of its attackers.
+        // He withdraws a team not under attack. stCorpsBattleGeneralsOpt: byte op, byte tower, byte
+        // place, int castle, 3 x n64 hero, or a refusal: 3 the team is under attack, 4 no such free
+        // place, 5 not his guild's war. The change follows as the tower's team (1063 type 3); a tower
+        // taken, as the battlefield's report (stCorpsBattleReport, pushed: byte type 0 taken, byte
+        // tower, n64 attacker, n64 defender, n64 their guilds, their names, their guilds' names).
+        [Handles(GW_MSG_CORPS_BATTLE_GENERALS_OPT)]
+        void OnGwGenerals(MsgReader r)
+        {
+            byte op = r.Byte();
+            int tower = r.Byte();
+            int slot = r.Int();
+            int castleId = r.Int();
+            long[] heroes = { r.Int64(), r.Int64(), r.Int64() };
+            GwCastle c;
+            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            Guild g = MyGuild();
+            GwGuard mine = c == null ? null : c.Guards.Find(x => x.Tower == tower && x.UserId == m_server.Player.Id);
+            if (c == null || g == null || tower > 6 || (op != GW_GENERALS_SET && (mine == null || mine.Slot != slot)))
+            {
+                m_server.Log("tcp: guild war team change refused");
+                return;
+            }
+            byte result = op;
+            MsgWriter report = null;
+            if (op == GW_GENERALS_SET)
+            {
+                if (c.OwnerCorps != g.Id && !c.Wanted.Exists(x => x.CorpsId == g.Id))
+                    result = GW_SET_NOT_OWNER;
+                else if (slot >= GwPlaces(tower) || c.Guards.Exists(x => x.Tower == tower && x.Slot == slot && x != mine))
+                    result = GW_SET_NO_PLACE;
+                else
+                {
+                    if (mine == null)
+                    {
+                        mine = new GwGuard { Tower = tower, UserId = m_server.Player.Id, User = m_server.Player.Name };
+                        c.Guards.Add(mine);
+                    }
+                    mine.Slot = slot;
+                    mine.CorpsId = g.Id;
+                    mine.Corps = g.Name;
+                    mine.Heroes = heroes;
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Hero h = m_server.Player.Heroes.Find(x => x.Id == heroes[i]);
+                        mine.Types[i] = h == null ? 0 : h.TypeId;
+                    }
+                    if (c.TowerOwner(tower) != g.Id && !c.Guards.Exists(x => x.Tower == tower && x.CorpsId == c.TowerOwner(tower)))
+                    {
+                        report = new MsgWriter().Byte(GW_REPORT_CAPTURE).Byte(tower).Int64(mine.UserId).Int64(0).Int64(g.Id)
+                            .Int64(c.TowerOwner(tower)).Fixed(mine.User, 16).Fixed("", 16).Fixed(g.Name, 16).Fixed(c.TowerOwnerName(tower), 16);
+                        c.TowerCorps[tower] = g.Id;
+                        c.TowerCorpsName[tower] = g.Name;
+                    }
+                }
+            }
+            else if (mine.State == 1)
+                result = GW_RETREAT_FIGHTING;
+            else
+            {
+                c.Guards.Remove(mine);
+                mine.Types = new int[3];
+            }
+            MsgWriter w = new MsgWriter().Byte(result).Byte(tower).Byte(slot).Int(castleId);
+            foreach (long h in heroes)
+                w.Int64(h);
+            Send(GW_MSG_CORPS_BATTLE_GENERALS_OPT, w);
+            if (result == op)
+                SendGwGuards(GW_GUARD_CHANGE, castleId, c, tower, new List<GwGuard> { mine });
+            if (report != null)
+                Send(GW_MSG_CORPS_BATTLE_REPORT, report);
+        }
+
+        // CMsgQueryGeneralsLeftLife type 3: the life left of the player's heroes in the guild war.
+        // stQueryGeneralsLeftLife: byte type, byte count, count x (n64 hero, int life, int max life,
+        // int time of death, 0 alive); the stand-in's heroes are unhurt.
+        [Handles(GW_MSG_QUERY_GENERALS_LEFT_LIFE, 3)]
+        void OnGwHeroLife(MsgReader r)
+        {
+            List<Hero> heroes = m_server.Player.Heroes;
+            MsgWriter w = new MsgWriter().Byte(3).Byte(heroes.Count);
+            foreach (Hero h in heroes)
+                w.Int64(h.Id).Int(1000).Int(1000).Int(0);
+            Send(GW_MSG_QUERY_GENERALS_LEFT_LIFE, w);
         }
 
         static List<GwScore> Ranked(List<GwScore> scores)

@@ -263,4 +263,288 @@ public class GuildWarTests
         Run("tap " + BtnCorp);
         DisbandToCity();
     }
+
+    const string Ghud = "GuildWarHUDMainPanel(Clone)";
+
+    // The leader of Eagles, at war on Luoyang, enters its battlefield while the siege is open (job 3's
+    // steps); the screen has asked who holds the towers. (Or, for job 16, the player has not seen the
+    // guild war's guide yet: the server's guide flag, for that test only.)
+    static void EnterLuoyangBattlefield(bool guideUnseen = false)
+    {
+        FoundAGuildAtWarOnLuoyang();
+        if (guideUnseen)
+            Assert.True(GameServer.GameSession.GuildWarGuideSeen(false));
+        Assert.True(GameServer.GameSession.OpenSiege(true));
+        for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
+            Script.Frames(5);
+        Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10", "tap " + Gwp + "/PanelBattle/BtnBattle",
+            "wait GuildWarHUDMainPanel", "frames 20");
+        Assert.Equal(1, CGlobalData.nGuildWarCastleID);
+    }
+
+    // Back to the world by the battlefield's quit button (job 17), the siege closed, the guild disbanded.
+    static void LeaveBattlefieldAndDisband()
+    {
+        Run("tap " + Ghud + "/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
+        GameServer.GameSession.OpenSiege(false);
+        Script.Frames(10);
+        Assert.Null(Script.Show(Ghud));
+        Run("tap " + BtnCorp);
+        DisbandToCity();
+    }
+
+    // Job 10: the battlefield's info button lists the castle's seven towers by size, each with its
+    // holder and the heroes on guard (1063 for each tower).
+    [Fact]
+    public void TheTowerOverviewShowsEachTowersHolderAndGuards()
+    {
+        EnterLuoyangBattlefield();
+        const string Info = "GuildWarSubBattleInfoPanel(Clone)";
+        Run("tap " + Ghud + "/BottomRightContainer/BtnInfo", "wait GuildWarSubBattleInfoPanel", "frames 10");
+        string towers = Script.Show(Info + "/Content/Scroll View/Table");
+        Assert.Contains("BigTower/LabelAward: 50 points every 60 s", towers);
+        Assert.Contains("BigTower/InfoItem_1/LabelTower: [ffa800]Great hall[-]", towers);
+        Assert.Contains("BigTower/InfoItem_1/LabelGuild: [ff3131]Wei", towers);
+        Assert.Contains("BigTower/InfoItem_1/LabelGuard: Guards: 2", towers);
+        Assert.Contains("MidTower/InfoItem_2/LabelTower: [aa65ff]Right keep[-]", towers);
+        Assert.Contains("TinyTower/InfoItem_2/LabelGuard: Guards: 0", towers);
+        Run("tap " + Info + "/BtnClose", "frames 5");
+        Assert.Null(Script.Show(Info));
+        LeaveBattlefieldAndDisband();
+    }
+
+    const string Bf = "GuildWarSubBattleFieldPanel(Clone)";
+
+    // From the tower overview the player walks to a tower (its texture tapped); its screen opens when
+    // he comes near, and asks for the tower's teams (1063).
+    static void WalkToTower(string item, int tower)
+    {
+        Run("tap " + Ghud + "/BottomRightContainer/BtnInfo", "wait GuildWarSubBattleInfoPanel", "frames 10",
+            "tap GuildWarSubBattleInfoPanel(Clone)/Content/Scroll View/Table/" + item + "/TextureTower");
+        for (int i = 0; i < 60 && !CUIManager.singleton.IsUIPanelVisiableByID(6212); i++)
+            Script.Frames(10);
+        Script.Frames(10);
+        Assert.Equal(tower, CGlobalData.nGuildWarTowerID);
+        Assert.Null(Script.Show("GuildWarSubBattleInfoPanel(Clone)"));
+    }
+
+    // Job 6: the leader walks to the East gate, which no team guards, and stations a team of one of
+    // his heroes on it (1054 his heroes' life, 1064 the team): the gate becomes his guild's, with his
+    // team on it (1063 type 3).
+    [Fact]
+    public void ALeaderStationsATeamOnAnUnguardedTower()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        Assert.Contains("LabelGuild: [ff3131]Wei", Script.Show(Bf));
+        StationATeam();
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        string tower = Script.Show(Bf);
+        Assert.Contains("LabelGuild: [a2ff00]Eagles", tower);
+        Assert.Contains("DefenderPage/LabelTeam: 1", tower);
+        Assert.Equal(101010, CData.guildwar.GetMyGuardByTowerID(1).arrRoleTypeID[0]);
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
+
+    // On a tower's screen the player picks his first hero for a team and stations it (job 6).
+    static void StationATeam()
+    {
+        Run("tap " + Bf + "/BtnSelectRole", "wait BattleRoleSelectPanel", "frames 5",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK", "frames 20");
+    }
+
+    // Job 8: the player withdraws his team from the East gate on its defenders' page (1064 withdraw,
+    // the team gone in 1063 type 3); with no team there the button tells him so.
+    [Fact]
+    public void APlayerWithdrawsHisTeamFromATower()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        StationATeam();
+        Run("tap " + Bf + "/DefenderPage/BtnRetreat", "frames 20");
+        Assert.Null(CData.guildwar.GetMyGuardByTowerID(1));
+        Assert.Contains("DefenderPage/LabelTeam: 0", Script.Show(Bf));
+        Run("tap " + Bf + "/DefenderPage/BtnRetreat");
+        Assert.Contains("You have no team on this tower.", Script.Show("TipPanel(Clone)") ?? "");
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 9: with a team on the East gate, the army button lists the player's teams (1063 type 2) once
+    // his heroes' life is known (1054 type 3): its tabs show, the attack tab first.
+    [Fact]
+    public void APlayerChecksHisArmy()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        StationATeam();
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        const string Army = "GuildWarSubArmyPanel(Clone)";
+        Run("tap " + Ghud + "/BottomRightContainer/BtnArmy", "wait GuildWarSubArmyPanel", "frames 10");
+        Assert.Contains("BtnAttack: sprite fy2", Script.Show(Army));
+        Assert.NotNull(UnityEngine.GameObject.Find(Army + "/AttackContent"));
+        Assert.Single(CData.guildwar.GetGuildWarMyAllGuardList());
+        Assert.Equal(1, CData.guildwar.GetGuildWarMyAllGuardList()[0].nTowerID);
+        Run("tap " + Army + "/BtnDefend", "frames 5");
+        Assert.Contains("BtnDefend: sprite fy2", Script.Show(Army));
+        Assert.NotNull(UnityEngine.GameObject.Find(Army + "/DefendContent"));
+        Assert.Null(UnityEngine.GameObject.Find(Army + "/AttackContent"));
+        Run("tap " + Army + "/BtnClose", "frames 5");
+        Assert.Null(Script.Show(Army));
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 13: on the battlefield the siege's timer asks for the war's scores (1065); the screen's
+    // scoreboard lists the leading guilds (the holder Wei, Shu) and the player's guild, third.
+    [Fact]
+    public void TheBattlefieldShowsTheLiveScoreboard()
+    {
+        EnterLuoyangBattlefield();
+        const string Board = Ghud + "/TopRightContainer/ScoreBoard";
+        // (asked again config.csv's 2403 seconds after the last answer)
+        for (int i = 0; i < 100 && !(Script.Show(Board) ?? "").Contains("LabelMyGuild/LabelRank: 3"); i++)
+            Script.Frames(30);
+        string board = Script.Show(Board);
+        Assert.Contains("LabelGuild_1: [ff3131]Wei", board);
+        Assert.Contains("LabelGuild_1/LabelScore: 450", board);
+        Assert.Contains("LabelGuild_2: [ff3131]Shu", board);
+        Assert.Contains("LabelMyGuild: [a2ff00]Eagles", board);
+        Assert.Contains("LabelMyGuild/LabelScore: 0", board);
+        Assert.Contains("LabelMyGuild/LabelRank: 3", board);
+        LeaveBattlefieldAndDisband();
+    }
+
+    const string Map = "GuildWarSubMapPanel(Clone)";
+
+    // The leader opens the battlefield's map from the minimap, taps the Great hall (Wei's) and orders
+    // his guild to attack it (job 11); the map stays open.
+    static void OrderAnAttackOnTheGreatHall()
+    {
+        Run("tap " + Ghud + "/TopRightContainer/MiniMap", "wait GuildWarSubMapPanel", "frames 10",
+            "tap " + Map + "/MapContent/6", "frames 5");
+        string command = Script.Show(Map + "/Command");
+        Assert.Contains("LabelTower: [ffa800]Great hall[-]", command);
+        Assert.Contains("LabelGuild: [ff3131]Wei", command);
+        Run("tap " + Map + "/Command/BtnMark");
+        for (int i = 0; i < 20 && CData.guildwar.nAttackCommandTowerID != 6; i++)
+            Script.Frames(5);
+    }
+
+    // Job 11: the leader's order (1061 op 4) is the guild's when the towers' holders are asked again
+    // (1067): the map marks the tower.
+    [Fact]
+    public void ALeaderOrdersAnAttackOnATower()
+    {
+        EnterLuoyangBattlefield();
+        OrderAnAttackOnTheGreatHall();
+        Assert.Equal(6, CData.guildwar.nAttackCommandTowerID);
+        Assert.Contains("SpriteMark: sprite mark_atk", Script.Show(Map + "/MapContent/6"));
+        Run("tap " + Map + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 12: after the leader's order the screen's attack order button shows; it opens the order,
+    // which names the tower; the mask closes it.
+    [Fact]
+    public void APlayerReadsHisGuildsOrder()
+    {
+        EnterLuoyangBattlefield();
+        OrderAnAttackOnTheGreatHall();
+        Run("tap " + Map + "/BtnClose", "frames 5");
+        const string Order = "GuildWarSubCommandPanel(Clone)";
+        Run("tap " + Ghud + "/TopLeftContainer/Command/BtnCommandAtk", "wait GuildWarSubCommandPanel", "frames 5");
+        Assert.Contains("LabelAtk: Your guild attacks the [ffa800]Great hall[-].", Script.Show(Order));
+        Run("tap " + Order + "/Mask", "frames 5");
+        Assert.Null(Script.Show(Order));
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 14: a team stationed on the unguarded East gate takes it from Wei; the battlefield is told
+    // (1069): the screen's reports and the reports panel's pages (all, mine) show it.
+    [Fact]
+    public void APlayerReadsTheBattleReports()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        StationATeam();
+        Run("tap " + Bf + "/BtnClose", "frames 70");
+        const string Took = "Your guild took the [00a2ff]East gate[-].";
+        Assert.Contains(Took, Script.Show(Ghud + "/BottomLeftContainer/Report") ?? "");
+        const string Reports = "CorpBattleReportPanel(Clone)";
+        Run("tap " + Ghud + "/BottomLeftContainer/Report/Content/BtnReport", "wait CorpBattleReportPanel", "frames 5");
+        Assert.Contains("took the [00a2ff]East gate[-].", Script.Show(Reports + "/ListScrollView"));
+        Run("tap " + Reports + "/Spr_Btn/Btn_ FamilyBattlefield", "frames 5");
+        Assert.Contains(Took, Script.Show(Reports + "/ListScrollView"));
+        Run("tap " + Reports + "/Spr_Btn/btn_Colse", "frames 5");
+        Assert.Null(Script.Show(Reports));
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 15: the siege ends while the leader is on the battlefield: the war's result comes (1066:
+    // Wei, with the most points, keeps Luoyang) and the screen's timer opens it; its mask takes him
+    // back to the world.
+    [Fact]
+    public void APlayerSeesTheSiegesResult()
+    {
+        EnterLuoyangBattlefield();
+        const string Over = "GuildWarSubBattleOverPanel(Clone)";
+        Assert.True(GameServer.GameSession.OpenSiege(false));
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(6205); i++)
+            Script.Frames(10);
+        string result = Script.Show(Over);
+        Assert.Contains("LabelCastleTitle: Luoyang", result);
+        Assert.Contains("LabelDesc: Wei kept Luoyang: the attack failed.", result);
+        Assert.Contains("LabelGuildMaster: CaoPi", result);
+        Assert.Contains("LabelGuildScore: 450", result);
+        Run("frames 70", "tap " + Over + "/Mask", "wait MainHUDMainPanel", "frames 10");
+        Assert.Null(Script.Show(Over));
+        Assert.Null(Script.Show(Ghud));
+        Assert.Equal(1000, CData.social.GetCurrentMapID());
+        Run("tap " + BtnCorp);
+        DisbandToCity();
+    }
+
+    // Job 7: the leader walks to the North gate, which XuChu (Wei) guards, stations a team there (one
+    // of its attackers) and attacks (1061 op 2): both teams are under attack (1063 type 3); attacking
+    // again, or withdrawing the fighting team (1064 refusal 3), is refused.
+    [Fact]
+    public void APlayerAttacksATowersGuard()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_1", 0);
+        StationATeam();
+        Assert.Contains("AttackerPage/LabelTeam: 1", Script.Show(Bf));
+        Run("tap " + Bf + "/BtnAttack", "frames 20");
+        Assert.Equal(1, CData.guildwar.GetMyGuardByTowerID(0).nStats);
+        Assert.Equal(1, CData.guildwar.GetGuildWarTowerGuardData(0, 0).nStats);
+        Run("tap " + Bf + "/BtnAttack");
+        Assert.Contains("Your team is already fighting.", Script.Show("TipPanel(Clone)") ?? "");
+        Run("tap " + Bf + "/AttackerPage/BtnRetreat", "frames 20");
+        Assert.Contains("Your team is fighting and cannot withdraw.", Script.Show("TipPanel(Clone)") ?? "");
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        LeaveBattlefieldAndDisband();
+    }
+
+    // Job 16: a player who has not seen the guild war's guide gets it on entering the battlefield; its
+    // close button closes it (the client keeps it seen).
+    [Fact]
+    public void AFirstTimerSeesTheGuildWarGuide()
+    {
+        const string Guide = "GuildWarSubNewbie(Clone)";
+        try
+        {
+            EnterLuoyangBattlefield(true);
+            Assert.NotNull(Script.Show(Guide));
+            Run("tap " + Guide + "/BtnClose", "frames 5");
+            Assert.Null(Script.Show(Guide));
+            Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideGuildWar());
+        }
+        finally
+        {
+            GameServer.GameSession.GuildWarGuideSeen(true);
+        }
+        LeaveBattlefieldAndDisband();
+    }
 }
