@@ -59,6 +59,13 @@ public class ItemsTests
         Assert.Contains("ItemNameLabel: " + name, Script.Show(Pane));
     }
 
+    // Frames until the server's answer makes cond true (at most 200).
+    static void Until(Func<bool> cond)
+    {
+        for (int i = 0; i < 40 && !cond(); i++)
+            Script.Frames(5);
+    }
+
     static int Amount(int typeId)
     {
         return CData.item.GetAmountByTypeID(typeId);
@@ -440,19 +447,19 @@ public class ItemsTests
         CData.artifact.RequestUnlockArtifact(2);
         if (!CData.artifact.GetArtifactDataByID(1).bUnlock)
             CData.artifact.RequestUnlockArtifact(1);
-        Script.Frames(10);
+        Until(() => CData.artifact.GetArtifactDataByID(1).arrayAttrib[0] > 0);
         Assert.True(CData.artifact.GetArtifactDataByID(1).bUnlock);
         Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
         int life = CData.artifact.GetArtifactDataByID(1).arrayAttrib[0], stones = Amount(405002);
         Assert.True(life >= 100);
 
         CData.artifact.RequestRefineArtifact(1, 1, CArtifactRefineConfig.REFINE_TYPE.STONE);
-        Script.Frames(10);
+        Until(() => CData.artifact.nLastRefineArtifactID == 1);
         Assert.Equal(1, CData.artifact.nLastRefineArtifactID);
         Assert.Equal(10, CData.artifact.arrayRefineAttribChange[0]);
         Assert.Equal(stones - 2, Amount(405002));
         CData.artifact.RequestSaveArtifactRefineConfirm(1);
-        Script.Frames(10);
+        Until(() => CData.artifact.nLastRefineArtifactID == 0);
         Assert.Equal(0, CData.artifact.nLastRefineArtifactID);
         Assert.Equal(life + 10, CData.artifact.GetArtifactDataByID(1).arrayAttrib[0]);
         BackToCity();
@@ -461,14 +468,16 @@ public class ItemsTests
     const string RGR = "RoleGrowUpMainPanel(Clone)/Anchor-Right/GameObject/";
     const string Slots = RGR + "RoleAttribInfoPanel/EquipInfo/";
 
-    // A hero's screen (GuanYu, a starting hero), from the city.
+    // A hero's screen (GuanYu, a starting hero), from the city, on its equipment page (the page fills
+    // its slots when shown; hidden, only the server's answer to the role-force query fills them).
     static void OpenHero()
     {
         OpenFunctions(2007, 2008);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnRole", "wait RoleListPanel", "frames 3" }));
         const string cards = "RoleListPanel(Clone)/Anchor-Center/GameObject/RoleScrollView/GameObject/";
         int row = Enumerable.Range(0, 6).First(i => (Script.Show(cards + i + "/0/RoleName/txtRoleName") ?? "").Contains("GuanYu"));
-        Assert.True(Script.Run(new[] { "tap " + cards + row + "/0", "wait RoleGrowUpMainPanel", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + cards + row + "/0", "wait RoleGrowUpMainPanel", "frames 5",
+            "tap RoleGrowUpMainPanel(Clone)/Anchor-Left/GameObject/MainMenu/btnEquip" }));
     }
 
     static void BackFromHero()
@@ -527,6 +536,43 @@ public class ItemsTests
         Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
         Script.Frames(10);
         Assert.Empty(CData.item.GetAllEquipment().Where(i => i.nSaverID == role));
+        BackFromHero();
+    }
+
+    // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks
+    // to confirm the gold (config.csv 201); confirmed, the star goes and its Star Stones come back,
+    // shown in the award window. (The god-weapon function opens before the hero's screen, which
+    // shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
+    [Fact]
+    public void A7_LowersAGodWeaponsStar()
+    {
+        OpenFunctions(2009, 2014);
+        OpenHero();
+        CItemUnitData weapon = CData.item.GetItemByItemTypeID(110007)[0];
+        Func<bool> worn = () => weapon.nSaverID == CGlobalData.nowSelectRoleID && weapon.nPosition == 7;
+        if (!worn())
+        {
+            CData.item.EquipItem(CGlobalData.nowSelectRoleID, weapon.nItemID, 7);
+            Until(worn);
+        }
+        Assert.True(worn());
+        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7",
+            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar", "wait EquipUpgradeStarPanel", "frames 3" }));
+        Assert.Equal(weapon.nItemID, CGlobalData.nowSelectItemID);
+        int star = weapon.nStar, stones = Amount(240002), gold = CData.playerInfo.nEMoney;
+        Assert.True(star >= 1);
+        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
+        Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
+        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(star - 1, CData.item.GetItemByID(weapon.nItemID).nStar);
+        Assert.Equal(stones + 2 * star, Amount(240002));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
+        CloseAward();
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
         BackFromHero();
     }
 
@@ -665,14 +711,15 @@ public class ItemsTests
     {
         var free = CData.item.GetAllTreasures(true).Where(i => i.nQuality == 3).ToList();
         CItemUnitData from = free[0], to = free[1];
+        int before = from.nRefineCnt;
         CData.item.SendItemWashOnceByMateral(from.nItemID);
         Script.Frames(10);
         CData.item.OKlItemWashInfo(from.nItemID, 1);
-        Script.Frames(10);
+        Until(() => CData.item.GetItemByID(from.nItemID).nRefineCnt > before);
         int washes = CData.item.GetItemByID(from.nItemID).nRefineCnt;
         Assert.True(washes > 0);
         CData.item.SendTreasureInheritFull(from.nItemID, to.nItemID);
-        Script.Frames(10);
+        Until(() => CData.item.GetItemByID(from.nItemID).nRefineCnt == 0);
         Assert.Equal(washes, CData.item.GetItemByID(to.nItemID).nRefineCnt);
         Assert.Equal(5, CData.item.GetItemByID(to.nItemID).nRefineAttribValue_1);
         Assert.Equal(0, CData.item.GetItemByID(from.nItemID).nRefineCnt);
