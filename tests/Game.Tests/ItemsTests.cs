@@ -616,22 +616,31 @@ public class ItemsTests
         BackToCity();
     }
 
-    // Forging a treasure raises its five forged values for Treasure Essence, and the next wash
-    // query (1468 type 1) reads them back. (The info panel never shows its forging tab: BtnForging
-    // stays hidden and no action opens it, so the forging page's own call is made.)
+    // Forging from the treasure library: a treasure's info panel opens on its forging page (the
+    // library opens it with the upgrade action, which the panel takes to forging); forging raises
+    // its five forged values for Treasure Essence, and the next wash query (1468 type 1) reads them back.
     [Fact]
-    public void TreasureForgingIsKeptByTheServer()
+    public void A11_ForgesATreasure()
     {
-        CItemUnitData mirror = CData.item.GetBagItemList().Concat(CData.item.GetMyTreasures()).First(i => i.nItemTypeID == 180001);
-        int life = mirror.nWashLife, essence = Amount(240003);
-        CData.item.SendItemForgingByOnce(mirror.nItemID);
-        Script.Frames(10);
-        Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+        OpenFunctions(2006, 2010);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3" }));
+        long id = CGlobalData.nowSelectTreasureItemID;
+        int life = CData.item.GetItemByID(id).nWashLife, essence = Amount(240003);
+        Assert.Contains("LifeWash/txtAttribValue: [e7e7e7]" + life + "[a2ff00]/100", Script.Show(TI + "ForgingPanel"));
+        Assert.True(Script.Tap(TI + "ForgingPanel/BtnForging"));
+        Until(() => CData.item.GetItemByID(id).nWashLife != life);
+        life = System.Math.Min(100, life + 20);
+        Assert.Equal(life, CData.item.GetItemByID(id).nWashLife);
         Assert.Equal(essence - 2, Amount(240003));
-        CData.item.GetItemByID(mirror.nItemID).nWashLife = 0;
-        CData.item.QueryItemWashInfo(mirror.nItemID);
-        Script.Frames(10);
-        Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+        Assert.Contains("LifeWash/txtAttribValue: [e7e7e7]" + life + "[a2ff00]/100", Script.Show(TI + "ForgingPanel"));
+        CData.item.GetItemByID(id).nWashLife = 0;
+        CData.item.QueryItemWashInfo(id);
+        Until(() => CData.item.GetItemByID(id).nWashLife != 0);
+        Assert.Equal(life, CData.item.GetItemByID(id).nWashLife);
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
     }
 
     // Decomposing: with nothing chosen the page only tips; a chosen treasure is decomposed into
