@@ -89,8 +89,8 @@ public class ArtifactPanelArtifactList : MonoBehaviour
                 {
                     break;
                 }
-                // With nothing left to unlock the first item is chosen. Otherwise the last refined
-                // artifact, then the next-unlock artifact, is searched for, and the first match
+                // With nothing unlocked yet the first item is chosen. Otherwise the last refined
+                // artifact, then the last unlocked artifact, is searched for, and the first match
                 // wins.
                 if (CData.artifact.nNextUnlockArtifactID == 0)
                 {

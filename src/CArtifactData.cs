@@ -20,7 +20,8 @@ public class CArtifactData : Singleton<CArtifactData>
     /// </summary>
     public int nLastRefineArtifactID = 0;
     /// <summary>
-    /// First locked artifact in ID order; 0 when all are unlocked.
+    /// Last unlocked artifact in ID order, as the panel's list and lock page read it (the next to
+    /// unlock is the one after it); 0 when none is unlocked.
     /// </summary>
     public int nNextUnlockArtifactID = 0;
     /// <summary>
@@ -164,11 +165,13 @@ public class CArtifactData : Singleton<CArtifactData>
     /// </summary>
     public bool CheckArtifactHint()
     {
-        if (nNextUnlockArtifactID == 0)
+        List<int> ids = CConfig.Artifact.GetArtifactIDList();
+        int nIndex = ids.IndexOf(nNextUnlockArtifactID) + 1;
+        if (nIndex >= ids.Count)
         {
             return false;
         }
-        CArtifactUnitConfig config = CConfig.Artifact.GetArtifactUnitConfigByID(nNextUnlockArtifactID);
+        CArtifactUnitConfig config = CConfig.Artifact.GetArtifactUnitConfigByID(ids[nIndex]);
         if (config == null)
         {
             return false;
@@ -255,9 +258,9 @@ public class CArtifactData : Singleton<CArtifactData>
         {
             if (!GetArtifactDataByID(nID).bUnlock)
             {
-                nNextUnlockArtifactID = nID;
                 break;
             }
+            nNextUnlockArtifactID = nID;
         }
     }
 }

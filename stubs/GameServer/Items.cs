@@ -1064,9 +1064,10 @@ namespace GameServer
             return id == 1 ? 20 : 40;
         }
 
+        // Half of dict_artifact.csv's Attribute1..5, the totals at which refining is finished.
         public static int[] BaseAttribs(int id)
         {
-            return id == 1 ? new[] { 100, 50, 50, 30, 30 } : new[] { 120, 60, 60, 40, 40 };
+            return id == 1 ? new[] { 50, 25, 25, 15, 15 } : new[] { 60, 30, 30, 20, 20 };
         }
 
         // Refine type 1 stones / 2 coins / 3 gold: its stones and its coins or gold, a time.

@@ -433,35 +433,45 @@ public class ItemsTests
         CloseStrengthen();
     }
 
-    // The artifact screen lists dict_artifact.csv's artifacts; the first (level 20) unlocks, is
-    // refined with Refining Stones and the result kept; the second (level 40) stays locked. (The
-    // screen's own selection needs its scroll panel's clipping, which the placeholder lacks, so
-    // unlock / refine / save go through CData as the lock and attribute pages' buttons do.)
+    // The artifact screen lists dict_artifact.csv's artifacts and opens on the next to unlock, the
+    // first (level 20): its lock page unlocks it; refined with Refining Stones, the result is kept.
+    // The second (level 40) can't be unlocked yet.
     [Fact]
     public void A14_ArtifactsUnlockRefineAndSave()
     {
+        const string AP = "ArtifactPanel(Clone)/PanelMain/";
         OpenFunctions(4015);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnArtifact", "wait ArtifactPanel", "frames 5" }));
-        Assert.Equal(2, UnityEngine.GameObject.Find("ArtifactPanel(Clone)/PanelMain/PageArtifactList/Scroll View/ScrollAdapter").transform.childCount);
-
-        CData.artifact.RequestUnlockArtifact(2);
-        if (!CData.artifact.GetArtifactDataByID(1).bUnlock)
-            CData.artifact.RequestUnlockArtifact(1);
-        Until(() => CData.artifact.GetArtifactDataByID(1).arrayAttrib[0] > 0);
-        Assert.True(CData.artifact.GetArtifactDataByID(1).bUnlock);
-        Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
+        Assert.Equal(2, UnityEngine.GameObject.Find(AP + "PageArtifactList/Scroll View/ScrollAdapter").transform.childCount);
+        Assert.Equal(1, CData.artifact.nCurrentArtifactID);
+        CArtifactUnitData artifact = CData.artifact.GetArtifactDataByID(1);
+        if (!artifact.bUnlock)
+        {
+            Assert.Null(Script.Show(AP + "PageAttr"));
+            Assert.True(Script.Tap(AP + "PageLock/BtnUnlock"));
+            Until(() => CData.artifact.GetArtifactDataByID(1).arrayAttrib[0] > 0);
+        }
+        Assert.Null(Script.Show(AP + "PageLock"));
         int life = CData.artifact.GetArtifactDataByID(1).arrayAttrib[0], stones = Amount(405002);
-        Assert.True(life >= 100);
+        Assert.True(life > 0);
 
-        CData.artifact.RequestRefineArtifact(1, 1, CArtifactRefineConfig.REFINE_TYPE.STONE);
+        Assert.True(Script.Run(new[] { "tap " + AP + "PageAttr/BtnNormalForge", "tap " + AP + "PageAttr/RefineBtns/BtnForgeOnce" }));
         Until(() => CData.artifact.nLastRefineArtifactID == 1);
-        Assert.Equal(1, CData.artifact.nLastRefineArtifactID);
         Assert.Equal(10, CData.artifact.arrayRefineAttribChange[0]);
         Assert.Equal(stones - 2, Amount(405002));
-        CData.artifact.RequestSaveArtifactRefineConfirm(1);
+        string attr = Script.Show(AP + "PageAttr");
+        Assert.Contains("Attr_0/SpriteChange/LabelChange: [a2ff00]10", attr);
+        Assert.Contains("Attr_0/LabelValue: " + life + "/100", attr);
+        Assert.True(Script.Tap(AP + "PageAttr/RefineSaveBtns/BtnConfirm"));
         Until(() => CData.artifact.nLastRefineArtifactID == 0);
-        Assert.Equal(0, CData.artifact.nLastRefineArtifactID);
         Assert.Equal(life + 10, CData.artifact.GetArtifactDataByID(1).arrayAttrib[0]);
+        string kept = "Attr_0/LabelValue: " + (life + 10) + "/100";
+        Until(() => Script.Show(AP + "PageAttr").Contains(kept));
+        Assert.Contains(kept, Script.Show(AP + "PageAttr"));
+
+        CData.artifact.RequestUnlockArtifact(2);
+        Script.Frames(10);
+        Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
         BackToCity();
     }
 
