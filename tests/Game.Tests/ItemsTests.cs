@@ -301,11 +301,11 @@ public class ItemsTests
 
     // A material slot of the star panel whose material a shop of type 18 exchanges (shop_item.csv
     // 1801: a Star Token for a Star Stone) opens the exchange panel; exchanging once takes the
-    // token and gives the stone.
+    // token and gives the stone. Its buy button (fun 8001) buys a token in bulk from shop 23 (2302).
     [Fact]
     public void A10_ExchangesATokenForAMissingMaterial()
     {
-        OpenFunctions(2007, 2008);
+        OpenFunctions(2007, 2008, 8001);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
             "tap " + Equip + "/Right/EquipContainer/Bottom/UpgradeButton", "wait EquipUpgradeStarPanel", "frames 3",
             "tap " + Stars + "/ExendInfo/ItemList/UIMetailItem_1/UIItemIcon", "wait UIItemExchangePanel", "frames 3" }));
@@ -317,6 +317,14 @@ public class ItemsTests
         Assert.Equal(tokens - 1, Amount(240004));
         Assert.Equal(stones + 1, Amount(240002));
         Assert.Contains("UIItemIconLeft/txtAmount: " + (tokens - 1) + "/1", Script.Show(Exchange + "/ExchangeInfo"));
+
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Exchange + "/SoulInfo/BtnExchange", "wait CommonMultipleBuyPanel", "tap CommonMultipleBuyPanel(Clone)/PanelMain/btnBuy" }));
+        Until(() => Amount(240004) == tokens);
+        Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
+        Assert.Contains("UIItemIconLeft/txtAmount: " + tokens + "/1", Script.Show(Exchange + "/ExchangeInfo"));
+        if (Script.Show("CommonMultipleBuyPanel(Clone)") != null)
+            Assert.True(Script.Tap("CommonMultipleBuyPanel(Clone)/PanelMain/btnClose"));
         Assert.True(Script.Tap(Exchange + "/btnClose"));
         Script.Frames(2);
         Assert.Null(Script.Show("UIItemExchangePanel(Clone)"));
