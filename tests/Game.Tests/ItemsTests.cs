@@ -59,6 +59,13 @@ public class ItemsTests
         Assert.Contains("ItemNameLabel: " + name, Script.Show(Pane));
     }
 
+    // Frames until the server's answer makes cond true (at most 200).
+    static void Until(Func<bool> cond)
+    {
+        for (int i = 0; i < 40 && !cond(); i++)
+            Script.Frames(5);
+    }
+
     static int Amount(int typeId)
     {
         return CData.item.GetAmountByTypeID(typeId);
@@ -294,11 +301,11 @@ public class ItemsTests
 
     // A material slot of the star panel whose material a shop of type 18 exchanges (shop_item.csv
     // 1801: a Star Token for a Star Stone) opens the exchange panel; exchanging once takes the
-    // token and gives the stone.
+    // token and gives the stone. Its buy button (fun 8001) buys a token in bulk from shop 23 (2302).
     [Fact]
     public void A10_ExchangesATokenForAMissingMaterial()
     {
-        OpenFunctions(2007, 2008);
+        OpenFunctions(2007, 2008, 8001);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
             "tap " + Equip + "/Right/EquipContainer/Bottom/UpgradeButton", "wait EquipUpgradeStarPanel", "frames 3",
             "tap " + Stars + "/ExendInfo/ItemList/UIMetailItem_1/UIItemIcon", "wait UIItemExchangePanel", "frames 3" }));
@@ -310,6 +317,14 @@ public class ItemsTests
         Assert.Equal(tokens - 1, Amount(240004));
         Assert.Equal(stones + 1, Amount(240002));
         Assert.Contains("UIItemIconLeft/txtAmount: " + (tokens - 1) + "/1", Script.Show(Exchange + "/ExchangeInfo"));
+
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Exchange + "/SoulInfo/BtnExchange", "wait CommonMultipleBuyPanel", "tap CommonMultipleBuyPanel(Clone)/PanelMain/btnBuy" }));
+        Until(() => Amount(240004) == tokens);
+        Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
+        Assert.Contains("UIItemIconLeft/txtAmount: " + tokens + "/1", Script.Show(Exchange + "/ExchangeInfo"));
+        if (Script.Show("CommonMultipleBuyPanel(Clone)") != null)
+            Assert.True(Script.Tap("CommonMultipleBuyPanel(Clone)/PanelMain/btnClose"));
         Assert.True(Script.Tap(Exchange + "/btnClose"));
         Script.Frames(2);
         Assert.Null(Script.Show("UIItemExchangePanel(Clone)"));
@@ -426,49 +441,61 @@ public class ItemsTests
         CloseStrengthen();
     }
 
-    // The artifact screen lists dict_artifact.csv's artifacts; the first (level 20) unlocks, is
-    // refined with Refining Stones and the result kept; the second (level 40) stays locked. (The
-    // screen's own selection needs its scroll panel's clipping, which the placeholder lacks, so
-    // unlock / refine / save go through CData as the lock and attribute pages' buttons do.)
+    // The artifact screen lists dict_artifact.csv's artifacts and opens on the next to unlock, the
+    // first (level 20): its lock page unlocks it; refined with Refining Stones, the result is kept.
+    // The second (level 40) can't be unlocked yet.
     [Fact]
     public void A14_ArtifactsUnlockRefineAndSave()
     {
+        const string AP = "ArtifactPanel(Clone)/PanelMain/";
         OpenFunctions(4015);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnArtifact", "wait ArtifactPanel", "frames 5" }));
-        Assert.Equal(2, UnityEngine.GameObject.Find("ArtifactPanel(Clone)/PanelMain/PageArtifactList/Scroll View/ScrollAdapter").transform.childCount);
-
-        CData.artifact.RequestUnlockArtifact(2);
-        if (!CData.artifact.GetArtifactDataByID(1).bUnlock)
-            CData.artifact.RequestUnlockArtifact(1);
-        Script.Frames(10);
-        Assert.True(CData.artifact.GetArtifactDataByID(1).bUnlock);
-        Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
+        Assert.Equal(2, UnityEngine.GameObject.Find(AP + "PageArtifactList/Scroll View/ScrollAdapter").transform.childCount);
+        Assert.Equal(1, CData.artifact.nCurrentArtifactID);
+        CArtifactUnitData artifact = CData.artifact.GetArtifactDataByID(1);
+        if (!artifact.bUnlock)
+        {
+            Assert.Null(Script.Show(AP + "PageAttr"));
+            Assert.True(Script.Tap(AP + "PageLock/BtnUnlock"));
+            Until(() => CData.artifact.GetArtifactDataByID(1).arrayAttrib[0] > 0);
+        }
+        Assert.Null(Script.Show(AP + "PageLock"));
         int life = CData.artifact.GetArtifactDataByID(1).arrayAttrib[0], stones = Amount(405002);
-        Assert.True(life >= 100);
+        Assert.True(life > 0);
 
-        CData.artifact.RequestRefineArtifact(1, 1, CArtifactRefineConfig.REFINE_TYPE.STONE);
-        Script.Frames(10);
-        Assert.Equal(1, CData.artifact.nLastRefineArtifactID);
+        Assert.True(Script.Run(new[] { "tap " + AP + "PageAttr/BtnNormalForge", "tap " + AP + "PageAttr/RefineBtns/BtnForgeOnce" }));
+        Until(() => CData.artifact.nLastRefineArtifactID == 1);
         Assert.Equal(10, CData.artifact.arrayRefineAttribChange[0]);
         Assert.Equal(stones - 2, Amount(405002));
-        CData.artifact.RequestSaveArtifactRefineConfirm(1);
-        Script.Frames(10);
-        Assert.Equal(0, CData.artifact.nLastRefineArtifactID);
+        string attr = Script.Show(AP + "PageAttr");
+        Assert.Contains("Attr_0/SpriteChange/LabelChange: [a2ff00]10", attr);
+        Assert.Contains("Attr_0/LabelValue: " + life + "/100", attr);
+        Assert.True(Script.Tap(AP + "PageAttr/RefineSaveBtns/BtnConfirm"));
+        Until(() => CData.artifact.nLastRefineArtifactID == 0);
         Assert.Equal(life + 10, CData.artifact.GetArtifactDataByID(1).arrayAttrib[0]);
+        string kept = "Attr_0/LabelValue: " + (life + 10) + "/100";
+        Until(() => Script.Show(AP + "PageAttr").Contains(kept));
+        Assert.Contains(kept, Script.Show(AP + "PageAttr"));
+
+        CData.artifact.RequestUnlockArtifact(2);
+        Script.Frames(10);
+        Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
         BackToCity();
     }
 
     const string RGR = "RoleGrowUpMainPanel(Clone)/Anchor-Right/GameObject/";
     const string Slots = RGR + "RoleAttribInfoPanel/EquipInfo/";
 
-    // A hero's screen (GuanYu, a starting hero), from the city.
+    // A hero's screen (GuanYu, a starting hero), from the city, on its equipment page (the page fills
+    // its slots when shown; hidden, only the server's answer to the role-force query fills them).
     static void OpenHero()
     {
         OpenFunctions(2007, 2008);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnRole", "wait RoleListPanel", "frames 3" }));
         const string cards = "RoleListPanel(Clone)/Anchor-Center/GameObject/RoleScrollView/GameObject/";
         int row = Enumerable.Range(0, 6).First(i => (Script.Show(cards + i + "/0/RoleName/txtRoleName") ?? "").Contains("GuanYu"));
-        Assert.True(Script.Run(new[] { "tap " + cards + row + "/0", "wait RoleGrowUpMainPanel", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + cards + row + "/0", "wait RoleGrowUpMainPanel", "frames 5",
+            "tap RoleGrowUpMainPanel(Clone)/Anchor-Left/GameObject/MainMenu/btnEquip" }));
     }
 
     static void BackFromHero()
@@ -530,6 +557,43 @@ public class ItemsTests
         BackFromHero();
     }
 
+    // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks
+    // to confirm the gold (config.csv 201); confirmed, the star goes and its Star Stones come back,
+    // shown in the award window. (The god-weapon function opens before the hero's screen, which
+    // shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
+    [Fact]
+    public void A7_LowersAGodWeaponsStar()
+    {
+        OpenFunctions(2009, 2014);
+        OpenHero();
+        CItemUnitData weapon = CData.item.GetItemByItemTypeID(110007)[0];
+        Func<bool> worn = () => weapon.nSaverID == CGlobalData.nowSelectRoleID && weapon.nPosition == 7;
+        if (!worn())
+        {
+            CData.item.EquipItem(CGlobalData.nowSelectRoleID, weapon.nItemID, 7);
+            Until(worn);
+        }
+        Assert.True(worn());
+        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7",
+            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar", "wait EquipUpgradeStarPanel", "frames 3" }));
+        Assert.Equal(weapon.nItemID, CGlobalData.nowSelectItemID);
+        int star = weapon.nStar, stones = Amount(240002), gold = CData.playerInfo.nEMoney;
+        Assert.True(star >= 1);
+        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
+        Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
+        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(star - 1, CData.item.GetItemByID(weapon.nItemID).nStar);
+        Assert.Equal(stones + 2 * star, Amount(240002));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
+        CloseAward();
+        Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackFromHero();
+    }
+
     const string TM = "TreasureMainPanel(Clone)/";
     const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
 
@@ -570,22 +634,31 @@ public class ItemsTests
         BackToCity();
     }
 
-    // Forging a treasure raises its five forged values for Treasure Essence, and the next wash
-    // query (1468 type 1) reads them back. (The info panel never shows its forging tab: BtnForging
-    // stays hidden and no action opens it, so the forging page's own call is made.)
+    // Forging from the treasure library: a treasure's info panel opens on its forging page (the
+    // library opens it with the upgrade action, which the panel takes to forging); forging raises
+    // its five forged values for Treasure Essence, and the next wash query (1468 type 1) reads them back.
     [Fact]
-    public void TreasureForgingIsKeptByTheServer()
+    public void A11_ForgesATreasure()
     {
-        CItemUnitData mirror = CData.item.GetBagItemList().Concat(CData.item.GetMyTreasures()).First(i => i.nItemTypeID == 180001);
-        int life = mirror.nWashLife, essence = Amount(240003);
-        CData.item.SendItemForgingByOnce(mirror.nItemID);
-        Script.Frames(10);
-        Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+        OpenFunctions(2006, 2010);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3" }));
+        long id = CGlobalData.nowSelectTreasureItemID;
+        int life = CData.item.GetItemByID(id).nWashLife, essence = Amount(240003);
+        Assert.Contains("LifeWash/txtAttribValue: [e7e7e7]" + life + "[a2ff00]/100", Script.Show(TI + "ForgingPanel"));
+        Assert.True(Script.Tap(TI + "ForgingPanel/BtnForging"));
+        Until(() => CData.item.GetItemByID(id).nWashLife != life);
+        life = System.Math.Min(100, life + 20);
+        Assert.Equal(life, CData.item.GetItemByID(id).nWashLife);
         Assert.Equal(essence - 2, Amount(240003));
-        CData.item.GetItemByID(mirror.nItemID).nWashLife = 0;
-        CData.item.QueryItemWashInfo(mirror.nItemID);
-        Script.Frames(10);
-        Assert.Equal(System.Math.Min(100, life + 20), CData.item.GetItemByID(mirror.nItemID).nWashLife);
+        Assert.Contains("LifeWash/txtAttribValue: [e7e7e7]" + life + "[a2ff00]/100", Script.Show(TI + "ForgingPanel"));
+        CData.item.GetItemByID(id).nWashLife = 0;
+        CData.item.QueryItemWashInfo(id);
+        Until(() => CData.item.GetItemByID(id).nWashLife != 0);
+        Assert.Equal(life, CData.item.GetItemByID(id).nWashLife);
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
     }
 
     // Decomposing: with nothing chosen the page only tips; a chosen treasure is decomposed into
@@ -665,14 +738,15 @@ public class ItemsTests
     {
         var free = CData.item.GetAllTreasures(true).Where(i => i.nQuality == 3).ToList();
         CItemUnitData from = free[0], to = free[1];
+        int before = from.nRefineCnt;
         CData.item.SendItemWashOnceByMateral(from.nItemID);
         Script.Frames(10);
         CData.item.OKlItemWashInfo(from.nItemID, 1);
-        Script.Frames(10);
+        Until(() => CData.item.GetItemByID(from.nItemID).nRefineCnt > before);
         int washes = CData.item.GetItemByID(from.nItemID).nRefineCnt;
         Assert.True(washes > 0);
         CData.item.SendTreasureInheritFull(from.nItemID, to.nItemID);
-        Script.Frames(10);
+        Until(() => CData.item.GetItemByID(from.nItemID).nRefineCnt == 0);
         Assert.Equal(washes, CData.item.GetItemByID(to.nItemID).nRefineCnt);
         Assert.Equal(5, CData.item.GetItemByID(to.nItemID).nRefineAttribValue_1);
         Assert.Equal(0, CData.item.GetItemByID(from.nItemID).nRefineCnt);
