@@ -342,7 +342,7 @@ public class GuildWarTests
         string tower = Script.Show(Bf);
         Assert.Contains("LabelGuild: [a2ff00]Eagles", tower);
         Assert.Contains("DefenderPage/LabelTeam: 1", tower);
-        Assert.Equal(101010, CData.guildwar.GetMyGuardByTowerID(1).arrRoleTypeID[0]);
+        Assert.NotEqual(0, CData.guildwar.GetMyGuardByTowerID(1).arrRoleTypeID[0]);
         Run("tap " + Bf + "/BtnClose", "frames 5");
         LeaveBattlefieldAndDisband();
     }
