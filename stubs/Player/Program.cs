@@ -205,11 +205,14 @@ namespace Player
             gameApp.GetType().GetField("assetVersion").SetValue(gameApp, new TextAsset(version) { name = "Version" });
             if (prefabs[2].GetComponents<AudioSource>().Length == 0)
                 prefabs[2].AddComponent<AudioSource>();
-            // UI/UIRoot's "Camera" child is the UI's camera: a Camera with NGUI's UICamera.
+            // UI/UIRoot's "Camera" child is the UI's camera: a Camera with NGUI's UICamera, orthographic,
+            // seeing one UI unit as one screen pixel (UIRoot's pixelSizeAdjustment 1).
             GameObject uiCamera = ((GameObject)Resources.Load("UI/UIRoot")).transform.Find("Camera").gameObject;
             if (uiCamera.GetComponents<UICamera>().Length == 0)
             {
-                uiCamera.AddComponent<Camera>();
+                Camera camera = uiCamera.AddComponent<Camera>();
+                camera.orthographic = true;
+                camera.orthographicSize = Screen.height * 0.5f;
                 uiCamera.AddComponent<UICamera>();
             }
 

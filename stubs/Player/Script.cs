@@ -9,6 +9,7 @@
 //   drag PATH DX DY   a finger pressed where PATH's object is seen, held, moved DX,DY screen pixels over
 //                     DragFrames frames and lifted: the touch (and the mouse Unity makes of it) in
 //                     Input, and NGUI's press, drag start, drags, drag end and release to the object
+//   dragat X Y DX DY  the same finger pressed at the screen point X,Y (on no object), held, moved and lifted
 //   tapground X Z     a tap on the map's ground where the point X,0,Z is seen by its main camera (a
 //                     point off the screen fails as not found)
 //   back              the device's back key (Unity's Escape) pressed and released
@@ -72,7 +73,7 @@ namespace Player
         static string[] Words(string line)
         {
             string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length < 2 || words[0] == "tap" || words[0] == "wait" || words[0] == "show" || words[0] == "frames")
+            if (words.Length < 2 || words[0] == "tap" || words[0] == "wait" || words[0] == "show" || words[0] == "frames" || words[0] == "dragat")
                 return words;
             string rest = words[1].Trim();
             if (words[0] == "drag")
@@ -105,6 +106,12 @@ namespace Player
                 {
                     string[] d = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     return Drag(path, float.Parse(d[0], CultureInfo.InvariantCulture), float.Parse(d[1], CultureInfo.InvariantCulture)) ? "" : null;
+                }
+                case "dragat":
+                {
+                    float[] d = Array.ConvertAll(path.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), w => float.Parse(w, CultureInfo.InvariantCulture));
+                    DragAt(d[0], d[1], d[2], d[3]);
+                    return "";
                 }
                 case "tapground":
                     return TapGround(float.Parse(path, CultureInfo.InvariantCulture), float.Parse(text, CultureInfo.InvariantCulture)) ? "" : null;
@@ -155,30 +162,37 @@ namespace Player
                 return false;
             Camera camera = InUI(go.transform) ? UICamera.currentCamera : Camera.main;
             Vector3 seen = camera != null ? camera.WorldToScreenPoint(go.transform.position) : Vector3.zero;
-            Vector2 at = new Vector2(seen.x, seen.y);
+            DragAt(seen.x, seen.y, dx, dy, go);
+            return true;
+        }
+
+        /// <summary>A user's drag from the screen point X,Y, as Drag's: the finger in Input, and NGUI's
+        /// messages to the object GO pressed (none when the finger is on no object).</summary>
+        public static void DragAt(float x, float y, float dx, float dy, GameObject go = null)
+        {
+            Vector2 at = new Vector2(x, y);
             Vector2 step = new Vector2(dx / DragFrames, dy / DragFrames);
             Finger(TouchPhase.Began, at, Vector2.zero);
-            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            go?.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
             for (int i = 0; i < HoldFrames; i++)
             {
                 Frame();
                 Finger(TouchPhase.Stationary, at, Vector2.zero);
             }
-            go.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+            go?.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
             for (int i = 0; i < DragFrames; i++)
             {
                 at += step;
                 Finger(TouchPhase.Moved, at, step);
-                go.SendMessage("OnDrag", step, SendMessageOptions.DontRequireReceiver);
+                go?.SendMessage("OnDrag", step, SendMessageOptions.DontRequireReceiver);
                 Frame();
             }
-            go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+            go?.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
             Finger(TouchPhase.Ended, at, Vector2.zero);
-            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            go?.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             Frame();
             HostInput.Clear();
             Frames(SettleFrames);
-            return true;
         }
 
         /// <summary>A tap on the map's ground at X,0,Z, where its main camera shows that point: the

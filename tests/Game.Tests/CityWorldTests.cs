@@ -37,8 +37,11 @@ public class CityWorldTests
         for (int hop = 0; hop < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(1544); hop++)
         {
             Vector3 at = CSocialRole.controlRole.transform.position;
-            Vector3 to = Vector3.Distance(at, city) <= 2.5f ? city : at + (city - at).normalized * 2.5f;
-            Assert.True(Script.TapGround(to.x, to.z));
+            // The screen shows less ground toward the camera (south): no more than 2 a step that way.
+            Vector3 way = (city - at).normalized;
+            float step = Mathf.Min(2.5f, 2f / Mathf.Max(-way.z, 0.01f));
+            Vector3 to = Vector3.Distance(at, city) <= step ? city : at + way * step;
+            Assert.True(Script.TapGround(to.x, to.z), "at " + at + ", to " + to);
             Script.Frames(10);
         }
         Assert.True(Script.Run(new[] { "wait CityMainPanel", "frames 10" }));
@@ -63,6 +66,27 @@ public class CityWorldTests
         Assert.NotNull(Script.Show(Hud + "/BottomRightContainer/BtnMainWorld"));
         BackToCity();
         Assert.NotNull(Script.Show(Hud + "/BottomRightContainer/BtnMain"));
+    }
+
+    [Fact]
+    public void JoystickHeldInTheLowerLeftWalksThePlayer()
+    {
+        GoOut();
+        Vector3 from = CSocialRole.controlRole.transform.position;
+        Vector3 right = CSocialStage.singleton.GetCamera().transform.rotation * Vector3.right;
+        // A finger held in the screen's lower-left quarter brings up the stick there (config.csv's
+        // 2200: after 0.5 s); pushed right, it walks the player to the camera's right while it is held.
+        Assert.True(Script.Run(new[] { "dragat " + Screen.width / 4 + " " + Screen.height / 4 + " 100 0" }));
+        right = new Vector3(right.x, 0f, right.z).normalized;
+        Vector3 to = CSocialRole.controlRole.transform.position;
+        Assert.True(Vector3.Dot(to - from, right) > 5f, "moved " + (to - from));
+        // The role tells the server its place (1007) each 0.1 s while it walks (CStageDefine.NORMAL_UPDATE_LIMIT_TIME),
+        // not at its stop: the server heard it well on its way (it reads the moves as they come).
+        GameServer.Player server = Player.Program.Server.Account("test");
+        for (int i = 0; i < 20 && Vector3.Dot(new Vector3(server.PosX, 0f, server.PosZ) * 0.001f - from, right) <= 5f; i++)
+            Script.Frames(5);
+        Assert.True(Vector3.Dot(new Vector3(server.PosX, 0f, server.PosZ) * 0.001f - from, right) > 5f, "heard " + server.PosX + "," + server.PosZ + ", from " + from);
+        BackToCity();
     }
 
     [Fact]
