@@ -395,6 +395,27 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void MineSellsASilverPickForGold()
+    {
+        const string Main = "MinHUDMainPanel(Clone)/MainPanel";
+        const string Buy = "CommonMinPickBuyPanel(Clone)/PanelMain";
+        EnterTheMine();
+        int gold = CData.playerInfo.nEMoney;
+        // No silver picks: their button's add offers one (shop_item.csv's type 23 row, the price fun_config.csv's 303000).
+        Assert.Contains("BottomContainer/DigBtn2/num/Label: [ff3131]0", Script.Show(Main));
+        Assert.True(Script.Run(new[] { "tap " + Main + "/BottomContainer/DigBtn2/add", "wait CommonMinPickBuyPanel", "frames 5" }));
+        string offer = Script.Show(Buy);
+        Assert.Contains("Silver Pick", offer);
+        Assert.Contains("ShopCostInfo/UIImageItemObject/txtValue: 50", offer);
+        Assert.True(Script.Tap(Buy + "/btnBuy"));
+        Assert.Contains("You bought ", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Buy + "/btnClose"));
+        Assert.Contains("BottomContainer/DigBtn2/num/Label: [e7e7e7]1", Script.Show(Main));
+        LeaveTheMine();
+    }
+
+    [Fact]
     public void MineIsEnteredFromTheRumoursTimedPageAndLeft()
     {
         const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
