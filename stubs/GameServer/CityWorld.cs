@@ -1,6 +1,7 @@
 // Stand-in for the game's servers (not the real server): the city and world area. The world's
 // cities (city_type.csv's ids) and who holds them, as Server state; the player's trade, tavern and
 // salary, as Player state; the handlers that answer the city and world jobs from them.
+using System;
 using System.Collections.Generic;
 
 namespace GameServer
@@ -163,6 +164,9 @@ namespace GameServer
 
         // Challenges of cities' posts made today (config.csv's type 83 allows 5).
         public int CityFightsMade;
+
+        // Challenges of cities' posts bought today (fun_config.csv's 3005).
+        public int CityFightsBought;
 
         // Where the player stands on its map (thousandths), as its last move said.
         public int PosX, PosY, PosZ;
@@ -426,7 +430,7 @@ namespace GameServer
             CityHold hold;
             m_server.Cities.TryGetValue(city, out hold);
             MsgWriter w = new MsgWriter().Byte(1).Byte(1).Int(city).Int(mine != null ? mine.Index : 0).Int(0);
-            w.Int(p.CityFightsMade).Int(0).Int(hold != null ? hold.PrefectEmoney : 0).Int(hold != null ? hold.LifePercent : 1000).Int(0).Int(0).Int(0);
+            w.Int(p.CityFightsMade).Int(p.CityFightsBought).Int(hold != null ? hold.PrefectEmoney : 0).Int(hold != null ? hold.LifePercent : 1000).Int(0).Int(0).Int(0);
             w.Byte(posts.Count);
             for (int i = 0; i < 6; i++)
                 w.Int64(0);
@@ -461,13 +465,35 @@ namespace GameServer
             long hero = r.Int64();
             Player p = m_server.Player;
             List<CityOfficer> posts;
-            if (p.CityFightsMade >= CityFightsADay || hero == 0 || !m_server.CityOfficers.TryGetValue(city, out posts) || posts.Find(o => o.Index == post) == null)
+            if (p.CityFightsMade >= CityFightsADay + p.CityFightsBought || hero == 0 || !m_server.CityOfficers.TryGetValue(city, out posts) || posts.Find(o => o.Index == post) == null)
             {
                 SendCityPosts(city);
                 return;
             }
             p.CityFightsMade++;
-            MsgWriter w = new MsgWriter().Byte(2).Byte(1).Int(city).Int(0).Int(0).Int(p.CityFightsMade).Int(0).Int(0).Int(1000).Int(0).Int(0).Int(0).Byte(0);
+            MsgWriter w = new MsgWriter().Byte(2).Byte(1).Int(city).Int(0).Int(0).Int(p.CityFightsMade).Int(p.CityFightsBought).Int(0).Int(1000).Int(0).Int(0).Int(0).Byte(0);
+            for (int i = 0; i < 6; i++)
+                w.Int64(0);
+            Send(MSG_OCCUPY_CITY_OPT, w);
+        }
+
+        // CMsgOccupyCityOpt type 3 {byte 3, byte 1, int 0, ...}: one more challenge bought at fun_config.csv's
+        // price for the player's VIP level (3005 * 100 + VIP): BaseFee + GrowFee per one bought before, at
+        // most LimitFee; Times a day. Answered stOccupyCityOpt type 3 (the client counts the one bought);
+        // refused (none left, not enough gold) with no answer.
+        [Handles(MSG_OCCUPY_CITY_OPT, 3)]
+        void OnBuyCityFight(MsgReader r)
+        {
+            Player p = m_server.Player;
+            string[] row = Tables.Rows("fun_config.csv").Find(o => Tables.Int(o, 0) == 3005 * 100 + p.Vip);
+            int cost = row == null ? 0 : Math.Min(Tables.Int(row, 5) + Tables.Int(row, 6) * p.CityFightsBought, Tables.Int(row, 7));
+            if (row == null || p.CityFightsBought >= Tables.Int(row, 4) || !ChangeEmoney(-cost))
+            {
+                m_server.Log("tcp: city challenge buy refused");
+                return;
+            }
+            p.CityFightsBought++;
+            MsgWriter w = new MsgWriter().Byte(3).Byte(1).Int(0).Int(0).Int(0).Int(p.CityFightsMade).Int(p.CityFightsBought).Int(0).Int(1000).Int(0).Int(0).Int(0).Byte(0);
             for (int i = 0; i < 6; i++)
                 w.Int64(0);
             Send(MSG_OCCUPY_CITY_OPT, w);

@@ -198,8 +198,24 @@ public class CityWorldTests
         Assert.True(Script.Tap("CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1"));
         string challenge = Script.Show("CityBarrackPanel(Clone)/panel_challenge");
         Assert.Contains("label_player_name: XiahouDun", challenge);
-        Assert.Contains("GoChallengeCity/label_challenge_time: " + (5 - CData.cityInfo.nowCityOfficalInfo.nFightTimes), challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: " + (5 - CData.cityInfo.nowCityOfficalInfo.nFightTimes + CData.cityInfo.nowCityOfficalInfo.nFightBuyTimes), challenge);
         BackToCity();
+    }
+
+    [Fact]
+    public void GarrisonChallengeIsBoughtForGold()
+    {
+        const string Challenge = "CityBarrackPanel(Clone)/panel_challenge/GoChallengeCity";
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1" }));
+        int bought = CData.cityInfo.nBattleBuyTimes, left = 5 - CData.cityInfo.nBattleTimes + bought, gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Challenge + "/btn_purchase_challenge_time", "wait CommonBuyPanel", "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK" }));
+        // fun_config.csv's 300500: 20 gold, 10 more for each one bought before; one challenge more.
+        Assert.Equal("Bought.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold - (20 + 10 * bought), CData.playerInfo.nEMoney);
+        Assert.Contains("label_challenge_time: " + (left + 1), Script.Show(Challenge));
+        BackToCity();
+        Assert.Null(Script.Show("CommonBuyPanel(Clone)"));
     }
 
     [Fact]
@@ -321,7 +337,7 @@ public class CityWorldTests
         Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_1"));
         string challenge = Script.Show(Barrack + "/panel_challenge");
         Assert.Contains("label_player_name: XiahouDun", challenge);
-        Assert.Contains("GoChallengeCity/label_challenge_time: " + (4 - made), challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: " + (4 - made + CData.cityInfo.nowCityOfficalInfo.nFightBuyTimes), challenge);
         BackToCity();
     }
 
