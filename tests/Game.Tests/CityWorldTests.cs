@@ -508,28 +508,45 @@ public class CityWorldTests
         Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
     }
 
-    [Fact]
-    public void APlayerOnTheWorldMapIsTappedAndLookedAt()
+    // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player walks
+    // into Luoyang, steps out of its menu and taps him (on the ground beyond, where the camera's ray
+    // through his body meets it): his menu, with his card (1424).
+    static void TapMaChao()
     {
-        // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player
-        // walks into Luoyang and steps out of its menu.
         WalkInto(Luoyang);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         CSocialRole role = CSocialStage.singleton.GetRole(20004);
         Assert.NotNull(role);
-        // A tap on him (on the ground beyond, where the camera's ray through his body meets it):
-        // his menu, with his card (1424).
         Vector3 eye = Camera.main.transform.position, body = role.transform.position + new Vector3(0f, 0.3f, 0f);
         Vector3 beyond = eye + (body - eye) * (eye.y / (eye.y - body.y));
         Assert.True(Script.TapGround(beyond.x, beyond.z), "player " + CSocialRole.controlRole.transform.position + ", him " + role.transform.position + ", eye " + eye + ", screen " + Camera.main.WorldToScreenPoint(beyond) + " of " + Screen.width + "x" + Screen.height);
         Assert.True(Script.Run(new[] { "wait PlayerOperaPanel", "frames 5" }), "tapped: player " + CSocialRole.controlRole.transform.position);
-        string card = Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo");
-        Assert.Contains("txtPlayerName: Ma Chao", card);
+        Assert.Contains("txtPlayerName: Ma Chao", Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo"));
+    }
+
+    [Fact]
+    public void APlayerOnTheWorldMapIsTappedAndLookedAt()
+    {
+        TapMaChao();
         Assert.True(Script.Run(new[] { "tap PlayerOperaPanel(Clone)/PanelMain/Buttons/btnLook", "wait OtherPlayerInfoPanel" }));
         Assert.Contains("PlayerInfo/txtPlayerName: Ma Chao", Script.Show("OtherPlayerInfoPanel(Clone)"));
         Assert.Equal(20004, CGlobalData.nowDisplayOtherPlayer.nAccountID);
         BackToCity();
         Assert.Null(Script.Show("OtherPlayerInfoPanel(Clone)"));
+        Assert.Null(Script.Show("PlayerOperaPanel(Clone)"));
+    }
+
+    [Fact]
+    public void APlayerOnTheWorldMapIsAskedToBeAFriend()
+    {
+        TapMaChao();
+        // His menu's friend button asks him by name (1414 op 9); the server keeps the request.
+        Assert.True(Script.Tap("PlayerOperaPanel(Clone)/PanelMain/Buttons/btnFriend"));
+        Assert.Equal("Your request has been sent.", TipPanel.s_strTipPanelTip);
+        GameServer.Player server = Player.Program.Server.Account("test");
+        lock (server)
+            Assert.True(server.Applied.Remove(20004), "not asked");
+        BackToCity();
         Assert.Null(Script.Show("PlayerOperaPanel(Clone)"));
     }
 }
