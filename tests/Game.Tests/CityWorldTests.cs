@@ -316,6 +316,27 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void RumoursCityWarShowsTheMastersBoxes()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 35",
+            "tap MapRumourPanel(Clone)/PanelMain/GoMainScroll/Scroll View/Grid/0/BtnAwardTip", "wait LairdBoxPanel", "frames 5",
+        }));
+        // A row a city level (config.csv's 2110, 2111), with its box's goods.
+        string boxes = Script.Show("LairdBoxPanel(Clone)/PanelMain/ScrollView");
+        Assert.Contains("Item(Clone)/cityName: Small city\nItem(Clone)/Award(Clone)/Item/QualitySprite: sprite quality_1\nItem(Clone)/Award(Clone)/NameLabel: Forge Stone", boxes);
+        Assert.Contains("Item(Clone)/cityName: Big city", boxes);
+        Assert.Contains("Item(Clone)/Award(Clone)/NameLabel: Star Stone", boxes);
+        Assert.True(Script.Tap("LairdBoxPanel(Clone)/PanelMain/btnClose"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("LairdBoxPanel(Clone)"));
+        BackToCity();
+        Assert.Null(Script.Show("MapRumourPanel(Clone)"));
+    }
+
+    [Fact]
     public void GarrisonChallengeOfAPostIsSentWithAHeroAndCounted()
     {
         const string Barrack = "CityBarrackPanel(Clone)";
