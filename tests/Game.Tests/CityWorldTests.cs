@@ -147,6 +147,24 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void BigMapFiltersTheCitiesByLevel()
+    {
+        const string Filter = "BigMapPanel(Clone)/AnchorTopRight/CityFilter";
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnMap", "wait BigMapPanel", "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnWorldMap" }));
+        Assert.NotNull(Script.Show("BigMapPanel(Clone)/GoMap/Citys/101"));
+        // The small cities' box off: Luoyang goes, Xuchang (a big city) stays, and so does Changan, a small
+        // city but the player's own (a post there) while the own cities' box is on; on again, Luoyang is back.
+        Assert.True(Script.Run(new[] { "tap " + Filter + "/BtnCityLevel_1", "frames 5" }));
+        Assert.Null(GameObject.Find("BigMapPanel(Clone)/GoMap/Citys/101"));
+        Assert.NotNull(GameObject.Find("BigMapPanel(Clone)/GoMap/Citys/102"));
+        Assert.NotNull(GameObject.Find("BigMapPanel(Clone)/GoMap/Citys/103"));
+        Assert.True(Script.Run(new[] { "tap " + Filter + "/BtnCityLevel_1", "frames 5" }));
+        Assert.NotNull(Script.Show("BigMapPanel(Clone)/GoMap/Citys/101"));
+        BackToCity();
+    }
+
+    [Fact]
     public void SalaryIsDrawnOnceThenNotDue()
     {
         GoOut();
