@@ -37,8 +37,11 @@ public class CityWorldTests
         for (int hop = 0; hop < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(1544); hop++)
         {
             Vector3 at = CSocialRole.controlRole.transform.position;
-            Vector3 to = Vector3.Distance(at, city) <= 2.5f ? city : at + (city - at).normalized * 2.5f;
-            Assert.True(Script.TapGround(to.x, to.z));
+            // The screen shows less ground toward the camera (south): no more than 2 a step that way.
+            Vector3 way = (city - at).normalized;
+            float step = Mathf.Min(2.5f, 2f / Mathf.Max(-way.z, 0.01f));
+            Vector3 to = Vector3.Distance(at, city) <= step ? city : at + way * step;
+            Assert.True(Script.TapGround(to.x, to.z), "at " + at + ", to " + to);
             Script.Frames(10);
         }
         Assert.True(Script.Run(new[] { "wait CityMainPanel", "frames 10" }));
@@ -63,6 +66,27 @@ public class CityWorldTests
         Assert.NotNull(Script.Show(Hud + "/BottomRightContainer/BtnMainWorld"));
         BackToCity();
         Assert.NotNull(Script.Show(Hud + "/BottomRightContainer/BtnMain"));
+    }
+
+    [Fact]
+    public void JoystickHeldInTheLowerLeftWalksThePlayer()
+    {
+        GoOut();
+        Vector3 from = CSocialRole.controlRole.transform.position;
+        Vector3 right = CSocialStage.singleton.GetCamera().transform.rotation * Vector3.right;
+        // A finger held in the screen's lower-left quarter brings up the stick there (config.csv's
+        // 2200: after 0.5 s); pushed right, it walks the player to the camera's right while it is held.
+        Assert.True(Script.Run(new[] { "dragat " + Screen.width / 4 + " " + Screen.height / 4 + " 100 0" }));
+        right = new Vector3(right.x, 0f, right.z).normalized;
+        Vector3 to = CSocialRole.controlRole.transform.position;
+        Assert.True(Vector3.Dot(to - from, right) > 5f, "moved " + (to - from));
+        // The role tells the server its place (1007) each 0.1 s while it walks (CStageDefine.NORMAL_UPDATE_LIMIT_TIME),
+        // not at its stop: the server heard it well on its way (it reads the moves as they come).
+        GameServer.Player server = Player.Program.Server.Account("test");
+        for (int i = 0; i < 20 && Vector3.Dot(new Vector3(server.PosX, 0f, server.PosZ) * 0.001f - from, right) <= 5f; i++)
+            Script.Frames(5);
+        Assert.True(Vector3.Dot(new Vector3(server.PosX, 0f, server.PosZ) * 0.001f - from, right) > 5f, "heard " + server.PosX + "," + server.PosZ + ", from " + from);
+        BackToCity();
     }
 
     [Fact]
@@ -123,6 +147,24 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void BigMapFiltersTheCitiesByLevel()
+    {
+        const string Filter = "BigMapPanel(Clone)/AnchorTopRight/CityFilter";
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnMap", "wait BigMapPanel", "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnWorldMap" }));
+        Assert.NotNull(Script.Show("BigMapPanel(Clone)/GoMap/Citys/101"));
+        // The small cities' box off: Luoyang goes, Xuchang (a big city) stays, and so does Changan, a small
+        // city but the player's own (a post there) while the own cities' box is on; on again, Luoyang is back.
+        Assert.True(Script.Run(new[] { "tap " + Filter + "/BtnCityLevel_1", "frames 5" }));
+        Assert.Null(GameObject.Find("BigMapPanel(Clone)/GoMap/Citys/101"));
+        Assert.NotNull(GameObject.Find("BigMapPanel(Clone)/GoMap/Citys/102"));
+        Assert.NotNull(GameObject.Find("BigMapPanel(Clone)/GoMap/Citys/103"));
+        Assert.True(Script.Run(new[] { "tap " + Filter + "/BtnCityLevel_1", "frames 5" }));
+        Assert.NotNull(Script.Show("BigMapPanel(Clone)/GoMap/Citys/101"));
+        BackToCity();
+    }
+
+    [Fact]
     public void SalaryIsDrawnOnceThenNotDue()
     {
         GoOut();
@@ -174,8 +216,24 @@ public class CityWorldTests
         Assert.True(Script.Tap("CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1"));
         string challenge = Script.Show("CityBarrackPanel(Clone)/panel_challenge");
         Assert.Contains("label_player_name: XiahouDun", challenge);
-        Assert.Contains("GoChallengeCity/label_challenge_time: " + (5 - CData.cityInfo.nowCityOfficalInfo.nFightTimes), challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: " + (5 - CData.cityInfo.nowCityOfficalInfo.nFightTimes + CData.cityInfo.nowCityOfficalInfo.nFightBuyTimes), challenge);
         BackToCity();
+    }
+
+    [Fact]
+    public void GarrisonChallengeIsBoughtForGold()
+    {
+        const string Challenge = "CityBarrackPanel(Clone)/panel_challenge/GoChallengeCity";
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1" }));
+        int bought = CData.cityInfo.nBattleBuyTimes, left = 5 - CData.cityInfo.nBattleTimes + bought, gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Challenge + "/btn_purchase_challenge_time", "wait CommonBuyPanel", "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK" }));
+        // fun_config.csv's 300500: 20 gold, 10 more for each one bought before; one challenge more.
+        Assert.Equal("Bought.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold - (20 + 10 * bought), CData.playerInfo.nEMoney);
+        Assert.Contains("label_challenge_time: " + (left + 1), Script.Show(Challenge));
+        BackToCity();
+        Assert.Null(Script.Show("CommonBuyPanel(Clone)"));
     }
 
     [Fact]
@@ -276,6 +334,27 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void RumoursCityWarShowsTheMastersBoxes()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 35",
+            "tap MapRumourPanel(Clone)/PanelMain/GoMainScroll/Scroll View/Grid/0/BtnAwardTip", "wait LairdBoxPanel", "frames 5",
+        }));
+        // A row a city level (config.csv's 2110, 2111), with its box's goods.
+        string boxes = Script.Show("LairdBoxPanel(Clone)/PanelMain/ScrollView");
+        Assert.Contains("Item(Clone)/cityName: Small city\nItem(Clone)/Award(Clone)/Item/QualitySprite: sprite quality_1\nItem(Clone)/Award(Clone)/NameLabel: Forge Stone", boxes);
+        Assert.Contains("Item(Clone)/cityName: Big city", boxes);
+        Assert.Contains("Item(Clone)/Award(Clone)/NameLabel: Star Stone", boxes);
+        Assert.True(Script.Tap("LairdBoxPanel(Clone)/PanelMain/btnClose"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("LairdBoxPanel(Clone)"));
+        BackToCity();
+        Assert.Null(Script.Show("MapRumourPanel(Clone)"));
+    }
+
+    [Fact]
     public void GarrisonChallengeOfAPostIsSentWithAHeroAndCounted()
     {
         const string Barrack = "CityBarrackPanel(Clone)";
@@ -297,7 +376,7 @@ public class CityWorldTests
         Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_1"));
         string challenge = Script.Show(Barrack + "/panel_challenge");
         Assert.Contains("label_player_name: XiahouDun", challenge);
-        Assert.Contains("GoChallengeCity/label_challenge_time: " + (4 - made), challenge);
+        Assert.Contains("GoChallengeCity/label_challenge_time: " + (4 - made + CData.cityInfo.nowCityOfficalInfo.nFightBuyTimes), challenge);
         BackToCity();
     }
 
@@ -367,6 +446,27 @@ public class CityWorldTests
         Assert.Contains("GameObject/0/0/NameLabel: Forge Stone", Script.Show("MinBagPanel(Clone)/MainPanel/Scroll View"));
         Assert.True(Script.Tap("MinBagPanel(Clone)/MainPanel/close"));
         Assert.Null(Script.Show("MinBagPanel(Clone)"));
+        LeaveTheMine();
+    }
+
+    [Fact]
+    public void MineSellsASilverPickForGold()
+    {
+        const string Main = "MinHUDMainPanel(Clone)/MainPanel";
+        const string Buy = "CommonMinPickBuyPanel(Clone)/PanelMain";
+        EnterTheMine();
+        int gold = CData.playerInfo.nEMoney;
+        // No silver picks: their button's add offers one (shop_item.csv's type 23 row, the price fun_config.csv's 303000).
+        Assert.Contains("BottomContainer/DigBtn2/num/Label: [ff3131]0", Script.Show(Main));
+        Assert.True(Script.Run(new[] { "tap " + Main + "/BottomContainer/DigBtn2/add", "wait CommonMinPickBuyPanel", "frames 5" }));
+        string offer = Script.Show(Buy);
+        Assert.Contains("Silver Pick", offer);
+        Assert.Contains("ShopCostInfo/UIImageItemObject/txtValue: 50", offer);
+        Assert.True(Script.Tap(Buy + "/btnBuy"));
+        Assert.Contains("You bought ", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold - 50, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Buy + "/btnClose"));
+        Assert.Contains("BottomContainer/DigBtn2/num/Label: [e7e7e7]1", Script.Show(Main));
         LeaveTheMine();
     }
 
@@ -447,28 +547,45 @@ public class CityWorldTests
         Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
     }
 
-    [Fact]
-    public void APlayerOnTheWorldMapIsTappedAndLookedAt()
+    // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player walks
+    // into Luoyang, steps out of its menu and taps him (on the ground beyond, where the camera's ray
+    // through his body meets it): his menu, with his card (1424).
+    static void TapMaChao()
     {
-        // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player
-        // walks into Luoyang and steps out of its menu.
         WalkInto(Luoyang);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         CSocialRole role = CSocialStage.singleton.GetRole(20004);
         Assert.NotNull(role);
-        // A tap on him (on the ground beyond, where the camera's ray through his body meets it):
-        // his menu, with his card (1424).
         Vector3 eye = Camera.main.transform.position, body = role.transform.position + new Vector3(0f, 0.3f, 0f);
         Vector3 beyond = eye + (body - eye) * (eye.y / (eye.y - body.y));
         Assert.True(Script.TapGround(beyond.x, beyond.z), "player " + CSocialRole.controlRole.transform.position + ", him " + role.transform.position + ", eye " + eye + ", screen " + Camera.main.WorldToScreenPoint(beyond) + " of " + Screen.width + "x" + Screen.height);
         Assert.True(Script.Run(new[] { "wait PlayerOperaPanel", "frames 5" }), "tapped: player " + CSocialRole.controlRole.transform.position);
-        string card = Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo");
-        Assert.Contains("txtPlayerName: Ma Chao", card);
+        Assert.Contains("txtPlayerName: Ma Chao", Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo"));
+    }
+
+    [Fact]
+    public void APlayerOnTheWorldMapIsTappedAndLookedAt()
+    {
+        TapMaChao();
         Assert.True(Script.Run(new[] { "tap PlayerOperaPanel(Clone)/PanelMain/Buttons/btnLook", "wait OtherPlayerInfoPanel" }));
         Assert.Contains("PlayerInfo/txtPlayerName: Ma Chao", Script.Show("OtherPlayerInfoPanel(Clone)"));
         Assert.Equal(20004, CGlobalData.nowDisplayOtherPlayer.nAccountID);
         BackToCity();
         Assert.Null(Script.Show("OtherPlayerInfoPanel(Clone)"));
+        Assert.Null(Script.Show("PlayerOperaPanel(Clone)"));
+    }
+
+    [Fact]
+    public void APlayerOnTheWorldMapIsAskedToBeAFriend()
+    {
+        TapMaChao();
+        // His menu's friend button asks him by name (1414 op 9); the server keeps the request.
+        Assert.True(Script.Tap("PlayerOperaPanel(Clone)/PanelMain/Buttons/btnFriend"));
+        Assert.Equal("Your request has been sent.", TipPanel.s_strTipPanelTip);
+        GameServer.Player server = Player.Program.Server.Account("test");
+        lock (server)
+            Assert.True(server.Applied.Remove(20004), "not asked");
+        BackToCity();
         Assert.Null(Script.Show("PlayerOperaPanel(Clone)"));
     }
 }
