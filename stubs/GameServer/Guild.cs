@@ -1443,12 +1443,12 @@ namespace GameServer
         // --- the resource boss (1481 CMsgCorpsResourceOpt: byte op, n64 user) ---------------------
         // stCorpsResourceOpt: byte op, n64 d1, int d2..d5. The boss of config.csv 2102 (data1 its
         // duplicate) stands in the world at (-3, 8) for every guild while the guild has hurt it less
-        // than its life (the stand-in's: 2000).
+        // than its life (the stand-in's: 1000).
         public const short GUILD_MSG_RES = 1481;
         public const short GUILD_MSG_RES_USER_LOG = 1482;
         public const short GUILD_MSG_RES_CORPS_LOG = 1483;
         const byte RES_APPEAR = 1, RES_STATUS = 2, RES_FIGHT = 3, RES_DIE = 4, RES_FIGHT_WON = 13;
-        const int CONFIG_RES_BOSS = 2102, CONFIG_CD_RES_BOSS = 908, CONFIG_CD_RES_USER = 909, RES_BOSS_LIFE = 2000;
+        const int CONFIG_RES_BOSS = 2102, CONFIG_CD_RES_BOSS = 908, CONFIG_CD_RES_USER = 909, RES_BOSS_LIFE = 1000;
 
         void SendRes(byte op, long d1, int d2, int d3, int d4, int d5)
         {

@@ -17,7 +17,7 @@ namespace GameServer
         public int Exp = 12000;
         public int Face = 1;
         public int Money = 100000;
-        public int Emoney = 10000;
+        public int Emoney = 30000;
         public int Vip = 0;
         public int Strength = 100;
         public int ProactivePoint = 100;

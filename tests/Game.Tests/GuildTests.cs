@@ -749,7 +749,7 @@ public class GuildTests
 
     // Job 22: the resource boss's panel (its life, the resource war's ranking, 1484); the member
     // fights it (op 3) with his line-up: the result tells his damage and the points it won (op 13),
-    // the boss (2000 life) falls (op 4) and leaves the world, and its panel tells the war is over.
+    // the boss (1000 life) falls (op 4) and leaves the world, and its panel tells the war is over.
     [Fact]
     public void AMemberWalksToTheResourceBossInTheWorldAndFightsIt()
     {
@@ -760,8 +760,8 @@ public class GuildTests
         Run("tap " + ResBoss + "/ActionButtons/BtnBattleBoss", "wait FightHUDMainPanel");
         WaitFightResult();
         string result = Script.Show("FightResultPanel(Clone)/SubPanel/CorpResBoss");
-        Assert.Contains("Damage: 2000", result);
-        Assert.Contains("Score: 2000", result);
+        Assert.Contains("Damage: 1000", result);
+        Assert.Contains("Score: 1000", result);
         CloseFightResult();
         Run("wait CorpResBossPanel", "wait CommonConfirmPanel");
         Assert.Contains("content: The resource boss is gone", Script.Show("CommonConfirmPanel(Clone)/PanelMain"));
