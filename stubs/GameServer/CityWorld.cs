@@ -178,6 +178,8 @@ namespace GameServer
 
         // Salary (world prize): ordinary payouts not yet drawn.
         public int SalaryPayouts = 1;
+        // The post's salary (prize type 2) in its city: payouts not yet drawn.
+        public int CitySalaryPayouts = 1;
     }
 
     public partial class GameSession
@@ -547,11 +549,46 @@ namespace GameServer
             Send(MSG_OCCUPY_CITY_GENERALS_OPT, w);
         }
 
+        // CMsgOccupyCityGeneralsOpt type 3 (retreat): byte count, each {3 + 3 hero ids, int city, int 0,
+        // byte post}: the player leaves its post in the city. Answered with the same type, each {int city,
+        // int 0, byte post, six 0 ids}: nobody of the player's guards it now. A post not the player's is
+        // refused with no answer.
+        [Handles(MSG_OCCUPY_CITY_GENERALS_OPT, 3)]
+        void OnRetreatFromPosts(MsgReader r)
+        {
+            r.Byte();
+            int n = r.Byte();
+            var left = new List<KeyValuePair<int, byte>>();
+            for (int i = 0; i < n; i++)
+            {
+                for (int j = 0; j < 6; j++)
+                    r.Int64();
+                int city = r.Int();
+                r.Int();
+                byte post = r.Byte();
+                List<CityOfficer> posts;
+                if (m_server.CityOfficers.TryGetValue(city, out posts) && posts.RemoveAll(o => o.PlayerId == m_server.Player.Id && o.Index == post) > 0)
+                    left.Add(new KeyValuePair<int, byte>(city, post));
+                else
+                    m_server.Log("tcp: retreat from " + city + " post " + post + " refused");
+            }
+            if (left.Count == 0)
+                return;
+            MsgWriter w = new MsgWriter().Byte(3).Byte(left.Count);
+            foreach (KeyValuePair<int, byte> l in left)
+            {
+                w.Int(l.Key).Int(0).Byte(l.Value);
+                for (int j = 0; j < 6; j++)
+                    w.Int64(0);
+            }
+            Send(MSG_OCCUPY_CITY_GENERALS_OPT, w);
+        }
+
         // CMsgWorldPrizeOpt type 1 (query): stWorldPrizeOpt type 1, the master's prize flag, the
-        // prizes: {byte prize type (1 ordinary salary), int city, int office, int payouts,
-        // int drawn at, int occupied at}. Type 2 (draw {0, 1, prize type, city, ...}): the ordinary
-        // salary's payouts are paid (the prizes, then the reply type 2); nothing to draw is answered
-        // with the query's state again.
+        // prizes: {byte prize type (1 ordinary salary, 2 the player's post's), int city, int office,
+        // int payouts, int drawn at, int occupied at}. Type 2 (draw {0, 1, prize type, city, ...}):
+        // that salary's payouts are paid (the prizes, then the reply type 2); nothing to draw is
+        // answered with the query's state again.
         [Handles(MSG_WORLD_PRIZE_OPT, 1)]
         void OnQuerySalary(MsgReader r)
         {
@@ -565,18 +602,24 @@ namespace GameServer
             r.Int();
             r.Byte();
             byte prizeType = r.Byte();
+            int city = r.Int();
             Player p = m_server.Player;
-            if (prizeType != 1 || p.SalaryPayouts <= 0)
+            string[] post = prizeType == 2 ? PostSalary(city) : null;
+            int payouts = prizeType == 1 ? p.SalaryPayouts : post != null ? p.CitySalaryPayouts : 0;
+            if (payouts <= 0)
             {
                 SendSalary(1);
                 return;
             }
-            int money = SalaryMoney * p.SalaryPayouts, emoney = SalaryEmoney * p.SalaryPayouts;
+            int money = (post != null ? Tables.Int(post, 5) : SalaryMoney) * payouts, emoney = (post != null ? Tables.Int(post, 8) : SalaryEmoney) * payouts;
             ChangeMoney(money);
             ChangeEmoney(emoney);
-            p.SalaryPayouts = 0;
+            if (post != null)
+                p.CitySalaryPayouts = 0;
+            else
+                p.SalaryPayouts = 0;
             // stAwardCommonPrize on the world prize's channel (63): what was paid, then the draw's reply.
-            Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(63).Byte(2)
+            Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(post != null ? 64 : 63).Byte(2)
                 .Int(1).Int(money).Int(0).Int(0).Int(0)
                 .Int(2).Int(emoney).Int(0).Int(0).Int(0));
             SendSalary(2);
@@ -588,9 +631,40 @@ namespace GameServer
         void SendSalary(byte type)
         {
             Player p = m_server.Player;
-            MsgWriter w = new MsgWriter().Byte(type).Int(0).Byte(1);
+            CityOfficer post = PlayerPost();
+            MsgWriter w = new MsgWriter().Byte(type).Int(0).Byte(post != null ? 2 : 1);
             w.Byte(1).Int(0).Int(0).Int(p.SalaryPayouts).Int(p.SalaryPayouts > 0 ? 0 : Player.UnixNow()).Int(0);
+            if (post != null)
+                w.Byte(2).Int(PostCity(post)).Int(post.Index).Int(p.CitySalaryPayouts).Int(p.CitySalaryPayouts > 0 ? 0 : Player.UnixNow()).Int(post.OccupyTime);
             Send(MSG_WORLD_PRIZE_OPT, w);
+        }
+
+        // The player's first post in the cities (its salary: prize type 2), and its city.
+        CityOfficer PlayerPost()
+        {
+            foreach (List<CityOfficer> posts in m_server.CityOfficers.Values)
+                foreach (CityOfficer o in posts)
+                    if (o.PlayerId == m_server.Player.Id)
+                        return o;
+            return null;
+        }
+
+        int PostCity(CityOfficer post)
+        {
+            foreach (KeyValuePair<int, List<CityOfficer>> city in m_server.CityOfficers)
+                if (city.Value.Contains(post))
+                    return city.Key;
+            return 0;
+        }
+
+        // award_config.csv's post salary (type 64, by city level and post) of the player's post in the city; null: none.
+        string[] PostSalary(int city)
+        {
+            CityOfficer post = PlayerPost();
+            string[] cityRow = Tables.Row("city_type.csv", city);
+            if (post == null || PostCity(post) != city || cityRow == null)
+                return null;
+            return Tables.Rows("award_config.csv").Find(o => Tables.Int(o, 1) == 64 && Tables.Int(o, 2) == Tables.Int(cityRow, 1) && Tables.Int(o, 3) == post.Index);
         }
 
         // CMsgQueryUserTradeInfo (empty). stQueryUserTradeInfo: buy city, sale city, goods carried,
@@ -786,6 +860,8 @@ namespace GameServer
         public const short MSG_QUERY_CITY_TASK = 1444;
         const byte CITY_TASK_PUBLISH_QUERY = 13;
         const byte CITY_TASK_PUBLISH = 14;
+        const byte CITY_TASK_PUBLISH_REFRESH = 20;
+        const int CONFIG_CITY_TASK_REFRESH_COST = 123;
         // config.csv's type 149: the publishes a day a post (data1..data5 for posts 1..5) gives.
         const int CONFIG_CITY_TASK_PUBLISH_TIMES = 149;
 
@@ -839,6 +915,24 @@ namespace GameServer
             p.CityTasksPublished.Add(new[] { id, template, city });
             p.CityTaskOffer = template == 7001 ? 7002 : 7001;
             Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
+        }
+
+        // CMsgTaskOpt 20 {long 0 (the player's own offer)}: another city task offered (the other of
+        // task_template.csv's two) for config.csv's type 123 data1 in e-money; answered stTaskOpt 20, then
+        // the offer (13). Short of e-money: refused with no answer.
+        [Handles(MSG_TASK_OPT, CITY_TASK_PUBLISH_REFRESH)]
+        void OnRefreshCityTaskOffer(MsgReader r)
+        {
+            Player p = m_server.Player;
+            string[] cfg = Tables.Row("config.csv", CONFIG_CITY_TASK_REFRESH_COST);
+            if (!ChangeEmoney(-(cfg != null ? Tables.Int(cfg, 1) : 0)))
+            {
+                m_server.Log("tcp: city task refresh refused");
+                return;
+            }
+            p.CityTaskOffer = p.CityTaskOffer == 7001 ? 7002 : 7001;
+            Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH_REFRESH).Int64(0).Int(0).Int(0).Int(0).Int(0).Int(0));
+            SendCityTaskPublish();
         }
 
         // CMsgQueryCityTask (empty). stQueryCityTask: byte count, each {int city level, int publish id,

@@ -183,6 +183,28 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void PostSalaryIsDrawnFromItsCityRow()
+    {
+        const string Row = "SalaryPanel(Clone)/MainPanel/CitySalary1";
+        GameServer.Player server = Player.Program.Server.Account("test");
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnSalary", "wait SalaryPanel", "frames 5" }));
+        // The player's third post in Changan: award_config.csv's type 64 row for a small city's third post.
+        string row = Script.Show(Row);
+        Assert.Contains("cityName: Changan", row);
+        Assert.Contains("txtAmount: 2000", row);
+        Assert.True(Script.Run(new[] { "tap " + Row + "/btnAward", "wait CommonAwardPanel" }));
+        Assert.Contains("2000", Script.Show("CommonAwardPanel(Clone)/AwardPanel"));
+        Script.Frames(Script.SettleFrames);
+        Assert.True(Script.Run(new[] { "tap CommonAwardPanel(Clone)/MaskPanel/sprMask", "frames 5", "tap " + Row + "/btnAward" }));
+        Assert.Equal("Your salary is not due yet.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("SalaryPanel(Clone)/MainPanel/btnClose"));
+        BackToCity();
+        lock (server)
+            server.CitySalaryPayouts = 1;
+    }
+
+    [Fact]
     public void TavernRoundIsWonItsAwardDrawnTheNextLostAndAPaidOneWon()
     {
         WalkInto(Luoyang);
@@ -234,6 +256,35 @@ public class CityWorldTests
         Assert.Contains("label_challenge_time: " + (left + 1), Script.Show(Challenge));
         BackToCity();
         Assert.Null(Script.Show("CommonBuyPanel(Clone)"));
+    }
+
+    [Fact]
+    public void GarrisonPostIsLeftByItsHolder()
+    {
+        const string Barrack = "CityBarrackPanel(Clone)";
+        GameServer.Server world = Player.Program.Server;
+        GameServer.CityOfficer mine = world.CityOfficers[102].Find(o => o.Index == 3);
+        WalkInto(Changan);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5" }));
+        Assert.Contains("generals_item_2/label_generals_name: StandIn", Script.Show(Barrack + "/panel_main"));
+        Assert.True(CData.cityInfo.GetTotalOccupationCity().ContainsKey(102));
+        // The player's own post: its button leaves it, once confirmed (1036 type 3).
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Barrack + "/panel_main/generals_area/generals_item_2",
+            "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge",
+            "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 10",
+        }));
+        Assert.False(CData.cityInfo.GetTotalOccupationCity().ContainsKey(102));
+        Assert.Null(world.CityOfficers[102].Find(o => o.Index == 3));
+        BackToCity();
+        // The post given back for the other tests, and read again as the barrack opens.
+        lock (world)
+            world.CityOfficers[102].Add(mine);
+        WalkInto(Changan);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5" }));
+        Assert.True(CData.cityInfo.GetTotalOccupationCity().ContainsKey(102));
+        BackToCity();
     }
 
     [Fact]
@@ -421,6 +472,25 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void MineRobsRunOut()
+    {
+        const string Row = "MinRobPanel(Clone)/MainPanel/Scroll View/GameObject/0/0/button";
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int made = server.MineRobsMade;
+        EnterTheMine();
+        Assert.True(Script.Run(new[] { "tap MinHUDMainPanel(Clone)/MainPanel/BottomRightContainer/btnRob", "wait MinRobPanel", "frames 5" }));
+        for (int i = 0; i < 6 && CData.social.ucMinRobLeftTimes > 0; i++)
+            Assert.True(Script.Run(new[] { "tap " + Row, "frames 5" }));
+        // None left: the next is refused before it is asked.
+        Assert.True(Script.Tap(Row));
+        Assert.Equal("You have no robs left today.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/close"));
+        lock (server)
+            server.MineRobsMade = made;
+        LeaveTheMine();
+    }
+
+    [Fact]
     public void MineDigUsesAPickAndFindsAStone()
     {
         const string Main = "MinHUDMainPanel(Clone)/MainPanel";
@@ -512,6 +582,15 @@ public class CityWorldTests
         // (It walks to half a step before a random point beside the monster, within stage_config.csv's 16 reach.)
         Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < CStageDefine.OBJECT_ACTION_DISTANCE_LIMIT, "at " + CSocialRole.controlRole.transform.position);
         Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
+        // In a fight, its mark on the map (open again) walks nowhere and tells so.
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime",
+            "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait WorldMonsterMapPanel", "frames 5",
+            "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)",
+        }));
+        Assert.Equal("That one is already in a fight.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 2" }));
         BackToCity();
         Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
     }
@@ -545,6 +624,39 @@ public class CityWorldTests
         Assert.Null(Script.Show("CityTaskPublishPanel(Clone)"));
         BackToCity();
         Assert.Null(Script.Show("ActionTaskPanel(Clone)"));
+    }
+
+    [Fact]
+    public void CityTaskOfferIsRefreshedForGoldAndPublishesRunOut()
+    {
+        const string Publish = "CityTaskPublishPanel(Clone)/PanelMain/Pages/PublishInfoPage";
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int offer = server.CityTaskOffer, published = server.CityTasksPublished.Count;
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnReward", "wait ActionTaskPanel",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/BtnCityTask",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/CityTaskList/btnPublish", "wait CityTaskPublishPanel", "frames 5",
+        }));
+        // The refresh (config.csv's 123: 10 gold) offers the other task.
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Publish + "/btnRefresh", "frames 5" }));
+        Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
+        Assert.Contains(offer == 7001 ? "Guard the gate" : "Clear the bandits", Script.Show(Publish));
+        // The post's two a day published, the next is refused.
+        for (int i = 0; i < 4 && CData.taskData.GetPublishCityTaskTimes() < 2; i++)
+            Assert.True(Script.Run(new[] { "tap " + Publish + "/btnPublish", "frames 5" }));
+        Assert.True(Script.Tap(Publish + "/btnPublish"));
+        Assert.Equal("No tasks left to publish today.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap("CityTaskPublishPanel(Clone)/PanelMain/btnClose"));
+        BackToCity();
+        // The server's offer and today's publishes as they were, for the other tests.
+        lock (server)
+        {
+            server.CityTaskOffer = offer;
+            server.CityTasksPublished.RemoveRange(published, server.CityTasksPublished.Count - published);
+        }
     }
 
     // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player walks
