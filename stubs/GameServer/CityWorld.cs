@@ -860,6 +860,7 @@ namespace GameServer
         public const short MSG_QUERY_CITY_TASK = 1444;
         const byte CITY_TASK_PUBLISH_QUERY = 13;
         const byte CITY_TASK_PUBLISH = 14;
+        const byte CITY_TASK_PUBLISH_CANCEL = 15;
         const byte CITY_TASK_PUBLISH_REFRESH = 20;
         const int CONFIG_CITY_TASK_REFRESH_COST = 123;
         // config.csv's type 149: the publishes a day a post (data1..data5 for posts 1..5) gives.
@@ -935,8 +936,24 @@ namespace GameServer
             SendCityTaskPublish();
         }
 
+        // CMsgTaskOpt 15 {long publish id}: the player takes back a task it published (none takes one
+        // here); answered stTaskOpt 15, the id. One not published is refused with no answer.
+        [Handles(MSG_TASK_OPT, CITY_TASK_PUBLISH_CANCEL)]
+        void OnCancelCityTask(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            if (m_server.Player.CityTasksPublished.RemoveAll(t => t[0] == id) == 0)
+            {
+                m_server.Log("tcp: city task " + id + " cancel refused");
+                return;
+            }
+            Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH_CANCEL).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
+        }
+
         // CMsgQueryCityTask (empty). stQueryCityTask: byte count, each {int city level, int publish id,
-        // int template, byte completed, byte prizes drawn, byte state}: the tasks the player published.
+        // int template, byte completed, byte prizes drawn, byte state (1: nobody has taken it)}: the
+        // tasks the player published.
         [Handles(MSG_QUERY_CITY_TASK)]
         void OnQueryPublishedCityTasks(MsgReader r)
         {
@@ -945,7 +962,7 @@ namespace GameServer
             foreach (int[] t in p.CityTasksPublished)
             {
                 string[] city = Tables.Row("city_type.csv", t[2]);
-                w.Int(city != null ? Tables.Int(city, 1) : 0).Int(t[0]).Int(t[1]).Byte(0).Byte(0).Byte(0);
+                w.Int(city != null ? Tables.Int(city, 1) : 0).Int(t[0]).Int(t[1]).Byte(0).Byte(0).Byte(1);
             }
             Send(MSG_QUERY_CITY_TASK, w);
         }

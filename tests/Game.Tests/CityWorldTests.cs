@@ -659,6 +659,32 @@ public class CityWorldTests
         }
     }
 
+    [Fact]
+    public void CityTaskPublishedIsTakenBack()
+    {
+        const string Pages = "CityTaskPublishPanel(Clone)/PanelMain/Pages";
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int offer = server.CityTaskOffer;
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnReward", "wait ActionTaskPanel",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/BtnCityTask",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/CityTaskList/btnPublish", "wait CityTaskPublishPanel", "frames 5",
+            "tap " + Pages + "/PublishInfoPage/btnPublish", "frames 5", "tap CityTaskPublishPanel(Clone)/PanelMain/TopTitle/BtnTaskList", "frames 5",
+        }));
+        int tasks = CData.taskData.GetAllPublishCityTask().Count;
+        // The list's first task, taken back once confirmed (1418 type 15): the list asks again and shows one fewer.
+        Assert.True(Script.Run(new[] { "tap " + Pages + "/TaskListPage/ScrollView/Fill/Grid/0/BtnDelete", "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 10" }));
+        Assert.Equal(tasks - 1, CData.taskData.GetAllPublishCityTask().Count);
+        Assert.Equal(tasks - 1, server.CityTasksPublished.Count);
+        Assert.True(Script.Tap("CityTaskPublishPanel(Clone)/PanelMain/btnClose"));
+        BackToCity();
+        Assert.Null(Script.Show("CommonConfirmPanel(Clone)"));
+        lock (server)
+            server.CityTaskOffer = offer;
+    }
+
     // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player walks
     // into Luoyang, steps out of its menu and taps him (on the ground beyond, where the camera's ray
     // through his body meets it): his menu, with his card (1424).
