@@ -207,6 +207,7 @@ public class CityWorldTests
     [Fact]
     public void TavernRoundIsWonItsAwardDrawnTheNextLostAndAPaidOneWon()
     {
+        GameServer.Player server = Player.Program.Server.Account("test");
         WalkInto(Luoyang);
         Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5" }));
         Assert.Contains("GameRule/txtTitle: GuanYu", Script.Show("CityPubPanel(Clone)/PanelMain/MeetHero"));
@@ -224,6 +225,29 @@ public class CityWorldTests
         Assert.Contains("WinLose/win: 2", Script.Show(Game + "/TopFace"));
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
         BackToCity();
+        // The game left as it was begun, for the other tests.
+        lock (server)
+            server.PubRounds = server.PubWinFlag = server.PubAwardFlag = server.PubSureWins = 0;
+    }
+
+    [Fact]
+    public void TavernHeroIsSentAwayButNotTheWeeks()
+    {
+        const string Rule = "CityPubPanel(Clone)/PanelMain/MeetHero/GameRule";
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int hero = server.PubGeneralsTypeId;
+        // generals_weekly.csv's hero of today.
+        string weekly = CConfig.RoleType.GetRoleTypeByID(CConfig.GeneralsWeeklyConfig.GetData(Utils.GetDayOfWeek()).nGenerals).strName;
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5" }));
+        // Another hero is sent away (1449 type 2) for the next, the week's; the week's hero stays.
+        for (int i = 0; i < 2 && TipPanel.s_strTipPanelTip != "The hero of the week cannot be sent away."; i++)
+            Assert.True(Script.Run(new[] { "tap " + Rule + "/btnRefresh", "frames 10" }));
+        Assert.Equal("The hero of the week cannot be sent away.", TipPanel.s_strTipPanelTip);
+        Assert.Contains("txtTitle: " + weekly, Script.Show(Rule));
+        BackToCity();
+        lock (server)
+            server.PubGeneralsTypeId = hero;
     }
 
     [Fact]
