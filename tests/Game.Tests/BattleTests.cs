@@ -1,6 +1,7 @@
 // Battle and PvP jobs (07): from the city, the arena's rank list, a challenge whose fight the game's
 // own code runs to its end in the fight scene (CFightStage, the fight HUD, the result screen), the
 // line-up, attempts, cooldown and rewards, against the game-server stand-in.
+using System.Linq;
 using Player;
 using Xunit;
 
@@ -129,6 +130,12 @@ public class BattleTests
         Assert.Equal(coins + 1300, CData.playerInfo.nMoney);
         Assert.True(CData.arena.IsPointReceived(1));
         CloseAward();
+        // Nothing left to claim; the rules (string.csv) from the top bar.
+        Assert.True(Script.Tap("ArenaPanel(Clone)/PointPanel/MainPanel/BtnOneKey"));
+        Assert.Contains("No point rewards to claim.", Script.Show("TipPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap ArenaPanel(Clone)/PointPanel/MainPanel/BtnClose", "tap " + Main + "TopBtns/Grid/BtnRule" }));
+        Assert.Contains("you take their rank", Script.Show("ArenaPanel(Clone)/RulePanel/MainPanel/ScrollView"));
+        Assert.True(Script.Tap("ArenaPanel(Clone)/RulePanel/MainPanel/BtnClose"));
         BackToCity();
     }
 
@@ -170,6 +177,23 @@ public class BattleTests
         float time = CFightStage.singleton.fightTime;
         Script.Frames(30);
         Assert.Equal(time, CFightStage.singleton.fightTime);
+        // Music and effects off then on (their ticks), the quality (high, the chosen one lit) normal then high again.
+        const string Pause = "FightPausePanel(Clone)/PanelMain/";
+        foreach (string sound in new[] { "btnSound", "btnSoundEffect" })
+        {
+            bool on = UnityEngine.GameObject.Find(Pause + "SoundOption/" + sound + "/Select") != null;
+            Assert.True(Script.Tap(Pause + "SoundOption/" + sound));
+            Assert.Equal(!on, UnityEngine.GameObject.Find(Pause + "SoundOption/" + sound + "/Select") != null);
+            Assert.True(Script.Tap(Pause + "SoundOption/" + sound));
+            Assert.Equal(on, UnityEngine.GameObject.Find(Pause + "SoundOption/" + sound + "/Select") != null);
+        }
+        Assert.Contains("btnHigh: sprite fy2", Script.Show(Pause + "DefinitionOption"));
+        Assert.True(Script.Tap(Pause + "DefinitionOption/btnNormal"));
+        Assert.Equal(CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_NORMAL, Singleton<CLocalDataManager>.singleton.GetDefiniton());
+        Assert.Contains("btnNormal: sprite fy2", Script.Show(Pause + "DefinitionOption"));
+        Assert.Contains("btnHigh: sprite fy3", Script.Show(Pause + "DefinitionOption"));
+        Assert.True(Script.Tap(Pause + "DefinitionOption/btnHigh"));
+        Assert.Equal(CommonDefine.DEFINITION_TYPE.DEFINITION_TYPE_HIGH, Singleton<CLocalDataManager>.singleton.GetDefiniton());
         Assert.True(Script.Tap("FightPausePanel(Clone)/PanelMain/BtnGo"));
         Assert.False(CFightStage.singleton.isPause);
         // Leaving (1011 act 6) loses the fight: back in the city's map, the rank kept, the cooldown on.
@@ -501,6 +525,56 @@ public class BattleTests
         Assert.Null(UnityEngine.GameObject.Find(Message));
         Assert.True(Script.Run(OpenArena));
         ClearCooldown();
+        BackToCity();
+    }
+
+    [Fact]
+    public void ArenaLineUpIsSetFromTheHeroPicker()
+    {
+        Assert.True(Script.Run(OpenArena));
+        long[] kept = (long[])CData.role.nowSaveArenaRoleList.Clone();
+        const string Pick = "BattleRoleSelectPanel(Clone)/PanelMain/";
+        Assert.True(Script.Run(new[] { "tap " + Main + "Btns/BtnChangeArray", "wait BattleRoleSelectPanel", "frames 5" }));
+        // The saved three, each slot emptied by a tap: an empty line-up is not sent.
+        Assert.True(Script.Run(new[] { "tap " + Pick + "SelectRoleInfo/RoleFace1", "tap " + Pick + "SelectRoleInfo/RoleFace2", "tap " + Pick + "SelectRoleInfo/RoleFace3", "tap " + Pick + "BtnOK" }));
+        Assert.Contains("Put at least one hero in the line-up.", Script.Show("TipPanel(Clone)"));
+        // One hero picked (1405 type 4): the server keeps it, the player's row shows its force alone.
+        Assert.True(Script.Run(new[] { "tap " + Pick + "Scroll View/RoleItemCell(Clone)", "tap " + Pick + "BtnOK", "frames 10" }));
+        Assert.Null(UnityEngine.GameObject.Find("BattleRoleSelectPanel(Clone)"));
+        Assert.Equal(new[] { kept[0], 0L, 0L }, CData.role.nowSaveArenaRoleList);
+        int force = CData.arena.GetMyTotalForceAndLookface().Key;
+        Assert.Equal(force, CData.arena.rankData.nForce);
+        Assert.Contains("Force/Normal: " + force, Script.Show(Main + "RankList"));
+        // The saved line-up put back for the other tests' fights.
+        CData.role.UpdateArenaEstablish(kept[0], kept[1], kept[2]);
+        for (int i = 0; i < 20 && CData.role.nowSaveArenaRoleList[2] != kept[2]; i++)
+            Script.Frames(5);
+        Assert.Equal(kept, CData.role.nowSaveArenaRoleList);
+        BackToCity();
+    }
+
+    [Fact]
+    public void LeagueTeamsAreChangedAndSavedOnClose()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        const string Team = "MartialArtsTeamPanel(Clone)/MainPanel/";
+        long[] kept = CData.martialArts.m_saveListRoleID.ToArray();
+        // The attack teams: the first holds the three heroes; the third moves to the second team.
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/RoleList/btnChange", "wait MartialArtsTeamPanel", "frames 5", "tap " + Team + "btnAttack" }));
+        Assert.Contains("Team1/role3/LabelName: HuaTuo", Script.Show(Team));
+        Assert.True(Script.Run(new[] { "tap " + Team + "Team1/role3", "tap " + Team + "Team2/btnJoin" }));
+        Assert.Contains("Team2/role1/LabelName: HuaTuo", Script.Show(Team));
+        // Closing sends the teams (1508); the server's yes (1509 act 0) keeps them.
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MartialArtsPanel" }));
+        Assert.Contains("The teams are saved.", ShowWhen("TipPanel(Clone)", "saved"));
+        Assert.Equal(0L, CData.martialArts.m_saveListRoleID[11]);
+        Assert.Equal(kept[11], CData.martialArts.m_saveListRoleID[12]);
+        // Put back as the user would: the second team emptied, the first refilled with the strongest three.
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/RoleList/btnChange", "wait MartialArtsTeamPanel", "frames 5", "tap " + Team + "btnAttack",
+            "tap " + Team + "Team2/role1", "tap " + Team + "Team1/btnRemove", "tap " + Team + "Team1/btnJoin",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MartialArtsPanel", "frames 20" }));
+        // (The attack teams, slots 9-17, are what the fights use; closing copies them to 0-8.)
+        Assert.Equal(kept.Skip(9), CData.martialArts.m_saveListRoleID.Skip(9));
         BackToCity();
     }
 }
