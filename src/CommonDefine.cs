@@ -1203,18 +1203,18 @@ public class CommonDefine
 		,ActionTaskTypeWine = 1008	// CTaskTemplateConfig.MAP_EVENT_PUB
 	}
 
-	// Rank screen's first page (CGlobalData.rankPanelDefaultPage): the rank types (RankType /
-	// CRankData.RANK_TYPE_*). The league page is its first board, honour the first honour board,
-	// peerage the merit board, level the level board, general force the partner boards.
+	// Rank screen's first page (CGlobalData.rankPanelDefaultPage): the pages RankMainPanel.ShowScreen
+	// reads. The league page is its first board, honour the first honour board, peerage the merit
+	// board, level the level board, general force the force board.
 	public enum RANK_TYPE
 	{
-		 RANK_TYPE_GENERAL_LEVEL = 2	// CRankData.RANK_TYPE_LEVEL
-		,RANK_TYPE_TREASURE_ACTIVE = 3	// CRankData.RANK_TYPE_TREASURE_ACTIVE
-		,RANK_TYPE_GENERAL_PEERAGE = 4	// CRankData.RANK_TYPE_GONG_XUN
-		,RANK_TYPE_ARENA = 6	// CRankData.RANK_TYPE_ARENA
-		,RANK_TYPE_GENERAL_HONOUR = 14	// CRankData.RANK_TYPE_HONOR_LAND
-		,RANK_TYPE_LEAGUE = 23	// CRankData.RANK_TYPE_LEAGUE_BRONZE
-		,RANK_TYPE_GENERAL_FORCE = 28	// CRankData.RANK_TYPE_GENERAL_FORCE
+		 RANK_TYPE_GENERAL_FORCE = 1
+		,RANK_TYPE_GENERAL_LEVEL = 2
+		,RANK_TYPE_TREASURE_ACTIVE = 3
+		,RANK_TYPE_GENERAL_PEERAGE = 4
+		,RANK_TYPE_GENERAL_HONOUR = 5
+		,RANK_TYPE_ARENA = 6
+		,RANK_TYPE_LEAGUE = 7
 	}
 
 	// Role avatar stage (RoleAvatarPanel): the single-role show types, which are also the row types

@@ -292,6 +292,13 @@ public class BattleTests
         Assert.Contains("+20", result);
         Assert.True(Script.Run(new[] { "frames 60", "tap FightResultPanel(Clone)/BGPanel/maskPanel/mask", "wait MartialArtsPanel" }));
         Assert.Contains("CurPoint/value: " + (score + 20), Script.Show("MartialArtsPanel(Clone)/PanelMain"));
+        // The fight's record (newest first) replays it from its report, over HTTP, to the same win.
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel",
+            "tap MartialArtsRecordPanel(Clone)/ScrollView/Item(Clone)/btnRePlay", "wait FightHUDMainPanel" }));
+        Assert.True(CData.fight.GetFightReplay());
+        WaitForTheResult();
+        Assert.NotNull(UnityEngine.GameObject.Find("FightResultPanel(Clone)/BGPanel/BG/winTexture"));
+        Assert.True(Script.Run(new[] { "frames 60", "tap FightResultPanel(Clone)/BGPanel/maskPanel/mask", "wait MartialArtsRecordPanel", "tap MartialArtsRecordPanel(Clone)/btnClose" }));
         BackToCity();
     }
 
@@ -437,6 +444,13 @@ public class BattleTests
         Assert.Contains("name: Rival", records);
         Assert.True(Script.Tap("MartialArtsRecordPanel(Clone)/btnClose"));
         Assert.Null(Script.Show("MartialArtsRecordPanel(Clone)"));
+        // The rank board opens on the league page, on the player's group (1).
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRank", "wait RankMainPanel", "frames 10" }));
+        string board = Script.Show("RankMainPanel(Clone)/MainPanel");
+        Assert.Contains("ButtonList/BtnLeagueTotal: sprite fy2", board);
+        Assert.Contains("ButtonList/LeagueButtons/BtnLevel1: sprite fy2", board);
+        Assert.Contains("LeagueRankInfo/name: ", board);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MartialArtsPanel" }));
         BackToCity();
     }
 
