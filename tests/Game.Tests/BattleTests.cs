@@ -76,10 +76,16 @@ public class BattleTests
         Assert.Contains("LabelRankUp/LabelNowRank: " + (rank - 1), result);
         Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/Arena/BtnExit", "wait ArenaPanel" }));
         Assert.Contains("TopLeft/Num: " + (rank - 1), Script.Show(Main));
-        // The challenge started the cooldown; clearing it (config 900: 20 gold) shows the attempts again.
+        // The challenge started the cooldown: another challenge asks to clear it first (config 900:
+        // 20 gold), which shows the attempts again.
         Assert.Contains("ChallengingCool/Num: ", Script.Show(Main + "Btns"));
         int gold = CData.playerInfo.nEMoney;
-        ClearCooldown();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Main + "RankList/ScrollView/Fill/Grid/" + (CData.arena.myIndexInList - 1) + "/Box/BtnOpt",
+            "wait CommonClearCDTimePanel",
+            "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK",
+        }));
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
         Assert.Contains("ChallengingTimes/Num: ", Script.Show(Main + "Btns"));
         BackToCity();
