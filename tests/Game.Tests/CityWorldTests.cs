@@ -740,6 +740,13 @@ public class CityWorldTests
     [Fact]
     public void APlayerOnTheWorldMapIsAskedToBeAFriend()
     {
+        // The social tests may have made him a friend: he is asked as the stranger he was.
+        for (int i = 0; i < 40 && CData.userRelation.isFriendByID(20004); i++)
+        {
+            if (i == 0)
+                CData.userRelation.DelUserRelation(20004);
+            Script.Frames(5);
+        }
         TapMaChao();
         // His menu's friend button asks him by name (1414 op 9); the server keeps the request.
         Assert.True(Script.Tap("PlayerOperaPanel(Clone)/PanelMain/Buttons/btnFriend"));
