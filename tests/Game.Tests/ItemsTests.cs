@@ -712,6 +712,42 @@ public class ItemsTests
         BackToCity();
     }
 
+    // Washing five times opens the results to choose from: keeping with none chosen only tips; the
+    // second chosen is kept. Five more, dropped, leave the treasure as it was.
+    [Fact]
+    public void A12_WashesFiveTimesAndKeepsOneOrDropsThem()
+    {
+        const string Reply = "TreasureItemInfoPanel(Clone)/TreasureWashReponsePanel/PanelMain/";
+        OpenFunctions(2006, 2011);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3", "tap " + TI + "Buttons/BtnWash", "frames 3" }));
+        long id = CGlobalData.nowSelectTreasureItemID;
+        int essence = Amount(240003);
+        Assert.True(Script.Tap(TI + "WashPanel/BtnWashFive"));
+        Until(() => Script.Show(Reply) != null);
+        Assert.Equal(essence - 5, Amount(240003));
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Reply + "Buttons/BtnChange"));
+        Assert.Equal("Choose a result to keep.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap " + Reply + "AttribList/AttribChooseCell(Clone)/BtnChoose", "tap " + Reply + "Buttons/BtnChange" }));
+        Until(() => CData.item.GetItemByID(id).nRefineAttribValue_1 == 10);
+        Assert.Equal(10, CData.item.GetItemByID(id).nRefineAttribValue_1);
+        Assert.False(CGlobalData.saveTreasureWashData.HasWashInfo());
+
+        Assert.True(Script.Tap(Reply + "Buttons/BtnWashFive"));
+        Until(() => CGlobalData.saveTreasureWashData.HasWashInfo());
+        Assert.True(Script.Tap(Reply + "Buttons/BtnCancel"));
+        Until(() => !CGlobalData.saveTreasureWashData.HasWashInfo());
+        Assert.False(CGlobalData.saveTreasureWashData.HasWashInfo());
+        Assert.Equal(10, CData.item.GetItemByID(id).nRefineAttribValue_1);
+        Assert.Equal(essence - 10, Amount(240003));
+        Assert.True(Script.Run(new[] { "tap " + Reply + "sprTitle/btnClose", "frames 2" }));
+        Assert.Null(Script.Show(Reply));
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
+
     // Composing: the quick pick takes two quality-3 treasures, and they become a Golden Seal.
     [Fact]
     public void A13_ComposesTwoTreasuresIntoABetterOne()
