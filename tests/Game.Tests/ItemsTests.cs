@@ -559,8 +559,8 @@ public class ItemsTests
 
     // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks
     // to confirm the gold (config.csv 201); confirmed, the star goes and its Star Stones come back,
-    // shown in the award window. (The god-weapon function opens before the hero's screen, which
-    // shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
+    // shown in the award window; with no star left, the button only tips. (The god-weapon function
+    // opens before the hero's screen, which shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
     [Fact]
     public void A7_LowersAGodWeaponsStar()
     {
@@ -589,6 +589,16 @@ public class ItemsTests
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
         Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
         CloseAward();
+        for (int s = star - 1; s > 0; s--)
+        {
+            Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2", "tap EquipDownStarTipPanel(Clone)/MainPanel/btnOK" }));
+            CloseAward();
+        }
+        Assert.Equal(0, CData.item.GetItemByID(weapon.nItemID).nStar);
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "frames 3" }));
+        Assert.Equal("This has no star to lower.", TipPanel.s_strTipPanelTip);
+        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
         Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
         Script.Frames(2);
         BackFromHero();
