@@ -777,25 +777,37 @@ public class ItemsTests
     }
 
     // Inheriting hands a treasure's washes (count and attributes) on to another, whose own are
-    // replaced; the first is left with none. (The inherit page picks its two treasures from a
-    // selection page; the page's own call is made here.)
+    // replaced; the first is left with none. Each side is picked on the selection page (the
+    // source list holds only washed treasures: one is washed first if none is).
     [Fact]
-    public void TreasureInheritIsKeptByTheServer()
+    public void A13_InheritsATreasuresWashes()
     {
-        var free = CData.item.GetAllTreasures(true).Where(i => i.nQuality == 3).ToList();
-        CItemUnitData from = free[0], to = free[1];
-        int before = from.nRefineCnt;
-        CData.item.SendItemWashOnceByMateral(from.nItemID);
-        Script.Frames(10);
-        CData.item.OKlItemWashInfo(from.nItemID, 1);
-        Until(() => CData.item.GetItemByID(from.nItemID).nRefineCnt > before);
-        int washes = CData.item.GetItemByID(from.nItemID).nRefineCnt;
-        Assert.True(washes > 0);
-        CData.item.SendTreasureInheritFull(from.nItemID, to.nItemID);
+        const string Page = TM + "ZYInheritPanel/", Pick = TM + "ZYInheritSelectPanel/PanelMain/";
+        OpenFunctions(2006, 2010, 2011, 2016);
+        if (!CData.item.GetAllTreasures(true).Any(i => i.nRefineCnt > 0))
+        {
+            Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+                "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+            Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3", "tap " + TI + "Buttons/BtnWash", "frames 3",
+                "tap " + TI + "WashPanel/BtnWashOnce", "frames 10", "tap " + TI + "WashPanel/BtnWashOK", "frames 10",
+                "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+            BackToCity();
+        }
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnInherit", "frames 5",
+            "tap " + Page + "LeftTreasureInfo", "frames 3", "tap " + Pick + "TreasureList/Scroll View/GameObject/0/0", "tap " + Pick + "ActionInfo/BtnOK", "frames 3",
+            "tap " + Page + "RightTreasureInfo", "frames 3", "tap " + Pick + "TreasureList/Scroll View/GameObject/0/0", "tap " + Pick + "ActionInfo/BtnOK", "frames 3" }));
+        Assert.Contains("LeftTreasureInfo/WashAttrib/WashAttrib_1/txtAttribInfo: Life: +", Script.Show(Page));
+        Assert.True(Script.Run(new[] { "tap " + Page + "ActionButton/UICheckBoxObject", "tap " + Page + "ActionButton/BtnChange", "wait CommonConfirmPanel" }));
+        CItemUnitData from = CData.item.GetAllTreasures(true).First(i => i.nRefineCnt > 0);
+        int washes = from.nRefineCnt, value = from.nRefineAttribValue_1;
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK"));
         Until(() => CData.item.GetItemByID(from.nItemID).nRefineCnt == 0);
-        Assert.Equal(washes, CData.item.GetItemByID(to.nItemID).nRefineCnt);
-        Assert.Equal(5, CData.item.GetItemByID(to.nItemID).nRefineAttribValue_1);
         Assert.Equal(0, CData.item.GetItemByID(from.nItemID).nRefineCnt);
+        CItemUnitData to = CData.item.GetAllTreasures(true).First(i => i.nRefineCnt > 0);
+        Assert.Equal(washes, to.nRefineCnt);
+        Assert.Equal(value, to.nRefineAttribValue_1);
+        BackToCity();
     }
 
     // An EXP item used on a hero below the player's level gives it its EXP (100 a Small EXP
