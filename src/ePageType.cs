@@ -1,9 +1,9 @@
 /// <summary>
-/// ePageType, as its callers use it (EquipPanelComposeContainer). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// ePageType, as its callers use it (EquipPanelComposeContainer): the range of the compose books'
+/// page types, the scrolls CItemTypeConfig.GetComposeRandomBook offers (30 white to 34 orange).
 /// </summary>
 public enum ePageType
 {
-	epageBuffBook = 0,
-	epageIceBook = 1,
+	epageBuffBook = CItemTypeConfig.ITEM_PAGE_TYPE_SCROLL_CONSUME_WHITE,
+	epageIceBook = CItemTypeConfig.ITEM_PAGE_TYPE_SCROLL_CONSUME_ORANGE,
 }

@@ -477,6 +477,26 @@ public class ItemsTests
         Until(() => Script.Show(AP + "PageAttr").Contains(kept));
         Assert.Contains(kept, Script.Show(AP + "PageAttr"));
 
+        // Ten refines at once, dropped, leave the attributes as they were; ten more find the
+        // stones short: the stone's tips and a tip, nothing sent.
+        stones = Amount(405002);
+        Assert.True(Script.Tap(AP + "PageAttr/RefineBtns/BtnForgeTenTimes"));
+        Until(() => CData.artifact.nLastRefineArtifactID == 1);
+        Assert.Equal(stones - 20, Amount(405002));
+        Assert.True(Script.Tap(AP + "PageAttr/RefineSaveBtns/BtnCancel"));
+        Until(() => CData.artifact.nLastRefineArtifactID == 0);
+        Assert.Equal(life + 10, CData.artifact.GetArtifactDataByID(1).arrayAttrib[0]);
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(AP + "PageAttr/RefineBtns/BtnForgeTenTimes"));
+        Assert.True(Script.Wait("ItemTipsPanel"));
+        Assert.Equal("Not enough items.", TipPanel.s_strTipPanelTip);
+        Script.Frames(10);
+        Assert.Equal(stones - 20, Amount(405002));
+        Assert.Equal(0, CData.artifact.nLastRefineArtifactID);
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("ItemTipsPanel(Clone)"));
+
         CData.artifact.RequestUnlockArtifact(2);
         Script.Frames(10);
         Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
