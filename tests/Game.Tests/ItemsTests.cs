@@ -160,7 +160,8 @@ public class ItemsTests
         BackToCity();
     }
 
-    // Boxes open ten at a time (or all there are); other items are used one a tap, with no award.
+    // Boxes open ten at a time (or all there are); other items are used one a tap, with no award;
+    // what has no use (a gem: action 0) has its Use button grey: a tap uses nothing.
     [Fact]
     public void OpensTenBoxesAndUsesAnItem()
     {
@@ -180,6 +181,13 @@ public class ItemsTests
         Script.Frames(10);
         Assert.Equal(potions - 1, Amount(141102));
         Assert.Contains("HaveItemNumLabel: " + (potions - 1), Script.Show(Pane));
+
+        int sapphires = Amount(250002);
+        Select("Sapphire");
+        Assert.True(UnityEngine.GameObject.Find(Pane + "/UseButton").GetComponent<ExDragButton>().isGrayModel);
+        Assert.True(Script.Tap(Pane + "/UseButton"));
+        Script.Frames(10);
+        Assert.Equal(sapphires, Amount(250002));
         BackToCity();
     }
 
@@ -302,6 +310,7 @@ public class ItemsTests
     // A material slot of the star panel whose material a shop of type 18 exchanges (shop_item.csv
     // 1801: a Star Token for a Star Stone) opens the exchange panel; exchanging once takes the
     // token and gives the stone. Its buy button (fun 8001) buys a token in bulk from shop 23 (2302).
+    // With no token left, exchanging shows the token's tips.
     [Fact]
     public void A10_ExchangesATokenForAMissingMaterial()
     {
@@ -325,6 +334,20 @@ public class ItemsTests
         Assert.Contains("UIItemIconLeft/txtAmount: " + tokens + "/1", Script.Show(Exchange + "/ExchangeInfo"));
         if (Script.Show("CommonMultipleBuyPanel(Clone)") != null)
             Assert.True(Script.Tap("CommonMultipleBuyPanel(Clone)/PanelMain/btnClose"));
+
+        // With the tokens all exchanged, one more opens the token's tips instead.
+        for (int left = tokens; left > 0; left--)
+        {
+            Assert.True(Script.Tap(Exchange + "/btnOnce"));
+            Until(() => Amount(240004) < left);
+        }
+        Assert.Equal(0, Amount(240004));
+        Assert.True(Script.Tap(Exchange + "/btnOnce"));
+        Assert.True(Script.Wait("ItemTipsPanel"));
+        Assert.Contains("txtItemName: Star Token", Script.Show("ItemTipsPanel(Clone)"));
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("ItemTipsPanel(Clone)"));
         Assert.True(Script.Tap(Exchange + "/btnClose"));
         Script.Frames(2);
         Assert.Null(Script.Show("UIItemExchangePanel(Clone)"));
