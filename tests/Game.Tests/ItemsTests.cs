@@ -160,7 +160,8 @@ public class ItemsTests
         BackToCity();
     }
 
-    // Boxes open ten at a time (or all there are); other items are used one a tap, with no award.
+    // Boxes open ten at a time (or all there are); other items are used one a tap, with no award;
+    // what has no use (a gem: action 0) has its Use button grey: a tap uses nothing.
     [Fact]
     public void OpensTenBoxesAndUsesAnItem()
     {
@@ -180,6 +181,13 @@ public class ItemsTests
         Script.Frames(10);
         Assert.Equal(potions - 1, Amount(141102));
         Assert.Contains("HaveItemNumLabel: " + (potions - 1), Script.Show(Pane));
+
+        int sapphires = Amount(250002);
+        Select("Sapphire");
+        Assert.True(UnityEngine.GameObject.Find(Pane + "/UseButton").GetComponent<ExDragButton>().isGrayModel);
+        Assert.True(Script.Tap(Pane + "/UseButton"));
+        Script.Frames(10);
+        Assert.Equal(sapphires, Amount(250002));
         BackToCity();
     }
 
@@ -302,6 +310,7 @@ public class ItemsTests
     // A material slot of the star panel whose material a shop of type 18 exchanges (shop_item.csv
     // 1801: a Star Token for a Star Stone) opens the exchange panel; exchanging once takes the
     // token and gives the stone. Its buy button (fun 8001) buys a token in bulk from shop 23 (2302).
+    // With no token left, exchanging shows the token's tips.
     [Fact]
     public void A10_ExchangesATokenForAMissingMaterial()
     {
@@ -325,6 +334,20 @@ public class ItemsTests
         Assert.Contains("UIItemIconLeft/txtAmount: " + tokens + "/1", Script.Show(Exchange + "/ExchangeInfo"));
         if (Script.Show("CommonMultipleBuyPanel(Clone)") != null)
             Assert.True(Script.Tap("CommonMultipleBuyPanel(Clone)/PanelMain/btnClose"));
+
+        // With the tokens all exchanged, one more opens the token's tips instead.
+        for (int left = tokens; left > 0; left--)
+        {
+            Assert.True(Script.Tap(Exchange + "/btnOnce"));
+            Until(() => Amount(240004) < left);
+        }
+        Assert.Equal(0, Amount(240004));
+        Assert.True(Script.Tap(Exchange + "/btnOnce"));
+        Assert.True(Script.Wait("ItemTipsPanel"));
+        Assert.Contains("txtItemName: Star Token", Script.Show("ItemTipsPanel(Clone)"));
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("ItemTipsPanel(Clone)"));
         Assert.True(Script.Tap(Exchange + "/btnClose"));
         Script.Frames(2);
         Assert.Null(Script.Show("UIItemExchangePanel(Clone)"));
@@ -477,6 +500,26 @@ public class ItemsTests
         Until(() => Script.Show(AP + "PageAttr").Contains(kept));
         Assert.Contains(kept, Script.Show(AP + "PageAttr"));
 
+        // Ten refines at once, dropped, leave the attributes as they were; ten more find the
+        // stones short: the stone's tips and a tip, nothing sent.
+        stones = Amount(405002);
+        Assert.True(Script.Tap(AP + "PageAttr/RefineBtns/BtnForgeTenTimes"));
+        Until(() => CData.artifact.nLastRefineArtifactID == 1);
+        Assert.Equal(stones - 20, Amount(405002));
+        Assert.True(Script.Tap(AP + "PageAttr/RefineSaveBtns/BtnCancel"));
+        Until(() => CData.artifact.nLastRefineArtifactID == 0);
+        Assert.Equal(life + 10, CData.artifact.GetArtifactDataByID(1).arrayAttrib[0]);
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(AP + "PageAttr/RefineBtns/BtnForgeTenTimes"));
+        Assert.True(Script.Wait("ItemTipsPanel"));
+        Assert.Equal("Not enough items.", TipPanel.s_strTipPanelTip);
+        Script.Frames(10);
+        Assert.Equal(stones - 20, Amount(405002));
+        Assert.Equal(0, CData.artifact.nLastRefineArtifactID);
+        Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
+        Script.Frames(2);
+        Assert.Null(Script.Show("ItemTipsPanel(Clone)"));
+
         CData.artifact.RequestUnlockArtifact(2);
         Script.Frames(10);
         Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
@@ -559,8 +602,8 @@ public class ItemsTests
 
     // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks
     // to confirm the gold (config.csv 201); confirmed, the star goes and its Star Stones come back,
-    // shown in the award window. (The god-weapon function opens before the hero's screen, which
-    // shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
+    // shown in the award window; with no star left, the button only tips. (The god-weapon function
+    // opens before the hero's screen, which shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
     [Fact]
     public void A7_LowersAGodWeaponsStar()
     {
@@ -589,6 +632,16 @@ public class ItemsTests
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
         Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
         CloseAward();
+        for (int s = star - 1; s > 0; s--)
+        {
+            Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2", "tap EquipDownStarTipPanel(Clone)/MainPanel/btnOK" }));
+            CloseAward();
+        }
+        Assert.Equal(0, CData.item.GetItemByID(weapon.nItemID).nStar);
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "frames 3" }));
+        Assert.Equal("This has no star to lower.", TipPanel.s_strTipPanelTip);
+        Assert.Null(Script.Show("EquipDownStarTipPanel(Clone)"));
         Assert.True(Script.Tap("EquipUpgradeStarPanel(Clone)/BGPanel/sprMask"));
         Script.Frames(2);
         BackFromHero();
@@ -712,6 +765,42 @@ public class ItemsTests
         BackToCity();
     }
 
+    // Washing five times opens the results to choose from: keeping with none chosen only tips; the
+    // second chosen is kept. Five more, dropped, leave the treasure as it was.
+    [Fact]
+    public void A12_WashesFiveTimesAndKeepsOneOrDropsThem()
+    {
+        const string Reply = "TreasureItemInfoPanel(Clone)/TreasureWashReponsePanel/PanelMain/";
+        OpenFunctions(2006, 2011);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3", "tap " + TI + "Buttons/BtnWash", "frames 3" }));
+        long id = CGlobalData.nowSelectTreasureItemID;
+        int essence = Amount(240003);
+        Assert.True(Script.Tap(TI + "WashPanel/BtnWashFive"));
+        Until(() => Script.Show(Reply) != null);
+        Assert.Equal(essence - 5, Amount(240003));
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Reply + "Buttons/BtnChange"));
+        Assert.Equal("Choose a result to keep.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap " + Reply + "AttribList/AttribChooseCell(Clone)/BtnChoose", "tap " + Reply + "Buttons/BtnChange" }));
+        Until(() => CData.item.GetItemByID(id).nRefineAttribValue_1 == 10);
+        Assert.Equal(10, CData.item.GetItemByID(id).nRefineAttribValue_1);
+        Assert.False(CGlobalData.saveTreasureWashData.HasWashInfo());
+
+        Assert.True(Script.Tap(Reply + "Buttons/BtnWashFive"));
+        Until(() => CGlobalData.saveTreasureWashData.HasWashInfo());
+        Assert.True(Script.Tap(Reply + "Buttons/BtnCancel"));
+        Until(() => !CGlobalData.saveTreasureWashData.HasWashInfo());
+        Assert.False(CGlobalData.saveTreasureWashData.HasWashInfo());
+        Assert.Equal(10, CData.item.GetItemByID(id).nRefineAttribValue_1);
+        Assert.Equal(essence - 10, Amount(240003));
+        Assert.True(Script.Run(new[] { "tap " + Reply + "sprTitle/btnClose", "frames 2" }));
+        Assert.Null(Script.Show(Reply));
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
+
     // Composing: the quick pick takes two quality-3 treasures, and they become a Golden Seal.
     [Fact]
     public void A13_ComposesTwoTreasuresIntoABetterOne()
@@ -731,25 +820,37 @@ public class ItemsTests
     }
 
     // Inheriting hands a treasure's washes (count and attributes) on to another, whose own are
-    // replaced; the first is left with none. (The inherit page picks its two treasures from a
-    // selection page; the page's own call is made here.)
+    // replaced; the first is left with none. Each side is picked on the selection page (the
+    // source list holds only washed treasures: one is washed first if none is).
     [Fact]
-    public void TreasureInheritIsKeptByTheServer()
+    public void A13_InheritsATreasuresWashes()
     {
-        var free = CData.item.GetAllTreasures(true).Where(i => i.nQuality == 3).ToList();
-        CItemUnitData from = free[0], to = free[1];
-        int before = from.nRefineCnt;
-        CData.item.SendItemWashOnceByMateral(from.nItemID);
-        Script.Frames(10);
-        CData.item.OKlItemWashInfo(from.nItemID, 1);
-        Until(() => CData.item.GetItemByID(from.nItemID).nRefineCnt > before);
-        int washes = CData.item.GetItemByID(from.nItemID).nRefineCnt;
-        Assert.True(washes > 0);
-        CData.item.SendTreasureInheritFull(from.nItemID, to.nItemID);
+        const string Page = TM + "ZYInheritPanel/", Pick = TM + "ZYInheritSelectPanel/PanelMain/";
+        OpenFunctions(2006, 2010, 2011, 2016);
+        if (!CData.item.GetAllTreasures(true).Any(i => i.nRefineCnt > 0))
+        {
+            Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+                "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+            Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3", "tap " + TI + "Buttons/BtnWash", "frames 3",
+                "tap " + TI + "WashPanel/BtnWashOnce", "frames 10", "tap " + TI + "WashPanel/BtnWashOK", "frames 10",
+                "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+            BackToCity();
+        }
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnInherit", "frames 5",
+            "tap " + Page + "LeftTreasureInfo", "frames 3", "tap " + Pick + "TreasureList/Scroll View/GameObject/0/0", "tap " + Pick + "ActionInfo/BtnOK", "frames 3",
+            "tap " + Page + "RightTreasureInfo", "frames 3", "tap " + Pick + "TreasureList/Scroll View/GameObject/0/0", "tap " + Pick + "ActionInfo/BtnOK", "frames 3" }));
+        Assert.Contains("LeftTreasureInfo/WashAttrib/WashAttrib_1/txtAttribInfo: Life: +", Script.Show(Page));
+        Assert.True(Script.Run(new[] { "tap " + Page + "ActionButton/UICheckBoxObject", "tap " + Page + "ActionButton/BtnChange", "wait CommonConfirmPanel" }));
+        CItemUnitData from = CData.item.GetAllTreasures(true).First(i => i.nRefineCnt > 0);
+        int washes = from.nRefineCnt, value = from.nRefineAttribValue_1;
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK"));
         Until(() => CData.item.GetItemByID(from.nItemID).nRefineCnt == 0);
-        Assert.Equal(washes, CData.item.GetItemByID(to.nItemID).nRefineCnt);
-        Assert.Equal(5, CData.item.GetItemByID(to.nItemID).nRefineAttribValue_1);
         Assert.Equal(0, CData.item.GetItemByID(from.nItemID).nRefineCnt);
+        CItemUnitData to = CData.item.GetAllTreasures(true).First(i => i.nRefineCnt > 0);
+        Assert.Equal(washes, to.nRefineCnt);
+        Assert.Equal(value, to.nRefineAttribValue_1);
+        BackToCity();
     }
 
     // An EXP item used on a hero below the player's level gives it its EXP (100 a Small EXP
