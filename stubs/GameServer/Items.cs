@@ -60,6 +60,7 @@ namespace GameServer
         public const int ItemTreasureEssence = 240003; // treasure stars
         public const int ItemGodWeapon = 110007;     // a god weapon (slot 7): GuanYu's, its stars lowered
         public const int ItemStarToken = 240004;     // exchanged for Star Stones (shop_item.csv 1801, shop 18)
+        public const int ItemRecruitToken = 240006;  // pays for one hero draw (config.csv 2301)
 
         public Item AddItem(int typeId, int amount)
         {
@@ -106,6 +107,7 @@ namespace GameServer
             godWeapon.SaverId = 20001;      // GuanYu (Heroes.cs)
             godWeapon.Position = 7;
             godWeapon.Star = 2;
+            AddItem(items, ItemRecruitToken, 1);
             return items;
         }
     }

@@ -501,6 +501,17 @@ namespace GameServer
                 case 2:
                 case 6:
                     price = data == 1 ? 0 : (costRow == null ? 0 : Tables.Int(costRow, 2));
+                    // Paid with the draw item (config.csv 2301: data1 heroes, data2 equipment).
+                    string[] freeRow = Tables.Row("config.csv", 2301);
+                    Item token = data != 1 || freeRow == null || pool.Count == 0 ? null
+                        : p.Items.Find(i => i.TypeId == Tables.Int(freeRow, hero ? 1 : 2));
+                    if (data == 1 && token == null)
+                    {
+                        ShopTip("No draw item left.");
+                        return;
+                    }
+                    if (token != null)
+                        TakeItem(token, 1);
                     break;
                 case 3:
                 case 7:

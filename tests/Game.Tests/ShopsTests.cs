@@ -178,8 +178,9 @@ public class ShopsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
-    // Recruit: the day's free single draw, then a single draw for config.csv's gold price, then a
-    // ten draw; each result page shows what lucky_draw.csv's pool gave.
+    // Recruit: the day's free single draw, one paid with the Recruit Token held (config.csv 2301),
+    // then a single draw for config.csv's gold price, then a ten draw; each result page shows what
+    // lucky_draw.csv's pool gave.
     [Fact]
     public void DrawHeroesOnceAndTenTimes()
     {
@@ -192,8 +193,18 @@ public class ShopsTests
         Script.Frames(70);
         Assert.Contains("Item: sprite", Script.Show(Lottery + "One"));
         Assert.True(CData.playerInfo.nDrawGeneralsFreeTime > Utils.GetServerTimeStamp());
-        Assert.Equal(free ? gold : gold - 100, CData.playerInfo.nEMoney);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
         Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        if (free)
+        {
+            Assert.NotNull(GameObject.Find(Lottery + "Main/One/UseItem"));
+            Assert.True(Script.Tap(Lottery + "Main/One"));
+            Script.Frames(70);
+            Assert.Contains("Item: sprite", Script.Show(Lottery + "One"));
+            Assert.Equal(gold, CData.playerInfo.nEMoney);
+            Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        }
+        Assert.Equal(0, CData.item.GetAmountByTypeID(240006L));
         Assert.Contains("One/NoFree/PriceLabel: 100", Script.Show(Lottery + "Main"));
         gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Tap(Lottery + "Main/One"));
@@ -411,6 +422,7 @@ public class ShopsTests
         Assert.True(Script.Tap(Wheel + "/btnStart"));
         Script.Frames(10);
         Assert.Null(GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Equal("No wheel coins and no free spin left.", TipPanel.s_strTipPanelTip);
         Assert.Equal(1, CData.playerInfo.GetFunUserTime(89));
         BackToCity();
         Assert.Null(GameObject.Find("LuckDrawCriclePanel(Clone)"));
