@@ -82,6 +82,12 @@ public class HeroesTests
         Assert.True(Script.Tap(Return));
         Assert.True(Script.Run(new[] { "frames 3" }));
         Assert.NotNull(Script.Show(RL));
+        Assert.Equal("Put at least one hero in the line-up.", TipPanel.s_strTipPanelTip);
+        // a hero's screen does not open either, with the same tip
+        TipPanel.s_strTipPanelTip = string.Empty;
+        Assert.True(Script.Run(new[] { "tap " + CardOf("GuanYu"), "frames 5" }));
+        Assert.Null(UnityEngine.GameObject.Find("RoleGrowUpMainPanel(Clone)"));
+        Assert.Equal("Put at least one hero in the line-up.", TipPanel.s_strTipPanelTip);
         foreach (string name in new[] { "GuanYu", "ZhugeLiang", "HuaTuo" })
             Assert.True(Script.Tap(CardOf(name) + "/RoleName/btnBattle"));
         BackToCity();
@@ -251,6 +257,10 @@ public class HeroesTests
         // up to level 4 (1 + 2 more points); level 5 asks hero level 20
         Assert.Contains("MoneyCost/txtValue: 400", Script.Show(TalentPage + "TalentScrollView"));
         Assert.Equal(points - 4, TalentPoints());
+        // one-key again: every next level waits for the hero's level
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "ActionButtons/BtnUpgradeOneKey", "frames 5" }));
+        Assert.Equal("The hero's level is too low for this talent.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(points - 4, TalentPoints());
         BackFromHero();
         // opened anew: the next level waits for the hero's level, with no add button
         OpenHero("GuanYu");
@@ -373,7 +383,7 @@ public class HeroesTests
     }
 
     // The star page's exchange: soul stones (item 300004) for a hero's fragments (shop_item.csv type
-    // 15): one exchange takes 5 stones for 1 fragment.
+    // 15): one exchange takes 5 stones for 1 fragment; ten, with too few stones, are refused.
     [Fact]
     public void SoulStonesAreExchangedForAHerosFragments()
     {
@@ -385,6 +395,11 @@ public class HeroesTests
         Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
         Assert.Equal(fragments + 1, CData.item.GetAmountByTypeID(200103L));
         Assert.Contains("HuaTuo Fragment", Script.Show(Exchange + "ExchangeInfo/txtSoulName"));
+        // ten exchanges ask 50 stones: short of them, the stone's tips (its sources) open instead
+        Assert.True(Script.Run(new[] { "tap " + Exchange + "btnTen", "wait ItemTipsPanel" }));
+        Assert.Contains("Soul Stone", Script.Show("ItemTipsPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap ItemTipsPanel(Clone)/bgMask", "frames 3" }));
+        Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
         Assert.True(Script.Run(new[] { "tap " + Exchange + "btnClose", "frames 3" }));
         Assert.Null(UnityEngine.GameObject.Find("RoleFragmentExchangePanel(Clone)"));
         BackFromHero();
