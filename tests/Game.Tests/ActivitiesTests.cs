@@ -1,5 +1,6 @@
 // The activities jobs: the running events (1434) from the server's state shown as tabs and pages,
 // a reward tier claimed (1435) and kept, a tier whose goal is not reached refused with the game's tip.
+using MyExtensionMethod;
 using Player;
 using Xunit;
 
@@ -170,6 +171,22 @@ public class ActivitiesTests
         Assert.Equal(used + 1, CData.active.GetActiveDataByID(4901).nData);
         Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
         Script.Frames(10);
+        // VIP 0's last spin taken, the button offers VIP 1's third spin instead.
+        if (used == 0)
+        {
+            Assert.True(Script.Run(new[] { "tap " + Slots + "/BtnOpt", "wait CommonAwardPanel" }));
+            Script.Frames(Script.SettleFrames);
+            Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+            Script.Frames(10);
+        }
+        Assert.Contains("LeftTimes: 0", Script.Show(Slots));
+        Assert.True(Script.Run(new[] { "tap " + Slots + "/BtnOpt", "frames 3" }));
+        UnityEngine.Transform offer = UnityEngine.GameObject.Find("LotteryMoneyPanel(Clone)/LotteryMoneyBuyPanel").transform;
+        Assert.True(offer.IsVisiable());
+        Assert.Contains("Desc: VIP 1 gives 1 more spin", Script.Show("LotteryMoneyPanel(Clone)/LotteryMoneyBuyPanel"));
+        Assert.True(Script.Run(new[] { "tap LotteryMoneyPanel(Clone)/LotteryMoneyBuyPanel/BtnClose", "frames 3" }));
+        Assert.False(offer.IsVisiable());
+        Assert.Empty(CGlobalData.lstAwardList);
         Close();
     }
 
@@ -281,6 +298,10 @@ public class ActivitiesTests
         if (CData.active.GetActiveDataByID(1801).nData < 60)
         {
             Assert.Equal(".: sprite cz", Script.Show(Main + "/BtnGetFirstChargeAward").Trim());
+            // unpaid: the button opens the recharge shop
+            Assert.True(Script.Run(new[] { "frames 40", "tap " + Main + "/BtnGetFirstChargeAward", "wait RechangePanel", "tap RechangePanel(Clone)/PanelMain/btnClose", "frames 5" }));
+            Assert.Null(Script.Show("RechangePanel(Clone)"));
+            Assert.NotNull(Script.Show(Main));
             Assert.True(GameServer.GameSession.CompletePayment(1));
             paid = true;
             CData.active.QueryActiveInfo();
@@ -353,6 +374,15 @@ public class ActivitiesTests
         Assert.Equal(coins + 10000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
         Script.Frames(10);
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
+        // the second and last: then sold out, a tap gets the game's tip and buys nothing
+        Assert.True(Script.Run(new[] { "tap " + Goods + "/btnBuy", "wait CommonAwardPanel" }));
+        Script.Frames(Script.SettleFrames);
+        Assert.True(Script.Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask"));
+        Script.Frames(10);
+        Assert.True(Script.Run(new[] { "tap " + Goods + "/btnBuy", "frames 5" }));
+        Assert.Equal("This item is sold out.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
         Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
         Close();
