@@ -288,8 +288,9 @@ public class ShopsTests
     }
 
     // A mystery shop opens (the server's event): its tab lists the goods the server drew; a refresh
-    // costs the shown fee, counts one of the day's refreshes and brings new goods. The shop is left
-    // on its treasure tab and the mystery shop closed.
+    // costs the shown fee, counts one of the day's refreshes and brings new goods; with none left the
+    // button offers to buy refreshes. The shop is left on its treasure tab, the mystery shop closed
+    // and the day turned.
     [Fact]
     public void MysteryShopRefresh()
     {
@@ -306,6 +307,20 @@ public class ShopsTests
         Assert.Equal(gold - price, CData.playerInfo.nEMoney);
         Assert.Equal(refreshes + 1, CData.playerInfo.GetFunUserTime(48));
         Assert.Equal(2, CData.item.GetShowData(2).ucShopType);
+        // VIP 0's three refreshes a day (fun_config 3021) used up, the button offers to buy more.
+        for (int i = 0; i < 5 && CData.playerInfo.GetFunUserTime(48) < 3; i++)
+        {
+            Assert.True(Script.Tap(Shop + "ShopInfo/Fresh/RefreshButton"));
+            Script.Frames(5);
+        }
+        Assert.Equal(3, CData.playerInfo.GetFunUserTime(48));
+        gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Shop + "ShopInfo/Fresh/RefreshButton", "wait CommonBuyPanel" }));
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        Assert.Null(Script.Show("CommonBuyPanel(Clone)"));
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
         Assert.True(Script.Tap(Shop + "ButtonList/BtnTreasureShop"));
         Assert.True(GameSession.OpenMysteryShop(0));
         BackToCity();
