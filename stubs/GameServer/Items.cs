@@ -61,6 +61,7 @@ namespace GameServer
         public const int ItemGodWeapon = 110007;     // a god weapon (slot 7): GuanYu's, its stars lowered
         public const int ItemStarToken = 240004;     // exchanged for Star Stones (shop_item.csv 1801, shop 18)
         public const int ItemRecruitToken = 240006;  // pays for one hero draw (config.csv 2301)
+        public const int ItemRebirthScroll = 405003; // opens the rebirth's hero picker from the bag
 
         public Item AddItem(int typeId, int amount)
         {
@@ -108,6 +109,7 @@ namespace GameServer
             godWeapon.Position = 7;
             godWeapon.Star = 2;
             AddItem(items, ItemRecruitToken, 1);
+            AddItem(items, ItemRebirthScroll, 1);
             return items;
         }
     }

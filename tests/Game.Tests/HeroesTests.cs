@@ -192,6 +192,34 @@ public class HeroesTests
         BackFromHero();
     }
 
+    // The bag's Rebirth Scroll opens the rebirth's hero picker: the heroes above level 1; the one
+    // picked shows on the rebirth screen, whose choose button opens the picker again (left unused).
+    [Fact]
+    public void TheRebirthScrollPicksTheHeroFromTheBag()
+    {
+        const string Bag = "BagPanel(Clone)/Center/GameObject/ScrollView/GameObject";
+        Assert.True(Script.Run(new[] { "tap " + H + "BtnBag", "wait BagPanel", "frames 3" }));
+        string line = System.Array.Find(Script.Show(Bag).Split('\n'), l => l.EndsWith("/Item/txtName: Rebirth Scroll[-]"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Bag + "/" + line.Substring(0, line.IndexOf("/Item/txtName")) + "/Item",
+            "wait ItemTipsPanel", "tap ItemTipsPanel(Clone)/bgMask", "frames 2",
+            "tap BagPanel(Clone)/Right/UseButton", "wait BattleRoleSelectPanel", "frames 5",
+        }));
+        string heroes = Script.Show(Select + "Scroll View");
+        Assert.Contains("txtRoleName: GuanYu", heroes);
+        Assert.DoesNotContain("HuaTuo", heroes);
+        Assert.True(Script.Run(new[] { "tap " + Select + "Scroll View/RoleItemCell(Clone)", "frames 3", "tap " + Select + "BtnOK", "wait GuiZhenPanel", "frames 5" }));
+        Assert.Contains("RoleFace1/LabelLevel: Lv.12", Script.Show("GuiZhenPanel(Clone)/PanelMain/Left"));
+        Assert.True(Script.Run(new[] { "tap GuiZhenPanel(Clone)/PanelMain/Left/buttonChoose", "wait BattleRoleSelectPanel", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + Select + "BtnClose", "frames 5" }));
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap GuiZhenPanel(Clone)/PanelMain/BtnClose", "frames 5" }));
+        Assert.Null(Script.Show("GuiZhenPanel(Clone)"));
+        Assert.Equal(12, CData.role.GetRoleByID(20001).nLevel);
+        BackToCity();
+    }
+
     [Fact]
     public void RebirthAtLevelOneIsRefusedWithATip()
     {
