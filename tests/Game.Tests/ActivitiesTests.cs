@@ -383,6 +383,16 @@ public class ActivitiesTests
         Assert.True(Script.Run(new[] { "tap " + Goods + "/btnBuy", "frames 5" }));
         Assert.Equal("This item is sold out.", TipPanel.s_strTipPanelTip);
         Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        // the day's VIP 1 goods (shop_item 11102): VIP 0 is offered the VIP page instead
+        UnityEngine.Transform vipGoods = null;
+        foreach (UnityEngine.Transform goods in UnityEngine.GameObject.Find(Goods).transform.parent)
+            if (goods.name == "ShopItem(Clone)" && goods.Find("currentPrice/value").GetComponent<UILabel>().text == "120")
+                vipGoods = goods;
+        vipGoods.Find("btnBuy").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Wait("CommonBuyPanel"));
+        Assert.NotNull(UnityEngine.GameObject.Find("CommonBuyPanel(Clone)/MainPanel/PanelVipNotEnough"));
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
         Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
         Close();
