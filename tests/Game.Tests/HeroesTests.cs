@@ -82,6 +82,12 @@ public class HeroesTests
         Assert.True(Script.Tap(Return));
         Assert.True(Script.Run(new[] { "frames 3" }));
         Assert.NotNull(Script.Show(RL));
+        Assert.Equal("Put at least one hero in the line-up.", TipPanel.s_strTipPanelTip);
+        // a hero's screen does not open either, with the same tip
+        TipPanel.s_strTipPanelTip = string.Empty;
+        Assert.True(Script.Run(new[] { "tap " + CardOf("GuanYu"), "frames 5" }));
+        Assert.Null(UnityEngine.GameObject.Find("RoleGrowUpMainPanel(Clone)"));
+        Assert.Equal("Put at least one hero in the line-up.", TipPanel.s_strTipPanelTip);
         foreach (string name in new[] { "GuanYu", "ZhugeLiang", "HuaTuo" })
             Assert.True(Script.Tap(CardOf(name) + "/RoleName/btnBattle"));
         BackToCity();
@@ -186,6 +192,34 @@ public class HeroesTests
         BackFromHero();
     }
 
+    // The bag's Rebirth Scroll opens the rebirth's hero picker: the heroes above level 1; the one
+    // picked shows on the rebirth screen, whose choose button opens the picker again (left unused).
+    [Fact]
+    public void TheRebirthScrollPicksTheHeroFromTheBag()
+    {
+        const string Bag = "BagPanel(Clone)/Center/GameObject/ScrollView/GameObject";
+        Assert.True(Script.Run(new[] { "tap " + H + "BtnBag", "wait BagPanel", "frames 3" }));
+        string line = System.Array.Find(Script.Show(Bag).Split('\n'), l => l.EndsWith("/Item/txtName: Rebirth Scroll[-]"));
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Bag + "/" + line.Substring(0, line.IndexOf("/Item/txtName")) + "/Item",
+            "wait ItemTipsPanel", "tap ItemTipsPanel(Clone)/bgMask", "frames 2",
+            "tap BagPanel(Clone)/Right/UseButton", "wait BattleRoleSelectPanel", "frames 5",
+        }));
+        string heroes = Script.Show(Select + "Scroll View");
+        Assert.Contains("txtRoleName: GuanYu", heroes);
+        Assert.DoesNotContain("HuaTuo", heroes);
+        Assert.True(Script.Run(new[] { "tap " + Select + "Scroll View/RoleItemCell(Clone)", "frames 3", "tap " + Select + "BtnOK", "wait GuiZhenPanel", "frames 5" }));
+        Assert.Contains("RoleFace1/LabelLevel: Lv.12", Script.Show("GuiZhenPanel(Clone)/PanelMain/Left"));
+        Assert.True(Script.Run(new[] { "tap GuiZhenPanel(Clone)/PanelMain/Left/buttonChoose", "wait BattleRoleSelectPanel", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + Select + "BtnClose", "frames 5" }));
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap GuiZhenPanel(Clone)/PanelMain/BtnClose", "frames 5" }));
+        Assert.Null(Script.Show("GuiZhenPanel(Clone)"));
+        Assert.Equal(12, CData.role.GetRoleByID(20001).nLevel);
+        BackToCity();
+    }
+
     [Fact]
     public void RebirthAtLevelOneIsRefusedWithATip()
     {
@@ -250,6 +284,10 @@ public class HeroesTests
         Assert.True(Script.Run(new[] { "tap " + TalentPage + "ActionButtons/BtnUpgradeOneKey", "frames 10" }));
         // up to level 4 (1 + 2 more points); level 5 asks hero level 20
         Assert.Contains("MoneyCost/txtValue: 400", Script.Show(TalentPage + "TalentScrollView"));
+        Assert.Equal(points - 4, TalentPoints());
+        // one-key again: every next level waits for the hero's level
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "ActionButtons/BtnUpgradeOneKey", "frames 5" }));
+        Assert.Equal("The hero's level is too low for this talent.", TipPanel.s_strTipPanelTip);
         Assert.Equal(points - 4, TalentPoints());
         BackFromHero();
         // opened anew: the next level waits for the hero's level, with no add button
@@ -373,7 +411,7 @@ public class HeroesTests
     }
 
     // The star page's exchange: soul stones (item 300004) for a hero's fragments (shop_item.csv type
-    // 15): one exchange takes 5 stones for 1 fragment.
+    // 15): one exchange takes 5 stones for 1 fragment; ten, with too few stones, are refused.
     [Fact]
     public void SoulStonesAreExchangedForAHerosFragments()
     {
@@ -385,6 +423,11 @@ public class HeroesTests
         Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
         Assert.Equal(fragments + 1, CData.item.GetAmountByTypeID(200103L));
         Assert.Contains("HuaTuo Fragment", Script.Show(Exchange + "ExchangeInfo/txtSoulName"));
+        // ten exchanges ask 50 stones: short of them, the stone's tips (its sources) open instead
+        Assert.True(Script.Run(new[] { "tap " + Exchange + "btnTen", "wait ItemTipsPanel" }));
+        Assert.Contains("Soul Stone", Script.Show("ItemTipsPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap ItemTipsPanel(Clone)/bgMask", "frames 3" }));
+        Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
         Assert.True(Script.Run(new[] { "tap " + Exchange + "btnClose", "frames 3" }));
         Assert.Null(UnityEngine.GameObject.Find("RoleFragmentExchangePanel(Clone)"));
         BackFromHero();

@@ -178,8 +178,9 @@ public class ShopsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
-    // Recruit: the day's free single draw, then a single draw for config.csv's gold price, then a
-    // ten draw; each result page shows what lucky_draw.csv's pool gave.
+    // Recruit: the day's free single draw, one paid with the Recruit Token held (config.csv 2301),
+    // then a single draw for config.csv's gold price, then a ten draw; each result page shows what
+    // lucky_draw.csv's pool gave.
     [Fact]
     public void DrawHeroesOnceAndTenTimes()
     {
@@ -192,8 +193,18 @@ public class ShopsTests
         Script.Frames(70);
         Assert.Contains("Item: sprite", Script.Show(Lottery + "One"));
         Assert.True(CData.playerInfo.nDrawGeneralsFreeTime > Utils.GetServerTimeStamp());
-        Assert.Equal(free ? gold : gold - 100, CData.playerInfo.nEMoney);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
         Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        if (free)
+        {
+            Assert.NotNull(GameObject.Find(Lottery + "Main/One/UseItem"));
+            Assert.True(Script.Tap(Lottery + "Main/One"));
+            Script.Frames(70);
+            Assert.Contains("Item: sprite", Script.Show(Lottery + "One"));
+            Assert.Equal(gold, CData.playerInfo.nEMoney);
+            Assert.True(Script.Tap(Lottery + "One/SureBtn"));
+        }
+        Assert.Equal(0, CData.item.GetAmountByTypeID(240006L));
         Assert.Contains("One/NoFree/PriceLabel: 100", Script.Show(Lottery + "Main"));
         gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Tap(Lottery + "Main/One"));
@@ -277,8 +288,9 @@ public class ShopsTests
     }
 
     // A mystery shop opens (the server's event): its tab lists the goods the server drew; a refresh
-    // costs the shown fee, counts one of the day's refreshes and brings new goods. The shop is left
-    // on its treasure tab and the mystery shop closed.
+    // costs the shown fee, counts one of the day's refreshes and brings new goods; with none left the
+    // button offers to buy refreshes. The shop is left on its treasure tab, the mystery shop closed
+    // and the day turned.
     [Fact]
     public void MysteryShopRefresh()
     {
@@ -295,6 +307,20 @@ public class ShopsTests
         Assert.Equal(gold - price, CData.playerInfo.nEMoney);
         Assert.Equal(refreshes + 1, CData.playerInfo.GetFunUserTime(48));
         Assert.Equal(2, CData.item.GetShowData(2).ucShopType);
+        // VIP 0's three refreshes a day (fun_config 3021) used up, the button offers to buy more.
+        for (int i = 0; i < 5 && CData.playerInfo.GetFunUserTime(48) < 3; i++)
+        {
+            Assert.True(Script.Tap(Shop + "ShopInfo/Fresh/RefreshButton"));
+            Script.Frames(5);
+        }
+        Assert.Equal(3, CData.playerInfo.GetFunUserTime(48));
+        gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Shop + "ShopInfo/Fresh/RefreshButton", "wait CommonBuyPanel" }));
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        Assert.Null(Script.Show("CommonBuyPanel(Clone)"));
+        Assert.True(GameSession.NewDay());
+        Script.Frames(5);
         Assert.True(Script.Tap(Shop + "ButtonList/BtnTreasureShop"));
         Assert.True(GameSession.OpenMysteryShop(0));
         BackToCity();
@@ -411,6 +437,7 @@ public class ShopsTests
         Assert.True(Script.Tap(Wheel + "/btnStart"));
         Script.Frames(10);
         Assert.Null(GameObject.Find("CommonAwardPanel(Clone)"));
+        Assert.Equal("No wheel coins and no free spin left.", TipPanel.s_strTipPanelTip);
         Assert.Equal(1, CData.playerInfo.GetFunUserTime(89));
         BackToCity();
         Assert.Null(GameObject.Find("LuckDrawCriclePanel(Clone)"));
