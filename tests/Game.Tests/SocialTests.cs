@@ -481,11 +481,12 @@ public class SocialTests
 
     const string Rank = "RankMainPanel(Clone)/MainPanel";
 
+    // The HUD's button opens the players' group on its power board (RANK_TYPE_GENERAL_FORCE, page 1).
     [Fact]
     public void RankingsListThePlayersByLevelAndPower()
     {
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnRank", "wait RankMainPanel",
-            "tap " + Rank + "/ButtonList/BtnRolesTotal", "tap " + Rank + "/ButtonList/RolesButtons/BtnRoleLevel" }));
+            "tap " + Rank + "/ButtonList/RolesButtons/BtnRoleLevel" }));
         string board = Script.Show(Rank + "/RankList");
         Assert.Contains("0/0/BtnRoleInfo/txt: Lu Bu", board);
         Assert.Contains("sprTitle/rank: 6", board);
@@ -500,7 +501,7 @@ public class SocialTests
     public void InspectingARankedPlayerShowsHisHeroes()
     {
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnRank", "wait RankMainPanel",
-            "tap " + Rank + "/ButtonList/BtnRolesTotal", "tap " + Rank + "/ButtonList/RolesButtons/BtnRoleLevel" }));
+            "tap " + Rank + "/ButtonList/RolesButtons/BtnRoleLevel" }));
         Assert.True(Script.Tap(Rank + "/RankList/ListObject/Scroll View/GameObject/0/0/BtnRoleInfo"));
         Assert.True(Script.Wait("OtherPlayerInfoPanel"));
         string card = Script.Show("OtherPlayerInfoPanel(Clone)");
