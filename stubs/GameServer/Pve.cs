@@ -401,6 +401,44 @@ namespace GameServer
             SendDupOpt(14, p.DrillStep);
         }
     
+        // Fighting the drill's next stage (act 7, no answer of its own the client reads): the stage
+        // line-up against its defender; a win reaches the stage (and the highest, if further), the
+        // new step is sent (1012/8).
+        [Handles(MSG_DUPLICATE_OPT, 7)]
+        void OnDrillFight(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            Battle b = new Battle { DuplicateId = o.Id, Type = 0, RivalId = 0 };
+            b.Own.AddRange(StageFighters(p));
+            if (o.Id != (p.DrillStep == 0 ? Player.DrillFirst : p.DrillStep + 1) || o.Id > Player.DrillLast || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: drill fight " + o.Id + " refused");
+                SendDupOpt(0, o.Id);
+                return;
+            }
+            b.Enemy.Add(PveDefender(o.Id, o.Id % 1000));
+            StartStageBattle(b, "Barracks " + o.Id % 1000);
+        }
+
+        // A PvE fight's defender (a dict_generals_type.csv hero), stronger with n.
+        static Fighter PveDefender(int id, int n)
+        {
+            return new Fighter { Id = id * 10L, TypeId = 104010, Level = n, Life = 600 * n, Attack = 20 * n, Defend = 5 * n };
+        }
+
+        // What a PvE mode's fight's end changes (the story's and the world boss's apart).
+        void EndPveFight(Battle b, bool won)
+        {
+            Player p = m_server.Player;
+            if (b.DuplicateId >= Player.DrillFirst && b.DuplicateId <= Player.DrillLast && won)
+            {
+                p.DrillStep = b.DuplicateId;
+                p.DrillHighest = Math.Max(p.DrillHighest, b.DuplicateId);
+                SendDrillStep(p);
+            }
+        }
+    
         // ---- The treasure map (CMsgTreasureChallengeOpt 1450: act, floor, d1[, 5 ints, 3 heroes]) ----
 
         public const short MSG_TREASURE_CHALLENGE_OPT = 1450;

@@ -135,6 +135,23 @@ public class PveTests
         AssertNoAwardLeft();
     }
 
+    // A fight started from a mode's panel, run in the fight scene to its result: what the result's
+    // SUB panel shows; a touch leaves the result.
+    static string FightToItsEnd(string sub)
+    {
+        const string Result = "FightResultPanel(Clone)";
+        Assert.True(Script.Wait("FightHUDMainPanel"));
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        string shown = Script.Show(Result + "/SubPanel/" + sub);
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap(Result + "/BGPanel/maskPanel/mask");
+        }
+        return shown;
+    }
+
     [Fact]
     public void DrillSweepsToTheHighestStageThenResets()
     {
@@ -145,6 +162,13 @@ public class PveTests
         Assert.True(Script.Tap(Main + "/BtnWipe"));
         Confirm();
         Assert.Contains("DuplicateAward/label_current_level: Barracks 3", ShowWhen(Main, "DuplicateAward/label_current_level: Barracks 3"));
+        // Stage 3 fought and won: the drill's top is reached, no stage left to fight.
+        Assert.True(Script.Tap(Main + "/BtnBattle"));
+        Assert.Contains("WinExp/Role1/UIRoleIconObject/LabelName: GuanYu", FightToItsEnd("Win"));
+        Assert.True(Script.Wait("MilitrayDuplicateMainPanel"));
+        Assert.True(Until(() => CData.duplicate.nMilitrayDuplicateStep == 301003));
+        Assert.True(Script.Tap(Main + "/BtnBattle"));
+        Assert.Equal("You have cleared the top stage.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Main + "/ActiveReset/btn_reset"));
         Confirm();
         string shown = ShowWhen(Main, "Resets left: 1");
