@@ -47,6 +47,7 @@ namespace GameServer
         public bool TreasureChestTaken = false;
         public const int TreasureFreeResets = 1, TreasureJump = 2;     // config.csv type 110
         public const int TreasureBuffCost = 20;                       // config.csv type 111
+        public const int TreasureFreeFights = 2;                      // config.csv type 111 data5
         public const int TreasureResetCost = 50;                      // fun_config.csv 3011
 
         // The expedition (duplicate_type.csv type 30: pass n is 660000 + 2n - 1, its chest the id
@@ -437,6 +438,11 @@ namespace GameServer
                 p.DrillHighest = Math.Max(p.DrillHighest, b.DuplicateId);
                 SendDrillStep(p);
             }
+            else if (b.DuplicateId > 401000 && b.DuplicateId <= 401004 && won)
+            {
+                p.TreasureStep = b.DuplicateId;
+                p.TreasureBest = Math.Max(p.TreasureBest, b.DuplicateId);
+            }
         }
     
         // ---- The treasure map (CMsgTreasureChallengeOpt 1450: act, floor, d1[, 5 ints, 3 heroes]) ----
@@ -482,6 +488,39 @@ namespace GameServer
             }
             p.TreasureBuff |= buff;
             SendTreasure(7, 0, p.TreasureBuff);
+        }
+
+        // Fighting the next floor (act 1: floor, buffs, 5 ints, 3 heroes) with the heroes picked,
+        // with a fight left today: the act's answer, then the fight against the floor's defender; it
+        // uses one of the day's fights. A win clears the floor (the best, if further); the panel asks
+        // for the run's state when it opens again.
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 1)]
+        void OnTreasureFight(MsgReader r)
+        {
+            r.Byte();
+            int floor = r.Int();
+            r.Int();
+            for (int i = 0; i < 5; i++)
+                r.Int();
+            Player p = m_server.Player;
+            Battle b = new Battle { DuplicateId = floor, Type = 0, RivalId = 0 };
+            for (int i = 0; i < 3; i++)
+            {
+                Fighter f = OwnFighter(p, r.Int64());
+                if (f != null)
+                    b.Own.Add(f);
+            }
+            if (floor != Math.Max(p.TreasureStep, 401000) + 1 || floor > 401004 || b.Own.Count == 0 || p.TreasureUsed >= Player.TreasureFreeFights + p.TreasureBought)
+            {
+                m_server.Log("tcp: treasure fight " + floor + " refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureUsed++;
+            SendFunUserTimes(FUN_USER_TREASURE_USE, p.TreasureUsed);
+            SendTreasure(1, floor);
+            b.Enemy.Add(PveDefender(floor, floor % 1000));
+            StartStageBattle(b, "Treasure floor " + floor % 1000);
         }
 
         // The auto-sweep clears the floors the best run passed by the jump (config.csv 110).

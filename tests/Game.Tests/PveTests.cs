@@ -136,8 +136,8 @@ public class PveTests
     }
 
     // A fight started from a mode's panel, run in the fight scene to its result: what the result's
-    // SUB panel shows; a touch leaves the result.
-    static string FightToItsEnd(string sub)
+    // SUB panel shows; a touch (of the mask, or of the sub panel's EXIT button) leaves the result.
+    static string FightToItsEnd(string sub, string exit = null)
     {
         const string Result = "FightResultPanel(Clone)";
         Assert.True(Script.Wait("FightHUDMainPanel"));
@@ -147,7 +147,7 @@ public class PveTests
         for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
         {
             Script.Frames(Script.SettleFrames * 3);
-            Script.Tap(Result + "/BGPanel/maskPanel/mask");
+            Script.Tap(Result + (exit == null ? "/BGPanel/maskPanel/mask" : "/SubPanel/" + sub + "/" + exit));
         }
         return shown;
     }
@@ -225,15 +225,25 @@ public class PveTests
     }
 
     [Fact]
-    public void TreasureMapSweepsBuysABuffTakesTheChestAndResets()
+    public void TreasureMapSweepsFightsBuysABuffTakesTheChestAndResets()
     {
         const string Panel = "TreasureActivePanel(Clone)", Main = Panel + "/MainPanel";
+        string shown;
         OpenActivity(3006, "TreasureActivePanel");
         // Floor 1 cleared in this run, floor 4 the best: the auto-sweep takes the run to floor 3.
         Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 2", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 2"));
         Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnAutoBattle"));
         Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 3", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 3"));
         Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 1", ShowWhen(Main, "ActiveLastTimes/txtLastTimes: Fights left: 1"));
+        // Floor 3 fought with the line-up picked and won: floor 4 is next, no fight is left.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveLastTimes/BtnBattle", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        shown = FightToItsEnd("WinTreasure", "btnExit");
+        Assert.Contains("AwardContainer/Tip: Treasure floor 3 cleared.", shown);
+        Assert.Contains("FightContainer/Tip: Next: Treasure floor 4", shown);
+        Assert.True(Script.Wait("TreasureActivePanel"));
+        shown = ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 4");
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 4", shown);
+        Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 0", shown);
         // The life buff, for gold.
         Assert.True(Script.Run(new[] { "tap " + Main + "/BuffInfo/btnBuffHP", "tap " + Main + "/BuffInfo/btnBuy" }));
         Assert.Contains("txtBuff:  Life +1%", ShowWhen(Panel + "/BuyBuffPanel", "txtBuff:  Life +1%"));
