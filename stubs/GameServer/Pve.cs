@@ -63,6 +63,7 @@ namespace GameServer
         public int BossFought = 1, BossBought = 0, BossBuff = 0;
         public const int BossBuffCost = 10;                           // config.csv type 120
         public const int BossBuys = 2;                                // fun_config.csv 3013 at VIP 0
+        public const int BossFreeFights = 2;                          // config.csv type 120 data5
         public int BossBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
         // The player's best damage on the boss today (its rank row shows once it fought).
         public int BossDamage = 12000;
@@ -438,6 +439,8 @@ namespace GameServer
                 p.DrillHighest = Math.Max(p.DrillHighest, b.DuplicateId);
                 SendDrillStep(p);
             }
+            else if (b.DuplicateId == BossDuplicateId)
+                EndBossFight(b);
             else if (b.DuplicateId > 401000 && b.DuplicateId <= 401004 && won)
             {
                 p.TreasureStep = b.DuplicateId;
@@ -846,6 +849,48 @@ namespace GameServer
             SendBoss(p, 7, p.BossFought, p.BossBought, 0);
         }
     
+        // Fight (act 4, the heroes picked), with a fight left today: the boss's fight
+        // (duplicate_type.csv type 11) against its full life; it uses one of the day's fights.
+        public const int BossDuplicateId = 96001;
+
+        [Handles(MSG_BOSS_OPT, 4)]
+        void OnBossFight(MsgReader r)
+        {
+            r.Byte(); r.Int(); r.Int(); r.Int();
+            Player p = m_server.Player;
+            Battle b = new Battle { DuplicateId = BossDuplicateId, Type = 0, RivalId = 0 };
+            for (int i = 0; i < 3; i++)
+            {
+                Fighter f = OwnFighter(p, r.Int64());
+                if (f != null)
+                    b.Own.Add(f);
+            }
+            if (b.Own.Count == 0 || p.BossFought >= Player.BossFreeFights + p.BossBought)
+            {
+                m_server.Log("tcp: boss fight refused");
+                SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
+                return;
+            }
+            p.BossFought++;
+            b.Enemy.Add(new Fighter { Id = BossDuplicateId * 10L, TypeId = 104010, Level = 60, Life = BossLife, Attack = 3000, Defend = 20 });
+            StartStageBattle(b, "Boss");
+        }
+
+        // The fight's end: the damage the heroes dealt, today's best if better; the result (act 5:
+        // the rank in the player's group, the damage, the boss's life) and the day's fights.
+        void EndBossFight(Battle b)
+        {
+            Player p = m_server.Player;
+            int total = 0;
+            foreach (int d in b.Damage.Values)
+                total += d;
+            p.BossDamage = Math.Max(p.BossDamage, total);
+            int rank = 1 + m_server.BossRanks.FindAll(x => x.Group == BossGroup(p.Level) && x.Damage > p.BossDamage).Count;
+            SendBoss(p, 5, rank, total, BossLife);
+            SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
+            m_server.Log("tcp: boss dealt " + total);
+        }
+
         public const short MSG_BOSS_DAMAGE_LIST = 1023;
         public const short MSG_BOSS_DETAIL_DAMAGE = 1024;
         public const int BossLife = 100000;

@@ -144,7 +144,8 @@ public class PveTests
         for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
             Script.Frames(30);
         string shown = Script.Show(Result + "/SubPanel/" + sub);
-        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        // (Some results take touches only after a while: the boss's after 30 s.)
+        for (int i = 0; i < 40 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
         {
             Script.Frames(Script.SettleFrames * 3);
             Script.Tap(Result + (exit == null ? "/BGPanel/maskPanel/mask" : "/SubPanel/" + sub + "/" + exit));
@@ -314,7 +315,7 @@ public class PveTests
     }
 
     [Fact]
-    public void PersonalBossBuysABuffAndAFight()
+    public void PersonalBossBuysABuffAndAFightThenFights()
     {
         const string Main = "BossPanel(Clone)/MainPanel";
         OpenActivity(3004, "BossPanel");
@@ -326,6 +327,15 @@ public class PveTests
         Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 20"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
         Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        // A fight with the line-up picked, until its time is up or the heroes fall: the result shows
+        // the damage dealt.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/FightButton", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        string shown = FightToItsEnd("Boss");
+        Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(shown, "Point2/Damage: (\\d+)").Groups[1].Value) > 0);
+        // Less than today's best (12000), second in the player's group still; one fight used.
+        Assert.Contains("Point1/Rank: 2", shown);
+        Assert.True(Script.Wait("BossPanel"));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 1"));
         BackFromActivity();
     }
 
