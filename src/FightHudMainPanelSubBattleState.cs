@@ -87,6 +87,7 @@ public class FightHudMainPanelSubBattleState : MonoBehaviour {
             case (int)EDuplicateType.ANCIENT_TOWER://遗迹战
             case (int)EDuplicateType.DUEL_CAMP:   //经典决斗
             case (int)EDuplicateType.TRIAL_CAMP:   //试练战场
+            case CDuplicateTypeConfig.DUPLICATE_TYPE_EXPEDITION:   // the expedition, fought as the arena
                 PlayWaitTime();
                 // The mask stays up until OnCheckNextTime reaches 0.
                 EventDispatcher.GameWorld.DispatchEvent("event_fight_hud_battle_mask_ui_show");

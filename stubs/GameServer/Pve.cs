@@ -439,6 +439,11 @@ namespace GameServer
                 p.DrillHighest = Math.Max(p.DrillHighest, b.DuplicateId);
                 SendDrillStep(p);
             }
+            else if (IsExpedition(b.DuplicateId) && won)
+            {
+                p.ExpeditionStep = b.DuplicateId;
+                p.ExpeditionHighest = Math.Max(p.ExpeditionHighest, b.DuplicateId);
+            }
             else if (b.DuplicateId == BossDuplicateId)
                 EndBossFight(b);
             else if (b.DuplicateId > 401000 && b.DuplicateId <= 401004 && won)
@@ -695,6 +700,11 @@ namespace GameServer
                 SendExpeditionStep(16, p, 0);
                 return;
             }
+            if (IsExpedition(o.Id))
+            {
+                EnterExpeditionPass(o);
+                return;
+            }
             if (IsStoryStage(o.Id))
             {
                 EnterStage(o);
@@ -706,6 +716,32 @@ namespace GameServer
                 return;
             }
             m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
+        }
+
+        // Challenging the run's next pass with the heroes picked: the answer hides the loading, the
+        // fight against the pass's rival's heroes (at the full life 1470 shows) starts. Refused: the
+        // answer alone.
+        void EnterExpeditionPass(DupOpt o)
+        {
+            Player p = m_server.Player;
+            int pass = (o.Id - 660000 + 1) / 2;
+            Battle b = new Battle { DuplicateId = o.Id, Type = 0, RivalId = 0 };
+            foreach (long id in o.Heroes)
+            {
+                Fighter f = OwnFighter(p, id);
+                if (f != null)
+                    b.Own.Add(f);
+            }
+            SendDupOpt(0, o.Id);
+            if (o.Id != (p.ExpeditionStep == 0 ? 660001 : p.ExpeditionStep + 1) || pass > m_server.ExpeditionRivals.Count || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: expedition pass " + o.Id + ": fight refused");
+                return;
+            }
+            ExpeditionRival rival = m_server.ExpeditionRivals[pass - 1];
+            for (int i = 0; i < rival.Heroes.Length; i++)
+                b.Enemy.Add(new Fighter { Id = rival.Id * 10 + i, TypeId = rival.Heroes[i], Level = rival.Level, Life = 1000, Attack = 50, Defend = 20 });
+            StartStageBattle(b, rival.Name);
         }
 
         // ---- A story stage's fight ----

@@ -285,7 +285,7 @@ public class PveTests
     }
 
     [Fact]
-    public void ExpeditionOpensAChestThenResetsAndSweeps()
+    public void ExpeditionOpensAChestWinsAPassThenResetsAndSweeps()
     {
         const string Main = "RedCloudMountainPanel(Clone)/PanelMain";
         OpenActivity(3003, "RedCloudMountainPanel");
@@ -301,6 +301,21 @@ public class PveTests
         // A chest not reached opens nothing: it only shows what it holds.
         Assert.True(Script.Run(new[] { "tap " + Main + "/Scroll View/Zhen_3/Award", "wait BoxAwardPanel", "tap BoxAwardPanel(Clone)/bgMask" }));
         Assert.Equal(660004, CData.duplicate.nExpeditionDuplicateStep);
+        // Pass 3 is next: challenged with the line-up picked, fought and won.
+        Assert.True(Script.Tap(Main + "/Scroll View/Zhen_3"));
+        Assert.Contains("LabelPlayerName: Lu Bu", ShowWhen("RedCloudMountainPanel(Clone)/PanelChallenge", "LabelPlayerName: Lu Bu"));
+        Assert.True(Script.Run(new[] { "tap RedCloudMountainPanel(Clone)/PanelChallenge/PlayerInfo/BtnChallenge", "wait BattleRoleSelectPanel", "frames 5",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        // Its one hero is the one the player steers: auto-fight (the fight HUD's button) fights it.
+        Assert.True(Script.Wait("FightHUDMainPanel"));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        if (CFightStage.singleton.autoFightType == 0)
+            Assert.True(Script.Tap("FightHUDMainPanel(Clone)/BottomRightContainer/AI/AI"));
+        Assert.Contains("Role_0/LabelName: GuanYu", FightToItsEnd("WinExpedition"));
+        Assert.True(Script.Wait("RedCloudMountainPanel"));
+        Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660005));
+        Assert.Contains("Scroll View/Zhen_3: sprite z1", ShowWhen(Main, "Scroll View/Zhen_3: sprite z1"));
         // The day's reset: the passes won before can be swept, the first at once.
         Assert.True(Script.Tap(Main + "/BtnReset"));
         Confirm();
