@@ -71,6 +71,7 @@ namespace GameServer
         // The team boss: the team the player is in (0: none), its fights left and bought today.
         public int TeamId = 0;
         public int TeamBossLeft = 2, TeamBossBought = 0;
+        public const int TeamBossFree = 2;                            // config.csv type 43
 
         // The world boss: the inspiration bought today (thousandths), its prices, steps and caps
         // (config.csv 97, 98).
@@ -1030,6 +1031,35 @@ namespace GameServer
             }
             p.TeamId = 0;
             SendTeam(3, team, p.Id);
+        }
+
+        // The team's fight (act 4, duplicate_type.csv 97001, type 4), with a fight left today: the
+        // members' heroes (their team-boss line-up, establish type 2) against the boss; it uses one of
+        // the day's fights. Refused (no such team) otherwise.
+        public const int TeamBossDuplicateId = 97001;
+        const byte FUN_USER_TEAM_BOSS_USE = 12;
+
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 4)]
+        void OnTeamFight(MsgReader r)
+        {
+            r.Byte();
+            int team = r.Int();
+            Player p = m_server.Player;
+            long[] lineUp;
+            Fighter f = p.Establish.TryGetValue(2, out lineUp) ? OwnFighter(p, lineUp[0]) : null;
+            if (team == 0 || team != p.TeamId || f == null || p.TeamBossLeft <= 0)
+            {
+                m_server.Log("tcp: team boss fight refused");
+                SendTeam(10, team, p.Id);
+                return;
+            }
+            p.TeamBossLeft--;
+            SendFunUserTimes(FUN_USER_TEAM_BOSS_USE, Player.TeamBossFree + p.TeamBossBought - p.TeamBossLeft);
+            SendTeam(4, team, p.Id);
+            Battle b = new Battle { DuplicateId = TeamBossDuplicateId, Type = 0, RivalId = 0 };
+            b.Own.Add(f);
+            b.Enemy.Add(PveDefender(TeamBossDuplicateId, 5));
+            StartStageBattle(b, "Team boss");
         }
 
         // Fights left (d) and bought (the user field) today.

@@ -135,6 +135,19 @@ public class PveTests
         AssertNoAwardLeft();
     }
 
+    const string Attack = "FightHUDMainPanel(Clone)/BottomRightContainer/Skill/Attack";
+
+    // The player's hero fought by hand: its attack button held down once the fight started (let go
+    // when the result shows).
+    static void HoldAttack()
+    {
+        Assert.True(Script.Wait("FightHUDMainPanel"));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.Equal(0, CFightStage.singleton.autoFightType);
+        GameObject.Find(Attack).SendMessage("OnPress", true);
+    }
+
     // A fight started from a mode's panel, run in the fight scene to its result: what the result's
     // SUB panel shows; a touch (of the mask, or of the sub panel's EXIT button) leaves the result.
     static string FightToItsEnd(string sub, string exit = null)
@@ -144,6 +157,9 @@ public class PveTests
         for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
             Script.Frames(30);
         string shown = Script.Show(Result + "/SubPanel/" + sub);
+        GameObject attack = GameObject.Find(Attack);
+        if (attack != null)
+            attack.SendMessage("OnPress", false);
         // (Some results take touches only after a while: the boss's after 30 s.)
         for (int i = 0; i < 40 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
         {
@@ -306,12 +322,8 @@ public class PveTests
         Assert.Contains("LabelPlayerName: Lu Bu", ShowWhen("RedCloudMountainPanel(Clone)/PanelChallenge", "LabelPlayerName: Lu Bu"));
         Assert.True(Script.Run(new[] { "tap RedCloudMountainPanel(Clone)/PanelChallenge/PlayerInfo/BtnChallenge", "wait BattleRoleSelectPanel", "frames 5",
             "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
-        // Its one hero is the one the player steers: auto-fight (the fight HUD's button) fights it.
-        Assert.True(Script.Wait("FightHUDMainPanel"));
-        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
-            Script.Frames(1);
-        if (CFightStage.singleton.autoFightType == 0)
-            Assert.True(Script.Tap("FightHUDMainPanel(Clone)/BottomRightContainer/AI/AI"));
+        // Its one hero is the one the player steers, by hand.
+        HoldAttack();
         Assert.Contains("Role_0/LabelName: GuanYu", FightToItsEnd("WinExpedition"));
         Assert.True(Script.Wait("RedCloudMountainPanel"));
         Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660005));
