@@ -47,6 +47,7 @@ namespace GameServer
         public bool TreasureChestTaken = false;
         public const int TreasureFreeResets = 1, TreasureJump = 2;     // config.csv type 110
         public const int TreasureBuffCost = 20;                       // config.csv type 111
+        public const int TreasureFreeFights = 2;                      // config.csv type 111 data5
         public const int TreasureResetCost = 50;                      // fun_config.csv 3011
 
         // The expedition (duplicate_type.csv type 30: pass n is 660000 + 2n - 1, its chest the id
@@ -62,6 +63,7 @@ namespace GameServer
         public int BossFought = 1, BossBought = 0, BossBuff = 0;
         public const int BossBuffCost = 10;                           // config.csv type 120
         public const int BossBuys = 2;                                // fun_config.csv 3013 at VIP 0
+        public const int BossFreeFights = 2;                          // config.csv type 120 data5
         public int BossBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
         // The player's best damage on the boss today (its rank row shows once it fought).
         public int BossDamage = 12000;
@@ -69,6 +71,7 @@ namespace GameServer
         // The team boss: the team the player is in (0: none), its fights left and bought today.
         public int TeamId = 0;
         public int TeamBossLeft = 2, TeamBossBought = 0;
+        public const int TeamBossFree = 2;                            // config.csv type 43
 
         // The world boss: the inspiration bought today (thousandths), its prices, steps and caps
         // (config.csv 97, 98).
@@ -401,6 +404,56 @@ namespace GameServer
             SendDupOpt(14, p.DrillStep);
         }
     
+        // Fighting the drill's next stage (act 7, no answer of its own the client reads): the stage
+        // line-up against its defender; a win reaches the stage (and the highest, if further), the
+        // new step is sent (1012/8).
+        [Handles(MSG_DUPLICATE_OPT, 7)]
+        void OnDrillFight(MsgReader r)
+        {
+            DupOpt o = ReadDupOpt(r);
+            Player p = m_server.Player;
+            Battle b = new Battle { DuplicateId = o.Id, Type = 0, RivalId = 0 };
+            b.Own.AddRange(StageFighters(p));
+            if (o.Id != (p.DrillStep == 0 ? Player.DrillFirst : p.DrillStep + 1) || o.Id > Player.DrillLast || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: drill fight " + o.Id + " refused");
+                SendDupOpt(0, o.Id);
+                return;
+            }
+            b.Enemy.Add(PveDefender(o.Id, o.Id % 1000));
+            StartStageBattle(b, "Barracks " + o.Id % 1000);
+        }
+
+        // A PvE fight's defender (a dict_generals_type.csv hero), stronger with n.
+        static Fighter PveDefender(int id, int n)
+        {
+            return new Fighter { Id = id * 10L, TypeId = 104010, Level = n, Life = 600 * n, Attack = 20 * n, Defend = 5 * n };
+        }
+
+        // What a PvE mode's fight's end changes (the story's and the world boss's apart).
+        void EndPveFight(Battle b, bool won)
+        {
+            Player p = m_server.Player;
+            if (b.DuplicateId >= Player.DrillFirst && b.DuplicateId <= Player.DrillLast && won)
+            {
+                p.DrillStep = b.DuplicateId;
+                p.DrillHighest = Math.Max(p.DrillHighest, b.DuplicateId);
+                SendDrillStep(p);
+            }
+            else if (IsExpedition(b.DuplicateId) && won)
+            {
+                p.ExpeditionStep = b.DuplicateId;
+                p.ExpeditionHighest = Math.Max(p.ExpeditionHighest, b.DuplicateId);
+            }
+            else if (b.DuplicateId == BossDuplicateId)
+                EndBossFight(b);
+            else if (b.DuplicateId > 401000 && b.DuplicateId <= 401004 && won)
+            {
+                p.TreasureStep = b.DuplicateId;
+                p.TreasureBest = Math.Max(p.TreasureBest, b.DuplicateId);
+            }
+        }
+    
         // ---- The treasure map (CMsgTreasureChallengeOpt 1450: act, floor, d1[, 5 ints, 3 heroes]) ----
 
         public const short MSG_TREASURE_CHALLENGE_OPT = 1450;
@@ -444,6 +497,39 @@ namespace GameServer
             }
             p.TreasureBuff |= buff;
             SendTreasure(7, 0, p.TreasureBuff);
+        }
+
+        // Fighting the next floor (act 1: floor, buffs, 5 ints, 3 heroes) with the heroes picked,
+        // with a fight left today: the act's answer, then the fight against the floor's defender; it
+        // uses one of the day's fights. A win clears the floor (the best, if further); the panel asks
+        // for the run's state when it opens again.
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 1)]
+        void OnTreasureFight(MsgReader r)
+        {
+            r.Byte();
+            int floor = r.Int();
+            r.Int();
+            for (int i = 0; i < 5; i++)
+                r.Int();
+            Player p = m_server.Player;
+            Battle b = new Battle { DuplicateId = floor, Type = 0, RivalId = 0 };
+            for (int i = 0; i < 3; i++)
+            {
+                Fighter f = OwnFighter(p, r.Int64());
+                if (f != null)
+                    b.Own.Add(f);
+            }
+            if (floor != Math.Max(p.TreasureStep, 401000) + 1 || floor > 401004 || b.Own.Count == 0 || p.TreasureUsed >= Player.TreasureFreeFights + p.TreasureBought)
+            {
+                m_server.Log("tcp: treasure fight " + floor + " refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureUsed++;
+            SendFunUserTimes(FUN_USER_TREASURE_USE, p.TreasureUsed);
+            SendTreasure(1, floor);
+            b.Enemy.Add(PveDefender(floor, floor % 1000));
+            StartStageBattle(b, "Treasure floor " + floor % 1000);
         }
 
         // The auto-sweep clears the floors the best run passed by the jump (config.csv 110).
@@ -615,6 +701,11 @@ namespace GameServer
                 SendExpeditionStep(16, p, 0);
                 return;
             }
+            if (IsExpedition(o.Id))
+            {
+                EnterExpeditionPass(o);
+                return;
+            }
             if (IsStoryStage(o.Id))
             {
                 EnterStage(o);
@@ -626,6 +717,32 @@ namespace GameServer
                 return;
             }
             m_server.Log("tcp: duplicate " + o.Id + ": entering a fight not answered");
+        }
+
+        // Challenging the run's next pass with the heroes picked: the answer hides the loading, the
+        // fight against the pass's rival's heroes (at the full life 1470 shows) starts. Refused: the
+        // answer alone.
+        void EnterExpeditionPass(DupOpt o)
+        {
+            Player p = m_server.Player;
+            int pass = (o.Id - 660000 + 1) / 2;
+            Battle b = new Battle { DuplicateId = o.Id, Type = 0, RivalId = 0 };
+            foreach (long id in o.Heroes)
+            {
+                Fighter f = OwnFighter(p, id);
+                if (f != null)
+                    b.Own.Add(f);
+            }
+            SendDupOpt(0, o.Id);
+            if (o.Id != (p.ExpeditionStep == 0 ? 660001 : p.ExpeditionStep + 1) || pass > m_server.ExpeditionRivals.Count || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: expedition pass " + o.Id + ": fight refused");
+                return;
+            }
+            ExpeditionRival rival = m_server.ExpeditionRivals[pass - 1];
+            for (int i = 0; i < rival.Heroes.Length; i++)
+                b.Enemy.Add(new Fighter { Id = rival.Id * 10 + i, TypeId = rival.Heroes[i], Level = rival.Level, Life = 1000, Attack = 50, Defend = 20 });
+            StartStageBattle(b, rival.Name);
         }
 
         // ---- A story stage's fight ----
@@ -769,6 +886,48 @@ namespace GameServer
             SendBoss(p, 7, p.BossFought, p.BossBought, 0);
         }
     
+        // Fight (act 4, the heroes picked), with a fight left today: the boss's fight
+        // (duplicate_type.csv type 11) against its full life; it uses one of the day's fights.
+        public const int BossDuplicateId = 96001;
+
+        [Handles(MSG_BOSS_OPT, 4)]
+        void OnBossFight(MsgReader r)
+        {
+            r.Byte(); r.Int(); r.Int(); r.Int();
+            Player p = m_server.Player;
+            Battle b = new Battle { DuplicateId = BossDuplicateId, Type = 0, RivalId = 0 };
+            for (int i = 0; i < 3; i++)
+            {
+                Fighter f = OwnFighter(p, r.Int64());
+                if (f != null)
+                    b.Own.Add(f);
+            }
+            if (b.Own.Count == 0 || p.BossFought >= Player.BossFreeFights + p.BossBought)
+            {
+                m_server.Log("tcp: boss fight refused");
+                SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
+                return;
+            }
+            p.BossFought++;
+            b.Enemy.Add(new Fighter { Id = BossDuplicateId * 10L, TypeId = 104010, Level = 60, Life = BossLife, Attack = 3000, Defend = 20 });
+            StartStageBattle(b, "Boss");
+        }
+
+        // The fight's end: the damage the heroes dealt, today's best if better; the result (act 5:
+        // the rank in the player's group, the damage, the boss's life) and the day's fights.
+        void EndBossFight(Battle b)
+        {
+            Player p = m_server.Player;
+            int total = 0;
+            foreach (int d in b.Damage.Values)
+                total += d;
+            p.BossDamage = Math.Max(p.BossDamage, total);
+            int rank = 1 + m_server.BossRanks.FindAll(x => x.Group == BossGroup(p.Level) && x.Damage > p.BossDamage).Count;
+            SendBoss(p, 5, rank, total, BossLife);
+            SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
+            m_server.Log("tcp: boss dealt " + total);
+        }
+
         public const short MSG_BOSS_DAMAGE_LIST = 1023;
         public const short MSG_BOSS_DETAIL_DAMAGE = 1024;
         public const int BossLife = 100000;
@@ -872,6 +1031,35 @@ namespace GameServer
             }
             p.TeamId = 0;
             SendTeam(3, team, p.Id);
+        }
+
+        // The team's fight (act 4, duplicate_type.csv 97001, type 4), with a fight left today: the
+        // members' heroes (their team-boss line-up, establish type 2) against the boss; it uses one of
+        // the day's fights. Refused (no such team) otherwise.
+        public const int TeamBossDuplicateId = 97001;
+        const byte FUN_USER_TEAM_BOSS_USE = 12;
+
+        [Handles(MSG_DUPLICATE_TEAM_OPT, 4)]
+        void OnTeamFight(MsgReader r)
+        {
+            r.Byte();
+            int team = r.Int();
+            Player p = m_server.Player;
+            long[] lineUp;
+            Fighter f = p.Establish.TryGetValue(2, out lineUp) ? OwnFighter(p, lineUp[0]) : null;
+            if (team == 0 || team != p.TeamId || f == null || p.TeamBossLeft <= 0)
+            {
+                m_server.Log("tcp: team boss fight refused");
+                SendTeam(10, team, p.Id);
+                return;
+            }
+            p.TeamBossLeft--;
+            SendFunUserTimes(FUN_USER_TEAM_BOSS_USE, Player.TeamBossFree + p.TeamBossBought - p.TeamBossLeft);
+            SendTeam(4, team, p.Id);
+            Battle b = new Battle { DuplicateId = TeamBossDuplicateId, Type = 0, RivalId = 0 };
+            b.Own.Add(f);
+            b.Enemy.Add(PveDefender(TeamBossDuplicateId, 5));
+            StartStageBattle(b, "Team boss");
         }
 
         // Fights left (d) and bought (the user field) today.

@@ -135,6 +135,40 @@ public class PveTests
         AssertNoAwardLeft();
     }
 
+    const string Attack = "FightHUDMainPanel(Clone)/BottomRightContainer/Skill/Attack";
+
+    // The player's hero fought by hand: its attack button held down once the fight started (let go
+    // when the result shows).
+    static void HoldAttack()
+    {
+        Assert.True(Script.Wait("FightHUDMainPanel"));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.Equal(0, CFightStage.singleton.autoFightType);
+        GameObject.Find(Attack).SendMessage("OnPress", true);
+    }
+
+    // A fight started from a mode's panel, run in the fight scene to its result: what the result's
+    // SUB panel shows; a touch (of the mask, or of the sub panel's EXIT button) leaves the result.
+    static string FightToItsEnd(string sub, string exit = null)
+    {
+        const string Result = "FightResultPanel(Clone)";
+        Assert.True(Script.Wait("FightHUDMainPanel"));
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        string shown = Script.Show(Result + "/SubPanel/" + sub);
+        GameObject attack = GameObject.Find(Attack);
+        if (attack != null)
+            attack.SendMessage("OnPress", false);
+        // (Some results take touches only after a while: the boss's after 30 s.)
+        for (int i = 0; i < 40 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap(Result + (exit == null ? "/BGPanel/maskPanel/mask" : "/SubPanel/" + sub + "/" + exit));
+        }
+        return shown;
+    }
+
     [Fact]
     public void DrillSweepsToTheHighestStageThenResets()
     {
@@ -145,6 +179,13 @@ public class PveTests
         Assert.True(Script.Tap(Main + "/BtnWipe"));
         Confirm();
         Assert.Contains("DuplicateAward/label_current_level: Barracks 3", ShowWhen(Main, "DuplicateAward/label_current_level: Barracks 3"));
+        // Stage 3 fought and won: the drill's top is reached, no stage left to fight.
+        Assert.True(Script.Tap(Main + "/BtnBattle"));
+        Assert.Contains("WinExp/Role1/UIRoleIconObject/LabelName: GuanYu", FightToItsEnd("Win"));
+        Assert.True(Script.Wait("MilitrayDuplicateMainPanel"));
+        Assert.True(Until(() => CData.duplicate.nMilitrayDuplicateStep == 301003));
+        Assert.True(Script.Tap(Main + "/BtnBattle"));
+        Assert.Equal("You have cleared the top stage.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Main + "/ActiveReset/btn_reset"));
         Confirm();
         string shown = ShowWhen(Main, "Resets left: 1");
@@ -201,15 +242,25 @@ public class PveTests
     }
 
     [Fact]
-    public void TreasureMapSweepsBuysABuffTakesTheChestAndResets()
+    public void TreasureMapSweepsFightsBuysABuffTakesTheChestAndResets()
     {
         const string Panel = "TreasureActivePanel(Clone)", Main = Panel + "/MainPanel";
+        string shown;
         OpenActivity(3006, "TreasureActivePanel");
         // Floor 1 cleared in this run, floor 4 the best: the auto-sweep takes the run to floor 3.
         Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 2", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 2"));
         Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnAutoBattle"));
         Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 3", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 3"));
         Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 1", ShowWhen(Main, "ActiveLastTimes/txtLastTimes: Fights left: 1"));
+        // Floor 3 fought with the line-up picked and won: floor 4 is next, no fight is left.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveLastTimes/BtnBattle", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        shown = FightToItsEnd("WinTreasure", "btnExit");
+        Assert.Contains("AwardContainer/Tip: Treasure floor 3 cleared.", shown);
+        Assert.Contains("FightContainer/Tip: Next: Treasure floor 4", shown);
+        Assert.True(Script.Wait("TreasureActivePanel"));
+        shown = ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 4");
+        Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 4", shown);
+        Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 0", shown);
         // The life buff, for gold.
         Assert.True(Script.Run(new[] { "tap " + Main + "/BuffInfo/btnBuffHP", "tap " + Main + "/BuffInfo/btnBuy" }));
         Assert.Contains("txtBuff:  Life +1%", ShowWhen(Panel + "/BuyBuffPanel", "txtBuff:  Life +1%"));
@@ -250,7 +301,7 @@ public class PveTests
     }
 
     [Fact]
-    public void ExpeditionOpensAChestThenResetsAndSweeps()
+    public void ExpeditionOpensAChestWinsAPassThenResetsAndSweeps()
     {
         const string Main = "RedCloudMountainPanel(Clone)/PanelMain";
         OpenActivity(3003, "RedCloudMountainPanel");
@@ -266,6 +317,17 @@ public class PveTests
         // A chest not reached opens nothing: it only shows what it holds.
         Assert.True(Script.Run(new[] { "tap " + Main + "/Scroll View/Zhen_3/Award", "wait BoxAwardPanel", "tap BoxAwardPanel(Clone)/bgMask" }));
         Assert.Equal(660004, CData.duplicate.nExpeditionDuplicateStep);
+        // Pass 3 is next: challenged with the line-up picked, fought and won.
+        Assert.True(Script.Tap(Main + "/Scroll View/Zhen_3"));
+        Assert.Contains("LabelPlayerName: Lu Bu", ShowWhen("RedCloudMountainPanel(Clone)/PanelChallenge", "LabelPlayerName: Lu Bu"));
+        Assert.True(Script.Run(new[] { "tap RedCloudMountainPanel(Clone)/PanelChallenge/PlayerInfo/BtnChallenge", "wait BattleRoleSelectPanel", "frames 5",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        // Its one hero is the one the player steers, by hand.
+        HoldAttack();
+        Assert.Contains("Role_0/LabelName: GuanYu", FightToItsEnd("WinExpedition"));
+        Assert.True(Script.Wait("RedCloudMountainPanel"));
+        Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660005));
+        Assert.Contains("Scroll View/Zhen_3: sprite z1", ShowWhen(Main, "Scroll View/Zhen_3: sprite z1"));
         // The day's reset: the passes won before can be swept, the first at once.
         Assert.True(Script.Tap(Main + "/BtnReset"));
         Confirm();
@@ -280,7 +342,7 @@ public class PveTests
     }
 
     [Fact]
-    public void PersonalBossBuysABuffAndAFight()
+    public void PersonalBossBuysABuffAndAFightThenFights()
     {
         const string Main = "BossPanel(Clone)/MainPanel";
         OpenActivity(3004, "BossPanel");
@@ -292,6 +354,15 @@ public class PveTests
         Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 20"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
         Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        // A fight with the line-up picked, until its time is up or the heroes fall: the result shows
+        // the damage dealt.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/FightButton", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        string shown = FightToItsEnd("Boss");
+        Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(shown, "Point2/Damage: (\\d+)").Groups[1].Value) > 0);
+        // Less than today's best (12000), second in the player's group still; one fight used.
+        Assert.Contains("Point1/Rank: 2", shown);
+        Assert.True(Script.Wait("BossPanel"));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 1"));
         BackFromActivity();
     }
 
