@@ -658,7 +658,6 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 		}
 	    Network.NetworkMgr.singleton.SendMsg( msg );
         CLocalDataManager.singleton.SaveServerIDChange(curServer.nID);
-        CLocalDataManager.singleton.ChangeLoginServerID(curServer.nID);
 	}
 	
 	public void RegisterUser( byte bType, int nRoleType, int nFace, string strName )

@@ -355,7 +355,7 @@ public class AccountTests
     }
 
     // The second account's rename card: the bag's Use opens the rename panel; a name another account
-    // holds is refused (its tip), a new one is taken (the HUD shows it), the card is used up; then
+    // holds is refused (its tip), as is one too long; a new one is taken (the HUD shows it), the card is used up; then
     // back as the first account.
     [Fact]
     public void RenameThePlayerWithARenameCard()
@@ -374,6 +374,9 @@ public class AccountTests
             "tap BagPanel(Clone)/Right/UseButton",
             "wait PlayerChangeNamePanel",
         }));
+        Assert.True(Script.Type(Name + "Input", "ANameOfSeventeenX"));
+        Assert.True(Script.Tap(Name + "btnOK"));
+        Assert.Equal("The name must be 1 to 16 characters.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Type(Name + "Input", "StandIn"));
         Assert.True(Script.Tap(Name + "btnOK"));
         Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
@@ -392,7 +395,7 @@ public class AccountTests
     // A new account (no role on the server): the login registers one (1001 "no role" -> 1052), the
     // game goes into the prologue (world map, its drama): the drama's talk shows its lines
     // (dialogue.csv), a tap each, the last ends the drama; the prologue's fight (config 61) opens the
-    // hero and name choice: a name another role holds is refused, a new one is kept (1031 act 1);
+    // hero and name choice: a name too long or one another role holds is refused, a new one is kept (1031 act 1);
     // then back as the first account.
     [Fact]
     public void NewAccountCreatesItsRoleAndChoosesAName()
@@ -421,6 +424,9 @@ public class AccountTests
 
         Assert.Contains("role2/tip: A strategist who reads the field.", Script.Show(Choose + "role"));
         Assert.True(Script.Tap(Choose + "role/role2/rolebg"));
+        Assert.True(Script.Type(Choose + "hero/Input", "ANameOfSeventeenX"));
+        Assert.True(Script.Tap(Choose + "hero/btnOK"));
+        Assert.Equal("The name must be 1 to 16 characters.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Type(Choose + "hero/Input", "StandIn"));
         Assert.True(Script.Tap(Choose + "hero/btnOK"));
         Script.Frames(10);

@@ -66,7 +66,8 @@ public class SocialTests
     }
 
     // An item of the bag linked in a line: the attach panel's item page lists the equipment and the
-    // bag; the pick puts "[name]" in the input and the line goes out with the item's link in its place.
+    // bag; the pick puts "[name]" in the input and the line goes out with the item's link in its place;
+    // a second item in a line is refused.
     [Fact]
     public void AnItemLinkedInALineGoesOutAsItsLink()
     {
@@ -91,6 +92,11 @@ public class SocialTests
             Script.Frames(5);
         Assert.Contains(sent, World.Player.ChatSent);
         Assert.Contains("MyContent/RichText: look*#item=[" + name + "]", Script.Show(Chat + "/ChatListPerson"));
+        // a second item in one line is more than config.csv allows (no row 2117: one)
+        string[] pick = { "tap " + Chat + "/face", "tap " + Chat + "/AttachPanel/btnItem", "tap " + Chat + "/ItemPanel/ItemList/Wrap/0" };
+        Assert.True(Script.Run(pick));
+        Assert.True(Script.Run(pick));
+        Assert.Contains("No more items fit in one message.", Tip());
         CloseChat();
     }
 
@@ -160,10 +166,14 @@ public class SocialTests
     [Fact]
     public void ChatRefusals()
     {
-        // an empty line, a second world line within 3 s (the send button counts down), the corps channel without a corps
+        // an empty line, one over 100 characters, a second world line within 3 s (the send button counts down), the corps channel without a corps
         OpenChat("world");
         Assert.True(Script.Tap(Chat + "/send"));
         Assert.Contains("Type a message first.", Tip());
+        OpenChat("world");
+        Assert.True(Script.Type(Chat + "/Input", new string('a', 101)));
+        Assert.True(Script.Tap(Chat + "/send"));
+        Assert.Contains("The message is too long.", Tip());
         OpenChat("world");
         Script.Frames(100);
         Script.Run(new[] { "type " + Chat + "/Input first", "tap " + Chat + "/send", "type " + Chat + "/Input second", "tap " + Chat + "/send" });
@@ -529,6 +539,12 @@ public class SocialTests
         Assert.True(Script.Run(new[] { "type " + Talk + "/TalkInput/Input see you at dawn", "tap " + Talk + "/TalkInput/btnSend" }));
         Assert.Contains(new KeyValuePair<long, string>(World.FindOther(name).Id, "see you at dawn"), World.Player.ChatSent);
         Assert.Contains("see you at dawn", Script.Show(Talk + "/TalkList"));
+        // an offline friend (Zhao Yun) is not written to: the talk shows the game's note
+        FriendCell off = System.Array.Find(GameObject.Find(FriendList).GetComponentsInChildren<FriendCell>(), c => c.transform.Find("txtName").GetComponent<UILabel>().text.Contains("Zhao Yun"));
+        off.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.True(Script.Run(new[] { "type " + Talk + "/TalkInput/Input are you there", "tap " + Talk + "/TalkInput/btnSend" }));
+        Assert.Contains("That friend is offline.", Script.Show(Talk + "/TalkList"));
         CloseFriends();
     }
 

@@ -85,6 +85,10 @@ public class TasksTests
         Assert.True(CData.playerInfo.CheckSignContinueDays(2));
         Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
         Assert.False(day2.Find("BtnAward").gameObject.activeSelf);
+        // Day 4 is past the server's 3 running days: its button gives the game's tip.
+        UnityEngine.GameObject.Find(Days).transform.GetChild(4).Find("BtnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.Equal("The reward of day 4 cannot be taken yet.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
         Player.Program.Server.Player.RunningDaysAward |= GameServer.GameSession.FIRST_DAYS_OVER;
         CData.playerInfo.QuerySignInfo();
         for (int i = 0; i < 10 && !CData.playerInfo.CheckShowContinueLogin(); i++)
@@ -95,7 +99,7 @@ public class TasksTests
     }
 
     // The stamina gift of the hour's slot (config.csv 219-221 cover the day) is free; one before it
-    // is taken late for gold; a taken one keeps no button.
+    // is taken late for gold; a taken one keeps no button, and taps on it or on a later one are refused.
     [Fact]
     public void TakeTheStaminaGift()
     {
@@ -112,6 +116,14 @@ public class TasksTests
         Assert.Equal(stamina + 60, CData.playerInfo.nStrength);
         Assert.True(CData.playerInfo.wanHuaYanData.awardStateList[slot]);
         Assert.Null(UnityEngine.GameObject.Find(Gifts + (slot + 1) + "/BtnGet"));
+        // The taken gift and one not open yet give the game's tips.
+        Assert.True(Script.Tap(Gifts + (slot + 1) + "/BtnHaveAward"));
+        Assert.Equal("This gift has been taken.", TipPanel.s_strTipPanelTip);
+        if (slot < 2)
+        {
+            Assert.True(Script.Tap(Gifts + (slot + 2) + "/BtnGet"));
+            Assert.Equal("This gift is not open yet.", TipPanel.s_strTipPanelTip);
+        }
         if (slot > 0)
         {
             Assert.True(Script.Tap(Gifts + slot + "/BtnDelayGet"));
@@ -378,19 +390,32 @@ public class TasksTests
         Assert.Null(UnityEngine.GameObject.Find("CommonAwardPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
     }
-    // The grow-up road's first stage (recruit heroes) chosen on the road: its "go" leads to the
-    // heroes' recruiting (Utils.JumpPanel 1).
+    // A stage not reached has nothing to claim. The grow-up road's first stage (recruit heroes)
+    // chosen on the road: its "go" leads to the heroes' recruiting (Utils.JumpPanel 1).
     [Fact]
     public void GoFromAGrowUpRoadStage()
     {
         const string Road = "GrowUpRoadPanel(Clone)/MainPanel/";
-        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel",
-            "tap " + Road + "Road/ScrollView/Item(Clone)" }));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel" }));
+        Assert.True(Script.Tap(Road + "Road/ScrollView/Item(Clone)"));
         Assert.Contains("Recruit 5 heroes", Script.Show(Road + "Target/title"));
         Assert.True(Script.Run(new[] { "tap " + Road + "Target/goBtn", "wait LotteryGeneralPanel",
             "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         Assert.Null(UnityEngine.GameObject.Find("GrowUpRoadPanel(Clone)"));
         Assert.Null(UnityEngine.GameObject.Find("LotteryGeneralPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel" }));
+        // A stage not reached (the smithy's draws): its grey claim button gives the game's tip.
+        foreach (UnityEngine.Transform item in UnityEngine.GameObject.Find(Road + "Road/ScrollView").transform)
+            if (item.gameObject.activeSelf && item.Find("id") != null && item.Find("id").GetComponent<UILabel>().text == "9003")
+                item.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Contains("Draw at the smithy", Script.Show(Road + "Target/title"));
+        Assert.True(Script.Tap(Road + "btnAwardAll"));
+        Assert.Equal("Not finished yet.", TipPanel.s_strTipPanelTip);
+        if (Script.Show("GrowUpRoadPanel(Clone)") != null)
+            Assert.True(Script.Tap(Road + "btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(UnityEngine.GameObject.Find("GrowUpRoadPanel(Clone)"));
     }
 
     // The sign-in panel's recovery page (shown while rewards are missed): the action tasks' missed
