@@ -158,7 +158,7 @@ public class TasksTests
     // From the world, the reward button opens the task board on its action tasks; no refresh while
     // one is done; the done one's reward (award_config type 5: coins and gold) is handed in once,
     // and its claim button goes; then the free refresh (1418 act 6) brings new tasks for the ones
-    // not done (here new ids).
+    // not done (here new ids), until none are left.
     [Fact]
     public void ClaimAnActionTaskOnTheTaskBoard()
     {
@@ -178,6 +178,21 @@ public class TasksTests
             Script.Frames(5);
         Assert.Equal(refreshes + 1, CData.taskData.GetActionTaskRefreshTimes());
         Assert.DoesNotContain(CData.taskData.GetAllActionTask(), t => !t.isFinish && t.taskID < 1000);
+        // The refreshes run out at config.csv 29's 5 a day (3 free, then for gold): the next is refused.
+        for (int n = refreshes + 1; n < 5; n++)
+        {
+            Assert.True(Script.Tap(Board + "ActionTaskList/" + (n < 3 ? "btnFree" : "btnCost")));
+            for (int i = 0; i < 10 && CData.taskData.GetActionTaskRefreshTimes() == n; i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(5, CData.taskData.GetActionTaskRefreshTimes());
+        Assert.True(Script.Tap(Board + "ActionTaskList/btnCost"));
+        Assert.Equal("No more times are left today.", TipPanel.s_strTipPanelTip);
+        // The server's count put back, and asked for as a login does.
+        Player.Program.Server.Player.TaskRefreshes = refreshes;
+        CData.taskData.QueryProactivePoint();
+        for (int i = 0; i < 10 && CData.taskData.GetActionTaskRefreshTimes() != refreshes; i++)
+            Script.Frames(5);
         CloseTaskBoard();
     }
 
