@@ -314,6 +314,9 @@ public class TasksTests
             asked = Script.Wait("ActionTaskQuestionPanel");
         Assert.True(asked);
         Assert.Contains("Question 1 of 2", Script.Show(Quiz + "sprTopInfo"));
+        // Fast completion is for config.csv 214's VIP 1: for VIP 0 the game's note stands in its button.
+        Assert.Contains("Fast completion needs VIP 1.", Script.Show(Quiz));
+        Assert.Null(UnityEngine.GameObject.Find(Quiz + "BtnFastComplete"));
         Assert.True(Script.Tap(Quiz + "sprAnswerList/AnswerCell_1"));
         string top = null;
         for (int i = 0; i < 20 && (top == null || !top.Contains("Question 2 of 2")); i++)
