@@ -646,7 +646,8 @@ public class SocialTests
     // Privileges open at level 40 (fun_open 6001): the court raises the level (the level-up summary
     // and the new functions' windows come up and are closed) and the title (Sergeant, 100 prestige);
     // the title screen's privilege button opens the list; the first privilege is activated, then
-    // upgraded to its last level. The level, title and privileges are put back.
+    // upgraded to its last level (refused while the title is below the level's). The level, title
+    // and privileges are put back.
     [Fact]
     public void ActivatingAndUpgradingATitlePrivilege()
     {
@@ -670,6 +671,15 @@ public class SocialTests
             Script.Frames(5);
         Assert.Contains(101, World.Player.TitleRights);
         Assert.Contains("txtLevel: Level [e7e7e7]1[ffd97d]/2", Script.Show("TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject/PrivilegeName"));
+        // its second level needs the Sergeant: without the title, refused
+        World.SetTitle(0, 100, 1);
+        for (int i = 0; i < 20 && CData.playerInfo.nTitle != 0; i++)
+            Script.Frames(5);
+        Assert.True(Script.Tap(Page + "btnUpgrade"));
+        Assert.Equal("Needs the title [a2ff00]Sergeant[-].", TipPanel.s_strTipPanelTip);
+        World.SetTitle(11, 100, 1);
+        for (int i = 0; i < 20 && CData.playerInfo.nTitle != 11; i++)
+            Script.Frames(5);
         Assert.True(Script.Tap(Page + "btnUpgrade"));
         for (int i = 0; i < 20 && !CData.playerInfo.lstPrivilage.Contains(102); i++)
             Script.Frames(5);
