@@ -436,6 +436,24 @@ public class TasksTests
         Assert.Null(UnityEngine.GameObject.Find("GrowUpRoadPanel(Clone)"));
     }
 
+    // A title tier's details show the privilege its title gives (title.csv right1, the Sergeant's tax
+    // relief); a tap on its icon describes it (title_right_extention.csv) until a tap beside it.
+    [Fact]
+    public void ReadAPrivilegesDescription()
+    {
+        const string Desc = "PrivilegeDescPanel(Clone)";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel",
+            "tap TitleMainPanel(Clone)/Anchor-Left/GameObject/PeerageList/Scroll View/CellLayer/TitleCell_1", "wait TitleTypeInfoPanel",
+            "tap TitleTypeInfoPanel(Clone)/PanelMain/TreasureList/Scroll View/TreasureCell_1/PrivilegeIcons/imgPrivilegeIcon_1", "wait PrivilegeDescPanel" }));
+        string shown = Script.Show(Desc + "/MainPanel");
+        Assert.Contains("txtPrivilegeName: Tax relief", shown);
+        Assert.Contains("txtPrivilegeDesc: Less tax on the city's trade.", shown);
+        Assert.True(Script.Tap(Desc + "/sprMask"));
+        Assert.Null(UnityEngine.GameObject.Find(Desc));
+        Assert.True(Script.Run(new[] { "tap TitleTypeInfoPanel(Clone)/PanelMain/sprTitle/btnClose",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
+
     // The sign-in panel's recovery page (shown while rewards are missed): the action tasks' missed
     // reward is recovered in the perfect mode for back_award.csv's gold, and one time less is left.
     [Fact]
