@@ -20,6 +20,8 @@ namespace GameServer
         private readonly List<Player> m_created = new List<Player>();
         // An account past the prologue whose newbie guide (newbie_guide.csv) has not begun.
         private readonly Player m_pupil = new Player { Account = "pupil", Id = 10009, Name = "Pupil", NewbieGuideProcess = string.Empty };
+        /// <summary>A server the login screen's list shows closed (state 4), or 0.</summary>
+        public int ClosedServer;
 
         /// <summary>The player record of an account that has a role, or null.</summary>
         public Player Account(string account)

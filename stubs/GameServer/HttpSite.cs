@@ -67,7 +67,7 @@ namespace GameServer
                 sb.Append("<PubDate>2020-01-01 00:00:00</PubDate>\n");
                 sb.Append("<IsNew>").Append(id == 1 ? 1 : 0).Append("</IsNew>\n");
                 sb.Append("<IsRecommend>").Append(id == 1 ? 1 : 0).Append("</IsRecommend>\n");
-                sb.Append("<State>1</State>\n");
+                sb.Append("<State>").Append(id == m_server.ClosedServer ? 4 : 1).Append("</State>\n");
                 sb.Append("</Server>\n");
             }
             sb.Append("</Servers>\n");

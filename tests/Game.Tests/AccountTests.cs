@@ -228,13 +228,14 @@ public class AccountTests
 
     // The login screen's server list (after signing in to the platform again as the same account): the
     // group tab lists both servers; the player picks the second, the login screen names it and the
-    // login goes to it; "my servers" then holds both; back to the first, the recommended one.
+    // login goes to it (not while the list shows it closed); "my servers" then holds both; back to the first, the recommended one.
     [Fact]
     public void ChooseAnotherServer()
     {
         const string Select = "UserLoginPanel/SelectServerPanel/";
         LogOut();
         Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60" }));
+        Player.Program.Server.ClosedServer = 2;
         Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer"));
         Assert.True(Script.Tap(Select + "GroupList/Scroll View/Table/GroupItem(Clone)"));
         string listed = Script.Show(Select + "ServerListPage");
@@ -244,6 +245,12 @@ public class AccountTests
         Assert.Contains("Stand-in 2", Script.Show(Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)/LabelName"));
         Assert.True(Script.Tap(Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)"));
         Assert.Contains("ServerName: Stand-in 2", Script.Show("UserLoginPanel/MainPanel/BottomWidget"));
+        // closed (state 4) it is not entered; open again (the list reloaded), it is
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnLogin"));
+        Assert.Equal("This server is closed.", TipPanel.s_strTipPanelTip);
+        Player.Program.Server.ClosedServer = 0;
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer",
+            "tap " + Select + "GroupList/Scroll View/Table/GroupItem(Clone)", "tap " + Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)" }));
         LogIn();
         Assert.Equal(2, CSDKInterface.singleton.GetCurServer().nID);
 
