@@ -459,6 +459,13 @@ public class SocialTests
     [Fact]
     public void GivingStaminaToAllFriendsMarksThemGiven()
     {
+        // to one friend from his row, then to all the others
+        OpenFriends();
+        long first = World.FindOther(Script.Show(FirstCell + "/txtName").Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1]).Id;
+        Assert.True(Script.Tap(FirstCell + "/strength/btnGive"));
+        Assert.Contains("Stamina sent.", Tip());
+        Assert.Equal(1, World.Player.FindFriend(first).Given);
+        Assert.Contains(World.Player.Friends, f => f.Given == 0);
         OpenFriends();
         Assert.True(Script.Tap(FriendList + "/friendList/btnGive"));
         Assert.Contains("Stamina sent.", Tip());
