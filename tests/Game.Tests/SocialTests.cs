@@ -508,6 +508,11 @@ public class SocialTests
         Assert.Contains("sprTitle/rank: 6", board);
         Assert.True(Script.Tap(Rank + "/ButtonList/RolesButtons/BtnRoleForce"));
         Assert.Contains("txtFight/value: 75000", Script.Show(Rank + "/RankList"));
+        // the instances' tab opens on the stars' board
+        Assert.True(Script.Tap(Rank + "/ButtonList/BtnDuplicateTotal"));
+        string stars = Script.Show(Rank + "/RankList");
+        Assert.Contains("0/0/BtnRoleInfo/txt: Lu Bu", stars);
+        Assert.Contains("sprTitle/rank: 6", stars);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 
