@@ -60,7 +60,7 @@ public class AccountTests
     }
 
     // A good code gives its pack's coins and gold once (the award window shows them) and clears the
-    // input; again, the game's own "already used" tip.
+    // input; again, the game's own "already used" tip; an empty code is not sent.
     [Fact]
     public void RedeemAGiftCodeOnce()
     {
@@ -78,6 +78,11 @@ public class AccountTests
         Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDIN2026"));
         Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
         Assert.Contains("already used", Script.Show("TipPanel(Clone)"));
+        // an empty code is not sent (the server would answer "does not exist")
+        Assert.True(Script.Type(Option + "GifeExchange/Input", ""));
+        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        Script.Frames(10);
+        Assert.Contains("already used", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Type(Option + "GifeExchange/Input", "NOSUCHCODE"));
         Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
         Assert.Contains("does not exist", Script.Show("TipPanel(Clone)"));
@@ -387,6 +392,12 @@ public class AccountTests
         Assert.True(Script.Type(Name + "Input", "StandIn"));
         Assert.True(Script.Tap(Name + "btnOK"));
         Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
+        // an empty name is not sent
+        Assert.True(Script.Type(Name + "Input", ""));
+        Assert.True(Script.Tap(Name + "btnOK"));
+        Script.Frames(10);
+        Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
+        Assert.NotNull(UnityEngine.GameObject.Find("PlayerChangeNamePanel(Clone)"));
         Assert.True(Script.Type(Name + "Input", "Renamed"));
         Assert.True(Script.Tap(Name + "btnOK"));
         Script.Frames(10);
