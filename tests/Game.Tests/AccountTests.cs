@@ -60,7 +60,7 @@ public class AccountTests
     }
 
     // A good code gives its pack's coins and gold once (the award window shows them) and clears the
-    // input; again, the game's own "already used" tip.
+    // input; again, the game's own "already used" tip; an empty code is not sent.
     [Fact]
     public void RedeemAGiftCodeOnce()
     {
@@ -78,6 +78,11 @@ public class AccountTests
         Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDIN2026"));
         Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
         Assert.Contains("already used", Script.Show("TipPanel(Clone)"));
+        // an empty code is not sent (the server would answer "does not exist")
+        Assert.True(Script.Type(Option + "GifeExchange/Input", ""));
+        Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
+        Script.Frames(10);
+        Assert.Contains("already used", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Type(Option + "GifeExchange/Input", "NOSUCHCODE"));
         Assert.True(Script.Tap(Option + "GifeExchange/btnExchange"));
         Assert.Contains("does not exist", Script.Show("TipPanel(Clone)"));
@@ -228,13 +233,14 @@ public class AccountTests
 
     // The login screen's server list (after signing in to the platform again as the same account): the
     // group tab lists both servers; the player picks the second, the login screen names it and the
-    // login goes to it; "my servers" then holds both; back to the first, the recommended one.
+    // login goes to it (not while the list shows it closed); "my servers" then holds both; back to the first, the recommended one.
     [Fact]
     public void ChooseAnotherServer()
     {
         const string Select = "UserLoginPanel/SelectServerPanel/";
         LogOut();
         Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60" }));
+        Player.Program.Server.ClosedServer = 2;
         Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer"));
         Assert.True(Script.Tap(Select + "GroupList/Scroll View/Table/GroupItem(Clone)"));
         string listed = Script.Show(Select + "ServerListPage");
@@ -244,6 +250,12 @@ public class AccountTests
         Assert.Contains("Stand-in 2", Script.Show(Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)/LabelName"));
         Assert.True(Script.Tap(Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)"));
         Assert.Contains("ServerName: Stand-in 2", Script.Show("UserLoginPanel/MainPanel/BottomWidget"));
+        // closed (state 4) it is not entered; open again (the list reloaded), it is
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/BottomWidget/BtnLogin"));
+        Assert.Equal("This server is closed.", TipPanel.s_strTipPanelTip);
+        Player.Program.Server.ClosedServer = 0;
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/MainPanel/BottomWidget/BtnChangeServer",
+            "tap " + Select + "GroupList/Scroll View/Table/GroupItem(Clone)", "tap " + Select + "ServerListPage/Scroll View/Table/ServerItem(Clone)" }));
         LogIn();
         Assert.Equal(2, CSDKInterface.singleton.GetCurServer().nID);
 
@@ -355,7 +367,7 @@ public class AccountTests
     }
 
     // The second account's rename card: the bag's Use opens the rename panel; a name another account
-    // holds is refused (its tip), a new one is taken (the HUD shows it), the card is used up; then
+    // holds is refused (its tip), as is one too long; a new one is taken (the HUD shows it), the card is used up; then
     // back as the first account.
     [Fact]
     public void RenameThePlayerWithARenameCard()
@@ -374,9 +386,18 @@ public class AccountTests
             "tap BagPanel(Clone)/Right/UseButton",
             "wait PlayerChangeNamePanel",
         }));
+        Assert.True(Script.Type(Name + "Input", "ANameOfSeventeenX"));
+        Assert.True(Script.Tap(Name + "btnOK"));
+        Assert.Equal("The name must be 1 to 16 characters.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Type(Name + "Input", "StandIn"));
         Assert.True(Script.Tap(Name + "btnOK"));
         Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
+        // an empty name is not sent
+        Assert.True(Script.Type(Name + "Input", ""));
+        Assert.True(Script.Tap(Name + "btnOK"));
+        Script.Frames(10);
+        Assert.Equal("That name is taken.", TipPanel.s_strTipPanelTip);
+        Assert.NotNull(UnityEngine.GameObject.Find("PlayerChangeNamePanel(Clone)"));
         Assert.True(Script.Type(Name + "Input", "Renamed"));
         Assert.True(Script.Tap(Name + "btnOK"));
         Script.Frames(10);
@@ -392,7 +413,7 @@ public class AccountTests
     // A new account (no role on the server): the login registers one (1001 "no role" -> 1052), the
     // game goes into the prologue (world map, its drama): the drama's talk shows its lines
     // (dialogue.csv), a tap each, the last ends the drama; the prologue's fight (config 61) opens the
-    // hero and name choice: a name another role holds is refused, a new one is kept (1031 act 1);
+    // hero and name choice: a name too long or one another role holds is refused, a new one is kept (1031 act 1);
     // then back as the first account.
     [Fact]
     public void NewAccountCreatesItsRoleAndChoosesAName()
@@ -421,6 +442,9 @@ public class AccountTests
 
         Assert.Contains("role2/tip: A strategist who reads the field.", Script.Show(Choose + "role"));
         Assert.True(Script.Tap(Choose + "role/role2/rolebg"));
+        Assert.True(Script.Type(Choose + "hero/Input", "ANameOfSeventeenX"));
+        Assert.True(Script.Tap(Choose + "hero/btnOK"));
+        Assert.Equal("The name must be 1 to 16 characters.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Type(Choose + "hero/Input", "StandIn"));
         Assert.True(Script.Tap(Choose + "hero/btnOK"));
         Script.Frames(10);

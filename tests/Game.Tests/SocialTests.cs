@@ -66,7 +66,8 @@ public class SocialTests
     }
 
     // An item of the bag linked in a line: the attach panel's item page lists the equipment and the
-    // bag; the pick puts "[name]" in the input and the line goes out with the item's link in its place.
+    // bag; the pick puts "[name]" in the input and the line goes out with the item's link in its place;
+    // a second item in a line is refused.
     [Fact]
     public void AnItemLinkedInALineGoesOutAsItsLink()
     {
@@ -91,6 +92,11 @@ public class SocialTests
             Script.Frames(5);
         Assert.Contains(sent, World.Player.ChatSent);
         Assert.Contains("MyContent/RichText: look*#item=[" + name + "]", Script.Show(Chat + "/ChatListPerson"));
+        // a second item in one line is more than config.csv allows (no row 2117: one)
+        string[] pick = { "tap " + Chat + "/face", "tap " + Chat + "/AttachPanel/btnItem", "tap " + Chat + "/ItemPanel/ItemList/Wrap/0" };
+        Assert.True(Script.Run(pick));
+        Assert.True(Script.Run(pick));
+        Assert.Contains("No more items fit in one message.", Tip());
         CloseChat();
     }
 
@@ -160,10 +166,14 @@ public class SocialTests
     [Fact]
     public void ChatRefusals()
     {
-        // an empty line, a second world line within 3 s (the send button counts down), the corps channel without a corps
+        // an empty line, one over 100 characters, a second world line within 3 s (the send button counts down), the corps channel without a corps
         OpenChat("world");
         Assert.True(Script.Tap(Chat + "/send"));
         Assert.Contains("Type a message first.", Tip());
+        OpenChat("world");
+        Assert.True(Script.Type(Chat + "/Input", new string('a', 101)));
+        Assert.True(Script.Tap(Chat + "/send"));
+        Assert.Contains("The message is too long.", Tip());
         OpenChat("world");
         Script.Frames(100);
         Script.Run(new[] { "type " + Chat + "/Input first", "tap " + Chat + "/send", "type " + Chat + "/Input second", "tap " + Chat + "/send" });
@@ -449,6 +459,13 @@ public class SocialTests
     [Fact]
     public void GivingStaminaToAllFriendsMarksThemGiven()
     {
+        // to one friend from his row, then to all the others
+        OpenFriends();
+        long first = World.FindOther(Script.Show(FirstCell + "/txtName").Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1]).Id;
+        Assert.True(Script.Tap(FirstCell + "/strength/btnGive"));
+        Assert.Contains("Stamina sent.", Tip());
+        Assert.Equal(1, World.Player.FindFriend(first).Given);
+        Assert.Contains(World.Player.Friends, f => f.Given == 0);
         OpenFriends();
         Assert.True(Script.Tap(FriendList + "/friendList/btnGive"));
         Assert.Contains("Stamina sent.", Tip());
@@ -492,6 +509,11 @@ public class SocialTests
         Assert.Contains("sprTitle/rank: 6", board);
         Assert.True(Script.Tap(Rank + "/ButtonList/RolesButtons/BtnRoleForce"));
         Assert.Contains("txtFight/value: 75000", Script.Show(Rank + "/RankList"));
+        // the instances' tab opens on the stars' board
+        Assert.True(Script.Tap(Rank + "/ButtonList/BtnDuplicateTotal"));
+        string stars = Script.Show(Rank + "/RankList");
+        Assert.Contains("0/0/BtnRoleInfo/txt: Lu Bu", stars);
+        Assert.Contains("sprTitle/rank: 6", stars);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 
@@ -530,6 +552,12 @@ public class SocialTests
         Assert.True(Script.Run(new[] { "type " + Talk + "/TalkInput/Input see you at dawn", "tap " + Talk + "/TalkInput/btnSend" }));
         Assert.Contains(new KeyValuePair<long, string>(World.FindOther(name).Id, "see you at dawn"), World.Player.ChatSent);
         Assert.Contains("see you at dawn", Script.Show(Talk + "/TalkList"));
+        // an offline friend (Zhao Yun) is not written to: the talk shows the game's note
+        FriendCell off = System.Array.Find(GameObject.Find(FriendList).GetComponentsInChildren<FriendCell>(), c => c.transform.Find("txtName").GetComponent<UILabel>().text.Contains("Zhao Yun"));
+        off.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.True(Script.Run(new[] { "type " + Talk + "/TalkInput/Input are you there", "tap " + Talk + "/TalkInput/btnSend" }));
+        Assert.Contains("That friend is offline.", Script.Show(Talk + "/TalkList"));
         CloseFriends();
     }
 
@@ -631,7 +659,8 @@ public class SocialTests
     // Privileges open at level 40 (fun_open 6001): the court raises the level (the level-up summary
     // and the new functions' windows come up and are closed) and the title (Sergeant, 100 prestige);
     // the title screen's privilege button opens the list; the first privilege is activated, then
-    // upgraded to its last level. The level, title and privileges are put back.
+    // upgraded to its last level (refused while the title is below the level's). The level, title
+    // and privileges are put back.
     [Fact]
     public void ActivatingAndUpgradingATitlePrivilege()
     {
@@ -655,6 +684,15 @@ public class SocialTests
             Script.Frames(5);
         Assert.Contains(101, World.Player.TitleRights);
         Assert.Contains("txtLevel: Level [e7e7e7]1[ffd97d]/2", Script.Show("TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject/PrivilegeName"));
+        // its second level needs the Sergeant: without the title, refused
+        World.SetTitle(0, 100, 1);
+        for (int i = 0; i < 20 && CData.playerInfo.nTitle != 0; i++)
+            Script.Frames(5);
+        Assert.True(Script.Tap(Page + "btnUpgrade"));
+        Assert.Equal("Needs the title [a2ff00]Sergeant[-].", TipPanel.s_strTipPanelTip);
+        World.SetTitle(11, 100, 1);
+        for (int i = 0; i < 20 && CData.playerInfo.nTitle != 11; i++)
+            Script.Frames(5);
         Assert.True(Script.Tap(Page + "btnUpgrade"));
         for (int i = 0; i < 20 && !CData.playerInfo.lstPrivilage.Contains(102); i++)
             Script.Frames(5);

@@ -85,6 +85,10 @@ public class TasksTests
         Assert.True(CData.playerInfo.CheckSignContinueDays(2));
         Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
         Assert.False(day2.Find("BtnAward").gameObject.activeSelf);
+        // Day 4 is past the server's 3 running days: its button gives the game's tip.
+        UnityEngine.GameObject.Find(Days).transform.GetChild(4).Find("BtnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.Equal("The reward of day 4 cannot be taken yet.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
         Player.Program.Server.Player.RunningDaysAward |= GameServer.GameSession.FIRST_DAYS_OVER;
         CData.playerInfo.QuerySignInfo();
         for (int i = 0; i < 10 && !CData.playerInfo.CheckShowContinueLogin(); i++)
@@ -95,7 +99,7 @@ public class TasksTests
     }
 
     // The stamina gift of the hour's slot (config.csv 219-221 cover the day) is free; one before it
-    // is taken late for gold; a taken one keeps no button.
+    // is taken late for gold; a taken one keeps no button, and taps on it or on a later one are refused.
     [Fact]
     public void TakeTheStaminaGift()
     {
@@ -112,6 +116,14 @@ public class TasksTests
         Assert.Equal(stamina + 60, CData.playerInfo.nStrength);
         Assert.True(CData.playerInfo.wanHuaYanData.awardStateList[slot]);
         Assert.Null(UnityEngine.GameObject.Find(Gifts + (slot + 1) + "/BtnGet"));
+        // The taken gift and one not open yet give the game's tips.
+        Assert.True(Script.Tap(Gifts + (slot + 1) + "/BtnHaveAward"));
+        Assert.Equal("This gift has been taken.", TipPanel.s_strTipPanelTip);
+        if (slot < 2)
+        {
+            Assert.True(Script.Tap(Gifts + (slot + 2) + "/BtnGet"));
+            Assert.Equal("This gift is not open yet.", TipPanel.s_strTipPanelTip);
+        }
         if (slot > 0)
         {
             Assert.True(Script.Tap(Gifts + slot + "/BtnDelayGet"));
@@ -146,7 +158,7 @@ public class TasksTests
     // From the world, the reward button opens the task board on its action tasks; no refresh while
     // one is done; the done one's reward (award_config type 5: coins and gold) is handed in once,
     // and its claim button goes; then the free refresh (1418 act 6) brings new tasks for the ones
-    // not done (here new ids).
+    // not done (here new ids), until none are left.
     [Fact]
     public void ClaimAnActionTaskOnTheTaskBoard()
     {
@@ -166,6 +178,21 @@ public class TasksTests
             Script.Frames(5);
         Assert.Equal(refreshes + 1, CData.taskData.GetActionTaskRefreshTimes());
         Assert.DoesNotContain(CData.taskData.GetAllActionTask(), t => !t.isFinish && t.taskID < 1000);
+        // The refreshes run out at config.csv 29's 5 a day (3 free, then for gold): the next is refused.
+        for (int n = refreshes + 1; n < 5; n++)
+        {
+            Assert.True(Script.Tap(Board + "ActionTaskList/" + (n < 3 ? "btnFree" : "btnCost")));
+            for (int i = 0; i < 10 && CData.taskData.GetActionTaskRefreshTimes() == n; i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(5, CData.taskData.GetActionTaskRefreshTimes());
+        Assert.True(Script.Tap(Board + "ActionTaskList/btnCost"));
+        Assert.Equal("No more times are left today.", TipPanel.s_strTipPanelTip);
+        // The server's count put back, and asked for as a login does.
+        Player.Program.Server.Player.TaskRefreshes = refreshes;
+        CData.taskData.QueryProactivePoint();
+        for (int i = 0; i < 10 && CData.taskData.GetActionTaskRefreshTimes() != refreshes; i++)
+            Script.Frames(5);
         CloseTaskBoard();
     }
 
@@ -287,6 +314,9 @@ public class TasksTests
             asked = Script.Wait("ActionTaskQuestionPanel");
         Assert.True(asked);
         Assert.Contains("Question 1 of 2", Script.Show(Quiz + "sprTopInfo"));
+        // Fast completion is for config.csv 214's VIP 1: for VIP 0 the game's note stands in its button.
+        Assert.Contains("Fast completion needs VIP 1.", Script.Show(Quiz));
+        Assert.Null(UnityEngine.GameObject.Find(Quiz + "BtnFastComplete"));
         Assert.True(Script.Tap(Quiz + "sprAnswerList/AnswerCell_1"));
         string top = null;
         for (int i = 0; i < 20 && (top == null || !top.Contains("Question 2 of 2")); i++)
@@ -378,19 +408,50 @@ public class TasksTests
         Assert.Null(UnityEngine.GameObject.Find("CommonAwardPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
     }
-    // The grow-up road's first stage (recruit heroes) chosen on the road: its "go" leads to the
-    // heroes' recruiting (Utils.JumpPanel 1).
+    // A stage not reached has nothing to claim. The grow-up road's first stage (recruit heroes)
+    // chosen on the road: its "go" leads to the heroes' recruiting (Utils.JumpPanel 1).
     [Fact]
     public void GoFromAGrowUpRoadStage()
     {
         const string Road = "GrowUpRoadPanel(Clone)/MainPanel/";
-        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel",
-            "tap " + Road + "Road/ScrollView/Item(Clone)" }));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel" }));
+        Assert.True(Script.Tap(Road + "Road/ScrollView/Item(Clone)"));
         Assert.Contains("Recruit 5 heroes", Script.Show(Road + "Target/title"));
         Assert.True(Script.Run(new[] { "tap " + Road + "Target/goBtn", "wait LotteryGeneralPanel",
             "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         Assert.Null(UnityEngine.GameObject.Find("GrowUpRoadPanel(Clone)"));
         Assert.Null(UnityEngine.GameObject.Find("LotteryGeneralPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel" }));
+        // A stage not reached (the smithy's draws): its grey claim button gives the game's tip.
+        foreach (UnityEngine.Transform item in UnityEngine.GameObject.Find(Road + "Road/ScrollView").transform)
+            if (item.gameObject.activeSelf && item.Find("id") != null && item.Find("id").GetComponent<UILabel>().text == "9003")
+                item.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Script.Frames(5);
+        Assert.Contains("Draw at the smithy", Script.Show(Road + "Target/title"));
+        Assert.True(Script.Tap(Road + "btnAwardAll"));
+        Assert.Equal("Not finished yet.", TipPanel.s_strTipPanelTip);
+        if (Script.Show("GrowUpRoadPanel(Clone)") != null)
+            Assert.True(Script.Tap(Road + "btnClose"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(UnityEngine.GameObject.Find("GrowUpRoadPanel(Clone)"));
+    }
+
+    // A title tier's details show the privilege its title gives (title.csv right1, the Sergeant's tax
+    // relief); a tap on its icon describes it (title_right_extention.csv) until a tap beside it.
+    [Fact]
+    public void ReadAPrivilegesDescription()
+    {
+        const string Desc = "PrivilegeDescPanel(Clone)";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel",
+            "tap TitleMainPanel(Clone)/Anchor-Left/GameObject/PeerageList/Scroll View/CellLayer/TitleCell_1", "wait TitleTypeInfoPanel",
+            "tap TitleTypeInfoPanel(Clone)/PanelMain/TreasureList/Scroll View/TreasureCell_1/PrivilegeIcons/imgPrivilegeIcon_1", "wait PrivilegeDescPanel" }));
+        string shown = Script.Show(Desc + "/MainPanel");
+        Assert.Contains("txtPrivilegeName: Tax relief", shown);
+        Assert.Contains("txtPrivilegeDesc: Less tax on the city's trade.", shown);
+        Assert.True(Script.Tap(Desc + "/sprMask"));
+        Assert.Null(UnityEngine.GameObject.Find(Desc));
+        Assert.True(Script.Run(new[] { "tap TitleTypeInfoPanel(Clone)/PanelMain/sprTitle/btnClose",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 
     // The sign-in panel's recovery page (shown while rewards are missed): the action tasks' missed
