@@ -593,8 +593,9 @@ public class BattleTests
         Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/RoleList/btnChange", "wait MartialArtsTeamPanel", "frames 5", "tap " + Team + "btnAttack",
             "tap " + Team + "Team2/role1", "tap " + Team + "Team1/btnRemove", "tap " + Team + "Team1/btnJoin",
             "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MartialArtsPanel", "frames 20" }));
-        // (The attack teams, slots 9-17, are what the fights use; closing copies them to 0-8.)
-        Assert.Equal(kept.Skip(9), CData.martialArts.m_saveListRoleID.Skip(9));
+        // (The first attack team, slots 9-11, is what it was; closing fills empty teams with heroes left
+        // free, which the player has once the heroes' tests recruited one, and copies them to 0-8.)
+        Assert.Equal(kept.Skip(9).Take(3), CData.martialArts.m_saveListRoleID.Skip(9).Take(3));
         BackToCity();
     }
 }

@@ -34,8 +34,11 @@ public class CityWorldTests
             Assert.True(Script.TapGround(outside.x, outside.z));
             Script.Frames(60);
         }
-        for (int hop = 0; hop < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(1544); hop++)
+        for (int hop = 0; hop < 40 && !(CUIManager.singleton.IsUIPanelVisiableByID(1544) && Vector3.Distance(CSocialRole.controlRole.transform.position, city) < 2f); hop++)
         {
+            // A city passed on the way opens its menu: closed, the walk goes on.
+            if (CUIManager.singleton.IsUIPanelVisiableByID(1544))
+                Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
             Vector3 at = CSocialRole.controlRole.transform.position;
             // The screen shows less ground toward the camera (south): no more than 2 a step that way.
             Vector3 way = (city - at).normalized;
