@@ -1341,19 +1341,34 @@ namespace GameServer
         [Handles(GUILD_MSG_BOSS, BOSS_FIGHT)]
         void OnGuildBossFight(MsgReader r)
         {
-            Player p = m_server.Player;
             Guild g = MyGuild();
             int max = ConfigData(CONFIG_BOSS, 2);
-            int life = g == null ? 0 : g.BossLife < 0 ? max : g.BossLife;
-            Battle b = new Battle { DuplicateId = ConfigData(CONFIG_BOSS, 1), Type = 0 };
-            b.Own.AddRange(StageFighters(p));
-            if (life <= 0 || p.GuildBossCDEnd > Player.UnixNow() || b.Own.Count == 0)
+            StartBossBattle(ConfigData(CONFIG_BOSS, 1), g == null ? 0 : g.BossLife < 0 ? max : g.BossLife, m_server.Player.GuildBossCDEnd, "guild boss", "Dong Zhuo");
+        }
+
+        // A member's fight against one of the guild's bosses at the life it has left, with his
+        // stages' line-up; refused (not answered) while the boss is down, his cooldown runs or he
+        // has no line-up.
+        void StartBossBattle(int duplicateId, int life, int cdEnd, string what, string name)
+        {
+            Battle b = new Battle { DuplicateId = duplicateId, Type = 0 };
+            b.Own.AddRange(StageFighters(m_server.Player));
+            if (life <= 0 || cdEnd > Player.UnixNow() || b.Own.Count == 0)
             {
-                m_server.Log("tcp: guild boss fight refused");
+                m_server.Log("tcp: " + what + " fight refused");
                 return;
             }
             b.Enemy.Add(new Fighter { Id = b.DuplicateId * 10L + 1, TypeId = 104010, Level = 40, Life = life, Attack = 300, Defend = 50 });
-            StartStageBattle(b, "Dong Zhuo");
+            StartStageBattle(b, name);
+        }
+
+        // The heroes' damage in a boss fight (a heal counts none), at most the boss's life left.
+        static int BossDamageDone(Battle b, int life)
+        {
+            int total = 0;
+            foreach (int d in b.Damage.Values)
+                total += Math.Max(d, 0);
+            return Math.Min(total, life);
         }
 
         // The fight's end, won or lost: the heroes' damage hurts the boss (at most its life left)
@@ -1368,10 +1383,7 @@ namespace GameServer
                 return;
             int max = ConfigData(CONFIG_BOSS, 2);
             int life = g.BossLife < 0 ? max : g.BossLife;
-            int total = 0;
-            foreach (int d in b.Damage.Values)
-                total += Math.Max(d, 0);
-            total = Math.Min(total, life);
+            int total = BossDamageDone(b, life);
             g.BossLife = life - total;
             me.BossDamage += total;
             p.GuildBossCDEnd = Player.UnixNow() + ConfigData(CONFIG_CD_BOSS, 1);
@@ -1482,17 +1494,7 @@ namespace GameServer
         [Handles(GUILD_MSG_RES, RES_FIGHT)]
         void OnResBossFight(MsgReader r)
         {
-            Player p = m_server.Player;
-            int life = ResBossLife(MyGuild());
-            Battle b = new Battle { DuplicateId = ConfigData(CONFIG_RES_BOSS, 1), Type = 0 };
-            b.Own.AddRange(StageFighters(p));
-            if (life <= 0 || p.ResBossCDEnd > Player.UnixNow() || b.Own.Count == 0)
-            {
-                m_server.Log("tcp: resource boss fight refused");
-                return;
-            }
-            b.Enemy.Add(new Fighter { Id = b.DuplicateId * 10L + 1, TypeId = 104010, Level = 40, Life = life, Attack = 300, Defend = 50 });
-            StartStageBattle(b, "Resource boss");
+            StartBossBattle(ConfigData(CONFIG_RES_BOSS, 1), ResBossLife(MyGuild()), m_server.Player.ResBossCDEnd, "resource boss", "Resource boss");
         }
 
         // The fight's end: the heroes' damage hurts the boss (at most its life left) and wins the
@@ -1505,10 +1507,7 @@ namespace GameServer
             if (g == null)
                 return;
             int life = ResBossLife(g);
-            int total = 0;
-            foreach (int d in b.Damage.Values)
-                total += Math.Max(d, 0);
-            total = Math.Min(total, life);
+            int total = BossDamageDone(b, life);
             g.ResBossLife = life - total;
             p.ResBossPoints.Add(new KeyValuePair<string, int>("", total));
             p.ResBossCDEnd = Player.UnixNow() + ConfigData(CONFIG_CD_RES_BOSS, 1);
