@@ -806,4 +806,120 @@ public class GuildTests
         // Out of the guild, its boss leaves the world.
         Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
     }
+
+    // Job 5: a member of Wolves invited by two other guilds: taking one sends nothing (he is in a
+    // guild already); one key declines them all, and the message button goes.
+    [Fact]
+    public void AMemberCannotTakeAnInvitationAndDeclinesThemAllAtOnce()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Assert.True(GameServer.GameSession.InviteToGuild(7002));
+        Assert.True(GameServer.GameSession.InviteToGuild(7003));
+        Script.Frames(10);
+        const string Invites = "CorpInvitePanel(Clone)/PanelMain/InviteList/Scroll View/GameObject";
+        Run("tap " + Return, "wait MainHUDMainPanel", "tap " + Hud + "/BottomLeftContainer/BtnMessage", "wait CorpInvitePanel");
+        Tap(Invites + "/0/0/BtnJoin");
+        Script.Frames(10);
+        Assert.Equal(7001, CData.playerInfo.nCorpsID);
+        Assert.Equal(2, CData.corps.GetCorpInviteList().Count);
+        Run("tap CorpInvitePanel(Clone)/PanelMain/BtnCancelOneKey");
+        Assert.Empty(CData.corps.GetCorpInviteList());
+        Assert.DoesNotContain("Tigers", Script.Show(Invites) ?? "");
+        Assert.Null(UnityEngine.GameObject.Find(Hud + "/BottomLeftContainer/BtnMessage"));
+        Run("tap CorpInvitePanel(Clone)/PanelMain/sprTitle/btnClose", "tap " + BtnCorp, "wait CorpMainPanel");
+        Script.Frames(20);
+        Leave();
+    }
+
+    const string War = "The siege has begun: this waits until it ends.";
+
+    // The member looks at the siege map from the guild's events and comes back to its info page.
+    static void LookAtTheSiegeMap()
+    {
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnActive",
+            "tap CorpMainPanel(Clone)/MainPanel/PageCorpGift/GiftButtonList/ScrollView/CorpBattle/btnGO",
+            "wait GuildWarPanel", "frames 20", "tap " + Return, "frames 10");
+        if (CUIManager.singleton.IsUIPanelVisiableByID(6200))
+            Run("tap " + Return);
+        Run("wait CorpMainPanel", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+    }
+
+    // The siege opens or closes (the server's clock moved into dict_fix_activity.csv's window for
+    // the guild war and back: GameSession.OpenSiege, once the siege map was seen).
+    static void Siege(bool open)
+    {
+        Assert.True(GameServer.GameSession.OpenSiege(open));
+        for (int i = 0; i < 20 && CData.guildwar.CheckGuildWarActivityOpen() != open; i++)
+            Script.Frames(5);
+        Assert.Equal(open, CData.guildwar.CheckGuildWarActivityOpen());
+    }
+
+    // Jobs 16 and 15: while the siege is open a member of Wolves may neither impeach its absent
+    // leader nor quit.
+    [Fact]
+    public void WhileTheSiegeIsOpenAMemberNeitherImpeachesNorQuits()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        LookAtTheSiegeMap();
+        try
+        {
+            Siege(true);
+            Run("tap " + Info + "/MemberList/btnTanhe");
+            Assert.Contains(War, Tip());
+            Assert.Null(Script.Show(Info + "/DelateInfo"));
+            Run("tap " + Info + "/MemberList/btnQuit");
+            Assert.Contains(War, Tip());
+            Assert.Null(Script.Show("CommonConfirmPanel(Clone)"));
+        }
+        finally
+        {
+            Siege(false);
+        }
+        Assert.Equal(7001, CData.playerInfo.nCorpsID);
+        Leave();
+    }
+
+    // Jobs 15, 9 and 11: a leader with a member may not disband the guild; while the siege is open
+    // he may neither kick the member nor open the management.
+    [Fact]
+    public void ALeaderWithAMemberNeitherDisbandsNorWhileTheSiegeIsOpenKicksOrManages()
+    {
+        Found("Storks");
+        LookAtTheSiegeMap();
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnApply");
+        Assert.True(Script.Tap(Row("PageApplyDetail/ApplyUserList", 0) + "/btnYes"));
+        Script.Frames(20);
+        Run("tap " + Mgr + "/Buttons/btnDelete", "tap " + Mgr + "/SubPageList/PageDelete/btnDelete");
+        Assert.Contains("Hand over or dismiss the members first.", Tip());
+        Run("tap " + Mgr + "/Buttons/btnMember");
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", 1)));
+        try
+        {
+            Siege(true);
+            Run("tap " + Sheet + "/btnTick");
+            Assert.Contains(War, Tip());
+            Assert.Null(Script.Show("CommonConfirmPanel(Clone)"));
+            CloseManagement();
+            Run("tap " + Info + "/CorpInfo/btnCorpManage");
+            Assert.Contains(War, Tip());
+            Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(1571));
+        }
+        finally
+        {
+            Siege(false);
+        }
+        Assert.Equal(2, CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).members.Count);
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnMember");
+        Assert.True(Script.Tap(Row("PageMembers/MemberList", 1)));
+        Run("tap " + Sheet + "/btnTick", "tap " + Ok);
+        Script.Frames(20);
+        CloseManagement();
+        Leave();
+    }
 }
