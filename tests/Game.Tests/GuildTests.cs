@@ -351,7 +351,7 @@ public class GuildTests
     }
 
     [Fact]
-    public void JoiningBelowTheGuildsLevelAndFoundingUnderATakenNameAreRefused()
+    public void JoiningBelowTheGuildsLevelAndFoundingUnderATooLongOrTakenNameAreRefused()
     {
         OpenJoinPanel();
         Run("type " + Join + "/CorpList/sprInput/KeyInput Dragons", "tap " + Join + "/CorpList/sprInput/btnSearch",
@@ -361,7 +361,10 @@ public class GuildTests
 
         int gold = CData.playerInfo.nEMoney;
         Run("tap " + Join + "/CorpInfo/ActionButton/btnCreate", "wait CorpCreatePanel",
-            "type CorpCreatePanel(Clone)/PanelMain/InputCorpName Wolves",
+            "type CorpCreatePanel(Clone)/PanelMain/InputCorpName TheNorthernWolfPack",
+            "tap CorpCreatePanel(Clone)/PanelMain/btnCreate");
+        Assert.Contains("The name is too long.", Tip());
+        Run("type CorpCreatePanel(Clone)/PanelMain/InputCorpName Wolves",
             "tap CorpCreatePanel(Clone)/PanelMain/btnCreate");
         Assert.Contains("That name is taken.", Tip());
         Assert.Equal(0, CData.playerInfo.nCorpsID);
