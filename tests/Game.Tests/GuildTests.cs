@@ -574,14 +574,21 @@ public class GuildTests
         string send = Script.Show(Send);
         Assert.Contains("count: 2", send);
         Assert.Contains("cost/Label: 0", send);
+        // Doubled (the kind's rates x1-x3): the packet holds 200 gold, the player pays the extra 100.
+        Run("tap " + Send + "/btnAdd");
+        Tap("CorpSubRedPacketSendPanel(Clone)/Add/Scroll View/GameObject/1/0");
+        Run("tap CorpSubRedPacketSendPanel(Clone)/Add/button");
+        send = Script.Show(Send);
+        Assert.Contains("value/Label: 200", send);
+        Assert.Contains("cost/Label: 100", send);
         Run("tap " + Send + "/button");
         Assert.Contains("The red packet is sent.", Tip());
         Script.Frames(10);
         Assert.Null(UnityEngine.GameObject.Find("CorpSubRedPacketSendPanel(Clone)"));
         Assert.Empty(CData.corps.GetMyRedPacket());
         CRedPacketUnitData sent = CData.corps.GetCorpRedPacket().Find(p => p.strRoleName == "StandIn");
-        Assert.Equal(100, sent.nEMoney);
-        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.Equal(200, sent.nEMoney);
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
         Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
     }
