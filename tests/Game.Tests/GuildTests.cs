@@ -665,6 +665,13 @@ public class GuildTests
         Assert.Contains("Rank2/DamageLabel: " + damage, boss);
         Assert.Contains("CoolTimeLabel: 00:", boss);
         Assert.Empty(CGlobalData.lstAwardList);
+        // The cooldown cleared for gold (config.csv 906: 20 gold): he may fight again.
+        gold = CData.playerInfo.nEMoney;
+        Run("tap " + Boss + "/BossInfo/Time/ClearTimeBtn", "wait CommonClearCDTimePanel",
+            "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK", "frames 10");
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.DoesNotContain("CoolTimeLabel", Script.Show(Boss));
+        Assert.NotNull(UnityEngine.GameObject.Find(Boss + "/BossInfo/FightBtn"));
         Run("tap " + Boss + "/sprBackground/BtnReturn", "wait FamilyHUDMainPanel",
             "tap FamilyHUDMainPanel(Clone)/BottomRightContainer/BtnExit", "wait MainHUDMainPanel");
         Script.Frames(40);
