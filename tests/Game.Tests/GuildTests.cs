@@ -242,6 +242,8 @@ public class GuildTests
         Assert.Equal(3, CData.corps.GetMyPosition());
         Assert.Equal(heir, CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).strMasterName);
         CloseManagement();
+        // A member has no management (job 10: the leader's alone).
+        Assert.Null(Script.Show(Info + "/CorpInfo/btnCorpManage"));
         Leave();
     }
 
@@ -706,6 +708,16 @@ public class GuildTests
         Run("tap " + BtnCorp, "wait CorpMainPanel");
         Script.Frames(20);
         Leave();
+        // Out of the guild, his invite button is grey and does nothing.
+        Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap ChatPanel(Clone)/Anchor-Left/GameObject/world",
+            "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel");
+        Assert.False(UnityEngine.GameObject.Find(Opera + "/Buttons/btnInvite").GetComponent<ExButton>().isEnabled);
+        Run("tap " + Opera + "/Buttons/btnInvite", "frames 10");
+        Assert.NotNull(Script.Show(Opera));
+        Run("tap " + Opera + "/btnClose", "frames 10");
+        if (UnityEngine.GameObject.Find("ChatPanel(Clone)/Anchor-Left/GameObject") != null)
+            Run("tap ChatPanel(Clone)/Anchor-Left/GameObject/HidePanel/hide", "frames 10");
+        Assert.Null(Script.Show(Opera));
     }
 
     // A member of Wolves (joined: the guild's resource boss is asked for, 1481 op 1/2) goes out to
