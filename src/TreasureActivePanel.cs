@@ -75,6 +75,7 @@ public class TreasureActivePanel : MonoBehaviour
         btnAutoBattle = goActive.transform.FindChild("BtnAutoBattle").GetComponent<ExButton>();
         btnAutoBattle.onClick.Add(new EventDelegate(OnBtnAutoBattleClick));
         btnAutoBattle.gameObject.SetActive(false);
+        goActive.transform.FindChild("txtLastTimes/btnADD").GetComponent<ExButton>().onClick.Add(new EventDelegate(onBtnADDTimeClick));
         btnRank = goMainPanel.transform.FindChild("BtnRank").GetComponent<ExButton>();
         btnRank.onClick.Add(new EventDelegate(OnBtnRankClick));
         btnExchange = goMainPanel.transform.FindChild("BtnExchange").GetComponent<ExButton>();

@@ -354,6 +354,25 @@ namespace GameServer
             Send(ShopMsg.ShopItemOpt, new MsgWriter().Byte(ACT_RUSH_BUY).Byte(ACT_RUSH_SHOP_TYPE).Int(id).Int(kind).Int(1));
         }
 
+        // The treasure challenge's fight bought (1450 act 4; its run is Pve.cs's): fun_config.csv
+        // 3009's fee at the VIP for the fights bought today, within its times; reply act 4 after the
+        // count (fun-user 27).
+        [Handles(MSG_TREASURE_CHALLENGE_OPT, 4)]
+        void OnTreasureBuyFight(MsgReader r)
+        {
+            Player p = m_server.Player;
+            string[] fun = ShopFunRow(3009, p.Vip);
+            if (fun == null || p.TreasureBought >= Tables.Int(fun, 4) || !ChangeEmoney(-ShopFunFee(fun, p.TreasureBought)))
+            {
+                m_server.Log("tcp: treasure fight purchase refused");
+                OnTreasureQuery(r);
+                return;
+            }
+            p.TreasureBought++;
+            SendFunUserTimes(FUN_USER_TREASURE_BUY, p.TreasureBought);
+            SendTreasure(4, 0);
+        }
+
         // shop_item.csv: the shop flag (the sale day's activity id), the VIP level.
         const int RUSH_COL_DAY = 14, RUSH_COL_VIP = 2;
 

@@ -149,6 +149,46 @@ public class ActivitiesTests
         Close();
     }
 
+    // The treasure trial's day of fights used up (each left fought on the next floor, swept first
+    // to two floors below the best): a fight asked for is refused with the game's tip; one more is
+    // bought (fun_config.csv 3009 at VIP 0: one a day, 20 gold; 1450 act 4).
+    [Fact]
+    public void TheTreasureTrialRefusesAFightWithNoneLeftAndSellsOneMore()
+    {
+        const string Main = "TreasureActivePanel(Clone)/MainPanel", Result = "FightResultPanel(Clone)";
+        System.Func<int> left = () => CData.playerInfo.GetFunTimesByFunOpenID(3006).freeTimes + CData.playerInfo.GetFunUserTime(27) - CData.duplicate.treasureActiveUseTimes;
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 40",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3006", "wait TreasureActivePanel", "frames 10" }));
+        if (UnityEngine.GameObject.Find(Main + "/ActiveLastTimes/BtnAutoBattle") != null)
+            Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveLastTimes/BtnAutoBattle", "frames 10" }));
+        for (int fights = 0; fights < 3 && left() > 0; fights++)
+        {
+            Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveLastTimes/BtnBattle", "wait BattleRoleSelectPanel", "frames 5",
+                "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK", "wait FightHUDMainPanel" }));
+            for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+                Script.Frames(30);
+            for (int i = 0; i < 40 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+                Script.Run(new[] { "frames 45", "tap " + Result + "/SubPanel/WinTreasure/btnExit" });
+            Assert.True(Script.Run(new[] { "wait TreasureActivePanel", "frames 10" }));
+        }
+        Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnBattle"));
+        Assert.Equal("No fights left today.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("BattleRoleSelectPanel(Clone)"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveLastTimes/txtLastTimes/btnADD", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 20", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK", "frames 10" }));
+        Assert.Equal("Bought.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Equal(1, left());
+        Assert.Contains("txtLastTimes: Fights left: 1", Script.Show(Main + "/ActiveLastTimes"));
+        if (UnityEngine.GameObject.Find("CommonBuyPanel(Clone)") != null)
+            Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait GameActivePanel", "frames 40" }));
+        Close();
+    }
+
     [Fact]
     public void TheGoldSlotsSpinForTheNextRowsCostAndPayTheWin()
     {
