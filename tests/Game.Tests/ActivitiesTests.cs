@@ -292,6 +292,14 @@ public class ActivitiesTests
         tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
         Script.Frames(5);
         Assert.False(CData.active.IsBuyLayout9());
+        // VIP 0 is refused (config.csv 157: the fund needs VIP 1); the test's own payment of 300
+        // gold reaches VIP 1 (its popup closed), given back after with the VIP level.
+        Assert.Equal(0, CData.playerInfo.nVip);
+        Assert.True(Script.Tap(Events + "/ActiveSubPanel/Layout9(Clone)/Title/btnbuy"));
+        Assert.Equal("The fund needs VIP 1.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("CommonCostPanel(Clone)"));
+        Assert.True(GameServer.GameSession.CompletePayment(2));
+        Assert.True(Script.Run(new[] { "wait \u00b7LevelUpPanel", "tap \u00b7LevelUpPanel(Clone)/sprMask", "frames 5" }));
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Run(new[] { "tap " + Events + "/ActiveSubPanel/Layout9(Clone)/Title/btnbuy", "wait CommonCostPanel", "tap CommonCostPanel(Clone)/PanelMain/btnOK" }));
         Script.Frames(10);
@@ -299,6 +307,9 @@ public class ActivitiesTests
         Assert.True(CData.active.IsBuyLayout9());
         Assert.Equal(gold - 1000, CData.playerInfo.nEMoney);
         Assert.True(CData.active.IsSelectPageLayout9());
+        Assert.True(GameServer.GameSession.ForgetPayment(2));
+        Script.Frames(5);
+        Assert.Equal(0, CData.playerInfo.nVip);
         Close();
     }
 
