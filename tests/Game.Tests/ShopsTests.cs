@@ -109,7 +109,8 @@ public class ShopsTests
     }
 
     // Stamina "+": the buy page prices the day's next purchase in gold (fun_config 3001, its cost
-    // rows); buying adds config.csv type 3's amount and counts one of the VIP's purchases.
+    // rows); buying adds config.csv type 3's amount and counts one of the VIP's purchases; none is
+    // bought past the cap.
     [Fact]
     public void BuyStamina()
     {
@@ -127,6 +128,26 @@ public class ShopsTests
         Assert.Equal("Bought 120 stamina.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+        // Bought on, day after day (VIP 0's purchases a day), until the next 120 would pass config.csv
+        // type 3's cap (999): the page refuses with the game's tip, nothing is bought.
+        string[] buy = { "tap MainHUDMainPanel(Clone)/TopContainer/SP/BtnAdd", "wait CommonBuyPanel", "tap " + Page + "/btnOK" };
+        string[] close = { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "wait MainHUDMainPanel" };
+        for (int i = 0; i < 10 && CData.playerInfo.nStrength + 120 <= 999; i++)
+        {
+            if (CData.playerInfo.GetFunUserTime(3) >= Utils.GetHeroVipFunConfigUnit(3001).nFunTimes)
+            {
+                Assert.True(GameSession.NewDay());
+                Script.Frames(5);
+            }
+            Assert.True(Script.Run(buy) && Script.Run(close));
+        }
+        stamina = CData.playerInfo.nStrength;
+        gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(buy));
+        Assert.Equal("That would take your stamina over its cap.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(stamina, CData.playerInfo.nStrength);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(close));
         // The day turns: the purchase count is back where the test found it.
         Assert.True(GameSession.NewDay());
         Script.Frames(5);
