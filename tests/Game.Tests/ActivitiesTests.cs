@@ -149,6 +149,41 @@ public class ActivitiesTests
         Close();
     }
 
+    // An event whose function the player's level does not open (the court lowers it to 27; the
+    // secret edict, fun_open.csv 3010, opens at 28) is refused from the calendar with the game's
+    // tip. The level is put back, its windows closed.
+    [Fact]
+    public void TheCalendarRefusesAnEventTheLevelDoesNotOpen()
+    {
+        Player.Program.Server.SetLevel(27);
+        for (int i = 0; i < 20 && (CData.playerInfo.nLev != 27 || CData.playerInfo.IsFunOpen(3010)); i++)
+            Script.Frames(5);
+        Assert.False(CData.playerInfo.IsFunOpen(3010));
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 40",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3010" }));
+        Assert.Equal("Secret edict opens at level 28.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("BGMZActivePanel(Clone)"));
+        Close();
+        Player.Program.Server.SetLevel(30);
+        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == 30 && CData.playerInfo.IsFunOpen(3010) && !LevelUpShown()); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.True(CData.playerInfo.IsFunOpen(3010));
+        Assert.False(LevelUpShown());
+    }
+
+    static bool LevelUpShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel) || CData.playerInfo.IsNewFunOpen();
+    }
+
     // The treasure trial's day of fights used up (each left fought on the next floor, swept first
     // to two floors below the best): a fight asked for is refused with the game's tip; one more is
     // bought (fun_config.csv 3009 at VIP 0: one a day, 20 gold; 1450 act 4).
