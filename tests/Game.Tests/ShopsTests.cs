@@ -391,7 +391,7 @@ public class ShopsTests
     }
 
     // The recruit screen's hero shop (config.csv 2052 opens it) lists shop_item.csv's heroes; one
-    // the hero points reach is bought for its gold after the confirm page.
+    // the hero points reach is bought for its gold after the confirm page, one they don't is not offered.
     [Fact]
     public void BuyAHeroInTheGeneralShop()
     {
@@ -401,6 +401,11 @@ public class ShopsTests
         Assert.True(Script.Tap("LotteryGeneralPanel(Clone)/Main/GeneralShop"));
         Assert.True(Script.Wait("GeneralShopPanel"));
         Assert.Contains("RoleName/txtRoleName: [e7e7e7]ZhaoYun", Script.Show(Cell));
+        // SimaYi asks 500 hero points (shop_lev), more than the player has: no buy button, the points needed.
+        Transform simaYi = System.Array.Find(GameObject.Find(Cell).transform.parent.GetComponentsInChildren<GeneralShopItem>(), c => c.transform.Find("RoleName/txtRoleName").GetComponent<UILabel>().text.EndsWith("SimaYi")).transform;
+        Assert.False(simaYi.Find("Buy").gameObject.activeSelf);
+        string need = simaYi.Find("NotEngough/ActiveProgressBar/txtValue").GetComponent<UILabel>().text;
+        Assert.True(need.StartsWith("[ffd97d]") && need.EndsWith(": " + CData.playerInfo.nGeneralsPoint + "/500"), need);
         int gold = CData.playerInfo.nEMoney;
         int bought = CData.shop.GetShopItemBuyTimes(19, 1901);
         Assert.True(Script.Tap(Cell + "/Buy"));
