@@ -355,7 +355,7 @@ namespace GameServer
         }
 
         // The treasure challenge's fight bought (1450 act 4; its run is Pve.cs's): fun_config.csv
-        // 3009's fee at the VIP for the fights bought today, within its times; reply act 4 after the
+        // 3009's fee at the VIP for the fights bought so far, within its times; reply act 4 after the
         // count (fun-user 27).
         [Handles(MSG_TREASURE_CHALLENGE_OPT, 4)]
         void OnTreasureBuyFight(MsgReader r)
