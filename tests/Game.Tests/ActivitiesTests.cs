@@ -149,6 +149,81 @@ public class ActivitiesTests
         Close();
     }
 
+    // An event whose function the player's level does not open (the court lowers it to 27; the
+    // secret edict, fun_open.csv 3010, opens at 28) is refused from the calendar with the game's
+    // tip. The level is put back, its windows closed.
+    [Fact]
+    public void TheCalendarRefusesAnEventTheLevelDoesNotOpen()
+    {
+        Player.Program.Server.SetLevel(27);
+        for (int i = 0; i < 20 && (CData.playerInfo.nLev != 27 || CData.playerInfo.IsFunOpen(3010)); i++)
+            Script.Frames(5);
+        Assert.False(CData.playerInfo.IsFunOpen(3010));
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 40",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3010" }));
+        Assert.Equal("Secret edict opens at level 28.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("BGMZActivePanel(Clone)"));
+        Close();
+        Player.Program.Server.SetLevel(30);
+        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == 30 && CData.playerInfo.IsFunOpen(3010) && !LevelUpShown()); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.True(CData.playerInfo.IsFunOpen(3010));
+        Assert.False(LevelUpShown());
+    }
+
+    static bool LevelUpShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel) || CData.playerInfo.IsNewFunOpen();
+    }
+
+    // The treasure trial's day of fights used up (each left fought on the next floor, swept first
+    // to two floors below the best): a fight asked for is refused with the game's tip; one more is
+    // bought (fun_config.csv 3009 at VIP 0: one a day, 20 gold; 1450 act 4).
+    [Fact]
+    public void TheTreasureTrialRefusesAFightWithNoneLeftAndSellsOneMore()
+    {
+        const string Main = "TreasureActivePanel(Clone)/MainPanel", Result = "FightResultPanel(Clone)";
+        System.Func<int> left = () => CData.playerInfo.GetFunTimesByFunOpenID(3006).freeTimes + CData.playerInfo.GetFunUserTime(27) - CData.duplicate.treasureActiveUseTimes;
+        Script.Frames(40);
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 40",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3006", "wait TreasureActivePanel", "frames 10" }));
+        if (UnityEngine.GameObject.Find(Main + "/ActiveLastTimes/BtnAutoBattle") != null)
+            Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveLastTimes/BtnAutoBattle", "frames 10" }));
+        for (int fights = 0; fights < 3 && left() > 0; fights++)
+        {
+            Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveLastTimes/BtnBattle", "wait BattleRoleSelectPanel", "frames 5",
+                "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK", "wait FightHUDMainPanel" }));
+            for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+                Script.Frames(30);
+            for (int i = 0; i < 40 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+                Script.Run(new[] { "frames 45", "tap " + Result + "/SubPanel/WinTreasure/btnExit" });
+            Assert.True(Script.Run(new[] { "wait TreasureActivePanel", "frames 10" }));
+        }
+        Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnBattle"));
+        Assert.Equal("No fights left today.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("BattleRoleSelectPanel(Clone)"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveLastTimes/txtLastTimes/btnADD", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 20", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK", "frames 10" }));
+        Assert.Equal("Bought.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Equal(1, left());
+        Assert.Contains("txtLastTimes: Fights left: 1", Script.Show(Main + "/ActiveLastTimes"));
+        if (UnityEngine.GameObject.Find("CommonBuyPanel(Clone)") != null)
+            Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait GameActivePanel", "frames 40" }));
+        Close();
+    }
+
     [Fact]
     public void TheGoldSlotsSpinForTheNextRowsCostAndPayTheWin()
     {
@@ -252,6 +327,14 @@ public class ActivitiesTests
         tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
         Script.Frames(5);
         Assert.False(CData.active.IsBuyLayout9());
+        // VIP 0 is refused (config.csv 157: the fund needs VIP 1); the test's own payment of 300
+        // gold reaches VIP 1 (its popup closed), given back after with the VIP level.
+        Assert.Equal(0, CData.playerInfo.nVip);
+        Assert.True(Script.Tap(Events + "/ActiveSubPanel/Layout9(Clone)/Title/btnbuy"));
+        Assert.Equal("The fund needs VIP 1.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("CommonCostPanel(Clone)"));
+        Assert.True(GameServer.GameSession.CompletePayment(2));
+        Assert.True(Script.Run(new[] { "wait \u00b7LevelUpPanel", "tap \u00b7LevelUpPanel(Clone)/sprMask", "frames 5" }));
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Run(new[] { "tap " + Events + "/ActiveSubPanel/Layout9(Clone)/Title/btnbuy", "wait CommonCostPanel", "tap CommonCostPanel(Clone)/PanelMain/btnOK" }));
         Script.Frames(10);
@@ -259,6 +342,9 @@ public class ActivitiesTests
         Assert.True(CData.active.IsBuyLayout9());
         Assert.Equal(gold - 1000, CData.playerInfo.nEMoney);
         Assert.True(CData.active.IsSelectPageLayout9());
+        Assert.True(GameServer.GameSession.ForgetPayment(2));
+        Script.Frames(5);
+        Assert.Equal(0, CData.playerInfo.nVip);
         Close();
     }
 
