@@ -303,11 +303,14 @@ public class CGuildWarData : Singleton<CGuildWarData>
                 continue;
             }
 
-            // This records which castle the player's own corps holds. It is not reset when no
-            // entry matches, so a value from an earlier reply can remain.
+            // This records which castle the player's own corps holds (none once another holds it).
             if (itemData.n64CorpsID == CData.playerInfo.nCorpsID)
             {
                 this.nCorpCastleID = itemData.nCastleID;
+            }
+            else if (itemData.nCastleID == this.nCorpCastleID)
+            {
+                this.nCorpCastleID = 0;
             }
 
             if (this.m_dictCastleData.ContainsKey(itemData.nCastleID))

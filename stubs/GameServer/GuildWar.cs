@@ -73,6 +73,9 @@ namespace GameServer
                     new GwGuard { Tower = 0, Slot = 0, UserId = 40003, CorpsId = 30001, User = "XuChu", Corps = "Wei", Types = new[] { 101010, 102010, 0 } },
                     new GwGuard { Tower = 6, Slot = 0, UserId = 40004, CorpsId = 30001, User = "XiahouYuan", Corps = "Wei", Types = new[] { 103010, 0, 0 } },
                     new GwGuard { Tower = 6, Slot = 1, UserId = 40003, CorpsId = 30001, User = "XuChu", Corps = "Wei", Types = new[] { 104010, 0, 0 } },
+                    // the South gate's two places taken
+                    new GwGuard { Tower = 2, Slot = 0, UserId = 40004, CorpsId = 30001, User = "XiahouYuan", Corps = "Wei", Types = new[] { 102010, 0, 0 } },
+                    new GwGuard { Tower = 2, Slot = 1, UserId = 40003, CorpsId = 30001, User = "XuChu", Corps = "Wei", Types = new[] { 103010, 0, 0 } },
                 } } },
             { 2, new GwCastle { Id = 2, OwnerCorps = 30002, OwnerName = "Shu", Defenders = 8 } },
             { 3, new GwCastle { Id = 3, OwnerCorps = 30003, OwnerName = "Wu", Defenders = 5 } },
@@ -88,6 +91,46 @@ namespace GameServer
             new GwScore { User = "XuChu", Corps = "Wei", Score = 3200 },
             new GwScore { User = "ZhaoYun", Corps = "Shu", Score = 2100 },
         };
+    }
+
+    public partial class Server
+    {
+        GwCastle m_gwHeld;                                      // the castle GuildAtWar gave a guild, and its holder before
+        long m_gwHeldOwner;
+        string m_gwHeldOwnerName;
+
+        /// <summary>Another guild holds a castle and its leader has declared war on another (only a
+        /// test calls this): the guild holds castle `held` and is at war on castle `target`; (0, 0)
+        /// gives the castle back to its holder and ends the war.</summary>
+        public void GuildAtWar(long corpsId, int held, int target)
+        {
+            Guild g = FindGuild(corpsId);
+            lock (Player)
+            {
+                foreach (GwCastle c in Player.GwCastles.Values)
+                    c.Wanted.RemoveAll(x => x.CorpsId == corpsId);
+                if (m_gwHeld != null)
+                {
+                    m_gwHeld.OwnerCorps = m_gwHeldOwner;
+                    m_gwHeld.OwnerName = m_gwHeldOwnerName;
+                    m_gwHeld = null;
+                }
+                GwCastle c2;
+                if (Player.GwCastles.TryGetValue(held, out c2))
+                {
+                    m_gwHeld = c2;
+                    m_gwHeldOwner = c2.OwnerCorps;
+                    m_gwHeldOwnerName = c2.OwnerName;
+                    c2.OwnerCorps = corpsId;
+                    c2.OwnerName = g.Name;
+                }
+                int force = 0;
+                foreach (GuildMember m in g.Members)
+                    force += m.Force;
+                if (Player.GwCastles.TryGetValue(target, out c2))
+                    c2.Wanted.Add(new GwWanted { CorpsId = corpsId, Corps = g.Name, Force = force });
+            }
+        }
     }
 
     public partial class GameSession
@@ -432,11 +475,15 @@ namespace GameServer
 
         // CMsgCorpsBattleTowerOwnerInfo: int castle. stCorpsBattleTowerOwnerInfo: int castle, byte
         // count, count x (byte tower 0-6, the player's guild's order on it, n64 holder, holder's name): the castle's
-        // holder holds its seven towers but those another guild took.
+        // holder holds its seven towers but those another guild took. Pushed too when a tower is taken.
         [Handles(GW_MSG_CORPS_BATTLE_TOWER_OWNER_INFO)]
         void OnGwTowerOwners(MsgReader r)
         {
-            int castleId = r.Int();
+            SendGwTowerOwners(r.Int());
+        }
+
+        void SendGwTowerOwners(int castleId)
+        {
             GwCastle c;
             m_server.Player.GwCastles.TryGetValue(castleId, out c);
             byte[] orders = null;
@@ -516,8 +563,9 @@ namespace GameServer
         // He withdraws a team not under attack. stCorpsBattleGeneralsOpt: byte op, byte tower, byte
         // place, int castle, 3 x n64 hero, or a refusal: 3 the team is under attack, 4 no such free
         // place, 5 not his guild's war. The change follows as the tower's team (1063 type 3); a tower
-        // taken, as the battlefield's report (stCorpsBattleReport, pushed: byte type 0 taken, byte
-        // tower, n64 attacker, n64 defender, n64 their guilds, their names, their guilds' names).
+        // taken, as the towers' holders (1067) and the battlefield's report (stCorpsBattleReport,
+        // pushed: byte type 0 taken, byte tower, n64 attacker, n64 defender, n64 their guilds, their
+        // names, their guilds' names).
         [Handles(GW_MSG_CORPS_BATTLE_GENERALS_OPT)]
         void OnGwGenerals(MsgReader r)
         {
@@ -582,7 +630,10 @@ namespace GameServer
             if (result == op)
                 SendGwGuards(GW_GUARD_CHANGE, castleId, c, tower, new List<GwGuard> { mine });
             if (report != null)
+            {
                 Send(GW_MSG_CORPS_BATTLE_REPORT, report);
+                SendGwTowerOwners(castleId);
+            }
         }
 
         // CMsgQueryGeneralsLeftLife type 3: the life left of the player's heroes in the guild war.

@@ -8,6 +8,7 @@ using Xunit;
 public class GuildWarTests
 {
     const string Hud = "MainHUDMainPanel(Clone)";
+    static GameServer.Server World { get { return Player.Program.Server; } }
     const string Rank = "CorpBattleScoreRankPanel(Clone)/PanelMain/";
     const string Cell = "ScoreList/GameObject/0/0/";
 
@@ -83,10 +84,11 @@ public class GuildWarTests
         Script.Frames(20);
     }
 
-    // Back from the siege map to the guild's panel, the member quits, back to the city.
+    // Back from the siege map (if open) to the guild's panel, the member quits, back to the city.
     static void LeaveToCity()
     {
-        Run("tap " + Return);
+        if (CUIManager.singleton.IsUIPanelVisiableByID(6200))
+            Run("tap " + Return);
         Script.Frames(10);
         if (CUIManager.singleton.IsUIPanelVisiableByID(6200))
             Run("tap " + Return);
@@ -181,9 +183,19 @@ public class GuildWarTests
         DisbandToCity();
     }
 
-    // The player founds Eagles (past the client's delay since he last left a guild) and, its
-    // leader, declares war on Luoyang from the siege map (job 2); the siege map stays open.
+    // The player founds Eagles and, its leader, declares war on Luoyang from the siege map (job 2);
+    // the siege map stays open.
     static void FoundAGuildAtWarOnLuoyang()
+    {
+        FoundEagles();
+        OpenSiegeMap();
+        Run("tap " + Gwp + "/TextureMap/1", "frames 10", "tap " + Gwp + "/TextureMap/PanelInfo/Info/BtnChallenge",
+            "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 20");
+        Assert.Equal(1, CData.guildwar.nCorpTargetCastleID);
+    }
+
+    // The player founds Eagles, past the client's delay since he last left a guild.
+    static void FoundEagles()
     {
         Assert.Equal(0, CData.playerInfo.nCorpsID);
         System.Threading.Thread.Sleep(1100);
@@ -195,10 +207,6 @@ public class GuildWarTests
             "type CorpCreatePanel(Clone)/PanelMain/InputCorpName Eagles",
             "tap CorpCreatePanel(Clone)/PanelMain/btnCreate", "wait CorpMainPanel");
         Script.Frames(20);
-        OpenSiegeMap();
-        Run("tap " + Gwp + "/TextureMap/1", "frames 10", "tap " + Gwp + "/TextureMap/PanelInfo/Info/BtnChallenge",
-            "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 20");
-        Assert.Equal(1, CData.guildwar.nCorpTargetCastleID);
     }
 
     // From the guild's panel the leader disbands the guild (its declaration lapses), back to the city.
@@ -316,12 +324,13 @@ public class GuildWarTests
     const string Bf = "GuildWarSubBattleFieldPanel(Clone)";
 
     // From the tower overview the player walks to a tower (its texture tapped); its screen opens when
-    // he comes near, and asks for the tower's teams (1063).
+    // he comes near (a second after the overview opened: the client opens one screen a second), and
+    // asks for the tower's teams (1063).
     static void WalkToTower(string item, int tower)
     {
-        Run("tap " + Ghud + "/BottomRightContainer/BtnInfo", "wait GuildWarSubBattleInfoPanel", "frames 10",
+        Run("tap " + Ghud + "/BottomRightContainer/BtnInfo", "wait GuildWarSubBattleInfoPanel", "frames 40",
             "tap GuildWarSubBattleInfoPanel(Clone)/Content/Scroll View/Table/" + item + "/TextureTower");
-        for (int i = 0; i < 60 && !CUIManager.singleton.IsUIPanelVisiableByID(6212); i++)
+        for (int i = 0; i < 60 && !(CUIManager.singleton.IsUIPanelVisiableByID(6212) && CGlobalData.nGuildWarTowerID == tower); i++)
             Script.Frames(10);
         Script.Frames(10);
         Assert.Equal(tower, CGlobalData.nGuildWarTowerID);
@@ -461,6 +470,29 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
+    // Job 12's defend order: the leader's team takes the East gate (job 6) and he orders his guild
+    // to defend it from the map (1061 op 4, flag 2 on his guild's tower); the screen's defend order
+    // button opens the order, which names the gate.
+    [Fact]
+    public void APlayerReadsHisGuildsDefendOrder()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        StationATeam();
+        Run("tap " + Bf + "/BtnClose", "frames 5",
+            "tap " + Ghud + "/TopRightContainer/MiniMap", "wait GuildWarSubMapPanel", "frames 10",
+            "tap " + Map + "/MapContent/1", "frames 5", "tap " + Map + "/Command/BtnMark");
+        for (int i = 0; i < 20 && CData.guildwar.nDefendCommandTowerID != 1; i++)
+            Script.Frames(5);
+        Run("tap " + Map + "/BtnClose", "frames 5");
+        const string Order = "GuildWarSubCommandPanel(Clone)";
+        Run("tap " + Ghud + "/TopLeftContainer/Command/BtnCommandDef", "wait GuildWarSubCommandPanel", "frames 5");
+        Assert.Contains("LabelDef: Your guild defends the [00a2ff]East gate[-].", Script.Show(Order));
+        Run("tap " + Order + "/Mask", "frames 5");
+        Assert.Null(Script.Show(Order));
+        LeaveBattlefieldAndDisband();
+    }
+
     // Job 14: a team stationed on the unguarded East gate takes it from Wei; the battlefield is told
     // (1069): the screen's reports and the reports panel's pages (all, mine) show it.
     [Fact]
@@ -545,6 +577,173 @@ public class GuildWarTests
         {
             GameServer.GameSession.GuildWarGuideSeen(true);
         }
+        LeaveBattlefieldAndDisband();
+    }
+
+    const string Gift = "CorpMainPanel(Clone)/MainPanel/PageCorpGift/GiftButtonList/ScrollView/";
+
+    // Job 1's checks: at level 20 (the guild war opens at 28, fun_open.csv) the guild's events page
+    // tells when the guild war opens and shows no button to the siege map; at 15 (the guild's events
+    // open at 18) the events tab tells when it opens. The level is put back (its windows closed).
+    [Fact]
+    public void TheSiegeMapWaitsForThePlayersLevel()
+    {
+        try
+        {
+            World.SetLevel(20);
+            for (int i = 0; i < 20 && CData.playerInfo.IsFunOpen(4024); i++)
+                Script.Frames(5);
+            JoinAGuild();
+            Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnActive", "frames 10");
+            Assert.Contains("txtFunOpen: Opens at level 28.", Script.Show(Gift + "CorpBattle"));
+            Assert.Null(UnityEngine.GameObject.Find(Gift + "CorpBattle/btnGO"));
+            World.SetLevel(15);
+            for (int i = 0; i < 20 && CData.playerInfo.IsFunOpen(5004); i++)
+                Script.Frames(5);
+            Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnActive");
+            Assert.Equal("Guild boss opens at level 18.", TipPanel.s_strTipPanelTip);
+            LeaveToCity();
+        }
+        finally
+        {
+            World.SetLevel(30);
+        }
+        for (int i = 0; i < 100 && !(CData.playerInfo.nLev == 30 && CData.playerInfo.IsFunOpen(4024) && !LevelWindowShown()); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.False(LevelWindowShown());
+        Assert.True(CData.playerInfo.IsFunOpen(4024));
+    }
+
+    static bool LevelWindowShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel);
+    }
+
+    // Job 2's check: while the siege runs no war is declared: the leader of a guild with no target
+    // finds Luoyang's declare button grey, and a tap tells him the siege has begun.
+    [Fact]
+    public void NoWarIsDeclaredWhileTheSiegeRuns()
+    {
+        FoundEagles();
+        OpenSiegeMap();
+        try
+        {
+            Assert.True(GameServer.GameSession.OpenSiege(true));
+            for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
+                Script.Frames(5);
+            Run("tap " + Gwp + "/TextureMap/1", "frames 10");
+            Assert.True(UnityEngine.GameObject.Find(Gwp + "/TextureMap/PanelInfo/Info/BtnChallenge").GetComponent<ExButton>().isGrayModel);
+            Run("tap " + Gwp + "/TextureMap/PanelInfo/Info/BtnChallenge");
+            Assert.Equal("The siege has begun: this waits until it ends.", TipPanel.s_strTipPanelTip);
+            Assert.Null(Script.Show("CommonConfirmPanel(Clone)"));
+        }
+        finally
+        {
+            GameServer.GameSession.OpenSiege(false);
+        }
+        Script.Frames(10);
+        Assert.Equal(0, CData.guildwar.nCorpTargetCastleID);
+        Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Return);
+        DisbandToCity();
+    }
+
+    // Wolves (the server's state for the test: holding castle `held`, at war on Luoyang) take the
+    // player in; the siege opens and the member opens the siege map.
+    static void JoinWolvesAtWar(int held)
+    {
+        World.GuildAtWar(7001, held, 1);
+        JoinAGuild();
+        OpenSiegeMap();
+        Assert.True(GameServer.GameSession.OpenSiege(true));
+        for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
+            Script.Frames(5);
+    }
+
+    // The siege closes, Wolves' war ends, the member leaves them (LeaveToCity).
+    static void LeaveWolvesAtWar()
+    {
+        GameServer.GameSession.OpenSiege(false);
+        World.GuildAtWar(7001, 0, 0);
+        Script.Frames(10);
+        LeaveToCity();
+    }
+
+    // Job 3 from a castle's info, and the battle panel's two sides: a member of Wolves, which hold
+    // Xuchang and are at war on Luoyang, takes Xuchang's join button while the siege is open: the
+    // battle panel defends Xuchang; its attack tab turns it to Luoyang, its defend tab back.
+    [Fact]
+    public void AMemberChoosesHisSideOfTheSiege()
+    {
+        JoinWolvesAtWar(2);
+        Run("tap " + Gwp + "/TextureMap/2", "frames 10", "tap " + Gwp + "/TextureMap/PanelInfo/Info/BtnJoin", "frames 10");
+        const string Battle = Gwp + "/PanelBattle";
+        string defend = Script.Show(Battle) ?? "";
+        Assert.Contains("LabelBattleTitle: The siege of Xuchang", defend);
+        Assert.Contains("LabelGuild: [a2ff00]Wolves", defend);
+        Assert.Contains("BtnBattle/Label: Defend the castle", defend);
+        Run("tap " + Battle + "/BtnAttack", "frames 10");
+        string attack = Script.Show(Battle);
+        Assert.Contains("LabelBattleTitle: The siege of Luoyang", attack);
+        Assert.Contains("LabelGuild: [ff3131]Wei", attack);
+        Assert.Contains("BtnBattle/Label: Attack the castle", attack);
+        Run("tap " + Battle + "/BtnDefend", "frames 10");
+        Assert.Contains("LabelBattleTitle: The siege of Xuchang", Script.Show(Battle));
+        Run("tap " + Battle + "/BtnClose", "frames 5");
+        Assert.Null(Script.Show(Battle));
+        LeaveWolvesAtWar();
+    }
+
+    // Job 11's check, and its go button: on Luoyang's battlefield a plain member of Wolves (at war on
+    // it) cannot order an attack on the Great hall (the order popup says who can); its go button
+    // walks him to the tower, whose screen opens.
+    [Fact]
+    public void AMemberCannotOrderButGoesToATower()
+    {
+        JoinWolvesAtWar(0);
+        Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10", "tap " + Gwp + "/PanelBattle/BtnBattle",
+            "wait GuildWarHUDMainPanel", "frames 20",
+            "tap " + Ghud + "/TopRightContainer/MiniMap", "wait GuildWarSubMapPanel", "frames 10",
+            "tap " + Map + "/MapContent/6", "frames 5", "tap " + Map + "/Command/BtnMark");
+        Assert.Equal("Only the guild's leader or deputy gives orders.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(-1, CData.guildwar.nAttackCommandTowerID);
+        Run("tap " + Map + "/MapContent/6", "frames 5", "tap " + Map + "/Command/BtnGo");
+        for (int i = 0; i < 60 && !CUIManager.singleton.IsUIPanelVisiableByID(6212); i++)
+            Script.Frames(10);
+        Script.Frames(10);
+        Assert.Equal(6, CGlobalData.nGuildWarTowerID);
+        Assert.Contains("LabelGuild: [ff3131]Wei", Script.Show(Bf));
+        Assert.Null(Script.Show(Map));
+        Run("tap " + Bf + "/BtnClose", "frames 5",
+            "tap " + Ghud + "/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel", "frames 10", "tap " + BtnCorp);
+        LeaveWolvesAtWar();
+    }
+
+    // Job 6's checks: Wei's teams take the South gate's two places: the leader's select button
+    // says so and opens no picker; on the East gate the picker's OK with no hero asks for one.
+    [Fact]
+    public void NoTeamIsStationedOnAFullTowerOrWithoutAHero()
+    {
+        EnterLuoyangBattlefield();
+        WalkToTower("TinyTower/InfoItem_3", 2);
+        Run("tap " + Bf + "/BtnSelectRole", "frames 5");
+        Assert.Equal("This tower has no free place for a team.", TipPanel.s_strTipPanelTip);
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        Run("tap " + Bf + "/BtnClose", "frames 5");
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        Run("tap " + Bf + "/BtnSelectRole", "wait BattleRoleSelectPanel", "frames 5",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK");
+        Assert.Equal("Put at least one hero in the line-up.", TipPanel.s_strTipPanelTip);
+        Assert.Null(CData.guildwar.GetMyGuardByTowerID(1));
+        Run("tap BattleRoleSelectPanel(Clone)/PanelMain/BtnClose", "frames 5");
+        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+        Run("tap " + Bf + "/BtnClose", "frames 5");
         LeaveBattlefieldAndDisband();
     }
 }
