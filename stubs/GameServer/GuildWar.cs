@@ -101,14 +101,13 @@ namespace GameServer
 
         /// <summary>Another guild holds a castle and its leader has declared war on another (only a
         /// test calls this): the guild holds castle `held` and is at war on castle `target`; (0, 0)
-        /// gives the castle back to its holder and ends the war.</summary>
+        /// gives the castle back to its holder and ends the war (its teams leave the towers).</summary>
         public void GuildAtWar(long corpsId, int held, int target)
         {
             Guild g = FindGuild(corpsId);
             lock (Player)
             {
-                foreach (GwCastle c in Player.GwCastles.Values)
-                    c.Wanted.RemoveAll(x => x.CorpsId == corpsId);
+                GameSession.GwForgetGuild(Player, corpsId);
                 if (m_gwHeld != null)
                 {
                     m_gwHeld.OwnerCorps = m_gwHeldOwner;
@@ -156,7 +155,12 @@ namespace GameServer
         // fights end) and the towers it took go back to the castles' holders.
         void GwForgetGuild(long corpsId)
         {
-            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            GwForgetGuild(m_server.Player, corpsId);
+        }
+
+        internal static void GwForgetGuild(Player p, long corpsId)
+        {
+            foreach (GwCastle c in p.GwCastles.Values)
             {
                 c.Wanted.RemoveAll(g => g.CorpsId == corpsId);
                 c.Guards.RemoveAll(g => g.CorpsId == corpsId);

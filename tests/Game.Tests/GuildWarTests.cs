@@ -700,6 +700,31 @@ public class GuildWarTests
         LeaveWolvesAtWar();
     }
 
+    // Job 3's check of teams elsewhere: a member of Wolves (holding Xuchang, at war on Luoyang)
+    // enters Luoyang's battlefield from the battle panel's attack tab and stations a team on the East
+    // gate; back on the siege map (his teams asked for: 1063 type 2), Xuchang's defence is refused.
+    [Fact]
+    public void AMemberWithATeamInOneBattleCannotEnterAnother()
+    {
+        JoinWolvesAtWar(2);
+        Run("tap " + Gwp + "/TextureMap/2", "frames 10", "tap " + Gwp + "/TextureMap/PanelInfo/Info/BtnJoin", "frames 10",
+            "tap " + Gwp + "/PanelBattle/BtnAttack", "frames 5", "tap " + Gwp + "/PanelBattle/BtnBattle",
+            "wait GuildWarHUDMainPanel", "frames 20");
+        Assert.Equal(1, CGlobalData.nGuildWarCastleID);
+        WalkToTower("TinyTower/InfoItem_2", 1);
+        StationATeam();
+        Assert.NotNull(CData.guildwar.GetMyGuardByTowerID(1));
+        Run("tap " + Bf + "/BtnClose", "frames 5", "tap " + Ghud + "/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel",
+            "frames 10", "tap " + BtnCorp, "wait CorpMainPanel", "frames 40");
+        OpenSiegeMap();
+        Run("tap " + Gwp + "/TextureMap/2", "frames 10", "tap " + Gwp + "/TextureMap/PanelInfo/Info/BtnJoin", "frames 10",
+            "tap " + Gwp + "/PanelBattle/BtnBattle", "frames 10");
+        Assert.Equal("Your teams stand in another castle's battle.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(1000, CData.social.GetCurrentMapID());
+        Run("tap " + Gwp + "/PanelBattle/BtnClose", "frames 5");
+        LeaveWolvesAtWar();
+    }
+
     // Job 11's check, and its go button: on Luoyang's battlefield a plain member of Wolves (at war on
     // it) cannot order an attack on the Great hall (the order popup says who can); its go button
     // walks him to the tower, whose screen opens.
