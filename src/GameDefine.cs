@@ -54,10 +54,11 @@ public static class GameDefine
 	}
 
 	/// <summary>
-	/// CD type asked for by CWorldMonsterData (CData.playerInfo.QueryCDInfo); the code gives no number.
+	/// CD type asked for by CWorldMonsterData (CData.playerInfo.QueryCDInfo); the code gives no number:
+	/// the one its answer is read as (CDTimeType.CD_TIME_TYPE_WORLD_MONSTER), as the other cooldowns are asked.
 	/// </summary>
 	public enum CTIMER_ASK_TYPE
 	{
-		CD_ASK_WORLD_MONSTER_FREE = 1,
+		CD_ASK_WORLD_MONSTER_FREE = 907,
 	}
 }

@@ -180,6 +180,9 @@ namespace GameServer
         public int SalaryPayouts = 1;
         // The post's salary (prize type 2) in its city: payouts not yet drawn.
         public int CitySalaryPayouts = 1;
+
+        // When the cooldown after a world monster's fight ends (unix seconds; config.csv's 907).
+        public int WorldMonsterCDEnd;
     }
 
     public partial class GameSession
@@ -265,21 +268,45 @@ namespace GameServer
         }
 
         // CMsgFightWorldMonster {int monster}: a fight with a world monster. A monster that is gone is
-        // answered stFightWorldMonster {int 1: refreshed}, one already in a fight {int 2}. Otherwise
-        // the monster is in this player's fight (its state sent to the map, stWorldMonsterList type 1);
+        // answered stFightWorldMonster {int 1: refreshed}, one already in a fight {int 2}, any while
+        // the player's cooldown runs {int 3}. Otherwise the monster is in this player's fight (its
+        // state sent to the map, stWorldMonsterList type 1) and the cooldown starts;
         // the fight itself is the battle engine's, not this stand-in's.
         [Handles(MSG_FIGHT_WORLD_MONSTER)]
         void OnFightWorldMonster(MsgReader r)
         {
             int id = r.Int();
             WorldMonster m = m_server.WorldMonsters.Find(x => x.Id == id);
-            if (m == null || m.Status == 1)
+            Player p = m_server.Player;
+            if (m == null || m.Status == 1 || p.WorldMonsterCDEnd > Player.UnixNow())
             {
-                Send(MSG_FIGHT_WORLD_MONSTER, new MsgWriter().Int(m == null ? 1 : 2));
+                Send(MSG_FIGHT_WORLD_MONSTER, new MsgWriter().Int(m == null ? 1 : m.Status == 1 ? 2 : 3));
                 return;
             }
             m.Status = 1;
+            p.WorldMonsterCDEnd = Player.UnixNow() + Tables.Int(Tables.Row("config.csv", CD_WORLD_MONSTER), 1);
             SendWorldMonsters(1, new List<WorldMonster> { m });
+        }
+
+        // The world monsters' fight cooldown, config.csv's 907 (seconds; data3 the clearing's gold),
+        // asked (1019 op 1) and cleared (op 2) by the map; the cooldown handlers (Guild.cs,
+        // Battle.cs) hand the type over here: true when it is this one.
+        const int CD_WORLD_MONSTER = 907;
+
+        bool AnswerWorldMonsterCD(int type, byte op)
+        {
+            if (type != CD_WORLD_MONSTER)
+                return false;
+            Player p = m_server.Player;
+            if (op == 2 && (p.WorldMonsterCDEnd <= Player.UnixNow() || !ChangeEmoney(-Tables.Int(Tables.Row("config.csv", CD_WORLD_MONSTER), 3))))
+            {
+                m_server.Log("tcp: clearing the world monsters' cooldown refused");
+                return true;
+            }
+            if (op == 2)
+                p.WorldMonsterCDEnd = 0;
+            Send(MSG_USER_CD_TIME_OPT, new MsgWriter().Byte(op).Byte(1).Int(CD_WORLD_MONSTER).Int(Math.Max(p.WorldMonsterCDEnd - Player.UnixNow(), 0)).Byte(0));
+            return true;
         }
 
         public const short MSG_MIN_OCCUPY = 1432;

@@ -1412,7 +1412,7 @@ namespace GameServer
                 r.Byte();
                 if (type == CONFIG_CD_BOSS || type == CONFIG_CD_RES_BOSS || type == CONFIG_CD_RES_USER)
                     types.Add(type);
-                else
+                else if (!AnswerWorldMonsterCD(type, 1))
                     m_server.Log("tcp: cooldown " + type + " not answered");
             }
             if (types.Count == 0)

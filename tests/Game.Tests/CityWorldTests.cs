@@ -617,6 +617,14 @@ public class CityWorldTests
             "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)",
         }));
         Assert.Equal("That one is already in a fight.", TipPanel.s_strTipPanelTip);
+        // The fight began the monsters' cooldown (config.csv's 907: 5 minutes), counting down on the
+        // map; its clear button, confirmed, clears it for 907's 20 gold (1019 op 2): the count goes.
+        const string Delay = "WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/txtDelayTime";
+        int gold = CData.playerInfo.nEMoney;
+        Assert.Contains(" minutes", GameObject.Find(Delay).GetComponent<UILabel>().text);
+        Assert.True(Script.Run(new[] { "tap " + Delay + "/BtnClearCDTime", "wait CommonClearCDTimePanel", "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK", "frames 10" }));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Null(GameObject.Find(Delay));
         Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 2" }));
         BackToCity();
         Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
