@@ -171,7 +171,8 @@ namespace GameServer
         // Where the player stands on its map (thousandths), as its last move said.
         public int PosX, PosY, PosZ;
 
-        // City tasks: the one offered to publish (task_template.csv), those published today {publish id, template, city}.
+        // City tasks: the one offered to publish (task_template.csv), those published today {publish id,
+        // template, city, times other players completed it, rewards of those drawn}.
         public int CityTaskOffer = 7001;
         public List<int[]> CityTasksPublished = new List<int[]>();
         public int NextCityTaskPublishId = 1;
@@ -889,6 +890,7 @@ namespace GameServer
         const byte CITY_TASK_PUBLISH = 14;
         const byte CITY_TASK_PUBLISH_CANCEL = 15;
         const byte CITY_TASK_PUBLISH_REFRESH = 20;
+        const byte CITY_TASK_PUBLISH_AWARD = 23;
         const int CONFIG_CITY_TASK_REFRESH_COST = 123;
         // config.csv's type 149: the publishes a day a post (data1..data5 for posts 1..5) gives.
         const int CONFIG_CITY_TASK_PUBLISH_TIMES = 149;
@@ -940,7 +942,7 @@ namespace GameServer
             foreach (KeyValuePair<int, List<CityOfficer>> posts in m_server.CityOfficers)
                 if (posts.Value.Exists(o => o.PlayerId == p.Id))
                     city = posts.Key;
-            p.CityTasksPublished.Add(new[] { id, template, city });
+            p.CityTasksPublished.Add(new[] { id, template, city, 0, 0 });
             p.CityTaskOffer = template == 7001 ? 7002 : 7001;
             Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
         }
@@ -978,6 +980,26 @@ namespace GameServer
             Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH_CANCEL).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
         }
 
+        // CMsgTaskOpt 23 {long publish id}: the publisher's reward for the completions of its task not
+        // yet drawn, award_config.csv's type 52 row of its template (Award0 1: coins) each; answered
+        // stTaskOpt 23 (the client asks the list again). Nothing to draw: refused with no answer.
+        [Handles(MSG_TASK_OPT, CITY_TASK_PUBLISH_AWARD)]
+        void OnDrawCityTaskAward(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            int[] t = m_server.Player.CityTasksPublished.Find(x => x[0] == id);
+            string[] award = t == null ? null : Tables.Rows("award_config.csv").Find(a => Tables.Int(a, 1) == 52 && Tables.Int(a, 2) == t[1]);
+            if (award == null || t[3] <= t[4])
+            {
+                m_server.Log("tcp: city task " + id + " award refused");
+                return;
+            }
+            ChangeMoney(Tables.Int(award, 5) * (t[3] - t[4]));
+            t[4] = t[3];
+            Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH_AWARD).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
+        }
+
         // CMsgQueryCityTask (empty). stQueryCityTask: byte count, each {int city level, int publish id,
         // int template, byte completed, byte prizes drawn, byte state (1: nobody has taken it)}: the
         // tasks the player published.
@@ -989,7 +1011,7 @@ namespace GameServer
             foreach (int[] t in p.CityTasksPublished)
             {
                 string[] city = Tables.Row("city_type.csv", t[2]);
-                w.Int(city != null ? Tables.Int(city, 1) : 0).Int(t[0]).Int(t[1]).Byte(0).Byte(0).Byte(1);
+                w.Int(city != null ? Tables.Int(city, 1) : 0).Int(t[0]).Int(t[1]).Byte(t[3]).Byte(t[4]).Byte(1);
             }
             Send(MSG_QUERY_CITY_TASK, w);
         }

@@ -720,6 +720,48 @@ public class CityWorldTests
             server.CityTaskOffer = offer;
     }
 
+    [Fact]
+    public void CityTaskDoneByAnotherPaysItsPublisher()
+    {
+        const string Pages = "CityTaskPublishPanel(Clone)/PanelMain/Pages";
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int offer = server.CityTaskOffer, published = server.CityTasksPublished.Count;
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnReward", "wait ActionTaskPanel",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/BtnCityTask",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/CityTaskList/btnPublish", "wait CityTaskPublishPanel", "frames 5",
+            "tap " + Pages + "/PublishInfoPage/btnPublish", "frames 5",
+        }));
+        // A player of the city took the published task and did it (the server's world).
+        int[] task;
+        lock (server)
+        {
+            task = server.CityTasksPublished[published];
+            task[3] = 1;
+        }
+        Assert.True(Script.Run(new[] { "tap CityTaskPublishPanel(Clone)/PanelMain/TopTitle/BtnTaskList", "frames 5" }));
+        string row = Pages + "/TaskListPage/ScrollView/Fill/Grid/" + CData.taskData.GetAllPublishCityTask().FindIndex(t => t.nPublishID == task[0]);
+        // Its row offers the publisher's reward in place of taking it back; drawn (1418 type 23:
+        // award_config.csv's type 52, coins), the list asked again has none left to draw.
+        Assert.Null(GameObject.Find(row + "/BtnDelete"));
+        int money = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(row + "/BtnAward"));
+        for (int i = 0; i < 20 && CData.taskData.GetAllPublishCityTask().Find(t => t.nPublishID == task[0]).nDrawPrizeTime == 0; i++)
+            Script.Frames(5);
+        Assert.Equal(money + (task[1] == 7001 ? 2000 : 3000), CData.playerInfo.nMoney);
+        Assert.Null(GameObject.Find(row + "/BtnAward"));
+        Assert.NotNull(Script.Show(row + "/BtnDelete"));
+        Assert.True(Script.Tap("CityTaskPublishPanel(Clone)/PanelMain/btnClose"));
+        BackToCity();
+        lock (server)
+        {
+            server.CityTaskOffer = offer;
+            server.CityTasksPublished.RemoveRange(published, server.CityTasksPublished.Count - published);
+        }
+    }
+
     // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player walks
     // into Luoyang, steps out of its menu and taps him (on the ground beyond, where the camera's ray
     // through his body meets it): his menu, with his card (1424).
