@@ -126,6 +126,35 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void TradeRunsRunOut()
+    {
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int made = server.TradeBuyTimes;
+        // The day's runs made (task_template.csv's trade task: data11, 3), as the rumours read them
+        // (1446): the trade panel tells so in place of its goods.
+        lock (server)
+            server.TradeBuyTimes = GameServer.Player.TradeBuysADay;
+        ReadTheRumours();
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityTrade", "wait CityTradePanel", "frames 5" }));
+        Assert.Contains("CommonPage/LabelDesc: No trade runs left today.", Script.Show("CityTradePanel(Clone)/PanelMain"));
+        Assert.Null(GameObject.Find("CityTradePanel(Clone)/PanelMain/PurchasePage"));
+        BackToCity();
+        // The runs as they were, read again, for the other tests.
+        lock (server)
+            server.TradeBuyTimes = made;
+        ReadTheRumours();
+        BackToCity();
+    }
+
+    // Out on the world map, the rumours opened (they read the trade, 1446) and closed.
+    static void ReadTheRumours()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 5", "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
+
+    [Fact]
     public void BigMapListsTheCitiesAndTravelsToOne()
     {
         GoOut();
@@ -231,6 +260,23 @@ public class CityWorldTests
         // The game left as it was begun, for the other tests.
         lock (server)
             server.PubRounds = server.PubWinFlag = server.PubAwardFlag = server.PubSureWins = 0;
+    }
+
+    [Fact]
+    public void TavernGamesRunOut()
+    {
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int games = server.PubGames;
+        // The day's games played (task_template.csv's tavern task: data11, 3): the tavern tells so and offers no game.
+        lock (server)
+            server.PubGames = GameServer.GameSession.PubGamesADay;
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5" }));
+        Assert.Contains("PubMessage/txtInfo: No tavern games left today.", Script.Show("CityPubPanel(Clone)/PanelMain"));
+        Assert.Null(GameObject.Find("CityPubPanel(Clone)/PanelMain/MeetHero/btnStart"));
+        BackToCity();
+        lock (server)
+            server.PubGames = games;
     }
 
     [Fact]
