@@ -1398,7 +1398,7 @@ namespace GameServer
         // 1019 op 1: the cooldowns asked for (CMsgUserCDTimeOpt: byte op, byte n, n x {int type,
         // int time, byte flag}); the reply the same, with the seconds left. The guild boss's (906)
         // and the resource boss's (908; 909, the fights on players, never cools down here) are
-        // answered; other types are not this stand-in's.
+        // answered, the world monsters' (907) by CityWorld.cs; other types are not this stand-in's.
         [Handles(MSG_USER_CD_TIME_OPT, 1)]
         void OnQueryCD(MsgReader r)
         {
