@@ -171,7 +171,8 @@ namespace GameServer
         // Where the player stands on its map (thousandths), as its last move said.
         public int PosX, PosY, PosZ;
 
-        // City tasks: the one offered to publish (task_template.csv), those published today {publish id, template, city}.
+        // City tasks: the one offered to publish (task_template.csv), those published today {publish id,
+        // template, city, times other players completed it, rewards of those drawn}.
         public int CityTaskOffer = 7001;
         public List<int[]> CityTasksPublished = new List<int[]>();
         public int NextCityTaskPublishId = 1;
@@ -180,6 +181,9 @@ namespace GameServer
         public int SalaryPayouts = 1;
         // The post's salary (prize type 2) in its city: payouts not yet drawn.
         public int CitySalaryPayouts = 1;
+
+        // When the cooldown after a world monster's fight ends (unix seconds; config.csv's 907).
+        public int WorldMonsterCDEnd;
     }
 
     public partial class GameSession
@@ -265,21 +269,45 @@ namespace GameServer
         }
 
         // CMsgFightWorldMonster {int monster}: a fight with a world monster. A monster that is gone is
-        // answered stFightWorldMonster {int 1: refreshed}, one already in a fight {int 2}. Otherwise
-        // the monster is in this player's fight (its state sent to the map, stWorldMonsterList type 1);
+        // answered stFightWorldMonster {int 1: refreshed}, one already in a fight {int 2}, any while
+        // the player's cooldown runs {int 3}. Otherwise the monster is in this player's fight (its
+        // state sent to the map, stWorldMonsterList type 1) and the cooldown starts;
         // the fight itself is the battle engine's, not this stand-in's.
         [Handles(MSG_FIGHT_WORLD_MONSTER)]
         void OnFightWorldMonster(MsgReader r)
         {
             int id = r.Int();
             WorldMonster m = m_server.WorldMonsters.Find(x => x.Id == id);
-            if (m == null || m.Status == 1)
+            Player p = m_server.Player;
+            if (m == null || m.Status == 1 || p.WorldMonsterCDEnd > Player.UnixNow())
             {
-                Send(MSG_FIGHT_WORLD_MONSTER, new MsgWriter().Int(m == null ? 1 : 2));
+                Send(MSG_FIGHT_WORLD_MONSTER, new MsgWriter().Int(m == null ? 1 : m.Status == 1 ? 2 : 3));
                 return;
             }
             m.Status = 1;
+            p.WorldMonsterCDEnd = Player.UnixNow() + Tables.Int(Tables.Row("config.csv", CD_WORLD_MONSTER), 1);
             SendWorldMonsters(1, new List<WorldMonster> { m });
+        }
+
+        // The world monsters' fight cooldown, config.csv's 907 (seconds; data3 the clearing's gold),
+        // asked (1019 op 1) and cleared (op 2) by the map; the cooldown handlers (Guild.cs,
+        // Battle.cs) hand the type over here: true when it is this one.
+        const int CD_WORLD_MONSTER = 907;
+
+        bool AnswerWorldMonsterCD(int type, byte op)
+        {
+            if (type != CD_WORLD_MONSTER)
+                return false;
+            Player p = m_server.Player;
+            if (op == 2 && (p.WorldMonsterCDEnd <= Player.UnixNow() || !ChangeEmoney(-Tables.Int(Tables.Row("config.csv", CD_WORLD_MONSTER), 3))))
+            {
+                m_server.Log("tcp: clearing the world monsters' cooldown refused");
+                return true;
+            }
+            if (op == 2)
+                p.WorldMonsterCDEnd = 0;
+            Send(MSG_USER_CD_TIME_OPT, new MsgWriter().Byte(op).Byte(1).Int(CD_WORLD_MONSTER).Int(Math.Max(p.WorldMonsterCDEnd - Player.UnixNow(), 0)).Byte(0));
+            return true;
         }
 
         public const short MSG_MIN_OCCUPY = 1432;
@@ -862,6 +890,7 @@ namespace GameServer
         const byte CITY_TASK_PUBLISH = 14;
         const byte CITY_TASK_PUBLISH_CANCEL = 15;
         const byte CITY_TASK_PUBLISH_REFRESH = 20;
+        const byte CITY_TASK_PUBLISH_AWARD = 23;
         const int CONFIG_CITY_TASK_REFRESH_COST = 123;
         // config.csv's type 149: the publishes a day a post (data1..data5 for posts 1..5) gives.
         const int CONFIG_CITY_TASK_PUBLISH_TIMES = 149;
@@ -913,7 +942,7 @@ namespace GameServer
             foreach (KeyValuePair<int, List<CityOfficer>> posts in m_server.CityOfficers)
                 if (posts.Value.Exists(o => o.PlayerId == p.Id))
                     city = posts.Key;
-            p.CityTasksPublished.Add(new[] { id, template, city });
+            p.CityTasksPublished.Add(new[] { id, template, city, 0, 0 });
             p.CityTaskOffer = template == 7001 ? 7002 : 7001;
             Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
         }
@@ -951,6 +980,26 @@ namespace GameServer
             Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH_CANCEL).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
         }
 
+        // CMsgTaskOpt 23 {long publish id}: the publisher's reward for the completions of its task not
+        // yet drawn, award_config.csv's type 52 row of its template (Award0 1: coins) each; answered
+        // stTaskOpt 23 (the client asks the list again). Nothing to draw: refused with no answer.
+        [Handles(MSG_TASK_OPT, CITY_TASK_PUBLISH_AWARD)]
+        void OnDrawCityTaskAward(MsgReader r)
+        {
+            r.Byte();
+            long id = r.Int64();
+            int[] t = m_server.Player.CityTasksPublished.Find(x => x[0] == id);
+            string[] award = t == null ? null : Tables.Rows("award_config.csv").Find(a => Tables.Int(a, 1) == 52 && Tables.Int(a, 2) == t[1]);
+            if (award == null || t[3] <= t[4])
+            {
+                m_server.Log("tcp: city task " + id + " award refused");
+                return;
+            }
+            ChangeMoney(Tables.Int(award, 5) * (t[3] - t[4]));
+            t[4] = t[3];
+            Send(MSG_TASK_OPT, new MsgWriter().Byte(CITY_TASK_PUBLISH_AWARD).Int64(id).Int(0).Int(0).Int(0).Int(0).Int(0));
+        }
+
         // CMsgQueryCityTask (empty). stQueryCityTask: byte count, each {int city level, int publish id,
         // int template, byte completed, byte prizes drawn, byte state (1: nobody has taken it)}: the
         // tasks the player published.
@@ -962,7 +1011,7 @@ namespace GameServer
             foreach (int[] t in p.CityTasksPublished)
             {
                 string[] city = Tables.Row("city_type.csv", t[2]);
-                w.Int(city != null ? Tables.Int(city, 1) : 0).Int(t[0]).Int(t[1]).Byte(0).Byte(0).Byte(1);
+                w.Int(city != null ? Tables.Int(city, 1) : 0).Int(t[0]).Int(t[1]).Byte(t[3]).Byte(t[4]).Byte(1);
             }
             Send(MSG_QUERY_CITY_TASK, w);
         }

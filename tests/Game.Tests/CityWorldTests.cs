@@ -126,6 +126,35 @@ public class CityWorldTests
     }
 
     [Fact]
+    public void TradeRunsRunOut()
+    {
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int made = server.TradeBuyTimes;
+        // The day's runs made (task_template.csv's trade task: data11, 3), as the rumours read them
+        // (1446): the trade panel tells so in place of its goods.
+        lock (server)
+            server.TradeBuyTimes = GameServer.Player.TradeBuysADay;
+        ReadTheRumours();
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityTrade", "wait CityTradePanel", "frames 5" }));
+        Assert.Contains("CommonPage/LabelDesc: No trade runs left today.", Script.Show("CityTradePanel(Clone)/PanelMain"));
+        Assert.Null(GameObject.Find("CityTradePanel(Clone)/PanelMain/PurchasePage"));
+        BackToCity();
+        // The runs as they were, read again, for the other tests.
+        lock (server)
+            server.TradeBuyTimes = made;
+        ReadTheRumours();
+        BackToCity();
+    }
+
+    // Out on the world map, the rumours opened (they read the trade, 1446) and closed.
+    static void ReadTheRumours()
+    {
+        GoOut();
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 5", "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
+
+    [Fact]
     public void BigMapListsTheCitiesAndTravelsToOne()
     {
         GoOut();
@@ -231,6 +260,23 @@ public class CityWorldTests
         // The game left as it was begun, for the other tests.
         lock (server)
             server.PubRounds = server.PubWinFlag = server.PubAwardFlag = server.PubSureWins = 0;
+    }
+
+    [Fact]
+    public void TavernGamesRunOut()
+    {
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int games = server.PubGames;
+        // The day's games played (task_template.csv's tavern task: data11, 3): the tavern tells so and offers no game.
+        lock (server)
+            server.PubGames = GameServer.GameSession.PubGamesADay;
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5" }));
+        Assert.Contains("PubMessage/txtInfo: No tavern games left today.", Script.Show("CityPubPanel(Clone)/PanelMain"));
+        Assert.Null(GameObject.Find("CityPubPanel(Clone)/PanelMain/MeetHero/btnStart"));
+        BackToCity();
+        lock (server)
+            server.PubGames = games;
     }
 
     [Fact]
@@ -617,6 +663,14 @@ public class CityWorldTests
             "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)",
         }));
         Assert.Equal("That one is already in a fight.", TipPanel.s_strTipPanelTip);
+        // The fight began the monsters' cooldown (config.csv's 907: 5 minutes), counting down on the
+        // map; its clear button, confirmed, clears it for 907's 20 gold (1019 op 2): the count goes.
+        const string Delay = "WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/txtDelayTime";
+        int gold = CData.playerInfo.nEMoney;
+        Assert.Contains(" minutes", GameObject.Find(Delay).GetComponent<UILabel>().text);
+        Assert.True(Script.Run(new[] { "tap " + Delay + "/BtnClearCDTime", "wait CommonClearCDTimePanel", "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK", "frames 10" }));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.Null(GameObject.Find(Delay));
         Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 2" }));
         BackToCity();
         Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
@@ -710,6 +764,48 @@ public class CityWorldTests
         Assert.Null(Script.Show("CommonConfirmPanel(Clone)"));
         lock (server)
             server.CityTaskOffer = offer;
+    }
+
+    [Fact]
+    public void CityTaskDoneByAnotherPaysItsPublisher()
+    {
+        const string Pages = "CityTaskPublishPanel(Clone)/PanelMain/Pages";
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int offer = server.CityTaskOffer, published = server.CityTasksPublished.Count;
+        GoOut();
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Hud + "/TopRightContainer/World/btnReward", "wait ActionTaskPanel",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/BtnCityTask",
+            "tap ActionTaskPanel(Clone)/MainPanel/GameObject/CityTaskList/btnPublish", "wait CityTaskPublishPanel", "frames 5",
+            "tap " + Pages + "/PublishInfoPage/btnPublish", "frames 5",
+        }));
+        // A player of the city took the published task and did it (the server's world).
+        int[] task;
+        lock (server)
+        {
+            task = server.CityTasksPublished[published];
+            task[3] = 1;
+        }
+        Assert.True(Script.Run(new[] { "tap CityTaskPublishPanel(Clone)/PanelMain/TopTitle/BtnTaskList", "frames 5" }));
+        string row = Pages + "/TaskListPage/ScrollView/Fill/Grid/" + CData.taskData.GetAllPublishCityTask().FindIndex(t => t.nPublishID == task[0]);
+        // Its row offers the publisher's reward in place of taking it back; drawn (1418 type 23:
+        // award_config.csv's type 52, coins), the list asked again has none left to draw.
+        Assert.Null(GameObject.Find(row + "/BtnDelete"));
+        int money = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(row + "/BtnAward"));
+        for (int i = 0; i < 20 && CData.taskData.GetAllPublishCityTask().Find(t => t.nPublishID == task[0]).nDrawPrizeTime == 0; i++)
+            Script.Frames(5);
+        Assert.Equal(money + (task[1] == 7001 ? 2000 : 3000), CData.playerInfo.nMoney);
+        Assert.Null(GameObject.Find(row + "/BtnAward"));
+        Assert.NotNull(Script.Show(row + "/BtnDelete"));
+        Assert.True(Script.Tap("CityTaskPublishPanel(Clone)/PanelMain/btnClose"));
+        BackToCity();
+        lock (server)
+        {
+            server.CityTaskOffer = offer;
+            server.CityTasksPublished.RemoveRange(published, server.CityTasksPublished.Count - published);
+        }
     }
 
     // Ma Chao stands on the world map (the server's world walkers), north of Luoyang: the player walks
