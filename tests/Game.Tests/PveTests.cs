@@ -415,6 +415,21 @@ public class PveTests
         Assert.Contains("HaveTeam/GeneralName: GuanYu", slot);
         Assert.Contains("HaveTeam/BattleBG/BattleLabel: 740", slot);
         Assert.Equal(20001, CData.role.GetTeamBossEstablish());
+        // The team's two fights of the day (1025/4), the hero by hand against the boss: each won (the
+        // team's win, no award), one fight fewer left; then none is left.
+        for (int left = 1; left >= 0; left--)
+        {
+            Assert.True(Script.Tap(Main + "/TeamPanel/FightBtn"));
+            HoldAttack();
+            for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+                Script.Frames(30);
+            Assert.True(GameObject.Find("FightResultPanel(Clone)/SubPanel/WinTeamBoss/NoAwardItemTitle").activeInHierarchy);
+            FightToItsEnd("WinTeamBoss");
+            Assert.True(Script.Wait("TeamBossPanel"));
+            Assert.Contains("FightTimes/FightProcessLabel: Fights left: " + left + "/2", ShowWhen(Main + "/TeamPanel", "Fights left: " + left + "/2"));
+        }
+        Assert.True(Script.Tap(Main + "/TeamPanel/FightBtn"));
+        Assert.Equal("No team boss fights left today.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
         Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
         Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
