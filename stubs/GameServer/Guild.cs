@@ -1398,7 +1398,7 @@ namespace GameServer
         // 1019 op 1: the cooldowns asked for (CMsgUserCDTimeOpt: byte op, byte n, n x {int type,
         // int time, byte flag}); the reply the same, with the seconds left. The guild boss's (906)
         // and the resource boss's (908; 909, the fights on players, never cools down here) are
-        // answered; other types are not this stand-in's.
+        // answered, and the world boss's (903); other types are not this stand-in's.
         [Handles(MSG_USER_CD_TIME_OPT, 1)]
         void OnQueryCD(MsgReader r)
         {
@@ -1410,7 +1410,7 @@ namespace GameServer
                 int type = r.Int();
                 r.Int();
                 r.Byte();
-                if (type == CONFIG_CD_BOSS || type == CONFIG_CD_RES_BOSS || type == CONFIG_CD_RES_USER)
+                if (type == CONFIG_CD_BOSS || type == CONFIG_CD_RES_BOSS || type == CONFIG_CD_RES_USER || type == CD_WORLD_BOSS)
                     types.Add(type);
                 else
                     m_server.Log("tcp: cooldown " + type + " not answered");
@@ -1419,7 +1419,8 @@ namespace GameServer
                 return;
             MsgWriter w = new MsgWriter().Byte(1).Byte(types.Count);
             foreach (int type in types)
-                w.Int(type).Int(Math.Max((type == CONFIG_CD_BOSS ? m_server.Player.GuildBossCDEnd : type == CONFIG_CD_RES_BOSS ? m_server.Player.ResBossCDEnd : 0) - Player.UnixNow(), 0)).Byte(0);
+                w.Int(type).Int(Math.Max((type == CONFIG_CD_BOSS ? m_server.Player.GuildBossCDEnd : type == CONFIG_CD_RES_BOSS ? m_server.Player.ResBossCDEnd
+                    : type == CD_WORLD_BOSS ? m_server.Player.BossCDEnd : 0) - Player.UnixNow(), 0)).Byte(0);
             Send(MSG_USER_CD_TIME_OPT, w);
         }
     

@@ -261,6 +261,8 @@ public class PveTests
         shown = ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 4");
         Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 4", shown);
         Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 0", shown);
+        Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnBattle"));
+        Assert.Equal("No fights left today.", TipPanel.s_strTipPanelTip);
         // The life buff, for gold.
         Assert.True(Script.Run(new[] { "tap " + Main + "/BuffInfo/btnBuffHP", "tap " + Main + "/BuffInfo/btnBuy" }));
         Assert.Contains("txtBuff:  Life +1%", ShowWhen(Panel + "/BuyBuffPanel", "txtBuff:  Life +1%"));
@@ -363,6 +365,11 @@ public class PveTests
         Assert.Contains("Point1/Rank: 2", shown);
         Assert.True(Script.Wait("BossPanel"));
         Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 1"));
+        // The day's second purchase (VIP 0: two, fun_config 301300), then no more.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/FightTimes/AddTimesBtn", "wait CommonBuyPanel", "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK" }));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        Assert.True(Script.Tap(Main + "/FightTimes/AddTimesBtn"));
+        Assert.Equal("No more purchases today.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
     }
 
@@ -547,6 +554,8 @@ public class PveTests
         Assert.True(Script.Wait("WorldBossPanel"));
         Assert.True(Until(() => CData.duplicate.GetWorldBossCurrentLife() == life - damage));
         Assert.True(CData.duplicate.GetWorldBossCDTime() > 0);
+        Assert.True(Script.Tap("WorldBossPanel(Clone)/FightBtn"));
+        Assert.Equal("The fight is cooling down.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap("WorldBossPanel(Clone)/BtnReturn"));
         BackFromWorld();
     }
