@@ -110,6 +110,24 @@ public class BattleTests
         BackToCity();
     }
 
+    // With the gold spent elsewhere, an attempt is not offered for sale: the pay prompt opens.
+    [Fact]
+    public void ArenaAttemptIsNotSoldWithoutTheGold()
+    {
+        Assert.True(Script.Run(OpenArena));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(-gold));
+        for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
+            Script.Frames(5);
+        Assert.True(Script.Run(new[] { "tap " + Main + "Btns/ChallengingTimes/BtnPlus", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel" }));
+        Assert.Null(UnityEngine.GameObject.Find("CommonBuyPanel(Clone)"));
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(gold));
+        for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+            Script.Frames(5);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        BackToCity();
+    }
+
     [Fact]
     public void ArenaRewardsAreClaimedWhenReached()
     {
