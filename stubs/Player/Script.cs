@@ -131,8 +131,12 @@ namespace Player
         public static bool Tap(string path)
         {
             GameObject go = Await(path);
-            if (go == null)
-                return false;
+            return go != null && Tap(go);
+        }
+
+        /// <summary>A user's tap on the object GO (one of a list's rows that share a name).</summary>
+        public static bool Tap(GameObject go)
+        {
             // NGUI's touch on the object, its press and release, then the click: UICamera's global
             // click hook first, the object's own OnClick, and the fork's postfix hook after it.
             UICamera.currentTouch.current = UICamera.currentTouch.pressed = UICamera.hoveredObject = go;

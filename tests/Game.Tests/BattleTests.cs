@@ -478,6 +478,27 @@ public class BattleTests
         BackToCity();
     }
 
+    // Yesterday's fight (the list's oldest row) has no report on the server: its download fails
+    // twice and the game says so; no fight starts.
+    [Fact]
+    public void LeagueRecordWithoutItsReportIsNotReplayed()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel", "frames 5" }));
+        UnityEngine.Transform list = UnityEngine.GameObject.Find("MartialArtsRecordPanel(Clone)/ScrollView").transform, oldest = null;
+        for (int i = 0; i < list.childCount; i++)
+            if (list.GetChild(i).name == "Item(Clone)" && list.GetChild(i).gameObject.activeSelf)
+                oldest = list.GetChild(i);
+        Assert.Contains(oldest.GetComponentsInChildren<UILabel>(), label => label.text == "Rival3");
+        Assert.True(Script.Tap(oldest.Find("btnRePlay").gameObject));
+        for (int i = 0; i < 60 && TipPanel.s_strTipPanelTip != "The fight report could not be loaded."; i++)
+            Script.Frames(5);
+        Assert.Equal("The fight report could not be loaded.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("FightHUDMainPanel(Clone)"));
+        Assert.True(Script.Tap("MartialArtsRecordPanel(Clone)/btnClose"));
+        BackToCity();
+    }
+
     [Fact]
     public void LeagueAwardsShowEachGroupsDailyAndWeeklyRewards()
     {
