@@ -56,6 +56,7 @@ namespace GameServer
         public int ExpeditionStep = 660003;
         public int ExpeditionHighest = 660005;
         public int ExpeditionResetsUsed = 0;
+        public int ExpeditionDraws = 0;                               // the last chest's draws after its first
         public const int ExpeditionFreeResets = 1;                    // config.csv type 159
 
         // The personal boss: fights used and bought today, buffs bought (bits: 1 critical, 2 attack,
@@ -613,7 +614,7 @@ namespace GameServer
         void SendExpeditionStep(int act, Player p, int sweep)
         {
             SendFunUserTimes(FUN_USER_EXPEDITION_RESET_USE, p.ExpeditionResetsUsed);
-            SendDupOpt(act, p.ExpeditionStep, sweep, p.ExpeditionHighest, 0);
+            SendDupOpt(act, p.ExpeditionStep, sweep, p.ExpeditionHighest, p.ExpeditionDraws);
         }
 
         [Handles(MSG_DUPLICATE_OPT, 16)]
@@ -687,12 +688,19 @@ namespace GameServer
             if (IsExpedition(o.Id) && o.Id % 2 == 0)
             {
                 SendDupOpt(0, o.Id);
-                if (o.Id != p.ExpeditionStep + 1)
+                // A luck-draw chest (duplicate_type luck_drop_type 33) opened already is drawn again
+                // for gold, as often as fun_config 3027 allows the VIP level.
+                string[] draws = Tables.Row("fun_config.csv", 302700 + p.Vip);
+                bool again = o.Id == p.ExpeditionStep && Tables.Int(Tables.Row("duplicate_type.csv", o.Id), 64) == 33 && draws != null
+                    && p.ExpeditionDraws < Tables.Int(draws, 4)
+                    && ChangeEmoney(-Math.Min(Tables.Int(draws, 5) + Tables.Int(draws, 6) * p.ExpeditionDraws, Tables.Int(draws, 7)));
+                if (o.Id != p.ExpeditionStep + 1 && !again)
                 {
                     m_server.Log("tcp: expedition chest " + o.Id + " refused");
                     SendExpeditionStep(16, p, 0);
                     return;
                 }
+                p.ExpeditionDraws = again ? p.ExpeditionDraws + 1 : 0;
                 p.ExpeditionStep = o.Id;
                 int coins = 500 * ((o.Id - 660000) / 2);
                 ChangeMoney(coins);

@@ -330,6 +330,22 @@ public class PveTests
         Assert.True(Script.Wait("RedCloudMountainPanel"));
         Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660005));
         Assert.Contains("Scroll View/Zhen_3: sprite z1", ShowWhen(Main, "Scroll View/Zhen_3: sprite z1"));
+        // Pass 3's chest draws luck (duplicate_type luck_drop_type 33): opened, then drawn again for
+        // gold from its panel as often as VIP 0 may (fun_config 302700: once, 20 gold); then no more.
+        const string Chest = "RedCloudMountainPanel(Clone)/PanelChest";
+        Assert.True(Script.Tap(Main + "/Scroll View/Zhen_3/Award"));
+        Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660006));
+        CloseAward();
+        Assert.True(Script.Run(new[] { "tap " + Chest + "/btnClose", "tap " + Main + "/Scroll View/Zhen_3/Award" }));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.Contains("BtnDraw/LabelPrice: 20", Script.Show(Chest + "/ChestInfo"));
+        Assert.True(Script.Tap(Chest + "/ChestInfo/BtnDraw"));
+        CloseAward();
+        Assert.True(Until(() => CData.duplicate.nExpeditionBoxContinueDrawTimes == 1));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap " + Chest + "/btnClose", "tap " + Main + "/Scroll View/Zhen_3/Award", "tap " + Chest + "/ChestInfo/BtnDraw" }));
+        Assert.Equal("No draws left for this chest.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Chest + "/btnClose"));
         // The day's reset: the passes won before can be swept, the first at once.
         Assert.True(Script.Tap(Main + "/BtnReset"));
         Confirm();
