@@ -241,6 +241,27 @@ public class PveTests
         BackToCity();
     }
 
+    // A stage needs its stamina (duplicate_type strength_req 6): with the stamina spent elsewhere,
+    // the start offers stamina for sale instead of the fight.
+    [Fact]
+    public void StageIsNotStartedWithoutTheStamina()
+    {
+        const string Info = "UIDuplicateInfoPanel(Clone)/DuplicateInfo";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
+        int stamina = CData.playerInfo.nStrength;
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(-stamina));
+        Assert.True(Until(() => CData.playerInfo.nStrength == 0));
+        Assert.True(Script.Run(new[] { "tap " + Info + "/StartBtn", "wait CommonBuyPanel" }));
+        Assert.Contains("PanelHasTimes/txtInfo: Buy 120 stamina?", Script.Show("CommonBuyPanel(Clone)"));
+        Assert.Null(GameObject.Find("FightHUDMainPanel(Clone)"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(stamina));
+        Assert.True(Until(() => CData.playerInfo.nStrength == stamina));
+        Assert.True(Script.Tap(Info + "/CloseBtn"));
+        BackToCity();
+    }
+
     [Fact]
     public void TreasureMapSweepsFightsBuysABuffTakesTheChestAndResets()
     {
