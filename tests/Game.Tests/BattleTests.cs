@@ -110,6 +110,24 @@ public class BattleTests
         BackToCity();
     }
 
+    // With the gold spent elsewhere, an attempt is not offered for sale: the pay prompt opens.
+    [Fact]
+    public void ArenaAttemptIsNotSoldWithoutTheGold()
+    {
+        Assert.True(Script.Run(OpenArena));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(-gold));
+        for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
+            Script.Frames(5);
+        Assert.True(Script.Run(new[] { "tap " + Main + "Btns/ChallengingTimes/BtnPlus", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel" }));
+        Assert.Null(UnityEngine.GameObject.Find("CommonBuyPanel(Clone)"));
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(gold));
+        for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+            Script.Frames(5);
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        BackToCity();
+    }
+
     [Fact]
     public void ArenaRewardsAreClaimedWhenReached()
     {
@@ -457,6 +475,27 @@ public class BattleTests
         Assert.Contains("ButtonList/LeagueButtons/BtnLevel1: sprite fy2", board);
         Assert.Contains("LeagueRankInfo/name: ", board);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MartialArtsPanel" }));
+        BackToCity();
+    }
+
+    // Yesterday's fight (the list's oldest row) has no report on the server: its download fails
+    // twice and the game says so; no fight starts.
+    [Fact]
+    public void LeagueRecordWithoutItsReportIsNotReplayed()
+    {
+        Assert.True(Script.Run(OpenLeague));
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel", "frames 5" }));
+        UnityEngine.Transform list = UnityEngine.GameObject.Find("MartialArtsRecordPanel(Clone)/ScrollView").transform, oldest = null;
+        for (int i = 0; i < list.childCount; i++)
+            if (list.GetChild(i).name == "Item(Clone)" && list.GetChild(i).gameObject.activeSelf)
+                oldest = list.GetChild(i);
+        Assert.Contains(oldest.GetComponentsInChildren<UILabel>(), label => label.text == "Rival3");
+        Assert.True(Script.Tap(oldest.Find("btnRePlay").gameObject));
+        for (int i = 0; i < 60 && TipPanel.s_strTipPanelTip != "The fight report could not be loaded."; i++)
+            Script.Frames(5);
+        Assert.Equal("The fight report could not be loaded.", TipPanel.s_strTipPanelTip);
+        Assert.Null(UnityEngine.GameObject.Find("FightHUDMainPanel(Clone)"));
+        Assert.True(Script.Tap("MartialArtsRecordPanel(Clone)/btnClose"));
         BackToCity();
     }
 

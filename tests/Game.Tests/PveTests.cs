@@ -241,6 +241,27 @@ public class PveTests
         BackToCity();
     }
 
+    // A stage needs its stamina (duplicate_type strength_req 6): with the stamina spent elsewhere,
+    // the start offers stamina for sale instead of the fight.
+    [Fact]
+    public void StageIsNotStartedWithoutTheStamina()
+    {
+        const string Info = "UIDuplicateInfoPanel(Clone)/DuplicateInfo";
+        OpenStory();
+        Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
+        int stamina = CData.playerInfo.nStrength;
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(-stamina));
+        Assert.True(Until(() => CData.playerInfo.nStrength == 0));
+        Assert.True(Script.Run(new[] { "tap " + Info + "/StartBtn", "wait CommonBuyPanel" }));
+        Assert.Contains("PanelHasTimes/txtInfo: Buy 120 stamina?", Script.Show("CommonBuyPanel(Clone)"));
+        Assert.Null(GameObject.Find("FightHUDMainPanel(Clone)"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(stamina));
+        Assert.True(Until(() => CData.playerInfo.nStrength == stamina));
+        Assert.True(Script.Tap(Info + "/CloseBtn"));
+        BackToCity();
+    }
+
     [Fact]
     public void TreasureMapSweepsFightsBuysABuffTakesTheChestAndResets()
     {
@@ -261,6 +282,8 @@ public class PveTests
         shown = ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 4");
         Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 4", shown);
         Assert.Contains("ActiveLastTimes/txtLastTimes: Fights left: 0", shown);
+        Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnBattle"));
+        Assert.Equal("No fights left today.", TipPanel.s_strTipPanelTip);
         // The life buff, for gold.
         Assert.True(Script.Run(new[] { "tap " + Main + "/BuffInfo/btnBuffHP", "tap " + Main + "/BuffInfo/btnBuy" }));
         Assert.Contains("txtBuff:  Life +1%", ShowWhen(Panel + "/BuyBuffPanel", "txtBuff:  Life +1%"));
@@ -328,6 +351,22 @@ public class PveTests
         Assert.True(Script.Wait("RedCloudMountainPanel"));
         Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660005));
         Assert.Contains("Scroll View/Zhen_3: sprite z1", ShowWhen(Main, "Scroll View/Zhen_3: sprite z1"));
+        // Pass 3's chest draws luck (duplicate_type luck_drop_type 33): opened, then drawn again for
+        // gold from its panel as often as VIP 0 may (fun_config 302700: once, 20 gold); then no more.
+        const string Chest = "RedCloudMountainPanel(Clone)/PanelChest";
+        Assert.True(Script.Tap(Main + "/Scroll View/Zhen_3/Award"));
+        Assert.True(Until(() => CData.duplicate.nExpeditionDuplicateStep == 660006));
+        CloseAward();
+        Assert.True(Script.Run(new[] { "tap " + Chest + "/btnClose", "tap " + Main + "/Scroll View/Zhen_3/Award" }));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.Contains("BtnDraw/LabelPrice: 20", Script.Show(Chest + "/ChestInfo"));
+        Assert.True(Script.Tap(Chest + "/ChestInfo/BtnDraw"));
+        CloseAward();
+        Assert.True(Until(() => CData.duplicate.nExpeditionBoxContinueDrawTimes == 1));
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap " + Chest + "/btnClose", "tap " + Main + "/Scroll View/Zhen_3/Award", "tap " + Chest + "/ChestInfo/BtnDraw" }));
+        Assert.Equal("No draws left for this chest.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Chest + "/btnClose"));
         // The day's reset: the passes won before can be swept, the first at once.
         Assert.True(Script.Tap(Main + "/BtnReset"));
         Confirm();
@@ -363,6 +402,11 @@ public class PveTests
         Assert.Contains("Point1/Rank: 2", shown);
         Assert.True(Script.Wait("BossPanel"));
         Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 1"));
+        // The day's second purchase (VIP 0: two, fun_config 301300), then no more.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/FightTimes/AddTimesBtn", "wait CommonBuyPanel", "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK" }));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        Assert.True(Script.Tap(Main + "/FightTimes/AddTimesBtn"));
+        Assert.Equal("No more purchases today.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
     }
 
@@ -415,6 +459,21 @@ public class PveTests
         Assert.Contains("HaveTeam/GeneralName: GuanYu", slot);
         Assert.Contains("HaveTeam/BattleBG/BattleLabel: 740", slot);
         Assert.Equal(20001, CData.role.GetTeamBossEstablish());
+        // The team's two fights of the day (1025/4), the hero by hand against the boss: each won (the
+        // team's win, no award), one fight fewer left; then none is left.
+        for (int left = 1; left >= 0; left--)
+        {
+            Assert.True(Script.Tap(Main + "/TeamPanel/FightBtn"));
+            HoldAttack();
+            for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+                Script.Frames(30);
+            Assert.True(GameObject.Find("FightResultPanel(Clone)/SubPanel/WinTeamBoss/NoAwardItemTitle").activeInHierarchy);
+            FightToItsEnd("WinTeamBoss");
+            Assert.True(Script.Wait("TeamBossPanel"));
+            Assert.Contains("FightTimes/FightProcessLabel: Fights left: " + left + "/2", ShowWhen(Main + "/TeamPanel", "Fights left: " + left + "/2"));
+        }
+        Assert.True(Script.Tap(Main + "/TeamPanel/FightBtn"));
+        Assert.Equal("No team boss fights left today.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
         Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
         Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
@@ -532,6 +591,8 @@ public class PveTests
         Assert.True(Script.Wait("WorldBossPanel"));
         Assert.True(Until(() => CData.duplicate.GetWorldBossCurrentLife() == life - damage));
         Assert.True(CData.duplicate.GetWorldBossCDTime() > 0);
+        Assert.True(Script.Tap("WorldBossPanel(Clone)/FightBtn"));
+        Assert.Equal("The fight is cooling down.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap("WorldBossPanel(Clone)/BtnReturn"));
         BackFromWorld();
     }
