@@ -482,6 +482,64 @@ public class HeroesTests
         BackToCity();
     }
 
+    // A hero placed in one formation slot (the list's first, placed heroes first) is not picked
+    // for another slot: the game's tip, the slot stays empty.
+    [Fact]
+    public void AHeroOfAnotherFormationSlotIsNotPickedAgain()
+    {
+        Assert.True(Script.Run(new[] { "tap " + H + "BtnZhenFa", "wait PhalanxPanel", "frames 5" }));
+        for (int i = 0; i < 10 && string.IsNullOrEmpty(Script.Show(Phalanx + "Phalanx_1/exAttr/dot1/Label")); i++)
+            Script.Frames(5);
+        bool placed = CData.role.GetPhalanxRoleByRowAndPos(1, 1) != 0;
+        if (!placed)
+            PlaceFirstHeroInFrontSlot();
+        TipPanel.s_strTipPanelTip = string.Empty;
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Phalanx + "Phalanx_2/TeamInfo/Role1", "wait BattleRoleSelectPanel", "frames 5",
+            "tap " + Select + "Scroll View/RoleItemCell(Clone)", "frames 3",
+        }));
+        Assert.Equal("This hero already stands in another formation slot.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap " + Select + "BtnClose", "frames 5" }));
+        Assert.Equal(0, CData.role.GetPhalanxRoleByRowAndPos(2, 1));
+        if (!placed)
+            PlaceFirstHeroInFrontSlot();
+        Assert.Equal(placed, CData.role.GetPhalanxRoleByRowAndPos(1, 1) != 0);
+        BackToCity();
+    }
+
+    // The court lowers the player's level to 11: GuanYu (level 12) is above it and takes no EXP
+    // item; the fates (2004) open at level 22. The level is put back.
+    [Fact]
+    public void BelowTheHerosLevelHeTakesNoExpAndTheFatesStayClosed()
+    {
+        CourtSetsLevel(11, () => !CData.playerInfo.IsFunOpen(2004));
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/RoleFateInfo/btnFate", "frames 3" }));
+        Assert.Equal("Marriage opens at level 22.", TipPanel.s_strTipPanelTip);
+        Assert.Null(Script.Show("RoleMarriagePanel(Clone)"));
+        int potions = CData.item.GetAmountByTypeID(141102L);
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/BtnPanel/BtnEXPItems", "frames 5", "tap " + RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_1", "frames 10" }));
+        Assert.Equal("The hero cannot take more EXP now.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(potions, CData.item.GetAmountByTypeID(141102L));
+        BackFromHero();
+        CourtSetsLevel(30, () => CData.playerInfo.IsFunOpen(2004));
+    }
+
+    // The court sets the player's level; the level-up summary that comes up is closed, until the
+    // client has the level and the functions settled() waits for.
+    static void CourtSetsLevel(int level, System.Func<bool> settled)
+    {
+        Player.Program.Server.SetLevel(level);
+        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == level && settled() && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+        }
+        Assert.Equal(level, CData.playerInfo.nLev);
+    }
+
     static void PlaceFirstHeroInFrontSlot()
     {
         Assert.True(Script.Run(new[]
