@@ -552,6 +552,10 @@ public class SocialTests
         Assert.True(Script.Run(new[] { "type " + Talk + "/TalkInput/Input see you at dawn", "tap " + Talk + "/TalkInput/btnSend" }));
         Assert.Contains(new KeyValuePair<long, string>(World.FindOther(name).Id, "see you at dawn"), World.Player.ChatSent);
         Assert.Contains("see you at dawn", Script.Show(Talk + "/TalkList"));
+        // a second line at once is refused: 3 s between lines
+        Assert.True(Script.Run(new[] { "type " + Talk + "/TalkInput/Input too soon", "tap " + Talk + "/TalkInput/btnSend" }));
+        Assert.Contains("You can chat once every 3 seconds.", Tip());
+        Assert.DoesNotContain(new KeyValuePair<long, string>(World.FindOther(name).Id, "too soon"), World.Player.ChatSent);
         // an offline friend (Zhao Yun) is not written to: the talk shows the game's note
         FriendCell off = System.Array.Find(GameObject.Find(FriendList).GetComponentsInChildren<FriendCell>(), c => c.transform.Find("txtName").GetComponent<UILabel>().text.Contains("Zhao Yun"));
         off.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -665,15 +669,7 @@ public class SocialTests
     public void ActivatingAndUpgradingATitlePrivilege()
     {
         const string Page = "TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject/PrivilageActiveInfo/";
-        World.SetLevel(40);
-        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == 40 && CData.playerInfo.IsFunOpen(6001) && !LevelUpShown()); i++)
-        {
-            Script.Frames(5);
-            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
-                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
-            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
-                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
-        }
+        CourtSetsLevel(40, () => CData.playerInfo.IsFunOpen(6001));
         Assert.True(CData.playerInfo.IsFunOpen(6001));
         Assert.False(LevelUpShown());
         World.SetTitle(11, 100, 1);
@@ -712,6 +708,47 @@ public class SocialTests
         Assert.False(CData.playerInfo.IsFunOpen(6001));
         Assert.Empty(CData.playerInfo.lstPrivilage);
         Assert.Equal(0, CData.playerInfo.nTitle);
+    }
+
+    // The court sets the player's level; the level-up summary and the new functions' windows that
+    // come up are closed, until the client has the level and the functions settled() waits for.
+    static void CourtSetsLevel(int level, System.Func<bool> settled)
+    {
+        World.SetLevel(level);
+        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == level && settled() && !LevelUpShown()); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.Equal(level, CData.playerInfo.nLev);
+    }
+
+    // At level 5 the friends (4013, level 10), the rankings (4005, level 8) and the title (6000,
+    // level 10) are closed: their HUD buttons show the opening tips; a chat line's menu asks no
+    // friend below config.csv 302's level 10.
+    [Fact]
+    public void BelowTheirLevelsFriendsRankingsAndTheTitleStayClosed()
+    {
+        CourtSetsLevel(5, () => !CData.playerInfo.IsFunOpen(4005));
+        Assert.True(Script.Tap(Hud + "/BtnFriend"));
+        Assert.Contains("Friends opens at level 10.", Tip());
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnRank"));
+        Assert.Contains("Rankings opens at level 8.", Tip());
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState"));
+        Assert.Contains("Title opens at level 10.", Tip());
+        World.Say(World.FindOther("Sun Ce"), 1, "new recruits");
+        OpenChat("world");
+        Assert.True(Script.Run(new[] { "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel", "tap PlayerOperaPanel(Clone)/PanelMain/Buttons/btnFriend" }));
+        Assert.Contains("Friends open at level 10.", Tip());
+        Assert.DoesNotContain(20007L, World.Player.Applied);
+        CloseChat();
+        if (GameObject.Find("PlayerOperaPanel(Clone)") != null)
+            Script.Tap("PlayerOperaPanel(Clone)/PanelMain/btnClose");
+        CourtSetsLevel(30, () => CData.playerInfo.IsFunOpen(4005) && CData.playerInfo.IsFunOpen(4013));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
     static bool LevelUpShown()
