@@ -526,6 +526,48 @@ public class HeroesTests
         CourtSetsLevel(30, () => CData.playerInfo.IsFunOpen(2004));
     }
 
+    // Short of talent points a talent's add button opens the points' buy panel; short of coins it
+    // opens the coins' panel, as the star page's upgrade does; a paid rebirth short of gold opens
+    // the pay panel (the client's coins, points and gold are emptied for the tap and put back):
+    // nothing is sent.
+    [Fact]
+    public void ShortOfPointsCoinsOrGoldTheBuyPanelsOpenInstead()
+    {
+        int coins = CData.playerInfo.nMoney, points = CData.playerInfo.nTalent;
+        OpenHero("HuaTuo");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
+        string page = Script.Show(TalentPage + "TalentScrollView");
+        CData.playerInfo.nTalent = 0;
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentScrollView/RoleTalentCell(Clone)/btnADD", "wait CommonBuyPanel" }));
+        CData.playerInfo.nTalent = points;
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        CData.playerInfo.nMoney = 0;
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentScrollView/RoleTalentCell(Clone)/btnADD", "wait MidasPanel" }));
+        CData.playerInfo.nMoney = coins;
+        Assert.True(Script.Run(new[] { "tap MidasPanel(Clone)/MainPanel/btnClose", "frames 5" }));
+        Assert.Equal(page, Script.Show(TalentPage + "TalentScrollView"));
+        BackFromHero();
+        OpenHero("GuanYu");
+        int star = CData.role.GetRoleByID(20001).RoleStar;
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnUpgradeStar", "frames 3" }));
+        CData.playerInfo.nMoney = 0;
+        Assert.True(Script.Run(new[] { "tap " + StarPage + "ActiveInfo/btnUpgrade", "wait MidasPanel" }));
+        CData.playerInfo.nMoney = coins;
+        Assert.True(Script.Run(new[] { "tap MidasPanel(Clone)/MainPanel/btnClose", "frames 5" }));
+        Assert.Equal(star, CData.role.GetRoleByID(20001).RoleStar);
+        Assert.Null(Script.Show("MidasPanel(Clone)"));
+        // his rebirth (level 12, above the free level 10) costs 50 gold: without gold, the pay panel
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + RGR + "RoleForceInfo/btnGuiZhen", "wait GuiZhenPanel", "frames 3" }));
+        CData.playerInfo.nEMoney = 0;
+        Assert.True(Script.Run(new[] { "tap GuiZhenPanel(Clone)/PanelMain/Center/BtnOK", "wait PayPanel" }));
+        CData.playerInfo.nEMoney = gold;
+        Assert.Null(Script.Show("CommonConfirmPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap PayPanel(Clone)/PanelMain/btnCancel", "frames 3", "tap GuiZhenPanel(Clone)/PanelMain/BtnClose", "frames 5" }));
+        Assert.Equal(12, CData.role.GetRoleByID(20001).nLevel);
+        BackFromHero();
+    }
+
     // The court sets the player's level; the level-up summary that comes up is closed, until the
     // client has the level and the functions settled() waits for.
     static void CourtSetsLevel(int level, System.Func<bool> settled)
