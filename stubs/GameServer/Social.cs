@@ -323,7 +323,8 @@ namespace GameServer
         void OnMailRead(MsgReader r)
         {
             r.Byte();
-            Mail m = m_server.Player.Mails.Find(x => x.Id == r.Int64());
+            long id = r.Int64();
+            Mail m = m_server.Player.Mails.Find(x => x.Id == id);
             if (m == null)
             {
                 return;

@@ -338,6 +338,34 @@ public class SocialTests
         CloseMail();
     }
 
+    // A mail with nothing attached (alone in the box, the others' attachments taken first): its
+    // button only closes the mail, which stays in the box.
+    [Fact]
+    public void AMailWithoutAttachmentOnlyCloses()
+    {
+        OpenMail();
+        if (CData.mail.GetAllMail().Count > 0)
+            Assert.True(Script.Run(new[] { "tap " + MailPanel + "/PanelMain/btnOneKeyAward", "frames 10" }));
+        CloseMail();
+        Mail m = new Mail { Id = s_nextMailId++, Sender = "System", Title = "Repairs", Content = "The walls are repaired.", SendTime = GameServer.Player.UnixNow() };
+        World.Deliver(m);
+        Script.Frames(5);
+        OpenMail();
+        Assert.Equal(m.Id, CData.mail.GetAllMail()[0].nID);
+        Assert.True(Script.Run(new[] { "tap " + FirstMail, "frames 10" }));
+        string shown = Script.Show(MailPanel);
+        Assert.Contains("btnGift/Label: Close", shown);
+        Assert.True(Script.Tap(MailPanel + "/MainInfoPanel/PanelMain/btnGift"));
+        Script.Frames(3);
+        Assert.Null(GameObject.Find(MailPanel + "/MainInfoPanel/PanelMain"));
+        Assert.NotNull(CData.mail.GetMailByID(m.Id));
+        Assert.Contains(m, World.Player.Mails);
+        // the box is left empty for the other mail tests (one-key clears the list)
+        Assert.True(Script.Run(new[] { "tap " + MailPanel + "/PanelMain/btnOneKeyAward", "frames 10" }));
+        Assert.Empty(CData.mail.GetAllMail());
+        CloseMail();
+    }
+
     [Fact]
     public void TakingAllAttachmentsEmptiesTheBoxIntoTheBag()
     {
