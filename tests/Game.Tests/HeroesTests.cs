@@ -394,6 +394,19 @@ public class HeroesTests
 
     const string ExpItem2 = RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_2";
 
+    // The third EXP item (Large EXP Potion) is not owned: its shop row (shop_item.csv 2390, shop
+    // 23) sells it from level 40, so a tap names the level and uses nothing.
+    [Fact]
+    public void AnExpItemNotOwnedNamesTheLevelItIsSoldAt()
+    {
+        OpenHero("ZhugeLiang");
+        int level = CData.role.GetRoleByID(20002).nLevel;
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/BtnPanel/BtnEXPItems", "frames 5", "tap " + RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_3", "frames 5" }));
+        Assert.Equal("Needs player level 40.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(level, CData.role.GetRoleByID(20002).nLevel);
+        BackFromHero();
+    }
+
     // Needs the items' EXP potions (dict_item_type.csv 141102/141103) and their use on a hero
     // (1005 act 9 handing the EXP to HeroTakesExp): both on branch items; passes with it merged.
     [Fact]
