@@ -394,6 +394,19 @@ public class HeroesTests
 
     const string ExpItem2 = RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_2";
 
+    // The third EXP item (Large EXP Potion) is not owned: its shop row (shop_item.csv 2390, shop
+    // 23) sells it from level 40, so a tap names the level and uses nothing.
+    [Fact]
+    public void AnExpItemNotOwnedNamesTheLevelItIsSoldAt()
+    {
+        OpenHero("ZhugeLiang");
+        int level = CData.role.GetRoleByID(20002).nLevel;
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/BtnPanel/BtnEXPItems", "frames 5", "tap " + RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_3", "frames 5" }));
+        Assert.Equal("Needs player level 40.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(level, CData.role.GetRoleByID(20002).nLevel);
+        BackFromHero();
+    }
+
     // Needs the items' EXP potions (dict_item_type.csv 141102/141103) and their use on a hero
     // (1005 act 9 handing the EXP to HeroTakesExp): both on branch items; passes with it merged.
     [Fact]
@@ -480,6 +493,106 @@ public class HeroesTests
             PlaceFirstHeroInFrontSlot();    // a second pick of the same hero empties the slot
         Assert.Equal(placed, CData.role.GetPhalanxRoleByRowAndPos(1, 1) != 0);
         BackToCity();
+    }
+
+    // A hero placed in one formation slot (the list's first, placed heroes first) is not picked
+    // for another slot: the game's tip, the slot stays empty.
+    [Fact]
+    public void AHeroOfAnotherFormationSlotIsNotPickedAgain()
+    {
+        Assert.True(Script.Run(new[] { "tap " + H + "BtnZhenFa", "wait PhalanxPanel", "frames 5" }));
+        for (int i = 0; i < 10 && string.IsNullOrEmpty(Script.Show(Phalanx + "Phalanx_1/exAttr/dot1/Label")); i++)
+            Script.Frames(5);
+        bool placed = CData.role.GetPhalanxRoleByRowAndPos(1, 1) != 0;
+        if (!placed)
+            PlaceFirstHeroInFrontSlot();
+        TipPanel.s_strTipPanelTip = string.Empty;
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Phalanx + "Phalanx_2/TeamInfo/Role1", "wait BattleRoleSelectPanel", "frames 5",
+            "tap " + Select + "Scroll View/RoleItemCell(Clone)", "frames 3",
+        }));
+        Assert.Equal("This hero already stands in another formation slot.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Run(new[] { "tap " + Select + "BtnClose", "frames 5" }));
+        Assert.Equal(0, CData.role.GetPhalanxRoleByRowAndPos(2, 1));
+        if (!placed)
+            PlaceFirstHeroInFrontSlot();
+        Assert.Equal(placed, CData.role.GetPhalanxRoleByRowAndPos(1, 1) != 0);
+        BackToCity();
+    }
+
+    // The court lowers the player's level to 11: GuanYu (level 12) is above it and takes no EXP
+    // item; the fates (2004) open at level 22. The level is put back.
+    [Fact]
+    public void BelowTheHerosLevelHeTakesNoExpAndTheFatesStayClosed()
+    {
+        CourtSetsLevel(11, () => !CData.playerInfo.IsFunOpen(2004));
+        OpenHero("GuanYu");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/RoleFateInfo/btnFate", "frames 3" }));
+        Assert.Equal("Marriage opens at level 22.", TipPanel.s_strTipPanelTip);
+        Assert.Null(Script.Show("RoleMarriagePanel(Clone)"));
+        int potions = CData.item.GetAmountByTypeID(141102L);
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/BtnPanel/BtnEXPItems", "frames 5", "tap " + RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_1", "frames 10" }));
+        Assert.Equal("The hero cannot take more EXP now.", TipPanel.s_strTipPanelTip);
+        Assert.Equal(potions, CData.item.GetAmountByTypeID(141102L));
+        BackFromHero();
+        CourtSetsLevel(30, () => CData.playerInfo.IsFunOpen(2004));
+    }
+
+    // Short of talent points a talent's add button opens the points' buy panel; short of coins it
+    // opens the coins' panel, as the star page's upgrade does; a paid rebirth short of gold opens
+    // the pay panel (the client's coins, points and gold are emptied for the tap and put back):
+    // nothing is sent.
+    [Fact]
+    public void ShortOfPointsCoinsOrGoldTheBuyPanelsOpenInstead()
+    {
+        int coins = CData.playerInfo.nMoney, points = CData.playerInfo.nTalent;
+        OpenHero("HuaTuo");
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnTalent", "frames 5" }));
+        string page = Script.Show(TalentPage + "TalentScrollView");
+        CData.playerInfo.nTalent = 0;
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentScrollView/RoleTalentCell(Clone)/btnADD", "wait CommonBuyPanel" }));
+        CData.playerInfo.nTalent = points;
+        Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
+        CData.playerInfo.nMoney = 0;
+        Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentScrollView/RoleTalentCell(Clone)/btnADD", "wait MidasPanel" }));
+        CData.playerInfo.nMoney = coins;
+        Assert.True(Script.Run(new[] { "tap MidasPanel(Clone)/MainPanel/btnClose", "frames 5" }));
+        Assert.Equal(page, Script.Show(TalentPage + "TalentScrollView"));
+        BackFromHero();
+        OpenHero("GuanYu");
+        int star = CData.role.GetRoleByID(20001).RoleStar;
+        Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnUpgradeStar", "frames 3" }));
+        CData.playerInfo.nMoney = 0;
+        Assert.True(Script.Run(new[] { "tap " + StarPage + "ActiveInfo/btnUpgrade", "wait MidasPanel" }));
+        CData.playerInfo.nMoney = coins;
+        Assert.True(Script.Run(new[] { "tap MidasPanel(Clone)/MainPanel/btnClose", "frames 5" }));
+        Assert.Equal(star, CData.role.GetRoleByID(20001).RoleStar);
+        Assert.Null(Script.Show("MidasPanel(Clone)"));
+        // his rebirth (level 12, above the free level 10) costs 50 gold: without gold, the pay panel
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Run(new[] { "tap " + RGR + "RoleForceInfo/btnGuiZhen", "wait GuiZhenPanel", "frames 3" }));
+        CData.playerInfo.nEMoney = 0;
+        Assert.True(Script.Run(new[] { "tap GuiZhenPanel(Clone)/PanelMain/Center/BtnOK", "wait PayPanel" }));
+        CData.playerInfo.nEMoney = gold;
+        Assert.Null(Script.Show("CommonConfirmPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "tap PayPanel(Clone)/PanelMain/btnCancel", "frames 3", "tap GuiZhenPanel(Clone)/PanelMain/BtnClose", "frames 5" }));
+        Assert.Equal(12, CData.role.GetRoleByID(20001).nLevel);
+        BackFromHero();
+    }
+
+    // The court sets the player's level; the level-up summary that comes up is closed, until the
+    // client has the level and the functions settled() waits for.
+    static void CourtSetsLevel(int level, System.Func<bool> settled)
+    {
+        Player.Program.Server.SetLevel(level);
+        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == level && settled() && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+        }
+        Assert.Equal(level, CData.playerInfo.nLev);
     }
 
     static void PlaceFirstHeroInFrontSlot()
