@@ -132,13 +132,15 @@ public class ShopsTests
         // type 3's cap (999): the page refuses with the game's tip, nothing is bought.
         string[] buy = { "tap MainHUDMainPanel(Clone)/TopContainer/SP/BtnAdd", "wait CommonBuyPanel", "tap " + Page + "/btnOK" };
         string[] close = { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "wait MainHUDMainPanel" };
-        for (int i = 0; i < 10 && CData.playerInfo.nStrength + 120 <= 999; i++)
+        for (int i = 0; i < 10; i++)
         {
             if (CData.playerInfo.GetFunUserTime(3) >= Utils.GetHeroVipFunConfigUnit(3001).nFunTimes)
             {
                 Assert.True(GameSession.NewDay());
                 Script.Frames(5);
             }
+            if (CData.playerInfo.nStrength + 120 > 999)
+                break;
             Assert.True(Script.Run(buy) && Script.Run(close));
         }
         stamina = CData.playerInfo.nStrength;
