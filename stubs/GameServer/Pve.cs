@@ -832,6 +832,7 @@ namespace GameServer
             p.StageStars[b.DuplicateId] = 3;
             if (b.DuplicateId == NextStage(p.StoryStep))
                 p.StoryStep = b.DuplicateId;
+            ActionTaskFightWon(b.DuplicateId);
         }
     
         // ---- The personal boss (CMsgBossOpt 1022: act, d1, d2, d3, 3 heroes; stBossOpt the same) ----

@@ -288,7 +288,7 @@ namespace GameServer
         // task_template.csv columns: require type, data1, data2 (a task is done when its progress meets
         // data1, or data2 for require type 45001).
         const int TASK_COL_REQUIRE = 2, TASK_COL_DATA1 = 11, TASK_COL_DATA2 = 12;
-        const int TASK_REQUIRE_DATA2 = 45001;
+        const int TASK_REQUIRE_DATA2 = 45001, TASK_REQUIRE_FIGHT = 400;
         // An event task of require type 131 is the skin collection's exchange: the hero items of its
         // data1/data2, data3/data4, data5/data6 pairs (type, count) for its reward, at most data7 times.
         const int TASK_REQUIRE_COLLECT = 131, TASK_COL_DATA7 = 27;
@@ -519,6 +519,22 @@ namespace GameServer
             t.Data1 = 1;
             SendTaskOpt(TASK_EXECUTE, id, t);
             SendTaskOpt(TASK_UPDATE, id, t);
+        }
+
+        // A won fight of a stage that an action task asks for (require type 400, data2 the stage)
+        // does the task; its progress follows (act 2), which the board shows.
+        void ActionTaskFightWon(int stage)
+        {
+            foreach (TaskRecord t in m_server.Player.Tasks)
+            {
+                string[] row = Tables.Row("task_template.csv", t.Template);
+                if (TaskType(t) == TASK_TYPE_ACTION && t.Data1 <= 0 && Tables.Int(row, TASK_COL_REQUIRE) == TASK_REQUIRE_FIGHT
+                    && Tables.Int(row, TASK_COL_DATA2) == stage)
+                {
+                    t.Data1 = 1;
+                    SendTaskOpt(TASK_UPDATE, t.Id, t);
+                }
+            }
         }
 
         // 16: accept a city task (one at a time; its troops out, Data4, until Time); 19: drop it.

@@ -359,6 +359,81 @@ public class TasksTests
         CloseTaskBoard();
     }
 
+    // An action task of a fight (task_template require type 400: stage 1-1): "go" walks the hero to
+    // it, the stage is fought and won, the board comes back with the task done (the server's act 2);
+    // its reward is handed in. (The board shows four tasks: this one is offered first, then taken off.)
+    [Fact]
+    public void FightForAnActionTask()
+    {
+        OfferActionTask(4005);
+        OpenTaskBoard();
+        Assert.Contains("Clear the road", Script.Show(Board + "ActionTaskList/TaskList/TaskCell1"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnGo"));
+        bool fighting = false;
+        for (int i = 0; i < 4 && !fighting; i++)
+            fighting = Script.Wait("FightHUDMainPanel");
+        Assert.True(fighting);
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        Assert.NotNull(Script.Show("FightResultPanel(Clone)/SubPanel/Win"));
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
+        }
+        bool back = false;
+        for (int i = 0; i < 4 && !back; i++)
+            back = Script.Wait("ActionTaskPanel");
+        Assert.True(back);
+        Assert.True(ActionTask(4005).isFinish);
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
+        Assert.True(ActionTask(4005).isGetReward);
+        CloseTaskBoard();
+        WithdrawActionTask(4005);
+    }
+
+    // An action task of items (require type 500: 99 soul stones) taken on short of them: at its place
+    // the game's tip, and the task is not done.
+    [Fact]
+    public void AnItemTaskShortOfItemsIsNotDone()
+    {
+        OfferActionTask(4006);
+        OpenTaskBoard();
+        Assert.Contains("Bring the stones", Script.Show(Board + "ActionTaskList/TaskList/TaskCell1"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnGo"));
+        string tip = null;
+        for (int i = 0; i < 80 && tip != "Not enough materials."; i++)
+        {
+            Script.Frames(5);
+            tip = TipPanel.s_strTipPanelTip;
+        }
+        Assert.Equal("Not enough materials.", tip);
+        Assert.False(ActionTask(4006).isFinish);
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        WithdrawActionTask(4006);
+    }
+
+    // A task of a template put on the server's board with the lowest id (so it is shown first), and
+    // asked for as a login does; then taken off again.
+    static void OfferActionTask(int template)
+    {
+        Player.Program.Server.Player.Tasks.Add(new GameServer.TaskRecord { Id = template - 4000, Template = template });
+        CData.taskData.QueryTaskList(4);
+        for (int i = 0; i < 10 && ActionTask(template) == null; i++)
+            Script.Frames(5);
+        Assert.NotNull(ActionTask(template));
+    }
+
+    static void WithdrawActionTask(int template)
+    {
+        Player.Program.Server.Player.Tasks.RemoveAll(t => t.Template == template);
+        CData.taskData.QueryTaskList(4);
+        for (int i = 0; i < 10 && ActionTask(template) != null; i++)
+            Script.Frames(5);
+        Assert.Null(ActionTask(template));
+    }
+
     // The board's action task of a template (a refresh gives the tasks not done new ids).
     static CTaskUnitData ActionTask(int template)
     {
