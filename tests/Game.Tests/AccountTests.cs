@@ -32,6 +32,24 @@ public class AccountTests
         CloseSettings();
     }
 
+    // A payment made while the top-up shop is open (the test's call, as the payment SDK would
+    // answer): the scrolling tips window (TextTipsPanel 1521) tells the gold now held
+    // (recharge_buy_emoney); its line goes after about 2.5 s.
+    [Fact]
+    public void APaymentScrollsItsTip()
+    {
+        const string Tips = "TextTipsPanel(Clone)";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/EMoney/BtnAdd", "wait RechangePanel" }));
+        Assert.True(GameServer.GameSession.CompletePayment(1));
+        Assert.True(Script.Wait("TextTipsPanel"));
+        Script.Frames(5);
+        Assert.Contains("textCell(Clone): You now have " + CData.playerInfo.nEMoney + " gold.", Script.Show(Tips));
+        for (int i = 0; i < 20 && (Script.Show(Tips) ?? "").Contains("textCell(Clone)"); i++)
+            Script.Frames(30);
+        Assert.DoesNotContain("textCell(Clone)", Script.Show(Tips) ?? "");
+        Assert.True(Script.Run(new[] { "tap RechangePanel(Clone)/PanelMain/btnClose", "wait MainHUDMainPanel" }));
+    }
+
     // The HUD's coin and stamina details: the coins the player holds; the stamina page with its buys
     // (the server's count of buys used); a tap elsewhere closes the tip.
     [Fact]
@@ -301,7 +319,8 @@ public class AccountTests
     // An exp code on the second account (level 30, 12000 exp): the exp reaches level 30's 30000
     // (level_up.csv) and the level becomes 31; the level-up summary shows 30 -> 31 and the function
     // level 31 opens (fun_open.csv 2005) shows, each closed with a tap (which comes first depends on
-    // the frame the two messages arrive in); then back as the first account.
+    // the frame the two messages arrive in); the function's guide is left by its exit; then back as
+    // the first account.
     [Fact]
     public void LevelUpShowsItsSummaryAndTheNewFunction()
     {
@@ -328,6 +347,16 @@ public class AccountTests
         Assert.Contains("sprRoleLevel/valueTo: 31", summary);
         Assert.Contains("Gold heart", opened);
         Assert.True(CData.playerInfo.IsFunOpen(2005));
+        // The function's own guide (newbie_guide.csv fun_open 2005) starts; its exit button ends it,
+        // saved to the server as done.
+        Assert.True(Script.Wait("NewbieGuidePanel"));
+        Script.Frames(10);
+        Assert.Contains("The gold heart is open.", Script.Show("NewbieGuidePanel(Clone)/DramaPanel"));
+        Assert.True(Script.Tap("NewbieGuidePanel(Clone)/ExitPanel/Container/exit"));
+        Script.Frames(10);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.NewbieGuidePanel));
+        Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideFunOpenDone(2005));
+        Assert.Contains("2005:99", Player.Program.Server.Account("second").NewbieGuideProcess);
         Script.Frames(10);
         Assert.Null(UnityEngine.GameObject.Find("PlayerLevelUpPanel(Clone)"));
         Assert.Null(UnityEngine.GameObject.Find("FunOpenPanel(Clone)"));
