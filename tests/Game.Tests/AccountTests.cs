@@ -183,11 +183,22 @@ public class AccountTests
     }
 
     // Log out from the settings (the base platform logs out at once), sign in on the login screen as
-    // another account and reach the city as it; then back as the first account.
+    // another account (an empty name signs in no one) and reach the city as it; then back as the first account.
     [Fact]
     public void LogOutAndSignInAsAnotherAccount()
     {
-        SignIn("second");
+        LogOut();
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser"));
+        Assert.True(Script.Type("UserLoginPanel/AccountPanel/Input/UserNameInput", ""));
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 30" }));
+        Assert.Equal("test", CLocalDataManager.singleton.GetAutoLoginUser());
+        Assert.True(Script.Run(new[]
+        {
+            "type UserLoginPanel/AccountPanel/Input/UserNameInput second",
+            "tap UserLoginPanel/AccountPanel/BtnLogin",
+            "frames 60",
+        }));
+        LogIn();
         Assert.Equal(10002, CData.playerInfo.nAccountID);
         Assert.Contains("PlayerName: " + Player.Program.Server.Account("second").Name, Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
         SignIn("test");

@@ -361,7 +361,8 @@ public class TasksTests
 
     // An action task of a fight (task_template require type 400: stage 1-1): "go" walks the hero to
     // it, the stage is fought and won, the board comes back with the task done (the server's act 2);
-    // its reward is handed in. (The board shows four tasks: this one is offered first, then taken off.)
+    // its reward is handed in once action points enough are bought (B4's check). (The board shows
+    // four tasks: this one is offered first, then taken off.)
     [Fact]
     public void FightForAnActionTask()
     {
@@ -386,6 +387,13 @@ public class TasksTests
             back = Script.Wait("ActionTaskPanel");
         Assert.True(back);
         Assert.True(ActionTask(4005).isFinish);
+        // Its reward asks 150 action points (data6), more than the player's 100: the claim offers
+        // the action points' buy page; 50 bought, it is handed in.
+        Assert.True(Script.Run(new[] { "tap " + Board + "ActionTaskList/TaskList/TaskCell1/btnAward", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo: Buy 50 action points?", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.False(ActionTask(4005).isGetReward);
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
         Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
         Assert.True(ActionTask(4005).isGetReward);
         CloseTaskBoard();
