@@ -253,6 +253,8 @@ namespace GameServer
         public int ActionTasksDone = 1;
         public long TaskBoxTaken;
         public int TaskRefreshes;
+        // City tasks taken today (the client's fun user times 0, against config.csv 89's data3).
+        public int CityTaskAccepts;
         // Missed rewards to recover: function (fun_open.csv) -> times left.
         public Dictionary<int, int> BackAwardTimes = new Dictionary<int, int> { { 1001, 2 }, { 3002, 1 } };
     }
@@ -306,6 +308,7 @@ namespace GameServer
         const int PRIZE_CHANNEL_ROAD = 97;
         // config.csv: a city task's sweep (data1 the VIP level the client asks, data2 its gold).
         const int CONFIG_CITY_TASK_SWEEP = 251;
+        const int FUN_USER_CITY_TASK = 0;
 
         static int TaskType(TaskRecord t)
         {
@@ -344,6 +347,10 @@ namespace GameServer
                 w.Int64(t.Id).Int(t.Template).Int(t.Data1).Int(t.Data2).Int(t.Data3).Int(t.Data4).Byte(t.Complete).Int(t.Time).Fixed("", 16);
             }
             Send(MSG_TASK_LIST, w);
+            if (type == 0 || type == TASK_TYPE_CITY)
+            {
+                SendFunUserTimes(FUN_USER_CITY_TASK, m_server.Player.CityTaskAccepts);
+            }
         }
 
         // CMsgTaskOpt: byte act, long data, int extra, int data2, int data3, int 0.
@@ -560,6 +567,7 @@ namespace GameServer
                 string[] cfg = Tables.Row("config.csv", 89);
                 t.Data4 = 1;
                 t.Time = Player.UnixNow() + (cfg == null ? 3600 : Tables.Int(cfg, 2));
+                SendFunUserTimes(FUN_USER_CITY_TASK, ++m_server.Player.CityTaskAccepts);
             }
             else
             {

@@ -239,7 +239,7 @@ public class TasksTests
     }
 
     // The city tasks' free refresh (1019 op 0, 1418 act 21) offers new tasks for the ones not taken
-    // (here the same ones under new ids).
+    // (here the same ones under new ids); none is left to take, it is refused.
     [Fact]
     public void RefreshTheCityTasks()
     {
@@ -251,6 +251,23 @@ public class TasksTests
             Script.Frames(5);
         Assert.NotEqual(before, CityTask(7001).taskID);
         Assert.Contains("Clear the bandits", Script.Show(Board + "CityTaskList/TaskList/Fill/Grid/0"));
+        // With config.csv 89's five tasks taken today (the server's count, sent with the list as a
+        // login asks it), no refresh: the game's tip.
+        int taken = Player.Program.Server.Player.CityTaskAccepts;
+        Player.Program.Server.Player.CityTaskAccepts = 5;
+        CData.taskData.QueryTaskList(7);
+        for (int i = 0; i < 10 && !Script.Show(Board + "CityTaskList/txtMaxCount").Contains(": 0"); i++)
+            Script.Frames(5);
+        Assert.Contains("Tasks you can take today: 0", Script.Show(Board + "CityTaskList/txtMaxCount"));
+        before = CityTask(7001).taskID;
+        Assert.True(Script.Tap(Board + "CityTaskList/btnFreeRefresh"));
+        Assert.Equal("No more city tasks can be taken today.", TipPanel.s_strTipPanelTip);
+        Script.Frames(10);
+        Assert.Equal(before, CityTask(7001).taskID);
+        Player.Program.Server.Player.CityTaskAccepts = taken;
+        CData.taskData.QueryTaskList(7);
+        for (int i = 0; i < 10 && Script.Show(Board + "CityTaskList/txtMaxCount").Contains(": 0"); i++)
+            Script.Frames(5);
         CloseTaskBoard();
     }
 
