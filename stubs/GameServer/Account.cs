@@ -22,6 +22,8 @@ namespace GameServer
         private readonly Player m_pupil = new Player { Account = "pupil", Id = 10009, Name = "Pupil", NewbieGuideProcess = string.Empty };
         /// <summary>A server the login screen's list shows closed (state 4), or 0.</summary>
         public int ClosedServer;
+        /// <summary>Heartbeats (1011 act 2) go unanswered, as a link that carries nothing back.</summary>
+        public bool HoldHeartbeats;
 
         /// <summary>The player record of an account that has a role, or null.</summary>
         public Player Account(string account)

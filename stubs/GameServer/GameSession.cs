@@ -299,6 +299,11 @@ namespace GameServer
             switch (act)
             {
                 case ACT_HEART_BEAT:
+                    if (m_server.HoldHeartbeats)
+                    {
+                        m_server.Log("tcp: heartbeat held");
+                        break;
+                    }
                     Send(MSG_ACTION, new MsgWriter().Byte(act).Int(Player.UnixNow() + s_clockShift).Int(0));
                     break;
                 case ACT_QUERY_SERVER_RUN_DAYS:

@@ -182,6 +182,22 @@ public class AccountTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // Heartbeats the server leaves unanswered: at the third the client drops the link itself and the
+    // reconnect panel shows; answered again, its button logs in again and the city comes back.
+    [Fact]
+    public void UnansweredHeartbeatsDropTheLink()
+    {
+        Player.Program.Server.HoldHeartbeats = true;
+        AwaitPanel((int)enUIPanelID.ReConnectServerPanel, 60);
+        Player.Program.Server.HoldHeartbeats = false;
+        Assert.True(Script.Run(new[] { "frames 160", "tap ReConnectServerPanel(Clone)/BtnReconnect" }));
+        for (int i = 0; i < 10 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
+            Script.Frames(30);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
+        Assert.False(CData.playerInfo.CheckDisconnectServer());
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
     // Log out from the settings (the base platform logs out at once), sign in on the login screen as
     // another account (an empty name signs in no one) and reach the city as it; then back as the first account.
     [Fact]
@@ -245,9 +261,9 @@ public class AccountTests
     }
 
     // A panel that shows after a scene's load (which may take longer than a step's wait).
-    static void AwaitPanel(int id)
+    static void AwaitPanel(int id, int seconds = 10)
     {
-        for (int i = 0; i < 10 && !CUIManager.singleton.IsUIPanelVisiableByID(id); i++)
+        for (int i = 0; i < seconds && !CUIManager.singleton.IsUIPanelVisiableByID(id); i++)
             Script.Frames(30);
         Assert.True(CUIManager.singleton.IsUIPanelVisiableByID(id));
     }
