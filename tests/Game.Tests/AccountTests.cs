@@ -241,7 +241,7 @@ public class AccountTests
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
 
-    static void SignIn(string account)
+    internal static void SignIn(string account)
     {
         LogOut();
         Assert.True(Script.Run(new[]

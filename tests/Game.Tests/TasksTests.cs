@@ -577,6 +577,37 @@ public class TasksTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // A player short of gold (the second account, its server record set to 10 gold before it signs
+    // in): recovering a missed reward in the perfect mode and making up a missed day (20 gold each)
+    // open the pay prompt instead; then back as the first account.
+    [Fact]
+    public void WithoutGoldARecoveryOrAMakeUpAsksForAPayment()
+    {
+        const string Row = "SignPanel(Clone)/SubPages/ResRecoverPanel/AwardInfoPage/RankAwardInfoScrollView/GameObject/0/0/";
+        GameServer.Player second = Player.Program.Server.Account("second");
+        int gold = second.Emoney;
+        second.Emoney = 10;
+        AccountTests.SignIn("second");
+        Assert.Equal(10, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift", "wait SignPanel",
+            "tap SignPanel(Clone)/MenuButtons/ResRecoverButton", "tap " + Row + "BtnExchange", "wait PayPanel" }));
+        Assert.True(Script.Tap("PayPanel(Clone)/PanelMain/btnCancel"));
+        Assert.Equal(2, CData.active.GetBackAwardDataByFunOpenID(1001).nLastTimes);
+        if (System.DateTime.Now.AddHours(-5).Day > 1)
+        {
+            Assert.True(Script.Tap("SignPanel(Clone)/MenuButtons/SignMothButton"));
+            if (!CData.playerInfo.SignMonthToday())
+                Assert.True(Script.Tap(Month + "SignBtn"));
+            Assert.True(Script.Run(new[] { "tap " + Month + "SignBtn", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel" }));
+            Assert.False(CData.playerInfo.CheckSignMothTodaySign(1));
+        }
+        Assert.Equal(10, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        second.Emoney = gold;
+        AccountTests.SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
     // The events' skin collection (activity type 131, its exchange tab): each trade is one of the
     // player's event tasks; one takes 5 soul stones for 2000 coins and leaves one trade fewer; one
     // asking more stones than are held is refused by the page.
