@@ -577,9 +577,10 @@ public class TasksTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
-    // A player short of gold (the second account, its server record set to 10 gold before it signs
-    // in): recovering a missed reward in the perfect mode and making up a missed day (20 gold each)
-    // open the pay prompt instead; then back as the first account.
+    // A player short of gold (the second account, its server record set to 10 gold and VIP 1 before
+    // it signs in): recovering a missed reward in the perfect mode, making up a missed day and an
+    // action task's fast completion (20 gold each) open the pay prompt (the fast completion: the top-up shop) instead; then back as the
+    // first account.
     [Fact]
     public void WithoutGoldARecoveryOrAMakeUpAsksForAPayment()
     {
@@ -587,6 +588,7 @@ public class TasksTests
         GameServer.Player second = Player.Program.Server.Account("second");
         int gold = second.Emoney;
         second.Emoney = 10;
+        second.Vip = 1;
         AccountTests.SignIn("second");
         Assert.Equal(10, CData.playerInfo.nEMoney);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift", "wait SignPanel",
@@ -601,9 +603,21 @@ public class TasksTests
             Assert.True(Script.Run(new[] { "tap " + Month + "SignBtn", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel" }));
             Assert.False(CData.playerInfo.CheckSignMothTodaySign(1));
         }
-        Assert.Equal(10, CData.playerInfo.nEMoney);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        // At VIP 1 the questions' fast completion shows; its 20 gold short, it too opens the prompt.
+        const string Quiz = "ActionTaskQuestionPanel(Clone)/PanelMain/";
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell3/btnGo"));
+        bool asked = false;
+        for (int i = 0; i < 4 && !asked; i++)
+            asked = Script.Wait("ActionTaskQuestionPanel");
+        Assert.True(asked);
+        Assert.True(Script.Run(new[] { "tap " + Quiz + "BtnFastComplete", "wait RechangePanel", "tap RechangePanel(Clone)/PanelMain/btnClose" }));
+        Assert.Equal(10, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap " + Quiz + "btnClose", "wait ActionTaskPanel" }));
+        CloseTaskBoard();
         second.Emoney = gold;
+        second.Vip = 0;
         AccountTests.SignIn("test");
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
