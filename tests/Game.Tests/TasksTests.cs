@@ -622,6 +622,30 @@ public class TasksTests
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
 
+    // A city task taken by a player with no hero in the stage line-up (the second account's server
+    // record emptied before it signs in): its fight is refused with the game's tip; dropped, then back
+    // as the first account.
+    [Fact]
+    public void ACityTaskFightNeedsAHeroInTheLineUp()
+    {
+        const string Row = Board + "CityTaskList/TaskList/Fill/Grid/0";
+        GameServer.Player second = Player.Program.Server.Account("second");
+        long[] lineUp = second.Establish[1];
+        second.Establish[1] = new long[3];
+        AccountTests.SignIn("second");
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "BtnCityTask"));
+        Assert.Contains("Clear the bandits", Script.Show(Row));
+        Assert.True(Script.Tap(Row + "/Box/btnAccept"));
+        Assert.True(Script.Tap(Row + "/Box/btnBattle"));
+        Assert.Equal("Put a hero in the line-up first.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Row + "/Box/btnCancel"));
+        CloseTaskBoard();
+        second.Establish[1] = lineUp;
+        AccountTests.SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
     // The events' skin collection (activity type 131, its exchange tab): each trade is one of the
     // player's event tasks; one takes 5 soul stones for 2000 coins and leaves one trade fewer; one
     // asking more stones than are held is refused by the page.
