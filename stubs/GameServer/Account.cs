@@ -24,6 +24,8 @@ namespace GameServer
         public int ClosedServer;
         /// <summary>Heartbeats (1011 act 2) go unanswered, as a link that carries nothing back.</summary>
         public bool HoldHeartbeats;
+        /// <summary>A login again after a drop (1001 type 5) has its link cut, as a network still down.</summary>
+        public bool RefuseReconnect;
 
         /// <summary>The player record of an account that has a role, or null.</summary>
         public Player Account(string account)

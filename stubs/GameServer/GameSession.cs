@@ -51,6 +51,8 @@ namespace GameServer
         // stLogin.TYPE reply codes.
         const byte LOGIN_FAIL = 1;
         const byte LOGIN_SUCCESS = 6;
+        // CMsgLogin's type of a login again after the link dropped.
+        const byte LOGIN_AGAIN = 5;
 
         // Sizes of the fixed string fields in replies (the client writes names as 16 bytes and the
         // newbie-guide progress as 256 bytes, CMsgRegister / CMsgNewGuideProcessOpt; NetMsgFactory
@@ -194,6 +196,12 @@ namespace GameServer
             byte type = r.Byte();
             string info = r.LowStr();
             string account = LoginField(info, "account");
+            if (type == LOGIN_AGAIN && m_server.RefuseReconnect)
+            {
+                m_server.Log("tcp: login type " + type + " by '" + account + "': link cut");
+                Close();
+                return;
+            }
             Player player = m_server.Account(account);
             if (player == null)
             {

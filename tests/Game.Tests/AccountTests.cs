@@ -182,6 +182,29 @@ public class AccountTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The link drops and stays down (the server cuts every login again): the panel's own two tries
+    // fail and it says so; the link back, its button logs in again and the city comes back.
+    [Fact]
+    public void TheReconnectPanelStopsTryingAfterTwoFailures()
+    {
+        const string Panel = "ReConnectServerPanel(Clone)";
+        Player.Program.Server.RefuseReconnect = true;
+        Assert.True(Script.Run(new[] { "drop", "wait ReConnectServerPanel" }));
+        string shown = "";
+        for (int i = 0; i < 120 && !shown.Contains("could not be made again"); i++)
+        {
+            Script.Frames(30);
+            shown = Script.Show(Panel) ?? "";
+        }
+        Assert.Contains("The link could not be made again. Try again with the button.", shown);
+        Player.Program.Server.RefuseReconnect = false;
+        Assert.True(Script.Tap(Panel + "/BtnReconnect"));
+        for (int i = 0; i < 10 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
+            Script.Frames(30);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
     // Heartbeats the server leaves unanswered: at the third the client drops the link itself and the
     // reconnect panel shows; answered again, its button logs in again and the city comes back.
     [Fact]
