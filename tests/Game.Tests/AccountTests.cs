@@ -32,6 +32,31 @@ public class AccountTests
         CloseSettings();
     }
 
+    // A player short of gold (the second account at 10 gold, its arena cooldown running: both set
+    // on its server record before it signs in) asks to clear the cooldown: the dialog's OK opens
+    // the pay prompt instead; then back as the first account.
+    [Fact]
+    public void ClearingACooldownShortOfGoldAsksForAPayment()
+    {
+        GameServer.Player second = Player.Program.Server.Account("second");
+        int gold = second.Emoney;
+        second.Emoney = 10;
+        second.ArenaCDEnd = GameServer.Player.UnixNow() + 600;
+        SignIn("second");
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 35",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3002", "wait ArenaPanel",
+            "tap ArenaPanel(Clone)/MainPanel/Btns/ChallengingCool/BtnClear", "wait CommonClearCDTimePanel",
+            "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel" }));
+        Assert.Equal(10, CData.playerInfo.nEMoney);
+        for (int i = 0; i < 4 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
+            Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 35" }));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        second.Emoney = gold;
+        second.ArenaCDEnd = 0;
+        SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
     // A payment made while the top-up shop is open (the test's call, as the payment SDK would
     // answer): the scrolling tips window (TextTipsPanel 1521) tells the gold now held
     // (recharge_buy_emoney); its line goes after about 2.5 s.
