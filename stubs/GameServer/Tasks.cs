@@ -253,6 +253,8 @@ namespace GameServer
         public int ActionTasksDone = 1;
         public long TaskBoxTaken;
         public int TaskRefreshes;
+        // City tasks taken today (the client's fun user times 0, against config.csv 89's data3).
+        public int CityTaskAccepts;
         // Missed rewards to recover: function (fun_open.csv) -> times left.
         public Dictionary<int, int> BackAwardTimes = new Dictionary<int, int> { { 1001, 2 }, { 3002, 1 } };
     }
@@ -288,7 +290,7 @@ namespace GameServer
         // task_template.csv columns: require type, data1, data2 (a task is done when its progress meets
         // data1, or data2 for require type 45001).
         const int TASK_COL_REQUIRE = 2, TASK_COL_DATA1 = 11, TASK_COL_DATA2 = 12;
-        const int TASK_REQUIRE_DATA2 = 45001;
+        const int TASK_REQUIRE_DATA2 = 45001, TASK_REQUIRE_FIGHT = 400;
         // An event task of require type 131 is the skin collection's exchange: the hero items of its
         // data1/data2, data3/data4, data5/data6 pairs (type, count) for its reward, at most data7 times.
         const int TASK_REQUIRE_COLLECT = 131, TASK_COL_DATA7 = 27;
@@ -306,6 +308,7 @@ namespace GameServer
         const int PRIZE_CHANNEL_ROAD = 97;
         // config.csv: a city task's sweep (data1 the VIP level the client asks, data2 its gold).
         const int CONFIG_CITY_TASK_SWEEP = 251;
+        const int FUN_USER_CITY_TASK = 0;
 
         static int TaskType(TaskRecord t)
         {
@@ -344,6 +347,10 @@ namespace GameServer
                 w.Int64(t.Id).Int(t.Template).Int(t.Data1).Int(t.Data2).Int(t.Data3).Int(t.Data4).Byte(t.Complete).Int(t.Time).Fixed("", 16);
             }
             Send(MSG_TASK_LIST, w);
+            if (type == 0 || type == TASK_TYPE_CITY)
+            {
+                SendFunUserTimes(FUN_USER_CITY_TASK, m_server.Player.CityTaskAccepts);
+            }
         }
 
         // CMsgTaskOpt: byte act, long data, int extra, int data2, int data3, int 0.
@@ -521,6 +528,22 @@ namespace GameServer
             SendTaskOpt(TASK_UPDATE, id, t);
         }
 
+        // A won fight of a stage that an action task asks for (require type 400, data2 the stage)
+        // does the task; its progress follows (act 2), which the board shows.
+        void ActionTaskFightWon(int stage)
+        {
+            foreach (TaskRecord t in m_server.Player.Tasks)
+            {
+                string[] row = Tables.Row("task_template.csv", t.Template);
+                if (TaskType(t) == TASK_TYPE_ACTION && t.Data1 <= 0 && Tables.Int(row, TASK_COL_REQUIRE) == TASK_REQUIRE_FIGHT
+                    && Tables.Int(row, TASK_COL_DATA2) == stage)
+                {
+                    t.Data1 = 1;
+                    SendTaskOpt(TASK_UPDATE, t.Id, t);
+                }
+            }
+        }
+
         // 16: accept a city task (one at a time; its troops out, Data4, until Time); 19: drop it.
         [Handles(MSG_TASK_OPT, CITY_TASK_ACCEPT)]
         [Handles(MSG_TASK_OPT, CITY_TASK_DROP)]
@@ -544,6 +567,7 @@ namespace GameServer
                 string[] cfg = Tables.Row("config.csv", 89);
                 t.Data4 = 1;
                 t.Time = Player.UnixNow() + (cfg == null ? 3600 : Tables.Int(cfg, 2));
+                SendFunUserTimes(FUN_USER_CITY_TASK, ++m_server.Player.CityTaskAccepts);
             }
             else
             {

@@ -32,6 +32,49 @@ public class AccountTests
         CloseSettings();
     }
 
+    // A player short of gold (the second account at 10 gold, its arena cooldown running: both set
+    // on its server record before it signs in) asks to clear the cooldown: the dialog's OK opens
+    // the pay prompt instead; then back as the first account.
+    [Fact]
+    public void ClearingACooldownShortOfGoldAsksForAPayment()
+    {
+        GameServer.Player second = Player.Program.Server.Account("second");
+        int gold = second.Emoney;
+        second.Emoney = 10;
+        second.ArenaCDEnd = GameServer.Player.UnixNow() + 600;
+        SignIn("second");
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 35",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3002", "wait ArenaPanel",
+            "tap ArenaPanel(Clone)/MainPanel/Btns/ChallengingCool/BtnClear", "wait CommonClearCDTimePanel",
+            "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel" }));
+        Assert.Equal(10, CData.playerInfo.nEMoney);
+        for (int i = 0; i < 4 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.MainHUDPanel); i++)
+            Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 35" }));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        second.Emoney = gold;
+        second.ArenaCDEnd = 0;
+        SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
+    // A payment made while the top-up shop is open (the test's call, as the payment SDK would
+    // answer): the scrolling tips window (TextTipsPanel 1521) tells the gold now held
+    // (recharge_buy_emoney); its line goes after about 2.5 s.
+    [Fact]
+    public void APaymentScrollsItsTip()
+    {
+        const string Tips = "TextTipsPanel(Clone)";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/EMoney/BtnAdd", "wait RechangePanel" }));
+        Assert.True(GameServer.GameSession.CompletePayment(1));
+        Assert.True(Script.Wait("TextTipsPanel"));
+        Script.Frames(5);
+        Assert.Contains("textCell(Clone): You now have " + CData.playerInfo.nEMoney + " gold.", Script.Show(Tips));
+        for (int i = 0; i < 20 && (Script.Show(Tips) ?? "").Contains("textCell(Clone)"); i++)
+            Script.Frames(30);
+        Assert.DoesNotContain("textCell(Clone)", Script.Show(Tips) ?? "");
+        Assert.True(Script.Run(new[] { "tap RechangePanel(Clone)/PanelMain/btnClose", "wait MainHUDMainPanel" }));
+    }
+
     // The HUD's coin and stamina details: the coins the player holds; the stamina page with its buys
     // (the server's count of buys used); a tap elsewhere closes the tip.
     [Fact]
@@ -164,12 +207,62 @@ public class AccountTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The link drops and stays down (the server cuts every login again): the panel's own two tries
+    // fail and it says so; the link back, its button logs in again and the city comes back.
+    [Fact]
+    public void TheReconnectPanelStopsTryingAfterTwoFailures()
+    {
+        const string Panel = "ReConnectServerPanel(Clone)";
+        Player.Program.Server.RefuseReconnect = true;
+        Assert.True(Script.Run(new[] { "drop", "wait ReConnectServerPanel" }));
+        string shown = "";
+        for (int i = 0; i < 120 && !shown.Contains("could not be made again"); i++)
+        {
+            Script.Frames(30);
+            shown = Script.Show(Panel) ?? "";
+        }
+        Assert.Contains("The link could not be made again. Try again with the button.", shown);
+        Player.Program.Server.RefuseReconnect = false;
+        Assert.True(Script.Tap(Panel + "/BtnReconnect"));
+        for (int i = 0; i < 10 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
+            Script.Frames(30);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // Heartbeats the server leaves unanswered: at the third the client drops the link itself and the
+    // reconnect panel shows; answered again, its button logs in again and the city comes back.
+    [Fact]
+    public void UnansweredHeartbeatsDropTheLink()
+    {
+        Player.Program.Server.HoldHeartbeats = true;
+        AwaitPanel((int)enUIPanelID.ReConnectServerPanel, 60);
+        Player.Program.Server.HoldHeartbeats = false;
+        Assert.True(Script.Run(new[] { "frames 160", "tap ReConnectServerPanel(Clone)/BtnReconnect" }));
+        for (int i = 0; i < 10 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel); i++)
+            Script.Frames(30);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.ReConnectServerPanel));
+        Assert.False(CData.playerInfo.CheckDisconnectServer());
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
     // Log out from the settings (the base platform logs out at once), sign in on the login screen as
-    // another account and reach the city as it; then back as the first account.
+    // another account (an empty name signs in no one) and reach the city as it; then back as the first account.
     [Fact]
     public void LogOutAndSignInAsAnotherAccount()
     {
-        SignIn("second");
+        LogOut();
+        Assert.True(Script.Tap("UserLoginPanel/MainPanel/TopRightWidget/BtnChangeUser"));
+        Assert.True(Script.Type("UserLoginPanel/AccountPanel/Input/UserNameInput", ""));
+        Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 30" }));
+        Assert.Equal("test", CLocalDataManager.singleton.GetAutoLoginUser());
+        Assert.True(Script.Run(new[]
+        {
+            "type UserLoginPanel/AccountPanel/Input/UserNameInput second",
+            "tap UserLoginPanel/AccountPanel/BtnLogin",
+            "frames 60",
+        }));
+        LogIn();
         Assert.Equal(10002, CData.playerInfo.nAccountID);
         Assert.Contains("PlayerName: " + Player.Program.Server.Account("second").Name, Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
         SignIn("test");
@@ -196,7 +289,7 @@ public class AccountTests
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
 
-    static void SignIn(string account)
+    internal static void SignIn(string account)
     {
         LogOut();
         Assert.True(Script.Run(new[]
@@ -216,9 +309,9 @@ public class AccountTests
     }
 
     // A panel that shows after a scene's load (which may take longer than a step's wait).
-    static void AwaitPanel(int id)
+    static void AwaitPanel(int id, int seconds = 10)
     {
-        for (int i = 0; i < 10 && !CUIManager.singleton.IsUIPanelVisiableByID(id); i++)
+        for (int i = 0; i < seconds && !CUIManager.singleton.IsUIPanelVisiableByID(id); i++)
             Script.Frames(30);
         Assert.True(CUIManager.singleton.IsUIPanelVisiableByID(id));
     }
@@ -301,7 +394,8 @@ public class AccountTests
     // An exp code on the second account (level 30, 12000 exp): the exp reaches level 30's 30000
     // (level_up.csv) and the level becomes 31; the level-up summary shows 30 -> 31 and the function
     // level 31 opens (fun_open.csv 2005) shows, each closed with a tap (which comes first depends on
-    // the frame the two messages arrive in); then back as the first account.
+    // the frame the two messages arrive in); the function's guide is left by its exit; then back as
+    // the first account.
     [Fact]
     public void LevelUpShowsItsSummaryAndTheNewFunction()
     {
@@ -328,6 +422,16 @@ public class AccountTests
         Assert.Contains("sprRoleLevel/valueTo: 31", summary);
         Assert.Contains("Gold heart", opened);
         Assert.True(CData.playerInfo.IsFunOpen(2005));
+        // The function's own guide (newbie_guide.csv fun_open 2005) starts; its exit button ends it,
+        // saved to the server as done.
+        Assert.True(Script.Wait("NewbieGuidePanel"));
+        Script.Frames(10);
+        Assert.Contains("The gold heart is open.", Script.Show("NewbieGuidePanel(Clone)/DramaPanel"));
+        Assert.True(Script.Tap("NewbieGuidePanel(Clone)/ExitPanel/Container/exit"));
+        Script.Frames(10);
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.NewbieGuidePanel));
+        Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideFunOpenDone(2005));
+        Assert.Contains("2005:99", Player.Program.Server.Account("second").NewbieGuideProcess);
         Script.Frames(10);
         Assert.Null(UnityEngine.GameObject.Find("PlayerLevelUpPanel(Clone)"));
         Assert.Null(UnityEngine.GameObject.Find("FunOpenPanel(Clone)"));

@@ -239,7 +239,7 @@ public class TasksTests
     }
 
     // The city tasks' free refresh (1019 op 0, 1418 act 21) offers new tasks for the ones not taken
-    // (here the same ones under new ids).
+    // (here the same ones under new ids); none is left to take, it is refused.
     [Fact]
     public void RefreshTheCityTasks()
     {
@@ -251,6 +251,23 @@ public class TasksTests
             Script.Frames(5);
         Assert.NotEqual(before, CityTask(7001).taskID);
         Assert.Contains("Clear the bandits", Script.Show(Board + "CityTaskList/TaskList/Fill/Grid/0"));
+        // With config.csv 89's five tasks taken today (the server's count, sent with the list as a
+        // login asks it), no refresh: the game's tip.
+        int taken = Player.Program.Server.Player.CityTaskAccepts;
+        Player.Program.Server.Player.CityTaskAccepts = 5;
+        CData.taskData.QueryTaskList(7);
+        for (int i = 0; i < 10 && !Script.Show(Board + "CityTaskList/txtMaxCount").Contains(": 0"); i++)
+            Script.Frames(5);
+        Assert.Contains("Tasks you can take today: 0", Script.Show(Board + "CityTaskList/txtMaxCount"));
+        before = CityTask(7001).taskID;
+        Assert.True(Script.Tap(Board + "CityTaskList/btnFreeRefresh"));
+        Assert.Equal("No more city tasks can be taken today.", TipPanel.s_strTipPanelTip);
+        Script.Frames(10);
+        Assert.Equal(before, CityTask(7001).taskID);
+        Player.Program.Server.Player.CityTaskAccepts = taken;
+        CData.taskData.QueryTaskList(7);
+        for (int i = 0; i < 10 && Script.Show(Board + "CityTaskList/txtMaxCount").Contains(": 0"); i++)
+            Script.Frames(5);
         CloseTaskBoard();
     }
 
@@ -357,6 +374,89 @@ public class TasksTests
         Assert.True(ActionTask(4004).isFinish);
         Assert.True(ActionTask(4004).isGetReward);
         CloseTaskBoard();
+    }
+
+    // An action task of a fight (task_template require type 400: stage 1-1): "go" walks the hero to
+    // it, the stage is fought and won, the board comes back with the task done (the server's act 2);
+    // its reward is handed in once action points enough are bought (B4's check). (The board shows
+    // four tasks: this one is offered first, then taken off.)
+    [Fact]
+    public void FightForAnActionTask()
+    {
+        OfferActionTask(4005);
+        OpenTaskBoard();
+        Assert.Contains("Clear the road", Script.Show(Board + "ActionTaskList/TaskList/TaskCell1"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnGo"));
+        bool fighting = false;
+        for (int i = 0; i < 4 && !fighting; i++)
+            fighting = Script.Wait("FightHUDMainPanel");
+        Assert.True(fighting);
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        Assert.NotNull(Script.Show("FightResultPanel(Clone)/SubPanel/Win"));
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
+        }
+        bool back = false;
+        for (int i = 0; i < 4 && !back; i++)
+            back = Script.Wait("ActionTaskPanel");
+        Assert.True(back);
+        Assert.True(ActionTask(4005).isFinish);
+        // Its reward asks 150 action points (data6), more than the player's 100: the claim offers
+        // the action points' buy page; 50 bought, it is handed in.
+        Assert.True(Script.Run(new[] { "tap " + Board + "ActionTaskList/TaskList/TaskCell1/btnAward", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo: Buy 50 action points?", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.False(ActionTask(4005).isGetReward);
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
+        Assert.True(ActionTask(4005).isGetReward);
+        CloseTaskBoard();
+        WithdrawActionTask(4005);
+    }
+
+    // An action task of items (require type 500: 99 soul stones) taken on short of them: at its place
+    // the game's tip, and the task is not done.
+    [Fact]
+    public void AnItemTaskShortOfItemsIsNotDone()
+    {
+        OfferActionTask(4006);
+        OpenTaskBoard();
+        Assert.Contains("Bring the stones", Script.Show(Board + "ActionTaskList/TaskList/TaskCell1"));
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnGo"));
+        string tip = null;
+        for (int i = 0; i < 80 && tip != "Not enough materials."; i++)
+        {
+            Script.Frames(5);
+            tip = TipPanel.s_strTipPanelTip;
+        }
+        Assert.Equal("Not enough materials.", tip);
+        Assert.False(ActionTask(4006).isFinish);
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/BottomRightContainer/BtnMainWorld"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        WithdrawActionTask(4006);
+    }
+
+    // A task of a template put on the server's board with the lowest id (so it is shown first), and
+    // asked for as a login does; then taken off again.
+    static void OfferActionTask(int template)
+    {
+        Player.Program.Server.Player.Tasks.Add(new GameServer.TaskRecord { Id = template - 4000, Template = template });
+        CData.taskData.QueryTaskList(4);
+        for (int i = 0; i < 10 && ActionTask(template) == null; i++)
+            Script.Frames(5);
+        Assert.NotNull(ActionTask(template));
+    }
+
+    static void WithdrawActionTask(int template)
+    {
+        Player.Program.Server.Player.Tasks.RemoveAll(t => t.Template == template);
+        CData.taskData.QueryTaskList(4);
+        for (int i = 0; i < 10 && ActionTask(template) != null; i++)
+            Script.Frames(5);
+        Assert.Null(ActionTask(template));
     }
 
     // The board's action task of a template (a refresh gives the tasks not done new ids).
@@ -475,6 +575,75 @@ public class TasksTests
         Assert.Equal(coins + 10000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
+    // A player short of gold (the second account, its server record set to 10 gold and VIP 1 before
+    // it signs in): recovering a missed reward in the perfect mode, making up a missed day and an
+    // action task's fast completion (20 gold each) open the pay prompt (the fast completion: the top-up shop) instead; then back as the
+    // first account.
+    [Fact]
+    public void WithoutGoldARecoveryOrAMakeUpAsksForAPayment()
+    {
+        const string Row = "SignPanel(Clone)/SubPages/ResRecoverPanel/AwardInfoPage/RankAwardInfoScrollView/GameObject/0/0/";
+        GameServer.Player second = Player.Program.Server.Account("second");
+        int gold = second.Emoney;
+        second.Emoney = 10;
+        second.Vip = 1;
+        AccountTests.SignIn("second");
+        Assert.Equal(10, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift", "wait SignPanel",
+            "tap SignPanel(Clone)/MenuButtons/ResRecoverButton", "tap " + Row + "BtnExchange", "wait PayPanel" }));
+        Assert.True(Script.Tap("PayPanel(Clone)/PanelMain/btnCancel"));
+        Assert.Equal(2, CData.active.GetBackAwardDataByFunOpenID(1001).nLastTimes);
+        if (System.DateTime.Now.AddHours(-5).Day > 1)
+        {
+            Assert.True(Script.Tap("SignPanel(Clone)/MenuButtons/SignMothButton"));
+            if (!CData.playerInfo.SignMonthToday())
+                Assert.True(Script.Tap(Month + "SignBtn"));
+            Assert.True(Script.Run(new[] { "tap " + Month + "SignBtn", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel" }));
+            Assert.False(CData.playerInfo.CheckSignMothTodaySign(1));
+        }
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        // At VIP 1 the questions' fast completion shows; its 20 gold short, it too opens the prompt.
+        const string Quiz = "ActionTaskQuestionPanel(Clone)/PanelMain/";
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell3/btnGo"));
+        bool asked = false;
+        for (int i = 0; i < 4 && !asked; i++)
+            asked = Script.Wait("ActionTaskQuestionPanel");
+        Assert.True(asked);
+        Assert.True(Script.Run(new[] { "tap " + Quiz + "BtnFastComplete", "wait RechangePanel", "tap RechangePanel(Clone)/PanelMain/btnClose" }));
+        Assert.Equal(10, CData.playerInfo.nEMoney);
+        Assert.True(Script.Run(new[] { "tap " + Quiz + "btnClose", "wait ActionTaskPanel" }));
+        CloseTaskBoard();
+        second.Emoney = gold;
+        second.Vip = 0;
+        AccountTests.SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
+    // A city task taken by a player with no hero in the stage line-up (the second account's server
+    // record emptied before it signs in): its fight is refused with the game's tip; dropped, then back
+    // as the first account.
+    [Fact]
+    public void ACityTaskFightNeedsAHeroInTheLineUp()
+    {
+        const string Row = Board + "CityTaskList/TaskList/Fill/Grid/0";
+        GameServer.Player second = Player.Program.Server.Account("second");
+        long[] lineUp = second.Establish[1];
+        second.Establish[1] = new long[3];
+        AccountTests.SignIn("second");
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "BtnCityTask"));
+        Assert.Contains("Clear the bandits", Script.Show(Row));
+        Assert.True(Script.Tap(Row + "/Box/btnAccept"));
+        Assert.True(Script.Tap(Row + "/Box/btnBattle"));
+        Assert.Equal("Put a hero in the line-up first.", TipPanel.s_strTipPanelTip);
+        Assert.True(Script.Tap(Row + "/Box/btnCancel"));
+        CloseTaskBoard();
+        second.Establish[1] = lineUp;
+        AccountTests.SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
 
     // The events' skin collection (activity type 131, its exchange tab): each trade is one of the
