@@ -62,6 +62,8 @@ namespace GameServer
         public const int ItemStarToken = 240004;     // exchanged for Star Stones (shop_item.csv 1801, shop 18)
         public const int ItemRecruitToken = 240006;  // pays for one hero draw (config.csv 2301)
         public const int ItemRebirthScroll = 405003; // opens the rebirth's hero picker from the bag
+        public const int ItemPurpleBook = 330001;    // a compose book of quality type 3 (page type 33)
+        public const int ItemTigerBlade = 110012;    // composed from five quality-3 equipment
 
         public Item AddItem(int typeId, int amount)
         {
@@ -98,7 +100,7 @@ namespace GameServer
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
-                { ItemTreasureEssence, 40 }, { ItemStarToken, 10 }, { ItemPickCopper, 5 },
+                { ItemTreasureEssence, 80 }, { ItemStarToken, 10 }, { ItemPickCopper, 5 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
             {
@@ -110,6 +112,11 @@ namespace GameServer
             godWeapon.Star = 2;
             AddItem(items, ItemRecruitToken, 1);
             AddItem(items, ItemRebirthScroll, 1);
+            for (int i = 0; i < 5; i++)
+            {
+                AddItem(items, ItemSwordB, 1);
+            }
+            AddItem(items, ItemPurpleBook, 1);
             return items;
         }
     }
@@ -552,6 +559,11 @@ namespace GameServer
             long itemId = r.Int64();
             Player p = m_server.Player;
             Item item = p.FindItem(itemId);
+            if (item != null && ItemTable.IsTreasure(item.TypeId))
+            {
+                BreakThroughTreasure(act, role, item);
+                return;
+            }
             Item stones = p.Items.Find(i => i.TypeId == Player.ItemStrengthStone);
             if (item == null || !ItemTable.IsEquipment(item.TypeId) || item.BreakThroughLev != 0
                 || item.StrengthLev < ItemTable.StrengthCap(0) || stones == null || stones.Amount < ItemTable.BreakThroughStones)
@@ -562,6 +574,40 @@ namespace GameServer
             TakeItem(stones, ItemTable.BreakThroughStones);
             item.BreakThroughLev = ItemTable.MaxStrength;
             SendItemOpt(act, role, itemId, item.BreakThroughLev);
+        }
+
+        // A treasure forged to its tops breaks through once (item_wash.csv's row of breach 1: 10
+        // Treasure Essence); its tops double. Echoed with the new breach count.
+        void BreakThroughTreasure(byte act, long role, Item item)
+        {
+            Item essence = m_server.Player.Items.Find(i => i.TypeId == Player.ItemTreasureEssence);
+            if (item.BreakThroughLev != 0 || !WashFull(item) || essence == null || essence.Amount < 10)
+            {
+                m_server.Log("tcp: break through treasure " + item.Id + ": refused");
+                return;
+            }
+            TakeItem(essence, 10);
+            item.BreakThroughLev = 1;
+            SendItemChanged(item);
+            SendItemOpt(act, role, item.Id, item.BreakThroughLev);
+        }
+
+        // A treasure's forged tops (item_wash.csv): life 100, the others 50, doubled once broken through.
+        static int WashTop(Item item, int k)
+        {
+            return (k == 0 ? 100 : 50) * (1 + item.BreakThroughLev);
+        }
+
+        static bool WashFull(Item item)
+        {
+            for (int k = 0; k < 5; k++)
+            {
+                if (item.Wash[k] < WashTop(item, k))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         public const short MSG_QUERY_ARTIFACT = 1505;
@@ -724,8 +770,8 @@ namespace GameServer
         }
 
         // 1468 (CMsgItemWashOpt: byte type, long item): 1 queries a treasure's forged values; 2
-        // forges once (item_wash.csv: 2 Treasure Essence, +20 life and +10 each other value up to
-        // 100 / 50), answered as type 4 (done). What can't be met is not answered.
+        // forges once (item_wash.csv: 2 Treasure Essence, 4 once broken through; +20 life and +10 each
+        // other value up to the tops), answered as type 4 (done). What can't be met is not answered.
         [Handles(MSG_ITEM_WASH_OPT)]
         void OnItemWash(MsgReader r)
         {
@@ -744,21 +790,16 @@ namespace GameServer
                 return;
             }
             Item essence = p.Items.Find(i => i.TypeId == Player.ItemTreasureEssence);
-            int[] top = { 100, 50, 50, 50, 50 };
-            bool full = true;
-            for (int k = 0; k < 5; k++)
-            {
-                full &= item.Wash[k] >= top[k];
-            }
-            if (type != 2 || full || essence == null || essence.Amount < 2)
+            int cost = 2 * (1 + item.BreakThroughLev);
+            if (type != 2 || WashFull(item) || essence == null || essence.Amount < cost)
             {
                 m_server.Log("tcp: wash " + type + " of item " + itemId + ": refused");
                 return;
             }
-            TakeItem(essence, 2);
+            TakeItem(essence, cost);
             for (int k = 0; k < 5; k++)
             {
-                item.Wash[k] = System.Math.Min(top[k], item.Wash[k] + (k == 0 ? 20 : 10));
+                item.Wash[k] = System.Math.Min(WashTop(item, k), item.Wash[k] + (k == 0 ? 20 : 10));
             }
             SendItemWash(4, item);
         }
@@ -895,6 +936,50 @@ namespace GameServer
             Send(MSG_ITEM_REAL, new MsgWriter().Byte(type).Int64(itemId).Int(data).Int(0).Int64(item2));
         }
 
+        public const short MSG_ITEM_TYPE_COMPOSE = 1409;
+
+        // 1409 act 0 (CMsgItemTypeCompose: byte act, int target, byte bless, int book, int, int, byte
+        // n, n × long item): five free quality-3 equipment, the book, 10 Forge Stones and 2000 coins
+        // (config.csv 198/199/8) make a Tiger Blade, shown by 1466 type 6. What can't be met is
+        // not answered (the client checks the same first).
+        [Handles(MSG_ITEM_TYPE_COMPOSE, 0)]
+        void OnComposeEquipment(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            r.Byte();
+            int bookType = r.Int();
+            r.Int();
+            r.Int();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            List<Item> sources = new List<Item>();
+            for (int i = 0; i < n; i++)
+            {
+                Item item = p.FindItem(r.Int64());
+                if (item != null && ItemTable.IsEquipment(item.TypeId) && item.SaverId == 0 && item.Quality == 3 && !sources.Contains(item))
+                {
+                    sources.Add(item);
+                }
+            }
+            Item book = p.Items.Find(i => i.TypeId == bookType && bookType == Player.ItemPurpleBook);
+            Item stones = p.Items.Find(i => i.TypeId == Player.ItemStrengthStone);
+            if (n != 5 || sources.Count != n || book == null || stones == null || stones.Amount < 10 || p.Money < 2000)
+            {
+                m_server.Log("tcp: equipment compose: refused");
+                return;
+            }
+            foreach (Item item in sources)
+            {
+                TakeItem(item, 1);
+            }
+            TakeItem(book, 1);
+            TakeItem(stones, 10);
+            ChangeMoney(-2000);
+            SendItemChanged(p.AddItem(Player.ItemTigerBlade, 1));
+            SendComposeResult(6, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(Player.ItemTigerBlade, 1) });
+        }
+
         public const short MSG_TREASURE_TYPE_COMPOSE = 1471;
 
         // 1471 (CMsgTreasureCompose: int target quality, byte n, n × long treasure): two free
@@ -954,7 +1039,7 @@ namespace GameServer
             switch (typeId)
             {
                 case Player.ItemSwordA: case Player.ItemSwordB: case Player.ItemHelmet:
-                case Player.ItemArmour: case Player.ItemBoots: case Player.ItemRing:
+                case Player.ItemArmour: case Player.ItemBoots: case Player.ItemRing: case Player.ItemTigerBlade:
                     return 500;
                 case Player.ItemGemRed: return 200;
                 case Player.ItemGemBlue: return 300;
@@ -974,7 +1059,7 @@ namespace GameServer
                     return 3;
                 case Player.ItemExpSmall: case Player.ItemStrengthStone:
                     return 1;
-                case Player.ItemGoldenSeal:
+                case Player.ItemGoldenSeal: case Player.ItemTigerBlade:
                     return 4;
                 default:
                     return 2;

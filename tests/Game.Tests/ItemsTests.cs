@@ -437,6 +437,48 @@ public class ItemsTests
         BackToCity();
     }
 
+    // Composing on the equipment screen: the quick pick fills the five slots with free quality-3
+    // equipment, the book picker gives the Purple Forge Book; composed, they become a Tiger Blade
+    // (for 10 Forge Stones and 2000 coins). Short of either, nothing is sent.
+    [Fact]
+    public void A8_ComposesFiveEquipmentIntoABetterOne()
+    {
+        const string Compose = Equip + "/Right/ComposeContainer/";
+        OpenFunctions(2007, 2012);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/ButtonList/BtnCompose", "frames 3", "tap " + Compose + "PutAllButton", "frames 3" }));
+        Assert.Contains("PriceLabel: 2000", Script.Show(Compose + "TipsBG"));
+        Assert.True(Script.Run(new[] { "tap " + Compose + "PutBookButton", "frames 3",
+            "tap " + Equip + "/EquipBookPanel/GameObject/ScrollView/GameObject/0/0", "tap " + Equip + "/EquipBookPanel/SureBtn", "frames 3" }));
+        int blades = Amount(110002), stones = Amount(240001), coins = CData.playerInfo.nMoney;
+
+        // Coins short of the price open the money panel; Forge Stones short only tip: nothing is sent.
+        CData.playerInfo.nMoney = 1999;
+        Assert.True(Script.Tap(Compose + "ComposeButton"));
+        Assert.True(Script.Wait("MidasPanel"));
+        CData.playerInfo.nMoney = coins;
+        Assert.True(Script.Run(new[] { "tap MidasPanel(Clone)/MainPanel/btnClose", "frames 2" }));
+        CItemUnitData stack = CData.item.GetItemByItemTypeID(240001)[0];
+        stack.nAmount -= stones - 9;
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Compose + "ComposeButton"));
+        Assert.Equal("Not enough materials.", TipPanel.s_strTipPanelTip);
+        stack.nAmount += stones - 9;
+        Script.Frames(40);
+        Assert.Equal(blades, Amount(110002));
+
+        Assert.True(Script.Tap(Compose + "ComposeButton"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Tiger Blade", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(blades - 5, Amount(110002));
+        Assert.Equal(1, Amount(110012));
+        Assert.Equal(0, Amount(330001));
+        Assert.Equal(stones - 10, Amount(240001));
+        Assert.Equal(coins - 2000, CData.playerInfo.nMoney);
+        CloseAward();
+        BackToCity();
+    }
+
     // At its cap (level 10) an item breaks through for 20 Forge Stones; its cap goes to 20 and
     // strengthening goes on.
     [Fact]
@@ -650,18 +692,19 @@ public class ItemsTests
     const string TM = "TreasureMainPanel(Clone)/";
     const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
 
-    // The library's cell of a quality-3 treasure (the stars and wash tables' rows).
-    static string TreasureCell()
+    // The library's first (or last) cell of a quality-3 treasure (the stars and wash tables' rows).
+    static string TreasureCell(bool last = false)
     {
         const string list = TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/";
+        string found = null;
         for (int row = 0; row < 5; row++)
             for (int col = 0; col < 2; col++)
             {
                 string name = Script.Show(list + row + "/" + col + "/txtZYName") ?? "";
-                if (name.Contains("Jade Seal") || name.Contains("Bronze Mirror"))
-                    return list + row + "/" + col;
+                if ((name.Contains("Jade Seal") || name.Contains("Bronze Mirror")) && (found == null || last))
+                    found = list + row + "/" + col;
             }
-        return null;
+        return found;
     }
 
     [Fact]
@@ -710,6 +753,46 @@ public class ItemsTests
         CData.item.QueryItemWashInfo(id);
         Until(() => CData.item.GetItemByID(id).nWashLife != 0);
         Assert.Equal(life, CData.item.GetItemByID(id).nWashLife);
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
+
+    // A treasure forged to its tops breaks through for 10 Treasure Essence: its tops double. Short
+    // of the essence, the forging page only tips. (The library's last treasure: the others' tests
+    // forge the first.)
+    [Fact]
+    public void A11_BreaksThroughATreasure()
+    {
+        OpenFunctions(2006, 2010);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(true), "wait TreasureItemInfoPanel", "frames 3" }));
+        long id = CGlobalData.nowSelectTreasureItemID;
+        for (int i = 0; i < 5 && Script.Show(TI + "ForgingPanel/BtnForging") != null; i++)
+        {
+            int life = CData.item.GetItemByID(id).nWashLife;
+            Assert.True(Script.Tap(TI + "ForgingPanel/BtnForging"));
+            Until(() => CData.item.GetItemByID(id).nWashLife != life);
+        }
+        int essence = Amount(240003);
+        string page = Script.Show(TI + "ForgingPanel");
+        Assert.Contains("LifeWash/txtAttribValue: [e7e7e7]100/100", page);
+        Assert.Contains("UIMetailItem_1/txtAmount: [73FF01]" + essence + "/10", page);
+        CItemUnitData stack = CData.item.GetItemByItemTypeID(240003)[0];
+        stack.nAmount -= essence - 9;
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(TI + "ForgingPanel/BtnBreach"));
+        Assert.Equal("Not enough items.", TipPanel.s_strTipPanelTip);
+        stack.nAmount += essence - 9;
+        Script.Frames(10);
+        Assert.Equal(0, CData.item.GetItemByID(id).nBreakThroughLev);
+
+        Assert.True(Script.Tap(TI + "ForgingPanel/BtnBreach"));
+        Until(() => CData.item.GetItemByID(id).nBreakThroughLev == 1);
+        Assert.Equal(1, CData.item.GetItemByID(id).nBreakThroughLev);
+        Assert.Equal(essence - 10, Amount(240003));
+        Until(() => Script.Show(TI + "ForgingPanel").Contains("/200"));
+        Assert.Contains("LifeWash/txtAttribValue: [e7e7e7]100[a2ff00]/200", Script.Show(TI + "ForgingPanel"));
         Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
         BackToCity();
     }
