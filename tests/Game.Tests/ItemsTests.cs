@@ -137,7 +137,8 @@ public class ItemsTests
     }
 
     // A fragment's source (item_drop_index.csv) from the equipment screen: its shop row jumps to
-    // the shop; closing the shop goes back to the equipment screen.
+    // the shop; closing the shop goes back to the equipment screen. Its stage not reached yet
+    // (Stage 2-3) shows locked, with no button to go there.
     [Fact]
     public void A3_JumpsFromAFragmentToWhereItDrops()
     {
@@ -149,7 +150,11 @@ public class ItemsTests
         string help = Script.Show("ItemTipsPanel(Clone)/HelpPanel");
         Assert.Contains("HelpCell_0/txtActiveName: Shop", help);
         Assert.Contains("HelpCell_1/txtActiveName: Other", help);
-        Assert.True(Script.Tap("ItemTipsPanel(Clone)/HelpPanel/Scroll View/HelpCell_0/btnGOTO"));
+        const string cells = "ItemTipsPanel(Clone)/HelpPanel/Scroll View/";
+        Assert.NotNull(UnityEngine.GameObject.Find(cells + "HelpCell_0/btnGOTO"));
+        Assert.Null(UnityEngine.GameObject.Find(cells + "HelpCell_2/btnGOTO"));
+        Assert.NotNull(UnityEngine.GameObject.Find(cells + "HelpCell_2/sprLock"));
+        Assert.True(Script.Tap(cells + "HelpCell_0/btnGOTO"));
         Assert.True(Script.Wait("ShopMainPanel"));
         Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
         Script.Frames(2);
@@ -479,8 +484,8 @@ public class ItemsTests
         BackToCity();
     }
 
-    // At its cap (level 10) an item breaks through for 20 Forge Stones; its cap goes to 20 and
-    // strengthening goes on.
+    // At its cap (level 10) an item breaks through for 20 Forge Stones (short of them, it only
+    // tips); its cap goes to 20 and strengthening goes on.
     [Fact]
     public void A6_BreaksThroughAtTheStrengthCap()
     {
@@ -494,6 +499,14 @@ public class ItemsTests
         {
             int stones = Amount(240001);
             Assert.Contains("txtAmount: [73FF01]" + stones + "/20", Script.Show(Strengthen + "/BreachInfo"));
+            CItemUnitData stack = CData.item.GetItemByItemTypeID(240001)[0];
+            stack.nAmount -= stones - 19;
+            TipPanel.s_strTipPanelTip = null;
+            Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
+            Assert.Equal("Not enough materials.", TipPanel.s_strTipPanelTip);
+            stack.nAmount += stones - 19;
+            Script.Frames(10);
+            Assert.Equal(0, CData.item.GetItemByID(item.nItemID).nBreakThroughLev);
             Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
             Script.Frames(10);
             Assert.Equal(stones - 20, Amount(240001));
@@ -619,6 +632,40 @@ public class ItemsTests
         Assert.Null(WornAt(1));
         Assert.Equal(0, CData.item.GetItemByID(worn.nItemID).nSaverID);
         BackFromHero();
+    }
+
+    // Below level 26 the god-weapon slot (fun_open 2014) is locked: a tap on it only tips. The
+    // level is put back, the windows of the functions it opens again closed.
+    [Fact]
+    public void A4_LockedGodWeaponSlotOnlyTips()
+    {
+        OpenHero();
+        World.SetLevel(20);
+        Until(() => CData.playerInfo.nLev == 20 && !CData.playerInfo.IsFunOpen(2014));
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Slots + "EquipmentItem7"));
+        Assert.Equal("God weapon opens at level 26.", TipPanel.s_strTipPanelTip);
+        Assert.Null(Script.Show(RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar"));
+        BackFromHero();
+        World.SetLevel(30);
+        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == 30 && CData.playerInfo.IsFunOpen(2014) && !LevelUpShown()); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.True(CData.playerInfo.IsFunOpen(2014));
+        Assert.False(LevelUpShown());
+    }
+
+    static GameServer.Server World { get { return Player.Program.Server; } }
+
+    static bool LevelUpShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel) || CData.playerInfo.IsNewFunOpen();
     }
 
     // Fast equip puts an item on every empty slot it fits; fast unequip takes them all off; one-key
