@@ -980,6 +980,55 @@ namespace GameServer
             SendComposeResult(6, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(Player.ItemTigerBlade, 1) });
         }
 
+        public const short MSG_GOLDHEART = 1503;
+
+        // 1503 act 1 (CMsgGoldHeart: byte act, int times 1 or 10): the gold heart fed, each time its
+        // next row's items for its EXP (dict_gold_heart.csv); enough EXP reaches the next row's
+        // level. stGoldHeart: byte act, int rank × 1000 + level, byte n, n × int bomb rate (0),
+        // byte n, n × int EXP, int EXP now. What can't be paid is not answered.
+        [Handles(MSG_GOLDHEART, 1)]
+        void OnGoldHeart(MsgReader r)
+        {
+            byte act = r.Byte();
+            int times = r.Int() == 10 ? 10 : 1;
+            Player p = m_server.Player;
+            List<string[]> rows = Tables.Rows("dict_gold_heart.csv");
+            string[] now = rows.Find(x => Tables.Int(x, 3) * 1000 + Tables.Int(x, 4) == p.GoldHeart);
+            string[] next = now == null ? null : rows.Find(x => Tables.Int(x, 0) == Tables.Int(now, 1));
+            Item items = next == null ? null : p.Items.Find(i => i.TypeId == Tables.Int(next, 6));
+            if (items == null || items.Amount < Tables.Int(next, 7) * times || p.Level < Tables.Int(next, 5))
+            {
+                m_server.Log("tcp: gold heart x" + times + ": refused");
+                return;
+            }
+            TakeItem(items, Tables.Int(next, 7) * times);
+            List<int> exps = new List<int>();
+            for (int t = 0; t < times; t++)
+            {
+                int add = Tables.Int(next, 8);
+                p.GoldHeartExp += add;
+                exps.Add(add);
+                if (p.GoldHeartExp >= Tables.Int(next, 9))
+                {
+                    p.GoldHeartExp -= Tables.Int(next, 9);
+                    p.GoldHeart = Tables.Int(next, 3) * 1000 + Tables.Int(next, 4);
+                    string[] after = rows.Find(x => Tables.Int(x, 0) == Tables.Int(next, 1));
+                    next = after ?? next;
+                }
+            }
+            MsgWriter w = new MsgWriter().Byte(act).Int(p.GoldHeart).Byte(times);
+            foreach (int add in exps)
+            {
+                w.Int(0);
+            }
+            w.Byte(times);
+            foreach (int add in exps)
+            {
+                w.Int(add);
+            }
+            Send(MSG_GOLDHEART, w.Int(p.GoldHeartExp));
+        }
+
         public const short MSG_TREASURE_TYPE_COMPOSE = 1471;
 
         // 1471 (CMsgTreasureCompose: int target quality, byte n, n × long treasure): two free

@@ -949,6 +949,33 @@ public class ItemsTests
         BackToCity();
     }
 
+    // The gold heart fed Treasure Essence (dict_gold_heart.csv: 1 a time for 10 EXP): two feeds
+    // fill the 20 EXP the next level needs, and the heart is a level up.
+    [Fact]
+    public void A13_FeedsTheGoldHeartALevelUp()
+    {
+        const string Page = TM + "ZYUpgradePanel/";
+        const string Up = Page + "Anchor-Right/GameObject/ZYUpgradeInfoPage/UpgradeButtons/ActionLayer/BtnUpgrade";
+        OpenFunctions(2006, 2010);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnUpgrade", "frames 5" }));
+        int essence = Amount(240003);
+        Assert.Contains("GoldHeartInfo/txtLevel: Lv.0", Script.Show(Page));
+        for (int i = 1; i <= 2; i++)
+        {
+            Assert.True(Script.Tap(Up));
+            Until(() => Amount(240003) == essence - i);
+        }
+        Until(() => CData.playerInfo.nGoldHeartLevel == 1);
+        Assert.Equal(1, CData.playerInfo.nGoldHeartLevel);
+        Assert.Equal(essence - 2, Amount(240003));
+        Until(() => Script.Show(Page).Contains("txtLevel: Lv.1"));
+        string page = Script.Show(Page);
+        Assert.Contains("GoldHeartInfo/txtLevel: Lv.1", page);
+        Assert.Contains("GoldHeartInfo/EXPBar/txtValue: 0/30", page);
+        BackToCity();
+    }
+
     // Inheriting hands a treasure's washes (count and attributes) on to another, whose own are
     // replaced; the first is left with none. Each side is picked on the selection page (the
     // source list holds only washed treasures: one is washed first if none is).
