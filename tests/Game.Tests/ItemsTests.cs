@@ -690,8 +690,8 @@ public class ItemsTests
     }
 
     // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks
-    // to confirm the gold (config.csv 201); confirmed, the star goes and its Star Stones come back,
-    // shown in the award window; with no star left, the button only tips. (The god-weapon function
+    // to confirm the gold (config.csv 201; short of it, the pay panel and nothing sent); confirmed,
+    // the star goes and its Star Stones come back, shown in the award window; with no star left, the button only tips. (The god-weapon function
     // opens before the hero's screen, which shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
     [Fact]
     public void A7_LowersAGodWeaponsStar()
@@ -713,6 +713,13 @@ public class ItemsTests
         Assert.True(star >= 1);
         Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
         Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
+        CData.playerInfo.nEMoney = 19;
+        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
+        Assert.True(Script.Wait("PayPanel"));
+        CData.playerInfo.nEMoney = gold;
+        Assert.True(Script.Run(new[] { "tap PayPanel(Clone)/PanelMain/btnCancel", "frames 10" }));
+        Assert.Null(Script.Show("PayPanel(Clone)"));
+        Assert.Equal(star, CData.item.GetItemByID(weapon.nItemID).nStar);
         Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
         Assert.True(Script.Wait("CommonAwardPanel"));
         Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
