@@ -549,8 +549,8 @@ namespace GameServer
         }
 
         // 1005 act 17 (item): break an item's strengthening cap (item_break_through.csv: at level 10,
-        // for 20 Forge Stones, the cap goes to 20). Echoed with the new cap (nBreakThroughLev);
-        // what can't be met is not answered (the client checks the same first).
+        // for 20 Forge Stones, the blades' also a Tempering Oil, the cap goes to 20). Echoed with
+        // the new cap (nBreakThroughLev); what can't be met is not answered (the client checks first).
         [Handles(MSG_ITEM, ITEM_BREAK_THROUGH)]
         void OnBreakThrough(MsgReader r)
         {
@@ -564,14 +564,31 @@ namespace GameServer
                 BreakThroughTreasure(act, role, item);
                 return;
             }
-            Item stones = p.Items.Find(i => i.TypeId == Player.ItemStrengthStone);
-            if (item == null || !ItemTable.IsEquipment(item.TypeId) || item.BreakThroughLev != 0
-                || item.StrengthLev < ItemTable.StrengthCap(0) || stones == null || stones.Amount < ItemTable.BreakThroughStones)
+            // Its row's materials (item_break_through.csv: item type, level 10, 4 × (item, amount)).
+            string[] row = item == null ? null : Tables.Rows("item_break_through.csv").Find(x => Tables.Int(x, 1) == item.TypeId && Tables.Int(x, 2) == ItemTable.StrengthCap(0));
+            List<KeyValuePair<Item, int>> paid = new List<KeyValuePair<Item, int>>();
+            for (int k = 0; row != null && k < 4; k++)
+            {
+                int type = Tables.Int(row, 4 + 2 * k), amount = Tables.Int(row, 5 + 2 * k);
+                Item have = p.Items.Find(i => i.TypeId == type);
+                if (type > 0 && (have == null || have.Amount < amount))
+                {
+                    row = null;
+                }
+                else if (type > 0)
+                {
+                    paid.Add(new KeyValuePair<Item, int>(have, amount));
+                }
+            }
+            if (row == null || !ItemTable.IsEquipment(item.TypeId) || item.BreakThroughLev != 0 || item.StrengthLev < ItemTable.StrengthCap(0))
             {
                 m_server.Log("tcp: break through item " + itemId + ": refused");
                 return;
             }
-            TakeItem(stones, ItemTable.BreakThroughStones);
+            foreach (KeyValuePair<Item, int> m in paid)
+            {
+                TakeItem(m.Key, m.Value);
+            }
             item.BreakThroughLev = ItemTable.MaxStrength;
             SendItemOpt(act, role, itemId, item.BreakThroughLev);
         }
@@ -1116,7 +1133,6 @@ namespace GameServer
         }
 
         public const int MaxStrength = 20;
-        public const int BreakThroughStones = 20;
 
         // The strengthening cap of an item by its break-through level (0: not broken through).
         public static int StrengthCap(int breakThroughLev)

@@ -484,11 +484,15 @@ public class ItemsTests
         BackToCity();
     }
 
-    // At its cap (level 10) an item breaks through for 20 Forge Stones (short of them, it only
-    // tips); its cap goes to 20 and strengthening goes on.
+    // At its cap (level 10) a blade breaks through for 20 Forge Stones and a Tempering Oil; its
+    // cap goes to 20 and strengthening goes on. Without the quick buy (fun 2019) the missing oil
+    // only tips; with it, the quick buy buys the oil from the VIP shop (shop_item.csv 903) and
+    // breaks through.
     [Fact]
     public void A6_BreaksThroughAtTheStrengthCap()
     {
+        CData.playerInfo.lstFunOpenID.Remove(2019);
+        EventDispatcher.GameWorld.DispatchEvent("strFunOpenSync", new Network.stFunOpenOpt());
         CItemUnitData item = OpenStrengthen();
         if (item.nBreakThroughLev == 0 && item.nStrengthLev < 10)
         {
@@ -497,20 +501,25 @@ public class ItemsTests
         }
         if (CData.item.GetItemByID(item.nItemID).nBreakThroughLev == 0)
         {
-            int stones = Amount(240001);
+            int stones = Amount(240001), gold = CData.playerInfo.nEMoney;
             Assert.Contains("txtAmount: [73FF01]" + stones + "/20", Script.Show(Strengthen + "/BreachInfo"));
-            CItemUnitData stack = CData.item.GetItemByItemTypeID(240001)[0];
-            stack.nAmount -= stones - 19;
             TipPanel.s_strTipPanelTip = null;
             Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
             Assert.Equal("Not enough materials.", TipPanel.s_strTipPanelTip);
-            stack.nAmount += stones - 19;
             Script.Frames(10);
             Assert.Equal(0, CData.item.GetItemByID(item.nItemID).nBreakThroughLev);
-            Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
-            Script.Frames(10);
+            CloseStrengthen();
+
+            OpenFunctions(2019);
+            item = OpenStrengthen();
+            Assert.Contains("btnExBreach/txtCostValue: [e7e7e7]10", Script.Show(Strengthen + "/BreachInfo"));
+            Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnExBreach"));
+            Until(() => CData.item.GetItemByID(item.nItemID).nBreakThroughLev != 0);
             Assert.Equal(stones - 20, Amount(240001));
+            Assert.Equal(0, Amount(240007));
+            Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
         }
+        OpenFunctions(2019);
         item = CData.item.GetItemByID(item.nItemID);
         Assert.Equal(20, item.nBreakThroughLev);
         Assert.Equal(20, item.GetMaxStrengthLevel());
