@@ -886,7 +886,7 @@ public class ItemsTests
     }
 
     // Washing a treasure once shows the new attributes beside the present ones; keeping them
-    // makes them the treasure's.
+    // makes them the treasure's. With neither Treasure Essence nor gold for it, the pay panel.
     [Fact]
     public void A12_WashesATreasureAndKeepsTheResult()
     {
@@ -896,7 +896,19 @@ public class ItemsTests
             "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
         Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3", "tap " + TI + "Buttons/BtnWash", "frames 3" }));
         CItemUnitData treasure = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
-        int washes = treasure.nRefineCnt, essence = Amount(240003);
+        int washes = treasure.nRefineCnt, essence = Amount(240003), gold = CData.playerInfo.nEMoney;
+        CItemUnitData stack = CData.item.GetItemByItemTypeID(240003)[0];
+        stack.nAmount -= essence;
+        CData.playerInfo.nEMoney = 0;
+        Assert.True(Script.Tap(Wash + "BtnWashOnce"));
+        Assert.True(Script.Wait("PayPanel"));
+        stack.nAmount += essence;
+        CData.playerInfo.nEMoney = gold;
+        Assert.True(Script.Run(new[] { "tap PayPanel(Clone)/PanelMain/btnCancel", "frames 10" }));
+        Assert.Null(Script.Show("PayPanel(Clone)"));
+        Assert.Equal(essence, Amount(240003));
+        Assert.Equal(washes, CData.item.GetItemByID(treasure.nItemID).nRefineCnt);
+
         Assert.True(Script.Tap(Wash + "BtnWashOnce"));
         Script.Frames(10);
         Assert.Contains("WashAttribNext/WashAttrib_1/txtAttribInfo: Life5", Script.Show(TI + "WashPanel"));
