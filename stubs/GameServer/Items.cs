@@ -64,6 +64,7 @@ namespace GameServer
         public const int ItemRebirthScroll = 405003; // opens the rebirth's hero picker from the bag
         public const int ItemPurpleBook = 330001;    // a compose book of quality type 3 (page type 33)
         public const int ItemTigerBlade = 110012;    // composed from five quality-3 equipment
+        public const int ItemWeaponEssence = 240008; // god-weapon EXP (page type 23): 100 each
 
         public Item AddItem(int typeId, int amount)
         {
@@ -117,6 +118,7 @@ namespace GameServer
                 AddItem(items, ItemSwordB, 1);
             }
             AddItem(items, ItemPurpleBook, 1);
+            AddItem(items, ItemWeaponEssence, 5);
             return items;
         }
     }
@@ -625,6 +627,45 @@ namespace GameServer
                 }
             }
             return true;
+        }
+
+        // 1026 act 2 (data = a god weapon, {EXP item, amount}...): its EXP items fed to it (100 EXP
+        // each); every 100 EXP is a strengthening level (item_strengthen.csv's rows of 110007), up
+        // to 20 and the player's level. The weapon goes in the item list, then the echo.
+        [Handles(MSG_ITEM_BATCH_OPT, 2)]
+        void OnFeedGodWeapon(MsgReader r)
+        {
+            byte act = r.Byte();
+            long weaponId = r.Int64();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            Item weapon = p.FindItem(weaponId);
+            MsgWriter w = new MsgWriter().Byte(act).Int64(weaponId).Byte(n);
+            List<KeyValuePair<Item, int>> fed = new List<KeyValuePair<Item, int>>();
+            for (int i = 0; i < n; i++)
+            {
+                Item exp = p.FindItem(r.Int64());
+                int amount = r.Int();
+                if (weapon == null || weapon.Position != 7 || exp == null || exp.TypeId != Player.ItemWeaponEssence || amount <= 0 || exp.Amount < amount)
+                {
+                    m_server.Log("tcp: god weapon EXP: refused");
+                    return;
+                }
+                fed.Add(new KeyValuePair<Item, int>(exp, amount));
+                w.Int64(exp.Id).Int(amount);
+            }
+            foreach (KeyValuePair<Item, int> f in fed)
+            {
+                TakeItem(f.Key, f.Value);
+                weapon.StrengthExp += 100 * f.Value;
+            }
+            while (weapon.StrengthExp >= 100 && weapon.StrengthLev < System.Math.Min(ItemTable.MaxStrength, p.Level))
+            {
+                weapon.StrengthExp -= 100;
+                weapon.StrengthLev++;
+            }
+            SendItemChanged(weapon);
+            Send(MSG_ITEM_BATCH_OPT, w);
         }
 
         public const short MSG_QUERY_ARTIFACT = 1505;

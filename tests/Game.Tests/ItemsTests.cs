@@ -752,6 +752,35 @@ public class ItemsTests
         BackFromHero();
     }
 
+    // GuanYu's god weapon strengthens on EXP: its strengthening panel lists the EXP items (page
+    // type 23); a tap on the Weapon Essence feeds one (100 EXP, a level).
+    [Fact]
+    public void A6_FeedsAGodWeaponEXP()
+    {
+        OpenFunctions(2009, 2014);
+        OpenHero();
+        CItemUnitData weapon = CData.item.GetItemByItemTypeID(110007)[0];
+        Func<bool> worn = () => weapon.nSaverID == CGlobalData.nowSelectRoleID && weapon.nPosition == 7;
+        if (!worn())
+        {
+            CData.item.EquipItem(CGlobalData.nowSelectRoleID, weapon.nItemID, 7);
+            Until(worn);
+        }
+        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7",
+            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactStrength", "wait EquipStrengthenPanel", "frames 3" }));
+        int level = CData.item.GetItemByID(weapon.nItemID).nStrengthLev, essence = Amount(240008);
+        Assert.Contains("ExpItem_1/ItemIcon/txtAmount: " + essence, Script.Show(Strengthen + "/ExendInfo"));
+        Assert.True(Script.Tap(Strengthen + "/ExendInfo/ItemList/ExpItem_1"));
+        Until(() => CData.item.GetItemByID(weapon.nItemID).nStrengthLev == level + 1);
+        Assert.Equal(level + 1, CData.item.GetItemByID(weapon.nItemID).nStrengthLev);
+        Assert.Equal(essence - 1, Amount(240008));
+        Until(() => Script.Show(Strengthen).Contains("Strength " + (level + 1) + "/20"));
+        Assert.Contains("txtStrengthenLevel: Strength " + (level + 1) + "/20", Script.Show(Strengthen));
+        Assert.True(Script.Tap("EquipStrengthenPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackFromHero();
+    }
+
     const string TM = "TreasureMainPanel(Clone)/";
     const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
 
