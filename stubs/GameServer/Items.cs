@@ -1,6 +1,7 @@
 // Stand-in for the game's servers (not the real server): the player's items (bag, equipment,
 // treasures) and the item jobs' requests — the item list at login (1006), use / sell / equip /
-// strengthen / stars (1005 MSG_ITEM), batch sell / fast equip (1026) — answered from that state.
+// strengthen / stars (1005 MSG_ITEM), batch sell / fast equip / god-weapon EXP (1026), equipment
+// compose (1409), treasures, artifacts and the gold heart (1503) — answered from that state.
 // Item type ids are those of StreamingAssets/Config/dict_item_type.csv.
 using System.Collections.Generic;
 
