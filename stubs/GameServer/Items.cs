@@ -1,6 +1,7 @@
 // Stand-in for the game's servers (not the real server): the player's items (bag, equipment,
 // treasures) and the item jobs' requests — the item list at login (1006), use / sell / equip /
-// strengthen / stars (1005 MSG_ITEM), batch sell / fast equip (1026) — answered from that state.
+// strengthen / stars (1005 MSG_ITEM), batch sell / fast equip / god-weapon EXP (1026), equipment
+// compose (1409), treasures, artifacts and the gold heart (1503) — answered from that state.
 // Item type ids are those of StreamingAssets/Config/dict_item_type.csv.
 using System.Collections.Generic;
 
@@ -62,6 +63,9 @@ namespace GameServer
         public const int ItemStarToken = 240004;     // exchanged for Star Stones (shop_item.csv 1801, shop 18)
         public const int ItemRecruitToken = 240006;  // pays for one hero draw (config.csv 2301)
         public const int ItemRebirthScroll = 405003; // opens the rebirth's hero picker from the bag
+        public const int ItemPurpleBook = 330001;    // a compose book of quality type 3 (page type 33)
+        public const int ItemTigerBlade = 110012;    // composed from five quality-3 equipment
+        public const int ItemWeaponEssence = 240008; // god-weapon EXP (page type 23): 100 each
 
         public Item AddItem(int typeId, int amount)
         {
@@ -98,7 +102,7 @@ namespace GameServer
                 { ItemGemRed, 5 }, { ItemGemBlue, 2 }, { ItemRefiningStone, 30 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 }, { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
                 { ItemJadeSeal, 1 }, { ItemBronzeMirror, 1 },
-                { ItemTreasureEssence, 40 }, { ItemStarToken, 10 }, { ItemPickCopper, 5 },
+                { ItemTreasureEssence, 80 }, { ItemStarToken, 10 }, { ItemPickCopper, 5 },
             };
             for (int i = 0; i < start.GetLength(0); i++)
             {
@@ -110,6 +114,12 @@ namespace GameServer
             godWeapon.Star = 2;
             AddItem(items, ItemRecruitToken, 1);
             AddItem(items, ItemRebirthScroll, 1);
+            for (int i = 0; i < 5; i++)
+            {
+                AddItem(items, ItemSwordB, 1);
+            }
+            AddItem(items, ItemPurpleBook, 1);
+            AddItem(items, ItemWeaponEssence, 5);
             return items;
         }
     }
@@ -542,8 +552,8 @@ namespace GameServer
         }
 
         // 1005 act 17 (item): break an item's strengthening cap (item_break_through.csv: at level 10,
-        // for 20 Forge Stones, the cap goes to 20). Echoed with the new cap (nBreakThroughLev);
-        // what can't be met is not answered (the client checks the same first).
+        // for 20 Forge Stones, the blades' also a Tempering Oil, the cap goes to 20). Echoed with
+        // the new cap (nBreakThroughLev); what can't be met is not answered (the client checks first).
         [Handles(MSG_ITEM, ITEM_BREAK_THROUGH)]
         void OnBreakThrough(MsgReader r)
         {
@@ -552,16 +562,111 @@ namespace GameServer
             long itemId = r.Int64();
             Player p = m_server.Player;
             Item item = p.FindItem(itemId);
-            Item stones = p.Items.Find(i => i.TypeId == Player.ItemStrengthStone);
-            if (item == null || !ItemTable.IsEquipment(item.TypeId) || item.BreakThroughLev != 0
-                || item.StrengthLev < ItemTable.StrengthCap(0) || stones == null || stones.Amount < ItemTable.BreakThroughStones)
+            if (item != null && ItemTable.IsTreasure(item.TypeId))
+            {
+                BreakThroughTreasure(act, role, item);
+                return;
+            }
+            // Its row's materials (item_break_through.csv: item type, level 10, 4 × (item, amount)).
+            string[] row = item == null ? null : Tables.Rows("item_break_through.csv").Find(x => Tables.Int(x, 1) == item.TypeId && Tables.Int(x, 2) == ItemTable.StrengthCap(0));
+            List<KeyValuePair<Item, int>> paid = new List<KeyValuePair<Item, int>>();
+            for (int k = 0; row != null && k < 4; k++)
+            {
+                int type = Tables.Int(row, 4 + 2 * k), amount = Tables.Int(row, 5 + 2 * k);
+                Item have = p.Items.Find(i => i.TypeId == type);
+                if (type > 0 && (have == null || have.Amount < amount))
+                {
+                    row = null;
+                }
+                else if (type > 0)
+                {
+                    paid.Add(new KeyValuePair<Item, int>(have, amount));
+                }
+            }
+            if (row == null || !ItemTable.IsEquipment(item.TypeId) || item.BreakThroughLev != 0 || item.StrengthLev < ItemTable.StrengthCap(0))
             {
                 m_server.Log("tcp: break through item " + itemId + ": refused");
                 return;
             }
-            TakeItem(stones, ItemTable.BreakThroughStones);
+            foreach (KeyValuePair<Item, int> m in paid)
+            {
+                TakeItem(m.Key, m.Value);
+            }
             item.BreakThroughLev = ItemTable.MaxStrength;
             SendItemOpt(act, role, itemId, item.BreakThroughLev);
+        }
+
+        // A treasure forged to its tops breaks through once (item_wash.csv's row of breach 1: 10
+        // Treasure Essence); its tops double. Echoed with the new breach count.
+        void BreakThroughTreasure(byte act, long role, Item item)
+        {
+            Item essence = m_server.Player.Items.Find(i => i.TypeId == Player.ItemTreasureEssence);
+            if (item.BreakThroughLev != 0 || !WashFull(item) || essence == null || essence.Amount < 10)
+            {
+                m_server.Log("tcp: break through treasure " + item.Id + ": refused");
+                return;
+            }
+            TakeItem(essence, 10);
+            item.BreakThroughLev = 1;
+            SendItemChanged(item);
+            SendItemOpt(act, role, item.Id, item.BreakThroughLev);
+        }
+
+        // A treasure's forged tops (item_wash.csv): life 100, the others 50, doubled once broken through.
+        static int WashTop(Item item, int k)
+        {
+            return (k == 0 ? 100 : 50) * (1 + item.BreakThroughLev);
+        }
+
+        static bool WashFull(Item item)
+        {
+            for (int k = 0; k < 5; k++)
+            {
+                if (item.Wash[k] < WashTop(item, k))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        // 1026 act 2 (data = a god weapon, {EXP item, amount}...): its EXP items fed to it (100 EXP
+        // each); every 100 EXP is a strengthening level (item_strengthen.csv's rows of 110007), up
+        // to 20 and the player's level. The weapon goes in the item list, then the echo.
+        [Handles(MSG_ITEM_BATCH_OPT, 2)]
+        void OnFeedGodWeapon(MsgReader r)
+        {
+            byte act = r.Byte();
+            long weaponId = r.Int64();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            Item weapon = p.FindItem(weaponId);
+            MsgWriter w = new MsgWriter().Byte(act).Int64(weaponId).Byte(n);
+            List<KeyValuePair<Item, int>> fed = new List<KeyValuePair<Item, int>>();
+            for (int i = 0; i < n; i++)
+            {
+                Item exp = p.FindItem(r.Int64());
+                int amount = r.Int();
+                if (weapon == null || weapon.Position != 7 || exp == null || exp.TypeId != Player.ItemWeaponEssence || amount <= 0 || exp.Amount < amount)
+                {
+                    m_server.Log("tcp: god weapon EXP: refused");
+                    return;
+                }
+                fed.Add(new KeyValuePair<Item, int>(exp, amount));
+                w.Int64(exp.Id).Int(amount);
+            }
+            foreach (KeyValuePair<Item, int> f in fed)
+            {
+                TakeItem(f.Key, f.Value);
+                weapon.StrengthExp += 100 * f.Value;
+            }
+            while (weapon.StrengthExp >= 100 && weapon.StrengthLev < System.Math.Min(ItemTable.MaxStrength, p.Level))
+            {
+                weapon.StrengthExp -= 100;
+                weapon.StrengthLev++;
+            }
+            SendItemChanged(weapon);
+            Send(MSG_ITEM_BATCH_OPT, w);
         }
 
         public const short MSG_QUERY_ARTIFACT = 1505;
@@ -724,8 +829,8 @@ namespace GameServer
         }
 
         // 1468 (CMsgItemWashOpt: byte type, long item): 1 queries a treasure's forged values; 2
-        // forges once (item_wash.csv: 2 Treasure Essence, +20 life and +10 each other value up to
-        // 100 / 50), answered as type 4 (done). What can't be met is not answered.
+        // forges once (item_wash.csv: 2 Treasure Essence, 4 once broken through; +20 life and +10 each
+        // other value up to the tops), answered as type 4 (done). What can't be met is not answered.
         [Handles(MSG_ITEM_WASH_OPT)]
         void OnItemWash(MsgReader r)
         {
@@ -744,21 +849,16 @@ namespace GameServer
                 return;
             }
             Item essence = p.Items.Find(i => i.TypeId == Player.ItemTreasureEssence);
-            int[] top = { 100, 50, 50, 50, 50 };
-            bool full = true;
-            for (int k = 0; k < 5; k++)
-            {
-                full &= item.Wash[k] >= top[k];
-            }
-            if (type != 2 || full || essence == null || essence.Amount < 2)
+            int cost = 2 * (1 + item.BreakThroughLev);
+            if (type != 2 || WashFull(item) || essence == null || essence.Amount < cost)
             {
                 m_server.Log("tcp: wash " + type + " of item " + itemId + ": refused");
                 return;
             }
-            TakeItem(essence, 2);
+            TakeItem(essence, cost);
             for (int k = 0; k < 5; k++)
             {
-                item.Wash[k] = System.Math.Min(top[k], item.Wash[k] + (k == 0 ? 20 : 10));
+                item.Wash[k] = System.Math.Min(WashTop(item, k), item.Wash[k] + (k == 0 ? 20 : 10));
             }
             SendItemWash(4, item);
         }
@@ -895,6 +995,99 @@ namespace GameServer
             Send(MSG_ITEM_REAL, new MsgWriter().Byte(type).Int64(itemId).Int(data).Int(0).Int64(item2));
         }
 
+        public const short MSG_ITEM_TYPE_COMPOSE = 1409;
+
+        // 1409 act 0 (CMsgItemTypeCompose: byte act, int target, byte bless, int book, int, int, byte
+        // n, n × long item): five free quality-3 equipment, the book, 10 Forge Stones and 2000 coins
+        // (config.csv 198/199/8) make a Tiger Blade, shown by 1466 type 6. What can't be met is
+        // not answered (the client checks the same first).
+        [Handles(MSG_ITEM_TYPE_COMPOSE, 0)]
+        void OnComposeEquipment(MsgReader r)
+        {
+            r.Byte();
+            r.Int();
+            r.Byte();
+            int bookType = r.Int();
+            r.Int();
+            r.Int();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            List<Item> sources = new List<Item>();
+            for (int i = 0; i < n; i++)
+            {
+                Item item = p.FindItem(r.Int64());
+                if (item != null && ItemTable.IsEquipment(item.TypeId) && item.SaverId == 0 && item.Quality == 3 && !sources.Contains(item))
+                {
+                    sources.Add(item);
+                }
+            }
+            Item book = p.Items.Find(i => i.TypeId == bookType && bookType == Player.ItemPurpleBook);
+            Item stones = p.Items.Find(i => i.TypeId == Player.ItemStrengthStone);
+            if (n != 5 || sources.Count != n || book == null || stones == null || stones.Amount < 10 || p.Money < 2000)
+            {
+                m_server.Log("tcp: equipment compose: refused");
+                return;
+            }
+            foreach (Item item in sources)
+            {
+                TakeItem(item, 1);
+            }
+            TakeItem(book, 1);
+            TakeItem(stones, 10);
+            ChangeMoney(-2000);
+            SendItemChanged(p.AddItem(Player.ItemTigerBlade, 1));
+            SendComposeResult(6, new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(Player.ItemTigerBlade, 1) });
+        }
+
+        public const short MSG_GOLDHEART = 1503;
+
+        // 1503 act 1 (CMsgGoldHeart: byte act, int times 1 or 10): the gold heart fed, each time its
+        // next row's items for its EXP (dict_gold_heart.csv); enough EXP reaches the next row's
+        // level. stGoldHeart: byte act, int rank × 1000 + level, byte n, n × int bomb rate (0),
+        // byte n, n × int EXP, int EXP now. What can't be paid is not answered.
+        [Handles(MSG_GOLDHEART, 1)]
+        void OnGoldHeart(MsgReader r)
+        {
+            byte act = r.Byte();
+            int times = r.Int() == 10 ? 10 : 1;
+            Player p = m_server.Player;
+            List<string[]> rows = Tables.Rows("dict_gold_heart.csv");
+            string[] now = rows.Find(x => Tables.Int(x, 3) * 1000 + Tables.Int(x, 4) == p.GoldHeart);
+            string[] next = now == null ? null : rows.Find(x => Tables.Int(x, 0) == Tables.Int(now, 1));
+            Item items = next == null ? null : p.Items.Find(i => i.TypeId == Tables.Int(next, 6));
+            if (items == null || items.Amount < Tables.Int(next, 7) * times || p.Level < Tables.Int(next, 5))
+            {
+                m_server.Log("tcp: gold heart x" + times + ": refused");
+                return;
+            }
+            TakeItem(items, Tables.Int(next, 7) * times);
+            List<int> exps = new List<int>();
+            for (int t = 0; t < times; t++)
+            {
+                int add = Tables.Int(next, 8);
+                p.GoldHeartExp += add;
+                exps.Add(add);
+                if (p.GoldHeartExp >= Tables.Int(next, 9))
+                {
+                    p.GoldHeartExp -= Tables.Int(next, 9);
+                    p.GoldHeart = Tables.Int(next, 3) * 1000 + Tables.Int(next, 4);
+                    string[] after = rows.Find(x => Tables.Int(x, 0) == Tables.Int(next, 1));
+                    next = after ?? next;
+                }
+            }
+            MsgWriter w = new MsgWriter().Byte(act).Int(p.GoldHeart).Byte(times);
+            foreach (int add in exps)
+            {
+                w.Int(0);
+            }
+            w.Byte(times);
+            foreach (int add in exps)
+            {
+                w.Int(add);
+            }
+            Send(MSG_GOLDHEART, w.Int(p.GoldHeartExp));
+        }
+
         public const short MSG_TREASURE_TYPE_COMPOSE = 1471;
 
         // 1471 (CMsgTreasureCompose: int target quality, byte n, n × long treasure): two free
@@ -954,7 +1147,7 @@ namespace GameServer
             switch (typeId)
             {
                 case Player.ItemSwordA: case Player.ItemSwordB: case Player.ItemHelmet:
-                case Player.ItemArmour: case Player.ItemBoots: case Player.ItemRing:
+                case Player.ItemArmour: case Player.ItemBoots: case Player.ItemRing: case Player.ItemTigerBlade:
                     return 500;
                 case Player.ItemGemRed: return 200;
                 case Player.ItemGemBlue: return 300;
@@ -974,7 +1167,7 @@ namespace GameServer
                     return 3;
                 case Player.ItemExpSmall: case Player.ItemStrengthStone:
                     return 1;
-                case Player.ItemGoldenSeal:
+                case Player.ItemGoldenSeal: case Player.ItemTigerBlade:
                     return 4;
                 default:
                     return 2;
@@ -982,7 +1175,6 @@ namespace GameServer
         }
 
         public const int MaxStrength = 20;
-        public const int BreakThroughStones = 20;
 
         // The strengthening cap of an item by its break-through level (0: not broken through).
         public static int StrengthCap(int breakThroughLev)

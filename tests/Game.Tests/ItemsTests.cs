@@ -137,7 +137,8 @@ public class ItemsTests
     }
 
     // A fragment's source (item_drop_index.csv) from the equipment screen: its shop row jumps to
-    // the shop; closing the shop goes back to the equipment screen.
+    // the shop; closing the shop goes back to the equipment screen. Its stage not reached yet
+    // (Stage 2-3) shows locked, with no button to go there.
     [Fact]
     public void A3_JumpsFromAFragmentToWhereItDrops()
     {
@@ -149,7 +150,11 @@ public class ItemsTests
         string help = Script.Show("ItemTipsPanel(Clone)/HelpPanel");
         Assert.Contains("HelpCell_0/txtActiveName: Shop", help);
         Assert.Contains("HelpCell_1/txtActiveName: Other", help);
-        Assert.True(Script.Tap("ItemTipsPanel(Clone)/HelpPanel/Scroll View/HelpCell_0/btnGOTO"));
+        const string cells = "ItemTipsPanel(Clone)/HelpPanel/Scroll View/";
+        Assert.NotNull(UnityEngine.GameObject.Find(cells + "HelpCell_0/btnGOTO"));
+        Assert.Null(UnityEngine.GameObject.Find(cells + "HelpCell_2/btnGOTO"));
+        Assert.NotNull(UnityEngine.GameObject.Find(cells + "HelpCell_2/sprLock"));
+        Assert.True(Script.Tap(cells + "HelpCell_0/btnGOTO"));
         Assert.True(Script.Wait("ShopMainPanel"));
         Assert.True(Script.Tap("ItemTipsPanel(Clone)/bgMask"));
         Script.Frames(2);
@@ -437,11 +442,57 @@ public class ItemsTests
         BackToCity();
     }
 
-    // At its cap (level 10) an item breaks through for 20 Forge Stones; its cap goes to 20 and
-    // strengthening goes on.
+    // Composing on the equipment screen: the quick pick fills the five slots with free quality-3
+    // equipment, the book picker gives the Purple Forge Book; composed, they become a Tiger Blade
+    // (for 10 Forge Stones and 2000 coins). Short of either, nothing is sent.
+    [Fact]
+    public void A8_ComposesFiveEquipmentIntoABetterOne()
+    {
+        const string Compose = Equip + "/Right/ComposeContainer/";
+        OpenFunctions(2007, 2012);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3",
+            "tap " + Equip + "/ButtonList/BtnCompose", "frames 3", "tap " + Compose + "PutAllButton", "frames 3" }));
+        Assert.Contains("PriceLabel: 2000", Script.Show(Compose + "TipsBG"));
+        Assert.True(Script.Run(new[] { "tap " + Compose + "PutBookButton", "frames 3",
+            "tap " + Equip + "/EquipBookPanel/GameObject/ScrollView/GameObject/0/0", "tap " + Equip + "/EquipBookPanel/SureBtn", "frames 3" }));
+        int blades = Amount(110002), stones = Amount(240001), coins = CData.playerInfo.nMoney;
+
+        // Coins short of the price open the money panel; Forge Stones short only tip: nothing is sent.
+        CData.playerInfo.nMoney = 1999;
+        Assert.True(Script.Tap(Compose + "ComposeButton"));
+        Assert.True(Script.Wait("MidasPanel"));
+        CData.playerInfo.nMoney = coins;
+        Assert.True(Script.Run(new[] { "tap MidasPanel(Clone)/MainPanel/btnClose", "frames 2" }));
+        CItemUnitData stack = CData.item.GetItemByItemTypeID(240001)[0];
+        stack.nAmount -= stones - 9;
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Compose + "ComposeButton"));
+        Assert.Equal("Not enough materials.", TipPanel.s_strTipPanelTip);
+        stack.nAmount += stones - 9;
+        Script.Frames(40);
+        Assert.Equal(blades, Amount(110002));
+
+        Assert.True(Script.Tap(Compose + "ComposeButton"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: Tiger Blade", Script.Show("CommonAwardPanel(Clone)"));
+        Assert.Equal(blades - 5, Amount(110002));
+        Assert.Equal(1, Amount(110012));
+        Assert.Equal(0, Amount(330001));
+        Assert.Equal(stones - 10, Amount(240001));
+        Assert.Equal(coins - 2000, CData.playerInfo.nMoney);
+        CloseAward();
+        BackToCity();
+    }
+
+    // At its cap (level 10) a blade breaks through for 20 Forge Stones and a Tempering Oil; its
+    // cap goes to 20 and strengthening goes on. Without the quick buy (fun 2019) the missing oil
+    // only tips; with it, the quick buy buys the oil from the VIP shop (shop_item.csv 903) and
+    // breaks through.
     [Fact]
     public void A6_BreaksThroughAtTheStrengthCap()
     {
+        CData.playerInfo.lstFunOpenID.Remove(2019);
+        EventDispatcher.GameWorld.DispatchEvent("strFunOpenSync", new Network.stFunOpenOpt());
         CItemUnitData item = OpenStrengthen();
         if (item.nBreakThroughLev == 0 && item.nStrengthLev < 10)
         {
@@ -450,12 +501,25 @@ public class ItemsTests
         }
         if (CData.item.GetItemByID(item.nItemID).nBreakThroughLev == 0)
         {
-            int stones = Amount(240001);
+            int stones = Amount(240001), gold = CData.playerInfo.nEMoney;
             Assert.Contains("txtAmount: [73FF01]" + stones + "/20", Script.Show(Strengthen + "/BreachInfo"));
+            TipPanel.s_strTipPanelTip = null;
             Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
+            Assert.Equal("Not enough materials.", TipPanel.s_strTipPanelTip);
             Script.Frames(10);
+            Assert.Equal(0, CData.item.GetItemByID(item.nItemID).nBreakThroughLev);
+            CloseStrengthen();
+
+            OpenFunctions(2019);
+            item = OpenStrengthen();
+            Assert.Contains("btnExBreach/txtCostValue: [e7e7e7]10", Script.Show(Strengthen + "/BreachInfo"));
+            Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnExBreach"));
+            Until(() => CData.item.GetItemByID(item.nItemID).nBreakThroughLev != 0);
             Assert.Equal(stones - 20, Amount(240001));
+            Assert.Equal(0, Amount(240007));
+            Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
         }
+        OpenFunctions(2019);
         item = CData.item.GetItemByID(item.nItemID);
         Assert.Equal(20, item.nBreakThroughLev);
         Assert.Equal(20, item.GetMaxStrengthLevel());
@@ -579,6 +643,40 @@ public class ItemsTests
         BackFromHero();
     }
 
+    // Below level 26 the god-weapon slot (fun_open 2014) is locked: a tap on it only tips. The
+    // level is put back, the windows of the functions it opens again closed.
+    [Fact]
+    public void A4_LockedGodWeaponSlotOnlyTips()
+    {
+        OpenHero();
+        World.SetLevel(20);
+        Until(() => CData.playerInfo.nLev == 20 && !CData.playerInfo.IsFunOpen(2014));
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Slots + "EquipmentItem7"));
+        Assert.Equal("God weapon opens at level 26.", TipPanel.s_strTipPanelTip);
+        Assert.Null(Script.Show(RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactUpgradeStar"));
+        BackFromHero();
+        World.SetLevel(30);
+        for (int i = 0; i < 60 && !(CData.playerInfo.nLev == 30 && CData.playerInfo.IsFunOpen(2014) && !LevelUpShown()); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.True(CData.playerInfo.IsFunOpen(2014));
+        Assert.False(LevelUpShown());
+    }
+
+    static GameServer.Server World { get { return Player.Program.Server; } }
+
+    static bool LevelUpShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel) || CData.playerInfo.IsNewFunOpen();
+    }
+
     // Fast equip puts an item on every empty slot it fits; fast unequip takes them all off; one-key
     // strengthening raises what the hero wears as far as the coins go.
     [Fact]
@@ -601,8 +699,8 @@ public class ItemsTests
     }
 
     // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks
-    // to confirm the gold (config.csv 201); confirmed, the star goes and its Star Stones come back,
-    // shown in the award window; with no star left, the button only tips. (The god-weapon function
+    // to confirm the gold (config.csv 201; short of it, the pay panel and nothing sent); confirmed,
+    // the star goes and its Star Stones come back, shown in the award window; with no star left, the button only tips. (The god-weapon function
     // opens before the hero's screen, which shows a locked slot 7 empty; a weapon not on slot 7 is put back there first, where it starts.)
     [Fact]
     public void A7_LowersAGodWeaponsStar()
@@ -624,6 +722,13 @@ public class ItemsTests
         Assert.True(star >= 1);
         Assert.True(Script.Run(new[] { "tap " + Stars + "/btnDownStar", "wait EquipDownStarTipPanel", "frames 2" }));
         Assert.Contains("txtValue: 20", Script.Show("EquipDownStarTipPanel(Clone)/MainPanel"));
+        CData.playerInfo.nEMoney = 19;
+        Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
+        Assert.True(Script.Wait("PayPanel"));
+        CData.playerInfo.nEMoney = gold;
+        Assert.True(Script.Run(new[] { "tap PayPanel(Clone)/PanelMain/btnCancel", "frames 10" }));
+        Assert.Null(Script.Show("PayPanel(Clone)"));
+        Assert.Equal(star, CData.item.GetItemByID(weapon.nItemID).nStar);
         Assert.True(Script.Tap("EquipDownStarTipPanel(Clone)/MainPanel/btnOK"));
         Assert.True(Script.Wait("CommonAwardPanel"));
         Assert.Contains("NameLabel: Star Stone", Script.Show("CommonAwardPanel(Clone)"));
@@ -647,21 +752,51 @@ public class ItemsTests
         BackFromHero();
     }
 
+    // GuanYu's god weapon strengthens on EXP: its strengthening panel lists the EXP items (page
+    // type 23); a tap on the Weapon Essence feeds one (100 EXP, a level).
+    [Fact]
+    public void A6_FeedsAGodWeaponEXP()
+    {
+        OpenFunctions(2009, 2014);
+        OpenHero();
+        CItemUnitData weapon = CData.item.GetItemByItemTypeID(110007)[0];
+        Func<bool> worn = () => weapon.nSaverID == CGlobalData.nowSelectRoleID && weapon.nPosition == 7;
+        if (!worn())
+        {
+            CData.item.EquipItem(CGlobalData.nowSelectRoleID, weapon.nItemID, 7);
+            Until(worn);
+        }
+        Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem7",
+            "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnArtifactStrength", "wait EquipStrengthenPanel", "frames 3" }));
+        int level = CData.item.GetItemByID(weapon.nItemID).nStrengthLev, essence = Amount(240008);
+        Assert.Contains("ExpItem_1/ItemIcon/txtAmount: " + essence, Script.Show(Strengthen + "/ExendInfo"));
+        Assert.True(Script.Tap(Strengthen + "/ExendInfo/ItemList/ExpItem_1"));
+        Until(() => CData.item.GetItemByID(weapon.nItemID).nStrengthLev == level + 1);
+        Assert.Equal(level + 1, CData.item.GetItemByID(weapon.nItemID).nStrengthLev);
+        Assert.Equal(essence - 1, Amount(240008));
+        Until(() => Script.Show(Strengthen).Contains("Strength " + (level + 1) + "/20"));
+        Assert.Contains("txtStrengthenLevel: Strength " + (level + 1) + "/20", Script.Show(Strengthen));
+        Assert.True(Script.Tap("EquipStrengthenPanel(Clone)/BGPanel/sprMask"));
+        Script.Frames(2);
+        BackFromHero();
+    }
+
     const string TM = "TreasureMainPanel(Clone)/";
     const string TI = "TreasureItemInfoPanel(Clone)/InfoObject/";
 
-    // The library's cell of a quality-3 treasure (the stars and wash tables' rows).
-    static string TreasureCell()
+    // The library's first (or last) cell of a quality-3 treasure (the stars and wash tables' rows).
+    static string TreasureCell(bool last = false)
     {
         const string list = TM + "ZYListPanel/ZYListObject/ZYListScrollView/GameObject/";
+        string found = null;
         for (int row = 0; row < 5; row++)
             for (int col = 0; col < 2; col++)
             {
                 string name = Script.Show(list + row + "/" + col + "/txtZYName") ?? "";
-                if (name.Contains("Jade Seal") || name.Contains("Bronze Mirror"))
-                    return list + row + "/" + col;
+                if ((name.Contains("Jade Seal") || name.Contains("Bronze Mirror")) && (found == null || last))
+                    found = list + row + "/" + col;
             }
-        return null;
+        return found;
     }
 
     [Fact]
@@ -714,6 +849,46 @@ public class ItemsTests
         BackToCity();
     }
 
+    // A treasure forged to its tops breaks through for 10 Treasure Essence: its tops double. Short
+    // of the essence, the forging page only tips. (The library's last treasure: the others' tests
+    // forge the first.)
+    [Fact]
+    public void A11_BreaksThroughATreasure()
+    {
+        OpenFunctions(2006, 2010);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
+        Assert.True(Script.Run(new[] { "tap " + TreasureCell(true), "wait TreasureItemInfoPanel", "frames 3" }));
+        long id = CGlobalData.nowSelectTreasureItemID;
+        for (int i = 0; i < 5 && Script.Show(TI + "ForgingPanel/BtnForging") != null; i++)
+        {
+            int life = CData.item.GetItemByID(id).nWashLife;
+            Assert.True(Script.Tap(TI + "ForgingPanel/BtnForging"));
+            Until(() => CData.item.GetItemByID(id).nWashLife != life);
+        }
+        int essence = Amount(240003);
+        string page = Script.Show(TI + "ForgingPanel");
+        Assert.Contains("LifeWash/txtAttribValue: [e7e7e7]100/100", page);
+        Assert.Contains("UIMetailItem_1/txtAmount: [73FF01]" + essence + "/10", page);
+        CItemUnitData stack = CData.item.GetItemByItemTypeID(240003)[0];
+        stack.nAmount -= essence - 9;
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(TI + "ForgingPanel/BtnBreach"));
+        Assert.Equal("Not enough items.", TipPanel.s_strTipPanelTip);
+        stack.nAmount += essence - 9;
+        Script.Frames(10);
+        Assert.Equal(0, CData.item.GetItemByID(id).nBreakThroughLev);
+
+        Assert.True(Script.Tap(TI + "ForgingPanel/BtnBreach"));
+        Until(() => CData.item.GetItemByID(id).nBreakThroughLev == 1);
+        Assert.Equal(1, CData.item.GetItemByID(id).nBreakThroughLev);
+        Assert.Equal(essence - 10, Amount(240003));
+        Until(() => Script.Show(TI + "ForgingPanel").Contains("/200"));
+        Assert.Contains("LifeWash/txtAttribValue: [e7e7e7]100[a2ff00]/200", Script.Show(TI + "ForgingPanel"));
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "frames 3" }));
+        BackToCity();
+    }
+
     // Decomposing: with nothing chosen the page only tips; a chosen treasure is decomposed into
     // Treasure Essence, shown in the award panel.
     [Fact]
@@ -740,7 +915,7 @@ public class ItemsTests
     }
 
     // Washing a treasure once shows the new attributes beside the present ones; keeping them
-    // makes them the treasure's.
+    // makes them the treasure's. With neither Treasure Essence nor gold for it, the pay panel.
     [Fact]
     public void A12_WashesATreasureAndKeepsTheResult()
     {
@@ -750,7 +925,19 @@ public class ItemsTests
             "tap " + TM + "Anchor-Left/GameObject/BtnLibrary", "frames 5" }));
         Assert.True(Script.Run(new[] { "tap " + TreasureCell(), "wait TreasureItemInfoPanel", "frames 3", "tap " + TI + "Buttons/BtnWash", "frames 3" }));
         CItemUnitData treasure = CData.item.GetItemByID(CGlobalData.nowSelectTreasureItemID);
-        int washes = treasure.nRefineCnt, essence = Amount(240003);
+        int washes = treasure.nRefineCnt, essence = Amount(240003), gold = CData.playerInfo.nEMoney;
+        CItemUnitData stack = CData.item.GetItemByItemTypeID(240003)[0];
+        stack.nAmount -= essence;
+        CData.playerInfo.nEMoney = 0;
+        Assert.True(Script.Tap(Wash + "BtnWashOnce"));
+        Assert.True(Script.Wait("PayPanel"));
+        stack.nAmount += essence;
+        CData.playerInfo.nEMoney = gold;
+        Assert.True(Script.Run(new[] { "tap PayPanel(Clone)/PanelMain/btnCancel", "frames 10" }));
+        Assert.Null(Script.Show("PayPanel(Clone)"));
+        Assert.Equal(essence, Amount(240003));
+        Assert.Equal(washes, CData.item.GetItemByID(treasure.nItemID).nRefineCnt);
+
         Assert.True(Script.Tap(Wash + "BtnWashOnce"));
         Script.Frames(10);
         Assert.Contains("WashAttribNext/WashAttrib_1/txtAttribInfo: Life5", Script.Show(TI + "WashPanel"));
@@ -816,6 +1003,33 @@ public class ItemsTests
         Assert.Equal(seals + 1, Amount(170002));
         Assert.Equal(treasures - 1, CData.item.GetAllTreasures(true).Count);
         CloseAward();
+        BackToCity();
+    }
+
+    // The gold heart fed Treasure Essence (dict_gold_heart.csv: 1 a time for 10 EXP): two feeds
+    // fill the 20 EXP the next level needs, and the heart is a level up.
+    [Fact]
+    public void A13_FeedsTheGoldHeartALevelUp()
+    {
+        const string Page = TM + "ZYUpgradePanel/";
+        const string Up = Page + "Anchor-Right/GameObject/ZYUpgradeInfoPage/UpgradeButtons/ActionLayer/BtnUpgrade";
+        OpenFunctions(2006, 2010);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
+            "tap " + TM + "Anchor-Left/GameObject/BtnUpgrade", "frames 5" }));
+        int essence = Amount(240003);
+        Assert.Contains("GoldHeartInfo/txtLevel: Lv.0", Script.Show(Page));
+        for (int i = 1; i <= 2; i++)
+        {
+            Assert.True(Script.Tap(Up));
+            Until(() => Amount(240003) == essence - i);
+        }
+        Until(() => CData.playerInfo.nGoldHeartLevel == 1);
+        Assert.Equal(1, CData.playerInfo.nGoldHeartLevel);
+        Assert.Equal(essence - 2, Amount(240003));
+        Until(() => Script.Show(Page).Contains("txtLevel: Lv.1"));
+        string page = Script.Show(Page);
+        Assert.Contains("GoldHeartInfo/txtLevel: Lv.1", page);
+        Assert.Contains("GoldHeartInfo/EXPBar/txtValue: 0/30", page);
         BackToCity();
     }
 
