@@ -738,8 +738,9 @@ public class SocialTests
         Assert.Equal(0, CData.playerInfo.nTitle);
     }
 
-    // The court sets the player's level; the level-up summary and the new functions' windows that
-    // come up are closed, until the client has the level and the functions settled() waits for.
+    // The court sets the player's level; the level-up summary, the new functions' windows and a new
+    // function's guide (newbie_guide.csv) that come up are closed, until the client has the level and
+    // the functions settled() waits for.
     static void CourtSetsLevel(int level, System.Func<bool> settled)
     {
         World.SetLevel(level);
@@ -750,6 +751,8 @@ public class SocialTests
                 Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
             if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
                 Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.NewbieGuidePanel))
+                Script.Tap("NewbieGuidePanel(Clone)/ExitPanel/Container/exit");
         }
         Assert.Equal(level, CData.playerInfo.nLev);
     }
@@ -782,6 +785,7 @@ public class SocialTests
     static bool LevelUpShown()
     {
         return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
-            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel) || CData.playerInfo.IsNewFunOpen();
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel) || CData.playerInfo.IsNewFunOpen()
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.NewbieGuidePanel);
     }
 }
