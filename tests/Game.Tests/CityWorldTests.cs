@@ -279,6 +279,39 @@ public class CityWorldTests
             server.PubGames = games;
     }
 
+    // A paid guess short of its gold (spent elsewhere) is not sent: the pay prompt opens.
+    [Fact]
+    public void TavernPaidGuessShortOfGoldOpensThePayPrompt()
+    {
+        // The server's gold hook reaches the session that opened the arena: it is opened once first.
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 35",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3002", "wait ArenaPanel" }));
+        BackToCity();
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(19 - gold));
+        try
+        {
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 19; i++)
+                Script.Frames(5);
+            WalkInto(Luoyang);
+            const string Game = "CityPubPanel(Clone)/PanelMain/ActiveMain";
+            Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5",
+                "tap CityPubPanel(Clone)/PanelMain/MeetHero/btnStart", "tap " + Game + "/GuessActive/btnModel4", "wait PayPanel",
+                "tap PayPanel(Clone)/PanelMain/btnCancel", "frames 5" }));
+            // Nothing was played (fun_config.csv's 300700: 20 the paid guess).
+            Assert.Equal(0, CData.cityInfo.nowPubInfo.nLittleTimes);
+            Assert.Equal(19, CData.playerInfo.nEMoney);
+            BackToCity();
+        }
+        finally
+        {
+            GameServer.GameSession.ChangeGoldElsewhere(gold - 19);
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+    }
+
     [Fact]
     public void TavernHeroIsSentAwayButNotTheWeeks()
     {
