@@ -230,9 +230,35 @@ namespace GameServer
             r.Byte();
             if (r.Int() != 1)
                 return;
+            s_worldSession = this;
             Send(MSG_MONSTER_EVENT, new MsgWriter().Int(1));
             SendWorldMonsters(0, m_server.WorldMonsters);
             SendWorldWalkers();
+        }
+
+        // The session that last went out to the world (MineHoursEndIn tells its client).
+        static GameSession s_worldSession;
+
+        /// <summary>The server's clock moves to SECONDS before the end of today's hours of
+        /// dict_fix_activity.csv's mine row (fun 1015), or back (SECONDS below 0); the client is told
+        /// the time as by a heartbeat (only a test calls this). False without a session or row.</summary>
+        public static bool MineHoursEndIn(int seconds)
+        {
+            GameSession s = s_worldSession;
+            string[] row = null;
+            foreach (string[] r in Tables.Rows("dict_fix_activity.csv"))
+            {
+                if (Tables.Int(r, 11) == 1015)
+                    row = r;
+            }
+            if (s == null || row == null)
+                return false;
+            lock (s.m_server.Player)
+            {
+                s_clockShift = seconds < 0 ? 0 : Tables.Int(row, 5) - seconds - (int)DateTime.Now.TimeOfDay.TotalSeconds;
+                s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow() + s_clockShift).Int(0));
+            }
+            return true;
         }
 
         public const short MSG_MAP_PLAYER_LIST = 1008;

@@ -541,7 +541,8 @@ public class CityWorldTests
     static void EnterTheMine()
     {
         const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
-        GoOut();
+        if (CSceneManager.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
+            GoOut();
         Assert.True(Script.Run(new[]
         {
             "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime",
@@ -593,6 +594,34 @@ public class CityWorldTests
         Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/close"));
         lock (server)
             server.MineRobsMade = made;
+        LeaveTheMine();
+    }
+
+    // The mine's hours end (dict_fix_activity.csv's row, all day: at midnight by the server's clock):
+    // under a minute before, a rob is refused; once its count is out, a dig is.
+    [Fact]
+    public void MineRefusesARobJustBeforeItClosesAndADigAfter()
+    {
+        const string Main = "MinHUDMainPanel(Clone)/MainPanel";
+        GoOut();
+        Assert.True(GameServer.GameSession.MineHoursEndIn(30));
+        try
+        {
+            EnterTheMine();
+            Assert.True(Script.Run(new[] { "tap " + Main + "/BottomRightContainer/btnRob", "wait MinRobPanel", "frames 5",
+                "tap MinRobPanel(Clone)/MainPanel/Scroll View/GameObject/0/0/button" }));
+            Assert.Equal("The mine closes in less than a minute.", TipPanel.s_strTipPanelTip);
+            Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/close"));
+            for (int i = 0; i < 400 && GameObject.Find(Main + "/TopLeftContainer/LabelTime") != null; i++)
+                Script.Frames(5);
+            Assert.True(Script.Tap(Main + "/BottomContainer/DigBtn1"));
+            Assert.Equal("The mine is closed.", TipPanel.s_strTipPanelTip);
+            Assert.Null(Script.Show(Main + "/Container"));
+        }
+        finally
+        {
+            GameServer.GameSession.MineHoursEndIn(-1);
+        }
         LeaveTheMine();
     }
 
