@@ -279,6 +279,39 @@ public class CityWorldTests
             server.PubGames = games;
     }
 
+    // A paid guess short of its gold (spent elsewhere) is not sent: the pay prompt opens.
+    [Fact]
+    public void TavernPaidGuessShortOfGoldOpensThePayPrompt()
+    {
+        // The server's gold hook reaches the session that opened the arena: it is opened once first.
+        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 35",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3002", "wait ArenaPanel" }));
+        BackToCity();
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(19 - gold));
+        try
+        {
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 19; i++)
+                Script.Frames(5);
+            WalkInto(Luoyang);
+            const string Game = "CityPubPanel(Clone)/PanelMain/ActiveMain";
+            Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5",
+                "tap CityPubPanel(Clone)/PanelMain/MeetHero/btnStart", "tap " + Game + "/GuessActive/btnModel4", "wait PayPanel",
+                "tap PayPanel(Clone)/PanelMain/btnCancel", "frames 5" }));
+            // Nothing was played (fun_config.csv's 300700: 20 the paid guess).
+            Assert.Equal(0, CData.cityInfo.nowPubInfo.nLittleTimes);
+            Assert.Equal(19, CData.playerInfo.nEMoney);
+            BackToCity();
+        }
+        finally
+        {
+            GameServer.GameSession.ChangeGoldElsewhere(gold - 19);
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+    }
+
     [Fact]
     public void TavernHeroIsSentAwayButNotTheWeeks()
     {
@@ -508,7 +541,8 @@ public class CityWorldTests
     static void EnterTheMine()
     {
         const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
-        GoOut();
+        if (CSceneManager.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
+            GoOut();
         Assert.True(Script.Run(new[]
         {
             "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime",
@@ -560,6 +594,34 @@ public class CityWorldTests
         Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/close"));
         lock (server)
             server.MineRobsMade = made;
+        LeaveTheMine();
+    }
+
+    // The mine's hours end (dict_fix_activity.csv's row, all day: at midnight by the server's clock):
+    // under a minute before, a rob is refused; once its count is out, a dig is.
+    [Fact]
+    public void MineRefusesARobJustBeforeItClosesAndADigAfter()
+    {
+        const string Main = "MinHUDMainPanel(Clone)/MainPanel";
+        GoOut();
+        Assert.True(GameServer.GameSession.MineHoursEndIn(30));
+        try
+        {
+            EnterTheMine();
+            Assert.True(Script.Run(new[] { "tap " + Main + "/BottomRightContainer/btnRob", "wait MinRobPanel", "frames 5",
+                "tap MinRobPanel(Clone)/MainPanel/Scroll View/GameObject/0/0/button" }));
+            Assert.Equal("The mine closes in less than a minute.", TipPanel.s_strTipPanelTip);
+            Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/close"));
+            for (int i = 0; i < 400 && GameObject.Find(Main + "/TopLeftContainer/LabelTime") != null; i++)
+                Script.Frames(5);
+            Assert.True(Script.Tap(Main + "/BottomContainer/DigBtn1"));
+            Assert.Equal("The mine is closed.", TipPanel.s_strTipPanelTip);
+            Assert.Null(Script.Show(Main + "/Container"));
+        }
+        finally
+        {
+            GameServer.GameSession.MineHoursEndIn(-1);
+        }
         LeaveTheMine();
     }
 
