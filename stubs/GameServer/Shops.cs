@@ -709,8 +709,9 @@ namespace GameServer
             Send(ShopMsg.QueryUserRecharge, w);
         }
 
-        /// <summary>The day turns (only a test calls this): today's purchases start again at 0 and the
-        /// client is told its counts (stamina, action points, coins); false without a session.</summary>
+        /// <summary>The day turns (only a test calls this): today's purchases and arena attempts start
+        /// again at 0 and the client is told its counts (stamina, action points, coins, the arena's);
+        /// false without a session.</summary>
         public static bool NewDay()
         {
             GameSession s = s_shopSession;
@@ -726,6 +727,7 @@ namespace GameServer
                             times.Remove(id);
                 foreach (int type in new[] { 3, 9, 49, 89, ShopMsg.MysteryRefreshTimes })
                     s.Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(type).Int(0));
+                s.NewDayOfArena(p);
             }
             return true;
         }

@@ -128,6 +128,56 @@ public class BattleTests
         BackToCity();
     }
 
+    // With the day's attempts used up (each challenge left at once, lost), a challenge offers one
+    // for sale instead; the next day gives them back (the test's call).
+    [Fact]
+    public void ArenaChallengeWithoutAttemptsOpensTheBuyPanel()
+    {
+        Assert.True(Script.Run(OpenArena));
+        try
+        {
+            for (int i = 0; i < 8 && CData.arena.lastTimes > 0; i++)
+            {
+                ClearCooldown();
+                Assert.True(Script.Run(new[]
+                {
+                    "tap " + Main + "RankList/ScrollView/Fill/Grid/" + (CData.arena.myIndexInList - 1) + "/Box/BtnOpt",
+                    "wait FightHUDMainPanel",
+                }));
+                for (int f = 0; f < 150 && !CFightStage.singleton.isStart; f++)
+                    Script.Frames(1);
+                Assert.True(Script.Run(new[]
+                {
+                    "tap FightHUDMainPanel(Clone)/TopLeftContainer/Setting/Setting", "wait FightPausePanel",
+                    "tap FightPausePanel(Clone)/PanelMain/BtnLeave", "wait ArenaPanel",
+                }));
+            }
+            ClearCooldown();
+            Assert.Equal(0, CData.arena.lastTimes);
+            Assert.True(Script.Run(new[] { "tap " + Main + "RankList/ScrollView/Fill/Grid/" + (CData.arena.myIndexInList - 1) + "/Box/BtnOpt", "wait CommonBuyPanel" }));
+            Assert.Contains("buys left today", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/txtTitle"));
+            Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
+            BackToCity();
+            // Revenge on the rival who beat the player (the test's call) is refused likewise.
+            Assert.True(GameServer.GameSession.ArenaAttackFromBelow());
+            Assert.True(Script.Run(new[] { "frames 10", "tap MainHUDMainPanel(Clone)/BottomLeftContainer/BtnMessage", "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK" }));
+            Assert.Equal("No arena attempts left today.", TipPanel.s_strTipPanelTip);
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.NewDay());
+        }
+        // The next day's attempts win the rank back from the arena.
+        int rank = CData.arena.rankData.nRank;
+        ChallengeAndWaitForTheStart();
+        Assert.Equal(GameServer.GameSession.ArenaFreeTimes - 1, CData.arena.lastTimes);
+        WaitForTheResult();
+        Assert.Contains("LabelRankUp/LabelNowRank: " + (rank - 1), Script.Show("FightResultPanel(Clone)/SubPanel/Arena"));
+        Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/Arena/BtnExit", "wait ArenaPanel" }));
+        ClearCooldown();
+        BackToCity();
+    }
+
     [Fact]
     public void ArenaRewardsAreClaimedWhenReached()
     {
