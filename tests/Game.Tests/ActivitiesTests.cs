@@ -23,6 +23,26 @@ public class ActivitiesTests
         Assert.True(Script.Run(new[] { "tap " + Return, "wait MainHUDMainPanel" }));
     }
 
+    // With the gold spent elsewhere, BUTTON opens the pay prompt (cancelled); the gold is given back.
+    static void RefusedWithoutTheGold(string button)
+    {
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(-gold));
+        try
+        {
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
+                Script.Frames(5);
+            Assert.True(Script.Run(new[] { "tap " + button, "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel" }));
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.ChangeGoldElsewhere(gold));
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+    }
+
     [Fact]
     public void TheRunningEventsShowAsTabsAndTheFirstOpens()
     {
@@ -335,6 +355,9 @@ public class ActivitiesTests
         Assert.Null(UnityEngine.GameObject.Find("CommonCostPanel(Clone)"));
         Assert.True(GameServer.GameSession.CompletePayment(2));
         Assert.True(Script.Run(new[] { "wait \u00b7LevelUpPanel", "tap \u00b7LevelUpPanel(Clone)/sprMask", "frames 5" }));
+        // At VIP 1 without the gold: the pay prompt, no cost confirm.
+        RefusedWithoutTheGold(Events + "/ActiveSubPanel/Layout9(Clone)/Title/btnbuy");
+        Assert.Null(UnityEngine.GameObject.Find("CommonCostPanel(Clone)"));
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Run(new[] { "tap " + Events + "/ActiveSubPanel/Layout9(Clone)/Title/btnbuy", "wait CommonCostPanel", "tap CommonCostPanel(Clone)/PanelMain/btnOK" }));
         Script.Frames(10);
@@ -361,6 +384,9 @@ public class ActivitiesTests
         Assert.False(CData.active.GetActiveDataByID(1002).IsAward(1));
         string row = Script.Show(Row);
         Assert.True(row.Contains("btnAwardFee/fee: 20"), row);
+        // Without the gold: the pay prompt, the tier not bought.
+        RefusedWithoutTheGold(Row + "/btnAwardFee");
+        Assert.False(CData.active.GetActiveDataByID(1002).IsAward(1));
         int gold = CData.playerInfo.nEMoney;
         long coins = CData.playerInfo.nMoney;
         Assert.True(Script.Tap(Row + "/btnAwardFee"));
@@ -452,6 +478,8 @@ public class ActivitiesTests
         Assert.True(sale.Contains("selName: Day 1"), sale);
         // shop_item 11101: 10000 coins for 50 gold (100 before), twice at most.
         Assert.Contains("currentPrice/value: 50", Script.Show(Goods));
+        RefusedWithoutTheGold(Goods + "/btnBuy");
+        Assert.Null(Script.Show("CommonAwardPanel(Clone)"));
         int gold = CData.playerInfo.nEMoney;
         long coins = CData.playerInfo.nMoney;
         Assert.True(Script.Run(new[] { "tap " + Goods + "/btnBuy", "wait CommonAwardPanel" }));

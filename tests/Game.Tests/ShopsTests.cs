@@ -372,6 +372,48 @@ public class ShopsTests
         BackToCity();
     }
 
+    // With the gold spent elsewhere, Midas, the ten draws of heroes and equipment, the extreme draw
+    // and the bulk material buy each open the pay prompt and take nothing; the gold is given back.
+    [Fact]
+    public void WithoutTheGoldDrawsAndBuysOpenThePayPrompt()
+    {
+        const string Cancel = "tap PayPanel(Clone)/PanelMain/btnCancel";
+        int gold = CData.playerInfo.nEMoney, coins = CData.playerInfo.nMoney, bought = CData.shop.GetShopItemBuyTimes(23, 2301);
+        Assert.True(GameSession.ChangeGoldElsewhere(-gold));
+        try
+        {
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
+                Script.Frames(5);
+            Assert.True(Script.Run(new[]
+            {
+                "tap MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd", "wait MidasPanel",
+                "tap MidasPanel(Clone)/MainPanel/btnOK", "wait PayPanel", Cancel,
+                "tap MidasPanel(Clone)/MainPanel/btnClose", "wait MainHUDMainPanel",
+                "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin", "wait LotteryGeneralPanel",
+                "tap LotteryGeneralPanel(Clone)/Main/Ten", "wait PayPanel", Cancel,
+                "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
+                "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon", "wait LotteryEquipPanel",
+                "tap LotteryEquipPanel(Clone)/Main/Ten", "wait PayPanel", Cancel,
+                "tap LotteryEquipPanel(Clone)/Main/Exchange/BtnPlus", "wait CommonMultipleBuyPanel",
+                "tap CommonMultipleBuyPanel(Clone)/PanelMain/btnBuy", "wait PayPanel", Cancel,
+                "tap CommonMultipleBuyPanel(Clone)/PanelMain/btnClose",
+                "tap LotteryEquipPanel(Clone)/Main/btnExtreme", "wait LotteryEquipExtremePanel",
+                "tap LotteryEquipExtremePanel(Clone)/Main/One", "wait PayPanel", Cancel,
+            }));
+            Assert.Equal(coins, CData.playerInfo.nMoney);
+            Assert.Equal(bought, CData.shop.GetShopItemBuyTimes(23, 2301));
+            Assert.NotNull(GameObject.Find("LotteryEquipExtremePanel(Clone)/Main/One"));
+            BackToCity();
+        }
+        finally
+        {
+            Assert.True(GameSession.ChangeGoldElsewhere(gold));
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+    }
+
     // The extreme draw (from the equipment draw): one draw for config.csv type 600's price; its
     // reply (type 51) is its own, so the equipment draw's free time stays as it was.
     [Fact]
