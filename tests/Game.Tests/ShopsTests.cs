@@ -372,8 +372,9 @@ public class ShopsTests
         BackToCity();
     }
 
-    // With the gold spent elsewhere, Midas, the ten draws of heroes and equipment, the extreme draw
-    // and the bulk material buy each open the pay prompt and take nothing; the gold is given back.
+    // With the gold spent elsewhere, Midas, the ten draws of heroes and equipment, a hero of the hero
+    // shop, the extreme draw, the bulk material buy, the gold wheel and the mystery shop's refresh
+    // each open the pay prompt and take nothing; the gold is given back, the mystery shop closed.
     [Fact]
     public void WithoutTheGoldDrawsAndBuysOpenThePayPrompt()
     {
@@ -391,6 +392,9 @@ public class ShopsTests
                 "tap MidasPanel(Clone)/MainPanel/btnClose", "wait MainHUDMainPanel",
                 "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin", "wait LotteryGeneralPanel",
                 "tap LotteryGeneralPanel(Clone)/Main/Ten", "wait PayPanel", Cancel,
+                "tap LotteryGeneralPanel(Clone)/Main/GeneralShop", "wait GeneralShopPanel",
+                "tap GeneralShopPanel(Clone)/Center/GameObject/RoleScrollView/GeneralShopItem(Clone)/Buy", "wait PayPanel", Cancel,
+                "tap GeneralShopPanel(Clone)/Mask",
                 "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
                 "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon", "wait LotteryEquipPanel",
                 "tap LotteryEquipPanel(Clone)/Main/Ten", "wait PayPanel", Cancel,
@@ -399,14 +403,25 @@ public class ShopsTests
                 "tap CommonMultipleBuyPanel(Clone)/PanelMain/btnClose",
                 "tap LotteryEquipPanel(Clone)/Main/btnExtreme", "wait LotteryEquipExtremePanel",
                 "tap LotteryEquipExtremePanel(Clone)/Main/One", "wait PayPanel", Cancel,
+                "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
+                "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnCricleEmoney", "wait LuckDrawCriclePanel",
+                "tap LuckDrawCriclePanel(Clone)/EmoneyPanel/btnStart", "wait PayPanel", Cancel,
+                "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
             }));
+            Assert.True(GameSession.OpenMysteryShop(2));
+            Script.Frames(5);
+            OpenShop();
+            int refreshes = CData.playerInfo.GetFunUserTime(48);
+            Assert.True(Script.Run(new[] { "tap " + Shop + "ButtonList/BtnBlackMarketShop", "tap " + Shop + "ShopInfo/Fresh/RefreshButton", "wait PayPanel", Cancel }));
+            Assert.Equal(refreshes, CData.playerInfo.GetFunUserTime(48));
+            Assert.True(Script.Tap(Shop + "ButtonList/BtnTreasureShop"));
             Assert.Equal(coins, CData.playerInfo.nMoney);
             Assert.Equal(bought, CData.shop.GetShopItemBuyTimes(23, 2301));
-            Assert.NotNull(GameObject.Find("LotteryEquipExtremePanel(Clone)/Main/One"));
             BackToCity();
         }
         finally
         {
+            GameSession.OpenMysteryShop(0);
             Assert.True(GameSession.ChangeGoldElsewhere(gold));
             for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
                 Script.Frames(5);
