@@ -29,6 +29,26 @@ public class ShopsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The STEPS run with the gold spent elsewhere; the gold is given back.
+    static void WithoutTheGold(params string[] steps)
+    {
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(GameSession.ChangeGoldElsewhere(-gold));
+        try
+        {
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
+                Script.Frames(5);
+            Assert.True(Script.Run(steps));
+        }
+        finally
+        {
+            Assert.True(GameSession.ChangeGoldElsewhere(gold));
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+    }
+
     // A cell's exchange button opens the exchange pane; its button buys.
     static void Buy(string cell)
     {
@@ -296,6 +316,9 @@ public class ShopsTests
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Assert.Equal(gold + 20, CData.playerInfo.nEMoney);
         Assert.Contains("Label: Claimed", Script.Show(Info + "VIPGift/VIPFreeGift/BtnActive"));
+        // Without the gold the bundle opens the pay prompt.
+        WithoutTheGold("tap " + Info + "VIPGift/VIPEMoneyGift/BtnActive", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel");
+        Assert.Equal(potions, CData.item.GetAmountByTypeID(141103L));
         Assert.True(Script.Run(new[] { "tap " + Info + "VIPGift/VIPEMoneyGift/BtnActive", "wait CommonAwardPanel" }));
         Script.Frames(Script.SettleFrames);
         Assert.Equal(gold + 20 - 100, CData.playerInfo.nEMoney);
@@ -379,14 +402,11 @@ public class ShopsTests
     public void WithoutTheGoldDrawsAndBuysOpenThePayPrompt()
     {
         const string Cancel = "tap PayPanel(Clone)/PanelMain/btnCancel";
-        int gold = CData.playerInfo.nEMoney, coins = CData.playerInfo.nMoney, bought = CData.shop.GetShopItemBuyTimes(23, 2301);
-        Assert.True(GameSession.ChangeGoldElsewhere(-gold));
+        int coins = CData.playerInfo.nMoney, bought = CData.shop.GetShopItemBuyTimes(23, 2301), refreshes = CData.playerInfo.GetFunUserTime(48);
+        Assert.True(GameSession.OpenMysteryShop(2));
         try
         {
-            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
-                Script.Frames(5);
-            Assert.True(Script.Run(new[]
-            {
+            WithoutTheGold(
                 "tap MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd", "wait MidasPanel",
                 "tap MidasPanel(Clone)/MainPanel/btnOK", "wait PayPanel", Cancel,
                 "tap MidasPanel(Clone)/MainPanel/btnClose", "wait MainHUDMainPanel",
@@ -407,26 +427,19 @@ public class ShopsTests
                 "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnCricleEmoney", "wait LuckDrawCriclePanel",
                 "tap LuckDrawCriclePanel(Clone)/EmoneyPanel/btnStart", "wait PayPanel", Cancel,
                 "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
-            }));
-            Assert.True(GameSession.OpenMysteryShop(2));
-            Script.Frames(5);
-            OpenShop();
-            int refreshes = CData.playerInfo.GetFunUserTime(48);
-            Assert.True(Script.Run(new[] { "tap " + Shop + "ButtonList/BtnBlackMarketShop", "tap " + Shop + "ShopInfo/Fresh/RefreshButton", "wait PayPanel", Cancel }));
-            Assert.Equal(refreshes, CData.playerInfo.GetFunUserTime(48));
-            Assert.True(Script.Tap(Shop + "ButtonList/BtnTreasureShop"));
-            Assert.Equal(coins, CData.playerInfo.nMoney);
-            Assert.Equal(bought, CData.shop.GetShopItemBuyTimes(23, 2301));
-            BackToCity();
+                "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnShop", "wait ShopMainPanel",
+                "tap " + Shop + "ButtonList/BtnBlackMarketShop",
+                "tap " + Shop + "ShopInfo/Fresh/RefreshButton", "wait PayPanel", Cancel,
+                "tap " + Shop + "ButtonList/BtnTreasureShop",
+                "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel");
         }
         finally
         {
             GameSession.OpenMysteryShop(0);
-            Assert.True(GameSession.ChangeGoldElsewhere(gold));
-            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
-                Script.Frames(5);
         }
-        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        Assert.Equal(coins, CData.playerInfo.nMoney);
+        Assert.Equal(bought, CData.shop.GetShopItemBuyTimes(23, 2301));
+        Assert.Equal(refreshes, CData.playerInfo.GetFunUserTime(48));
     }
 
     // The extreme draw (from the equipment draw): one draw for config.csv type 600's price; its
