@@ -29,6 +29,26 @@ public class ShopsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The STEPS run with the gold spent elsewhere; the gold is given back.
+    static void WithoutTheGold(params string[] steps)
+    {
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(GameSession.ChangeGoldElsewhere(-gold));
+        try
+        {
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
+                Script.Frames(5);
+            Assert.True(Script.Run(steps));
+        }
+        finally
+        {
+            Assert.True(GameSession.ChangeGoldElsewhere(gold));
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+    }
+
     // A cell's exchange button opens the exchange pane; its button buys.
     static void Buy(string cell)
     {
@@ -296,6 +316,9 @@ public class ShopsTests
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Assert.Equal(gold + 20, CData.playerInfo.nEMoney);
         Assert.Contains("Label: Claimed", Script.Show(Info + "VIPGift/VIPFreeGift/BtnActive"));
+        // Without the gold the bundle opens the pay prompt.
+        WithoutTheGold("tap " + Info + "VIPGift/VIPEMoneyGift/BtnActive", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel");
+        Assert.Equal(potions, CData.item.GetAmountByTypeID(141103L));
         Assert.True(Script.Run(new[] { "tap " + Info + "VIPGift/VIPEMoneyGift/BtnActive", "wait CommonAwardPanel" }));
         Script.Frames(Script.SettleFrames);
         Assert.Equal(gold + 20 - 100, CData.playerInfo.nEMoney);
@@ -370,6 +393,53 @@ public class ShopsTests
         if (GameObject.Find(Buy + "btnClose") != null)
             Assert.True(Script.Tap(Buy + "btnClose"));
         BackToCity();
+    }
+
+    // With the gold spent elsewhere, Midas, the ten draws of heroes and equipment, a hero of the hero
+    // shop, the extreme draw, the bulk material buy, the gold wheel and the mystery shop's refresh
+    // each open the pay prompt and take nothing; the gold is given back, the mystery shop closed.
+    [Fact]
+    public void WithoutTheGoldDrawsAndBuysOpenThePayPrompt()
+    {
+        const string Cancel = "tap PayPanel(Clone)/PanelMain/btnCancel";
+        int coins = CData.playerInfo.nMoney, bought = CData.shop.GetShopItemBuyTimes(23, 2301), refreshes = CData.playerInfo.GetFunUserTime(48);
+        Assert.True(GameSession.OpenMysteryShop(2));
+        try
+        {
+            WithoutTheGold(
+                "tap MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd", "wait MidasPanel",
+                "tap MidasPanel(Clone)/MainPanel/btnOK", "wait PayPanel", Cancel,
+                "tap MidasPanel(Clone)/MainPanel/btnClose", "wait MainHUDMainPanel",
+                "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin", "wait LotteryGeneralPanel",
+                "tap LotteryGeneralPanel(Clone)/Main/Ten", "wait PayPanel", Cancel,
+                "tap LotteryGeneralPanel(Clone)/Main/GeneralShop", "wait GeneralShopPanel",
+                "tap GeneralShopPanel(Clone)/Center/GameObject/RoleScrollView/GeneralShopItem(Clone)/Buy", "wait PayPanel", Cancel,
+                "tap GeneralShopPanel(Clone)/Mask",
+                "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
+                "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon", "wait LotteryEquipPanel",
+                "tap LotteryEquipPanel(Clone)/Main/Ten", "wait PayPanel", Cancel,
+                "tap LotteryEquipPanel(Clone)/Main/Exchange/BtnPlus", "wait CommonMultipleBuyPanel",
+                "tap CommonMultipleBuyPanel(Clone)/PanelMain/btnBuy", "wait PayPanel", Cancel,
+                "tap CommonMultipleBuyPanel(Clone)/PanelMain/btnClose",
+                "tap LotteryEquipPanel(Clone)/Main/btnExtreme", "wait LotteryEquipExtremePanel",
+                "tap LotteryEquipExtremePanel(Clone)/Main/One", "wait PayPanel", Cancel,
+                "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
+                "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnCricleEmoney", "wait LuckDrawCriclePanel",
+                "tap LuckDrawCriclePanel(Clone)/EmoneyPanel/btnStart", "wait PayPanel", Cancel,
+                "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
+                "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnShop", "wait ShopMainPanel",
+                "tap " + Shop + "ButtonList/BtnBlackMarketShop",
+                "tap " + Shop + "ShopInfo/Fresh/RefreshButton", "wait PayPanel", Cancel,
+                "tap " + Shop + "ButtonList/BtnTreasureShop",
+                "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel");
+        }
+        finally
+        {
+            GameSession.OpenMysteryShop(0);
+        }
+        Assert.Equal(coins, CData.playerInfo.nMoney);
+        Assert.Equal(bought, CData.shop.GetShopItemBuyTimes(23, 2301));
+        Assert.Equal(refreshes, CData.playerInfo.GetFunUserTime(48));
     }
 
     // The extreme draw (from the equipment draw): one draw for config.csv type 600's price; its
