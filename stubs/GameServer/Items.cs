@@ -1,7 +1,8 @@
 // Stand-in for the game's servers (not the real server): the player's items (bag, equipment,
 // treasures) and the item jobs' requests — the item list at login (1006), use / sell / equip /
-// strengthen / stars (1005 MSG_ITEM), batch sell / fast equip / god-weapon EXP (1026), equipment
-// compose (1409), treasures, artifacts and the gold heart (1503) — answered from that state.
+// strengthen / stars / god-weapon quality (1005 MSG_ITEM), batch sell / fast equip / god-weapon
+// EXP (1026), equipment compose (1409), treasures, artifacts and the gold heart (1503) — answered
+// from that state.
 // Item type ids are those of StreamingAssets/Config/dict_item_type.csv.
 using System.Collections.Generic;
 
@@ -119,7 +120,7 @@ namespace GameServer
                 AddItem(items, ItemSwordB, 1);
             }
             AddItem(items, ItemPurpleBook, 1);
-            AddItem(items, ItemWeaponEssence, 5);
+            AddItem(items, ItemWeaponEssence, 25);
             return items;
         }
     }
@@ -138,6 +139,8 @@ namespace GameServer
         const byte ITEM_STRENGTH_FAIL = 4;
         const byte ITEM_STRENGTH_TOP = 5;
         const byte ITEM_STRENGTH_ONE_KEY = 6;
+        const byte ITEM_UPGRADE_QUALITY = 7;
+        const byte ITEM_UPGRADE_QUALITY_FAIL = 8;
         const byte ITEM_USE = 9;
         const byte ITEM_TREASURE_STAR = 13;
         const byte ITEM_BREAK_THROUGH = 17;
@@ -569,21 +572,8 @@ namespace GameServer
             }
             // Its row's materials (item_break_through.csv: item type, level 10, 4 × (item, amount)).
             string[] row = item == null ? null : Tables.Rows("item_break_through.csv").Find(x => Tables.Int(x, 1) == item.TypeId && Tables.Int(x, 2) == ItemTable.StrengthCap(0));
-            List<KeyValuePair<Item, int>> paid = new List<KeyValuePair<Item, int>>();
-            for (int k = 0; row != null && k < 4; k++)
-            {
-                int type = Tables.Int(row, 4 + 2 * k), amount = Tables.Int(row, 5 + 2 * k);
-                Item have = p.Items.Find(i => i.TypeId == type);
-                if (type > 0 && (have == null || have.Amount < amount))
-                {
-                    row = null;
-                }
-                else if (type > 0)
-                {
-                    paid.Add(new KeyValuePair<Item, int>(have, amount));
-                }
-            }
-            if (row == null || !ItemTable.IsEquipment(item.TypeId) || item.BreakThroughLev != 0 || item.StrengthLev < ItemTable.StrengthCap(0))
+            List<KeyValuePair<Item, int>> paid = Materials(row, 4);
+            if (paid == null || !ItemTable.IsEquipment(item.TypeId) || item.BreakThroughLev != 0 || item.StrengthLev < ItemTable.StrengthCap(0))
             {
                 m_server.Log("tcp: break through item " + itemId + ": refused");
                 return;
@@ -594,6 +584,57 @@ namespace GameServer
             }
             item.BreakThroughLev = ItemTable.MaxStrength;
             SendItemOpt(act, role, itemId, item.BreakThroughLev);
+        }
+
+        // The materials a table row asks (4 × (item type, amount) from column first), each with the
+        // stack that pays it; null when there is no row or the player is short of one.
+        List<KeyValuePair<Item, int>> Materials(string[] row, int first)
+        {
+            List<KeyValuePair<Item, int>> paid = new List<KeyValuePair<Item, int>>();
+            for (int k = 0; row != null && k < 4; k++)
+            {
+                int type = Tables.Int(row, first + 2 * k), amount = Tables.Int(row, first + 1 + 2 * k);
+                Item have = m_server.Player.Items.Find(i => i.TypeId == type);
+                if (type > 0 && (have == null || have.Amount < amount))
+                {
+                    return null;
+                }
+                if (type > 0)
+                {
+                    paid.Add(new KeyValuePair<Item, int>(have, amount));
+                }
+            }
+            return row == null ? null : paid;
+        }
+
+        // 1005 act 7: a god weapon (slot 7) at its quality's cap (config.csv 280) advances a
+        // quality, the player at the level config.csv 284 asks, for the materials of its
+        // item_upgrade_quality.csv row (item type, new quality, 4 × (item, amount) from column 6).
+        // The weapon goes in the item list, then the echo; what can't be met gets act 8.
+        [Handles(MSG_ITEM, ITEM_UPGRADE_QUALITY)]
+        void OnUpgradeQuality(MsgReader r)
+        {
+            byte act = r.Byte();
+            long role = r.Int64();
+            long itemId = r.Int64();
+            Player p = m_server.Player;
+            Item item = p.FindItem(itemId);
+            string[] row = item == null || item.Position != 7 || item.StrengthLev < ItemTable.GodWeaponCap(item.Quality)
+                || p.Level < Tables.Int(Tables.Row("config.csv", 284), item.Quality) ? null
+                : Tables.Rows("item_upgrade_quality.csv").Find(x => Tables.Int(x, 1) == item.TypeId && Tables.Int(x, 2) == item.Quality + 1);
+            List<KeyValuePair<Item, int>> paid = Materials(row, 6);
+            if (paid == null)
+            {
+                SendItemOpt(ITEM_UPGRADE_QUALITY_FAIL, role, itemId, 0);
+                return;
+            }
+            foreach (KeyValuePair<Item, int> m in paid)
+            {
+                TakeItem(m.Key, m.Value);
+            }
+            item.Quality++;
+            SendItemChanged(item);
+            SendItemOpt(act, role, itemId, item.Quality);
         }
 
         // A treasure forged to its tops breaks through once (item_wash.csv's row of breach 1: 10
@@ -632,7 +673,7 @@ namespace GameServer
 
         // 1026 act 2 (data = a god weapon, {EXP item, amount}...): its EXP items fed to it (100 EXP
         // each); every 100 EXP is a strengthening level (item_strengthen.csv's rows of 110007), up
-        // to 20 and the player's level. The weapon goes in the item list, then the echo.
+        // to its quality's cap and the player's level. The weapon goes in the item list, then the echo.
         [Handles(MSG_ITEM_BATCH_OPT, 2)]
         void OnFeedGodWeapon(MsgReader r)
         {
@@ -660,7 +701,7 @@ namespace GameServer
                 TakeItem(f.Key, f.Value);
                 weapon.StrengthExp += 100 * f.Value;
             }
-            while (weapon.StrengthExp >= 100 && weapon.StrengthLev < System.Math.Min(ItemTable.MaxStrength, p.Level))
+            while (weapon.StrengthExp >= 100 && weapon.StrengthLev < System.Math.Min(ItemTable.GodWeaponCap(weapon.Quality), p.Level))
             {
                 weapon.StrengthExp -= 100;
                 weapon.StrengthLev++;
@@ -1175,6 +1216,12 @@ namespace GameServer
         }
 
         public const int MaxStrength = 20;
+
+        // A god weapon's strengthening cap by its quality (config.csv 280, qualities 1-5).
+        public static int GodWeaponCap(int quality)
+        {
+            return Tables.Int(Tables.Row("config.csv", 280), quality);
+        }
 
         // The strengthening cap of an item by its break-through level (0: not broken through).
         public static int StrengthCap(int breakThroughLev)

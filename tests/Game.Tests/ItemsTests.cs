@@ -753,9 +753,11 @@ public class ItemsTests
     }
 
     // GuanYu's god weapon strengthens on EXP: its strengthening panel lists the EXP items (page
-    // type 23); a tap on the Weapon Essence feeds one (100 EXP, a level).
+    // type 23); a tap on the Weapon Essence feeds one (100 EXP, a level). Fed to its quality's cap
+    // (config.csv 280: 20), it advances a quality for 10 Forge Stones (item_upgrade_quality.csv),
+    // its cap 30; short of the stones, the advance only tips.
     [Fact]
-    public void A6_FeedsAGodWeaponEXP()
+    public void A6_FeedsAGodWeaponEXPAndAdvancesItsQuality()
     {
         OpenFunctions(2009, 2014);
         OpenHero();
@@ -776,6 +778,32 @@ public class ItemsTests
         Assert.Equal(essence - 1, Amount(240008));
         Until(() => Script.Show(Strengthen).Contains("Strength " + (level + 1) + "/20"));
         Assert.Contains("txtStrengthenLevel: Strength " + (level + 1) + "/20", Script.Show(Strengthen));
+
+        for (int l = level + 2; l <= 20; l++)
+        {
+            Script.Frames(5);
+            Assert.True(Script.Tap(Strengthen + "/ExendInfo/ItemList/ExpItem_1"));
+            Until(() => CData.item.GetItemByID(weapon.nItemID).nStrengthLev == l);
+        }
+        Until(() => Script.Show(Strengthen + "/BreachInfo") != null);
+        int stones = Amount(240001), quality = CData.item.GetItemByID(weapon.nItemID).nQuality;
+        Assert.Contains("txtAmount: [73FF01]" + stones + "/10", Script.Show(Strengthen + "/BreachInfo"));
+        CItemUnitData stack = CData.item.GetItemByItemTypeID(240001)[0];
+        stack.nAmount -= stones - 9;
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
+        Assert.Equal("Not enough materials.", TipPanel.s_strTipPanelTip);
+        stack.nAmount += stones - 9;
+        Script.Frames(10);
+        Assert.Equal(quality, CData.item.GetItemByID(weapon.nItemID).nQuality);
+
+        Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
+        Until(() => CData.item.GetItemByID(weapon.nItemID).nQuality == quality + 1);
+        Assert.Equal(quality + 1, CData.item.GetItemByID(weapon.nItemID).nQuality);
+        Assert.Equal(stones - 10, Amount(240001));
+        Until(() => Script.Show(Strengthen).Contains("Strength 20/30"));
+        Assert.Contains("txtStrengthenLevel: Strength 20/30", Script.Show(Strengthen));
+        Assert.NotNull(Script.Show(Strengthen + "/ExendInfo"));
         Assert.True(Script.Tap("EquipStrengthenPanel(Clone)/BGPanel/sprMask"));
         Script.Frames(2);
         BackFromHero();
