@@ -1016,14 +1016,29 @@ public class ItemsTests
         BackToCity();
     }
 
-    // Composing: the quick pick takes two quality-3 treasures, and they become a Golden Seal.
+    // Composing: with every treasure worn (none free to compose; marked worn on the client for one
+    // tap) the quick pick only tips; with them free it takes two quality-3 treasures, and they
+    // become a Golden Seal.
     [Fact]
     public void A13_ComposesTwoTreasuresIntoABetterOne()
     {
         const string Page = TM + "ZYCompositePanel/Anchor-Bottom/GameObject/";
         OpenFunctions(2006, 2015);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
-            "tap " + TM + "Anchor-Left/GameObject/BtnForging", "frames 5", "tap " + Page + "BtnFastAdd", "frames 3" }));
+            "tap " + TM + "Anchor-Left/GameObject/BtnForging", "frames 5" }));
+        var free = CData.item.GetTreasuresByQuality(0, true);
+        try
+        {
+            free.ForEach(t => t.nSaverID = CData.role.GetRoleByIndex(0).nID);
+            TipPanel.s_strTipPanelTip = null;
+            Assert.True(Script.Tap(Page + "BtnFastAdd"));
+            Assert.Equal("Not enough treasures to compose.", TipPanel.s_strTipPanelTip);
+        }
+        finally
+        {
+            free.ForEach(t => t.nSaverID = 0);
+        }
+        Assert.True(Script.Run(new[] { "frames 10", "tap " + Page + "BtnFastAdd", "frames 3" }));
         int treasures = CData.item.GetAllTreasures(true).Count, seals = Amount(170002);
         Assert.True(Script.Tap(Page + "BtnComposite"));
         Assert.True(Script.Wait("CommonAwardPanel"));
