@@ -258,15 +258,24 @@ public class ItemsTests
         CloseStrengthen();
     }
 
-    // Strengthening: coins short of the next level's cost open the money panel and send nothing;
-    // an item at the top of the table is refused by the server (act 4).
+    // Strengthening an item below its cap: as strong as the player's level (the client's level
+    // set so for one tap), it only tips; coins short of the next level's cost open the money
+    // panel; neither sends anything. An item at the top of the table is refused by the server (act 4).
     [Fact]
     public void StrengtheningRefusals()
     {
         CItemUnitData item = OpenStrengthen();
-        int level = item.nStrengthLev, coins = CData.playerInfo.nMoney;
-        if (level < 10)
+        int level = item.nStrengthLev, coins = CData.playerInfo.nMoney, playerLevel = CData.playerInfo.nLev;
+        if (level < item.GetMaxStrengthLevel())
         {
+            CData.playerInfo.nLev = level;
+            TipPanel.s_strTipPanelTip = null;
+            Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
+            CData.playerInfo.nLev = playerLevel;
+            Assert.Equal("Equipment can't be strengthened past your level.", TipPanel.s_strTipPanelTip);
+            Script.Frames(10);
+            Assert.Equal(level, CData.item.GetItemByID(item.nItemID).nStrengthLev);
+
             CData.playerInfo.nMoney = 0;
             Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
             Assert.True(Script.Wait("MidasPanel"));
