@@ -258,15 +258,24 @@ public class ItemsTests
         CloseStrengthen();
     }
 
-    // Strengthening: coins short of the next level's cost open the money panel and send nothing;
-    // an item at the top of the table is refused by the server (act 4).
+    // Strengthening an item below its cap: as strong as the player's level (the client's level
+    // set so for one tap), it only tips; coins short of the next level's cost open the money
+    // panel; neither sends anything. An item at the top of the table is refused by the server (act 4).
     [Fact]
     public void StrengtheningRefusals()
     {
         CItemUnitData item = OpenStrengthen();
-        int level = item.nStrengthLev, coins = CData.playerInfo.nMoney;
-        if (level < 10)
+        int level = item.nStrengthLev, coins = CData.playerInfo.nMoney, playerLevel = CData.playerInfo.nLev;
+        if (level < item.GetMaxStrengthLevel())
         {
+            CData.playerInfo.nLev = level;
+            TipPanel.s_strTipPanelTip = null;
+            Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
+            CData.playerInfo.nLev = playerLevel;
+            Assert.Equal("Equipment can't be strengthened past your level.", TipPanel.s_strTipPanelTip);
+            Script.Frames(10);
+            Assert.Equal(level, CData.item.GetItemByID(item.nItemID).nStrengthLev);
+
             CData.playerInfo.nMoney = 0;
             Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
             Assert.True(Script.Wait("MidasPanel"));
@@ -753,9 +762,11 @@ public class ItemsTests
     }
 
     // GuanYu's god weapon strengthens on EXP: its strengthening panel lists the EXP items (page
-    // type 23); a tap on the Weapon Essence feeds one (100 EXP, a level).
+    // type 23); a tap on the Weapon Essence feeds one (100 EXP, a level). Fed to its quality's cap
+    // (config.csv 280: 20), it advances a quality for 10 Forge Stones (item_upgrade_quality.csv),
+    // its cap 30; short of the stones, the advance only tips.
     [Fact]
-    public void A6_FeedsAGodWeaponEXP()
+    public void A6_FeedsAGodWeaponEXPAndAdvancesItsQuality()
     {
         OpenFunctions(2009, 2014);
         OpenHero();
@@ -776,6 +787,32 @@ public class ItemsTests
         Assert.Equal(essence - 1, Amount(240008));
         Until(() => Script.Show(Strengthen).Contains("Strength " + (level + 1) + "/20"));
         Assert.Contains("txtStrengthenLevel: Strength " + (level + 1) + "/20", Script.Show(Strengthen));
+
+        for (int l = level + 2; l <= 20; l++)
+        {
+            Script.Frames(5);
+            Assert.True(Script.Tap(Strengthen + "/ExendInfo/ItemList/ExpItem_1"));
+            Until(() => CData.item.GetItemByID(weapon.nItemID).nStrengthLev == l);
+        }
+        Until(() => Script.Show(Strengthen + "/BreachInfo") != null);
+        int stones = Amount(240001), quality = CData.item.GetItemByID(weapon.nItemID).nQuality;
+        Assert.Contains("txtAmount: [73FF01]" + stones + "/10", Script.Show(Strengthen + "/BreachInfo"));
+        CItemUnitData stack = CData.item.GetItemByItemTypeID(240001)[0];
+        stack.nAmount -= stones - 9;
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
+        Assert.Equal("Not enough materials.", TipPanel.s_strTipPanelTip);
+        stack.nAmount += stones - 9;
+        Script.Frames(10);
+        Assert.Equal(quality, CData.item.GetItemByID(weapon.nItemID).nQuality);
+
+        Assert.True(Script.Tap(Strengthen + "/BreachInfo/btnBreach"));
+        Until(() => CData.item.GetItemByID(weapon.nItemID).nQuality == quality + 1);
+        Assert.Equal(quality + 1, CData.item.GetItemByID(weapon.nItemID).nQuality);
+        Assert.Equal(stones - 10, Amount(240001));
+        Until(() => Script.Show(Strengthen).Contains("Strength 20/30"));
+        Assert.Contains("txtStrengthenLevel: Strength 20/30", Script.Show(Strengthen));
+        Assert.NotNull(Script.Show(Strengthen + "/ExendInfo"));
         Assert.True(Script.Tap("EquipStrengthenPanel(Clone)/BGPanel/sprMask"));
         Script.Frames(2);
         BackFromHero();
@@ -988,14 +1025,29 @@ public class ItemsTests
         BackToCity();
     }
 
-    // Composing: the quick pick takes two quality-3 treasures, and they become a Golden Seal.
+    // Composing: with every treasure worn (none free to compose; marked worn on the client for one
+    // tap) the quick pick only tips; with them free it takes two quality-3 treasures, and they
+    // become a Golden Seal.
     [Fact]
     public void A13_ComposesTwoTreasuresIntoABetterOne()
     {
         const string Page = TM + "ZYCompositePanel/Anchor-Bottom/GameObject/";
         OpenFunctions(2006, 2015);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnTreasure", "wait TreasureMainPanel", "frames 3",
-            "tap " + TM + "Anchor-Left/GameObject/BtnForging", "frames 5", "tap " + Page + "BtnFastAdd", "frames 3" }));
+            "tap " + TM + "Anchor-Left/GameObject/BtnForging", "frames 5" }));
+        var free = CData.item.GetTreasuresByQuality(0, true);
+        try
+        {
+            free.ForEach(t => t.nSaverID = CData.role.GetRoleByIndex(0).nID);
+            TipPanel.s_strTipPanelTip = null;
+            Assert.True(Script.Tap(Page + "BtnFastAdd"));
+            Assert.Equal("Not enough treasures to compose.", TipPanel.s_strTipPanelTip);
+        }
+        finally
+        {
+            free.ForEach(t => t.nSaverID = 0);
+        }
+        Assert.True(Script.Run(new[] { "frames 10", "tap " + Page + "BtnFastAdd", "frames 3" }));
         int treasures = CData.item.GetAllTreasures(true).Count, seals = Amount(170002);
         Assert.True(Script.Tap(Page + "BtnComposite"));
         Assert.True(Script.Wait("CommonAwardPanel"));
