@@ -614,7 +614,8 @@ public class ShopsTests
         }));
         int honor = CData.playerInfo.GetHonorByAreaID(1);
         GameObject.Find(Honor + "Center/ScrollView").transform.GetChild(3).Find("ExchangeBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Script.Frames(5);
+        for (int i = 0; i < 20 && CData.item.GetAmountByTypeID(CConfig.Config.nAddHonorItemTypeID) != 5; i++)
+            Script.Frames(5);
         Assert.Equal(5, CData.item.GetAmountByTypeID(CConfig.Config.nAddHonorItemTypeID));
         Assert.True(Script.Run(new[] { "tap " + Honor + "HonorInfo/BtnAddHonor", "wait HonorBuyPanel" }));
         Assert.EndsWith(": 5", Script.Show("HonorBuyPanel(Clone)/PanelMain/UseAmountLabel").Trim());
