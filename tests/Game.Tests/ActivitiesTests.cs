@@ -26,27 +26,7 @@ public class ActivitiesTests
     // With the gold spent elsewhere, BUTTON opens the pay prompt (cancelled); the gold is given back.
     static void RefusedWithoutTheGold(string button)
     {
-        WithoutTheGold("tap " + button, "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel");
-    }
-
-    // The STEPS run with the gold spent elsewhere; the gold is given back.
-    static void WithoutTheGold(params string[] steps)
-    {
-        int gold = CData.playerInfo.nEMoney;
-        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(-gold));
-        try
-        {
-            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
-                Script.Frames(5);
-            Assert.True(Script.Run(steps));
-        }
-        finally
-        {
-            Assert.True(GameServer.GameSession.ChangeGoldElsewhere(gold));
-            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
-                Script.Frames(5);
-        }
-        Assert.Equal(gold, CData.playerInfo.nEMoney);
+        CityFixture.WithoutTheGold("tap " + button, "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel");
     }
 
     [Fact]
@@ -256,7 +236,7 @@ public class ActivitiesTests
         const string Slots = "LotteryMoneyPanel(Clone)/MainPanel";
         Script.Frames(40);
         // Opened without the gold, the spin button opens the recharge shop.
-        WithoutTheGold("tap " + Hud + "/TopContainer/Buttons/btnLotteryMoney", "wait LotteryMoneyPanel", "frames 40",
+        CityFixture.WithoutTheGold("tap " + Hud + "/TopContainer/Buttons/btnLotteryMoney", "wait LotteryMoneyPanel", "frames 40",
             "tap " + Slots + "/BtnOpt", "wait RechangePanel", "tap RechangePanel(Clone)/PanelMain/btnClose", "frames 5", "tap " + Return, "wait MainHUDMainPanel");
         Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnLotteryMoney", "wait LotteryMoneyPanel" }));
         Script.Frames(5);

@@ -31,6 +31,27 @@ public class CityFixture : IDisposable
         if (Directory.Exists(Persistent))
             Directory.Delete(Persistent, true);
     }
+
+    // The STEPS run with the player's gold spent elsewhere (the GameServer stand-in's test call); the
+    // gold is given back.
+    public static void WithoutTheGold(params string[] steps)
+    {
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(-gold));
+        try
+        {
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
+                Player.Script.Frames(5);
+            Assert.True(Player.Script.Run(steps));
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.ChangeGoldElsewhere(gold));
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+                Player.Script.Frames(5);
+        }
+        Assert.Equal(gold, CData.playerInfo.nEMoney);
+    }
 }
 
 [CollectionDefinition("City")]

@@ -29,26 +29,6 @@ public class ShopsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
-    // The STEPS run with the gold spent elsewhere; the gold is given back.
-    static void WithoutTheGold(params string[] steps)
-    {
-        int gold = CData.playerInfo.nEMoney;
-        Assert.True(GameSession.ChangeGoldElsewhere(-gold));
-        try
-        {
-            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != 0; i++)
-                Script.Frames(5);
-            Assert.True(Script.Run(steps));
-        }
-        finally
-        {
-            Assert.True(GameSession.ChangeGoldElsewhere(gold));
-            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
-                Script.Frames(5);
-        }
-        Assert.Equal(gold, CData.playerInfo.nEMoney);
-    }
-
     // A cell's exchange button opens the exchange pane; its button buys.
     static void Buy(string cell)
     {
@@ -317,7 +297,7 @@ public class ShopsTests
         Assert.Equal(gold + 20, CData.playerInfo.nEMoney);
         Assert.Contains("Label: Claimed", Script.Show(Info + "VIPGift/VIPFreeGift/BtnActive"));
         // Without the gold the bundle opens the pay prompt.
-        WithoutTheGold("tap " + Info + "VIPGift/VIPEMoneyGift/BtnActive", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel");
+        CityFixture.WithoutTheGold("tap " + Info + "VIPGift/VIPEMoneyGift/BtnActive", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel");
         Assert.Equal(potions, CData.item.GetAmountByTypeID(141103L));
         Assert.True(Script.Run(new[] { "tap " + Info + "VIPGift/VIPEMoneyGift/BtnActive", "wait CommonAwardPanel" }));
         Script.Frames(Script.SettleFrames);
@@ -406,7 +386,7 @@ public class ShopsTests
         Assert.True(GameSession.OpenMysteryShop(2));
         try
         {
-            WithoutTheGold(
+            CityFixture.WithoutTheGold(
                 "tap MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd", "wait MidasPanel",
                 "tap MidasPanel(Clone)/MainPanel/btnOK", "wait PayPanel", Cancel,
                 "tap MidasPanel(Clone)/MainPanel/btnClose", "wait MainHUDMainPanel",
