@@ -45,6 +45,7 @@ public class ActionTaskItem : MonoBehaviour {
         btnGo = transform.FindChild("btnGo").GetComponent<ExButton>();
         btnGo.onClick.Add(new EventDelegate(onBtnGo));
         btnGo.gameObject.SetActive(false);
+        transform.FindChild("btnCancel").GetComponent<ExButton>().onClick.Add(new EventDelegate(onBtnCancelClickEvent));
         //任务完成度 星级
         for (int i = 1; i <= 5; i++) {
             string strTmpName = "StarList/Star" + i;

@@ -439,6 +439,22 @@ public class TasksTests
         WithdrawActionTask(4006);
     }
 
+    // An action task dropped from its cell: the cancel panel asks, OK drops it (1418 act 8) and the
+    // board no longer holds it.
+    [Fact]
+    public void DropAnActionTask()
+    {
+        OfferActionTask(4006);
+        OpenTaskBoard();
+        Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnCancel"));
+        Assert.True(Script.Tap("ActionTaskPanel(Clone)/CancelPanel/PanelMain/btnOK"));
+        for (int i = 0; i < 10 && ActionTask(4006) != null; i++)
+            Script.Frames(5);
+        Assert.Null(ActionTask(4006));
+        Assert.Null(UnityEngine.GameObject.Find("ActionTaskPanel(Clone)/CancelPanel/PanelMain"));
+        CloseTaskBoard();
+    }
+
     // A task of a template put on the server's board with the lowest id (so it is shown first), and
     // asked for as a login does; then taken off again.
     static void OfferActionTask(int template)
