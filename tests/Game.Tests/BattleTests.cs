@@ -612,6 +612,46 @@ public class BattleTests
         BackToCity();
     }
 
+    // With the round's fights used elsewhere (the test's call), no rivals are sought: the game's tip.
+    [Fact]
+    public void LeagueRivalsAreNotSoughtWithoutAFightLeft()
+    {
+        Assert.True(GameServer.GameSession.LeagueFightsUsedElsewhere(true));
+        try
+        {
+            Assert.True(Script.Run(OpenLeague));
+            Assert.Contains("ChallengeTimes/value: 0", Script.Show("MartialArtsPanel(Clone)/PanelMain"));
+            TipPanel.s_strTipPanelTip = string.Empty;
+            Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnStart" }));
+            Assert.Equal("No fights left today.", TipPanel.s_strTipPanelTip);
+            Assert.Null(UnityEngine.GameObject.Find("MartialArtsPanel(Clone)/PanelChallenge"));
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.LeagueFightsUsedElsewhere(false));
+        }
+        BackToCity();
+    }
+
+    // A player without league fights (the server's records set aside by the test's call) is told so.
+    [Fact]
+    public void LeagueRecordsAreNotShownWhenThereAreNone()
+    {
+        Assert.True(GameServer.GameSession.HideLeagueHistory(true));
+        try
+        {
+            Assert.True(Script.Run(OpenLeague));
+            Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "frames 10" }));
+            Assert.Equal("No league fights yet.", TipPanel.s_strTipPanelTip);
+            Assert.Null(UnityEngine.GameObject.Find("MartialArtsRecordPanel(Clone)"));
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.HideLeagueHistory(false));
+        }
+        BackToCity();
+    }
+
     [Fact]
     public void ArenaRivalWhoBeatThePlayerIsFoughtBackFromTheCity()
     {
