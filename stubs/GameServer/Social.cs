@@ -654,11 +654,12 @@ namespace GameServer
 
         const int RankRowsPerFrame = 6;
         const byte RANK_FORCE = 1;
+        const byte RANK_LEAGUE_BRONZE = 23, RANK_LEAGUE_KING = 27;
 
-        // CMsgQueryRankRec: byte board. stRankList: the world's players and the player in order of
-        // the board's value (power on board 1, level on the others), the player's place, rows of
-        // (rank, value, value2, id, face, level, corps members, corps limit, name[16], corps[16],
-        // 3 heroes (id, type, face, level, rank)), in frames.
+        // CMsgQueryRankRec: byte board. stRankList: the world's players and the player (on a league
+        // board, only the player's group's) in order of the board's value (power on board 1, level on
+        // the others), the player's place, rows of (rank, value, value2, id, face, level, corps
+        // members, corps limit, name[16], corps[16], 3 heroes (id, type, face, level, rank)), in frames.
         [Handles(MSG_QUERY_RANK_REC)]
         void OnRankQuery(MsgReader r)
         {
@@ -667,6 +668,9 @@ namespace GameServer
             OtherPlayer me = new OtherPlayer { Id = p.Id, Name = p.Name, Level = p.Level, Vip = p.Vip, Face = p.Face, Power = p.Power };
             List<OtherPlayer> rows = new List<OtherPlayer>(m_server.Others);
             rows.Add(me);
+            // The league's players all stand in the player's group: the other groups' boards are empty.
+            if (board >= RANK_LEAGUE_BRONZE && board <= RANK_LEAGUE_KING && board - RANK_LEAGUE_BRONZE + 1 != p.LeagueGroup)
+                rows.Clear();
             Func<OtherPlayer, int> value = o => board == RANK_FORCE ? o.Power : o.Level;
             rows.Sort((a, b) => value(b).CompareTo(value(a)));
             int mine = rows.IndexOf(me) + 1;

@@ -524,6 +524,9 @@ public class BattleTests
         Assert.Contains("ButtonList/BtnLeagueTotal: sprite fy2", board);
         Assert.Contains("ButtonList/LeagueButtons/BtnLevel1: sprite fy2", board);
         Assert.Contains("LeagueRankInfo/name: ", board);
+        // Another group's board (the king's) has nobody on it: the game says so.
+        Assert.True(Script.Run(new[] { "tap RankMainPanel(Clone)/MainPanel/ButtonList/LeagueButtons/BtnLevel5", "frames 10" }));
+        Assert.Contains("Nobody is on this board yet.", Script.Show("RankMainPanel(Clone)/MainPanel/RankList/NoBody"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MartialArtsPanel" }));
         BackToCity();
     }
