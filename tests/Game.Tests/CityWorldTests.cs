@@ -283,10 +283,6 @@ public class CityWorldTests
     [Fact]
     public void TavernPaidGuessShortOfGoldOpensThePayPrompt()
     {
-        // The server's gold hook reaches the session that opened the arena: it is opened once first.
-        Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 35",
-            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3002", "wait ArenaPanel" }));
-        BackToCity();
         int gold = CData.playerInfo.nEMoney;
         Assert.True(GameServer.GameSession.ChangeGoldElsewhere(19 - gold));
         try
