@@ -246,6 +246,9 @@ namespace GameServer
             // The achievements (task type 8): one reached, its reward waiting; one under way.
             new TaskRecord { Id = 401, Template = 8001, Data1 = 5 },
             new TaskRecord { Id = 402, Template = 8002, Data1 = 3 },
+            // The day's map events (task type 5): the trade run and the tavern game (the rumours' rows).
+            new TaskRecord { Id = 501, Template = 6001 },
+            new TaskRecord { Id = 502, Template = 6002 },
         };
         public long NextTaskId = 1000;
         // Action tasks handed in today (one before the game starts), the task box's levels taken (bit

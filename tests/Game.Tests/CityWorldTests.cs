@@ -486,6 +486,60 @@ public class CityWorldTests
         Assert.Null(Script.Show("MapRumourPanel(Clone)"));
     }
 
+    // The day's map events (1418's task list: task_template.csv's trade run and tavern game) give the
+    // rumours their tavern and trade rows (all rows are named by their title level: found by their
+    // kind). The tavern's reset sends its hero away (1449 type 2), the trade's buys better news (1447
+    // type 2); the tavern's go walks to the tavern's city and opens the tavern.
+    [Fact]
+    public void RumoursTavernAndTradeRowsRefreshAndGoToTheTavern()
+    {
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int hero = server.PubGeneralsTypeId, news = server.TradeNewsLevel, refreshes = server.TradeRefreshTimes;
+        // Not the week's hero (generals_weekly.csv), who is not sent away; the other one comes.
+        int weekly = CConfig.GeneralsWeeklyConfig.GetData(Utils.GetDayOfWeek()).nGenerals;
+        int first = weekly == 101010 ? 102010 : 101010, next = first == 101010 ? 102010 : 101010;
+        lock (server)
+        {
+            server.PubGeneralsTypeId = first;
+            server.TradeNewsLevel = 1;
+        }
+        try
+        {
+            GoOut();
+            Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 35" }));
+            GameObject rumours = GameObject.Find("MapRumourPanel(Clone)");
+            Transform pub = rumours.GetComponentInChildren<MapRumourPanelSubItemPub>().transform;
+            Transform trade = rumours.GetComponentInChildren<MapRumourPanelSubItemRunBusiness>().transform;
+            Assert.Equal(1f, pub.Find("Container").GetComponent<UIWidget>().alpha);
+            Assert.Equal(1f, trade.Find("Container").GetComponent<UIWidget>().alpha);
+            Assert.Equal("3", pub.Find("Container/LabelTime").GetComponent<UILabel>().text);
+            Assert.Contains(CConfig.RoleType.GetRoleTypeByID(first).strName, pub.Find("Container/Tip").GetComponent<UILabel>().text);
+            Assert.True(Script.Tap(pub.Find("Container/BtnReset").gameObject));
+            Script.Frames(20);
+            Assert.Contains(CConfig.RoleType.GetRoleTypeByID(next).strName, pub.Find("Container/Tip").GetComponent<UILabel>().text);
+            // The news pays 1.2 times at its second level (config.csv's type 101).
+            Assert.True(Script.Tap(trade.Find("Container/BtnReset").gameObject));
+            Script.Frames(20);
+            Assert.Equal(2, CData.cityInfo.nowTradeInfo.nNewsLev);
+            Assert.Contains("1.2", trade.Find("Container/LabelAwardRate").GetComponent<UILabel>().text);
+            Assert.True(Script.Tap(pub.Find("Container/BtnConfirm").gameObject));
+            for (int i = 0; i < 120 && !CUIManager.singleton.IsUIPanelVisiableByID(1555); i++)
+                Script.Frames(5);
+            Assert.True(Script.Wait("CityPubPanel"), "tip " + TipPanel.s_strTipPanelTip);
+            Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, Luoyang) < 2f);
+            BackToCity();
+        }
+        finally
+        {
+            lock (server)
+            {
+                server.PubGeneralsTypeId = hero;
+                server.TradeNewsLevel = news;
+                server.TradeRefreshTimes = refreshes;
+            }
+        }
+    }
+
     [Fact]
     public void RumoursCityWarShowsTheMastersBoxes()
     {
