@@ -132,6 +132,36 @@ namespace GameServer
             return true;
         }
 
+        /// <summary>The player's friends and blacklist are changed elsewhere (on another device): only
+        /// a test calls this, to leave a list full or empty, then to put it back. Each player gone from
+        /// a list and each one new in the blacklist is told as the relation's answers tell it (ops 2
+        /// and 1), then the friends as the friend list's answer.</summary>
+        public void SetRelations(List<Friend> friends, List<long> black)
+        {
+            List<Friend> gone;
+            List<long> unblocked, blocked;
+            friends = new List<Friend>(friends);
+            black = new List<long>(black);
+            lock (Player)
+            {
+                gone = Player.Friends.FindAll(f => !friends.Exists(n => n.Id == f.Id));
+                unblocked = Player.Black.FindAll(b => !black.Contains(b));
+                blocked = black.FindAll(b => !Player.Black.Contains(b));
+                Player.Friends.Clear();
+                Player.Friends.AddRange(friends);
+                Player.Black.Clear();
+                Player.Black.AddRange(black);
+            }
+            foreach (Friend f in gone)
+                Broadcast(GameSession.MSG_USER_RELATION_OPT, GameSession.RelationInfo(new MsgWriter(), 2, 0, FindOther(f.Id), f));
+            foreach (long b in unblocked)
+                Broadcast(GameSession.MSG_USER_RELATION_OPT, GameSession.RelationInfo(new MsgWriter(), 2, 1, FindOther(b), null));
+            foreach (long b in blocked)
+                Broadcast(GameSession.MSG_USER_RELATION_OPT, GameSession.RelationInfo(new MsgWriter(), 1, 1, FindOther(b), null));
+            foreach (MsgWriter w in GameSession.RelationList(0, string.Empty, friends.ConvertAll(f => FindOther(f.Id)).FindAll(o => o != null), o => friends.Find(f => f.Id == o.Id)))
+                Broadcast(GameSession.MSG_QUERY_USER_RELATION, w);
+        }
+
         /// <summary>Another player speaks: a line in a channel (1 world, 3 private, 5 friend: to the
         /// player), as the client receives it from the world.</summary>
         public void Say(OtherPlayer from, byte channel, string text)
@@ -428,7 +458,7 @@ namespace GameServer
         const int FriendStaminaGift = 1;
 
         // stUserRelationInfo of another player, as the relation answers and list rows carry it.
-        static MsgWriter RelationInfo(MsgWriter w, byte op, byte rel, OtherPlayer o, Friend f)
+        internal static MsgWriter RelationInfo(MsgWriter w, byte op, byte rel, OtherPlayer o, Friend f)
         {
             w.Byte(op).Byte(rel).Fixed(o != null ? o.Name : string.Empty, NameSize).Int64(o != null ? o.Id : 0);
             w.Int(o != null ? o.Face : 0).Int(o != null ? o.Level : 0).Int(o != null ? o.Vip : 0);
@@ -446,6 +476,15 @@ namespace GameServer
         // A list of players as stUserRelationList (relation type, end flag, name, rows), in frames.
         void SendRelationList(short msgId, byte rel, string name, List<OtherPlayer> list, Func<OtherPlayer, Friend> friendOf)
         {
+            foreach (MsgWriter w in RelationList(rel, name, list, friendOf))
+            {
+                Send(msgId, w);
+            }
+        }
+
+        internal static List<MsgWriter> RelationList(byte rel, string name, List<OtherPlayer> list, Func<OtherPlayer, Friend> friendOf)
+        {
+            List<MsgWriter> frames = new List<MsgWriter>();
             int at = 0;
             do
             {
@@ -455,10 +494,11 @@ namespace GameServer
                 {
                     RelationInfo(w, 0, rel, list[i], friendOf(list[i]));
                 }
-                Send(msgId, w);
+                frames.Add(w);
                 at += n;
             }
             while (at < list.Count);
+            return frames;
         }
 
         List<OtherPlayer> OthersOf(List<long> ids)

@@ -522,6 +522,110 @@ public class SocialTests
         CloseFriends();
     }
 
+    // The player's friends and blacklist are set elsewhere for the STEPS (the client is told) and put
+    // back after them.
+    static void WithRelations(List<Friend> friends, List<long> black, System.Action steps)
+    {
+        List<Friend> hadFriends = new List<Friend>(World.Player.Friends);
+        List<long> hadBlack = new List<long>(World.Player.Black);
+        int shown = CData.userRelation.GetAllFriend().Count;
+        World.SetRelations(friends, black);
+        try
+        {
+            for (int i = 0; i < 40 && (CData.userRelation.GetAllFriend().Count != friends.Count || CData.userRelation.GetBlackListCount() != black.Count); i++)
+                Script.Frames(5);
+            steps();
+        }
+        finally
+        {
+            World.SetRelations(hadFriends, hadBlack);
+            for (int i = 0; i < 40 && (CData.userRelation.GetAllFriend().Count != shown || CData.userRelation.GetBlackListCount() != hadBlack.Count); i++)
+                Script.Frames(5);
+        }
+        Assert.Equal(shown, CData.userRelation.GetAllFriend().Count);
+    }
+
+    // A friend list at its limit (config.csv 12: 50), filled with recruits of the world: asking a
+    // found player and accepting his application are refused with the game's message.
+    [Fact]
+    public void AFullFriendListTakesNoMoreFriends()
+    {
+        List<OtherPlayer> made = new List<OtherPlayer>();
+        List<Friend> full = new List<Friend>(World.Player.Friends);
+        for (int i = 1; full.Count < CConfig.Config.baseFriendLimit; i++)
+        {
+            made.Add(new OtherPlayer { Id = 29000 + i, Name = "Recruit " + i, Level = 20, Face = 2, Online = true });
+            full.Add(new Friend { Id = 29000 + i });
+        }
+        OtherPlayer drifter = new OtherPlayer { Id = 29100, Name = "Drifter", Level = 20, Face = 3, Online = true };
+        made.Add(drifter);
+        World.Others.AddRange(made);
+        try
+        {
+            WithRelations(full, World.Player.Black, () =>
+            {
+                Assert.Equal(50, CData.userRelation.GetAllFriend().Count);
+                World.Apply(drifter);
+                OpenFriends("BtnOther");
+                Assert.Contains("txtName: Drifter", Script.Show(FirstCell));
+                Assert.True(Script.Tap(FirstCell + "/apply/btnR"));
+                Assert.Contains("Your friend list is full.", Tip());
+                Assert.Contains(drifter.Id, World.Player.Applications);
+                OpenFriends();
+                Assert.True(Script.Run(new[] { "tap " + FriendList + "/btnList/BtnFind", "type " + AddPanel + "/TalkInput/Input Drifter", "tap " + AddPanel + "/TalkInput/btnSearch" }));
+                Assert.True(Script.Tap(AddPanel + "/friendList/Scroll View/FriendCell(Clone)/btnAdd"));
+                Assert.Contains("Your friend list is full.", Tip());
+                Assert.DoesNotContain(drifter.Id, World.Player.Applied);
+                CloseFriends();
+                OpenFriends("BtnOther");                        // his application refused: the list as found
+                Assert.True(Script.Run(new[] { "tap " + FirstCell + "/apply/btnX", "frames 5" }));
+                Assert.DoesNotContain(drifter.Id, World.Player.Applications);
+                CloseFriends();
+            });
+        }
+        finally
+        {
+            World.Player.Applications.Remove(drifter.Id);
+            World.Others.RemoveAll(made.Contains);
+        }
+    }
+
+    // With no friends (all gone elsewhere), giving stamina to all has no one to go to.
+    [Fact]
+    public void WithoutFriendsNoStaminaIsGiven()
+    {
+        WithRelations(new List<Friend>(), World.Player.Black, () =>
+        {
+            Assert.Equal(0, CData.userRelation.GetFriendCount());
+            OpenFriends();
+            Assert.True(Script.Tap(FriendList + "/friendList/btnGive"));
+            Assert.Contains("You have no friends yet.", Tip());
+            CloseFriends();
+        });
+    }
+
+    // Sun Ce's chat line's menu is open when he is blocked elsewhere (on another device): blocking
+    // him again is refused with the game's message.
+    [Fact]
+    public void BlockingAPlayerAlreadyBlockedIsRefused()
+    {
+        World.Say(World.FindOther("Sun Ce"), 1, "spare arrows");
+        OpenChat("world");
+        Assert.True(Script.Run(new[] { "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel" }));
+        Assert.Contains("txtPlayerName: Sun Ce", Script.Show("PlayerOperaPanel(Clone)/PanelMain/PlayerInfo"));
+        WithRelations(World.Player.Friends, new List<long>(World.Player.Black) { 20007 }, () =>
+        {
+            Assert.True(CData.userRelation.IsInBlackList(20007));
+            Assert.True(Script.Tap("PlayerOperaPanel(Clone)/PanelMain/Buttons/btnShield"));
+            Assert.Equal("This player is in your blacklist.", TipPanel.s_strTipPanelTip);
+        });
+        Assert.False(CData.userRelation.IsInBlackList(20007));
+        CloseChat();
+        if (GameObject.Find("PlayerOperaPanel(Clone)") != null)
+            Script.Tap("PlayerOperaPanel(Clone)/PanelMain/btnClose");
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
     // ---- rankings ----
 
     const string Rank = "RankMainPanel(Clone)/MainPanel";
