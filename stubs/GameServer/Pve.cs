@@ -59,15 +59,15 @@ namespace GameServer
         public int ExpeditionDraws = 0;                               // the last chest's draws after its first
         public const int ExpeditionFreeResets = 1;                    // config.csv type 159
 
-        // The personal boss: fights used and bought today, buffs bought (bits: 1 critical, 2 attack,
-        // 4 attack speed).
-        public int BossFought = 1, BossBought = 0, BossBuff = 0;
+        // The personal boss: fights used and bought today (none yet), buffs bought (bits: 1 critical,
+        // 2 attack, 4 attack speed).
+        public int BossFought = 0, BossBought = 0, BossBuff = 0;
         public const int BossBuffCost = 10;                           // config.csv type 120
         public const int BossBuys = 2;                                // fun_config.csv 3013 at VIP 0
         public const int BossFreeFights = 2;                          // config.csv type 120 data5
         public int BossBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
         // The player's best damage on the boss today (its rank row shows once it fought).
-        public int BossDamage = 12000;
+        public int BossDamage = 0;
 
         // The team boss: the team the player is in (0: none), its fights left and bought today.
         public int TeamId = 0;

@@ -221,14 +221,28 @@ public class PveTests
         BackFromActivity();
     }
 
+    // Stage 1-1's five fights of the day used up (swept, one a round): its start is refused; the
+    // attempts bought back for gold, all five are there again and there is nothing to buy.
     [Fact]
     public void StageAttemptsAreBoughtOnlyOnceUsed()
     {
-        const string Info = "UIDuplicateInfoPanel(Clone)/DuplicateInfo";
+        const string Info = "UIDuplicateInfoPanel(Clone)/DuplicateInfo", Result = "UIDuplicateInfoPanel(Clone)/WipePanel/Result/BGSprite/Bottom";
         OpenStory();
         Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
-        // Stage 1-1: fights of its five used today (two at the start).
-        Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) > 0));
+        Script.Frames(Script.SettleFrames * 2);     // the stage's fights used come with the panel
+        Assert.True(Script.Run(new[] { "tap " + Info + "/WipeBtn", "frames 5", "tap UIDuplicateInfoPanel(Clone)/WipePanel/Ready/Wipe/WipeBtn" }));
+        // (A sweep again takes taps a second after the last.)
+        for (int i = 0; i < 20 && CData.duplicate.GetDuplicateFightTimes(101010) < 5; i++)
+        {
+            int used = CData.duplicate.GetDuplicateFightTimes(101010);
+            Until(() => CData.duplicate.GetDuplicateFightTimes(101010) > used);
+            Script.Frames(Script.SettleFrames * 2);
+            Script.Tap(Result + "/Wipe/WipeBtn");
+        }
+        Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) == 5));
+        Assert.True(Script.Run(new[] { "frames 10", "tap UIDuplicateInfoPanel(Clone)/WipePanel/Result/BGSprite/Top/btnClose", "frames 5", "tap " + Info + "/StartBtn" }));
+        Assert.Equal("No attempts left at this stage today.", TipPanel.s_strTipPanelTip);
+        Assert.Null(GameObject.Find("FightHUDMainPanel(Clone)"));
         Assert.True(Script.Run(new[] { "tap " + Info + "/ResetFightTimes", "wait CommonBuyPanel" }));
         Assert.Contains("txtInfo/UICost/txtValue: 10", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 10"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
@@ -384,27 +398,38 @@ public class PveTests
     public void PersonalBossBuysABuffAndAFightThenFights()
     {
         const string Main = "BossPanel(Clone)/MainPanel";
+        TipPanel.s_strTipPanelTip = null;
         OpenActivity(3004, "BossPanel");
-        // Two free fights a day, one used.
-        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 1"));
+        // Two free fights a day, none used: the panel's query of my damage today finds none.
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        Assert.True(Until(() => TipPanel.s_strTipPanelTip == "You have not fought the boss today."));
         Assert.True(Script.Run(new[] { "tap " + Main + "/Buff/BuffAtk", "tap " + Main + "/Buff/BuyBtn" }));
         Assert.True(Until(() => CData.duplicate.m_iRoleBossBuff == 2));
         Assert.True(Script.Run(new[] { "tap " + Main + "/FightTimes/AddTimesBtn", "wait CommonBuyPanel" }));
         Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 20"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
-        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 3", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 3"));
         // A fight with the line-up picked, until its time is up or the heroes fall: the result shows
         // the damage dealt.
         Assert.True(Script.Run(new[] { "tap " + Main + "/FightButton", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
         string shown = FightToItsEnd("Boss");
-        Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(shown, "Point2/Damage: (\\d+)").Groups[1].Value) > 0);
-        // Less than today's best (12000), second in the player's group still; one fight used.
-        Assert.Contains("Point1/Rank: 2", shown);
+        int damage = int.Parse(System.Text.RegularExpressions.Regex.Match(shown, "Point2/Damage: (\\d+)").Groups[1].Value);
+        Assert.True(damage > 0);
+        // Below Guan Yu's 30000 and Zhang Fei's 8000 in the player's group (the heroes fall to the
+        // boss long before); one fight used.
+        Assert.Contains("Point1/Rank: 3", shown);
         Assert.True(Script.Wait("BossPanel"));
-        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 1", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 1"));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        // My damage today, by the line-up's heroes (the first dealt half of it).
+        Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/DamageButton"));
+        string mine = ShowWhen("BossPanel(Clone)/MyDamagePanel", "Role0/DamageNum");
+        Assert.Contains("Title/TimeLabel: 60", mine);
+        Assert.Contains("Role0/Name: GuanYu[-]", mine);
+        Assert.Contains("Role0/DamageNum: " + damage / 2, mine);
+        Assert.True(Script.Tap("BossPanel(Clone)/MyDamagePanel/CloseBtn"));
         // The day's second purchase (VIP 0: two, fun_config 301300), then no more.
         Assert.True(Script.Run(new[] { "tap " + Main + "/FightTimes/AddTimesBtn", "wait CommonBuyPanel", "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK" }));
-        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
+        Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 3", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 3"));
         Assert.True(Script.Tap(Main + "/FightTimes/AddTimesBtn"));
         Assert.Equal("No more purchases today.", TipPanel.s_strTipPanelTip);
         BackFromActivity();
@@ -416,25 +441,15 @@ public class PveTests
         const string Rank = "BossPanel(Clone)/DamageRankPanel/Main";
         OpenActivity(3004, "BossPanel");
         Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/RankButton"));
-        // Level 30 is the group of levels 30-49; the player's damage is second there.
-        string shown = ShowWhen(Rank, "RankContent/rank: 2");
+        // Level 30 is the group of levels 30-49; Guan Yu's damage is the best there.
+        string shown = ShowWhen(Rank, "PlayerNameLabel: Guan Yu");
         Assert.Contains("GroupButton1: sprite fy2", shown);
         Assert.Contains("PlayerNameLabel: Guan Yu", shown);
-        Assert.Contains("RankContent/rank: 2", shown);
         Assert.True(Script.Tap(Rank + "/GroupButton0"));
         Assert.Contains("PlayerNameLabel: Zhao Yun", ShowWhen(Rank, "PlayerNameLabel: Zhao Yun"));
         Assert.Single(CData.duplicate.GetBossDamageList(1).dictBossDamage);
         Assert.True(Script.Tap("BossPanel(Clone)/DamageRankPanel/CloseBtn"));
-        // My damage today, by the line-up's heroes.
-        Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/DamageButton"));
-        string mine = ShowWhen("BossPanel(Clone)/MyDamagePanel", "TotalDamageLabel");
-        Assert.Contains("Title/TimeLabel: 60", mine);
-        Assert.Contains("Title/TotalDamageLabel: 12000", mine);
-        Assert.Contains("Role0/Name: GuanYu[-]", mine);
-        Assert.Contains("Role0/DamageNum: 6000", mine);
-        Assert.Contains("Role2/DamageNum: 2000", mine);
-        Assert.True(Script.Tap("BossPanel(Clone)/MyDamagePanel/CloseBtn"));
-        Assert.Null(GameObject.Find("BossPanel(Clone)/MyDamagePanel"));
+        Assert.Null(GameObject.Find("BossPanel(Clone)/DamageRankPanel"));
         BackFromActivity();
     }
 
