@@ -83,6 +83,26 @@ public class GuildTests
         Run("wait MainHUDMainPanel");
     }
 
+    // The player's gold set to GOLD elsewhere while ACT runs, then given back.
+    static void WithGold(int gold, System.Action act)
+    {
+        int held = CData.playerInfo.nEMoney;
+        Assert.True(GameServer.GameSession.ChangeGoldElsewhere(gold - held));
+        try
+        {
+            for (int i = 0; i < 20 && CData.playerInfo.nEMoney != gold; i++)
+                Script.Frames(5);
+            act();
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.ChangeGoldElsewhere(held - gold));
+        }
+        for (int i = 0; i < 20 && CData.playerInfo.nEMoney != held; i++)
+            Script.Frames(5);
+        Assert.Equal(held, CData.playerInfo.nEMoney);
+    }
+
     static void OpenManagement()
     {
         Run("tap " + Info + "/CorpInfo/btnCorpManage", "wait CorpSubManagePanel");
@@ -583,6 +603,12 @@ public class GuildTests
         send = Script.Show(Send);
         Assert.Contains("value/Label: 200", send);
         Assert.Contains("cost/Label: 100", send);
+        // Short of the extra gold (spent elsewhere): the pay prompt, nothing sent.
+        WithGold(99, () =>
+        {
+            Run("tap " + Send + "/button", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel");
+            Assert.NotEmpty(CData.corps.GetMyRedPacket());
+        });
         Run("tap " + Send + "/button");
         Assert.Contains("The red packet is sent.", Tip());
         Script.Frames(10);
@@ -609,6 +635,9 @@ public class GuildTests
         Assert.Contains("txtTaskInfo: Patrol the guild's roads.", task);
         Assert.Contains("txtStep: Guild tasks today: 0/3", task);
         Assert.Contains("btnFastComplete/txtEMoneyCost: 20", task);
+        // Short of its gold: the pay prompt, the task stays.
+        WithGold(19, () => Run("tap " + Task + "/btnFastComplete", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel"));
+        Assert.Contains("txtStep: Guild tasks today: 0/3", Script.Show(Task));
         int gold = CData.playerInfo.nEMoney;
         long coins = CData.playerInfo.nMoney;
         Run("tap " + Task + "/btnFastComplete", "frames 10");
@@ -640,6 +669,9 @@ public class GuildTests
         Assert.Contains("DamagePercentLabel: 62%", boss);
         Assert.Contains("Rank0/NameLabel: Guan Yu", boss);
         Assert.Contains("Rank1/DamageLabel: 15000", boss);
+        // Short of the inspiration's gold: the pay prompt, nothing asked.
+        WithGold(19, () => Run("tap " + Boss + "/BossInfo/PanelInfo/SpecialInspireBtn", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel"));
+        Assert.Equal(0, CData.duplicate.GetCorpBossInspire());
         int gold = CData.playerInfo.nEMoney;
         Run("tap " + Boss + "/BossInfo/PanelInfo/SpecialInspireBtn");
         Assert.Contains("Inspired: your attack is stronger.", Tip());
