@@ -952,6 +952,13 @@ namespace GameServer
             Send(1401, new MsgWriter().Int(GUILD_GIFT_DRAW).Int(0).Byte(1).Int(Tables.Int(row, 0)).Byte(1).Int(amount));
         }
 
+        // A new day (GameSession.NewDay): the guild gift's draws start over; the client is told (stFunUsers).
+        void NewDayOfGuild(Player p)
+        {
+            p.CorpsGiftDraws = 0;
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_GIFT).Short(0));
+        }
+
         // --- 1522-1525: red packets ----------------------------------------------------------------
         // CMsgRedBagOpt: byte act (0 mine, 1 the guild's, 2 send, 3 take a share, 4 who took what),
         // n64 packet, int rate, int shares. stRedPacket (1522): byte act, n64 packet, int, int.

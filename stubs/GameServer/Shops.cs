@@ -728,6 +728,7 @@ namespace GameServer
                 foreach (int type in new[] { 3, 9, 49, 89, ShopMsg.MysteryRefreshTimes })
                     s.Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(type).Int(0));
                 s.NewDayOfArena(p);
+                s.NewDayOfGuild(p);
             }
             return true;
         }

@@ -535,6 +535,26 @@ public class GuildTests
         Assert.Contains("txtLastTime/value: [ffd97d]0/1", Script.Show(Gift + "/CorpGiftInfo"));
         Run("tap " + Gift + "/CorpGiftInfo/btnLuckDraw");
         Assert.Contains("No gift draws left today.", Tip());
+        // Each new day the draw is back; once the points are short of one, the day's draw is refused.
+        System.Action newDay = () =>
+        {
+            Assert.True(GameServer.GameSession.NewDay());
+            for (int i = 0; i < 40 && !Script.Show(Gift + "/CorpGiftInfo").Contains("txtLastTime/value: [ffd97d]1/1"); i++)
+                Script.Frames(5);
+            Assert.Contains("txtLastTime/value: [ffd97d]1/1", Script.Show(Gift + "/CorpGiftInfo"));
+        };
+        for (int day = 0; day < 10 && CData.playerInfo.nCorpsDonate >= 20; day++)
+        {
+            newDay();
+            Run("tap " + Gift + "/CorpGiftInfo/btnLuckDraw", "wait CommonAwardPanel");
+            Script.Frames(40);
+            Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
+            Script.Frames(2);
+        }
+        newDay();
+        Assert.Contains("txtNeed/value: [ff3131]20", Script.Show(Gift + "/CorpGiftInfo"));
+        Run("tap " + Gift + "/CorpGiftInfo/btnLuckDraw");
+        Assert.Contains("Not enough guild points.", Tip());
         Run("tap " + Gift + "/CorpGiftInfo/btnClose", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
     }
