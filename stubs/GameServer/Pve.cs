@@ -268,11 +268,12 @@ namespace GameServer
         static GameSession s_storySession;
 
         /// <summary>The player's stamina changed by DELTA elsewhere (spent on other jobs, or given
-        /// back): only a test calls this, to leave it short of a stage's and then restore it. False
+        /// back): only a test calls this, to leave it short of a stage's and then restore it. The
+        /// session is the story's, else the one that asked for the recharge shop (at login). False
         /// without a session or when it would go below nothing.</summary>
         public static bool ChangeStaminaElsewhere(int delta)
         {
-            GameSession s = s_storySession;
+            GameSession s = s_storySession ?? s_shopSession;
             Player p = s == null ? null : s.m_server.Player;
             if (p == null || p.Strength + delta < 0)
                 return false;

@@ -577,6 +577,41 @@ public class TasksTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The arena's missed reward brings a Stamina Potion (award_config 8703): with the stamina at its
+    // cap (config.csv 3, 999; raised elsewhere and then put back) the recovery is refused with the
+    // game's tip; nothing is taken.
+    [Fact]
+    public void ARecoveryWithStaminaIsRefusedAtTheCap()
+    {
+        const string Row = "SignPanel(Clone)/SubPages/ResRecoverPanel/AwardInfoPage/RankAwardInfoScrollView/GameObject/1/0/";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift", "wait SignPanel",
+            "tap SignPanel(Clone)/MenuButtons/ResRecoverButton" }));
+        Assert.Contains("Arena", Script.Show(Row + "txtTitle"));
+        int stamina = CData.playerInfo.nStrength, gold = CData.playerInfo.nEMoney, coins = CData.playerInfo.nMoney;
+        int times = CData.active.GetBackAwardDataByFunOpenID(3002).nLastTimes;
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(999 - stamina));
+        try
+        {
+            for (int i = 0; i < 40 && CData.playerInfo.nStrength != 999; i++)
+                Script.Frames(5);
+            Assert.Equal(999, CData.playerInfo.nStrength);
+            Assert.True(Script.Run(new[] { "tap " + Row + "BtnExchange", "frames 5" }));
+            Assert.Equal("Stamina is at its cap.", TipPanel.s_strTipPanelTip);
+            Assert.Equal(times, CData.active.GetBackAwardDataByFunOpenID(3002).nLastTimes);
+            Assert.Equal(gold, CData.playerInfo.nEMoney);
+            Assert.Equal(coins, CData.playerInfo.nMoney);
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(stamina - 999));
+        }
+        for (int i = 0; i < 40 && CData.playerInfo.nStrength != stamina; i++)
+            Script.Frames(5);
+        Assert.Equal(stamina, CData.playerInfo.nStrength);
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+    }
+
     // A player short of gold (the second account, its server record set to 10 gold and VIP 1 before
     // it signs in): recovering a missed reward in the perfect mode, making up a missed day and an
     // action task's fast completion (20 gold each) open the pay prompt (the fast completion: the top-up shop) instead; then back as the
