@@ -95,6 +95,17 @@ namespace GameServer
 
     public partial class GameSession
     {
+        /// <summary>As ChangeGoldElsewhere (Battle.cs), for the player's coins: only a test calls this,
+        /// to leave the coins short of a rank-up and then restore them.</summary>
+        public static bool ChangeCoinsElsewhere(int delta)
+        {
+            GameSession s = s_arenaSession ?? s_shopSession;
+            if (s == null)
+                return false;
+            lock (s.m_server.Player)
+                return s.ChangeMoney(delta);
+        }
+
         const short MSG_GENERALS_OPT = 1004;
         const short MSG_ITEM_OPT = 1005;            // MSG_ITEM
         const short MSG_QUERY_GENERALS_FORCE = 1030;

@@ -118,13 +118,32 @@ public class HeroesTests
         Assert.True(Script.Run(new[] { "wait RoleGrowUpMainPanel", "frames 5" }));
     }
 
+    // Short of the rank's 1000 coins (spent elsewhere, then given back) the rank-up opens the coins'
+    // buy panel, nothing sent; with them it shows the success panel and the next rank's cost.
     [Fact]
     public void RankUpShowsTheSuccessPanelAndTheNextRanksCost()
     {
         OpenHero("GuanYu");
+        Assert.True(Script.Tap(RGL + "MainMenu/btnAttrib"));
+        int coins = CData.playerInfo.nMoney, rank = CData.role.GetRoleByID(20001).nRank;
+        Assert.True(GameServer.GameSession.ChangeCoinsElsewhere(999 - coins));
+        try
+        {
+            for (int i = 0; i < 40 && CData.playerInfo.nMoney != 999; i++)
+                Script.Frames(5);
+            Assert.True(Script.Run(new[] { "tap " + RGR + "RoleUpgradeRankPanel/btnUpgrade", "wait MidasPanel",
+                "tap MidasPanel(Clone)/MainPanel/btnClose", "frames 5" }));
+            Assert.Equal(rank, CData.role.GetRoleByID(20001).nRank);
+            Assert.Equal(999, CData.playerInfo.nMoney);
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.ChangeCoinsElsewhere(coins - 999));
+        }
+        for (int i = 0; i < 40 && CData.playerInfo.nMoney != coins; i++)
+            Script.Frames(5);
         Assert.True(Script.Run(new[]
         {
-            "tap " + RGL + "MainMenu/btnAttrib",
             "tap " + RGR + "RoleUpgradeRankPanel/btnUpgrade",
             "wait RoleUpgradeRankSuccessPanel",
             "frames 35",   // the mask closes the panel only after a second
