@@ -65,6 +65,9 @@ namespace GameServer
         private readonly NetworkStream m_stream;
         private readonly object m_sendLock = new object();
         private bool m_loggedIn;
+        // The session the player last logged in on: a test's change to his record made "elsewhere"
+        // (ChangeGoldElsewhere ...) is told to the client there.
+        static GameSession s_playerSession;
 
         public GameSession(Server server, TcpClient client)
         {
@@ -213,6 +216,7 @@ namespace GameServer
             m_server.Log("tcp: login type " + type + " by '" + account + "': success");
             m_loggedIn = true;
             m_server.Player = player;
+            s_playerSession = this;
             // The player's data goes first: the client checks the newbie-guide flags it carries as
             // soon as the success code arrives (loginSuccess -> SwitchSceneByLoginSuccess).
             SendPlayerInfo(player);

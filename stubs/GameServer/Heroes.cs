@@ -99,7 +99,7 @@ namespace GameServer
         /// to leave the coins short of a rank-up and then restore them.</summary>
         public static bool ChangeCoinsElsewhere(int delta)
         {
-            GameSession s = s_arenaSession ?? s_shopSession;
+            GameSession s = s_playerSession;
             if (s == null)
                 return false;
             lock (s.m_server.Player)

@@ -264,16 +264,13 @@ namespace GameServer
             SendDupOpt(5, o.Id, p.StageFights[o.Id]);
         }
 
-        // The session that last opened the story (the one a test's stamina change reaches).
-        static GameSession s_storySession;
-
         /// <summary>The player's stamina changed by DELTA elsewhere (spent on other jobs, or given
         /// back): only a test calls this, to leave it short of a stage's and then restore it. The
-        /// session is the story's, else the one that asked for the recharge shop (at login). False
-        /// without a session or when it would go below nothing.</summary>
+        /// session is the one the player last logged in on. False without a session or when it would
+        /// go below nothing.</summary>
         public static bool ChangeStaminaElsewhere(int delta)
         {
-            GameSession s = s_storySession ?? s_shopSession;
+            GameSession s = s_playerSession;
             Player p = s == null ? null : s.m_server.Player;
             if (p == null || p.Strength + delta < 0)
                 return false;
@@ -289,7 +286,6 @@ namespace GameServer
         [Handles(MSG_QUERY_DUPLICATE_STAR)]
         void OnStageStars(MsgReader r)
         {
-            s_storySession = this;
             int n = r.Byte();
             MsgWriter w = new MsgWriter().Byte(n);
             for (int i = 0; i < n; i++)
