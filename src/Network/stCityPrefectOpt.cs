@@ -18,9 +18,6 @@ namespace Network
         public int nData1;
         public int nData2;
         public byte ucAmount;
-        /// <summary>
-        /// Not set here, so it stays null until assigned.
-        /// </summary>
-        public List<stCityPrefectSub> lstGenerals;
+        public List<stCityPrefectSub> lstGenerals = new List<stCityPrefectSub>();
     }
 }

@@ -168,6 +168,9 @@ namespace GameServer
         // Challenges of cities' posts bought today (fun_config.csv's 3005).
         public int CityFightsBought;
 
+        // Potions bought today by the city's master (fun_config.csv's 3026).
+        public int CityPotionsBought;
+
         // Where the player stands on its map (thousandths), as its last move said.
         public int PosX, PosY, PosZ;
 
@@ -555,6 +558,105 @@ namespace GameServer
             Send(MSG_OCCUPY_CITY_OPT, w);
         }
 
+        // CMsgOccupyCityOpt type 6 {byte 6, byte 1, int city, int post, 3 master and 3 defender hero ids}:
+        // the player takes the city's master seat (post 1). An empty seat is taken at once (no fight):
+        // the player's post in the city moves to the seat, its heroes guarding it; the city's master is
+        // the player. Answered stOccupyCityOpt type 6 (the client asks the posts again); a seat held,
+        // or a team with no hero, is answered with the city's posts (type 1).
+        [Handles(MSG_OCCUPY_CITY_OPT, 6)]
+        void OnTakeCityMasterSeat(MsgReader r)
+        {
+            r.Byte();
+            r.Byte();
+            int city = r.Int();
+            r.Int();
+            long[] guards = new long[6];
+            for (int i = 0; i < 6; i++)
+                guards[i] = r.Int64();
+            Player p = m_server.Player;
+            List<CityOfficer> posts;
+            CityHold hold;
+            if (!m_server.CityOfficers.TryGetValue(city, out posts) || !m_server.Cities.TryGetValue(city, out hold) || hold.PrefectId != 0
+                || posts.Exists(o => o.Index == 1) || guards[0] + guards[1] + guards[2] == 0 || guards[3] + guards[4] + guards[5] == 0)
+            {
+                SendCityPosts(city);
+                return;
+            }
+            posts.RemoveAll(o => o.PlayerId == p.Id);
+            var seat = new CityOfficer { Index = 1, PlayerId = p.Id, Name = p.Name, Level = p.Level, Force = 3000, OccupyTime = Player.UnixNow(), Guards = guards };
+            SetMasterHeroes(seat);
+            posts.Add(seat);
+            hold.PrefectId = p.Id;
+            hold.PrefectName = p.Name;
+            hold.Level = p.Level;
+            hold.Force = seat.Force;
+            hold.OccupyTime = seat.OccupyTime;
+            MsgWriter w = new MsgWriter().Byte(6).Byte(1).Int(city).Int(1).Int(0).Int(p.CityFightsMade).Int(p.CityFightsBought).Int(0).Int(hold.LifePercent).Int(0).Int(0).Int(0).Byte(0);
+            for (int i = 0; i < 6; i++)
+                w.Int64(0);
+            Send(MSG_OCCUPY_CITY_OPT, w);
+        }
+
+        // The master's first three heroes (dict_generals_type.csv's types) as the posts show them.
+        void SetMasterHeroes(CityOfficer seat)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Hero h = m_server.Player.Heroes.Find(o => o.Id == seat.Guards[i]);
+                seat.Heroes[i] = h != null ? h.TypeId : 0;
+            }
+        }
+
+        public const short MSG_CITY_PREFECT_OPT = 1051;
+        const int FUN_USER_CITY_POTIONS_BOUGHT = 79;
+
+        // CMsgCityPrefectOpt type 1 {byte 1, int potions, int 0}: the city's master buys potions for its
+        // life, each at fun_config_cost.csv's 3026 price for the ones bought before (3026000 + n), at most
+        // fun_config.csv's 3026 (VIP row) times. Answered with the bought count (fun-user counter
+        // 79) and stCityPrefectOpt type 1; not the master, none left or short of gold: refused, no answer.
+        [Handles(MSG_CITY_PREFECT_OPT, 1)]
+        void OnBuyMasterPotions(MsgReader r)
+        {
+            r.Byte();
+            int n = r.Int();
+            Player p = m_server.Player;
+            CityOfficer post = PlayerPost();
+            string[] row = Tables.Rows("fun_config.csv").Find(o => Tables.Int(o, 0) == 3026 * 100 + p.Vip);
+            int cost = 0;
+            for (int i = 0; i < n; i++)
+            {
+                string[] price = Tables.Rows("fun_config_cost.csv").Find(o => Tables.Int(o, 0) == 3026000 + p.CityPotionsBought + i);
+                cost += price != null ? Tables.Int(price, 1) : 0;
+            }
+            if (post == null || post.Index != 1 || row == null || n <= 0 || p.CityPotionsBought + n > Tables.Int(row, 4) || !ChangeEmoney(-cost))
+            {
+                m_server.Log("tcp: master's potions refused");
+                return;
+            }
+            p.CityPotionsBought += n;
+            SendFunUserTimes(FUN_USER_CITY_POTIONS_BOUGHT, p.CityPotionsBought);
+            Send(MSG_CITY_PREFECT_OPT, new MsgWriter().Byte(1).Int(n).Int(0).Byte(0));
+        }
+
+        // CMsgCityPrefectOpt type 3 {byte 3, int city, int 0}: the life of the city's master's heroes.
+        // stCityPrefectOpt type 3: byte type, int city, int 0, byte count, each {int hero type, int life,
+        // int max life}; the stand-in's heroes are not hurt (full life).
+        [Handles(MSG_CITY_PREFECT_OPT, 3)]
+        void OnQueryMasterLife(MsgReader r)
+        {
+            r.Byte();
+            int city = r.Int();
+            List<CityOfficer> posts;
+            CityOfficer seat = m_server.CityOfficers.TryGetValue(city, out posts) ? posts.Find(o => o.Index == 1 && o.PlayerId == m_server.Player.Id) : null;
+            var heroes = new List<Hero>();
+            if (seat != null)
+                heroes = m_server.Player.Heroes.FindAll(h => Array.IndexOf(seat.Guards, h.Id) >= 0);
+            MsgWriter w = new MsgWriter().Byte(3).Int(city).Int(0).Byte(heroes.Count);
+            foreach (Hero h in heroes)
+                w.Int(h.TypeId).Int(1000).Int(1000);
+            Send(MSG_CITY_PREFECT_OPT, w);
+        }
+
         public const short MSG_CITY_PLAYER_DAMAGE_LIST = 1050;
 
         // CMsgOccupyCityOpt type 10 {byte 1, int city, ...}: who did most damage fighting for the
@@ -622,7 +724,12 @@ namespace GameServer
                 byte post = r.Byte();
                 List<CityOfficer> posts;
                 if (m_server.CityOfficers.TryGetValue(city, out posts) && posts.RemoveAll(o => o.PlayerId == m_server.Player.Id && o.Index == post) > 0)
+                {
                     left.Add(new KeyValuePair<int, byte>(city, post));
+                    // The master leaves: the city has none.
+                    if (post == 1)
+                        m_server.Cities[city] = new CityHold { CityId = city };
+                }
                 else
                     m_server.Log("tcp: retreat from " + city + " post " + post + " refused");
             }
@@ -634,6 +741,42 @@ namespace GameServer
                 w.Int(l.Key).Int(0).Byte(l.Value);
                 for (int j = 0; j < 6; j++)
                     w.Int64(0);
+            }
+            Send(MSG_OCCUPY_CITY_GENERALS_OPT, w);
+        }
+
+        // CMsgOccupyCityGeneralsOpt type 2 (the master's defenders): byte count, each {3 + 3 hero ids, int
+        // city, int 0, byte post}: the heroes guarding the player's post. Answered with the same type, each
+        // {int city, int held since, byte post, the six ids}; a post not the player's is left out.
+        [Handles(MSG_OCCUPY_CITY_GENERALS_OPT, 2)]
+        void OnSetPostGuards(MsgReader r)
+        {
+            r.Byte();
+            int n = r.Byte();
+            var set = new List<KeyValuePair<int, CityOfficer>>();
+            for (int i = 0; i < n; i++)
+            {
+                long[] guards = new long[6];
+                for (int j = 0; j < 6; j++)
+                    guards[j] = r.Int64();
+                int city = r.Int();
+                r.Int();
+                byte post = r.Byte();
+                List<CityOfficer> posts;
+                CityOfficer mine = m_server.CityOfficers.TryGetValue(city, out posts) ? posts.Find(o => o.PlayerId == m_server.Player.Id && o.Index == post) : null;
+                if (mine == null)
+                    continue;
+                mine.Guards = guards;
+                if (post == 1)
+                    SetMasterHeroes(mine);
+                set.Add(new KeyValuePair<int, CityOfficer>(city, mine));
+            }
+            MsgWriter w = new MsgWriter().Byte(2).Byte(set.Count);
+            foreach (KeyValuePair<int, CityOfficer> g in set)
+            {
+                w.Int(g.Key).Int(g.Value.OccupyTime).Byte(g.Value.Index);
+                foreach (long guard in g.Value.Guards)
+                    w.Int64(guard);
             }
             Send(MSG_OCCUPY_CITY_GENERALS_OPT, w);
         }

@@ -389,6 +389,105 @@ public class CityWorldTests
         BackToCity();
     }
 
+    // The hero picker's list: taps the first heroes free to pick, COUNT of them (each fills the first empty slot).
+    static void PickHeroes(int count)
+    {
+        Transform list = GameObject.Find("BattleRoleSelectPanel(Clone)/PanelMain/Scroll View").transform;
+        for (int i = 0; i < list.childCount && count > 0; i++)
+        {
+            BattleRoleItem cell = list.GetChild(i).GetComponent<BattleRoleItem>();
+            if (cell != null && cell.gameObject.activeSelf && cell.IsActive && cell.canSelect && !cell.isSelect)
+            {
+                Assert.True(Script.Tap(cell.gameObject));
+                count--;
+            }
+        }
+        Assert.Equal(0, count);
+    }
+
+    [Fact]
+    public void GarrisonMastersSeatIsTakenItsPotionsBoughtItsDefendersChangedAndLeft()
+    {
+        const string Barrack = "CityBarrackPanel(Clone)", Governor = Barrack + "/panel_challenge_governor", Select = "BattleRoleSelectPanel(Clone)/PanelMain/";
+        GameServer.Server world = Player.Program.Server;
+        GameServer.CityOfficer mine = world.CityOfficers[102].Find(o => o.Index == 3);
+        // The master's challenge takes two teams (slots 1-3 and defenders 4-6): a fourth hero, recruited
+        // from the hero list's fragments (ZhaoYun's) if the roster has three.
+        if (CData.role.GetProfessionRoles(0).Count < 4)
+        {
+            const string Cards = "RoleListPanel(Clone)/Anchor-Center/GameObject/RoleScrollView/GameObject/";
+            Assert.True(Script.Run(new[] { "tap " + Hud + "/BottomRightContainer/MainMenuList/BtnRole", "wait RoleListPanel", "frames 3" }));
+            int card = 0;
+            while (card < 6 && !(Script.Show(Cards + card + "/0/RoleName/txtRoleName") ?? "").Contains("ZhaoYun"))
+                card++;
+            Assert.True(Script.Run(new[] { "tap " + Cards + card + "/0", "frames 10", "tap RoleListPanel(Clone)/RoleActivePanel/sprBackground", "frames 3" }));
+            BackToCity();
+        }
+        try
+        {
+            // Changan's master seat is empty; the player's third post left first (its hero then free to pick).
+            WalkInto(Changan);
+            Assert.True(Script.Run(new[]
+            {
+                "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5",
+                "tap " + Barrack + "/panel_main/generals_area/generals_item_2",
+                "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge",
+                "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 10",
+                "tap " + Barrack + "/panel_main/generals_area/generals_item_0",
+                "tap " + Governor + "/GoChallengeCity/btn_challenge", "wait BattleRoleSelectPanel",
+            }));
+            PickHeroes(4);
+            Assert.True(Script.Run(new[] { "tap " + Select + "BtnOK", "frames 15" }));
+            Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
+            Assert.Equal(1, CData.cityInfo.GetTotalOccupationCity()[102]);
+            Assert.Equal(10001, world.Cities[102].PrefectId);
+            Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_0"));
+            string seat = Script.Show(Governor);
+            Assert.Contains("label_player_name: StandIn", seat);
+            Assert.True(GameObject.Find(Governor + "/GoOwnCity").activeInHierarchy, seat);
+            Assert.DoesNotContain("GoChallengeCity/", seat);
+            // The master's potions: one bought at fun_config_cost.csv's price for the ones bought before.
+            int gold = CData.playerInfo.nEMoney, bought = CData.playerInfo.GetFunUserTime(79);
+            Assert.True(Script.Run(new[] { "tap " + Governor + "/BtnPotion", "frames 3" }));
+            Assert.Contains("LabelCost: " + (20 + 10 * bought), Script.Show(Barrack + "/panel_hp_purchase"));
+            Assert.True(Script.Run(new[] { "tap " + Barrack + "/panel_hp_purchase/BtnBuy", "frames 10" }));
+            Assert.Equal("Bought.", TipPanel.s_strTipPanelTip);
+            Assert.Equal(gold - (20 + 10 * bought), CData.playerInfo.nEMoney);
+            Assert.Equal(bought + 1, CData.playerInfo.GetFunUserTime(79));
+            // The defenders changed: the picker shows the seat's six, the first taken out (1036 type 2).
+            long first = world.CityOfficers[102].Find(o => o.Index == 1).Guards[0];
+            Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_0"));
+            Assert.True(Script.Run(new[] { "tap " + Governor + "/GoOwnCity/BtnChange", "wait BattleRoleSelectPanel", "frames 3" }));
+            Assert.Equal(first, GameObject.Find(Select + "SelectCityMasterRoleInfo/RoleFace1").GetComponent<BattleRoleSelectIcon>().GetRoleID());
+            Assert.True(Script.Run(new[] { "tap " + Select + "SelectCityMasterRoleInfo/RoleFace1", "tap " + Select + "BtnOK", "frames 10" }));
+            Assert.Equal(0, world.CityOfficers[102].Find(o => o.Index == 1).Guards[0]);
+            Assert.False(CData.cityInfo.dictGuardRoleList.ContainsKey(first));
+            // Left: the city has no master again.
+            Assert.True(Script.Run(new[]
+            {
+                "tap " + Barrack + "/panel_main/generals_area/generals_item_0", "tap " + Governor + "/GoOwnCity/BtnRetreat",
+                "wait CommonConfirmPanel", "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "frames 10",
+            }));
+            Assert.False(CData.cityInfo.GetTotalOccupationCity().ContainsKey(102));
+            Assert.Equal(0, world.Cities[102].PrefectId);
+            BackToCity();
+        }
+        finally
+        {
+            // The third post given back (and the seat emptied if a step failed), read again as the barrack opens.
+            lock (world)
+            {
+                world.CityOfficers[102].RemoveAll(o => o.PlayerId == mine.PlayerId);
+                world.CityOfficers[102].Add(mine);
+                world.Cities[102] = new GameServer.CityHold { CityId = 102 };
+            }
+        }
+        WalkInto(Changan);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5" }));
+        Assert.Equal(3, CData.cityInfo.GetTotalOccupationCity()[102]);
+        BackToCity();
+    }
+
     [Fact]
     public void GarrisonOfABigCityIsRefusedBelowItsLevel()
     {
