@@ -670,6 +670,55 @@ public class GuildTests
         Leave();
     }
 
+    // Jobs 18 and 19's checks: at level 15 (fun_open.csv: the guild 4018 opens at 15, its tasks 5003
+    // at 16, the grounds' bonfire 1016 at 20; a lower level sends the whole open list) a member's task
+    // tab and grounds button tell when they open. Job 1's check has no message: at 14 the HUD hides
+    // the guild button. The level is put back (its windows closed).
+    [Fact]
+    public void BelowTheirLevelsTheGuildsTasksAndGroundsTellWhenTheyOpen()
+    {
+        try
+        {
+            Player.Program.Server.SetLevel(15);
+            for (int i = 0; i < 20 && CData.playerInfo.IsFunOpen(5003); i++)
+                Script.Frames(5);
+            OpenJoinPanel();
+            Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+            Script.Frames(20);
+            Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnTask");
+            Assert.Contains("Guild tasks opens at level 16.", Tip());
+            Run("tap " + Info + "/CorpInfo/BtnFamily");
+            Assert.Contains("Bonfire opens at level 20.", Tip());
+            Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
+            Leave();
+            Player.Program.Server.SetLevel(14);
+            for (int i = 0; i < 20 && CData.playerInfo.IsFunOpen(4018); i++)
+                Script.Frames(5);
+            Script.Frames(10);
+            Assert.Null(UnityEngine.GameObject.Find(BtnCorp));
+        }
+        finally
+        {
+            Player.Program.Server.SetLevel(30);
+        }
+        for (int i = 0; i < 100 && !(CData.playerInfo.nLev == 30 && CData.playerInfo.IsFunOpen(5003) && !LevelWindowShown()); i++)
+        {
+            Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.False(LevelWindowShown());
+        Assert.NotNull(UnityEngine.GameObject.Find(BtnCorp));
+    }
+
+    static bool LevelWindowShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel);
+    }
+
     // Job 21: in Wolves' grounds the guild boss (config.csv 259: Dong Zhuo, 100000 life) stands up;
     // the boss button walks the role to it and its panel shows its life left and the members'
     // damage; an inspiration for gold (config.csv 257: 20 gold, +10%); then he fights it (1056 op 4:
