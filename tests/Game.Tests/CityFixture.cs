@@ -52,6 +52,28 @@ public class CityFixture : IDisposable
         }
         Assert.Equal(gold, CData.playerInfo.nEMoney);
     }
+
+    // Once the server has set the level back up: waits until the client holds LEVEL with function
+    // FUN open, closing the level-up and fun-open windows the rise brings up.
+    public static void LevelWindowsClosed(int level, int fun)
+    {
+        for (int i = 0; i < 100 && !(CData.playerInfo.nLev == level && CData.playerInfo.IsFunOpen(fun) && !LevelWindowShown()); i++)
+        {
+            Player.Script.Frames(5);
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
+                Player.Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
+            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
+                Player.Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
+        }
+        Assert.False(LevelWindowShown());
+        Assert.True(CData.playerInfo.IsFunOpen(fun));
+    }
+
+    static bool LevelWindowShown()
+    {
+        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
+            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel);
+    }
 }
 
 [CollectionDefinition("City")]

@@ -701,22 +701,8 @@ public class GuildTests
         {
             Player.Program.Server.SetLevel(30);
         }
-        for (int i = 0; i < 100 && !(CData.playerInfo.nLev == 30 && CData.playerInfo.IsFunOpen(5003) && !LevelWindowShown()); i++)
-        {
-            Script.Frames(5);
-            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
-                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
-            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
-                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
-        }
-        Assert.False(LevelWindowShown());
+        CityFixture.LevelWindowsClosed(30, 5003);
         Assert.NotNull(UnityEngine.GameObject.Find(BtnCorp));
-    }
-
-    static bool LevelWindowShown()
-    {
-        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
-            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel);
     }
 
     // Job 21: in Wolves' grounds the guild boss (config.csv 259: Dong Zhuo, 100000 life) stands up;

@@ -608,22 +608,7 @@ public class GuildWarTests
         {
             World.SetLevel(30);
         }
-        for (int i = 0; i < 100 && !(CData.playerInfo.nLev == 30 && CData.playerInfo.IsFunOpen(4024) && !LevelWindowShown()); i++)
-        {
-            Script.Frames(5);
-            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel))
-                Script.Tap("PlayerLevelUpPanel(Clone)/sprMask");
-            if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel))
-                Script.Tap("FunOpenPanel(Clone)/sprMask/sprMask");
-        }
-        Assert.False(LevelWindowShown());
-        Assert.True(CData.playerInfo.IsFunOpen(4024));
-    }
-
-    static bool LevelWindowShown()
-    {
-        return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)
-            || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FunOpenPanel);
+        CityFixture.LevelWindowsClosed(30, 4024);
     }
 
     // Job 2's check: while the siege runs no war is declared: the leader of a guild with no target
