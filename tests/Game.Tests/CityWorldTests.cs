@@ -71,6 +71,30 @@ public class CityWorldTests
         Assert.NotNull(Script.Show(Hud + "/BottomRightContainer/BtnMain"));
     }
 
+    // A1's check: below the world's level (fun_open.csv 1010: 5; a lower level sends the whole open
+    // list) the main button shows the world's picture (BigWorldPanel) and does not go out; the level
+    // is put back.
+    [Fact]
+    public void BelowTheWorldsLevelTheMainButtonShowsItsPicture()
+    {
+        try
+        {
+            Player.Program.Server.SetLevel(4);
+            for (int i = 0; i < 20 && CData.playerInfo.IsFunOpen(1010); i++)
+                Script.Frames(5);
+            Assert.True(Script.Run(new[] { "tap " + Hud + "/BottomRightContainer/BtnMain", "wait BigWorldPanel" }));
+            Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL, CSceneManager.singleton.GetHUDModelType());
+            Assert.True(Script.Tap("BigWorldPanel(Clone)/close"));
+            Script.Frames(5);
+            Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.BigWorldPanel));
+        }
+        finally
+        {
+            Player.Program.Server.SetLevel(30);
+        }
+        CityFixture.LevelWindowsClosed(30, 1010);
+    }
+
     [Fact]
     public void JoystickHeldInTheLowerLeftWalksThePlayer()
     {
