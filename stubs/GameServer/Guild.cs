@@ -6,7 +6,8 @@
 // donate, impeach, an invitation taken), the member details (1439), the applicants (1459) and the
 // log (1460), the guild gift (1401 type 20), the red packets (1522-1525: the player's and the
 // guild's, one sent to the guild, a share taken, who took what), a member's invitation of another
-// player (1438 op 26), the guild tasks (1418 op 11: one finished at once for gold) and the guild boss in
+// player (1438 op 26), the guild tasks (1418 op 11: one finished at once for gold; a stage's task by
+// its fight, handed in by op 1) and the guild boss in
 // the grounds (1056/1057: where it stands, its life, the members' damage, inspiration for gold, a
 // member's fight: 2001/2002 and its damage on 1058; its cooldown on 1019), the resource boss in the
 // world (1481: where it stands, its life, a member's fight and its points; his and his guild's
@@ -952,11 +953,12 @@ namespace GameServer
             Send(1401, new MsgWriter().Int(GUILD_GIFT_DRAW).Int(0).Byte(1).Int(Tables.Int(row, 0)).Byte(1).Int(amount));
         }
 
-        // A new day (GameSession.NewDay): the guild gift's draws start over; the client is told (stFunUsers).
+        // A new day (GameSession.NewDay): the guild gift's draws and tasks start over; the client is told (stFunUsers).
         void NewDayOfGuild(Player p)
         {
-            p.CorpsGiftDraws = 0;
+            p.CorpsGiftDraws = p.GuildTasksDone = 0;
             Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_GIFT).Short(0));
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_TASK).Short(0));
         }
 
         // --- 1522-1525: red packets ----------------------------------------------------------------
@@ -1247,12 +1249,18 @@ namespace GameServer
             }
             t.Data1 = Math.Max(t.Data1, 1);
             t.Complete = 1;
-            p.GuildTasksDone++;
             GiveAward(AWARD_TASK, t.Template, 0);
             SendTaskOpt(TASK_GUILD_QUICK, id, t);
-            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_TASK).Short(p.GuildTasksDone));
-            SyncGuildTasks();
+            GuildTaskDone();
             SendTaskList(TASK_TYPE_GUILD);
+        }
+
+        // A guild task done (at once, or its fight won and handed in, 1418 op 1): today's count
+        // grows (stFunUsers) and the next task follows.
+        void GuildTaskDone()
+        {
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_TASK).Short(++m_server.Player.GuildTasksDone));
+            SyncGuildTasks();
         }
     
         // --- the guild boss (1056 CMsgCorpBossOpt: byte op, int d1, int d2, int d3) ----------------

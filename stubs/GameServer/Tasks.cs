@@ -371,7 +371,8 @@ namespace GameServer
         }
 
         // 1: hand in a done task (its progress meets its template) for its reward (award_config type 5, an
-        // event task's 7100; a city task handed in leaves the offer); the list of its type follows.
+        // event task's 7100; a city task handed in leaves the offer, a guild task counts for the day); the list of its
+        // type follows.
         [Handles(MSG_TASK_OPT, TASK_COMPLETE)]
         void OnTaskComplete(MsgReader r)
         {
@@ -406,6 +407,10 @@ namespace GameServer
                 m_server.Player.Tasks.Remove(t);
             }
             SendTaskOpt(TASK_COMPLETE, id, t);
+            if (TaskType(t) == TASK_TYPE_GUILD)
+            {
+                GuildTaskDone();
+            }
             SendTaskList(TaskType(t));
         }
 
@@ -531,14 +536,14 @@ namespace GameServer
             SendTaskOpt(TASK_UPDATE, id, t);
         }
 
-        // A won fight of a stage that an action task asks for (require type 400, data2 the stage)
-        // does the task; its progress follows (act 2), which the board shows.
+        // A won fight of a stage that an action or guild task asks for (require type 400, data2 the
+        // stage) does the task; its progress follows (act 2), which the board shows.
         void ActionTaskFightWon(int stage)
         {
             foreach (TaskRecord t in m_server.Player.Tasks)
             {
                 string[] row = Tables.Row("task_template.csv", t.Template);
-                if (TaskType(t) == TASK_TYPE_ACTION && t.Data1 <= 0 && Tables.Int(row, TASK_COL_REQUIRE) == TASK_REQUIRE_FIGHT
+                if ((TaskType(t) == TASK_TYPE_ACTION || TaskType(t) == TASK_TYPE_GUILD) && t.Data1 <= 0 && Tables.Int(row, TASK_COL_REQUIRE) == TASK_REQUIRE_FIGHT
                     && Tables.Int(row, TASK_COL_DATA2) == stage)
                 {
                     t.Data1 = 1;

@@ -670,6 +670,58 @@ public class GuildTests
         Leave();
     }
 
+    // Job 18: on a new day a member's first guild task (task_template.csv 6101) asks for stage 1-2's
+    // fight: its go button fights the stage, the fight won does it; back on the task page the award
+    // button hands it in (1418 op 1) for its reward (award_config.csv: 1500 coins) and the next task
+    // shows. The day turns again after: the guild's tasks start over.
+    [Fact]
+    public void AMemberWinsHisGuildTasksFightAndTakesItsAward()
+    {
+        Assert.True(GameServer.GameSession.NewDay());
+        try
+        {
+            OpenJoinPanel();
+            Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+            Script.Frames(20);
+            const string Task = "CorpMainPanel(Clone)/MainPanel/PageCorpTask/TaskDesc";
+            Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnTask", "frames 10");
+            string task = Script.Show(Task);
+            Assert.Contains("txtTaskInfo: Patrol the guild's roads.", task);
+            Assert.Contains("txtStep: Guild tasks today: 0/3", task);
+            Run("tap " + Task + "/btnGOTO");
+            bool fighting = false;
+            for (int i = 0; i < 4 && !fighting; i++)
+                fighting = Script.Wait("FightHUDMainPanel");
+            Assert.True(fighting);
+            for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+                Script.Frames(30);
+            Assert.NotNull(Script.Show("FightResultPanel(Clone)/SubPanel/Win"));
+            for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            {
+                Script.Frames(Script.SettleFrames * 3);
+                Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
+            }
+            // Back on the task page: the task is done, its reward waits for the award button.
+            for (int i = 0; i < 40 && UnityEngine.GameObject.Find(Task + "/btnGetAward") == null; i++)
+                Script.Frames(10);
+            Assert.NotNull(UnityEngine.GameObject.Find(Task + "/btnGetAward"));
+            Assert.Null(UnityEngine.GameObject.Find(Task + "/btnGOTO"));
+            Assert.Contains("AwardList/UIItemIcon(Clone)/txtAmount: 1500", Script.Show(Task));
+            long coins = CData.playerInfo.nMoney;
+            Run("tap " + Task + "/btnGetAward", "frames 10");
+            task = Script.Show(Task);
+            Assert.Contains("txtTaskInfo: Bring supplies to the guild hall.", task);
+            Assert.Contains("txtStep: Guild tasks today: 1/3", task);
+            Assert.Equal(coins + 1500, CData.playerInfo.nMoney);
+            Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+            Leave();
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.NewDay());
+        }
+    }
+
     // Jobs 18 and 19's checks: at level 15 (fun_open.csv: the guild 4018 opens at 15, its tasks 5003
     // at 16, the grounds' bonfire 1016 at 20; a lower level sends the whole open list) a member's task
     // tab and grounds button tell when they open. Job 1's check has no message: at 14 the HUD hides
