@@ -68,6 +68,7 @@ namespace GameServer
             public const int MysteryRefreshFun = 3021;      // fun_config: refreshes and their fee
             public const int MysteryRefreshTimes = 48;      // FUN_TIMES_TYPE_SMYSTER_REFRUSH
             public const int MysteryStockSize = 4;
+            public const int MysteryShopCity = 101;         // where it stands: Luoyang (city_type.csv)
             public const short MoneyBuy = 1500;             // stCoinBuyOpt
             public const short Action = 1011;               // stAction
             public const byte ActionFunTimes = 9;           // MSG_ACTION_WEIBO: a fun-user count (type, times)
@@ -320,7 +321,8 @@ namespace GameServer
         void OnMysteryShopQuery(MsgReader r)
         {
             Player p = m_server.Player;
-            Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(ShopMsg.MysteryQuery).Int(0).Int(p.MysteryShopEnd).Int(p.MysteryShopType));
+            int city = p.MysteryShopType == 0 ? 0 : ShopMsg.MysteryShopCity;
+            Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(ShopMsg.MysteryQuery).Int(city).Int(p.MysteryShopEnd).Int(p.MysteryShopType));
         }
 
         // The mystery shop's goods: MysteryStockSize rows of its type in shop_item.csv, drawn anew
@@ -349,7 +351,7 @@ namespace GameServer
             Send(ShopMsg.QueryShopItem, w);
         }
 
-        /// <summary>A mystery shop of `type` opens for two hours, or (type 0) the open one closes: the
+        /// <summary>A mystery shop of `type` opens for two hours in MysteryShopCity, or (type 0) the open one closes: the
         /// server's timed event (only a test calls this). The client is told (stMysteryShopOpt act 1
         /// start, 2 end) and, on a close, the shop's state (act 3).</summary>
         public static bool OpenMysteryShop(int type)
@@ -363,7 +365,7 @@ namespace GameServer
                 p.MysteryShopType = type;
                 p.MysteryShopEnd = type == 0 ? 0 : Player.UnixNow() + 7200;
                 p.MysteryStock.Clear();
-                s.Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(type == 0 ? 2 : 1).Int(0).Int(p.MysteryShopEnd).Int(type));
+                s.Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(type == 0 ? 2 : 1).Int(type == 0 ? 0 : ShopMsg.MysteryShopCity).Int(p.MysteryShopEnd).Int(type));
                 if (type == 0)
                     s.Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(ShopMsg.MysteryQuery).Int(0).Int(0).Int(0));
             }
