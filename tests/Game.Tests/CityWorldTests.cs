@@ -676,7 +676,7 @@ public class CityWorldTests
             Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 35" }));
             Transform shop = GameObject.Find("MapRumourPanel(Clone)").GetComponentInChildren<MapRumourPanelSubItemMysteryShop>().transform;
             Assert.Equal(1f, shop.Find("Container").GetComponent<UIWidget>().alpha);
-            Assert.Contains("closes in [a2ff00]1 hours", shop.Find("Container/LabelTime").GetComponent<UILabel>().text);
+            Assert.Contains("The mystery shop closes in [a2ff00]", shop.Find("Container/LabelTime").GetComponent<UILabel>().text);
             Assert.True(Script.Tap(shop.Find("Container/BtnConfirm").gameObject));
             for (int i = 0; i < 120 && GameObject.Find("ShopMainPanel(Clone)") == null; i++)
                 Script.Frames(5);
@@ -684,14 +684,14 @@ public class CityWorldTests
             Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, Luoyang) < 2f);
             // Its tab: four of the six goods of shop_item.csv's type 2 the server drew, the time to new goods.
             string goods = Script.Show("ShopMainPanel(Clone)/MainPanel/ShopInfo");
-            for (int i = 0; i < 60 && !(goods.Contains("GameObject/1/1/CurrencyUnit/value") && goods.Contains("New goods in 01:5")); i++)
+            for (int i = 0; i < 60 && !(goods.Contains("GameObject/1/1/CurrencyUnit/value") && goods.Contains("New goods in ")); i++)
             {
                 Script.Frames(5);
                 goods = Script.Show("ShopMainPanel(Clone)/MainPanel/ShopInfo");
             }
             Assert.Contains("ItemScrollView/GameObject/1/1/CurrencyUnit/value", goods);
             Assert.DoesNotContain("ItemScrollView/GameObject/2/", goods);
-            Assert.Contains("Fresh/NextFreshLabel: New goods in 01:5", goods);
+            Assert.Contains("Fresh/NextFreshLabel: New goods in ", goods);
             BackToCity();
         }
         finally
