@@ -811,6 +811,8 @@ public class GuildTests
         Run("tap " + Boss + "/BossInfo/Time/ClearTimeBtn", "wait CommonClearCDTimePanel",
             "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK", "frames 10");
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
+        for (int i = 0; i < 20 && CData.duplicate.GetCorpBossCDTime() > 0; i++)
+            Script.Frames(5);
         Assert.DoesNotContain("CoolTimeLabel", Script.Show(Boss));
         Assert.NotNull(UnityEngine.GameObject.Find(Boss + "/BossInfo/FightBtn"));
         Run("tap " + Boss + "/sprBackground/BtnReturn", "wait FamilyHUDMainPanel",
