@@ -811,8 +811,12 @@ public class GuildTests
         Run("tap " + Boss + "/BossInfo/Time/ClearTimeBtn", "wait CommonClearCDTimePanel",
             "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK", "frames 10");
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
-        for (int i = 0; i < 20 && CData.duplicate.GetCorpBossCDTime() > 0; i++)
+        // The panel's countdown, still pending, can show a few seconds more once (the client's server
+        // clock steps back while a heartbeat is asked: CPlayerInfoData.CheckActionHeartBeat) and then
+        // run out: a bounded wait for it to go.
+        for (int i = 0; i < 60 && (CData.duplicate.GetCorpBossCDTime() > 0 || Script.Show(Boss).Contains("CoolTimeLabel")); i++)
             Script.Frames(5);
+        Assert.Equal(0, CData.duplicate.GetCorpBossCDTime());
         Assert.DoesNotContain("CoolTimeLabel", Script.Show(Boss));
         Assert.NotNull(UnityEngine.GameObject.Find(Boss + "/BossInfo/FightBtn"));
         Run("tap " + Boss + "/sprBackground/BtnReturn", "wait FamilyHUDMainPanel",
