@@ -69,6 +69,23 @@ public class CityFixture : IDisposable
         Assert.True(CData.playerInfo.IsFunOpen(fun));
     }
 
+    // A fight a tap began: its HUD comes up, it ends won, and its result is tapped away.
+    public static void WinTheFight()
+    {
+        bool fighting = false;
+        for (int i = 0; i < 4 && !fighting; i++)
+            fighting = Player.Script.Wait("FightHUDMainPanel");
+        Assert.True(fighting);
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Player.Script.Frames(30);
+        Assert.NotNull(Player.Script.Show("FightResultPanel(Clone)/SubPanel/Win"));
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Player.Script.Frames(Player.Script.SettleFrames * 3);
+            Player.Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
+        }
+    }
+
     static bool LevelWindowShown()
     {
         return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)

@@ -689,18 +689,7 @@ public class GuildTests
             Assert.Contains("txtTaskInfo: Patrol the guild's roads.", task);
             Assert.Contains("txtStep: Guild tasks today: 0/3", task);
             Run("tap " + Task + "/btnGOTO");
-            bool fighting = false;
-            for (int i = 0; i < 4 && !fighting; i++)
-                fighting = Script.Wait("FightHUDMainPanel");
-            Assert.True(fighting);
-            for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
-                Script.Frames(30);
-            Assert.NotNull(Script.Show("FightResultPanel(Clone)/SubPanel/Win"));
-            for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
-            {
-                Script.Frames(Script.SettleFrames * 3);
-                Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
-            }
+            CityFixture.WinTheFight();
             // Back on the task page: the task is done, its reward waits for the award button.
             for (int i = 0; i < 40 && UnityEngine.GameObject.Find(Task + "/btnGetAward") == null; i++)
                 Script.Frames(10);

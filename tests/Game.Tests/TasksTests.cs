@@ -387,18 +387,7 @@ public class TasksTests
         OpenTaskBoard();
         Assert.Contains("Clear the road", Script.Show(Board + "ActionTaskList/TaskList/TaskCell1"));
         Assert.True(Script.Tap(Board + "ActionTaskList/TaskList/TaskCell1/btnGo"));
-        bool fighting = false;
-        for (int i = 0; i < 4 && !fighting; i++)
-            fighting = Script.Wait("FightHUDMainPanel");
-        Assert.True(fighting);
-        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
-            Script.Frames(30);
-        Assert.NotNull(Script.Show("FightResultPanel(Clone)/SubPanel/Win"));
-        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
-        {
-            Script.Frames(Script.SettleFrames * 3);
-            Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
-        }
+        CityFixture.WinTheFight();
         bool back = false;
         for (int i = 0; i < 4 && !back; i++)
             back = Script.Wait("ActionTaskPanel");
