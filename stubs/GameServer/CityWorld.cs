@@ -695,8 +695,14 @@ namespace GameServer
                 foreach (CityOfficer o in city.Value)
                     if (o.PlayerId == p.Id)
                         held.Add(new KeyValuePair<int, CityOfficer>(city.Key, o));
-            MsgWriter w = new MsgWriter().Byte(1).Byte(held.Count);
-            foreach (KeyValuePair<int, CityOfficer> g in held)
+            SendPostGuards(1, held);
+        }
+
+        // The posts' list of a 1036 answer of type ACT: each {int city, int held since, byte post, six ids}.
+        void SendPostGuards(byte act, List<KeyValuePair<int, CityOfficer>> posts)
+        {
+            MsgWriter w = new MsgWriter().Byte(act).Byte(posts.Count);
+            foreach (KeyValuePair<int, CityOfficer> g in posts)
             {
                 w.Int(g.Key).Int(g.Value.OccupyTime).Byte(g.Value.Index);
                 foreach (long guard in g.Value.Guards)
@@ -771,14 +777,7 @@ namespace GameServer
                     SetMasterHeroes(mine);
                 set.Add(new KeyValuePair<int, CityOfficer>(city, mine));
             }
-            MsgWriter w = new MsgWriter().Byte(2).Byte(set.Count);
-            foreach (KeyValuePair<int, CityOfficer> g in set)
-            {
-                w.Int(g.Key).Int(g.Value.OccupyTime).Byte(g.Value.Index);
-                foreach (long guard in g.Value.Guards)
-                    w.Int64(guard);
-            }
-            Send(MSG_OCCUPY_CITY_GENERALS_OPT, w);
+            SendPostGuards(2, set);
         }
 
         // CMsgWorldPrizeOpt type 1 (query): stWorldPrizeOpt type 1, the master's prize flag, the
