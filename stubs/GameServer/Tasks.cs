@@ -249,6 +249,9 @@ namespace GameServer
             // The day's map events (task type 5): the trade run and the tavern game (the rumours' rows).
             new TaskRecord { Id = 501, Template = 6001 },
             new TaskRecord { Id = 502, Template = 6002 },
+            // The daily tasks (task type 3): one done, its reward waiting; one under way.
+            new TaskRecord { Id = 601, Template = 3001, Data1 = 1 },
+            new TaskRecord { Id = 602, Template = 3002 },
         };
         public long NextTaskId = 1000;
         // Action tasks handed in today (one before the game starts), the task box's levels taken (bit
@@ -402,6 +405,7 @@ namespace GameServer
                 m_server.Player.ActionTasksDone++;
             }
             GiveAward(TaskType(t) == TASK_TYPE_EVENT ? AWARD_EVENT_TASK : AWARD_TASK, t.Template, 0);
+            m_server.Player.DayTaskScore += AwardAmount(AWARD_TASK, t.Template, AWARD_DAY_TASK_SCORE);
             if (TaskType(t) == TASK_TYPE_CITY)
             {
                 m_server.Player.Tasks.Remove(t);
@@ -442,11 +446,12 @@ namespace GameServer
             SendTaskList(TASK_TYPE_EVENT);
         }
 
-        // 3: the daily tasks' score and its boxes taken (no daily tasks here: none).
+        // 3: the daily tasks' score and its boxes taken (data: bit level - 1; data1: the score).
         [Handles(MSG_TASK_OPT, TASK_INTEGRAL)]
         void OnTaskIntegral(MsgReader r)
         {
-            SendTaskOpt(TASK_INTEGRAL, 0);
+            Player p = m_server.Player;
+            Send(MSG_TASK_OPT, new MsgWriter().Byte(TASK_INTEGRAL).Int64(p.DayTaskBoxes).Int(p.DayTaskScore).Int(0).Int(0).Int(0).Int(0));
         }
 
         // 5: the task box's levels taken, action tasks handed in, refreshes made (data, data1, data2).
@@ -719,4 +724,56 @@ namespace GameServer
             Send(MSG_USER_GET_BACK_AWARD_OPT, new MsgWriter().Byte(mode).Int(fun));
         }
 }
+}
+
+namespace GameServer
+{
+    public partial class Player
+    {
+        // The daily tasks' score (their rewards' award type 3) and its boxes taken (bit level - 1).
+        public int DayTaskScore;
+        public long DayTaskBoxes;
+    }
+
+    public partial class GameSession
+    {
+        const byte TASK_SCORE_BOX = 4;
+        // award_config.csv: a daily task's score in its reward (award type 3); the score's boxes
+        // (type 6: Data0 level, Data1 the score needed).
+        const int AWARD_DAY_TASK_SCORE = 3;
+        const int AWARD_SCORE_BOX = 6;
+
+        // The amount of an award type in the award_config.csv row of that type and data0.
+        static int AwardAmount(int type, int data0, int award)
+        {
+            string[] row = Tables.Rows("award_config.csv").Find(a => Tables.Int(a, 1) == type && Tables.Int(a, 2) == data0);
+            int amount = 0;
+            for (int c = 4; row != null && c + 1 < row.Length; c += 3)
+            {
+                amount += Tables.Int(row, c) == award ? Tables.Int(row, c + 1) : 0;
+            }
+            return amount;
+        }
+
+        // 4: the score's box of a level (CMsgTaskOpt: byte act, long 0, int level), once the score
+        // reaches it; answered with the boxes taken (data), what can't be taken is not answered.
+        [Handles(MSG_TASK_OPT, TASK_SCORE_BOX)]
+        void OnTaskScoreBox(MsgReader r)
+        {
+            r.Byte();
+            r.Int64();
+            int level = r.Int();
+            Player p = m_server.Player;
+            string[] box = Tables.Rows("award_config.csv").Find(row => Tables.Int(row, 1) == AWARD_SCORE_BOX && Tables.Int(row, 2) == level);
+            long bit = 1L << (level - 1);
+            if (box == null || p.DayTaskScore < Tables.Int(box, 3) || (p.DayTaskBoxes & bit) != 0)
+            {
+                m_server.Log("tcp: daily tasks' box " + level + " refused");
+                return;
+            }
+            p.DayTaskBoxes |= bit;
+            GiveAward(AWARD_SCORE_BOX, level, Tables.Int(box, 3));
+            SendTaskOpt(TASK_SCORE_BOX, p.DayTaskBoxes);
+        }
+    }
 }

@@ -58,6 +58,7 @@ public class TasksTests
         Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
     }
 
     // In a player's first days (the server's bit 8 of the running days' rewards not set) the login
@@ -713,20 +714,44 @@ public class TasksTests
         Assert.Contains("You lack the items for this trade.", Script.Show("TipPanel(Clone)"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
-    // The daily tasks' panel (DayTaskMainPanel, from the HUD's btnTask; its view joins the first
-    // commit's scripts that make it up): its achievements' page fills itself when the task list
-    // comes (asked here as the panel's own class, missing from the first commit, would ask); the
+
+    // Job B7: the HUD's task button opens the daily tasks (their list, 1420 type 3, and the score,
+    // 1418 act 3): a row each; the done one's reward is claimed (1418 act 1: award_config type 5, its
+    // coins and score) and it goes last; the score's first box (type 6) is then opened for its gold.
+    [Fact]
+    public void ClaimADailyTasksRewardAndAScoreBox()
+    {
+        const string Page = "DayTaskMainPanel(Clone)/DayTaskPanel/";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnTask", "wait DayTaskMainPanel", "frames 10" }));
+        string rows = Script.Show(Page + "TaskList");
+        Assert.Contains("DayTaskItemCell1/TaskIcon/txtName: Morning drill", rows);
+        Assert.Contains("DayTaskItemCell2/TaskState: 0/3", rows);
+        Assert.Equal(".: 0/50", Script.Show(Page + "txtScore"));
+        int coins = CData.playerInfo.nMoney, gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Page + "TaskList/DayTaskItemCell1/BtnGetAward"));
+        for (int i = 0; i < 10 && !(Script.Show(Page + "txtScore") ?? "").Contains("20/50"); i++)
+            Script.Frames(5);
+        Assert.True(CData.taskData.GetTaskByID(601).isGetReward);
+        Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
+        Assert.Contains("DayTaskItemCell1/TaskIcon/txtName: Market day", Script.Show(Page + "TaskList"));
+        Assert.Contains("Box1/txtScore: [ffd97d]20", Script.Show(Page + "AwardBoxList"));
+        Assert.True(Script.Run(new[] { "tap " + Page + "AwardBoxList/Box1", "frames 10" }));
+        Assert.Contains("Box1/txtScore: [747474]20", Script.Show(Page + "AwardBoxList"));
+        Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
+    }
+
+    // The daily tasks' achievements tab (AchieveSubPanel) lists the achievements (1420 type 8); the
     // reached achievement's reward (award_config type 5) is claimed (1418 act 1) and it goes to the
-    // end of the list. (Nothing in the first commit fills the daily tasks' rows and boxes.)
+    // end of the list.
     [Fact]
     public void ClaimAnAchievementOnTheDailyTasksPanel()
     {
         const string Page = "DayTaskMainPanel(Clone)/AchievePanel/";
-        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnTask", "wait DayTaskMainPanel" }));
-        UnityEngine.GameObject panel = UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)");
-        Assert.Equal(2, panel.GetComponentsInChildren<DayTaskItemCell>(true).Length);
-        Assert.Equal(2, panel.GetComponentsInChildren<DayTaskAwardBoxCell>(true).Length);
-        CData.taskData.QueryTaskList(8);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnTask", "wait DayTaskMainPanel",
+            "tap DayTaskMainPanel(Clone)/BtnAchieve" }));
         string rows = null;
         for (int i = 0; i < 10 && (rows == null || !rows.Contains("Reach level 5.")); i++)
         {
