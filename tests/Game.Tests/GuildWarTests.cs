@@ -381,8 +381,9 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 9: with a team on the East gate, the army button lists the player's teams (1063 type 2) once
-    // his heroes' life is known (1054 type 3): its tabs show, the attack tab first.
+    // Job 9: with a team on the East gate (his guild took it) and one attacking the North gate (Wei's),
+    // the army button lists the player's teams (1063 type 2) once his heroes' life is known (1054 type
+    // 3): the attack tab first, with the North gate's team; the defence tab, with the East gate's.
     [Fact]
     public void APlayerChecksHisArmy()
     {
@@ -390,15 +391,21 @@ public class GuildWarTests
         WalkToTower("TinyTower/InfoItem_2", 1);
         StationATeam();
         Run("tap " + Bf + "/BtnClose", "frames 5");
+        WalkToTower("TinyTower/InfoItem_1", 0);
+        StationATeam();
+        Run("tap " + Bf + "/BtnClose", "frames 5");
         const string Army = "GuildWarSubArmyPanel(Clone)";
         Run("tap " + Ghud + "/BottomRightContainer/BtnArmy", "wait GuildWarSubArmyPanel", "frames 10");
         Assert.Contains("BtnAttack: sprite fy2", Script.Show(Army));
-        Assert.NotNull(UnityEngine.GameObject.Find(Army + "/AttackContent"));
-        Assert.Single(CData.guildwar.GetGuildWarMyAllGuardList());
-        Assert.Equal(1, CData.guildwar.GetGuildWarMyAllGuardList()[0].nTowerID);
+        string attack = Script.Show(Army + "/AttackContent") ?? "";
+        Assert.Contains("WrapContent/0/0/LabelGuild: [a2ff00]Eagles", attack);
+        Assert.Contains("WrapContent/0/0/RoleIcon_1/LabelName: ZhugeLiang", attack);
+        Assert.DoesNotContain("WrapContent/1/", attack);
         Run("tap " + Army + "/BtnDefend", "frames 5");
         Assert.Contains("BtnDefend: sprite fy2", Script.Show(Army));
-        Assert.NotNull(UnityEngine.GameObject.Find(Army + "/DefendContent"));
+        string defend = Script.Show(Army + "/DefendContent") ?? "";
+        Assert.Contains("WrapContent/0/0/RoleIcon_1/LabelName: GuanYu", defend);
+        Assert.DoesNotContain("WrapContent/1/", defend);
         Assert.Null(UnityEngine.GameObject.Find(Army + "/AttackContent"));
         Run("tap " + Army + "/BtnClose", "frames 5");
         Assert.Null(Script.Show(Army));
@@ -406,7 +413,8 @@ public class GuildWarTests
     }
 
     // Job 13: on the battlefield the siege's timer asks for the war's scores (1065); the screen's
-    // scoreboard lists the leading guilds (the holder Wei, Shu) and the player's guild, third.
+    // scoreboard lists the leading guilds (the holder Wei, Shu) and the player's guild, third; its
+    // button opens the full scoreboard, the guilds by score and the players by rank (1068).
     [Fact]
     public void TheBattlefieldShowsTheLiveScoreboard()
     {
@@ -422,6 +430,15 @@ public class GuildWarTests
         Assert.Contains("LabelMyGuild: [a2ff00]Eagles", board);
         Assert.Contains("LabelMyGuild/LabelScore: 0", board);
         Assert.Contains("LabelMyGuild/LabelRank: 3", board);
+        const string Scores = "GuildWarSubScoreboardPanel(Clone)";
+        Run("tap " + Board + "/BtnScoreboard", "wait GuildWarSubScoreboardPanel", "frames 10");
+        string scores = Script.Show(Scores) ?? "";
+        Assert.Contains("GuildList/Scroll View/WrapContent/0/0/LabelGuild: [ffa800]Wei", scores);
+        Assert.Contains("GuildList/Scroll View/WrapContent/2/0/LabelGuild: [00a2ff]Eagles", scores);
+        Assert.Contains("PlayerList/Scroll View/WrapContent/0/0/LabelName: [ffa800]ZhangFei", scores);
+        Assert.Contains("PlayerList/Scroll View/WrapContent/1/0/LabelScore: 640", scores);
+        Run("tap " + Scores + "/BtnClose", "frames 5");
+        Assert.Null(Script.Show(Scores));
         LeaveBattlefieldAndDisband();
     }
 

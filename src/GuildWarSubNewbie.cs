@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 攻受防新手引导界面
 /// </summary>
-public class GuildWarSubNewBie : MonoBehaviour
+public class GuildWarSubNewbie : MonoBehaviour
 {
     /// <summary>
     /// This panel has no data; it only offers a close button.
