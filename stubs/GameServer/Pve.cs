@@ -471,6 +471,8 @@ namespace GameServer
                 p.TreasureStep = b.DuplicateId;
                 p.TreasureBest = Math.Max(p.TreasureBest, b.DuplicateId);
             }
+            else if (NmrqSection(b.DuplicateId) >= 0 && won)
+                EndNmrqFight(b);
         }
     
         // ---- The treasure map (CMsgTreasureChallengeOpt 1450: act, floor, d1[, 5 ints, 3 heroes]) ----
@@ -1234,6 +1236,174 @@ namespace GameServer
             for (int i = 0; i < rows.Count; i++)
                 w.Int(i + 1).Int(rows[i].Damage).Int64(rows[i].Id).Fixed(rows[i].Name, NameSize);
             Send(MSG_WORLD_BOSS_DAMAGE_LIST, w);
+        }
+    }
+
+    // ---- The Nanman invasion (CMsgManZuOpt 1033) ----
+
+    public partial class Player
+    {
+        // Its sections (config.csv 115: each one's last stage, five stages a section): the stage
+        // reached in each since the last reset (0: none), the furthest ever passed, the resets used
+        // and bought today (config.csv 112: one free; fun_config.csv 3008 at VIP 0: one purchase).
+        public int[] NmrqStep = { 500102, 0, 0, 0, 0 };
+        public int NmrqHighest = 500105;
+        public int NmrqResetsUsed = 0, NmrqResetsBought = 0;
+        public const int NmrqBuys = 1;
+        public int NmrqBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
+    }
+
+    public partial class GameSession
+    {
+        public const short MSG_MAN_ZU_OPT = 1033;
+        const byte FUN_USER_MAN_ZU_RESET_USE = 22, FUN_USER_MAN_ZU_RESET_BUY = 23;
+
+        // The section a stage is of (-1: none).
+        static int NmrqSection(int id)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                int last = ConfigData(115, i + 1);
+                if (last > 0 && id <= last && id > last - 5)
+                    return i;
+            }
+            return -1;
+        }
+
+        // stManZuOpt: type, resets used, bought, n, [hero, life, full life], stage, furthest, 5 steps.
+        void SendNmrq(int type, int id = 0, List<Hero> heroes = null)
+        {
+            Player p = m_server.Player;
+            MsgWriter w = new MsgWriter().Byte(type).Int(p.NmrqResetsUsed).Int(p.NmrqResetsBought).Byte(heroes == null ? 0 : heroes.Count);
+            if (heroes != null)
+                foreach (Hero h in heroes)
+                    w.Int64(h.Id).Int(Fighter.Of(h).Life).Int(Fighter.Of(h).Life);
+            w.Int(id).Int(p.NmrqHighest);
+            foreach (int step in p.NmrqStep)
+                w.Int(step);
+            Send(MSG_MAN_ZU_OPT, w);
+        }
+
+        // The request: type, 2 ints, stage (or section), 6 ints, n, [hero, 2 ints].
+        static int ReadNmrq(MsgReader r, List<long> heroes)
+        {
+            r.Byte();
+            r.Int();
+            r.Int();
+            int id = r.Int();
+            for (int i = 0; i < 6; i++)
+                r.Int();
+            for (int n = r.Byte(), i = 0; i < n; i++)
+            {
+                heroes.Add(r.Int64());
+                r.Int();
+                r.Int();
+            }
+            return id;
+        }
+
+        [Handles(MSG_MAN_ZU_OPT, 1)]
+        void OnNmrqStep(MsgReader r)
+        {
+            SendNmrq(1);
+        }
+
+        // The heroes' life (no fight takes any: full).
+        [Handles(MSG_MAN_ZU_OPT, 2)]
+        void OnNmrqLife(MsgReader r)
+        {
+            SendNmrq(2, 0, m_server.Player.Heroes);
+        }
+
+        // The next stage of an open section (the first, or the one after a section passed), with the
+        // heroes picked: the answer, then the fight against its defender. Refused: the step alone.
+        [Handles(MSG_MAN_ZU_OPT, 3)]
+        void OnNmrqFight(MsgReader r)
+        {
+            List<long> heroes = new List<long>();
+            int id = ReadNmrq(r, heroes);
+            Player p = m_server.Player;
+            int s = NmrqSection(id);
+            Battle b = new Battle { DuplicateId = id, Type = 0, RivalId = 0 };
+            foreach (long hero in heroes)
+            {
+                Fighter f = OwnFighter(p, hero);
+                if (f != null)
+                    b.Own.Add(f);
+            }
+            if (s < 0 || id != (p.NmrqStep[s] > 0 ? p.NmrqStep[s] + 1 : ConfigData(115, s + 1) - 4)
+                || (s > 0 && p.NmrqHighest < ConfigData(115, s)) || b.Own.Count == 0)
+            {
+                m_server.Log("tcp: manzu fight " + id + " refused");
+                SendNmrq(1);
+                return;
+            }
+            SendNmrq(3, id);
+            b.Enemy.Add(PveDefender(id, id % 100));
+            StartStageBattle(b, "Manzu " + (s + 1) + "-" + id % 100);
+        }
+
+        void EndNmrqFight(Battle b)
+        {
+            Player p = m_server.Player;
+            p.NmrqStep[NmrqSection(b.DuplicateId)] = b.DuplicateId;
+            p.NmrqHighest = Math.Max(p.NmrqHighest, b.DuplicateId);
+        }
+
+        // The auto battle of a section (its number) wins its stages passed before, each with its
+        // coins: the answer names the last, then each stage's award (1021, the stage as condition).
+        [Handles(MSG_MAN_ZU_OPT, 4)]
+        void OnNmrqAuto(MsgReader r)
+        {
+            int s = ReadNmrq(r, new List<long>()) - 1;
+            Player p = m_server.Player;
+            int last = s >= 0 && s < 5 ? Math.Min(ConfigData(115, s + 1), p.NmrqHighest) : 0;
+            int from = last > 0 ? Math.Max(p.NmrqStep[s], ConfigData(115, s + 1) - 5) + 1 : 0;
+            if (last <= 0 || from > last)
+            {
+                m_server.Log("tcp: manzu auto battle " + (s + 1) + ": nothing to win");
+                SendNmrq(1);
+                return;
+            }
+            SendNmrq(4, last);
+            for (int id = from; id <= last; id++)
+            {
+                ChangeMoney(300);
+                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(id).Int(0).Byte(1).Byte(1).Byte(0).Int(1).Int(300));
+            }
+            p.NmrqStep[s] = last;
+        }
+
+        [Handles(MSG_MAN_ZU_OPT, 5)]
+        void OnNmrqBuy(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.NmrqResetsBought >= Player.NmrqBuys || !ChangeEmoney(-p.NmrqBuyCost(p.NmrqResetsBought)))
+            {
+                m_server.Log("tcp: manzu reset purchase refused");
+                SendNmrq(1);
+                return;
+            }
+            p.NmrqResetsBought++;
+            SendFunUserTimes(FUN_USER_MAN_ZU_RESET_BUY, p.NmrqResetsBought);
+            SendNmrq(5);
+        }
+
+        // A reset takes every section back to its start.
+        [Handles(MSG_MAN_ZU_OPT, 6)]
+        void OnNmrqReset(MsgReader r)
+        {
+            Player p = m_server.Player;
+            if (p.NmrqResetsUsed >= ConfigData(112, 3) + p.NmrqResetsBought)
+            {
+                m_server.Log("tcp: manzu reset refused");
+                SendNmrq(1);
+                return;
+            }
+            p.NmrqResetsUsed++;
+            p.NmrqStep = new int[5];
+            SendFunUserTimes(FUN_USER_MAN_ZU_RESET_USE, p.NmrqResetsUsed);
+            SendNmrq(6);
         }
     }
 }

@@ -318,6 +318,42 @@ public class PveTests
         BackFromActivity();
     }
 
+    // The Nanman invasion (config.csv 112-115: two sections of five stages, 500101-500105 and
+    // 500201-500205): section 1 stands at its second stage, passed before; its third is fought with
+    // the line-up picked and won, the auto battle wins the two after (their coins listed); the day's
+    // reset takes every section back, and another is bought for gold.
+    [Fact]
+    public void NanmanIsFoughtAutoBattledResetAndBought()
+    {
+        const string Panel = "NMRQActivePanel(Clone)", Main = Panel + "/MainPanel";
+        OpenActivity(3011, "NMRQActivePanel");
+        Assert.Contains("Point1/txtProcess: 2/5", ShowWhen(Main, "Point1/txtProcess: 2/5"));
+        Assert.True(Script.Run(new[] { "tap " + Main + "/Point1/BtnBattle", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        Assert.Contains("ContinueContainer/Procent: 3/5", FightToItsEnd("WinNMRQ", "ContinueContainer/btnExit"));
+        Assert.True(Script.Wait("NMRQActivePanel"));
+        Assert.Contains("Point1/txtProcess: 3/5", ShowWhen(Main, "Point1/txtProcess: 3/5"));
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(Main + "/Point1/BtnAutoBattle"));
+        Assert.True(Until(() => CData.playerInfo.nMoney == coins + 600));
+        string wipe = ShowWhen(Panel + "/WipePanel", "Index/IndexLabel: Round 2");
+        Assert.Contains("Process/Index/IndexLabel: Round 2", wipe);
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(wipe, "UIItemIcon0/txtAmount: 300").Count);
+        Assert.True(Script.Tap(Panel + "/WipePanel/BGSprite/Center/btnSure"));
+        Assert.Contains("Point1/txtProcess: 5/5", ShowWhen(Main, "Point1/txtProcess: 5/5"));
+        Assert.Null(GameObject.Find(Main + "/Point1/BtnBattle"));
+        Assert.True(Script.Tap(Main + "/ActiveReset/BtnReset"));
+        Confirm();
+        string shown = ShowWhen(Main, "Resets left: 0");
+        Assert.Contains("Point1/txtProcess: 0/5", shown);
+        Assert.Contains("ActiveReset/txtTimes: Resets left: 0", shown);
+        // None left: the reset offers one for gold.
+        Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveReset/BtnReset", "wait CommonBuyPanel" }));
+        Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtValue: 20"));
+        Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
+        Assert.Contains("ActiveReset/txtTimes: Resets left: 1", ShowWhen(Main, "Resets left: 1"));
+        BackFromActivity();
+    }
+
     [Fact]
     public void ExpeditionPassShowsItsRival()
     {
@@ -636,6 +672,36 @@ public class PveTests
             Script.Tap(Result + "/BGPanel/maskPanel/mask");
         }
         Assert.True(Script.Wait("UIDuplicatePanel"));
+        BackFromActivity();
+    }
+
+    // The draws' preview (preview_award.csv): each draw's btnPreview shows its page, the heroes'
+    // draw its heroes, the equipment and extreme draws their items; it closes.
+    [Fact]
+    public void EachDrawPreviewsItsPage()
+    {
+        const string Preview = "PreviewPanel(Clone)";
+        Assert.True(Script.Run(new[] { "frames 31", "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin", "wait LotteryGeneralPanel",
+            "tap LotteryGeneralPanel(Clone)/Main/btnPreview", "wait PreviewPanel", "frames 5" }));
+        // Its two heroes (their pictures are art, not here): each a hero's frame, no item's name.
+        string heroes = Script.Show(Preview);
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(heroes, "PreviewEquipItem\\(Clone\\)/UIItemIcon/sprQuery: sprite quality_0").Count);
+        Assert.DoesNotContain("txtName", heroes);
+        Assert.True(Script.Run(new[] { "tap " + Preview + "/MainPanel/btnClose", "frames 5", "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
+            "frames 31", "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon", "wait LotteryEquipPanel", "tap LotteryEquipPanel(Clone)/Main/btnPreview", "wait PreviewPanel" }));
+        string shown = Script.Show(Preview);
+        Assert.Contains("txtName: Iron Sword[-]", shown);
+        Assert.Contains("txtName: Steel Blade[-]", shown);
+        Assert.DoesNotContain("Tiger Blade", shown);
+        Assert.True(Script.Run(new[] { "tap " + Preview + "/MainPanel/btnClose", "frames 5", "tap LotteryEquipPanel(Clone)/Main/btnExtreme", "wait LotteryEquipExtremePanel",
+            "tap LotteryEquipExtremePanel(Clone)/Main/btnPreview", "wait PreviewPanel" }));
+        shown = Script.Show(Preview);
+        Assert.Contains("txtName: Green Dragon Blade[-]", shown);
+        Assert.Contains("txtName: Tiger Blade[-]", shown);
+        Assert.DoesNotContain("Iron Sword", shown);
+        Assert.True(Script.Tap(Preview + "/MainPanel/btnClose"));
+        Script.Frames(5);
+        Assert.Null(GameObject.Find(Preview));
         BackFromActivity();
     }
 }
