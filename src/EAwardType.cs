@@ -4,7 +4,7 @@
 /// </summary>
 public static class EAwardType
 {
-	public const int AWARD_TYPE_BAGUAMEN = 0;
+	public const int AWARD_TYPE_BAGUAMEN = CAwardConfig.AWARD_TYPE_BGMZ_ONE_DUPLICATE_PRIZE;	// a gate's award, as the choose panel's cards read it
 	public const int TreasureActiveMap = 1;
 	public const int EAwardType_TreasureActiveStep = 2;
 }

@@ -4,5 +4,5 @@
 /// </summary>
 public static class _award_type
 {
-	public const int BGZ = 0;
+	public const int BGZ = CAwardConfig.AWARD_TYPE_BGMZ_ONE_DUPLICATE_PRIZE;	// a gate's award, as the choose panel's cards read it
 }

@@ -466,6 +466,8 @@ namespace GameServer
             }
             else if (b.DuplicateId == BossDuplicateId)
                 EndBossFight(b);
+            else if (IsBgmzGate(b.DuplicateId))
+                EndBgmzFight(b, won);
             else if (b.DuplicateId > 401000 && b.DuplicateId <= 401004 && won)
             {
                 p.TreasureStep = b.DuplicateId;
@@ -1234,6 +1236,196 @@ namespace GameServer
             for (int i = 0; i < rows.Count; i++)
                 w.Int(i + 1).Int(rows[i].Damage).Int64(rows[i].Id).Fixed(rows[i].Name, NameSize);
             Send(MSG_WORLD_BOSS_DAMAGE_LIST, w);
+        }
+    }
+
+    // ---- The eight-gate maze (CMsgBgmzOpt 1034: act, gate, 3 ints, n, n heroes; stBgmzOpt reply: act,
+    // data, the 3 gates offered, n, n longs) ----
+
+    public partial class Player
+    {
+        // The maze's run: the gates taken (one a step of bgmz_road_path.csv), the draws they brought
+        // (lucky_draw.csv ids); the runs begun and bought today.
+        public List<int> BgmzTaken = new List<int>();
+        public List<int> BgmzDraws = new List<int>();
+        public int BgmzRuns = 0, BgmzBought = 0;
+        public const int BgmzSteps = 8;
+    }
+
+    public partial class GameSession
+    {
+        public const short MSG_BGMZ_OPT = 1034;
+        public const short MSG_QUERY_LUCKY_DRAW_LOG = 1043;
+        const byte FUN_USER_BGMZ_JOIN = 14, FUN_USER_BGMZ_BUY = 33;
+        const int BgmzDrawType = 1001;
+
+        static bool IsBgmzGate(int id)
+        {
+            string[] row = Tables.Row("duplicate_type.csv", id);
+            return row != null && Tables.Int(row, 2) == 5;
+        }
+
+        // Runs left today: config.csv type 79's free runs (data5) and those bought, less those begun.
+        static int BgmzLeft(Player p)
+        {
+            string[] row = Tables.Row("config.csv", 79);
+            return (row == null ? 0 : Tables.Int(row, 5)) + p.BgmzBought - p.BgmzRuns;
+        }
+
+        // The gates offered for the next step: that step's gate of each road.
+        static List<int> BgmzOffers(Player p)
+        {
+            List<int> offers = new List<int>();
+            foreach (string[] row in Tables.Rows("bgmz_road_path.csv"))
+            {
+                int gate = Tables.Int(row, 1 + p.BgmzTaken.Count);
+                if (p.BgmzTaken.Count < Player.BgmzSteps && gate != 0 && !offers.Contains(gate) && offers.Count < 3)
+                    offers.Add(gate);
+            }
+            return offers;
+        }
+
+        void SendBgmz(int act, int data, Player p, bool withRoad)
+        {
+            List<int> offers = BgmzOffers(p);
+            MsgWriter w = new MsgWriter().Byte(act).Int(data);
+            for (int i = 0; i < 3; i++)
+                w.Int(i < offers.Count ? offers[i] : 0);
+            w.Byte(withRoad ? p.BgmzTaken.Count : 0);
+            if (withRoad)
+                foreach (int gate in p.BgmzTaken)
+                    w.Int64(gate);
+            Send(MSG_BGMZ_OPT, w);
+        }
+
+        // The runs left, the gates offered, the road taken.
+        [Handles(MSG_BGMZ_OPT, 1)]
+        void OnBgmzQuery(MsgReader r)
+        {
+            Player p = m_server.Player;
+            SendFunUserTimes(FUN_USER_BGMZ_JOIN, p.BgmzRuns);
+            SendFunUserTimes(FUN_USER_BGMZ_BUY, p.BgmzBought);
+            SendBgmz(1, BgmzLeft(p), p, true);
+        }
+
+        // A gate offered fought with the heroes picked (the first of a run needs a run left): the
+        // gate (act 2: the step fought), then the fight against its keeper, stronger further on.
+        // Refused: the gates offered again (act 3).
+        [Handles(MSG_BGMZ_OPT, 2)]
+        void OnBgmzFight(MsgReader r)
+        {
+            r.Byte();
+            int gate = r.Int();
+            r.Int(); r.Int(); r.Int();
+            Player p = m_server.Player;
+            Battle b = new Battle { DuplicateId = gate, Type = 0, RivalId = 0 };
+            for (int i = 0, n = r.Byte(); i < n; i++)
+            {
+                Fighter f = OwnFighter(p, r.Int64());
+                if (f != null)
+                    b.Own.Add(f);
+            }
+            if (!BgmzOffers(p).Contains(gate) || b.Own.Count == 0 || (p.BgmzTaken.Count == 0 && BgmzLeft(p) <= 0))
+            {
+                m_server.Log("tcp: maze gate " + gate + " refused");
+                SendBgmz(3, 0, p, false);
+                return;
+            }
+            SendBgmz(2, gate, p, false);
+            b.Enemy.Add(PveDefender(gate, p.BgmzTaken.Count + 1));
+            StartStageBattle(b, Tables.Row("duplicate_type.csv", gate)[1]);
+        }
+
+        // A gate won is taken (the first begins the day's run); the next gates are offered.
+        void EndBgmzFight(Battle b, bool won)
+        {
+            if (!won)
+                return;
+            Player p = m_server.Player;
+            TakeBgmzGate(p, b.DuplicateId, true);
+            SendBgmz(3, 0, p, false);
+        }
+
+        // A gate taken brings the next draw of the maze's pool (lucky_draw.csv type 1001), kept in the
+        // run's log and, after a fight, told as a draw (1401) for its result; the eighth ends the run.
+        void TakeBgmzGate(Player p, int gate, bool tell)
+        {
+            if (p.BgmzTaken.Count == 0)
+            {
+                p.BgmzRuns++;
+                SendFunUserTimes(FUN_USER_BGMZ_JOIN, p.BgmzRuns);
+            }
+            List<string[]> pool = Tables.Rows("lucky_draw.csv").FindAll(row => Tables.Int(row, 1) == BgmzDrawType);
+            if (pool.Count > 0)
+            {
+                string[] row = pool[p.BgmzTaken.Count % pool.Count];
+                int amount = Math.Max(1, Tables.Int(row, 4));
+                GiveItem(Tables.Int(row, 3), amount);
+                p.BgmzDraws.Add(Tables.Int(row, 0));
+                if (tell)
+                    Send(ShopMsg.LuckyDrawOpt, new MsgWriter().Int(BgmzDrawType).Int(0).Byte(1).Int(Tables.Int(row, 0)).Byte(0).Int(amount));
+            }
+            p.BgmzTaken.Add(gate);
+            if (p.BgmzTaken.Count >= Player.BgmzSteps)
+            {
+                p.BgmzTaken.Clear();
+                p.BgmzDraws.Clear();
+            }
+        }
+
+        // A gate offered swept for gold (config.csv type 145 data1): taken without a fight (act 5).
+        [Handles(MSG_BGMZ_OPT, 5)]
+        void OnBgmzSweep(MsgReader r)
+        {
+            r.Byte();
+            int gate = r.Int();
+            Player p = m_server.Player;
+            string[] cost = Tables.Row("config.csv", 145);
+            if (!BgmzOffers(p).Contains(gate) || (p.BgmzTaken.Count == 0 && BgmzLeft(p) <= 0) || !ChangeEmoney(-(cost == null ? 0 : Tables.Int(cost, 1))))
+            {
+                m_server.Log("tcp: maze sweep of " + gate + " refused");
+                SendBgmz(3, 0, p, false);
+                return;
+            }
+            TakeBgmzGate(p, gate, false);
+            SendBgmz(5, gate, p, false);
+            SendBgmz(3, 0, p, false);
+        }
+
+        // A run bought for gold (fun_config.csv 3016 at the VIP level: how many, the fee rising).
+        [Handles(MSG_BGMZ_OPT, 4)]
+        void OnBgmzBuy(MsgReader r)
+        {
+            Player p = m_server.Player;
+            string[] row = Tables.Row("fun_config.csv", 301600 + p.Vip);
+            if (row == null || p.BgmzBought >= Tables.Int(row, 4)
+                || !ChangeEmoney(-Math.Min(Tables.Int(row, 5) + Tables.Int(row, 6) * p.BgmzBought, Tables.Int(row, 7))))
+            {
+                m_server.Log("tcp: maze run purchase refused");
+                return;
+            }
+            p.BgmzBought++;
+            SendFunUserTimes(FUN_USER_BGMZ_BUY, p.BgmzBought);
+            SendBgmz(4, 0, p, false);
+        }
+
+        // CMsgQueryLuckyDrawLog: int first, int last draw type. Reply: first, last, n, [draw id, num,
+        // byte fragment]: the run's draws of those types.
+        [Handles(MSG_QUERY_LUCKY_DRAW_LOG)]
+        void OnLuckyDrawLog(MsgReader r)
+        {
+            int first = r.Int(), last = r.Int();
+            List<string[]> rows = new List<string[]>();
+            foreach (int id in m_server.Player.BgmzDraws)
+            {
+                string[] row = Tables.Row("lucky_draw.csv", id);
+                if (row != null && Tables.Int(row, 1) >= first && Tables.Int(row, 1) <= last)
+                    rows.Add(row);
+            }
+            MsgWriter w = new MsgWriter().Int(first).Int(last).Byte(rows.Count);
+            foreach (string[] row in rows)
+                w.Int(Tables.Int(row, 0)).Int(Math.Max(1, Tables.Int(row, 4))).Byte(0);
+            Send(MSG_QUERY_LUCKY_DRAW_LOG, w);
         }
     }
 }

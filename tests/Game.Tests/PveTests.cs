@@ -638,4 +638,43 @@ public class PveTests
         Assert.True(Script.Wait("UIDuplicatePanel"));
         BackFromActivity();
     }
+
+    // The eight-gate maze (activity 3010): its gates offered (bgmz_info.csv, the step's gates of
+    // bgmz_road_path.csv's roads) and its road; a gate chosen on the choose panel, fought and won is
+    // taken: it begins the day's run, brings its draw, stands on the road and the next gates are
+    // offered. The first gate offered next is swept for gold.
+    [Fact]
+    public void MazeGateIsChosenFoughtAndTakenThenOneSwept()
+    {
+        const string Main = "BGMZActivePanel(Clone)/MainPanel", Choose = "BGMZChoosePanel(Clone)/MainPanel/";
+        OpenActivity(3010, "BGMZActivePanel");
+        string shown = ShowWhen(Main, "LabelProgress: Progress: 0/8");
+        Assert.Contains("LabelLeftTimes: Runs left today: 1", shown);
+        Assert.Contains("Door1/bg/feature/value: Foot soldiers", shown);
+        Assert.Contains("Door2/bg/type: sprite bg2", shown);
+        Assert.Contains("Door3/bg/buff/value: Speed +10%", shown);
+        Assert.Contains("BtnEnter/Label: Enter", shown);
+        Assert.True(Script.Run(new[] { "tap " + Main + "/BtnEnter", "wait BGMZChoosePanel", "tap " + Choose + "Duplicate2/bg", "tap " + Choose + "Choose/btn_battle",
+            "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        shown = FightToItsEnd("WinBGZ", "BtnExit");
+        Assert.Contains("LabelBreakZhen: 1", shown);
+        Assert.Contains("AwardItem_1/txtName: Small EXP Potion", shown);
+        Assert.True(Script.Wait("BGMZActivePanel"));
+        shown = ShowWhen(Main, "LabelProgress: Progress: 1/8");
+        Assert.Contains("Road/Duplicate1/type: sprite s2", shown);
+        Assert.Contains("LabelLeftTimes: Runs left today: 0", shown);
+        Assert.Contains("Door1/bg/feature/value: Archers", shown);
+        Assert.Contains("BtnEnter/Label: Continue", shown);
+        // The next gate swept (config.csv type 145: 20 gold), the run going on.
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap(Main + "/BtnSweep"));
+        Confirm();
+        Assert.True(Script.Run(new[] { "wait BGMZChoosePanel", "tap " + Choose + "Choose/btn_sweep" }));
+        Assert.True(Until(() => CData.duplicate.lstBGMZDuplicateID.Count == 2));
+        Assert.True(Until(() => CData.playerInfo.nEMoney == gold - 20));
+        Assert.True(Script.Tap("BGMZChoosePanel(Clone)/sprMask"));
+        shown = ShowWhen(Main, "LabelProgress: Progress: 2/8");
+        Assert.Contains("Road/Duplicate2/type: sprite s2", shown);
+        BackFromActivity();
+    }
 }
