@@ -730,4 +730,31 @@ public class BattleTests
         Assert.Equal(kept.Skip(9).Take(3), CData.martialArts.m_saveListRoleID.Skip(9).Take(3));
         BackToCity();
     }
+
+    // B3's check in the eight-gate maze (a type 5 fight): leaving asks first with the game's
+    // warning; once confirmed the fight is lost and the maze's road is as it was.
+    [Fact]
+    public void MazeFightIsLeftOnlyAfterTheWarning()
+    {
+        const string Maze = "BGMZActivePanel(Clone)/MainPanel/";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnStory", "wait GameActivePanel", "frames 35",
+            "tap GameActivePanel(Clone)/MainPanel/ScrollView/ActiveCell3010", "wait BGMZActivePanel" }));
+        ShowWhen(Maze + "LabelProgress", "Progress:");
+        int taken = CData.duplicate.lstBGMZDuplicateID.Count;
+        Assert.True(Script.Run(new[] { "tap " + Maze + "BtnEnter", "wait BGMZChoosePanel", "tap BGMZChoosePanel(Clone)/MainPanel/Choose/btn_battle",
+            "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK", "wait FightHUDMainPanel" }));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.True(Script.Run(new[] { "tap FightHUDMainPanel(Clone)/TopLeftContainer/Setting/Setting", "wait FightPausePanel",
+            "tap FightPausePanel(Clone)/PanelMain/BtnLeave", "wait CommonConfirmPanel" }));
+        Assert.Contains("content: Leaving now loses this gate's fight. Leave?", Script.Show("CommonConfirmPanel(Clone)"));
+        Assert.True(CFightStage.singleton.isPause);
+        Assert.True(Script.Run(new[] { "tap CommonConfirmPanel(Clone)/PanelMain/btnOK", "wait BGMZActivePanel" }));
+        Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
+        // The gate fought (on the road while fighting) is not taken.
+        for (int i = 0; i < 150 && CData.duplicate.lstBGMZDuplicateID.Count != taken; i++)
+            Script.Frames(1);
+        Assert.Contains("Progress: " + taken + "/8", Script.Show(Maze + "LabelProgress"));
+        BackToCity();
+    }
 }
