@@ -1,5 +1,5 @@
 // Stand-in for the game's servers (not the real server): the account and settings jobs — a second
-// account with its own role, an account whose newbie guide has not begun, the roles new accounts
+// account with its own role, an account whose newbie guide has not begun, one in his first eight days, the roles new accounts
 // register (the prologue's fight and name choice), gift codes checked against the server's own few codes.
 using System.Collections.Generic;
 
@@ -20,6 +20,8 @@ namespace GameServer
         private readonly List<Player> m_created = new List<Player>();
         // An account past the prologue whose newbie guide (newbie_guide.csv) has not begun.
         private readonly Player m_pupil = new Player { Account = "pupil", Id = 10009, Name = "Pupil", NewbieGuideProcess = string.Empty };
+        // A player in his first eight days (his second): their login rewards are his (Tasks.cs).
+        private readonly Player m_fresh = new Player { Account = "fresh", Id = 10010, Name = "Fresh", RunningDays = 2, RunningDaysAward = 0 };
         /// <summary>A server the login screen's list shows closed (state 4), or 0.</summary>
         public int ClosedServer;
         /// <summary>Heartbeats (1011 act 2) go unanswered, as a link that carries nothing back.</summary>
@@ -36,7 +38,7 @@ namespace GameServer
                 // The second account holds a rename card.
                 m_second.AddItem(GameSession.ItemRenameCard, 1);
             }
-            foreach (Player p in new[] { m_first, m_second, m_pupil })
+            foreach (Player p in new[] { m_first, m_second, m_pupil, m_fresh })
             {
                 if (p.Account == account)
                 {
@@ -50,7 +52,7 @@ namespace GameServer
         public bool NameTaken(string name, Player p)
         {
             Account(p.Account);
-            foreach (Player other in new[] { m_first, m_second, m_pupil })
+            foreach (Player other in new[] { m_first, m_second, m_pupil, m_fresh })
                 if (other != p && other.Name == name)
                     return true;
             return m_created.Exists(other => other != p && other.Name == name);

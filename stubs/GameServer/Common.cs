@@ -15,8 +15,19 @@ namespace GameServer
         // Gold heart rank * 1000 + level, and its exp (what the client's 1014 queries 33/34 ask for).
         public int GoldHeart = 0;
         public int GoldHeartExp = 0;
-        // The player's power, as the power boards rank it (the social board, the power race).
-        public int Power = 30000;
+        // The player's power, as the power boards rank it (the social board, the power race) and the
+        // client's total force holds it (1014 type 0x28): his heroes' forces together, as the client
+        // adds them (CRoleData.GetTotalForce).
+        public int Power
+        {
+            get
+            {
+                int power = 0;
+                foreach (Hero h in Heroes)
+                    power += GameSession.HeroForce(h);
+                return power;
+            }
+        }
     }
 
     public partial class GameSession
@@ -37,6 +48,21 @@ namespace GameServer
         public const short ATTRIB_LEVEL = 0x5;
         public const short ATTRIB_GOLDHEART_LEVEL = 0x21;
         public const short ATTRIB_GOLDHEART_EXP = 0x22;
+        public const short ATTRIB_TOTAL_FORCE = 0x28;
+        // The power last told to this session's client (-1: none yet).
+        int m_powerSent = -1;
+
+        /// <summary>Tells the client the player's power (1014 type 0x28) when it changed since it was
+        /// last told; the client opens its force panel on a rise.</summary>
+        void SyncPower()
+        {
+            int power = m_server.Player.Power;
+            if (power != m_powerSent)
+            {
+                m_powerSent = power;
+                SendAttrib(ATTRIB_TOTAL_FORCE, power);
+            }
+        }
 
         // CMsgFunOpen: byte act (0 query). stFunOpenOpt: byte act, byte count, count x int id.
         [Handles(MSG_FUN_OPEN, FUN_OPEN_QUERY)]

@@ -219,7 +219,7 @@ namespace GameServer
             Guild dragons = new Guild(7003, "Dragons", 5001) { Level = 3, Exp = 900, Rank = 3, NeedLevel = 40, Notice = "Veterans only" };
             dragons.Members.Add(new GuildMember(20006, "Cao Cao", 50, 6) { Position = Guild.POS_MASTER, Donate = 500, Online = true });
             Guild tigers = new Guild(7002, "Tigers", 5002) { Level = 1, Exp = 40, Rank = 2, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
-            tigers.Members.Add(new GuildMember(20004, "Sun Quan", 42, 4) { Position = Guild.POS_MASTER, Donate = 250, Online = true });
+            tigers.Members.Add(new GuildMember(20015, "Sun Quan", 42, 4) { Position = Guild.POS_MASTER, Donate = 250, Online = true });
             tigers.Members.Add(new GuildMember(20005, "Zhou Yu", 39, 1) { Donate = 120 });
             return new List<Guild> { wolves, tigers, dragons };
         }
@@ -926,7 +926,8 @@ namespace GameServer
         // CMsgLuckyDrawOpt: int draw type (20, LUCKY_DRAW_TYPE_CORP), int 0. fun_config 3025 (a row a
         // VIP level, 3025 * 100 + VIP): the draws a day and the guild points one costs; the pool is
         // lucky_draw.csv's type 20. The reply as the shops' draws: type, 0, {draw id, byte 1, int num};
-        // the draws used today (stFunUsers, EDT_FunOpenCorpGift) and the points spent go first.
+        // the points spent and the draws used today (stFunUsers, EDT_FunOpenCorpGift, on which the
+        // gift page shows both) go first.
         const int GUILD_GIFT_DRAW = 20;
         const byte GUILD_FUN_GIFT = 83;
 
@@ -948,8 +949,8 @@ namespace GameServer
             string[] row = pool[new Random().Next(pool.Count)];
             int amount = Math.Max(1, Tables.Int(row, 4));
             ShopGive(Tables.Int(row, 3), amount);
-            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_GIFT).Short(p.CorpsGiftDraws));
             SendAttrib(GUILD_ATTRIB_CORPSDONATE, -fee);
+            Send(GUILD_MSG_FUN_USERS, new MsgWriter().Byte(1).Byte(GUILD_FUN_GIFT).Short(p.CorpsGiftDraws));
             Send(1401, new MsgWriter().Int(GUILD_GIFT_DRAW).Int(0).Byte(1).Int(Tables.Int(row, 0)).Byte(1).Int(amount));
         }
 
@@ -988,8 +989,9 @@ namespace GameServer
             return Tables.Rows("dict_red_bag.csv").Find(o => Tables.Int(o, 0) == dict);
         }
 
-        // The player's own packets (stRedPacketMine): byte end, byte count, count x packet; each shows
-        // its kind's gold, tag 0 (to send).
+        // The player's own packets (stRedPacketMine): byte end, byte count, count x packet; one to
+        // send shows its kind's gold, tag 0; one sent (it has a sender) its gold, rate and shares,
+        // tag 1 (its button views who took what).
         [Handles(GUILD_MSG_RED_BAG, GUILD_RED_MINE)]
         void OnGuildRedPacketsMine(MsgReader r)
         {
@@ -998,13 +1000,15 @@ namespace GameServer
             foreach (GuildRedPacket rp in mine)
             {
                 string[] kind = RedPacketKind(rp.Dict);
-                w.Int64(rp.Id).Int(rp.Dead).Int(kind == null ? 0 : Tables.Int(kind, 6)).Fixed(m_server.Player.Name, NameSize).Byte(0).Byte(0).Byte(rp.Dict).Byte(0);
+                bool sent = rp.Sender != null;
+                w.Int64(rp.Id).Int(rp.Dead).Int(sent ? rp.Gold : kind == null ? 0 : Tables.Int(kind, 6)).Fixed(m_server.Player.Name, NameSize)
+                    .Byte(sent ? rp.Multiply : 0).Byte(sent ? rp.Shares : 0).Byte(rp.Dict).Byte(sent ? 1 : 0);
             }
             Send(GUILD_MSG_RED_BAG_MINE, w);
         }
 
         // Sending one of his packets to his guild (act 2 {packet, rate - 1, shares}): the kind's gold
-        // times the rate, the extra rates paid in gold; shares within the kind's split_min..max.
+        // times the rate, the extra rates paid in gold; shares within the kind's split_min..max; it stays his, sent (once).
         [Handles(GUILD_MSG_RED_BAG, GUILD_RED_SEND)]
         void OnGuildRedPacketSend(MsgReader r)
         {
@@ -1015,7 +1019,7 @@ namespace GameServer
             Player p = m_server.Player;
             Guild g = MyGuild();
             GuildRedPacket rp = p.RedPackets.Find(o => o.Id == id);
-            string[] kind = rp == null ? null : RedPacketKind(rp.Dict);
+            string[] kind = rp == null || rp.Sender != null ? null : RedPacketKind(rp.Dict);
             if (g == null || kind == null || rate < 0 || shares < Tables.Int(kind, 7) || shares > Tables.Int(kind, 8))
             {
                 m_server.Log("tcp: red packet send refused");
@@ -1026,7 +1030,6 @@ namespace GameServer
                 m_server.Log("tcp: red packet send: not enough gold");
                 return;
             }
-            p.RedPackets.Remove(rp);
             rp.Multiply = rate;
             rp.Gold = Tables.Int(kind, 6) * (rate + 1);
             rp.Shares = shares;
@@ -1413,7 +1416,7 @@ namespace GameServer
         // 1019 op 1: the cooldowns asked for (CMsgUserCDTimeOpt: byte op, byte n, n x {int type,
         // int time, byte flag}); the reply the same, with the seconds left. The guild boss's (906)
         // and the resource boss's (908; 909, the fights on players, never cools down here) are
-        // answered, and the world boss's (903), the world monsters' (907) by CityWorld.cs; other
+        // answered, the city tasks' refresh (904, Tasks.cs), and the world boss's (903), the world monsters' (907) by CityWorld.cs; other
         // types are not this stand-in's.
         [Handles(MSG_USER_CD_TIME_OPT, 1)]
         void OnQueryCD(MsgReader r)
@@ -1426,7 +1429,7 @@ namespace GameServer
                 int type = r.Int();
                 r.Int();
                 r.Byte();
-                if (type == CONFIG_CD_BOSS || type == CONFIG_CD_RES_BOSS || type == CONFIG_CD_RES_USER || type == CD_WORLD_BOSS)
+                if (type == CONFIG_CD_BOSS || type == CONFIG_CD_RES_BOSS || type == CONFIG_CD_RES_USER || type == CD_WORLD_BOSS || type == CD_CITY_TASK_REFRESH)
                     types.Add(type);
                 else if (!AnswerWorldMonsterCD(type, 1))
                     m_server.Log("tcp: cooldown " + type + " not answered");
@@ -1436,7 +1439,7 @@ namespace GameServer
             MsgWriter w = new MsgWriter().Byte(1).Byte(types.Count);
             foreach (int type in types)
                 w.Int(type).Int(Math.Max((type == CONFIG_CD_BOSS ? m_server.Player.GuildBossCDEnd : type == CONFIG_CD_RES_BOSS ? m_server.Player.ResBossCDEnd
-                    : type == CD_WORLD_BOSS ? m_server.Player.BossCDEnd : 0) - Player.UnixNow(), 0)).Byte(0);
+                    : type == CD_WORLD_BOSS ? m_server.Player.BossCDEnd : type == CD_CITY_TASK_REFRESH ? m_server.Player.CityTaskRefreshCDEnd : 0) - Player.UnixNow(), 0)).Byte(0);
             Send(MSG_USER_CD_TIME_OPT, w);
         }
     

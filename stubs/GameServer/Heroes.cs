@@ -146,6 +146,7 @@ namespace GameServer
                 }
             }
             Send(MSG_GENERALS_LIST, w);
+            SyncPower();
         }
 
         // stItemList (1006), a few items a message: id, type, owner, saver, amount, 22 ints of equipment data.
@@ -202,6 +203,7 @@ namespace GameServer
         void SendHeroAttribute(Hero h, byte type, int data)
         {
             Send(MSG_GENERALS_ATTRIBUTE, new MsgWriter().Byte(type).Int64(h.Id).Int(data).Int(0));
+            SyncPower();
         }
 
         // stRoleOpt reply: the sent action is success.
@@ -245,7 +247,7 @@ namespace GameServer
             Send(MSG_GENERALS_ESTABLISH, new MsgWriter().Byte(act).Byte(type).Int64(kept[0]).Int64(kept[1]).Int64(kept[2]));
         }
 
-        static int HeroForce(Hero h)
+        public static int HeroForce(Hero h)
         {
             return 500 * h.Star + 20 * h.Level + 100 * h.RankStep;
         }
@@ -376,9 +378,13 @@ namespace GameServer
         const short MSG_ITEM_TYPE_COMPOSE_RESULT = 1466;    // MSG_ITEM_TYPE_COMPOSE_FAIL
         const byte COMPOSE_HERO_REBORN = 10;                // eComposeFailType.eFusionRoleSuccess
 
-        // CMsgRoleOpt action 7 (rebirth): long role, int 0, int 0. The hero goes back to level 1 and its
-        // base rank; the gold its ranks cost comes back (1014) and is listed on 1466 type 10. Above
-        // the free level (config.csv 335: data4) the fee (data3) is paid in e-money.
+        // CMsgRoleOpt action 7 (rebirth): long role, int 0, int 0. The hero goes back to level 1, its
+        // base rank and its talents' first level; what the client's rebirth screen promises comes
+        // back (config.csv 334, in thousandths): of the EXP its levels took (level_up.csv type 2),
+        // EXP potions (dict_item_type.csv's EXP, the largest first); of its ranks' coins
+        // (dict_generals_rank.csv) and its talents' (dict_talent_cost.csv), coins; all listed on
+        // 1466 type 10 (award type 1: coins), the client's award panel. Above the free level
+        // (config.csv 335: data4) the fee (data3) is paid in e-money.
         [Handles(MSG_GENERALS_OPT, 7)]
         void OnReborn(MsgReader r)
         {
@@ -395,23 +401,50 @@ namespace GameServer
             {
                 ChangeEmoney(-50);
             }
-            int gold = 0;
+            string[] back = Tables.Row("config.csv", 334);
+            int exp = h.Exp, coins = 0, talentCoins = 0;
+            for (int level = 1; level < h.Level; level++)
+            {
+                exp += Player.ExpToLevel(level);
+            }
             for (int step = 1; step <= h.RankStep; step++)
             {
-                gold += 1000 * step;
+                coins += 1000 * step;
             }
+            for (int i = 0; i < h.Talents.Length; i++)
+            {
+                for (int level = 2; h.Talents[i] != 0 && level <= h.Talents[i] % 1000; level++)
+                {
+                    talentCoins += TalentCost[level - 2, 2];
+                }
+                h.Talents[i] = h.Talents[i] == 0 ? 0 : h.Talents[i] / 1000 * 1000 + 1;
+            }
+            exp = (int)((long)exp * Tables.Int(back, 1) / 1000);
+            coins = (int)((long)coins * Tables.Int(back, 2) / 1000 + (long)talentCoins * Tables.Int(back, 3) / 1000);
             h.Level = 1;
             h.Exp = 0;
             h.Rank = h.BaseRank;
-            MsgWriter w = new MsgWriter().Byte(COMPOSE_HERO_REBORN);
-            if (gold > 0)
+            List<int[]> given = new List<int[]>();
+            if (coins > 0)
             {
-                ChangeMoney(gold);
-                w.Byte(1).Int(1).Int(gold);     // award type 1: coins
+                ChangeMoney(coins);
+                given.Add(new[] { 1, coins });
             }
-            else
+            foreach (int potion in new[] { 141108, 141105, 141103, 141102 })
             {
-                w.Byte(0);
+                string[] item = Tables.Row("dict_item_type.csv", potion);
+                int each = item == null ? 0 : Tables.Int(item, 26);
+                if (each > 0 && exp >= each)
+                {
+                    GiveItem(potion, exp / each);
+                    given.Add(new[] { potion, exp / each });
+                    exp %= each;
+                }
+            }
+            MsgWriter w = new MsgWriter().Byte(COMPOSE_HERO_REBORN).Byte(given.Count);
+            foreach (int[] g in given)
+            {
+                w.Int(g[0]).Int(g[1]);
             }
             SendHeroes(new List<Hero> { h }, 1);
             Send(MSG_ITEM_TYPE_COMPOSE_RESULT, w);
@@ -422,6 +455,7 @@ namespace GameServer
         const byte TALENT_UPGRADE = 1;
         const byte TALENT_BUY = 2;
         const byte TALENT_ONE_KEY = 3;
+        const int FUN_USER_TALENT_BUY = 58;     // the client's use count of the buys (FunUserTimeType.TALENT_POINT)
 
         // dict_talent_cost.csv (cost type 1): to reach level 2..5, the hero's level, points, gold.
         static readonly int[,] TalentCost = { { 1, 1, 100 }, { 5, 1, 200 }, { 10, 2, 300 }, { 20, 2, 400 } };
@@ -480,6 +514,7 @@ namespace GameServer
                 }
                 p.TalentPointBuys++;
                 p.TalentPoints += 5;
+                SendFunUserTimes(FUN_USER_TALENT_BUY, p.TalentPointBuys);
                 Send(MSG_TALENT, new MsgWriter().Byte(type).Int64(0).Int(5).Int(0));
                 SendTalentPoints();
                 return;

@@ -704,6 +704,11 @@ namespace GameServer
         void OnRankQuery(MsgReader r)
         {
             byte board = r.Byte();
+            if (board == RANK_CORPS_FORCE)
+            {
+                SendCorpsForceBoard();
+                return;
+            }
             Player p = m_server.Player;
             OtherPlayer me = new OtherPlayer { Id = p.Id, Name = p.Name, Level = p.Level, Vip = p.Vip, Face = p.Face, Power = p.Power };
             List<OtherPlayer> rows = new List<OtherPlayer>(m_server.Others);
@@ -734,6 +739,38 @@ namespace GameServer
                 at += n;
             }
             while (at < rows.Count);
+        }
+
+        const byte RANK_CORPS_FORCE = 20;
+
+        // The guilds' power board (20): the world's guilds by their members' power (the player's
+        // his own), the player's guild's place; each row as the client's board reads a guild:
+        // value its power, id the guild's, face its emblem, level its level, its members, the
+        // leader's name and the guild's.
+        void SendCorpsForceBoard()
+        {
+            Player p = m_server.Player;
+            Func<Guild, int> power = g =>
+            {
+                int sum = 0;
+                foreach (GuildMember m in g.Members)
+                    sum += m.Id == p.Id ? p.Power : m.Force;
+                return sum;
+            };
+            List<Guild> guilds = new List<Guild>(m_server.Guilds);
+            guilds.Sort((a, b) => power(b) != power(a) ? power(b).CompareTo(power(a)) : a.Id.CompareTo(b.Id));
+            int mine = guilds.FindIndex(g => g.Id == p.CorpsId) + 1;
+            MsgWriter w = new MsgWriter().Byte(RANK_CORPS_FORCE).Int(0).Int(0).Byte(1).Int(mine).Int(mine).Byte(guilds.Count);
+            for (int i = 0; i < guilds.Count; i++)
+            {
+                Guild g = guilds[i];
+                GuildMember master = g.Master;
+                w.Int(i + 1).Int(power(g)).Int(0).Int64(g.Id).Int(g.Face).Int(g.Level).Int(g.Members.Count).Int(g.MemberCap());
+                w.Fixed(master != null ? master.Name : string.Empty, NameSize).Fixed(g.Name, NameSize);
+                for (int h = 0; h < 3; h++)
+                    w.Int64(0).Int(0).Int(0).Int(0).Int(0);
+            }
+            Send(MSG_QUERY_RANK_REC, w);
         }
 
         public const short MSG_QUERY_DISPLAY = 1422;

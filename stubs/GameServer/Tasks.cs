@@ -12,7 +12,7 @@ namespace GameServer
     {
         // Days of this month signed (bit day - 1), the day of the last sign (yyyymmdd), days signed in a
         // row and the running days' rewards taken (bit day - 1; bit 8: the first eight days' login is
-        // over, so the running days' page shows).
+        // over, so the running days' page shows; the account "fresh" is in his first days).
         public int SignDays;
         public int SignedOn;
         public int RunningDays = 3;
@@ -256,8 +256,10 @@ namespace GameServer
         public int ActionTasksDone = 1;
         public long TaskBoxTaken;
         public int TaskRefreshes;
-        // City tasks taken today (the client's fun user times 0, against config.csv 89's data3).
+        // City tasks taken today (the client's fun user times 0, against config.csv 89's data3); when
+        // their free refresh is due again (unix time).
         public int CityTaskAccepts;
+        public int CityTaskRefreshCDEnd;
         // Missed rewards to recover: function (fun_open.csv) -> times left.
         public Dictionary<int, int> BackAwardTimes = new Dictionary<int, int> { { 1001, 2 }, { 3002, 1 } };
     }
@@ -312,6 +314,9 @@ namespace GameServer
         // config.csv: a city task's sweep (data1 the VIP level the client asks, data2 its gold).
         const int CONFIG_CITY_TASK_SWEEP = 251;
         const int FUN_USER_CITY_TASK = 0;
+        // The city tasks' function (fun_open.csv) and its refresh's cooldown (config.csv, CD type).
+        const int FUN_CITY_TASK = 1002;
+        public const int CD_CITY_TASK_REFRESH = 904;
 
         static int TaskType(TaskRecord t)
         {
@@ -606,12 +611,18 @@ namespace GameServer
             SendTaskOpt(TASK_UPDATE, id, t);
         }
 
-        // 21: new city tasks on offer for the ones not taken (the refresh; its cooldown's clearing before
-        // it, 1019 op 0, goes unanswered); the city list follows.
+        // 21: new city tasks on offer for the ones not taken, once the refresh's cooldown (config.csv
+        // 904: data1 seconds) is over; it starts again, and its seconds (1019 op 1) and the city list
+        // follow.
         [Handles(MSG_TASK_OPT, CITY_TASK_REFRESH)]
         void OnCityTaskRefresh(MsgReader r)
         {
             Player p = m_server.Player;
+            if (p.CityTaskRefreshCDEnd > Player.UnixNow())
+            {
+                m_server.Log("tcp: city task refresh refused: its cooldown runs");
+                return;
+            }
             foreach (TaskRecord t in p.Tasks)
             {
                 if (TaskType(t) == TASK_TYPE_CITY && t.Data4 <= 0 && t.Data1 <= 0)
@@ -619,8 +630,36 @@ namespace GameServer
                     t.Id = p.NextTaskId++;
                 }
             }
+            string[] cd = Tables.Row("config.csv", CD_CITY_TASK_REFRESH);
+            p.CityTaskRefreshCDEnd = Player.UnixNow() + (cd == null ? 0 : Tables.Int(cd, 1));
+            Send(MSG_USER_CD_TIME_OPT, new MsgWriter().Byte(1).Byte(1).Int(CD_CITY_TASK_REFRESH).Int(Math.Max(p.CityTaskRefreshCDEnd - Player.UnixNow(), 0)).Byte(0));
             SendTaskOpt(CITY_TASK_REFRESH, 0);
             SendTaskList(TASK_TYPE_CITY);
+        }
+
+        // 1019 op 0 (a function's cooldown cleared: byte n, n x {int function, int 0, byte 0}): the city
+        // tasks' (function 1002) refresh cooldown, free when it is over, else for config.csv 904's
+        // data3 in gold; answered as a clearing (op 2, the cooldown's type). The refresh (21) follows.
+        [Handles(MSG_USER_CD_TIME_OPT, 0)]
+        void OnClearFunctionCD(MsgReader r)
+        {
+            r.Byte();
+            int n = r.Byte();
+            Player p = m_server.Player;
+            for (int i = 0; i < n; i++)
+            {
+                int function = r.Int();
+                r.Int();
+                r.Byte();
+                string[] cd = Tables.Row("config.csv", CD_CITY_TASK_REFRESH);
+                if (function != FUN_CITY_TASK || (p.CityTaskRefreshCDEnd > Player.UnixNow() && !ChangeEmoney(-(cd == null ? 0 : Tables.Int(cd, 3)))))
+                {
+                    m_server.Log("tcp: clearing the cooldown of function " + function + " refused");
+                    continue;
+                }
+                p.CityTaskRefreshCDEnd = 0;
+                Send(MSG_USER_CD_TIME_OPT, new MsgWriter().Byte(2).Byte(1).Int(CD_CITY_TASK_REFRESH).Int(0).Byte(0));
+            }
         }
 
         // 24: a reached grow-up road stage's base reward (award_config type 61), once, and with it the

@@ -282,11 +282,13 @@ public class ActivitiesTests
         Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnRankActive", "wait ForceRankActivePanel" }));
         Assert.True(Script.Tap(Race + "/ForceBtnList/Btn2"));
         Script.Frames(5);
-        // The power race (1417 type 22): the player is first of the two with a role, at 30000.
+        // The power race (1417 type 22): the two players with a role, by their heroes' power; the
+        // player's is the HUD's (1014 type 0x28), 740 + 600 + 520 before the heroes grew.
         string standings = Script.Show(Race + "/Page/RankInfoPage");
         Assert.Contains("BtnRoleInfo/txt: StandIn", standings);
-        Assert.Contains("txtFight/txtValue: 30000", standings);
-        Assert.Contains("MyRank/txtFightValue: 1", Script.Show(Race + "/MyInfo"));
+        Assert.True(CData.role.saveTotalForce > 0);
+        Assert.Contains("txtFight/txtValue: " + CData.role.saveTotalForce, standings);
+        Assert.Contains("txtFight/txtValue: " + Player.Program.Server.Account("second").Power, standings);
         Close();
     }
 

@@ -532,7 +532,8 @@ public class GuildTests
         Tap("CommonAwardPanel(Clone)/MaskPanel/sprMask");
         Script.Frames(2);
         Assert.Null(UnityEngine.GameObject.Find("CommonAwardPanel(Clone)"));
-        Assert.Contains("txtLastTime/value: [ffd97d]0/1", Script.Show(Gift + "/CorpGiftInfo"));
+        info = Script.Show(Gift + "/CorpGiftInfo");
+        Assert.True(info.Contains("txtLastTime/value: [ffd97d]0/1") && info.Contains("txtMyScore/value: " + (points - 20)), info);
         Run("tap " + Gift + "/CorpGiftInfo/btnLuckDraw");
         Assert.Contains("No gift draws left today.", Tip());
         // Each new day the draw is back; once the points are short of one, the day's draw is refused.
@@ -633,9 +634,16 @@ public class GuildTests
         Assert.Contains("The red packet is sent.", Tip());
         Script.Frames(10);
         Assert.Null(UnityEngine.GameObject.Find("CorpSubRedPacketSendPanel(Clone)"));
-        Assert.Empty(CData.corps.GetMyRedPacket());
         CRedPacketUnitData sent = CData.corps.GetCorpRedPacket().Find(p => p.strRoleName == "StandIn");
         Assert.Equal(200, sent.nEMoney);
+        Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
+        // It stays his, sent: its button views who took what (no second send).
+        Assert.Contains("sprBtnName: sprite btnView", Script.Show(Mine));
+        Tap(Mine + "/button");
+        Run("wait CorpSubRedPacketViewPanel");
+        Script.Frames(10);
+        Assert.Contains("content/Label: 0/2 shares taken: 0/200 gold", Script.Show("CorpSubRedPacketViewPanel(Clone)/RedPacket"));
+        Run("tap CorpSubRedPacketViewPanel(Clone)/RedPacket/btnClose");
         Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
         Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
         Leave();
@@ -816,8 +824,8 @@ public class GuildTests
         Leave();
     }
 
-    // Job 6: a member invites a player without a guild from his world chat line (Sun Ce); a second
-    // invitation is refused: the guild invited him already.
+    // Job 6: a member invites a player without a guild from his world chat line (Ma Chao, no guild
+    // member's id); a second invitation is refused: the guild invited him already.
     [Fact]
     public void AMemberInvitesAPlayerFromHisChatLine()
     {
@@ -826,11 +834,11 @@ public class GuildTests
         Script.Frames(20);
         Run("tap " + Return, "wait MainHUDMainPanel");
         GameServer.Server world = Player.Program.Server;
-        world.Say(world.FindOther("Sun Ce"), 1, "any guild for me?");
+        world.Say(world.FindOther("Ma Chao"), 1, "any guild for me?");
         Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap ChatPanel(Clone)/Anchor-Left/GameObject/world",
             "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel");
         const string Opera = "PlayerOperaPanel(Clone)/PanelMain";
-        Assert.Contains("txtPlayerName: Sun Ce", Script.Show(Opera + "/PlayerInfo"));
+        Assert.Contains("txtPlayerName: Ma Chao", Script.Show(Opera + "/PlayerInfo"));
         Run("tap " + Opera + "/Buttons/btnInvite");
         Assert.Contains("Your request has been sent.", Tip());
         Run("tap " + Opera + "/Buttons/btnInvite");

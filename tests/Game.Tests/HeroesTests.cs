@@ -193,22 +193,46 @@ public class HeroesTests
 
     const string Force = RGR + "RoleForceInfo/txtRoleForce";
 
+    // The rebirth screen lists what comes back (80% of the EXP as potions); the award panel shows
+    // the same, and the bag holds it.
     [Fact]
     public void RebirthTakesTheHeroBackToLevelOne()
     {
         OpenHero("ZhugeLiang");
+        Assert.True(Script.Run(new[] { "tap " + RGR + "RoleForceInfo/btnGuiZhen", "wait GuiZhenPanel", "frames 3" }));
+        string[] promised = Awards(Script.Show("GuiZhenPanel(Clone)/PanelMain/Center/Scroll View"));
+        Assert.Contains("EXP Potion[-]", string.Join(",", promised));
+        int potions = CData.item.GetAmountByTypeID(141102L) + CData.item.GetAmountByTypeID(141103L);
         Assert.True(Script.Run(new[]
         {
-            "tap " + RGR + "RoleForceInfo/btnGuiZhen",
-            "wait GuiZhenPanel",
             "tap GuiZhenPanel(Clone)/PanelMain/Center/BtnOK",
             "wait CommonConfirmPanel",
             "tap CommonConfirmPanel(Clone)/PanelMain/btnOK",
-            "frames 10",
+            "wait CommonAwardPanel",
+            "frames 40",
         }));
+        Assert.Equal(promised, Awards(Script.Show("CommonAwardPanel(Clone)")));
+        Assert.True(CData.item.GetAmountByTypeID(141102L) + CData.item.GetAmountByTypeID(141103L) > potions);
+        Assert.True(Script.Run(new[] { "tap CommonAwardPanel(Clone)/MaskPanel/sprMask", "frames 5" }));
         // force = 500 a star + 20 a level (+ 100 a rank step): level 1 at star 1
         Assert.EndsWith(": 520", Script.Show(Force));
         BackFromHero();
+    }
+
+    // The (amount, name) pairs a list of awards shows, sorted.
+    static string[] Awards(string shown)
+    {
+        var pairs = new System.Collections.Generic.List<string>();
+        string amount = null;
+        foreach (string line in shown.Split('\n'))
+        {
+            if (line.Contains("NumLabel: "))
+                amount = line.Substring(line.IndexOf("NumLabel: ") + 10);
+            else if (line.Contains("NameLabel: "))
+                pairs.Add(amount + " " + line.Substring(line.IndexOf("NameLabel: ") + 11));
+        }
+        pairs.Sort();
+        return pairs.ToArray();
     }
 
     // The bag's Rebirth Scroll opens the rebirth's hero picker: the heroes above level 1; the one
@@ -407,6 +431,9 @@ public class HeroesTests
         Assert.Contains("UICost/txtValue: 20", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
         Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK", "frames 10" }));
         Assert.Equal(before + 5, TalentPoints());
+        // the buy counts (fun user times 58): one less left, the next costs 30
+        string panel = Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes");
+        Assert.True(panel.Contains("txtTitle: VIP 0: 2 buys left today") && panel.Contains("UICost/txtValue: 30"), panel);
         Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
         BackFromHero();
     }
@@ -436,9 +463,16 @@ public class HeroesTests
         string before = Script.Show(RGR + "RoleUpgradeLevelPanel/EXPBar/txtValue");
         int level = int.Parse(before.Substring(before.LastIndexOf('.') + 1).Trim());
         // two EXP Potions (500 each) take a hero of level 1 to 5 past the next level
-        Assert.True(Script.Run(new[] { "tap " + ExpItem2, "frames 15", "tap " + ExpItem2, "frames 15" }));
+        int power = CData.role.saveTotalForce;
+        Assert.True(Script.Run(new[] { "tap " + ExpItem2, "frames 15", "tap " + ExpItem2, "frames 3" }));
         string after = Script.Show(RGR + "RoleUpgradeLevelPanel/EXPBar/txtValue");
-        Assert.True(int.Parse(after.Substring(after.LastIndexOf('.') + 1).Trim()) > level, before + " -> " + after);
+        int levels = int.Parse(after.Substring(after.LastIndexOf('.') + 1).Trim()) - level;
+        Assert.True(levels > 0, before + " -> " + after);
+        // the player's power (1014 type 0x28), his heroes' forces together, rises 20 a level: the
+        // force panel comes up with it
+        Assert.Equal(power + 20 * levels, CData.role.saveTotalForce);
+        Assert.True(Script.Wait("ForceInfoPanel"));
+        Script.Frames(60);
         BackFromHero();
     }
 

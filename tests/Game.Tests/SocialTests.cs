@@ -646,6 +646,13 @@ public class SocialTests
         string stars = Script.Show(Rank + "/RankList");
         Assert.Contains("0/0/BtnRoleInfo/txt: Lu Bu", stars);
         Assert.Contains("sprTitle/rank: 6", stars);
+        // the guilds' power board (20) ranks the guilds: Wolves first, by its members' power
+        Assert.True(Script.Run(new[] { "tap " + Rank + "/ButtonList/BtnCorpTotal", "tap " + Rank + "/ButtonList/CorpButtons/BtnCorpForce" }));
+        int wolves = 0;
+        foreach (GameServer.GuildMember m in World.FindGuild(7001).Members)
+            wolves += m.Force;
+        string guilds = Script.Show(Rank + "/RankList");
+        Assert.True(guilds.Contains("0/0/CorpRankInfo/txtCorpName: Wolves") && guilds.Contains("0/0/BaseRankInfo/txtFight/value: " + wolves), guilds);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 

@@ -7,8 +7,9 @@ public class TasksTests
 {
     const string Month = "SignPanel(Clone)/SubPages/SignMonthPanel/";
 
-    // Sign in today (the earliest day not signed), then make up a missed day for config.csv's gold:
-    // the days left to make up go down, the gold is taken (on the month's first day there is none).
+    // Sign in today (the earliest day not signed), then make up missed days for config.csv's gold:
+    // the days left to make up go down, the gold is taken (on the month's first day there is none;
+    // the month's table, award_config type 2, holds each of its days).
     [Fact]
     public void SignInForTheMonthAndMakeUpADay()
     {
@@ -22,13 +23,13 @@ public class TasksTests
         Assert.True(Script.Tap(Month + "SignBtn"));
         Assert.True(CData.playerInfo.SignMonthToday());
         Assert.True(CData.playerInfo.CheckSignMothTodaySign(0));
-        if (System.DateTime.Now.AddHours(-5).Day > 1)
-            MakeUpADay();
+        for (int day = 1; day < 3 && day < System.DateTime.Now.AddHours(-5).Day; day++)
+            MakeUpADay(day);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
-    static void MakeUpADay()
+    static void MakeUpADay(int day)
     {
         string before = Script.Show(Month + "ReplenishLeftTimeLabel");
         int gold = CData.playerInfo.nEMoney;
@@ -36,7 +37,7 @@ public class TasksTests
         Assert.Contains("Make up a missed day?", Script.Show("CommonCostPanel(Clone)"));
         Assert.True(Script.Tap("CommonCostPanel(Clone)/PanelMain/btnOK"));
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
-        Assert.True(CData.playerInfo.CheckSignMothTodaySign(1));
+        Assert.True(CData.playerInfo.CheckSignMothTodaySign(day));
         Assert.NotEqual(before, Script.Show(Month + "ReplenishLeftTimeLabel"));
     }
 
@@ -60,17 +61,15 @@ public class TasksTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
-    // In a player's first days (the server's bit 8 of the running days' rewards not set) the login
-    // rewards (award_config type 53) come up in the city, by themselves or from btnEightDay; a
-    // reached day's reward is taken once (1413 act 2) and its row shows it claimed. The bit is set
-    // again (and asked for, as a login would).
+    // A player in his first days (the account "fresh": the server's bit 8 of the running days'
+    // rewards not set) is shown the login rewards (award_config type 53) in the city, by themselves
+    // or from btnEightDay; a reached day's reward is taken once (1413 act 2) and its row shows it
+    // claimed; a day not reached gives the game's tip. Then back as the first account.
     [Fact]
     public void ClaimAnEightDayLoginReward()
     {
         const string Days = "ContinueLoginPanel(Clone)/MainPanel/ScrollView";
-        Player.Program.Server.Player.RunningDaysAward &= ~GameServer.GameSession.FIRST_DAYS_OVER;
-        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGift", "wait SignPanel",
-            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        AccountTests.SignIn("fresh");
         Script.Frames(Script.SettleFrames);
         if (!CUIManager.singleton.IsUIPanelVisiableByID(1118))
             Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnEightDay"));
@@ -85,15 +84,13 @@ public class TasksTests
         Assert.True(CData.playerInfo.CheckSignContinueDays(2));
         Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
         Assert.False(day2.Find("BtnAward").gameObject.activeSelf);
-        // Day 4 is past the server's 3 running days: its button gives the game's tip.
-        UnityEngine.GameObject.Find(Days).transform.GetChild(4).Find("BtnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
-        Assert.Equal("The reward of day 4 cannot be taken yet.", TipPanel.s_strTipPanelTip);
+        // Day 3 is past his 2 running days: its button gives the game's tip.
+        UnityEngine.GameObject.Find(Days).transform.GetChild(3).Find("BtnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.Equal("The reward of day 3 cannot be taken yet.", TipPanel.s_strTipPanelTip);
         Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
-        Player.Program.Server.Player.RunningDaysAward |= GameServer.GameSession.FIRST_DAYS_OVER;
-        CData.playerInfo.QuerySignInfo();
-        for (int i = 0; i < 10 && !CData.playerInfo.CheckShowContinueLogin(); i++)
-            Script.Frames(5);
         Assert.True(Script.Run(new[] { "tap ContinueLoginPanel(Clone)/MainPanel/CloseBtn", "wait MainHUDMainPanel" }));
+        AccountTests.SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
         Script.Frames(Script.SettleFrames);
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(1118));
     }
@@ -233,13 +230,16 @@ public class TasksTests
         for (int i = 0; i < 10 && CityTask(7002) != null; i++)
             Script.Frames(5);
         Assert.Null(CityTask(7002));
+        // its row is hidden (the list hides a spare cell by its alpha)
+        Assert.False(UnityEngine.GameObject.Find(Row).GetComponent<CityTaskItem>().activeSelf);
         Assert.Equal(gold - 20 + 10, CData.playerInfo.nEMoney);
         Assert.Equal(coins + 6000, CData.playerInfo.nMoney);
         CloseTaskBoard();
     }
 
     // The city tasks' free refresh (1019 op 0, 1418 act 21) offers new tasks for the ones not taken
-    // (here the same ones under new ids); none is left to take, it is refused.
+    // (here the same ones under new ids); its cooldown (config.csv 904, 1019 op 1) then runs, and the
+    // next refresh clears it for 20 gold; none is left to take, it is refused.
     [Fact]
     public void RefreshTheCityTasks()
     {
@@ -251,6 +251,14 @@ public class TasksTests
             Script.Frames(5);
         Assert.NotEqual(before, CityTask(7001).taskID);
         Assert.Contains("Clear the bandits", Script.Show(Board + "CityTaskList/TaskList/Fill/Grid/0"));
+        Assert.Contains("btnCostRefresh/txtCost: 20", Script.Show(Board + "CityTaskList"));
+        int gold = CData.playerInfo.nEMoney;
+        before = CityTask(7001).taskID;
+        Assert.True(Script.Tap(Board + "CityTaskList/btnCostRefresh"));
+        for (int i = 0; i < 10 && CityTask(7001).taskID == before; i++)
+            Script.Frames(5);
+        Assert.NotEqual(before, CityTask(7001).taskID);
+        Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
         // With config.csv 89's five tasks taken today (the server's count, sent with the list as a
         // login asks it), no refresh: the game's tip.
         int taken = Player.Program.Server.Player.CityTaskAccepts;
@@ -260,7 +268,7 @@ public class TasksTests
             Script.Frames(5);
         Assert.Contains("Tasks you can take today: 0", Script.Show(Board + "CityTaskList/txtMaxCount"));
         before = CityTask(7001).taskID;
-        Assert.True(Script.Tap(Board + "CityTaskList/btnFreeRefresh"));
+        Assert.True(Script.Tap(Board + "CityTaskList/btnCostRefresh"));
         Assert.Equal("No more city tasks can be taken today.", TipPanel.s_strTipPanelTip);
         Script.Frames(10);
         Assert.Equal(before, CityTask(7001).taskID);
