@@ -1,16 +1,17 @@
 /// <summary>
 /// Win and lose conditions of a battle (CBattleWinUnitConfig / CBattleLoseUnitConfig nType) that
-/// CFightStage checks by the fight time. CFightStage's win check handles 1, 2 and 4-8, leaving 3
-/// to the time check; the lose list is taken to number the same way (2 is losing a protected ally).
+/// CFightStage checks by the fight time: the fight HUD reads lose type 1 as the time limit
+/// (FightHudMainPanelSubTopRightInfo, ...SubTopInfoPVP), and CFightStage's win check reads win
+/// type 2 as the clock's win.
 /// </summary>
 public static class CAsynBattleData
 {
 	public enum eLOSEMETHOD
 	{
-		TIME = 3,
+		TIME = 1,
 	}
 	public enum eWINMETHOD
 	{
-		TIME = 3,
+		TIME = 2,
 	}
 }

@@ -237,14 +237,16 @@ namespace GameServer
             SendDupOpt(1, o.Id);
         }
 
-        // A sweep of a cleared stage, d1 times: each uses a fight and gives the stage's money; the
-        // act's answer with the rounds, then the prizes as 1021 (one round each).
+        // A sweep of a cleared stage, d1 times (as many as its fights left and the stamina allow):
+        // each uses a fight and the stage's stamina and gives its coins and exp (duplicate_type.csv);
+        // the act's answer with the rounds, then the prizes as 1021 (one round each).
         [Handles(MSG_DUPLICATE_OPT, 6)]
         void OnStageSweep(MsgReader r)
         {
             DupOpt o = ReadDupOpt(r);
             Player p = m_server.Player;
-            int times = Math.Min(o.D1, Player.StageLimit - Get(p.StageFights, o.Id));
+            int cost = StageValue(o.Id, DUP_STRENGTH);
+            int times = Math.Min(Math.Min(o.D1, Player.StageLimit - Get(p.StageFights, o.Id)), cost > 0 ? p.Strength / cost : o.D1);
             if (!p.StageStars.ContainsKey(o.Id) || times <= 0)
             {
                 m_server.Log("tcp: stage " + o.Id + ": sweep refused");
@@ -252,16 +254,73 @@ namespace GameServer
                 return;
             }
             p.StageFights[o.Id] = Get(p.StageFights, o.Id) + times;
-            ChangeMoney(100 * times);
+            TakeStamina(o.Id, times);
+            int money = StageValue(o.Id, DUP_MONEY), exp = StageValue(o.Id, DUP_PLAYER_EXP);
+            ChangeMoney(money * times);
+            AddExp(exp * times);
             // The rounds' count first: the client's result waits for that many prizes.
             SendDupOpt(6, o.Id, times);
             for (int i = 0; i < times; i++)
-            {
-                // stAwardPrize: type, condition, star, end flag (each round is one batch), n, [extra,
-                // prize type (1 coins), amount].
-                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(o.Id).Int(p.StageStars[o.Id]).Byte(1).Byte(1).Byte(0).Int(1).Int(100));
-            }
+                SendStagePrizes(o.Id, p.StageStars[o.Id], money, exp, 0);
             SendDupOpt(5, o.Id, p.StageFights[o.Id]);
+        }
+
+        // duplicate_type.csv's columns the server reads: the stamina a fight takes, the first star's
+        // goal (star_type1, star_data11; the next four columns on), what a win pays.
+        const int DUP_STRENGTH = 7, DUP_STAR = 12, DUP_MONEY = 26, DUP_PLAYER_EXP = 27, DUP_ROLE_EXP = 28;
+
+        static int StageValue(int id, int column)
+        {
+            string[] row = Tables.Row("duplicate_type.csv", id);
+            return row == null ? 0 : Tables.Int(row, column);
+        }
+
+        // The coins an award_config.csv row (type, data0, data1) gives (Award0 1: Value0).
+        static int AwardCoins(int type, int data0, int data1)
+        {
+            foreach (string[] row in Tables.Rows("award_config.csv"))
+                if (Tables.Int(row, 1) == type && Tables.Int(row, 2) == data0 && Tables.Int(row, 3) == data1 && Tables.Int(row, 4) == 1)
+                    return Tables.Int(row, 5);
+            return 0;
+        }
+
+        // Takes the stage's stamina for TIMES fights and tells the client; false, nothing taken, when short.
+        bool TakeStamina(int id, int times)
+        {
+            Player p = m_server.Player;
+            int cost = StageValue(id, DUP_STRENGTH) * times;
+            if (p.Strength < cost)
+                return false;
+            p.Strength -= cost;
+            if (cost > 0)
+                SendAttrib(ATTRIB_STRENGTH, -cost);
+            return true;
+        }
+
+        // stAwardPrize: type, condition (the stage), star, end flag (one batch), n, [extra, prize type
+        // (1 coins, 5 the player's exp, 6 the fighting heroes' exp), amount]; none when nothing is paid.
+        void SendStagePrizes(int id, int star, int money, int exp, int heroExp)
+        {
+            List<int[]> prizes = new List<int[]> { new[] { 1, money }, new[] { 5, exp }, new[] { 6, heroExp } };
+            prizes.RemoveAll(x => x[1] <= 0);
+            if (prizes.Count == 0)
+                return;
+            MsgWriter w = new MsgWriter().Byte(0).Int(id).Int(star).Byte(1).Byte(prizes.Count);
+            foreach (int[] x in prizes)
+                w.Byte(0).Int(x[0]).Int(x[1]);
+            Send(MSG_AWARD_PRIZE, w);
+        }
+
+        // A won fight pays what its stage's row gives: coins, the player's exp, each fighting hero's
+        // exp; the result (1021, before the win) shows it with the stars earned.
+        void PayStageWin(Battle b, int stars)
+        {
+            int id = b.DuplicateId, money = StageValue(id, DUP_MONEY), exp = StageValue(id, DUP_PLAYER_EXP), heroExp = StageValue(id, DUP_ROLE_EXP);
+            ChangeMoney(money);
+            AddExp(exp);
+            foreach (Fighter f in b.Own)
+                HeroTakesExp(f.Id, heroExp);
+            SendStagePrizes(id, stars, money, exp, heroExp);
         }
 
         /// <summary>The player's stamina changed by DELTA elsewhere (spent on other jobs, or given
@@ -316,7 +375,8 @@ namespace GameServer
         }
 
         // CMsgChapterReward: byte act (0 query, 1 take), int chapter, byte tier, short. Reply: act,
-        // chapter, tier, short chests taken. Tier t needs t stars a stage of the chapter.
+        // chapter, tier, short chests taken. Tier t needs t stars a stage of the chapter; it gives
+        // its award_config.csv row's coins (type 1: data0 the chapter, data1 the tier).
         [Handles(MSG_CHAPTER_REWARD)]
         void OnChapterChest(MsgReader r)
         {
@@ -337,7 +397,7 @@ namespace GameServer
                 {
                     taken |= bit;
                     p.ChapterChests[chapter] = taken;
-                    ChangeMoney(1000 * tier);
+                    ChangeMoney(AwardCoins(1, chapter, tier));
                 }
             }
             Send(MSG_CHAPTER_REWARD, new MsgWriter().Byte(act).Int(chapter).Byte(tier).Short(taken));
@@ -407,7 +467,7 @@ namespace GameServer
             SendDupOpt(10, 0);
         }
 
-        // A sweep clears, from the start, every stage up to the highest ever cleared.
+        // A sweep clears, from the start, every stage up to the highest ever cleared, for their coins.
         [Handles(MSG_DUPLICATE_OPT, 14)]
         void OnDrillSweep(MsgReader r)
         {
@@ -418,7 +478,8 @@ namespace GameServer
                 SendDrillStep(p);
                 return;
             }
-            ChangeMoney(200 * (p.DrillHighest - Player.DrillFirst + 1));
+            for (int id = Player.DrillFirst; id <= p.DrillHighest; id++)
+                ChangeMoney(StageValue(id, DUP_MONEY));
             p.DrillStep = p.DrillHighest;
             SendDupOpt(14, p.DrillStep);
         }
@@ -449,10 +510,14 @@ namespace GameServer
             return new Fighter { Id = id * 10L, TypeId = 104010, Level = n, Life = 600 * n, Attack = 20 * n, Defend = 5 * n };
         }
 
-        // What a PvE mode's fight's end changes (the story's and the world boss's apart).
+        // What a PvE mode's fight's end changes (the story's and the world boss's apart); a won
+        // drill stage, treasure floor or expedition pass pays its stage's prizes.
         void EndPveFight(Battle b, bool won)
         {
             Player p = m_server.Player;
+            if (won && (b.DuplicateId >= Player.DrillFirst && b.DuplicateId <= Player.DrillLast || IsExpedition(b.DuplicateId)
+                || b.DuplicateId > 401000 && b.DuplicateId <= 401004))
+                PayStageWin(b, 0);
             if (b.DuplicateId >= Player.DrillFirst && b.DuplicateId <= Player.DrillLast && won)
             {
                 p.DrillStep = b.DuplicateId;
@@ -551,7 +616,7 @@ namespace GameServer
             StartStageBattle(b, "Treasure floor " + floor % 1000);
         }
 
-        // The auto-sweep clears the floors the best run passed by the jump (config.csv 110).
+        // The auto-sweep clears the floors the best run passed by the jump (config.csv 110), for their coins.
         [Handles(MSG_TREASURE_CHALLENGE_OPT, 8)]
         void OnTreasureAuto(MsgReader r)
         {
@@ -559,7 +624,8 @@ namespace GameServer
             int to = p.TreasureBest - Player.TreasureJump;
             if (to > p.TreasureStep)
             {
-                ChangeMoney(300 * (to - Math.Max(p.TreasureStep, 401000)));
+                for (int id = Math.Max(p.TreasureStep, 401000) + 1; id <= to; id++)
+                    ChangeMoney(StageValue(id, DUP_MONEY));
                 p.TreasureStep = to;
             }
             else
@@ -616,7 +682,11 @@ namespace GameServer
                 return;
             }
             p.TreasureChestTaken = true;
-            ChangeMoney(level >= 4 ? 5000 : 2000);
+            int coins = 0;
+            foreach (string[] row in Tables.Rows("award_config.csv"))
+                if (Tables.Int(row, 1) == 48 && Tables.Int(row, 2) % 1000 <= level && Tables.Int(row, 4) == 1)
+                    coins = Tables.Int(row, 5);
+            ChangeMoney(coins);
             SendTreasure(5, 0, level);
         }
     
@@ -720,7 +790,7 @@ namespace GameServer
                 }
                 p.ExpeditionDraws = again ? p.ExpeditionDraws + 1 : 0;
                 p.ExpeditionStep = o.Id;
-                int coins = 500 * ((o.Id - 660000) / 2);
+                int coins = AwardCoins(70, o.Id, 0);
                 ChangeMoney(coins);
                 // stAwardCommonPrize: wallow check, channel (1 duplicate), n, [type 1 coins, amount, 0, 0, 0].
                 Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(1).Byte(1).Int(1).Int(coins).Int(0).Int(0).Int(0));
@@ -791,8 +861,8 @@ namespace GameServer
             return new List<Fighter> { new Fighter { Id = id * 10, TypeId = 104010, Level = n, Life = 600 * n, Attack = 20 * n, Defend = 5 * n } };
         }
 
-        // Entering a stage reached (cleared or the next), with a fight left today: the answer hides
-        // the loading, the fight starts with the stage's line-up (establish
+        // Entering a stage reached (cleared or the next), with a fight left today and its stamina
+        // (taken): the answer hides the loading, the fight starts with the stage's line-up (establish
         // type 1) against its defender. Refused: the answer alone, no fight.
         void EnterStage(DupOpt o)
         {
@@ -807,7 +877,7 @@ namespace GameServer
                         b.Own.Add(f);
                 }
             bool reached = p.StageStars.ContainsKey(o.Id) || o.Id == NextStage(p.StoryStep);
-            if (!reached || b.Own.Count == 0 || Get(p.StageFights, o.Id) >= Player.StageLimit)
+            if (!reached || b.Own.Count == 0 || Get(p.StageFights, o.Id) >= Player.StageLimit || !TakeStamina(o.Id, 1))
             {
                 m_server.Log("tcp: stage " + o.Id + ": fight refused");
                 SendDupOpt(0, o.Id);
@@ -847,15 +917,28 @@ namespace GameServer
             m_server.Log("tcp: battle " + b.Id + " (stage " + b.DuplicateId + ") started");
         }
 
-        // A won stage uses one of the day's fights (the client counts it so too), is cleared with
-        // three stars and the next is reached.
+        // A won stage uses one of the day's fights (the client counts it so too), pays its prizes,
+        // keeps the best of its stars and the stars the fight earned by its report (duplicate_type's
+        // three goals: 1 the win, 2 no more heroes lost than data1, 3 the win in data1 seconds), and
+        // the next is reached.
         void EndStageFight(Battle b, bool won)
         {
             Player p = m_server.Player;
             if (!won)
                 return;
             p.StageFights[b.DuplicateId] = Get(p.StageFights, b.DuplicateId) + 1;
-            p.StageStars[b.DuplicateId] = 3;
+            int stars = 0, count = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                int type = StageValue(b.DuplicateId, DUP_STAR + 4 * i), data = StageValue(b.DuplicateId, DUP_STAR + 4 * i + 1);
+                if (type == 1 || type == 2 && b.OwnLost <= data || type == 3 && b.TimeMs <= data * 1000)
+                {
+                    stars |= 1 << i;
+                    count++;
+                }
+            }
+            p.StageStars[b.DuplicateId] = Math.Max(count, Get(p.StageStars, b.DuplicateId));
+            PayStageWin(b, stars);
             if (b.DuplicateId == NextStage(p.StoryStep))
                 p.StoryStep = b.DuplicateId;
             ActionTaskFightWon(b.DuplicateId);

@@ -211,6 +211,7 @@ public class ActivitiesTests
                 Script.Frames(30);
             for (int i = 0; i < 40 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
                 Script.Run(new[] { "frames 45", "tap " + Result + "/SubPanel/WinTreasure/btnExit" });
+            CityFixture.DropTheWonPrizes();
             Assert.True(Script.Run(new[] { "wait TreasureActivePanel", "frames 10" }));
         }
         Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnBattle"));

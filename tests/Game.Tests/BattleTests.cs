@@ -448,16 +448,22 @@ public class BattleTests
             Script.Frames(Script.SettleFrames * 3);
             Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
         }
+        CityFixture.DropTheWonPrizes();
         Assert.True(Script.Wait("UIDuplicatePanel"));
         BackToCity();
     }
 
     [Fact]
-    public void StageDramaTalksBeforeTheFight()
+    public void StageDramaTalksThenItsFightIsWon()
     {
         // Stage 1-3 (the next) opens with its drama (duplicate_type event1: event.csv 1, started on
-        // entry by event_trigger.csv 1): the talk's lines (dialogue.csv group 3), a tap each.
+        // entry by event_trigger.csv 1): the fight shows, then the talk's lines (dialogue.csv group 3),
+        // a tap each once it is shown; the fight then runs to its own verdict, a win the server
+        // agrees with. The result lights the goals the fight met (its report: won, no hero lost, but
+        // not in 1 s, star_data31): two stars, kept by the server. Its progress is put back after.
         const string Talk = "UICommTalkDialogPanel(Clone)";
+        GameServer.Player server = Program.Server.Player;
+        int step = server.StoryStep;
         Assert.True(Script.Run(new[]
         {
             "frames 31",
@@ -472,13 +478,30 @@ public class BattleTests
         Assert.True(Script.Tap(Talk + "/sprMask"));
         Assert.Contains("txtTalkInfo: Then we take it back.", ShowWhen(Talk, "take it back"));
         Assert.True(Script.Tap(Talk + "/sprMask"));
-        // The drama's end shows the fight, which starts; leaving it loses it (the stage stays next).
-        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
-            Script.Frames(1);
-        Assert.True(CFightStage.singleton.isStart);
-        Assert.Null(UnityEngine.GameObject.Find(Talk));
-        const string Setting = "tap FightHUDMainPanel(Clone)/TopLeftContainer/Setting/Setting";
-        Assert.True(Script.Run(new[] { Setting, "wait FightPausePanel", "tap FightPausePanel(Clone)/PanelMain/BtnLeave", "wait UIDuplicatePanel" }));
+        try
+        {
+            WaitForTheResult();
+            string win = ShowWhen("FightResultPanel(Clone)/SubPanel/Win", "Star3");
+            Assert.Contains("Star1: sprite X1", win);
+            Assert.Contains("Star2: sprite X1", win);
+            Assert.Contains("Star3: sprite x2", win);
+            Assert.Equal(101030, server.StoryStep);
+            Assert.Equal(2, server.StageStars[101030]);
+            for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+                Script.Run(new[] { "frames 45", "tap FightResultPanel(Clone)/BGPanel/maskPanel/mask" });
+            CityFixture.DropTheWonPrizes();
+            Assert.True(Script.Wait("UIDuplicatePanel"));
+        }
+        finally
+        {
+            server.StoryStep = step;
+            server.StageStars.Remove(101030);
+            server.StageFights.Remove(101030);
+            Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(6));
+            CData.duplicate.QueryNormalDuplicateStep();     // asked again, as a login does
+            for (int i = 0; i < 40 && CData.duplicate.nNormalDuplicateStep != step; i++)
+                Script.Frames(5);
+        }
         BackToCity();
     }
 

@@ -84,6 +84,15 @@ public class CityFixture : IDisposable
             Player.Script.Frames(Player.Script.SettleFrames * 3);
             Player.Script.Tap("FightResultPanel(Clone)/BGPanel/maskPanel/mask");
         }
+        DropTheWonPrizes();
+    }
+
+    // A won fight's prizes (1021) stay queued in the game until the next fight starts (FightResultPanel
+    // reads them for its result and clears them as a fight starts); the shared game's next test must
+    // find none queued, so a test that won one drops them once the result is left.
+    public static void DropTheWonPrizes()
+    {
+        CGlobalData.ClearAwardPrize();
     }
 
     static bool LevelWindowShown()

@@ -98,12 +98,17 @@ public class PveTests
     public void ChapterChestIsTakenOnceWithEnoughStars()
     {
         OpenStory();
+        int coins = CData.playerInfo.nMoney;
         Assert.False(CData.duplicate.CheckDuplicateGetReward(101, 0));
         Assert.True(Script.Tap("UIDuplicatePanel(Clone)/Reward/Box0/BoxSprite"));
         Assert.True(Until(() => CData.duplicate.CheckDuplicateGetReward(101, 0)));
-        // Taken: the chest shows it on the next touch and sends nothing more.
+        Assert.True(Until(() => CData.playerInfo.nMoney == coins + 1000));
+        // Taken: the chest shows it on the next touch, with what it gave (award_config.csv type 1),
+        // and sends nothing more; the return closes the tips first.
         Assert.True(Script.Tap("UIDuplicatePanel(Clone)/Reward/Box0/BoxSprite"));
         Assert.True(GameObject.Find("UIDuplicatePanel(Clone)/Reward/Box0/GetSprite").activeSelf);
+        Assert.Contains("txtName: Coins[-]*1000", ShowWhen("BoxAwardPanel(Clone)/PanelMain", "Coins"));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 31" }));
         BackToCity();
     }
 
@@ -166,6 +171,7 @@ public class PveTests
             Script.Frames(Script.SettleFrames * 3);
             Script.Tap(Result + (exit == null ? "/BGPanel/maskPanel/mask" : "/SubPanel/" + sub + "/" + exit));
         }
+        CityFixture.DropTheWonPrizes();
         return shown;
     }
 
@@ -227,6 +233,7 @@ public class PveTests
     public void StageAttemptsAreBoughtOnlyOnceUsed()
     {
         const string Info = "UIDuplicateInfoPanel(Clone)/DuplicateInfo", Result = "UIDuplicateInfoPanel(Clone)/WipePanel/Result/BGSprite/Bottom";
+        int stamina = CData.playerInfo.nStrength;
         OpenStory();
         Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
         Script.Frames(Script.SettleFrames * 2);     // the stage's fights used come with the panel
@@ -252,6 +259,7 @@ public class PveTests
         Assert.True(Script.Tap(Info + "/ResetFightTimes"));
         Assert.Equal("You still have attempts left at this stage.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Info + "/CloseBtn"));
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(stamina - CData.playerInfo.nStrength));   // the sweeps' stamina back
         BackToCity();
     }
 
@@ -517,14 +525,19 @@ public class PveTests
         OpenStory();
         Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
         Script.Frames(Script.SettleFrames * 2);     // the stage's fights used come with the panel
-        int used = CData.duplicate.GetDuplicateFightTimes(101010);
+        int used = CData.duplicate.GetDuplicateFightTimes(101010), stamina = CData.playerInfo.nStrength;
         Assert.True(Script.Tap(Info + "/DuplicateInfo/WipeBtn"));
         Assert.Contains("Ready/TitleLabel: 1-1Stage 1-1", ShowWhen(Wipe, "Ready/TitleLabel"));
         Assert.True(Script.Tap(Wipe + "/Ready/Wipe/WipeBtn"));
         Assert.True(Until(() => CData.duplicate.GetDuplicateFightTimes(101010) == used + 1));
         Assert.Contains("Result/BGSprite/Top/TitleLabel: 1-1Stage 1-1", ShowWhen(Wipe, "Result/BGSprite/Top/TitleLabel"));
-        // The round's row: the stage's 100 coins.
-        Assert.Contains("DuplicateResultChild(Clone)/Process/Award/UIItemIcon0/txtAmount: 100", ShowWhen(Wipe + "/Result", "UIItemIcon0/txtAmount: 100"));
+        // The round's row: the stage's 100 coins and 10 exp (duplicate_type.csv); its stamina is taken.
+        string row = ShowWhen(Wipe + "/Result", "UIItemIcon1/txtAmount: 10");
+        Assert.Contains("DuplicateResultChild(Clone)/Process/Award/UIItemIcon0/txtAmount: 100", row);
+        Assert.Contains("DuplicateResultChild(Clone)/Process/Award/UIItemIcon1/txtAmount: 10", row);
+        Assert.Equal(stamina - 6, CData.playerInfo.nStrength);
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(6));
+        Assert.True(Until(() => CData.playerInfo.nStrength == stamina));
         BackFromActivity();
     }
 
@@ -612,9 +625,11 @@ public class PveTests
         BackFromWorld();
     }
 
-    // A stage fought to its end: stage 1-1 (cleared) is entered from its panel, the fight runs in
-    // the fight scene until the stage's defender is down, the result shows the win and its
-    // three goals; the win uses one of the stage's fights. A touch leaves the result.
+    // A stage fought to its end: stage 1-1 (cleared) is entered from its panel, taking its stamina
+    // (duplicate_type strength_req 6, shown in the top bar); the fight runs in the fight scene until
+    // the stage's defender is down, the result shows the win, its three goals and what the stage
+    // pays (award_player_exp and award_role_exp 10, award_money 100 coins); the win uses one of the
+    // stage's fights. A touch leaves the result; the stamina is put back.
     [Fact]
     public void StageIsFoughtToItsEnd()
     {
@@ -622,20 +637,28 @@ public class PveTests
         OpenStory();
         Assert.True(Script.Run(new[] { "tap " + Map + "NormalPoint0/sprBackground", "wait UIDuplicateInfoPanel" }));
         Script.Frames(Script.SettleFrames * 2);     // the stage's fights used come with the panel
-        int used = CData.duplicate.GetDuplicateFightTimes(101010);
+        int used = CData.duplicate.GetDuplicateFightTimes(101010), stamina = CData.playerInfo.nStrength, coins = CData.playerInfo.nMoney;
         Assert.True(Script.Run(new[] { "tap UIDuplicateInfoPanel(Clone)/DuplicateInfo/StartBtn", "wait FightHUDMainPanel" }));
+        Assert.Equal(stamina - 6, CData.playerInfo.nStrength);
         for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
             Script.Frames(30);
         string shown = Script.Show(Result + "/SubPanel/Win");
         Assert.Contains("Goal2/Value: Lose no hero", shown);
         Assert.Contains("WinExp/Role1/UIRoleIconObject/LabelName: GuanYu", shown);
+        Assert.Contains("WinExp/Hero/HeroExp: +10", shown);
+        Assert.Contains("WinExp/Role3/Exp: +10", shown);
+        Assert.Equal(coins + 100, CData.playerInfo.nMoney);
         Assert.Equal(used + 1, CData.duplicate.GetDuplicateFightTimes(101010));
         for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
         {
             Script.Frames(Script.SettleFrames * 3);
             Script.Tap(Result + "/BGPanel/maskPanel/mask");
         }
+        CityFixture.DropTheWonPrizes();
         Assert.True(Script.Wait("UIDuplicatePanel"));
+        Assert.Contains("SP/Value: " + (stamina - 6) + "/", Script.Show("MainHUDMainTopPanel(Clone)/Container"));
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(6));
+        Assert.True(Until(() => CData.playerInfo.nStrength == stamina));
         BackFromActivity();
     }
 }
