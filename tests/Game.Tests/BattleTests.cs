@@ -498,8 +498,12 @@ public class BattleTests
             server.StageStars.Remove(101030);
             server.StageFights.Remove(101030);
             Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(6));
-            CData.duplicate.QueryNormalDuplicateStep();     // asked again, as a login does
-            for (int i = 0; i < 40 && CData.duplicate.nNormalDuplicateStep != step; i++)
+            // Asked again, as the login and the map ask them: the story's step, the chapter's stars, its total.
+            CData.duplicate.QueryNormalDuplicateStep();
+            CData.duplicate.QueryChapterDuplicateStar(101);
+            CData.duplicate.QueryNormalChapterStarAndAwardInfo();
+            int stars = server.StageStars.Where(x => x.Key / 1000 == 101).Sum(x => x.Value);
+            for (int i = 0; i < 40 && (CData.duplicate.nNormalDuplicateStep != step || CData.duplicate.GetDuplicateChapterStar(101) != stars); i++)
                 Script.Frames(5);
         }
         BackToCity();
