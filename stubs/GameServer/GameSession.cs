@@ -246,7 +246,7 @@ namespace GameServer
             w.Int(p.Money).Int(p.Emoney);
             w.Int(0);                       // nEMoneyPay
             w.Int(p.Vip);
-            w.Int(0);                       // nArenaScore
+            w.Int(p.ArenaScore);            // nArenaScore
             w.Int(p.Strength);
             w.Int(0);                       // nSignTimes
             w.Int(0);                       // nSkillPoint

@@ -266,10 +266,10 @@ namespace GameServer
                 return;
             }
             int points = Tables.Int(row, ShopColActivePoint) * times;
-            if (points > 0 && (shopType != 8 || points > p.TreasureScore))
+            if (points > 0 && points > (shopType == 8 ? p.TreasureScore : shopType == 1 ? p.ArenaScore : 0))
             {
-                // The treasure shop's points are kept here; the other shops' points (arena, corps
-                // ...) are other areas' state.
+                // The treasure shop's points are kept here, the arena's by the arena (Battle.cs); the
+                // other shops' points (corps ...) are other areas' state.
                 ShopTip("Not enough points.");
                 return;
             }
@@ -284,7 +284,9 @@ namespace GameServer
                 TakeItem(consumed, consumedAmount);
             ChangeMoney(-money);
             ChangeEmoney(-emoney);
-            if (points > 0)
+            if (points > 0 && shopType == 1)
+                ChangeArenaScore(-points);
+            else if (points > 0)
                 p.TreasureScore -= points;
             if (consume > 0)
                 TakeHeroItem(consumeType, consume);

@@ -412,33 +412,16 @@ namespace GameServer
             Send(MSG_MAIL_ONE_KEY_INFO, w);
         }
 
-        // An attachment's money goes to the player, its items into the bag; the client learns of the
-        // new or grown stacks by an item list (stItemList) of them.
+        // An attachment's money goes to the player, its items into the bag (Items.cs), which tells
+        // the client of each new or grown stack.
         void TakeAttachment(Mail m)
         {
-            Player p = m_server.Player;
             ChangeMoney(m.Money);
             ChangeEmoney(m.Emoney);
-            List<BagItem> changed = new List<BagItem>();
             foreach (KeyValuePair<int, int> item in m.Items)
             {
-                changed.Add(p.AddToBag(item.Key, item.Value));
+                GiveItem(item.Key, item.Value);
             }
-            if (changed.Count == 0)
-            {
-                return;
-            }
-            MsgWriter w = new MsgWriter().Int(0).Byte(1).Byte(changed.Count);
-            foreach (BagItem b in changed)
-            {
-                w.Int64(b.Id).Int(b.TypeId).Int64(p.Id).Int64(0).Int(b.Amount);
-                w.Int(0).Int(0).Int(0).Int(1);  // nStrengthLev, nStar, nPosition, nQuality
-                for (int i = 0; i < 17; i++)
-                {
-                    w.Int(0);                   // strength exp, break-through, wash and refine values
-                }
-            }
-            Send(MSG_ITEM_LIST_INFO, w);
         }
 
         public const short MSG_QUERY_FRIEND_APPLY_LIST = 1060;
@@ -921,14 +904,6 @@ namespace GameServer
         }
     }
 
-    /// <summary>A stack of items in the player's bag.</summary>
-    public class BagItem
-    {
-        public long Id;
-        public int TypeId;
-        public int Amount;
-    }
-
     /// <summary>A friend of the player: Given 1 once stamina went to them today; Waiting 1 while
     /// stamina from them waits to be collected, 2 once collected.</summary>
     public class Friend
@@ -976,26 +951,9 @@ namespace GameServer
             new Mail { Id = 503, Sender = "Guan Yu", Title = "Greetings", Content = "Well met, brother.", SendTime = UnixNow() - 600 },
         };
 
-        // Item types of the mails' attachments (dict_item_type ids).
-        public const int MailItemType1 = 10001;
-        public const int MailItemType2 = 10002;
-
-        /// <summary>The player's bag (the items that came by mail).</summary>
-        public readonly List<BagItem> Bag = new List<BagItem>();
-        private long m_nextItemId = 900001;
-
-        /// <summary>Adds items to the bag's stack of that type (a new stack if none); returns the stack.</summary>
-        public BagItem AddToBag(int typeId, int amount)
-        {
-            BagItem b = Bag.Find(x => x.TypeId == typeId);
-            if (b == null)
-            {
-                b = new BagItem { Id = m_nextItemId++, TypeId = typeId };
-                Bag.Add(b);
-            }
-            b.Amount += amount;
-            return b;
-        }
+        // Item types of the mails' attachments (dict_item_type ids: Army Rations, Silk Bolt).
+        public const int MailItemType1 = 240009;
+        public const int MailItemType2 = 240010;
 
         /// <summary>Private and friend lines the player has sent: (addressee id, text).</summary>
         public readonly List<KeyValuePair<long, string>> ChatSent = new List<KeyValuePair<long, string>>();
