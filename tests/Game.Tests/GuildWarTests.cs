@@ -38,6 +38,7 @@ public class GuildWarTests
         string castles = Script.Show(Rank + "RankList/CorpBattleCorps");
         Assert.Contains("txtDayInfo: Castles and the guilds holding them", castles);
         Assert.Contains(Cell + "txtCityName: [ffa800]", castles);
+        Assert.Contains("ScoreList/GameObject/2/0/txtCityName: ", castles);     // the list runs down: all three castles
         Assert.True(Script.Tap(Rank + "ButtonList/CorpBattleButtons/BtnPlayerInfo"));
         Script.Frames(10);
         string players = Script.Show(Rank + "RankList/CorpBattlePlayer");
@@ -122,6 +123,8 @@ public class GuildWarTests
         Assert.Contains("Info/CorpsInfo/LabelGuild_1: Shu", info);
         // A plain member declares no war (job 2's check).
         Assert.Contains("Info/LabelTip: Only the guild's leader or deputy declares war.", info);
+        Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Gwp + "/TextureMap/3", "frames 10");
+        Assert.Contains("Info/CityInfo/LabelLevel: Great city", Script.Show(Gwp + "/TextureMap/PanelInfo"));
         LeaveToCity();
     }
 

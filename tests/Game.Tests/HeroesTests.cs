@@ -451,6 +451,7 @@ public class HeroesTests
         OpenHero("HuaTuo");
         Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnUpgradeStar", "tap " + StarPage + "ActiveInfo/btnExchange", "wait RoleFragmentExchangePanel" }));
         int stones = CData.item.GetAmountByTypeID(300004L), fragments = CData.item.GetAmountByTypeID(200103L);
+        Assert.Contains("SoulInfo/txtAmount: Soul Stone held: " + stones, Script.Show(Exchange));
         Assert.True(Script.Run(new[] { "tap " + Exchange + "btnOnce", "frames 5" }));
         Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
         Assert.Equal(fragments + 1, CData.item.GetAmountByTypeID(200103L));

@@ -442,6 +442,8 @@ public class ItemsTests
             "tap " + Equip + "/ButtonList/BtnSell", "frames 3" }));
         int equipment = CData.item.GetAllEquipment().Count, coins = CData.playerInfo.nMoney;
         Assert.Contains("NameLabel: ", Script.Show(Equip + "/Left/GameObject/EquipScrollView/GameObject/0/0"));
+        // the list runs down, a piece a line: the lines past the first show pieces too
+        Assert.Contains("GameObject/1/0/NameLabel: ", Script.Show(Equip + "/Left/GameObject/EquipScrollView"));
         Assert.True(Script.Tap(Equip + "/Left/GameObject/EquipScrollView/GameObject/0/0"));
         Assert.True(Script.Tap(Equip + "/Right/SellContainer/SellButton"));
         Assert.True(Script.Wait("CommonAwardPanel"));

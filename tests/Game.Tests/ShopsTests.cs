@@ -47,6 +47,27 @@ public class ShopsTests
         Buy("0/1");
         Assert.Equal(coins - 1000, CData.playerInfo.nMoney);
         Assert.Equal(bought + 1, CData.shop.GetShopItemBuyTimes(8, 801));
+        Assert.Equal("You bought " + CStringUtils.GetStringByItemQuality("Iron Ingotx1", 2) + ".", TipPanel.s_strTipPanelTip);
+        BackToCity();
+    }
+
+    // The shop opens on its first tab, the arena's (shop_item.csv type 1): its goods cost arena
+    // points, the player's (the arena's); a buy pays them.
+    [Fact]
+    public void TheShopOpensOnTheArenaGoods()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnShop"));
+        Assert.True(Script.Wait("ShopMainPanel"));
+        Script.Frames(10);
+        Assert.Equal(Player.Program.Server.Player.ArenaScore, CData.playerInfo.nArenaScore);
+        string goods = Script.Show(Shop + "ShopInfo");
+        Assert.Contains("0/0/txtItemName: " + CStringUtils.GetStringByItemQuality("Jade Token", 2), goods);
+        Assert.Contains("1/0/txtItemName: " + CStringUtils.GetStringByItemQuality("Dragon Pearl", 2), goods);
+        Assert.Contains("CurrencyUnit1/Label: Arena points:", goods);
+        int points = CData.playerInfo.nArenaScore;
+        Buy("0/0");
+        Assert.Equal(points - 100, CData.playerInfo.nArenaScore);
+        Assert.Equal("You bought " + CStringUtils.GetStringByItemQuality("Jade Tokenx1", 2) + ".", TipPanel.s_strTipPanelTip);
         BackToCity();
     }
 
@@ -83,6 +104,8 @@ public class ShopsTests
         Assert.True(Script.Wait("RechangePanel"));
         Assert.Contains("txtTitle: 300 Gold", Script.Show(Recharge + "/PanelMain/RScroll View"));
         Assert.True(Script.Tap(Recharge + "/PanelMain/RScroll View/RItem(Clone)/btnBuy"));
+        // the confirm fills: the price and the gold (comm_emoney, the currency word the icon takes)
+        Assert.Contains("txtTitle: Pay $6 for 60 gold?", Script.Show(Recharge + "/RechargeBuyPanel/PanelMain"));
         Assert.True(Script.Tap(Recharge + "/RechargeBuyPanel/PanelMain/btnOK"));
         Script.Frames(5);
         Assert.Equal("The payment did not go through.", TipPanel.s_strTipPanelTip);

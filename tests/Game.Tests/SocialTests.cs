@@ -91,7 +91,7 @@ public class SocialTests
         for (int i = 0; i < 20 && !World.Player.ChatSent.Contains(sent); i++)
             Script.Frames(5);
         Assert.Contains(sent, World.Player.ChatSent);
-        Assert.Contains("MyContent/RichText: look*#item=[" + name + "]", Script.Show(Chat + "/ChatListPerson"));
+        Assert.Contains("MyContent/RichText: look*#item=" + CStringUtils.GetStringByItemQuality("[" + name + "]", first.nQuality), Script.Show(Chat + "/ChatListPerson"));
         // a second item in one line is more than config.csv allows (no row 2117: one)
         string[] pick = { "tap " + Chat + "/face", "tap " + Chat + "/AttachPanel/btnItem", "tap " + Chat + "/ItemPanel/ItemList/Wrap/0" };
         Assert.True(Script.Run(pick));
@@ -318,7 +318,9 @@ public class SocialTests
         OpenMail();
         long id = CData.mail.GetAllMail()[0].nID;
         Assert.True(Script.Tap(FirstMail));
-        Assert.Contains(World.Player.Mails.Find(m => m.Id == id).Content, Script.Show(MailPanel + "/MainInfoPanel"));
+        string shown = Script.Show(MailPanel + "/MainInfoPanel");
+        Assert.Contains(World.Player.Mails.Find(m => m.Id == id).Content, shown);
+        Assert.Contains("GiftItemCell(Clone)/txtName: " + CStringUtils.GetStringByItemQuality("Silk Bolt", 2), shown);    // the attachment, a dict_item_type item
         CloseMail();
     }
 
@@ -638,6 +640,9 @@ public class SocialTests
             "tap " + Rank + "/ButtonList/RolesButtons/BtnRoleLevel" }));
         string board = Script.Show(Rank + "/RankList");
         Assert.Contains("0/0/BtnRoleInfo/txt: Lu Bu", board);
+        Assert.Contains("1/0/BtnRoleInfo/txt: Huang Zhong", board);     // the list runs down: rows past the first
+        Assert.Contains("7/0/BtnRoleInfo/txt: Sun Ce", board);
+        Assert.Contains("sprTitle/myRank: My rank:", board);
         Assert.Contains("sprTitle/rank: 6", board);
         Assert.True(Script.Tap(Rank + "/ButtonList/RolesButtons/BtnRoleForce"));
         Assert.Contains("txtFight/value: 75000", Script.Show(Rank + "/RankList"));

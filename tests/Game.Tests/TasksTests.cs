@@ -208,6 +208,9 @@ public class TasksTests
         Assert.True(Script.Tap(Row + "/Box/btnAccept"));
         Assert.Contains("You took the city task.", Script.Show("TipPanel(Clone)"));
         Assert.True(CityTask(7001).nData4 > 0);
+        // a second task while one runs: the game's tip, nothing sent
+        Assert.True(Script.Tap(Board + "CityTaskList/TaskList/Fill/Grid/1/Box/btnAccept"));
+        Assert.Equal("A city task is already under way.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Row + "/Box/btnCancel"));
         Assert.Contains("You dropped the city task.", Script.Show("TipPanel(Clone)"));
         for (int i = 0; i < 10 && CityTask(7001).nData4 > 0; i++)
