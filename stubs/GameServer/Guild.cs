@@ -81,8 +81,8 @@ namespace GameServer
         /// <summary>The auction every guild holds: two lots.</summary>
         public static void Stock(Guild g)
         {
-            g.Lots.Add(new GuildLot { Id = g.Id * 10 + 1, ItemType = 10001, Count = 1, Price = 100, BuyOut = 500 });
-            g.Lots.Add(new GuildLot { Id = g.Id * 10 + 2, ItemType = 10002, Count = 5, Price = 50, BuyOut = 200 });
+            g.Lots.Add(new GuildLot { Id = g.Id * 10 + 1, ItemType = 240009, Count = 1, Price = 100, BuyOut = 500 });
+            g.Lots.Add(new GuildLot { Id = g.Id * 10 + 2, ItemType = 240010, Count = 5, Price = 50, BuyOut = 200 });
         }
     }
 
