@@ -258,8 +258,8 @@ namespace GameServer
                 return false;
             lock (s.m_server.Player)
             {
-                s_clockShift = seconds < 0 ? 0 : Tables.Int(row, 5) - seconds - (int)DateTime.Now.TimeOfDay.TotalSeconds;
-                s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow() + s_clockShift).Int(0));
+                Server.ClockShift = seconds < 0 ? Server.ClockBase : Server.ClockAt(Tables.Int(row, 5) - seconds);
+                s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow()).Int(0));
             }
             return true;
         }

@@ -41,9 +41,6 @@ namespace GameServer
         // Actions of MSG_ACTION (stAction.TYPE); the server answers with the same code.
         const byte ACT_QUERY_GENERALS_LIST = 1;
         const byte ACT_HEART_BEAT = 2;
-        // The server's clock, as the heartbeat tells it: seconds added to the real time (a test's
-        // OpenSiege moves it into the siege's window and back).
-        static int s_clockShift;
         const byte ACT_QUERY_ITEM_LIST = 3;
         const byte ACT_QUERY_SERVER_RUN_DAYS = 5;
         const byte ACT_CLIENT_LOGIN_QUERY_END = 11;
@@ -80,10 +77,26 @@ namespace GameServer
         {
             FrameCutter cutter = new FrameCutter();
             byte[] buf = new byte[4096];
+            long nextTick = 0;
             try
             {
                 while (true)
                 {
+                    // Each second the server's clock brings its due events (the siege's, the mystery
+                    // shop's) on the session the player last logged in on.
+                    if (this == s_playerSession && DateTime.UtcNow.Ticks >= nextTick)
+                    {
+                        nextTick = DateTime.UtcNow.Ticks + TimeSpan.TicksPerSecond;
+                        lock (m_server.Player)
+                        {
+                            GwTick();
+                            MysteryTick();
+                        }
+                    }
+                    if (!m_client.Client.Poll(250000, SelectMode.SelectRead))
+                    {
+                        continue;
+                    }
                     int n = m_stream.Read(buf, 0, buf.Length);
                     if (n <= 0)
                     {
@@ -100,6 +113,9 @@ namespace GameServer
             {
             }
             catch (ObjectDisposedException)
+            {
+            }
+            catch (SocketException)
             {
             }
             catch (InvalidOperationException e)
@@ -316,7 +332,7 @@ namespace GameServer
                         m_server.Log("tcp: heartbeat held");
                         break;
                     }
-                    Send(MSG_ACTION, new MsgWriter().Byte(act).Int(Player.UnixNow() + s_clockShift).Int(0));
+                    Send(MSG_ACTION, new MsgWriter().Byte(act).Int(Player.UnixNow()).Int(0));
                     break;
                 case ACT_QUERY_SERVER_RUN_DAYS:
                     // nData: days the server has run (1 = opened today); nDataAddition: role creation time.

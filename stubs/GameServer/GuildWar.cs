@@ -40,6 +40,8 @@ namespace GameServer
         public long[] Heroes = new long[3];
         public int[] Types = new int[3];
         public byte State;                                      // 1: under attack
+        public GwGuard Foe;                                     // the team it attacks, until FightEnd (unix time)
+        public int FightEnd;
     }
 
     public class GwWanted
@@ -218,7 +220,7 @@ namespace GameServer
 
         // CMsgCorpsBattle op 2: byte op, int castle, int tower, int place of the player's team on it,
         // 3 x n64 hero. The team attacks a team of the tower's holder: both are under attack (state
-        // 1) until the fight ends; told as stCorpsBattle op 2 {castle, tower, place} and the tower's
+        // 1) until the fight ends (GwTick, GW_FIGHT_SECONDS later); told as stCorpsBattle op 2 {castle, tower, place} and the tower's
         // two teams (1063 type 3), or op 3 when no team of the holder guards it.
         [Handles(GW_MSG_CORPS_BATTLE, GW_BATTLE_FIGHT)]
         void OnGwAttack(MsgReader r)
@@ -244,6 +246,8 @@ namespace GameServer
             if (defender != null)
             {
                 mine.State = defender.State = 1;
+                mine.Foe = defender;
+                mine.FightEnd = Player.UnixNow() + GW_FIGHT_SECONDS;
                 SendGwGuards(GW_GUARD_CHANGE, castleId, c, tower, new List<GwGuard> { mine, defender });
             }
         }
@@ -289,31 +293,133 @@ namespace GameServer
         // The session that asked for the castles (OpenSiege tells its client).
         static GameSession s_gwSession;
 
-        /// <summary>The siege opens (the server's clock moves to the middle of today's window of
-        /// dict_fix_activity.csv's guild-war row) or closes (the clock is put back, and a player on a
-        /// battlefield is told its war's result); the client is told the time as by a heartbeat (only
-        /// a test calls this). False without a session or row.</summary>
-        public static bool OpenSiege(bool open)
+        // The day of the last siege OpenSiege brought.
+        static DateTime s_gwDay;
+
+        /// <summary>The server's clock moves `secondsIn` seconds into the window of dict_fix_activity.csv's
+        /// guild-war row: the running siege's, else the clock's day's, or the day after the last
+        /// siege this brought (the clock goes into no siege run before), or (open false) back; the
+        /// client is told the time as by a heartbeat, and the clock's ticks open, run and end the
+        /// siege (only a test calls this). False without a session or row.</summary>
+        public static bool OpenSiege(bool open, int secondsIn = 1)
         {
             GameSession s = s_gwSession;
+            string[] row = GwSiegeRow();
+            if (s == null || row == null)
+                return false;
+            lock (s.m_server.Player)
+            {
+                if (open && !s_gwOpen)
+                    s_gwDay = Server.Now.Date > s_gwDay ? Server.Now.Date : s_gwDay.AddDays(1);
+                Server.ClockShift = open ? (int)(s_gwDay.AddSeconds(Tables.Int(row, 4) + secondsIn) - DateTime.Now).TotalSeconds : Server.ClockBase;
+                s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow()).Int(0));
+            }
+            return true;
+        }
+
+        static string[] GwSiegeRow()
+        {
             string[] row = null;
             foreach (string[] r in Tables.Rows("dict_fix_activity.csv"))
             {
                 if (Tables.Int(r, 11) == 4024)
                     row = r;
             }
-            if (s == null || row == null)
-                return false;
-            lock (s.m_server.Player)
+            return row;
+        }
+
+        // The siege by the server's clock: open inside the window (as the client counts it), the
+        // seconds of it counted for the towers' points.
+        static bool s_gwOpen;
+        static int s_gwCounted;
+        // No table gives a tower fight's length.
+        const int GW_FIGHT_SECONDS = 5;
+
+        // A tick of the server's clock: the siege opens when the clock enters the window (the client
+        // is told the time at once), its due tower fights end, each held tower adds its points for
+        // each of its periods passed (config.csv 458/462/464: a small, middle or big tower's period
+        // and points), and when the window ends a player on a battlefield gets the war's result.
+        void GwTick()
+        {
+            string[] row = GwSiegeRow();
+            if (row == null)
+                return;
+            int start = Tables.Int(row, 4), end = Tables.Int(row, 5), now = (int)Server.Now.TimeOfDay.TotalSeconds;
+            bool open = now > start && now < end;
+            if (open && !s_gwOpen)
             {
-                DateTime now = DateTime.Now;
-                int mid = (Tables.Int(row, 4) + Tables.Int(row, 5)) / 2;
-                s_clockShift = open ? mid - (int)now.TimeOfDay.TotalSeconds : 0;
-                s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow() + s_clockShift).Int(0));
-                if (!open)
-                    s.GwSendResult();
+                s_gwCounted = now - start;
+                Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow()).Int(0));
             }
-            return true;
+            if (s_gwOpen || open)
+            {
+                int counted = Math.Min(now, end) - start;
+                foreach (GwCastle c in m_server.Player.GwCastles.Values)
+                {
+                    GwEndFights(c);
+                    for (int t = 0; t < c.TowerCorps.Length && c.Wanted.Count > 0 && counted > s_gwCounted; t++)
+                    {
+                        string[] tower = Tables.Row("config.csv", t < 4 ? 458 : t < 6 ? 462 : 464);
+                        int points = (counted / Tables.Int(tower, 4) - s_gwCounted / Tables.Int(tower, 4)) * Tables.Int(tower, 5);
+                        GwWanted g = c.Wanted.Find(x => x.CorpsId == c.TowerOwner(t));
+                        if (g != null)
+                            g.Score += points;
+                        else if (c.TowerOwner(t) == c.OwnerCorps)
+                            c.Score += points;
+                    }
+                }
+                s_gwCounted = Math.Max(counted, s_gwCounted);
+            }
+            if (s_gwOpen && !open)
+                GwSendResult();
+            s_gwOpen = open;
+        }
+
+        // A fight come to its end: the team with the heroes of more power (Fighter.Power; another
+        // player's hero as its type's at level 1) wins, the loser's team leaves the tower, and the
+        // winner's guild takes the tower when none of its holder's teams is left on it.
+        void GwEndFights(GwCastle c)
+        {
+            foreach (GwGuard a in c.Guards.FindAll(x => x.Foe != null && x.FightEnd <= Player.UnixNow()))
+            {
+                GwGuard d = a.Foe;
+                a.Foe = null;
+                if (a.State != 1 || d.State != 1 || !c.Guards.Contains(d))
+                    continue;
+                GwGuard won = GwPower(a) > GwPower(d) ? a : d, lost = won == a ? d : a;
+                won.State = lost.State = 0;
+                c.Guards.Remove(lost);
+                lost.Types = new int[3];
+                MsgWriter report = c.Guards.Exists(x => x.Tower == a.Tower && x.CorpsId == c.TowerOwner(a.Tower)) ? null : GwTake(c, won);
+                SendGwGuards(GW_GUARD_CHANGE, c.Id, c, a.Tower, new List<GwGuard> { won, lost });
+                if (report != null)
+                {
+                    Send(GW_MSG_CORPS_BATTLE_REPORT, report);
+                    SendGwTowerOwners(c.Id);
+                }
+            }
+        }
+
+        int GwPower(GwGuard g)
+        {
+            int power = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                Hero h = m_server.Player.Heroes.Find(x => x.Id == g.Heroes[i]);
+                if (g.Types[i] != 0)
+                    power += Fighter.Of(h ?? new Hero { Partner = g.Types[i] / 1000, Star = g.Types[i] % 1000 / 10 }).Power;
+            }
+            return power;
+        }
+
+        // The team's guild takes its tower: the tower's new holder, and the battlefield's report of it.
+        static MsgWriter GwTake(GwCastle c, GwGuard g)
+        {
+            MsgWriter report = new MsgWriter().Byte(GW_REPORT_CAPTURE).Byte(g.Tower).Int64(g.UserId).Int64(0).Int64(g.CorpsId)
+                .Int64(c.TowerOwner(g.Tower)).Fixed(g.User, 16).Fixed("", 16).Fixed(g.Corps, 16).Fixed(c.TowerOwnerName(g.Tower), 16);
+            c.TowerCorps[g.Tower] = g.CorpsId;
+            c.TowerCorpsName[g.Tower] = g.Corps;
+            return report;
         }
 
         const int GW_GUIDE_FLAG = 1024;         // CNewbieGuideManager's NEW_GUIDE_FLAG_CORPS_BATTLE
@@ -612,12 +718,7 @@ namespace GameServer
                         mine.Types[i] = h == null ? 0 : h.TypeId;
                     }
                     if (c.TowerOwner(tower) != g.Id && !c.Guards.Exists(x => x.Tower == tower && x.CorpsId == c.TowerOwner(tower)))
-                    {
-                        report = new MsgWriter().Byte(GW_REPORT_CAPTURE).Byte(tower).Int64(mine.UserId).Int64(0).Int64(g.Id)
-                            .Int64(c.TowerOwner(tower)).Fixed(mine.User, 16).Fixed("", 16).Fixed(g.Name, 16).Fixed(c.TowerOwnerName(tower), 16);
-                        c.TowerCorps[tower] = g.Id;
-                        c.TowerCorpsName[tower] = g.Name;
-                    }
+                        report = GwTake(c, mine);
                 }
             }
             else if (mine.State == 1)

@@ -52,7 +52,7 @@ namespace GameServer
         // Version1..4 (empty: no forced or review version), WhiteList, ServerTime, channel.
         string ServerListXml()
         {
-            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            string now = Server.Now.ToString("yyyy-MM-dd HH:mm:ss");
             StringBuilder sb = new StringBuilder();
             sb.Append("<ServerList>\n<Setting>\n<Servers>\n");
             // Two servers of the one game server, the first new and recommended.

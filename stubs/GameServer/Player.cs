@@ -28,9 +28,10 @@ namespace GameServer
         public string NewbieGuideProcess = "9999;0,99";
         public int CreateTime = UnixNow() - 86400;
 
+        // The server's clock (Server.ClockShift): every time it sends and keeps.
         public static int UnixNow()
         {
-            return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+            return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds + Server.ClockShift;
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the game's servers (not the real server): the start command.
-//   GameServer [--port P] [--tcp-port T] [--account NAME]
-// Settings may also come from STANDIN_SERVERPORT, STANDIN_TCPPORT and STANDIN_ACCOUNT; the
-// command line wins. Defaults: HTTP port 9500, TCP port = HTTP port + 1, account "test".
+//   GameServer [--port P] [--tcp-port T] [--account NAME] [--clock HH:MM]
+// Settings may also come from STANDIN_SERVERPORT, STANDIN_TCPPORT, STANDIN_ACCOUNT and STANDIN_CLOCK;
+// the command line wins. Defaults: HTTP port 9500, TCP port = HTTP port + 1, account "test", the
+// clock reading the real time of day at the start.
 using System;
 using System.Threading;
 
@@ -14,6 +15,7 @@ namespace GameServer
             int port = EnvInt("STANDIN_SERVERPORT", 9500);
             int tcpPort = EnvInt("STANDIN_TCPPORT", 0);
             string account = Environment.GetEnvironmentVariable("STANDIN_ACCOUNT");
+            string clock = Environment.GetEnvironmentVariable("STANDIN_CLOCK");
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port")
@@ -22,13 +24,16 @@ namespace GameServer
                     tcpPort = int.Parse(args[i + 1]);
                 else if (args[i] == "--account")
                     account = args[i + 1];
+                else if (args[i] == "--clock")
+                    clock = args[i + 1];
                 else
                 {
-                    Console.Error.WriteLine("usage: GameServer [--port P] [--tcp-port T] [--account NAME]");
+                    Console.Error.WriteLine("usage: GameServer [--port P] [--tcp-port T] [--account NAME] [--clock HH:MM]");
                     return 2;
                 }
             }
 
+            Server.SetClock(clock);
             Server server = new Server();
             if (!string.IsNullOrEmpty(account))
             {

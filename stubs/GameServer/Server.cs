@@ -25,6 +25,25 @@ namespace GameServer
         // When the last request came in or the last reply went out (DateTime.UtcNow ticks).
         public long LastTraffic;
 
+        // The server's clock: seconds added to the real time. At the start it reads the setting Clock
+        // (ClockBase); a test's OpenSiege, OpenMysteryShop or MineHoursEndIn moves it, and back to ClockBase.
+        public static int ClockShift, ClockBase;
+
+        /// <summary>The clock reads HH:MM (a time of day) now and runs on from there; empty: the real time.</summary>
+        public static void SetClock(string hhmm)
+        {
+            ClockBase = ClockShift = string.IsNullOrEmpty(hhmm) ? 0 : ClockAt((int)TimeSpan.Parse(hhmm, System.Globalization.CultureInfo.InvariantCulture).TotalSeconds);
+        }
+
+        /// <summary>The shift that makes the clock read `daySeconds` into today now.</summary>
+        public static int ClockAt(int daySeconds)
+        {
+            return daySeconds - (int)DateTime.Now.TimeOfDay.TotalSeconds;
+        }
+
+        /// <summary>The local date and time by the server's clock.</summary>
+        public static DateTime Now { get { return DateTime.Now.AddSeconds(ClockShift); } }
+
         public void Start(int port)
         {
             Start(port, port + 1);

@@ -5,8 +5,8 @@
 // what the player can't pay; it keeps what was bought and answers the next query with it. Honor: the
 // six war areas' honor, raised with honor medals (dict_honor_against.csv takes the rival area's share). Recharge:
 // the SDK stand-in never pays, so gold comes only from a test's own call of CompletePayment, which
-// credits recharge.csv's gold as the payment server does. The server's timed events (a new day, a
-// mystery shop opening) are likewise a test's calls (NewDay, OpenMysteryShop).
+// credits recharge.csv's gold as the payment server does. A new day is likewise a test's call
+// (NewDay); the mystery shop opens and closes by the server's clock (MysteryTick).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -351,25 +351,54 @@ namespace GameServer
             Send(ShopMsg.QueryShopItem, w);
         }
 
-        /// <summary>A mystery shop of `type` opens for two hours in MysteryShopCity, or (type 0) the open one closes: the
-        /// server's timed event (only a test calls this). The client is told (stMysteryShopOpt act 1
-        /// start, 2 end) and, on a close, the shop's state (act 3).</summary>
+        // The mystery shop's daily hours by the server's clock (seconds into the day): no table or
+        // config of the game gives them, so the stand-in's are 03:00-03:20 (--clock 03:00 reaches
+        // them), and the shop they bring is of shop_item.csv's type 2 (a test may choose another).
+        const int MysteryOpens = 3 * 3600, MysteryCloses = MysteryOpens + 20 * 60;
+        static int s_mysteryType = 2;
+
+        static bool MysteryHours()
+        {
+            int now = (int)Server.Now.TimeOfDay.TotalSeconds;
+            return now >= MysteryOpens && now < MysteryCloses;
+        }
+
+        /// <summary>The server's clock moves to the start of the mystery shop's hours, which bring a
+        /// shop of `type`, or (type 0) back, out of them; the client is told the time as by a
+        /// heartbeat, and the clock's ticks open and close the shop (only a test calls this). False
+        /// without a session.</summary>
         public static bool OpenMysteryShop(int type)
         {
-            GameSession s = s_shopSession;
+            GameSession s = s_playerSession;
             if (s == null)
                 return false;
-            Player p = s.m_server.Player;
-            lock (p)
+            lock (s.m_server.Player)
             {
-                p.MysteryShopType = type;
-                p.MysteryShopEnd = type == 0 ? 0 : Player.UnixNow() + 7200;
-                p.MysteryStock.Clear();
-                s.Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(type == 0 ? 2 : 1).Int(type == 0 ? 0 : ShopMsg.MysteryShopCity).Int(p.MysteryShopEnd).Int(type));
-                if (type == 0)
-                    s.Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(ShopMsg.MysteryQuery).Int(0).Int(0).Int(0));
+                if (type != 0)
+                    s_mysteryType = type;
+                Server.ClockShift = type != 0 ? Server.ClockAt(MysteryOpens) : Server.ClockBase;
+                if (type == 0 && MysteryHours())
+                    Server.ClockShift = Server.ClockAt(MysteryCloses);
+                s.Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow()).Int(0));
             }
             return true;
+        }
+
+        // A tick of the server's clock: the mystery shop opens in MysteryShopCity when the clock
+        // enters its hours, until their end, and closes when it leaves them. The client is told
+        // (stMysteryShopOpt act 1 start, 2 end) and, on a close, the shop's state (act 3).
+        void MysteryTick()
+        {
+            Player p = m_server.Player;
+            int type = MysteryHours() ? s_mysteryType : 0;
+            if ((type == 0) == (p.MysteryShopType == 0))
+                return;
+            p.MysteryShopType = type;
+            p.MysteryShopEnd = type == 0 ? 0 : Player.UnixNow() + MysteryCloses - (int)Server.Now.TimeOfDay.TotalSeconds;
+            p.MysteryStock.Clear();
+            Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(type == 0 ? 2 : 1).Int(type == 0 ? 0 : ShopMsg.MysteryShopCity).Int(p.MysteryShopEnd).Int(type));
+            if (type == 0)
+                Send(ShopMsg.MysteryShopOpt, new MsgWriter().Byte(ShopMsg.MysteryQuery).Int(0).Int(0).Int(0));
         }
 
         // CMsgQueryShopItem: byte shop type (the mystery shop's).

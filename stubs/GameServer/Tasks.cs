@@ -53,7 +53,7 @@ namespace GameServer
         // Seconds into the day as the client counts them (from 00:00, before 05:00 as the day before).
         static int DaySeconds()
         {
-            DateTime now = DateTime.Now;
+            DateTime now = Server.Now;
             int s = (int)now.TimeOfDay.TotalSeconds;
             return s < 5 * 3600 ? s + 86400 : s;
         }
@@ -119,7 +119,7 @@ namespace GameServer
         // The sign-in day, as the client counts it: a day starts at 05:00.
         static DateTime SignDate()
         {
-            return DateTime.Now.AddHours(-5);
+            return Server.Now.AddHours(-5);
         }
 
         static int DayNumber(DateTime date)

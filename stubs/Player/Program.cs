@@ -7,7 +7,7 @@
 // with a script it then plays the user's taps (Script.cs). The log names each panel shown and hidden.
 // Start: dotnet run --project stubs/Player -- [options]  (the SDK runs "mono Player.exe" for net48)
 //   Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME]
-//          [--platform N] [--frames N] [--seconds S] [--speed N] [--script FILE]
+//          [--platform N] [--frames N] [--seconds S] [--speed N] [--script FILE] [--clock HH:MM]
 // Each option is a setting (UnityEngine.StandIn.Settings; also STANDIN_<NAME> in the environment):
 //   --data DataPath              the app's folder; its files are DIR/assets/... (default <exe dir>/Data)
 //   --persistent PersistentDataPath   the app's own storage (default <exe dir>/Persistent)
@@ -21,6 +21,7 @@
 //                                talks with the GameServer (1; the tests run at 5)
 //   --script Script              the steps run once the city is up (at once with --account ""); a step
 //                                that finds no object makes the exit code 1
+//   --clock Clock                the time of day the GameServer's clock reads at its start (the real time)
 //   (setting only) Views         the prefab views' folder (default <exe dir>/Views, copied from Views/ at build)
 using System;
 using System.Collections.Generic;
@@ -88,7 +89,7 @@ namespace Player
         {
             { "--data", "DataPath" }, { "--persistent", "PersistentDataPath" }, { "--port", "ServerPort" },
             { "--account", "Account" }, { "--platform", "GetPlatform" }, { "--frames", "Frames" }, { "--seconds", "Seconds" }, { "--speed", "Speed" },
-            { "--script", "Script" },
+            { "--script", "Script" }, { "--clock", "Clock" },
         };
 
         static GameServer.Server server;
@@ -149,7 +150,7 @@ namespace Player
                 else if (Options.ContainsKey(args[i]) && i + 1 < args.Length)
                     Settings.Values[Options[args[i]]] = args[++i];
                 else
-                    throw new ArgumentException("unknown option " + args[i] + "; usage: Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME] [--platform N] [--frames N] [--seconds S] [--speed N] [--script FILE]");
+                    throw new ArgumentException("unknown option " + args[i] + "; usage: Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME] [--platform N] [--frames N] [--seconds S] [--speed N] [--script FILE] [--clock HH:MM]");
             }
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
             Set("DataPath", Path.Combine(exeDir, "Data"));
@@ -180,6 +181,7 @@ namespace Player
             PointAtPort(Path.Combine(Application.persistentDataPath, "Version/Config/Config.zip"), port);
             if (Settings.Get("Server", "on") != "off")
             {
+                GameServer.Server.SetClock(Settings.Get("Clock", ""));
                 server = new GameServer.Server();
                 server.Start(port);
             }

@@ -53,6 +53,13 @@ public class CityFixture : IDisposable
         Assert.Equal(gold, CData.playerInfo.nEMoney);
     }
 
+    // Lets frames pass until DONE holds (bounded: some seconds), e.g. a server event its clock's tick brings.
+    public static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); i++)
+            Player.Script.Frames(10);
+    }
+
     // Once the server has set the level back up: waits until the client holds LEVEL with function
     // FUN open, closing the level-up and fun-open windows the rise brings up.
     public static void LevelWindowsClosed(int level, int fun)

@@ -671,7 +671,7 @@ public class CityWorldTests
         Assert.True(GameServer.GameSession.OpenMysteryShop(2));
         try
         {
-            Script.Frames(5);
+            CityFixture.Until(() => CData.shop.nMySteryShopType == 2);
             GoOut();
             Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 35" }));
             Transform shop = GameObject.Find("MapRumourPanel(Clone)").GetComponentInChildren<MapRumourPanelSubItemMysteryShop>().transform;
@@ -698,6 +698,7 @@ public class CityWorldTests
         {
             GameServer.GameSession.OpenMysteryShop(0);
         }
+        CityFixture.Until(() => CData.shop.nMySteryShopType == 0);
     }
 
     [Fact]

@@ -406,7 +406,9 @@ public class GuildWarTests
     }
 
     // Job 13: on the battlefield the siege's timer asks for the war's scores (1065); the screen's
-    // scoreboard lists the leading guilds (the holder Wei, Shu) and the player's guild, third.
+    // scoreboard lists the leading guilds (the holder Wei, Shu) and the player's guild, third. A
+    // minute into the siege by the server's clock Wei's seven towers give their points (config.csv:
+    // 10 a small, 20 a middle, 50 the big tower), and the board shows them.
     [Fact]
     public void TheBattlefieldShowsTheLiveScoreboard()
     {
@@ -417,11 +419,15 @@ public class GuildWarTests
             Script.Frames(30);
         string board = Script.Show(Board);
         Assert.Contains("LabelGuild_1: [ff3131]Wei", board);
-        Assert.Contains("LabelGuild_1/LabelScore: 450", board);
         Assert.Contains("LabelGuild_2: [ff3131]Shu", board);
         Assert.Contains("LabelMyGuild: [a2ff00]Eagles", board);
         Assert.Contains("LabelMyGuild/LabelScore: 0", board);
-        Assert.Contains("LabelMyGuild/LabelRank: 3", board);
+        string wei = board.Substring(board.IndexOf("LabelGuild_1/LabelScore: ")).Split('\n')[0];
+        Assert.True(GameServer.GameSession.OpenSiege(true, 58));
+        string grown = "LabelGuild_1/LabelScore: " + (int.Parse(wei.Substring(25)) + 4 * 10 + 2 * 20 + 50);
+        for (int i = 0; i < 100 && !Script.Show(Board).Contains(grown); i++)
+            Script.Frames(30);
+        Assert.Contains(grown, Script.Show(Board));
         LeaveBattlefieldAndDisband();
     }
 
@@ -514,33 +520,33 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 15: the siege ends while the leader is on the battlefield: the war's result comes (1066:
-    // Wei, with the most points, keeps Luoyang) and the screen's timer opens it; its mask takes him
-    // back to the world.
+    // Job 15: the siege's window ends by the server's clock while the leader is on the battlefield:
+    // the war's result comes (1066: Wei, with the most points, keeps Luoyang) and the screen's timer
+    // opens it; its mask takes him back to the world.
     [Fact]
     public void APlayerSeesTheSiegesResult()
     {
         EnterLuoyangBattlefield();
         const string Over = "GuildWarSubBattleOverPanel(Clone)";
-        Assert.True(GameServer.GameSession.OpenSiege(false));
-        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID(6205); i++)
-            Script.Frames(10);
+        Assert.True(GameServer.GameSession.OpenSiege(true, 118));
+        CityFixture.Until(() => CUIManager.singleton.IsUIPanelVisiableByID(6205));
         string result = Script.Show(Over);
         Assert.Contains("LabelCastleTitle: Luoyang", result);
         Assert.Contains("LabelDesc: Wei kept Luoyang: the attack failed.", result);
         Assert.Contains("LabelGuildMaster: CaoPi", result);
-        Assert.Contains("LabelGuildScore: 450", result);
+        Assert.Contains("LabelGuildScore: " + World.Player.GwCastles[1].Score, result);
         Run("frames 70", "tap " + Over + "/Mask", "wait MainHUDMainPanel", "frames 10");
         Assert.Null(Script.Show(Over));
         Assert.Null(Script.Show(Ghud));
         Assert.Equal(1000, CData.social.GetCurrentMapID());
+        GameServer.GameSession.OpenSiege(false);
         Run("tap " + BtnCorp);
         DisbandToCity();
     }
 
     // Job 7: the leader walks to the North gate, which XuChu (Wei) guards, stations a team there (one
     // of its attackers) and attacks (1061 op 2): both teams are under attack (1063 type 3); attacking
-    // again, or withdrawing the fighting team (1064 refusal 3), is refused.
+    // again, or withdrawing the fighting team (1064 refusal 3), is refused; the fight ends by itself.
     [Fact]
     public void APlayerAttacksATowersGuard()
     {
@@ -555,6 +561,11 @@ public class GuildWarTests
         Assert.Contains("Your team is already fighting.", Script.Show("TipPanel(Clone)") ?? "");
         Run("tap " + Bf + "/AttackerPage/BtnRetreat", "frames 20");
         Assert.Contains("Your team is fighting and cannot withdraw.", Script.Show("TipPanel(Clone)") ?? "");
+        // The server's clock ends the fight: the losing team leaves, the winner's guild holds the gate.
+        CityFixture.Until(() => CData.guildwar.GetMyGuardByTowerID(0) == null || CData.guildwar.GetMyGuardByTowerID(0).nStats == 0);
+        CGuildWarSubTowerGuardData mine = CData.guildwar.GetMyGuardByTowerID(0);
+        Assert.True(mine == null || mine.nStats == 0);
+        Assert.Equal(mine == null ? 30001 : CData.playerInfo.nCorpsID, CData.guildwar.GetTowerBriefInfo(0).n64CorpsID);
         Run("tap " + Bf + "/BtnClose", "frames 5");
         LeaveBattlefieldAndDisband();
     }

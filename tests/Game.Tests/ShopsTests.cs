@@ -321,7 +321,7 @@ public class ShopsTests
     public void MysteryShopRefresh()
     {
         Assert.True(GameSession.OpenMysteryShop(2));
-        Script.Frames(5);
+        CityFixture.Until(() => CData.shop.nMySteryShopType == 2);
         OpenShop();
         Assert.True(Script.Tap(Shop + "ButtonList/BtnBlackMarketShop"));
         Assert.Contains("0/0/CurrencyUnit/value", Script.Show(Shop + "ShopInfo/ItemList"));
@@ -350,6 +350,7 @@ public class ShopsTests
         Assert.True(Script.Tap(Shop + "ButtonList/BtnTreasureShop"));
         Assert.True(GameSession.OpenMysteryShop(0));
         BackToCity();
+        CityFixture.Until(() => CData.shop.nMySteryShopType == 0);
         Assert.Equal(0, CData.shop.nMySteryShopType);
     }
 
@@ -384,6 +385,7 @@ public class ShopsTests
         const string Cancel = "tap PayPanel(Clone)/PanelMain/btnCancel";
         int coins = CData.playerInfo.nMoney, bought = CData.shop.GetShopItemBuyTimes(23, 2301), refreshes = CData.playerInfo.GetFunUserTime(48);
         Assert.True(GameSession.OpenMysteryShop(2));
+        CityFixture.Until(() => CData.shop.nMySteryShopType == 2);
         try
         {
             CityFixture.WithoutTheGold(
@@ -417,6 +419,7 @@ public class ShopsTests
         {
             GameSession.OpenMysteryShop(0);
         }
+        CityFixture.Until(() => CData.shop.nMySteryShopType == 0);
         Assert.Equal(coins, CData.playerInfo.nMoney);
         Assert.Equal(bought, CData.shop.GetShopItemBuyTimes(23, 2301));
         Assert.Equal(refreshes, CData.playerInfo.GetFunUserTime(48));
