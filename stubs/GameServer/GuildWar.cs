@@ -220,8 +220,8 @@ namespace GameServer
 
         // CMsgCorpsBattle op 2: byte op, int castle, int tower, int place of the player's team on it,
         // 3 x n64 hero. The team attacks a team of the tower's holder: both are under attack (state
-        // 1) until the fight ends (GwTick, GW_FIGHT_SECONDS later); told as stCorpsBattle op 2 {castle, tower, place} and the tower's
-        // two teams (1063 type 3), or op 3 when no team of the holder guards it.
+        // 1) until the fight ends (GwTick, GW_FIGHT_SECONDS later); told as stCorpsBattle op 2 {castle,
+        // tower, place} and the tower's two teams (1063 type 3), or op 3 when no team of the holder guards it.
         [Handles(GW_MSG_CORPS_BATTLE, GW_BATTLE_FIGHT)]
         void OnGwAttack(MsgReader r)
         {
@@ -351,25 +351,22 @@ namespace GameServer
                 s_gwCounted = now - start;
                 Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow()).Int(0));
             }
-            if (s_gwOpen || open)
+            int counted = Math.Min(now, end) - start;
+            foreach (GwCastle c in m_server.Player.GwCastles.Values)
             {
-                int counted = Math.Min(now, end) - start;
-                foreach (GwCastle c in m_server.Player.GwCastles.Values)
+                GwEndFights(c);
+                for (int t = 0; t < c.TowerCorps.Length && c.Wanted.Count > 0 && (s_gwOpen || open) && counted > s_gwCounted; t++)
                 {
-                    GwEndFights(c);
-                    for (int t = 0; t < c.TowerCorps.Length && c.Wanted.Count > 0 && counted > s_gwCounted; t++)
-                    {
-                        string[] tower = Tables.Row("config.csv", t < 4 ? 458 : t < 6 ? 462 : 464);
-                        int points = (counted / Tables.Int(tower, 4) - s_gwCounted / Tables.Int(tower, 4)) * Tables.Int(tower, 5);
-                        GwWanted g = c.Wanted.Find(x => x.CorpsId == c.TowerOwner(t));
-                        if (g != null)
-                            g.Score += points;
-                        else if (c.TowerOwner(t) == c.OwnerCorps)
-                            c.Score += points;
-                    }
+                    string[] tower = Tables.Row("config.csv", t < 4 ? 458 : t < 6 ? 462 : 464);
+                    int points = (counted / Tables.Int(tower, 4) - s_gwCounted / Tables.Int(tower, 4)) * Tables.Int(tower, 5);
+                    GwWanted g = c.Wanted.Find(x => x.CorpsId == c.TowerOwner(t));
+                    if (g != null)
+                        g.Score += points;
+                    else if (c.TowerOwner(t) == c.OwnerCorps)
+                        c.Score += points;
                 }
-                s_gwCounted = Math.Max(counted, s_gwCounted);
             }
+            s_gwCounted = Math.Max(counted, s_gwCounted);
             if (s_gwOpen && !open)
                 GwSendResult();
             s_gwOpen = open;
