@@ -235,8 +235,9 @@ public class HeroesTests
         return pairs.ToArray();
     }
 
-    // The bag's Rebirth Scroll opens the rebirth's hero picker: the heroes above level 1; the one
-    // picked shows on the rebirth screen, whose choose button opens the picker again (left unused).
+    // The bag's Rebirth Scroll opens the rebirth's hero picker: the heroes with something to give
+    // back (HuaTuo, at level 1, only once won fights gave him EXP); the one picked shows on the
+    // rebirth screen, whose choose button opens the picker again (left unused).
     [Fact]
     public void TheRebirthScrollPicksTheHeroFromTheBag()
     {
@@ -251,7 +252,8 @@ public class HeroesTests
         }));
         string heroes = Script.Show(Select + "Scroll View");
         Assert.Contains("txtRoleName: GuanYu", heroes);
-        Assert.DoesNotContain("HuaTuo", heroes);
+        CRoleUnitData huaTuo = CData.role.GetRoleByID(20003);
+        Assert.Equal(huaTuo.nLevel > 1 || huaTuo.nExp > 0, heroes.Contains("HuaTuo"));
         Assert.True(Script.Run(new[] { "tap " + Select + "Scroll View/RoleItemCell(Clone)", "frames 3", "tap " + Select + "BtnOK", "wait GuiZhenPanel", "frames 5" }));
         Assert.Contains("RoleFace1/LabelLevel: Lv.12", Script.Show("GuiZhenPanel(Clone)/PanelMain/Left"));
         Assert.True(Script.Run(new[] { "tap GuiZhenPanel(Clone)/PanelMain/Left/buttonChoose", "wait BattleRoleSelectPanel", "frames 5" }));
