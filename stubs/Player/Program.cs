@@ -9,8 +9,9 @@
 //   Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME]
 //          [--platform N] [--frames N] [--seconds S] [--speed N] [--script FILE]
 // Each option is a setting (UnityEngine.StandIn.Settings; also STANDIN_<NAME> in the environment):
-//   --data DataPath              the app's folder; its files are DIR/assets/... (default <exe dir>/Data)
-//   --persistent PersistentDataPath   the app's own storage (default <exe dir>/Persistent)
+//   --data DataPath              the app's folder; its files are DIR/assets/... (default <exe dir>/Data;
+//                                a run on a port its string.csv does not name reads a copy, DIR-<port>)
+//   --persistent PersistentDataPath   the app's own storage (default <exe dir>/Persistent-<port>)
 //   --port ServerPort            the GameServer's HTTP port (TCP: N+1), where string.csv's URLs point (9500)
 //   --no-server Server=off       don't start the GameServer stand-in
 //   --account Account            typed into the base platform's account field when it waits, then logs in ("test"; "" = none)
@@ -152,11 +153,11 @@ namespace Player
                     throw new ArgumentException("unknown option " + args[i] + "; usage: Player [--data DIR] [--persistent DIR] [--port N] [--no-server] [--account NAME] [--platform N] [--frames N] [--seconds S] [--speed N] [--script FILE]");
             }
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
+            int port = int.Parse(Set("ServerPort", "9500"));
             Set("DataPath", Path.Combine(exeDir, "Data"));
-            Set("PersistentDataPath", Path.Combine(exeDir, "Persistent"));
+            Set("PersistentDataPath", Path.Combine(exeDir, "Persistent-" + port));
             Set("GetPlatform", "9999");
             Host.ViewFolder = Set("Views", Path.Combine(exeDir, "Views"));
-            int port = int.Parse(Set("ServerPort", "9500"));
             speed = double.Parse(Set("Speed", "1"), System.Globalization.CultureInfo.InvariantCulture);
 
             for (int i = 0; i < Managers.GetLength(0); i++)
@@ -175,9 +176,17 @@ namespace Player
             if (missing.Count > 0)
                 throw new InvalidOperationException("not in the build (src/Game.csproj): " + string.Join(", ", missing.ToArray()));
 
+            // The app's data is read as built; a run on a port that its string.csv does not name reads a
+            // copy of its own (DIR-<port>), so that a Player beside it on another port keeps its own.
+            if (PointAtPort(Path.Combine(Application.dataPath, "assets/Config/Config.zip"), port, false))
+            {
+                string copy = Application.dataPath.TrimEnd('/', '\\') + "-" + port;
+                CopyFolder(Application.dataPath, copy);
+                Settings.Values["DataPath"] = copy;
+                PointAtPort(Path.Combine(copy, "assets/Config/Config.zip"), port, true);
+            }
             Log("data " + Application.dataPath + ", persistent data " + Application.persistentDataPath);
-            PointAtPort(Path.Combine(Application.dataPath, "assets/Config/Config.zip"), port);
-            PointAtPort(Path.Combine(Application.persistentDataPath, "Version/Config/Config.zip"), port);
+            PointAtPort(Path.Combine(Application.persistentDataPath, "Version/Config/Config.zip"), port, true);
             if (Settings.Get("Server", "on") != "off")
             {
                 server = new GameServer.Server();
@@ -366,29 +375,39 @@ namespace Player
             Log(what);
         }
 
-        // string.csv's URLs name the GameServer's port: point them at the chosen one, in the app's
-        // Config.zip and in its unpacked copy (entries are gb18030 text, as the game reads them).
-        static void PointAtPort(string zipPath, int port)
+        // string.csv's URLs name the GameServer's port: whether they name another one in the zip, and
+        // when WRITE, point them at the chosen one (entries are gb18030 text, as the game reads them).
+        static bool PointAtPort(string zipPath, int port, bool write)
         {
             if (!File.Exists(zipPath))
-                return;
+                return false;
             Encoding gb18030 = Encoding.GetEncoding("gb18030");
-            using (var zip = new ZipArchive(File.Open(zipPath, FileMode.Open), ZipArchiveMode.Update))
+            using (var zip = new ZipArchive(File.Open(zipPath, FileMode.Open, write ? FileAccess.ReadWrite : FileAccess.Read, FileShare.Read), write ? ZipArchiveMode.Update : ZipArchiveMode.Read))
             {
                 ZipArchiveEntry entry = zip.GetEntry("string.csv");
                 if (entry == null)
-                    return;
+                    return false;
                 string text;
                 using (var reader = new StreamReader(entry.Open(), gb18030))
                     text = reader.ReadToEnd();
                 string pointed = Regex.Replace(text, @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + port + "/");
-                if (pointed == text)
-                    return;
+                if (pointed == text || !write)
+                    return pointed != text;
                 entry.Delete();
                 using (var writer = new StreamWriter(zip.CreateEntry("string.csv").Open(), gb18030))
                     writer.Write(pointed);
                 Log("string.csv in " + zipPath + " now points at port " + port);
+                return true;
             }
+        }
+
+        static void CopyFolder(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+            foreach (string folder in Directory.GetDirectories(from))
+                CopyFolder(folder, Path.Combine(to, Path.GetFileName(folder)));
         }
 
         // The setting as given (option, environment), else the default; kept in Settings.Values.

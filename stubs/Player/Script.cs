@@ -1,10 +1,12 @@
 // Stand-in for the person at the screen (not part of the game): the hands and eyes the Player lends a
 // script of steps, run once the city is up (--script FILE, setting Script). One step a line, "#" starts
 // a comment:
-//   tap PATH          a tap on the object at PATH (GameObject.Find's path, spaces allowed): NGUI's press, release, click
+//   tap PATH          a tap on the object at PATH (GameObject.Find's path, spaces allowed; a part NAME[N] is the
+//                     Nth, from 0, of the active objects of that name, NAME the first): NGUI's press, release,
+//                     click; an object whose collider is off (a locked control) is not reached
 //   type PATH TEXT    TEXT typed into the UIInput at PATH
 //   wait PANEL        until the registered panel PANEL (CUIRegister) is shown
-//   show PATH         what a user sees under PATH: active labels' text, toggles' state, sprites' names
+//   show PATH         what a user sees under PATH: active labels' text, toggles' state, sprites' names (none at alpha 0)
 //   frames N          N frames
 //   drag PATH DX DY   a finger pressed where PATH's object is seen, held, moved DX,DY screen pixels over
 //                     DragFrames frames and lifted: the touch (and the mouse Unity makes of it) in
@@ -15,11 +17,13 @@
 //   back              the device's back key (Unity's Escape) pressed and released
 //   drop              the link drops: the GameServer stand-in cuts the connection, as a network loss does
 // A step waits up to WaitFrames frames for its object to exist and be active; one that never comes
-// prints "[Player] step N: PATH not found" and the run goes on. The job tests call the same steps.
+// prints "[Player] step N: PATH not found" (or why it is not reached) and the run goes on. The job
+// tests call the same steps.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
 
@@ -44,6 +48,7 @@ namespace Player
         public static int Failures;
 
         static readonly Dictionary<int, bool> shown = new Dictionary<int, bool>();
+        static string missed;
 
         /// <summary>Runs FILE's lines in order; false when a step did not find its object.</summary>
         public static bool Run(string[] lines)
@@ -59,9 +64,10 @@ namespace Player
                 if (line.Length == 0)
                     continue;
                 string[] words = Words(line);
+                missed = "not found";
                 string result = Step(words[0], words.Length > 1 ? words[1] : "", words.Length > 2 ? words[2] : "");
                 if (result == null)
-                    Log("step " + (i + 1) + ": " + (words.Length > 1 ? words[1] : "") + " not found");
+                    Log("step " + (i + 1) + ": " + (words.Length > 1 ? words[1] : "") + " " + missed);
                 else if (result.Length > 0)
                     Console.WriteLine(result);
             }
@@ -134,9 +140,11 @@ namespace Player
             return go != null && Tap(go);
         }
 
-        /// <summary>A user's tap on the object GO (one of a list's rows that share a name).</summary>
-        public static bool Tap(GameObject go)
+        // The tap on the object GO; false when the touch does not reach it.
+        static bool Tap(GameObject go)
         {
+            if (!Reached(go))
+                return false;
             // NGUI's touch on the object, its press and release, then the click: UICamera's global
             // click hook first, the object's own OnClick, and the fork's postfix hook after it.
             UICamera.currentTouch.current = UICamera.currentTouch.pressed = UICamera.hoveredObject = go;
@@ -162,7 +170,7 @@ namespace Player
         public static bool Drag(string path, float dx, float dy)
         {
             GameObject go = Await(path);
-            if (go == null)
+            if (go == null || !Reached(go))
                 return false;
             Camera camera = InUI(go.transform) ? UICamera.currentCamera : Camera.main;
             Vector3 seen = camera != null ? camera.WorldToScreenPoint(go.transform.position) : Vector3.zero;
@@ -224,6 +232,17 @@ namespace Player
             return true;
         }
 
+        // NGUI's touch reaches an object by its collider (UICamera's raycast): not one whose colliders are
+        // all off, as a locked control's (ExButton.isEnabled).
+        static bool Reached(GameObject go)
+        {
+            Collider[] colliders = go.GetComponents<Collider>();
+            if (colliders.Length == 0 || Array.Exists(colliders, c => c.enabled))
+                return true;
+            missed = "not reached: its collider is off";
+            return Fail();
+        }
+
         static bool InUI(Transform t)
         {
             for (; t != null; t = t.parent)
@@ -283,7 +302,7 @@ namespace Player
             if (root == null)
                 return null;
             var text = new StringBuilder();
-            ShowUnder(root.transform, "", text);
+            ShowUnder(root.transform, "", 1f, text);
             return text.ToString().TrimEnd('\n');
         }
 
@@ -302,9 +321,12 @@ namespace Player
                 Frame();
         }
 
-        static void ShowUnder(Transform t, string under, StringBuilder text)
+        // ALPHA: the parents' (NGUI draws a widget at its alpha times its parent widgets' and panels').
+        static void ShowUnder(Transform t, string under, float alpha, StringBuilder text)
         {
-            if (!t.gameObject.activeSelf)
+            UIRect rect = Held<UIRect>(t);
+            alpha *= rect != null ? rect.alpha : 1f;
+            if (!t.gameObject.activeSelf || alpha < 0.001f)
                 return;
             UILabel label = Held<UILabel>(t);
             UIToggle toggle = Held<UIToggle>(t);
@@ -319,7 +341,7 @@ namespace Player
             for (int i = 0; i < t.childCount; i++)
             {
                 Transform child = t.GetChild(i);
-                ShowUnder(child, under.Length == 0 ? child.name : under + "/" + child.name, text);
+                ShowUnder(child, under.Length == 0 ? child.name : under + "/" + child.name, alpha, text);
             }
         }
 
@@ -335,12 +357,55 @@ namespace Player
         {
             for (int i = 0; i <= WaitFrames; i++)
             {
-                GameObject go = GameObject.Find(path);
+                GameObject go = Find(path);
                 if (go != null)
                     return go;
                 Frame();
             }
             Fail();
+            return null;
+        }
+
+        /// <summary>The active object at PATH, as GameObject.Find's path, but a part NAME[N] (N from 0) is
+        /// the Nth active object of that name under the one before (the first part: in the scene, in
+        /// the order they came), in sibling order; NAME is the first under which the rest is found.</summary>
+        public static GameObject Find(string path)
+        {
+            bool rootOnly = path.StartsWith("/");
+            string[] parts = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+                return null;
+            var firsts = new List<Transform>();
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+                if (!rootOnly || t.parent == null)
+                    firsts.Add(t);
+            Transform found = FindIn(firsts, parts, 0);
+            return found != null ? found.gameObject : null;
+        }
+
+        static Transform FindIn(List<Transform> among, string[] parts, int at)
+        {
+            string name = parts[at];
+            int n = -1;
+            Match indexed = Regex.Match(name, @"^(.*)\[(\d+)\]$");
+            if (indexed.Success)
+            {
+                name = indexed.Groups[1].Value;
+                n = int.Parse(indexed.Groups[2].Value);
+            }
+            foreach (Transform t in among)
+            {
+                if (t.name != name || !t.gameObject.activeInHierarchy || n > 0 && n-- > 0)
+                    continue;
+                if (at == parts.Length - 1)
+                    return t;
+                var children = new List<Transform>();
+                for (int i = 0; i < t.childCount; i++)
+                    children.Add(t.GetChild(i));
+                Transform found = FindIn(children, parts, at + 1);
+                if (found != null || n == 0)
+                    return found;
+            }
             return null;
         }
 

@@ -11,6 +11,7 @@ public class ActivitiesTests
     const string Return = "MainHUDMainTopPanel(Clone)/Container/btnReturn";
     const string Events = "OperateActivePanel(Clone)/MainPanel";
     const string Cell = Events + "/ActiveSubPanel/Layout1(Clone)/AwardScrollView/AwardItemCell(Clone)";
+    const string Tabs = Events + "/ActiveItemList/ItemScrollView/ActiveItemCell(Clone)";
 
     static void OpenEvents()
     {
@@ -90,15 +91,13 @@ public class ActivitiesTests
         Script.Frames(15);
         Assert.True(Script.Run(new[] { "tap " + Box + "GetAwardPanel/btnOK", "frames 5" }));
         Assert.Equal(".: " + (points + 10), Script.Show(Box + "point").Trim());
-        AwakeBoxPointBoxItem[] chests = UnityEngine.GameObject.Find(Box + "BoxScrollView/BoxPanel").GetComponentsInChildren<AwakeBoxPointBoxItem>();
         long coins = CData.playerInfo.nMoney;
         Assert.True(Script.Run(new[] { "tap " + Box + "BoxScrollView/BoxPanel/boxItem(Clone)", "frames 5" }));
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Assert.Contains("box: sprite boxopen", Script.Show(Box + "BoxScrollView/BoxPanel/boxItem(Clone)"));
         Assert.True(Script.Tap(Box + "BoxScrollView/BoxPanel/boxItem(Clone)"));
         Assert.Equal("You have taken today's chest.", TipPanel.s_strTipPanelTip);
-        chests[1].gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
-        Script.Frames(5);
+        Assert.True(Script.Tap(Box + "BoxScrollView/BoxPanel/boxItem(Clone)[1]"));
         Assert.Equal("Reach the floor first.", TipPanel.s_strTipPanelTip);
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Close();
@@ -131,9 +130,7 @@ public class ActivitiesTests
         Script.Frames(40);
         Assert.True(Script.Run(new[] { "tap " + Hud + "/TopContainer/Buttons/btnSevenCarnival", "wait SevenCarnivalPanel" }));
         // Day 2 has no data from the server: its tab (the second day cell) only tells when it opens.
-        SevenCarnivalPageBtn day2 = System.Array.Find(UnityEngine.Object.FindObjectsOfType<SevenCarnivalPageBtn>(), b => b.GetIndex() == 1);
-        day2.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
-        Script.Frames(5);
+        Assert.True(Script.Tap(CityFixture.RowWith("SevenCarnivalPanel(Clone)/MainPanel/ActiveItemList/ItemScrollView/ActiveItemCell(Clone)", "Day 2")));
         Assert.Contains("Not open yet: opens on day 2", Script.Show("TipPanel(Clone)"));
         Close();
     }
@@ -332,8 +329,7 @@ public class ActivitiesTests
     {
         OpenEvents();
         // The fund's tab (activity 1601, layout 9), the third of the events.
-        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 1601);
-        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(CityFixture.RowWith(Tabs, "Growth fund")));
         Script.Frames(5);
         Assert.False(CData.active.IsBuyLayout9());
         // VIP 0 is refused (config.csv 157: the fund needs VIP 1); the test's own payment of 300
@@ -367,8 +363,7 @@ public class ActivitiesTests
         // The level bargains (activity 1002, layout 2, special control 1: activity_award_req type 1):
         // tier 1 (level 10) for 20 gold, 2000 coins.
         const string Row = Events + "/ActiveSubPanel/Layout2(Clone)/AwardScrollView/AwardItemCell(Clone)";
-        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 1002);
-        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(CityFixture.RowWith(Tabs, "Level bargains")));
         Script.Frames(5);
         Assert.False(CData.active.GetActiveDataByID(1002).IsAward(1));
         string row = Script.Show(Row);
@@ -460,8 +455,7 @@ public class ActivitiesTests
         const string Goods = Sale + "/AwardScrollView/ShopItem(Clone)";
         OpenEvents();
         // The flash sale (activity 111001, layout 111): its tab, day 1 chosen, the day's goods (1507).
-        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 111001);
-        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(CityFixture.RowWith(Tabs, "Flash sale")));
         Script.Frames(10);
         string sale = Script.Show(Sale);
         Assert.True(sale.Contains("selName: Day 1"), sale);
@@ -487,11 +481,7 @@ public class ActivitiesTests
         Assert.Equal("This item is sold out.", TipPanel.s_strTipPanelTip);
         Assert.Equal(gold - 100, CData.playerInfo.nEMoney);
         // the day's VIP 1 goods (shop_item 11102): VIP 0 is offered the VIP page instead
-        UnityEngine.Transform vipGoods = null;
-        foreach (UnityEngine.Transform goods in UnityEngine.GameObject.Find(Goods).transform.parent)
-            if (goods.name == "ShopItem(Clone)" && goods.Find("currentPrice/value").GetComponent<UILabel>().text == "120")
-                vipGoods = goods;
-        vipGoods.Find("btnBuy").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(CityFixture.RowWith(Goods, "currentPrice/value: 120") + "/btnBuy"));
         Assert.True(Script.Wait("CommonBuyPanel"));
         Assert.NotNull(UnityEngine.GameObject.Find("CommonBuyPanel(Clone)/MainPanel/PanelVipNotEnough"));
         Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 5" }));
@@ -508,8 +498,7 @@ public class ActivitiesTests
         OpenEvents();
         // The stage hunt (activity 71, layout 45): its rows are the player's event tasks (task_template
         // 71001: 3 of 3 stages, done; 71002: 4 of 10), rewards from award type 7100.
-        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 71);
-        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(CityFixture.RowWith(Tabs, "Stage hunt")));
         Script.Frames(5);
         Assert.False(CData.taskData.GetTaskBynTaskTemplateID(71001).isGetReward);
         string row = Script.Show(Row);

@@ -538,12 +538,12 @@ public class BattleTests
     {
         Assert.True(Script.Run(OpenLeague));
         Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel", "frames 5" }));
-        UnityEngine.Transform list = UnityEngine.GameObject.Find("MartialArtsRecordPanel(Clone)/ScrollView").transform, oldest = null;
-        for (int i = 0; i < list.childCount; i++)
-            if (list.GetChild(i).name == "Item(Clone)" && list.GetChild(i).gameObject.activeSelf)
-                oldest = list.GetChild(i);
-        Assert.Contains(oldest.GetComponentsInChildren<UILabel>(), label => label.text == "Rival3");
-        Assert.True(Script.Tap(oldest.Find("btnRePlay").gameObject));
+        const string Records = "MartialArtsRecordPanel(Clone)/ScrollView/Item(Clone)";
+        int oldest = 0;
+        while (Script.Find(Records + "[" + (oldest + 1) + "]") != null)
+            oldest++;
+        Assert.Contains("Rival3", Script.Show(Records + "[" + oldest + "]"));
+        Assert.True(Script.Tap(Records + "[" + oldest + "]/btnRePlay"));
         for (int i = 0; i < 60 && TipPanel.s_strTipPanelTip != "The fight report could not be loaded."; i++)
             Script.Frames(5);
         Assert.Equal("The fight report could not be loaded.", TipPanel.s_strTipPanelTip);

@@ -86,6 +86,16 @@ public class CityFixture : IDisposable
         }
     }
 
+    // Of the rows ROWS[0], ROWS[1] ... (a list's rows of one name), the path of the first that shows
+    // TEXT, as a user reads down the list; null when none does.
+    public static string RowWith(string rows, string text)
+    {
+        for (int n = 0; Player.Script.Find(rows + "[" + n + "]") != null; n++)
+            if (Player.Script.Show(rows + "[" + n + "]").Contains(text))
+                return rows + "[" + n + "]";
+        return null;
+    }
+
     static bool LevelWindowShown()
     {
         return CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.PlayerLevelUpPanel)

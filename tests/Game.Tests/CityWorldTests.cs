@@ -11,6 +11,7 @@ public class CityWorldTests
 {
     const string Hud = "MainHUDMainPanel(Clone)";
     const string Menu = "CityMainPanel(Clone)/MenuPanel";
+    const string Rumours = "MapRumourPanel(Clone)/PanelMain/GoMainScroll/Scroll View/Grid/0";
 
     // city_type.csv's cities on the world map (x, z in map units).
     static readonly Vector3 Luoyang = new Vector3(8f, 0f, 0f), Changan = new Vector3(-8f, 0f, 4f);
@@ -416,13 +417,13 @@ public class CityWorldTests
     // The hero picker's list: taps the first heroes free to pick, COUNT of them (each fills the first empty slot).
     static void PickHeroes(int count)
     {
-        Transform list = GameObject.Find("BattleRoleSelectPanel(Clone)/PanelMain/Scroll View").transform;
-        for (int i = 0; i < list.childCount && count > 0; i++)
+        const string Cells = "BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)";
+        for (int i = 0; Script.Find(Cells + "[" + i + "]") != null && count > 0; i++)
         {
-            BattleRoleItem cell = list.GetChild(i).GetComponent<BattleRoleItem>();
-            if (cell != null && cell.gameObject.activeSelf && cell.IsActive && cell.canSelect && !cell.isSelect)
+            BattleRoleItem cell = Script.Find(Cells + "[" + i + "]").GetComponent<BattleRoleItem>();
+            if (cell.IsActive && cell.canSelect && !cell.isSelect)
             {
-                Assert.True(Script.Tap(cell.gameObject));
+                Assert.True(Script.Tap(Cells + "[" + i + "]"));
                 count--;
             }
         }
@@ -630,22 +631,19 @@ public class CityWorldTests
         {
             GoOut();
             Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 35" }));
-            GameObject rumours = GameObject.Find("MapRumourPanel(Clone)");
-            Transform pub = rumours.GetComponentInChildren<MapRumourPanelSubItemPub>().transform;
-            Transform trade = rumours.GetComponentInChildren<MapRumourPanelSubItemRunBusiness>().transform;
-            Assert.Equal(1f, pub.Find("Container").GetComponent<UIWidget>().alpha);
-            Assert.Equal(1f, trade.Find("Container").GetComponent<UIWidget>().alpha);
-            Assert.Equal("3", pub.Find("Container/LabelTime").GetComponent<UILabel>().text);
-            Assert.Contains(CConfig.RoleType.GetRoleTypeByID(first).strName, pub.Find("Container/Tip").GetComponent<UILabel>().text);
-            Assert.True(Script.Tap(pub.Find("Container/BtnReset").gameObject));
+            string pub = CityFixture.RowWith(Rumours, "waits in the tavern"), trade = CityFixture.RowWith(Rumours, "Goods sell for");
+            Assert.NotNull(trade);
+            Assert.Contains("Container/LabelTime: 3", Script.Show(pub));
+            Assert.Contains(CConfig.RoleType.GetRoleTypeByID(first).strName, Script.Show(pub + "/Container/Tip"));
+            Assert.True(Script.Tap(pub + "/Container/BtnReset"));
             Script.Frames(20);
-            Assert.Contains(CConfig.RoleType.GetRoleTypeByID(next).strName, pub.Find("Container/Tip").GetComponent<UILabel>().text);
+            Assert.Contains(CConfig.RoleType.GetRoleTypeByID(next).strName, Script.Show(pub + "/Container/Tip"));
             // The news pays 1.2 times at its second level (config.csv's type 101).
-            Assert.True(Script.Tap(trade.Find("Container/BtnReset").gameObject));
+            Assert.True(Script.Tap(trade + "/Container/BtnReset"));
             Script.Frames(20);
             Assert.Equal(2, CData.cityInfo.nowTradeInfo.nNewsLev);
-            Assert.Contains("1.2", trade.Find("Container/LabelAwardRate").GetComponent<UILabel>().text);
-            Assert.True(Script.Tap(pub.Find("Container/BtnConfirm").gameObject));
+            Assert.Contains("1.2", Script.Show(trade + "/Container/LabelAwardRate"));
+            Assert.True(Script.Tap(pub + "/Container/BtnConfirm"));
             for (int i = 0; i < 120 && !CUIManager.singleton.IsUIPanelVisiableByID(1555); i++)
                 Script.Frames(5);
             Assert.True(Script.Wait("CityPubPanel"), "tip " + TipPanel.s_strTipPanelTip);
@@ -674,10 +672,8 @@ public class CityWorldTests
             Script.Frames(5);
             GoOut();
             Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "frames 35" }));
-            Transform shop = GameObject.Find("MapRumourPanel(Clone)").GetComponentInChildren<MapRumourPanelSubItemMysteryShop>().transform;
-            Assert.Equal(1f, shop.Find("Container").GetComponent<UIWidget>().alpha);
-            Assert.Contains("The mystery shop closes in [a2ff00]", shop.Find("Container/LabelTime").GetComponent<UILabel>().text);
-            Assert.True(Script.Tap(shop.Find("Container/BtnConfirm").gameObject));
+            string shop = CityFixture.RowWith(Rumours, "The mystery shop closes in [a2ff00]");
+            Assert.True(Script.Tap(shop + "/Container/BtnConfirm"));
             for (int i = 0; i < 120 && GameObject.Find("ShopMainPanel(Clone)") == null; i++)
                 Script.Frames(5);
             Assert.True(Script.Wait("ShopMainPanel"), "tip " + TipPanel.s_strTipPanelTip);

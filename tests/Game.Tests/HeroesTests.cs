@@ -337,8 +337,9 @@ public class HeroesTests
         Assert.True(Script.Tap(Select + "Scroll View/RoleItemCell(Clone)"));
         Assert.True(Script.Run(new[] { "frames 3", "tap " + Select + "BtnOK", "frames 15" }));
         Assert.Contains("Role1/LabelName: GuanYu", Script.Show(Phalanx + "Phalanx_1/TeamInfo"));
-        // the slot above the player's title (phalanx.csv: title 1) is locked
-        Assert.False(UnityEngine.GameObject.Find(Phalanx + "Phalanx_3/TeamInfo/Role3").GetComponent<ExButton>().isEnabled);
+        // the slot above the player's title (phalanx.csv: title 1) is locked: a touch does not reach it
+        Assert.False(Script.Tap(Phalanx + "Phalanx_3/TeamInfo/Role3"));
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.BattleRoleSelectPanel));
         Assert.Contains("Unlocks at the title Knight", Script.Show(Phalanx + "Phalanx_3/TeamInfo/Role3/LabelName"));
         BackToCity();
     }

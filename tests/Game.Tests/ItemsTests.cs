@@ -593,8 +593,8 @@ public class ItemsTests
         Script.Frames(2);
         Assert.Null(Script.Show("ItemTipsPanel(Clone)"));
 
-        CData.artifact.RequestUnlockArtifact(2);
-        Script.Frames(10);
+        Assert.True(Script.Tap(AP + "PageArtifactList/Scroll View/ScrollAdapter/ArtifactItem(Clone)[1]"));
+        Assert.False(Script.Tap(AP + "PageLock/BtnUnlock"));
         Assert.False(CData.artifact.GetArtifactDataByID(2).bUnlock);
         BackToCity();
     }

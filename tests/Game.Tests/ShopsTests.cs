@@ -567,10 +567,9 @@ public class ShopsTests
         Assert.Contains("Bought.", Script.Show("TipPanel(Clone)"));
         Assert.Equal(coins - 1000, CData.playerInfo.nMoney);
         // The third goods ask the third honor level: refused with the game's tip, nothing taken.
-        Transform third = GameObject.Find(Honor + "Center/ScrollView").transform.GetChild(2);
-        Assert.Equal("Captain", third.Find("HonerAsk/HonerAskLevLabel").GetComponent<UILabel>().text);
-        third.Find("ExchangeBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Script.Frames(5);
+        const string Third = Honor + "Center/ScrollView/HonorShopChild(Clone)[2]";
+        Assert.Contains("HonerAskLevLabel: Captain", Script.Show(Third));
+        Assert.True(Script.Tap(Third + "/ExchangeBtn"));
         Assert.Contains("Your honor rank is too low", Script.Show("TipPanel(Clone)"));
         Assert.Equal(coins - 1000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
@@ -593,7 +592,7 @@ public class ShopsTests
             "wait HonorPanel",
         }));
         int honor = CData.playerInfo.GetHonorByAreaID(1);
-        GameObject.Find(Honor + "Center/ScrollView").transform.GetChild(3).Find("ExchangeBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(CityFixture.RowWith(Honor + "Center/ScrollView/HonorShopChild(Clone)", "Honor Medal") + "/ExchangeBtn"));
         for (int i = 0; i < 20 && CData.item.GetAmountByTypeID(CConfig.Config.nAddHonorItemTypeID) != 5; i++)
             Script.Frames(5);
         Assert.Equal(5, CData.item.GetAmountByTypeID(CConfig.Config.nAddHonorItemTypeID));

@@ -689,9 +689,7 @@ public class SocialTests
         Assert.Contains("You can chat once every 3 seconds.", Tip());
         Assert.DoesNotContain(new KeyValuePair<long, string>(World.FindOther(name).Id, "too soon"), World.Player.ChatSent);
         // an offline friend (Zhao Yun) is not written to: the talk shows the game's note
-        FriendCell off = System.Array.Find(GameObject.Find(FriendList).GetComponentsInChildren<FriendCell>(), c => c.transform.Find("txtName").GetComponent<UILabel>().text.Contains("Zhao Yun"));
-        off.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Script.Frames(5);
+        Assert.True(Script.Tap(CityFixture.RowWith(FirstCell, "Zhao Yun")));
         Assert.True(Script.Run(new[] { "type " + Talk + "/TalkInput/Input are you there", "tap " + Talk + "/TalkInput/btnSend" }));
         Assert.Contains("That friend is offline.", Script.Show(Talk + "/TalkList"));
         CloseFriends();

@@ -75,18 +75,17 @@ public class TasksTests
         if (!CUIManager.singleton.IsUIPanelVisiableByID(1118))
             Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopContainer/Buttons/btnEightDay"));
         Assert.True(Script.Wait("ContinueLoginPanel"));
-        // The rows follow the hidden template: day 2 is the third child.
-        UnityEngine.Transform day2 = UnityEngine.GameObject.Find(Days).transform.GetChild(2);
-        Assert.Equal("Day 2", day2.Find("Day").GetComponent<UILabel>().text);
+        string day2 = Days + "/DayAward(Clone)[1]";
+        Assert.Contains("Day: Day 2", Script.Show(day2));
         int gold = CData.playerInfo.nEMoney;
-        day2.Find("BtnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(day2 + "/BtnAward"));
         for (int i = 0; i < 10 && !CData.playerInfo.CheckSignContinueDays(2); i++)
             Script.Frames(5);
         Assert.True(CData.playerInfo.CheckSignContinueDays(2));
         Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
-        Assert.False(day2.Find("BtnAward").gameObject.activeSelf);
+        Assert.Null(Script.Find(day2 + "/BtnAward"));
         // Day 4 is past the server's 3 running days: its button gives the game's tip.
-        UnityEngine.GameObject.Find(Days).transform.GetChild(4).Find("BtnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(Days + "/DayAward(Clone)[3]/BtnAward"));
         Assert.Equal("The reward of day 4 cannot be taken yet.", TipPanel.s_strTipPanelTip);
         Assert.Equal(gold + 15, CData.playerInfo.nEMoney);
         Player.Program.Server.Player.RunningDaysAward |= GameServer.GameSession.FIRST_DAYS_OVER;
@@ -528,10 +527,7 @@ public class TasksTests
         Assert.Null(UnityEngine.GameObject.Find("LotteryGeneralPanel(Clone)"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnGrowUpRoad", "wait GrowUpRoadPanel" }));
         // A stage not reached (the smithy's draws): its grey claim button gives the game's tip.
-        foreach (UnityEngine.Transform item in UnityEngine.GameObject.Find(Road + "Road/ScrollView").transform)
-            if (item.gameObject.activeSelf && item.Find("id") != null && item.Find("id").GetComponent<UILabel>().text == "9003")
-                item.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
-        Script.Frames(5);
+        Assert.True(Script.Tap(CityFixture.RowWith(Road + "Road/ScrollView/Item(Clone)", "id: 9003")));
         Assert.Contains("Draw at the smithy", Script.Show(Road + "Target/title"));
         Assert.True(Script.Tap(Road + "btnAwardAll"));
         Assert.Equal("Not finished yet.", TipPanel.s_strTipPanelTip);
@@ -695,8 +691,7 @@ public class TasksTests
         const string Row = "OperateActivePanel(Clone)/MainPanel/ActiveSubPanel/Layout131(Clone)/ChangeScrollView/ItemCell(Clone)";
         Script.Frames(40);
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnOperateActive", "wait OperateActivePanel" }));
-        OperateActivePanelSubPageBtn tab = System.Array.Find(UnityEngine.Object.FindObjectsOfType<OperateActivePanelSubPageBtn>(), b => b.gameObject.activeInHierarchy && b.GetActiveID() == 13101);
-        tab.gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        Assert.True(Script.Tap(CityFixture.RowWith("OperateActivePanel(Clone)/MainPanel/ActiveItemList/ItemScrollView/ActiveItemCell(Clone)", "Skin collection")));
         Script.Frames(5);
         string row = Script.Show(Row);
         Assert.True(row.Contains("Amount: 3") && row.Contains("2000"), row);
@@ -707,9 +702,7 @@ public class TasksTests
         Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
         Assert.Contains("Amount: 2", Script.Show(Row));
         // The big trade asks more soul stones than are held: its button is grey, with the game's tip.
-        UnityEngine.GameObject big = UnityEngine.GameObject.Find(Row).transform.parent.GetComponentsInChildren<Layout131ChangeItem>()[1].gameObject;
-        big.transform.Find("btnAward").gameObject.SendMessage("OnClick", UnityEngine.SendMessageOptions.DontRequireReceiver);
-        Script.Frames(5);
+        Assert.True(Script.Tap(Row + "[1]/btnAward"));
         Assert.Contains("You lack the items for this trade.", Script.Show("TipPanel(Clone)"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
