@@ -138,7 +138,7 @@ namespace GameServer
                 w.Byte(h.Level).Byte(0).Int(h.Exp);
                 w.Int(h.Partner * 1000 + 1).Int(0).Int(0);  // nWuSkill1..3: the hero's skill, level 1 (dict_wu_skill.csv)
                 w.Int(h.Skin).Int(0).Int(0);        // nSkinID, nWeapon, nWeaponExp
-                w.Int(0).Int(0);                    // nExpeditionLeftLife, nLife
+                w.Int(1000).Int(1000);              // nExpeditionLeftLife, nLife: whole (no wounds are kept here)
                 w.Fixed(string.Empty, NameSize);
                 foreach (int t in h.Talents)
                 {
