@@ -845,8 +845,7 @@ public class GuildTests
         // Out of the guild, his invite button is grey and does nothing.
         Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap ChatPanel(Clone)/Anchor-Left/GameObject/world",
             "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel");
-        Assert.False(UnityEngine.GameObject.Find(Opera + "/Buttons/btnInvite").GetComponent<ExButton>().isEnabled);
-        Run("tap " + Opera + "/Buttons/btnInvite", "frames 10");
+        Assert.False(Script.Tap(Opera + "/Buttons/btnInvite"));
         Assert.NotNull(Script.Show(Opera));
         Run("tap " + Opera + "/btnClose", "frames 10");
         if (UnityEngine.GameObject.Find("ChatPanel(Clone)/Anchor-Left/GameObject") != null)

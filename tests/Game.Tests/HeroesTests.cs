@@ -124,7 +124,8 @@ public class HeroesTests
     public void RankUpShowsTheSuccessPanelAndTheNextRanksCost()
     {
         OpenHero("GuanYu");
-        Assert.True(Script.Tap(RGL + "MainMenu/btnAttrib"));
+        if (Script.Find(RGL + "MainMenu/btnAttrib/goEffect") == null)  // not the page shown (its tab is then off)
+            Assert.True(Script.Tap(RGL + "MainMenu/btnAttrib"));
         int coins = CData.playerInfo.nMoney, rank = CData.role.GetRoleByID(20001).nRank;
         Assert.True(GameServer.GameSession.ChangeCoinsElsewhere(999 - coins));
         try
