@@ -187,10 +187,10 @@ public class CityWorldTests
         {
             "tap " + Hud + "/TopRightContainer/World/btnMap",
             "wait BigMapPanel",
-            "tap BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGovernor",
         }));
+        Assert.Contains("GoMap/Citys/103: sprite city_2", Script.Show("BigMapPanel(Clone)"));
+        Assert.True(Script.Tap("BigMapPanel(Clone)/AnchorBottomRight/GoSwitchBtns/BtnGovernor"));
         string map = Script.Show("BigMapPanel(Clone)");
-        Assert.Contains("GoMap/Citys/103: sprite city_2", map);
         Assert.Contains("CityListItem(Clone)/LabelCityName: Small city.Luoyang", map);
         Assert.Contains("CityListItem(Clone)/LabelPlayerName: CaoCao", map);
         Assert.Contains("CityListItem(Clone)/LabelHp: 100%", map);
