@@ -124,7 +124,8 @@ public class HeroesTests
     public void RankUpShowsTheSuccessPanelAndTheNextRanksCost()
     {
         OpenHero("GuanYu");
-        Assert.True(Script.Tap(RGL + "MainMenu/btnAttrib"));
+        if (Script.Find(RGL + "MainMenu/btnAttrib/goEffect") == null)  // not the page shown (its tab is then off)
+            Assert.True(Script.Tap(RGL + "MainMenu/btnAttrib"));
         int coins = CData.playerInfo.nMoney, rank = CData.role.GetRoleByID(20001).nRank;
         Assert.True(GameServer.GameSession.ChangeCoinsElsewhere(999 - coins));
         try
@@ -363,8 +364,9 @@ public class HeroesTests
         Assert.True(Script.Tap(Select + "Scroll View/RoleItemCell(Clone)"));
         Assert.True(Script.Run(new[] { "frames 3", "tap " + Select + "BtnOK", "frames 15" }));
         Assert.Contains("Role1/LabelName: GuanYu", Script.Show(Phalanx + "Phalanx_1/TeamInfo"));
-        // the slot above the player's title (phalanx.csv: title 1) is locked
-        Assert.False(UnityEngine.GameObject.Find(Phalanx + "Phalanx_3/TeamInfo/Role3").GetComponent<ExButton>().isEnabled);
+        // the slot above the player's title (phalanx.csv: title 1) is locked: a touch does not reach it
+        Assert.False(Script.Tap(Phalanx + "Phalanx_3/TeamInfo/Role3"));
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.BattleRoleSelectPanel));
         Assert.Contains("Unlocks at the title Knight", Script.Show(Phalanx + "Phalanx_3/TeamInfo/Role3/LabelName"));
         BackToCity();
     }
