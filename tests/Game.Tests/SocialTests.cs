@@ -651,8 +651,8 @@ public class SocialTests
         string stars = Script.Show(Rank + "/RankList");
         Assert.Contains("0/0/BtnRoleInfo/txt: Lu Bu", stars);
         Assert.Contains("sprTitle/rank: 6", stars);
-        // the guilds' power board (20) ranks the guilds: Wolves first, by its members' power
-        Assert.True(Script.Run(new[] { "tap " + Rank + "/ButtonList/BtnCorpTotal", "tap " + Rank + "/ButtonList/CorpButtons/BtnCorpForce" }));
+        // the guilds' tab opens on their power board (20): Wolves first, by its members' power
+        Assert.True(Script.Tap(Rank + "/ButtonList/BtnCorpTotal"));
         int wolves = 0;
         foreach (GameServer.GuildMember m in World.FindGuild(7001).Members)
             wolves += m.Force;
