@@ -15,7 +15,9 @@ public class CityFixture : IDisposable
     {
         // The GameServer's port: STANDIN_SERVERPORT where several test runs share the machine. The
         // frames run five times faster than real time (the game's network replies still come in time).
-        Player.Program.Build("--persistent", Persistent, "--port", Environment.GetEnvironmentVariable("STANDIN_SERVERPORT") ?? "9540", "--speed", "5");
+        // The server's clock starts at 14:00, whatever the time of day: the siege's and the mystery
+        // shop's hours come only when a test moves the clock into them.
+        Player.Program.Build("--persistent", Persistent, "--port", Environment.GetEnvironmentVariable("STANDIN_SERVERPORT") ?? "9540", "--speed", "5", "--clock", "14:00");
         for (int i = 0; i < 20 && !Player.Program.InCity(); i++)
             Player.Program.Run(30, 0);
         // The login unpacked the app's files and went through the loading scene into the city's map.
