@@ -98,7 +98,8 @@ public class AccountTests
         for (int i = 0; i < 20 && CData.playerInfo.nServerTime == before; i++)
             Script.Frames(30);
         Assert.NotEqual(before, CData.playerInfo.nServerTime);
-        int now = (int)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+        // The server's clock (the shared game's starts at 14:00), not this machine's.
+        int now = GameServer.Player.UnixNow();
         Assert.InRange(Utils.GetServerTimeStamp(), now - 2, now + 2);
     }
 

@@ -23,7 +23,7 @@ public class TasksTests
         Assert.True(Script.Tap(Month + "SignBtn"));
         Assert.True(CData.playerInfo.SignMonthToday());
         Assert.True(CData.playerInfo.CheckSignMothTodaySign(0));
-        for (int day = 1; day < 3 && day < System.DateTime.Now.AddHours(-5).Day; day++)
+        for (int day = 1; day < 3 && day < GameServer.Server.Now.AddHours(-5).Day; day++)
             MakeUpADay(day);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
@@ -643,7 +643,7 @@ public class TasksTests
             "tap SignPanel(Clone)/MenuButtons/ResRecoverButton", "tap " + Row + "BtnExchange", "wait PayPanel" }));
         Assert.True(Script.Tap("PayPanel(Clone)/PanelMain/btnCancel"));
         Assert.Equal(2, CData.active.GetBackAwardDataByFunOpenID(1001).nLastTimes);
-        if (System.DateTime.Now.AddHours(-5).Day > 1)
+        if (GameServer.Server.Now.AddHours(-5).Day > 1)
         {
             Assert.True(Script.Tap("SignPanel(Clone)/MenuButtons/SignMothButton"));
             if (!CData.playerInfo.SignMonthToday())
