@@ -649,19 +649,27 @@ public class GuildTests
         Leave();
     }
 
+    const string Task = "CorpMainPanel(Clone)/MainPanel/PageCorpTask/TaskDesc";
+
+    // The player joins Wolves and opens its task tab: the day's first task shows, none done yet.
+    static string JoinAndOpenTheFirstTask()
+    {
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
+        Script.Frames(20);
+        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnTask", "frames 10");
+        string task = Script.Show(Task);
+        Assert.Contains("txtTaskInfo: Patrol the guild's roads.", task);
+        Assert.Contains("txtStep: Guild tasks today: 0/3", task);
+        return task;
+    }
+
     // Job 18: a member's guild task (task_template.csv type 6) finished at once for gold (config.csv
     // 75: 20 gold, three tasks a day); its reward (award_config.csv) is paid and the next task shows.
     [Fact]
     public void AMemberFinishesAGuildTaskAtOnceForGold()
     {
-        OpenJoinPanel();
-        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
-        Script.Frames(20);
-        const string Task = "CorpMainPanel(Clone)/MainPanel/PageCorpTask/TaskDesc";
-        Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnTask", "frames 10");
-        string task = Script.Show(Task);
-        Assert.Contains("txtTaskInfo: Patrol the guild's roads.", task);
-        Assert.Contains("txtStep: Guild tasks today: 0/3", task);
+        string task = JoinAndOpenTheFirstTask();
         Assert.Contains("btnFastComplete/txtEMoneyCost: 20", task);
         // Short of its gold: the pay prompt, the task stays.
         WithGold(19, () => Run("tap " + Task + "/btnFastComplete", "wait PayPanel", "tap PayPanel(Clone)/PanelMain/btnCancel"));
@@ -688,14 +696,7 @@ public class GuildTests
         Assert.True(GameServer.GameSession.NewDay());
         try
         {
-            OpenJoinPanel();
-            Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
-            Script.Frames(20);
-            const string Task = "CorpMainPanel(Clone)/MainPanel/PageCorpTask/TaskDesc";
-            Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnTask", "frames 10");
-            string task = Script.Show(Task);
-            Assert.Contains("txtTaskInfo: Patrol the guild's roads.", task);
-            Assert.Contains("txtStep: Guild tasks today: 0/3", task);
+            JoinAndOpenTheFirstTask();
             Run("tap " + Task + "/btnGOTO");
             CityFixture.WinTheFight();
             // Back on the task page: the task is done, its reward waits for the award button.
@@ -706,7 +707,7 @@ public class GuildTests
             Assert.Contains("AwardList/UIItemIcon(Clone)/txtAmount: 1500", Script.Show(Task));
             long coins = CData.playerInfo.nMoney;
             Run("tap " + Task + "/btnGetAward", "frames 10");
-            task = Script.Show(Task);
+            string task = Script.Show(Task);
             Assert.Contains("txtTaskInfo: Bring supplies to the guild hall.", task);
             Assert.Contains("txtStep: Guild tasks today: 1/3", task);
             Assert.Equal(coins + 1500, CData.playerInfo.nMoney);
@@ -824,6 +825,13 @@ public class GuildTests
         Leave();
     }
 
+    // The world chat's line of Ma Chao's (the list keeps other players' earlier lines) opens his panel.
+    static void OpenHisChatLine()
+    {
+        Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap ChatPanel(Clone)/Anchor-Left/GameObject/world", "frames 5");
+        Run("tap " + CityFixture.RowWith("ChatListItem(Clone)", "any guild for me?") + "/OtherFace", "wait PlayerOperaPanel");
+    }
+
     // Job 6: a member invites a player without a guild from his world chat line (Ma Chao, no guild
     // member's id); a second invitation is refused: the guild invited him already.
     [Fact]
@@ -835,8 +843,7 @@ public class GuildTests
         Run("tap " + Return, "wait MainHUDMainPanel");
         GameServer.Server world = Player.Program.Server;
         world.Say(world.FindOther("Ma Chao"), 1, "any guild for me?");
-        Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap ChatPanel(Clone)/Anchor-Left/GameObject/world",
-            "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel");
+        OpenHisChatLine();
         const string Opera = "PlayerOperaPanel(Clone)/PanelMain";
         Assert.Contains("txtPlayerName: Ma Chao", Script.Show(Opera + "/PlayerInfo"));
         Run("tap " + Opera + "/Buttons/btnInvite");
@@ -851,8 +858,7 @@ public class GuildTests
         Script.Frames(20);
         Leave();
         // Out of the guild, his invite button is grey and does nothing.
-        Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap ChatPanel(Clone)/Anchor-Left/GameObject/world",
-            "tap ChatListItem(Clone)/OtherFace", "wait PlayerOperaPanel");
+        OpenHisChatLine();
         Assert.False(Script.Tap(Opera + "/Buttons/btnInvite"));
         Assert.NotNull(Script.Show(Opera));
         Run("tap " + Opera + "/btnClose", "frames 10");

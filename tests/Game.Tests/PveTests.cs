@@ -30,6 +30,14 @@ public class PveTests
         return condition();
     }
 
+    // The stamina a test's fights, sweeps or own call took, given back by the server (a call of the
+    // stand-in's) until the client holds STAMINA again.
+    static void StaminaBack(int stamina)
+    {
+        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(stamina - CData.playerInfo.nStrength));
+        Assert.True(Until(() => CData.playerInfo.nStrength == stamina));
+    }
+
     static void OpenStory()
     {
         Assert.True(Script.Run(new[]
@@ -259,7 +267,7 @@ public class PveTests
         Assert.True(Script.Tap(Info + "/ResetFightTimes"));
         Assert.Equal("You still have attempts left at this stage.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap(Info + "/CloseBtn"));
-        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(stamina - CData.playerInfo.nStrength));   // the sweeps' stamina back
+        StaminaBack(stamina);   // the sweeps' stamina back
         BackToCity();
     }
 
@@ -278,8 +286,7 @@ public class PveTests
         Assert.Contains("PanelHasTimes/txtInfo: Buy 120 stamina?", Script.Show("CommonBuyPanel(Clone)"));
         Assert.Null(GameObject.Find("FightHUDMainPanel(Clone)"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose"));
-        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(stamina));
-        Assert.True(Until(() => CData.playerInfo.nStrength == stamina));
+        StaminaBack(stamina);
         Assert.True(Script.Tap(Info + "/CloseBtn"));
         BackToCity();
     }
@@ -572,8 +579,7 @@ public class PveTests
         Assert.Contains("DuplicateResultChild(Clone)/Process/Award/UIItemIcon0/txtAmount: 100", row);
         Assert.Contains("DuplicateResultChild(Clone)/Process/Award/UIItemIcon1/txtAmount: 10", row);
         Assert.Equal(stamina - 6, CData.playerInfo.nStrength);
-        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(6));
-        Assert.True(Until(() => CData.playerInfo.nStrength == stamina));
+        StaminaBack(stamina);
         BackFromActivity();
     }
 
@@ -693,8 +699,7 @@ public class PveTests
         CityFixture.DropTheWonPrizes();
         Assert.True(Script.Wait("UIDuplicatePanel"));
         Assert.Contains("SP/Value: " + (stamina - 6) + "/", Script.Show("MainHUDMainTopPanel(Clone)/Container"));
-        Assert.True(GameServer.GameSession.ChangeStaminaElsewhere(6));
-        Assert.True(Until(() => CData.playerInfo.nStrength == stamina));
+        StaminaBack(stamina);
         BackFromActivity();
     }
 
