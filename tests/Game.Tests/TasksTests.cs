@@ -730,6 +730,7 @@ public class TasksTests
         string rows = Script.Show(Page + "TaskList");
         Assert.Contains("DayTaskItemCell1/TaskIcon/txtName: Morning drill", rows);
         Assert.Contains("DayTaskItemCell2/TaskState: 0/3", rows);
+        Assert.Contains("DayTaskItemCell1/TaskAward/AwardItemCell(Clone)/txtName: Daily points", rows);
         Assert.Equal(".: 0/50", Script.Show(Page + "txtScore"));
         int coins = CData.playerInfo.nMoney, gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Tap(Page + "TaskList/DayTaskItemCell1/BtnGetAward"));
