@@ -443,11 +443,11 @@ public class GuildWarTests
         Assert.Contains("PlayerList/Scroll View/WrapContent/1/0/LabelScore: 640", scores);
         Run("tap " + Scores + "/BtnClose", "frames 5");
         Assert.Null(Script.Show(Scores));
-        string wei = board.Substring(board.IndexOf("LabelGuild_1/LabelScore: ")).Split('\n')[0];
+        const string WeiScore = "LabelGuild_1/LabelScore: ";
+        string wei = board.Substring(board.IndexOf(WeiScore)).Split('\n')[0];
         Assert.True(GameServer.GameSession.OpenSiege(true, 58));
-        string grown = "LabelGuild_1/LabelScore: " + (int.Parse(wei.Substring(25)) + 4 * 10 + 2 * 20 + 50);
-        for (int i = 0; i < 100 && !Script.Show(Board).Contains(grown); i++)
-            Script.Frames(30);
+        string grown = WeiScore + (int.Parse(wei.Substring(WeiScore.Length)) + 4 * 10 + 2 * 20 + 50);
+        CityFixture.Until(() => Script.Show(Board).Contains(grown));
         Assert.Contains(grown, Script.Show(Board));
         LeaveBattlefieldAndDisband();
     }
