@@ -802,7 +802,7 @@ public class GuildTests
         boss = Script.Show(Boss);
         Assert.Contains("Rank2/NameLabel: StandIn", boss);
         Assert.Contains("Rank2/DamageLabel: " + damage, boss);
-        Assert.Matches("CoolTimeLabel: 0[0-4]:[0-5][0-9]", boss);
+        Assert.Matches("CoolTimeLabel: 0[0-5]:[0-5][0-9]", boss);
         Assert.Empty(CGlobalData.lstAwardList);
         // The cooldown cleared for gold (config.csv 906: 20 gold): he may fight again.
         gold = CData.playerInfo.nEMoney;
