@@ -392,18 +392,26 @@ namespace GameServer
         }
 
         // Sub 4: take every attachment at once; the mails that had one are gone. stOneKeyMailInfo
-        // lists what was taken (item type, amount, 0).
+        // lists what was taken (award type: the coins and gold together, then each item type;
+        // amount, 0).
         [Handles(MSG_MAIL_OPT, 4)]
         void OnMailTakeAll(MsgReader r)
         {
             Player p = m_server.Player;
             List<KeyValuePair<int, int>> taken = new List<KeyValuePair<int, int>>();
+            int money = 0, emoney = 0;
             foreach (Mail m in p.Mails.FindAll(x => x.HasAttachment))
             {
+                money += m.Money;
+                emoney += m.Emoney;
                 taken.AddRange(m.Items);
                 TakeAttachment(m);
                 p.Mails.Remove(m);
             }
+            if (emoney > 0)
+                taken.Insert(0, new KeyValuePair<int, int>(AWARD_EMONEY, emoney));
+            if (money > 0)
+                taken.Insert(0, new KeyValuePair<int, int>(AWARD_MONEY, money));
             MsgWriter w = new MsgWriter().Byte(taken.Count);
             foreach (KeyValuePair<int, int> t in taken)
             {
@@ -676,12 +684,27 @@ namespace GameServer
         }
 
         const int RankRowsPerFrame = 6;
-        const byte RANK_FORCE = 1;
-        const byte RANK_LEAGUE_BRONZE = 23, RANK_LEAGUE_KING = 27;
+        const byte RANK_FORCE = 1, RANK_LEVEL = 2, RANK_TREASURE = 3, RANK_GONG_XUN = 4, RANK_STARS = 5, RANK_ARENA = 6;
+        const byte RANK_ZHEN_FA = 13, RANK_HONOR_LAND = 14, RANK_HONOR_CLOUD = 19, RANK_PARTNER = 28, RANK_AWAKE_POINTS = 30;
+        const byte RANK_LEAGUE_BRONZE = 23;
 
-        // CMsgQueryRankRec: byte board. stRankList: the world's players and the player (on a league
-        // board, only the player's group's) in order of the board's value (power on board 1, level on
-        // the others), the player's place, rows of (rank, value, value2, id, face, level, corps
+        // A board's row: the player ranked, the board's value (and second value) and, on the arena
+        // board, the place the arena gives him (0: his place in the board's order).
+        class RankRow
+        {
+            public OtherPlayer Who;
+            public int Value, Value2, Place;
+        }
+
+        // CMsgQueryRankRec: byte board. stRankList: those the board ranks, in order of its own value
+        // (RankLineCell and RankMainPanel read it): power (1) and level (2) of the world's players and
+        // the player; the arena's players by the arena's ranks, with their power (6); each player's
+        // strongest hero by its power, with its type (28); the league's players of the player's group
+        // by their points, with a hero's type for face and its star (23-27); the boards whose value
+        // only the player's record keeps rank him alone once he has it: the treasure's furthest floor
+        // (3), his title and merit (4), his stages' stars (5), his formation's power (13), his honor in
+        // each war area (14-19), the awake box's points (30: its points event, 5901). Then the
+        // player's place (0: not ranked), rows of (rank, value, value2, id, face, level, corps
         // members, corps limit, name[16], corps[16], 3 heroes (id, type, face, level, rank)), in frames.
         [Handles(MSG_QUERY_RANK_REC)]
         void OnRankQuery(MsgReader r)
@@ -694,14 +717,74 @@ namespace GameServer
             }
             Player p = m_server.Player;
             OtherPlayer me = new OtherPlayer { Id = p.Id, Name = p.Name, Level = p.Level, Vip = p.Vip, Face = p.Face, Power = p.Power };
-            List<OtherPlayer> rows = new List<OtherPlayer>(m_server.Others);
-            rows.Add(me);
+            List<RankRow> rows = new List<RankRow>();
+            Action<OtherPlayer, int, int> add = (o, value, value2) => rows.Add(new RankRow { Who = o, Value = value, Value2 = value2 });
             // The league's players all stand in the player's group: the other groups' boards are empty.
-            if (board >= RANK_LEAGUE_BRONZE && board <= RANK_LEAGUE_KING && board - RANK_LEAGUE_BRONZE + 1 != p.LeagueGroup)
-                rows.Clear();
-            Func<OtherPlayer, int> value = o => board == RANK_FORCE ? o.Power : o.Level;
-            rows.Sort((a, b) => value(b).CompareTo(value(a)));
-            int mine = rows.IndexOf(me) + 1;
+            bool arena = board == RANK_ARENA, league = board - RANK_LEAGUE_BRONZE + 1 == p.LeagueGroup;
+            int own = 0;
+            if (arena || league)
+            {
+                Rival self = new Rival { Id = p.Id, Name = p.Name, Level = p.Level, Lookface = p.Face, Rank = p.ArenaRank };
+                foreach (long id in arena ? ArenaLineup(p) : new[] { p.LeagueTeams[9], p.LeagueTeams[10], p.LeagueTeams[11] })
+                    if (OwnFighter(p, id) != null)
+                        self.Heroes.Add(OwnFighter(p, id));
+                foreach (Rival x in new List<Rival>(m_server.Rivals) { self })
+                {
+                    Fighter first = x.Heroes.Count > 0 ? x.Heroes[0] : new Fighter { Star = 0 };
+                    OtherPlayer o = new OtherPlayer { Id = x.Id, Name = x.Name, Level = x.Level, Face = arena ? x.Lookface : first.TypeId };
+                    foreach (Fighter f in x.Heroes)
+                        o.Heroes.Add(new OtherHero { Id = f.Id, TypeId = f.TypeId, Level = f.Level, Star = f.Star });
+                    // A rival's league points as the league's rival list gives them (Battle.cs).
+                    if (arena)
+                        add(o, x == self ? OwnPower(p) : x.Power, 0);
+                    else
+                        add(o, x == self ? p.LeagueScore : 1000 - 10 * x.Rank, first.Star);
+                    rows[rows.Count - 1].Place = arena ? x.Rank : 0;
+                }
+            }
+            else if (board == RANK_PARTNER)
+            {
+                Hero best = p.Heroes.Count > 0 ? p.Heroes[0] : null;
+                foreach (Hero h in p.Heroes)
+                    if (HeroForce(h) > HeroForce(best))
+                        best = h;
+                if (best != null)
+                {
+                    me.Heroes.Add(new OtherHero { Id = best.Id, TypeId = best.TypeId, Level = best.Level, Star = best.Star });
+                    add(me, HeroForce(best), best.TypeId);
+                }
+                // Another player's hero has the force his card gives it (1423: his power shared among his heroes).
+                foreach (OtherPlayer o in m_server.Others)
+                    if (o.Heroes.Count > 0)
+                        add(o, o.Power / o.Heroes.Count, o.Heroes[0].TypeId);
+            }
+            else if (board == RANK_FORCE || board == RANK_LEVEL)
+            {
+                foreach (OtherPlayer o in new List<OtherPlayer>(m_server.Others) { me })
+                    add(o, board == RANK_FORCE ? o.Power : o.Level, 0);
+            }
+            else if (board == RANK_TREASURE)
+                own = p.TreasureBest;
+            else if (board == RANK_GONG_XUN)
+                own = p.Title;
+            else if (board == RANK_STARS)
+                foreach (int stars in p.StageStars.Values)
+                    own += stars;
+            else if (board == RANK_ZHEN_FA)
+                foreach (long id in p.Phalanx.Values)
+                    own += p.FindHero(id) != null ? HeroForce(p.FindHero(id)) : 0;
+            else if (board >= RANK_HONOR_LAND && board <= RANK_HONOR_CLOUD)
+                own = p.AreaHonor[board - RANK_HONOR_LAND];
+            else if (board == RANK_AWAKE_POINTS && p.Events.Exists(e => e.Id == 5901))
+                own = p.Events.Find(e => e.Id == 5901).Data;
+            if (own > 0)
+                add(me, own, board == RANK_GONG_XUN ? p.GongXunRank : 0);
+            rows.Sort((a, b) => board == RANK_ARENA ? a.Place.CompareTo(b.Place) : b.Value.CompareTo(a.Value));
+            for (int i = 0; i < rows.Count; i++)
+                if (rows[i].Place == 0)
+                    rows[i].Place = i + 1;
+            RankRow mineRow = rows.Find(x => x.Who.Id == p.Id);
+            int mine = mineRow != null ? mineRow.Place : 0;
             int at = 0;
             do
             {
@@ -709,8 +792,8 @@ namespace GameServer
                 MsgWriter w = new MsgWriter().Byte(board).Int(0).Int(0).Byte(at + n >= rows.Count ? 1 : 0).Int(mine).Int(mine).Byte(n);
                 for (int i = at; i < at + n; i++)
                 {
-                    OtherPlayer o = rows[i];
-                    w.Int(i + 1).Int(value(o)).Int(0).Int64(o.Id).Int(o.Face).Int(o.Level).Int(0).Int(0);
+                    OtherPlayer o = rows[i].Who;
+                    w.Int(rows[i].Place).Int(rows[i].Value).Int(rows[i].Value2).Int64(o.Id).Int(o.Face).Int(o.Level).Int(0).Int(0);
                     w.Fixed(o.Name, NameSize).Fixed(string.Empty, NameSize);
                     for (int h = 0; h < 3; h++)
                     {

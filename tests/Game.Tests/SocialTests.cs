@@ -274,9 +274,9 @@ public class SocialTests
 
     // ---- mail ----
 
-    static Mail NewMail(string title, int itemType, int amount)
+    static Mail NewMail(string title, int itemType, int amount, int coins = 0)
     {
-        Mail m = new Mail { Id = s_nextMailId++, Sender = "System", Title = title, Content = title + " for you.", SendTime = GameServer.Player.UnixNow() };
+        Mail m = new Mail { Id = s_nextMailId++, Sender = "System", Title = title, Content = title + " for you.", SendTime = GameServer.Player.UnixNow(), Money = coins };
         m.Items.Add(new KeyValuePair<int, int>(itemType, amount));
         World.Deliver(m);
         Script.Frames(5);
@@ -368,13 +368,22 @@ public class SocialTests
         CloseMail();
     }
 
+    // The award popup lists what was taken, the mails' coins with their items.
     [Fact]
     public void TakingAllAttachmentsEmptiesTheBoxIntoTheBag()
     {
-        NewMail("Tribute", GameServer.Player.MailItemType2, 4);
+        NewMail("Tribute", GameServer.Player.MailItemType2, 4, 700);
         OpenMail();
+        int coins = 0;
+        foreach (Mail m in World.Player.Mails)
+            coins += m.Money;
+        long before = CData.playerInfo.nMoney;
         Assert.True(Script.Tap(MailPanel + "/PanelMain/btnOneKeyAward"));
         Assert.True(Script.Wait("CommonAwardPanel"));
+        Script.Frames(5);
+        string award = Script.Show("CommonAwardPanel(Clone)/AwardPanel/PanelMain/AwardList/CommonAward(Clone)");
+        Assert.True(award.Contains("Item/NumLabel: " + coins) && award.Contains("NameLabel: [e7e7e7]Coins"), award);
+        Assert.Equal(before + coins, CData.playerInfo.nMoney);
         Assert.Empty(CData.mail.GetAllMail());
         Assert.DoesNotContain(World.Player.Mails, m => m.HasAttachment);
         Assert.Equal(1f, GameObject.Find(MailPanel + "/PanelMain/txtNoMail").GetComponent<UILabel>().alpha);   // the box is empty
@@ -632,7 +641,8 @@ public class SocialTests
 
     const string Rank = "RankMainPanel(Clone)/MainPanel";
 
-    // The HUD's button opens the players' group on its power board (RANK_TYPE_GENERAL_FORCE, page 1).
+    // The HUD's button opens the players' group on its power board (RANK_TYPE_GENERAL_FORCE, page 1);
+    // each board ranks by its own value.
     [Fact]
     public void RankingsListThePlayersByLevelAndPower()
     {
@@ -646,11 +656,31 @@ public class SocialTests
         Assert.Contains("sprTitle/rank: 6", board);
         Assert.True(Script.Tap(Rank + "/ButtonList/RolesButtons/BtnRoleForce"));
         Assert.Contains("txtFight/value: 75000", Script.Show(Rank + "/RankList"));
-        // the instances' tab opens on the stars' board
+        // the partners' board: each player's strongest hero, the player's by his heroes' force
+        int best = 0;
+        foreach (Hero h in World.Player.Heroes)
+            best = System.Math.Max(best, GameSession.HeroForce(h));
+        Assert.True(Script.Tap(Rank + "/ButtonList/RolesButtons/BtnPartner"));
+        Assert.Contains("sprTitle/title/value: " + best, Script.Show(Rank + "/RankList"));
+        // the instances' tab opens on the stars' board: the player's stages' stars (the others keep none)
         Assert.True(Script.Tap(Rank + "/ButtonList/BtnDuplicateTotal"));
+        int starCount = 0;
+        foreach (int n in World.Player.StageStars.Values)
+            starCount += n;
         string stars = Script.Show(Rank + "/RankList");
-        Assert.Contains("0/0/BtnRoleInfo/txt: Lu Bu", stars);
-        Assert.Contains("sprTitle/rank: 6", stars);
+        Assert.Contains("0/0/BaseRankInfo/txtInfo: " + starCount + " stars", stars);
+        Assert.Contains("sprTitle/rank: 1", stars);
+        // the treasure's board: his furthest floor
+        Assert.True(Script.Tap(Rank + "/ButtonList/DuplicateButtons/BtnTreasureActive"));
+        Assert.Contains("sprTitle/title/value: " + CConfig.DuplicateType.GetDuplicateTypeByID(World.Player.TreasureBest).strName, Script.Show(Rank + "/RankList"));
+        // the arena's board: the arena's players at the arena's ranks
+        Assert.True(Script.Tap(Rank + "/ButtonList/BtnArenaTotal"));
+        string arena = Script.Show(Rank + "/RankList");
+        Assert.Contains("sprTitle/rank: " + World.Player.ArenaRank, arena);
+        Rival top = World.Rivals[0];
+        foreach (Rival x in World.Rivals)
+            top = x.Rank < top.Rank ? x : top;
+        Assert.Contains("0/0/BtnRoleInfo/txt: " + (top.Rank < World.Player.ArenaRank ? top.Name : World.Player.Name), arena);
         // the guilds' tab opens on their power board (20): Wolves first, by its members' power
         Assert.True(Script.Tap(Rank + "/ButtonList/BtnCorpTotal"));
         int wolves = 0;
