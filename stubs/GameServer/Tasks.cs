@@ -295,6 +295,8 @@ namespace GameServer
         const int TASK_TYPE_CITY = 7;
         const int TASK_TYPE_ROAD = 9;
         const int TASK_TYPE_EVENT = 11;
+        const int TASK_TYPE_ACHIEVE = 8;
+        const short ATTRIB_ACHIEVEMENTS = 0x11;
         // task_template.csv columns: require type, data1, data2 (a task is done when its progress meets
         // data1, or data2 for require type 45001).
         const int TASK_COL_REQUIRE = 2, TASK_COL_DATA1 = 11, TASK_COL_DATA2 = 12;
@@ -317,6 +319,8 @@ namespace GameServer
         // config.csv: a city task's sweep (data1 the VIP level the client asks, data2 its gold).
         const int CONFIG_CITY_TASK_SWEEP = 251;
         const int FUN_USER_CITY_TASK = 0;
+        // The action tasks handed in today (FUN_USER_TYPE_TASK_PROACTIVE), as the task box counts them.
+        const int FUN_USER_ACTION_TASKS_DONE = 6;
         // The city tasks' function (fun_open.csv) and its refresh's cooldown (config.csv, CD type).
         const int FUN_CITY_TASK = 1002;
         public const int CD_CITY_TASK_REFRESH = 904;
@@ -379,8 +383,8 @@ namespace GameServer
         }
 
         // 1: hand in a done task (its progress meets its template) for its reward (award_config type 5, an
-        // event task's 7100; a city task handed in leaves the offer, a guild task counts for the day); the list of its
-        // type follows.
+        // event task's 7100; a city task handed in leaves the offer, a guild task counts for the day, an
+        // achievement counts among those handed in); the list of its type follows.
         [Handles(MSG_TASK_OPT, TASK_COMPLETE)]
         void OnTaskComplete(MsgReader r)
         {
@@ -420,11 +424,17 @@ namespace GameServer
             {
                 GuildTaskDone();
             }
+            if (TaskType(t) == TASK_TYPE_ACHIEVE)
+            {
+                // The achievements handed in, which the achievements' tab counts (1014 type 0x11 sets it).
+                SendAttrib(ATTRIB_ACHIEVEMENTS, m_server.Player.Tasks.FindAll(x => TaskType(x) == TASK_TYPE_ACHIEVE && x.Complete != 0).Count);
+            }
             SendTaskList(TaskType(t));
         }
 
-        // The skin collection's exchange: the items taken, one trade more, the reward; the event
-        // tasks' list follows.
+        // The skin collection's exchange: the items taken, one trade more, the reward; the trade's
+        // progress (act 2) comes before its hand-in, on which the page shows the trades left; the
+        // event tasks' list follows.
         void CollectExchange(TaskRecord t, string[] row)
         {
             Player p = m_server.Player;
@@ -447,6 +457,7 @@ namespace GameServer
             }
             t.Data1++;
             GiveAward(AWARD_COLLECT, t.Template, 0);
+            SendTaskOpt(TASK_UPDATE, t.Id, t);
             SendTaskOpt(TASK_COMPLETE, t.Id, t);
             SendTaskList(TASK_TYPE_EVENT);
         }
@@ -459,11 +470,13 @@ namespace GameServer
             Send(MSG_TASK_OPT, new MsgWriter().Byte(TASK_INTEGRAL).Int64(p.DayTaskBoxes).Int(p.DayTaskScore).Int(0).Int(0).Int(0).Int(0));
         }
 
-        // 5: the task box's levels taken, action tasks handed in, refreshes made (data, data1, data2).
+        // 5: the task box's levels taken, action tasks handed in, refreshes made (data, data1, data2);
+        // the box counts the tasks handed in by their use counter, told first.
         [Handles(MSG_TASK_OPT, TASK_PROACTIVE)]
         void OnTaskProactive(MsgReader r)
         {
             Player p = m_server.Player;
+            SendFunUserTimes(FUN_USER_ACTION_TASKS_DONE, p.ActionTasksDone);
             Send(MSG_TASK_OPT, new MsgWriter().Byte(TASK_PROACTIVE).Int64(p.TaskBoxTaken).Int(p.ActionTasksDone).Int(p.TaskRefreshes).Int(0).Int(0).Int(0));
         }
 

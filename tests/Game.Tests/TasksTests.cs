@@ -154,8 +154,8 @@ public class TasksTests
 
     // From the world, the reward button opens the task board on its action tasks; no refresh while
     // one is done; the done one's reward (award_config type 5: coins and gold) is handed in once,
-    // and its claim button goes; then the free refresh (1418 act 6) brings new tasks for the ones
-    // not done (here new ids), until none are left.
+    // its claim button goes and the task box counts it; then the free refresh (1418 act 6) brings
+    // new tasks for the ones not done (here new ids), until none are left.
     [Fact]
     public void ClaimAnActionTaskOnTheTaskBoard()
     {
@@ -169,6 +169,10 @@ public class TasksTests
         Assert.True(CData.taskData.GetTaskByID(101).isGetReward);
         Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
         Assert.Null(UnityEngine.GameObject.Find(Board + "ActionTaskList/TaskList/TaskCell1/btnAward"));
+        // the task box's bar counts the tasks handed in, this one too
+        string handedIn = "txtValue: " + Player.Program.Server.Player.ActionTasksDone + "/";
+        CityFixture.Until(() => Script.Show(Board + "ActionTaskList/ProgressBar").Contains(handedIn));
+        Assert.Contains(handedIn, Script.Show(Board + "ActionTaskList/ProgressBar"));
         int refreshes = CData.taskData.GetActionTaskRefreshTimes();
         Assert.True(Script.Tap(Board + "ActionTaskList/btnFree"));
         for (int i = 0; i < 10 && CData.taskData.GetActionTaskRefreshTimes() == refreshes; i++)
@@ -712,7 +716,7 @@ public class TasksTests
         Script.Frames(10);
         Assert.Equal(coins + 2000, CData.playerInfo.nMoney);
         Assert.Equal(stones - 5, CData.item.GetAmountByTypeID(300004L));
-        Assert.Contains("Amount: 2", Script.Show(Row));
+        Assert.Equal(".: 2", Script.Show(Row + "/Amount").Trim());         // the trades left
         // The big trade asks more soul stones than are held: its button is grey, with the game's tip.
         Assert.True(Script.Tap(Row + "[1]/btnAward"));
         Assert.Contains("You lack the items for this trade.", Script.Show("TipPanel(Clone)"));
@@ -749,8 +753,8 @@ public class TasksTests
     }
 
     // The daily tasks' achievements tab (AchieveSubPanel) lists the achievements (1420 type 8); the
-    // reached achievement's reward (award_config type 5) is claimed (1418 act 1) and it goes to the
-    // end of the list.
+    // reached achievement's reward (award_config type 5) is claimed (1418 act 1), it goes to the
+    // end of the list and the tab counts it.
     [Fact]
     public void ClaimAnAchievementOnTheDailyTasksPanel()
     {
@@ -775,6 +779,7 @@ public class TasksTests
         }
         Assert.Contains("Recruit 10 heroes.", first);
         Assert.True(CData.taskData.GetTaskByID(401).isGetReward);
+        Assert.Equal(".: Achievements: 1/2", Script.Show(Page + "AchieveProcessLabel").Trim());     // the achievements handed in
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
