@@ -164,6 +164,12 @@ public class ScrollViewWrapContent : MonoBehaviour
                 m_scrollView = t.GetComponent<UIScrollView>();
             }
         }
+        // The nearest scroll view held by this object or one above it (the one its owner moves).
+        for (Transform t = transform; null == m_scrollView && null != t; t = t.parent)
+        {
+            UIScrollView[] held = t.GetComponents<UIScrollView>();
+            m_scrollView = held.Length > 0 ? held[0] : null;
+        }
         if (null == m_scrollView)
         {
             m_scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);

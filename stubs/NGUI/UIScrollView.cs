@@ -1,7 +1,9 @@
 // Stand-in for NGUI's UIScrollView (not the toolkit itself): content under a clipped UIPanel that
 // scrolls by moving the panel and shifting its clip offset back, so the view area stays in place
-// (MoveRelative, SetDragAmount, ResetPosition, Scroll). No touches are read here, so the drag
-// notifications are only held.
+// (MoveRelative, SetDragAmount, ResetPosition, Scroll). A finger on an object that drags it
+// (UIDragScrollView) presses it and drags the content along the axes `movement` allows; after the lift
+// the content carries on with the drag's momentum, slowing, until it stops. The drag notifications fire
+// as it goes. The content is not held within the panel: the views give no layout to measure it by.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -27,6 +29,9 @@ public class UIScrollView : MonoBehaviour
     public OnDragNotification onStoppedMoving;
 
     UIPanel mPanel;
+    bool mPressed;
+    bool mDragStarted;
+    Vector3 mMomentum = Vector3.zero;
 
     public UIPanel panel
     {
@@ -50,6 +55,72 @@ public class UIScrollView : MonoBehaviour
         transform.localPosition += relative;
         UIPanel p = panel;
         if (p != null) p.clipOffset = p.clipOffset - new Vector2(relative.x, relative.y);
+    }
+
+    /// <summary>
+    /// A finger down on (or lifted from) an object that drags this view. The press stops a spring moving
+    /// the view; the lift ends a drag (onDragFinished), and the view then moves on with its momentum.
+    /// </summary>
+    public void Press(bool pressed)
+    {
+        if (pressed && enabled && NGUITools.GetActive(gameObject))
+        {
+            foreach (SpringPanel sp in GetComponents<SpringPanel>()) sp.enabled = false;
+            mPressed = true;
+            mDragStarted = false;
+            mMomentum = Vector3.zero;
+        }
+        else if (!pressed && mPressed)
+        {
+            mPressed = false;
+            if (mDragStarted && onDragFinished != null) onDragFinished();
+        }
+    }
+
+    /// <summary>
+    /// The pressed finger moved `delta` screen pixels: the content follows it on the axes the view moves
+    /// along. The first move starts the drag (onDragStarted).
+    /// </summary>
+    public void Drag(Vector2 delta)
+    {
+        if (!mPressed || !enabled || !NGUITools.GetActive(gameObject)) return;
+        if (!mDragStarted)
+        {
+            mDragStarted = true;
+            if (onDragStarted != null) onDragStarted();
+        }
+        // The finger's move as the UI camera sees it, in the view's own space.
+        Vector3 world = delta;
+        Camera cam = UICamera.currentCamera;
+        if (cam != null)
+        {
+            Vector3 seen = cam.WorldToScreenPoint(transform.position);
+            world = cam.ScreenToWorldPoint(seen + world) - cam.ScreenToWorldPoint(seen);
+        }
+        Vector3 move = transform.InverseTransformPoint(transform.position + world) - transform.InverseTransformPoint(transform.position);
+        move = new Vector3(canMoveHorizontally ? move.x : 0f, canMoveVertically ? move.y : 0f, 0f);
+        MoveRelative(move);
+        mMomentum = move;
+    }
+
+    /// <summary>
+    /// The drag's momentum fades each frame (a finger held still loses it); after the lift the content
+    /// moves on with it (onMomentumMove) until the view stops (onStoppedMoving).
+    /// </summary>
+    void LateUpdate()
+    {
+        if (!mDragStarted) return;
+        mMomentum *= Mathf.Exp(-9f * Time.deltaTime);
+        if (mPressed) return;
+        if (mMomentum.magnitude > 0.01f)
+        {
+            MoveRelative(mMomentum);
+            if (onMomentumMove != null) onMomentumMove();
+            return;
+        }
+        mDragStarted = false;
+        mMomentum = Vector3.zero;
+        if (onStoppedMoving != null) onStoppedMoving();
     }
 
     /// <summary>Scrolls like a mouse wheel: a negative delta moves a vertical view's content up, a horizontal one's left.</summary>

@@ -258,6 +258,35 @@ public class ItemsTests
         CloseStrengthen();
     }
 
+    // The equipment list keeps ten lines: a drag up the list brings the pieces past them, and the
+    // last piece (the twelfth of the starting ones), tapped there, is the one the strengthening panel
+    // opens on and strengthens (unless the hero's one-key strengthening has already raised it to its cap).
+    [Fact]
+    public void A5_DragsTheEquipmentListToItsLastPieceAndStrengthensIt()
+    {
+        const string Lines = Equip + "/Left/GameObject/EquipScrollView/GameObject/";
+        OpenFunctions(2007);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnEquip", "wait EquipPanel", "frames 3" }));
+        var pieces = UnityEngine.GameObject.Find(Equip + "/Left").GetComponent<EquipLeft>().GetEquipList();
+        CItemUnitData last = pieces[pieces.Count - 1];
+        // the line that shows the last piece, if one does
+        Func<string> shown = () => Enumerable.Range(0, 10).Select(i => Lines + i + "/0")
+            .FirstOrDefault(p => Script.Find(p) != null && Script.Find(p).GetComponent<EquipLeftChild>().GetEquipID() == last.nItemID);
+        Assert.True(pieces.Count <= 10 || shown() == null);
+        Assert.True(Script.Run(new[] { "drag " + Lines + "5/0 0 700" }));
+        Assert.NotNull(shown());
+        Assert.True(Script.Run(new[] { "tap " + shown(), "tap " + Equip + "/Right/EquipContainer/Bottom/StrengthButton", "wait EquipStrengthenPanel", "frames 3" }));
+        int level = last.nStrengthLev;
+        Assert.Contains("txtItemName: " + CConfig.ItemType.GetItemTypeByID(last.nItemTypeID).strName + "[-]\ntxtStrengthenLevel: Strength " + level + "/", Script.Show(Strengthen));
+        if (level < last.GetMaxStrengthLevel())
+        {
+            Assert.True(Script.Tap(Strengthen + "/BaseInfo/BtnStrengthOnce"));
+            Script.Frames(10);
+            Assert.Equal(level + 1, CData.item.GetItemByID(last.nItemID).nStrengthLev);
+        }
+        CloseStrengthen();
+    }
+
     // Strengthening an item below its cap: as strong as the player's level (the client's level
     // set so for one tap), it only tips; coins short of the next level's cost open the money
     // panel; neither sends anything. An item at the top of the table is refused by the server (act 4).

@@ -661,6 +661,36 @@ public class SocialTests
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 
+    // The power board lists its players in eight lines: "my rank" springs the list to the player's own
+    // row; opened again, it starts at the top, and a drag up the list brings rows 9 to 11.
+    [Fact]
+    public void MyRankShowsThePlayersRowAndADragTheRowsPastTheEighth()
+    {
+        const string Rows = Rank + "/RankList/ListObject/Scroll View/GameObject";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnRank", "wait RankMainPanel" }));
+        string Mine() { string r = Script.Show(Rank + "/RankList/sprTitle/rank") ?? ""; return r.Substring(r.IndexOf(':') + 1).Trim(); }
+        CityFixture.Until(() => Mine() != "");
+        string rank = Mine();
+        Assert.DoesNotContain("/sprRank/value: " + rank + "\n", Script.Show(Rows) + "\n");
+        Assert.True(Script.Run(new[] { "tap " + Rank + "/RankList/sprTitle/btnMyRank", "frames 10" }));
+        string rows = Script.Show(Rows);
+        string row = System.Array.Find(rows.Split('\n'), l => l.EndsWith("/sprRank/value: " + rank));
+        Assert.NotNull(row);
+        Assert.Contains(row.Substring(0, row.IndexOf("/sprRank")) + "/BtnRoleInfo/txt: " + CData.playerInfo.strPlayerName, rows);
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel",
+            "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnRank", "wait RankMainPanel" }));
+        CityFixture.Until(() => (Script.Show(Rows) + "\n").Contains("/sprRank/value: 8\n"));
+        string top = Script.Show(Rows) + "\n";
+        Assert.True(Script.Run(new[] { "drag " + Rows + "/3/0 0 800" }));
+        rows = Script.Show(Rows) + "\n";
+        foreach (string past in new[] { "9", "10", "11" })
+        {
+            Assert.DoesNotContain("/sprRank/value: " + past + "\n", top);
+            Assert.Contains("/sprRank/value: " + past + "\n", rows);
+        }
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+    }
+
     // ---- inspect ----
 
     [Fact]
