@@ -2,7 +2,8 @@
 // resource war's rankings, answering the guild-war jobs' requests from this small state: the castles
 // of dict_corp_war.csv and the guilds holding them (and their seven towers: who holds each, the teams
 // stationed on it, each guild's orders), the guilds that declared war on each and the war's scores, and
-// the guild-war players' and the resource war's scores. The player's own guild is the guild area's (Guild.cs); every castle is held
+// the guild-war players' and the resource war's scores, world state as the guilds
+// are (Server.Guilds). The player's own guild is the guild area's (Guild.cs); every castle is held
 // by another guild, and the player's guild's leader or deputy declares war on one (1061 op 1).
 using System;
 using System.Collections.Generic;
@@ -64,9 +65,9 @@ namespace GameServer
         public int Streak;
     }
 
-    public partial class Player
+    public partial class Server
     {
-        // The castles by dict_corp_war.csv id, with their holders.
+        // The castles by dict_corp_war.csv id, with their holders (world state: every account sees them).
         public SortedDictionary<int, GwCastle> GwCastles = new SortedDictionary<int, GwCastle>
         {
             { 1, new GwCastle { Id = 1, OwnerCorps = 30001, OwnerName = "Wei", OwnerMaster = "CaoPi", Defenders = 12, Score = 450, Kills = 6, Wanted = { new GwWanted { CorpsId = 30002, Corps = "Shu", Force = 52000, Attackers = 9, Score = 300, Kills = 4 } },
@@ -93,10 +94,7 @@ namespace GameServer
             new GwScore { User = "XuChu", Corps = "Wei", Score = 3200 },
             new GwScore { User = "ZhaoYun", Corps = "Shu", Score = 2100 },
         };
-    }
 
-    public partial class Server
-    {
         GwCastle m_gwHeld;                                      // the castle GuildAtWar gave a guild, and its holder before
         long m_gwHeldOwner;
         string m_gwHeldOwnerName;
@@ -109,7 +107,7 @@ namespace GameServer
             Guild g = FindGuild(corpsId);
             lock (Player)
             {
-                GameSession.GwForgetGuild(Player, corpsId);
+                GameSession.GwForgetGuild(this, corpsId);
                 if (m_gwHeld != null)
                 {
                     m_gwHeld.OwnerCorps = m_gwHeldOwner;
@@ -117,7 +115,7 @@ namespace GameServer
                     m_gwHeld = null;
                 }
                 GwCastle c2;
-                if (Player.GwCastles.TryGetValue(held, out c2))
+                if (GwCastles.TryGetValue(held, out c2))
                 {
                     m_gwHeld = c2;
                     m_gwHeldOwner = c2.OwnerCorps;
@@ -128,7 +126,7 @@ namespace GameServer
                 int force = 0;
                 foreach (GuildMember m in g.Members)
                     force += m.Force;
-                if (Player.GwCastles.TryGetValue(target, out c2))
+                if (GwCastles.TryGetValue(target, out c2))
                     c2.Wanted.Add(new GwWanted { CorpsId = corpsId, Corps = g.Name, Force = force });
             }
         }
@@ -143,7 +141,7 @@ namespace GameServer
         // The castle the player's guild declared war on (0: none).
         int GwTarget()
         {
-            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            foreach (GwCastle c in m_server.GwCastles.Values)
             {
                 if (m_server.Player.CorpsId != 0 && c.Wanted.Exists(g => g.CorpsId == m_server.Player.CorpsId))
                 {
@@ -157,12 +155,12 @@ namespace GameServer
         // fights end) and the towers it took go back to the castles' holders.
         void GwForgetGuild(long corpsId)
         {
-            GwForgetGuild(m_server.Player, corpsId);
+            GwForgetGuild(m_server, corpsId);
         }
 
-        internal static void GwForgetGuild(Player p, long corpsId)
+        internal static void GwForgetGuild(Server s, long corpsId)
         {
-            foreach (GwCastle c in p.GwCastles.Values)
+            foreach (GwCastle c in s.GwCastles.Values)
             {
                 c.Wanted.RemoveAll(g => g.CorpsId == corpsId);
                 c.Guards.RemoveAll(g => g.CorpsId == corpsId);
@@ -189,10 +187,10 @@ namespace GameServer
             Guild g = MyGuild();
             GuildMember me = Me(g);
             GwCastle c;
-            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            m_server.GwCastles.TryGetValue(castleId, out c);
             string[] row = Tables.Row("dict_corp_war.csv", castleId);
             bool holds = false;
-            foreach (GwCastle other in m_server.Player.GwCastles.Values)
+            foreach (GwCastle other in m_server.GwCastles.Values)
             {
                 holds |= g != null && other.OwnerCorps == g.Id;
             }
@@ -230,7 +228,7 @@ namespace GameServer
             int tower = r.Int();
             int slot = r.Int();
             GwCastle c;
-            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            m_server.GwCastles.TryGetValue(castleId, out c);
             GwGuard mine = c == null ? null : c.Guards.Find(x => x.Tower == tower && x.UserId == m_server.Player.Id && x.Slot == slot);
             if (mine == null || mine.State == 1)
             {
@@ -268,7 +266,7 @@ namespace GameServer
             Guild g = MyGuild();
             GuildMember me = Me(g);
             GwCastle c;
-            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            m_server.GwCastles.TryGetValue(castleId, out c);
             if (me == null || me.Position > Guild.POS_DEPUTY || c == null || tower < 0 || tower > 6 || flag < 1 || flag > 2
                 || (c.OwnerCorps != g.Id && !c.Wanted.Exists(x => x.CorpsId == g.Id)))
             {
@@ -352,7 +350,7 @@ namespace GameServer
                 Send(MSG_ACTION, new MsgWriter().Byte(ACT_HEART_BEAT).Int(Player.UnixNow()).Int(0));
             }
             int counted = Math.Min(now, end) - start;
-            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            foreach (GwCastle c in m_server.GwCastles.Values)
             {
                 GwEndFights(c);
                 for (int t = 0; t < c.TowerCorps.Length && c.Wanted.Count > 0 && (s_gwOpen || open) && counted > s_gwCounted; t++)
@@ -447,7 +445,7 @@ namespace GameServer
         // int castle, n64 winner, int its points, its name, its leader's name.
         void GwSendResult()
         {
-            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            foreach (GwCastle c in m_server.GwCastles.Values)
             {
                 string[] row = Tables.Row("dict_corp_war.csv", c.Id);
                 if (row == null || Tables.Int(row, 5) != m_server.Player.MapId)
@@ -487,7 +485,7 @@ namespace GameServer
             r.Byte();
             int castleId = r.Int();
             List<GwCastle> list = new List<GwCastle>();
-            foreach (GwCastle c in m_server.Player.GwCastles.Values)
+            foreach (GwCastle c in m_server.GwCastles.Values)
             {
                 if (op == 1 || c.Id == castleId)
                 {
@@ -513,7 +511,7 @@ namespace GameServer
         [Handles(GW_MSG_CORPS_BATTLE_PLAYER_SCORE_LIST)]
         void OnGwPlayerScores(MsgReader r)
         {
-            List<GwScore> list = Ranked(m_server.Player.GwPlayerScores);
+            List<GwScore> list = Ranked(m_server.GwPlayerScores);
             MsgWriter w = new MsgWriter().Byte(list.Count);
             for (int i = 0; i < list.Count; i++)
             {
@@ -528,7 +526,7 @@ namespace GameServer
         [Handles(GW_MSG_QUERY_USER_CORPS_RESOURCE_RANK)]
         void OnGwResourceUserRank(MsgReader r)
         {
-            List<GwScore> list = Ranked(m_server.Player.GwResourceScores);
+            List<GwScore> list = Ranked(m_server.GwResourceScores);
             MsgWriter w = new MsgWriter().Int(0).Int(0).Byte(1).Int(list.Count);
             for (int i = 0; i < list.Count; i++)
             {
@@ -543,7 +541,7 @@ namespace GameServer
         void OnGwResourceCorpsRank(MsgReader r)
         {
             Dictionary<string, GwScore> byCorps = new Dictionary<string, GwScore>();
-            foreach (GwScore s in m_server.Player.GwResourceScores)
+            foreach (GwScore s in m_server.GwResourceScores)
             {
                 if (!byCorps.ContainsKey(s.Corps))
                 {
@@ -567,7 +565,7 @@ namespace GameServer
         {
             int castleId = r.Int();
             GwCastle c;
-            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            m_server.GwCastles.TryGetValue(castleId, out c);
             MsgWriter w = new MsgWriter().Int(castleId).Byte(1).Byte(c == null ? 0 : 1 + c.Wanted.Count);
             if (c != null)
             {
@@ -592,7 +590,7 @@ namespace GameServer
         void SendGwTowerOwners(int castleId)
         {
             GwCastle c;
-            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            m_server.GwCastles.TryGetValue(castleId, out c);
             byte[] orders = null;
             if (c != null)
                 c.Orders.TryGetValue(m_server.Player.CorpsId, out orders);
@@ -627,7 +625,7 @@ namespace GameServer
             int tower = r.Byte();
             int castleId = r.Int();
             GwCastle c;
-            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            m_server.GwCastles.TryGetValue(castleId, out c);
             if (op == GW_GUARD_MINE)
                 tower = 0;
             List<GwGuard> list = c == null || tower > 6 ? new List<GwGuard>()
@@ -682,7 +680,7 @@ namespace GameServer
             int castleId = r.Int();
             long[] heroes = { r.Int64(), r.Int64(), r.Int64() };
             GwCastle c;
-            m_server.Player.GwCastles.TryGetValue(castleId, out c);
+            m_server.GwCastles.TryGetValue(castleId, out c);
             Guild g = MyGuild();
             GwGuard mine = c == null ? null : c.Guards.Find(x => x.Tower == tower && x.UserId == m_server.Player.Id);
             if (c == null || g == null || tower > 6 || (op != GW_GENERALS_SET && (mine == null || mine.Slot != slot)))

@@ -275,6 +275,57 @@ public class GuildWarTests
         DisbandToCity();
     }
 
+    // Job 3 for a member who joins later: the siege is the guild's, not one account's. The player
+    // founds Eagles, declares war on Luoyang and lets anyone join (the guild's settings); the second
+    // account joins Eagles: its siege map names Luoyang the guild's target, and while the siege is
+    // open his battle button opens Luoyang's battle panel, whose button enters its battlefield. He
+    // quits Eagles; back as the first account, the player disbands it.
+    [Fact]
+    public void AMemberWhoJoinsLaterSeesHisGuildsSiegeAndEntersItsBattlefield()
+    {
+        const string Mgr = "CorpSubManagePanel(Clone)/PanelMain/";
+        FoundAGuildAtWarOnLuoyang();
+        long eagles = CData.playerInfo.nCorpsID;
+        Run("tap " + Return, "wait CorpMainPanel", "tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo",
+            "tap CorpMainPanel(Clone)/MainPanel/PageCorpInfo/CorpInfo/btnCorpManage",
+            "wait CorpSubManagePanel", "tap " + Mgr + "Buttons/btnOption", "tap " + Mgr + "SubPageList/PageCorpEdit/RadioButtonObject",
+            "tap " + Mgr + "SubPageList/PageCorpEdit/btnChange", "frames 20", "tap " + Mgr + "btnClose", "tap " + Return, "wait MainHUDMainPanel");
+        Assert.Equal((int)CommonDefine.CORPS_JOINT_AUTOMATIC, CData.corps.GetCorpInfoByID(eagles).nJointType);
+        AccountTests.SignIn("second");
+        try
+        {
+            Run("tap " + BtnCorp, "wait CorpJoinPanel");
+            for (int i = 0; i < 30 && Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime <= CConfig.Config.corpQuitDelayTime; i++)
+                Script.Frames(30);
+            Run("type " + Join + "/CorpList/sprInput/KeyInput Eagles", "tap " + Join + "/CorpList/sprInput/btnSearch", "frames 20",
+                "tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel", "frames 20");
+            Assert.Equal(eagles, CData.playerInfo.nCorpsID);
+            OpenSiegeMap();
+            Assert.Contains("LabelTargetCastle: Luoyang", Script.Show(Gwp));
+            Assert.True(GameServer.GameSession.OpenSiege(true));
+            for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
+                Script.Frames(5);
+            Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10");
+            string battle = Script.Show(Gwp + "/PanelBattle") ?? "";
+            Assert.Contains("LabelBattleTitle: The siege of Luoyang", battle);
+            Assert.Contains("LabelGuild_2: Eagles", battle);
+            Run("tap " + Gwp + "/PanelBattle/BtnBattle", "wait GuildWarHUDMainPanel");
+            Assert.Equal(4001, CData.social.GetCurrentMapID());
+            Run("tap GuildWarHUDMainPanel(Clone)/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
+        }
+        finally
+        {
+            GameServer.GameSession.OpenSiege(false);
+        }
+        Script.Frames(10);
+        Run("tap " + BtnCorp);
+        LeaveToCity();
+        AccountTests.SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+        Run("tap " + BtnCorp);
+        DisbandToCity();
+    }
+
     const string Ghud = "GuildWarHUDMainPanel(Clone)";
 
     // The leader of Eagles, at war on Luoyang, enters its battlefield while the siege is open (job 3's
@@ -555,7 +606,7 @@ public class GuildWarTests
         Assert.Contains("LabelCastleTitle: Luoyang", result);
         Assert.Contains("LabelDesc: Wei kept Luoyang: the attack failed.", result);
         Assert.Contains("LabelGuildMaster: CaoPi", result);
-        Assert.Contains("LabelGuildScore: " + World.Player.GwCastles[1].Score, result);
+        Assert.Contains("LabelGuildScore: " + World.GwCastles[1].Score, result);
         Run("frames 70", "tap " + Over + "/Mask", "wait MainHUDMainPanel", "frames 10");
         Assert.Null(Script.Show(Over));
         Assert.Null(Script.Show(Ghud));
