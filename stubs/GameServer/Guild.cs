@@ -253,9 +253,10 @@ namespace GameServer
         /// <summary>When the player may fight the guild boss again (unix time; config.csv 906's cooldown).</summary>
         public int GuildBossCDEnd;
         /// <summary>When the player may fight the resource boss again (config.csv 908's cooldown),
-        /// and the points his fights won (his resource-war log, 1482: the rival beaten, none for
-        /// the boss).</summary>
+        /// challenge a player again (909's), and the points his fights won (his resource-war log,
+        /// 1482: the rival beaten, none for the boss).</summary>
         public int ResBossCDEnd;
+        public int ResUserCDEnd;
         public readonly List<KeyValuePair<string, int>> ResBossPoints = new List<KeyValuePair<string, int>>();
         /// <summary>The resource-war points of the players of other guilds the player may challenge
         /// (the arena's rivals, by id).</summary>
@@ -1415,7 +1416,7 @@ namespace GameServer
 
         // 1019 op 1: the cooldowns asked for (CMsgUserCDTimeOpt: byte op, byte n, n x {int type,
         // int time, byte flag}); the reply the same, with the seconds left. The guild boss's (906)
-        // and the resource boss's (908; 909, the fights on players, never cools down here) are
+        // and the resource boss's (908; 909, the fights on players) are
         // answered, the city tasks' refresh (904, Tasks.cs), and the world boss's (903), the world monsters' (907) by CityWorld.cs; other
         // types are not this stand-in's.
         [Handles(MSG_USER_CD_TIME_OPT, 1)]
@@ -1439,7 +1440,7 @@ namespace GameServer
             MsgWriter w = new MsgWriter().Byte(1).Byte(types.Count);
             foreach (int type in types)
                 w.Int(type).Int(Math.Max((type == CONFIG_CD_BOSS ? m_server.Player.GuildBossCDEnd : type == CONFIG_CD_RES_BOSS ? m_server.Player.ResBossCDEnd
-                    : type == CD_WORLD_BOSS ? m_server.Player.BossCDEnd : type == CD_CITY_TASK_REFRESH ? m_server.Player.CityTaskRefreshCDEnd : 0) - Player.UnixNow(), 0)).Byte(0);
+                    : type == CONFIG_CD_RES_USER ? m_server.Player.ResUserCDEnd : type == CD_WORLD_BOSS ? m_server.Player.BossCDEnd : type == CD_CITY_TASK_REFRESH ? m_server.Player.CityTaskRefreshCDEnd : 0) - Player.UnixNow(), 0)).Byte(0);
             Send(MSG_USER_CD_TIME_OPT, w);
         }
     
@@ -1584,7 +1585,7 @@ namespace GameServer
         }
 
         // Op 5 {user}: a member challenges one of them with his stages' line-up while the boss is up
-        // (duplicate_type.csv 600201, type 27). Refused: not answered.
+        // and his cooldown is over (duplicate_type.csv 600201, type 27). Refused: not answered.
         [Handles(GUILD_MSG_RES, RES_FIGHT_PLAYER)]
         void OnResFightPlayer(MsgReader r)
         {
@@ -1594,7 +1595,7 @@ namespace GameServer
             Rival rival = m_server.FindRival(id);
             Battle b = new Battle { DuplicateId = ResPvpDuplicateId, Type = 0, RivalId = id };
             b.Own.AddRange(StageFighters(p));
-            if (rival == null || !p.ResRivalPoints.ContainsKey(id) || ResBossLife(MyGuild()) <= 0 || b.Own.Count == 0)
+            if (rival == null || !p.ResRivalPoints.ContainsKey(id) || ResBossLife(MyGuild()) <= 0 || b.Own.Count == 0 || p.ResUserCDEnd > Player.UnixNow())
             {
                 m_server.Log("tcp: resource war challenge of " + id + " refused");
                 return;
@@ -1604,12 +1605,13 @@ namespace GameServer
         }
 
         // The challenge's end: a win takes a tenth of the rival's points to the player (op 8, the
-        // points won), a loss takes none (op 9).
+        // points won), a loss takes none (op 9); the cooldown starts.
         void EndResPvpFight(Battle b, bool won)
         {
             Player p = m_server.Player;
             int points = won ? p.ResRivalPoints[b.RivalId] / 10 : 0;
             p.ResRivalPoints[b.RivalId] -= points;
+            p.ResUserCDEnd = Player.UnixNow() + ConfigData(CONFIG_CD_RES_USER, 1);
             if (won)
                 p.ResBossPoints.Add(new KeyValuePair<string, int>(m_server.FindRival(b.RivalId).Name, points));
             SendRes(won ? RES_PVP_WON : RES_PVP_LOST, points, 0, 0, 0, 0);

@@ -2,8 +2,8 @@
 // resource war's rankings, answering the guild-war jobs' requests from this small state: the castles
 // of dict_corp_war.csv and the guilds holding them (and their seven towers: who holds each, the teams
 // stationed on it, each guild's orders), the guilds that declared war on each and the war's scores, and
-// the guild-war players' and the resource war's scores, world state as the guilds
-// are (Server.Guilds). The player's own guild is the guild area's (Guild.cs); every castle is held
+// the guild-war players' and the resource war's scores (with each role's in a guild: the points his fights won), world state as
+// the guilds are (Server.Guilds). The player's own guild is the guild area's (Guild.cs); every castle is held
 // by another guild, and the player's guild's leader or deputy declares war on one (1061 op 1).
 using System;
 using System.Collections.Generic;
@@ -94,6 +94,24 @@ namespace GameServer
             new GwScore { User = "XuChu", Corps = "Wei", Score = 3200 },
             new GwScore { User = "ZhaoYun", Corps = "Shu", Score = 2100 },
         };
+
+        /// <summary>The resource war's players' scores: the other players', and each role's in a guild:
+        /// the points his fights won (Player.ResBossPoints), for the guild he is in.</summary>
+        public List<GwScore> GwResourceRanking()
+        {
+            List<GwScore> list = new List<GwScore>(GwResourceScores);
+            Account(Player.Account);
+            foreach (Player p in new List<Player>(m_created) { m_first, m_second, m_pupil, m_fresh })
+            {
+                Guild g = FindGuild(p.CorpsId);
+                int score = 0;
+                foreach (KeyValuePair<string, int> n in p.ResBossPoints)
+                    score += n.Value;
+                if (g != null)
+                    list.Add(new GwScore { UserId = p.Id, User = p.Name, Corps = g.Name, Score = score });
+            }
+            return list;
+        }
 
         GwCastle m_gwHeld;                                      // the castle GuildAtWar gave a guild, and its holder before
         long m_gwHeldOwner;
@@ -521,13 +539,14 @@ namespace GameServer
             Send(GW_MSG_CORPS_BATTLE_PLAYER_SCORE_LIST, w);
         }
 
-        // The resource war's player ranking (no body): int my rank, int my score (none: no guild),
-        // byte end flag, int count, count x (int rank, user name, guild name, int score).
+        // The resource war's player ranking (no body): int my rank, int my score (0, 0: no guild),
+        // byte end flag, int count, count x (int rank, user name, guild name, int score), by score.
         [Handles(GW_MSG_QUERY_USER_CORPS_RESOURCE_RANK)]
         void OnGwResourceUserRank(MsgReader r)
         {
-            List<GwScore> list = Ranked(m_server.GwResourceScores);
-            MsgWriter w = new MsgWriter().Int(0).Int(0).Byte(1).Int(list.Count);
+            List<GwScore> list = Ranked(m_server.GwResourceRanking());
+            int mine = list.FindIndex(s => s.UserId == m_server.Player.Id);
+            MsgWriter w = new MsgWriter().Int(mine + 1).Int(mine < 0 ? 0 : list[mine].Score).Byte(1).Int(list.Count);
             for (int i = 0; i < list.Count; i++)
             {
                 w.Int(i + 1).Fixed(list[i].User, 16).Fixed(list[i].Corps, 16).Int(list[i].Score);
@@ -536,12 +555,12 @@ namespace GameServer
         }
 
         // The resource war's guild ranking (no body): the players' scores summed by guild; int my
-        // guild's rank, int its score (none), byte end flag, int count, count x (int rank, guild name, int score).
+        // guild's rank, int its score (0, 0: no guild), byte end flag, int count, count x (int rank, guild name, int score).
         [Handles(GW_MSG_QUERY_CORPS_RESOURCE_RANK)]
         void OnGwResourceCorpsRank(MsgReader r)
         {
             Dictionary<string, GwScore> byCorps = new Dictionary<string, GwScore>();
-            foreach (GwScore s in m_server.GwResourceScores)
+            foreach (GwScore s in m_server.GwResourceRanking())
             {
                 if (!byCorps.ContainsKey(s.Corps))
                 {
@@ -550,7 +569,9 @@ namespace GameServer
                 byCorps[s.Corps].Score += s.Score;
             }
             List<GwScore> list = Ranked(new List<GwScore>(byCorps.Values));
-            MsgWriter w = new MsgWriter().Int(0).Int(0).Byte(1).Int(list.Count);
+            Guild g = MyGuild();
+            int mine = g == null ? -1 : list.FindIndex(s => s.Corps == g.Name);
+            MsgWriter w = new MsgWriter().Int(mine + 1).Int(mine < 0 ? 0 : list[mine].Score).Byte(1).Int(list.Count);
             for (int i = 0; i < list.Count; i++)
             {
                 w.Int(i + 1).Fixed(list[i].Corps, 16).Int(list[i].Score);

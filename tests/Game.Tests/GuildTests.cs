@@ -990,6 +990,64 @@ public class GuildTests
         Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
     }
 
+    // The number the panel under PATH shows after LABEL (e.g. "MyRankInfo/txtScore: "), once its answer came.
+    static int Shown(string path, string label)
+    {
+        System.Text.RegularExpressions.Regex number = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(label) + @"(\d+)");
+        for (int i = 0; i < 40 && !number.IsMatch(Script.Show(path) ?? ""); i++)
+            Script.Frames(5);
+        return int.Parse(number.Match(Script.Show(path) ?? "").Groups[1].Value);
+    }
+
+    // Job 23's rankings and cooldown: a won challenge adds its points to the member's score and his
+    // guild's (1484/1485: his rank and score, the rows by points), and the next challenge waits for
+    // config.csv 909's cooldown (1019): its button gives way to the countdown. (An earlier test's
+    // challenge has cooled down: the server's cooldown set over first; the second rival, Rival3, is
+    // fought, whose points no other test reads.)
+    [Fact]
+    public void AWonChallengeCountsInTheRankingsAndTheNextWaitsForItsCooldown()
+    {
+        Player.Program.Server.Player.ResUserCDEnd = 0;
+        JoinAndWalkToTheResourceBoss();
+        const string Mine = "PlayerScoreList/MyRankInfo/txtScore: ", Ours = "CorpScoreList/MyRankInfo/txtScore: ";
+        int score = Shown(ResBoss, Mine);
+        Run("tap " + ResBoss + "/TopBtnList/BtnCorp", "frames 20");
+        int guild = Shown(ResBoss, Ours);
+        Run("tap " + ResBoss + "/TopBtnList/BtnUser", "frames 20");
+        const string List = "CorpResBossPanel(Clone)/ScoreBattlePanel/MainPanel/ListObject/Scroll View/GameObject/";
+        Run("tap " + ResBoss + "/ActionButtons/BtnBattleUser", "frames 10");
+        Assert.Contains("BtnRoleInfo/txt: Rival3", Script.Show(List + "1/0/BaseRankInfo"));
+        Tap(List + "1/0/BtnBattle");
+        Run("wait FightHUDMainPanel");
+        WaitFightResult();
+        int won = Shown("FightResultPanel(Clone)/SubPanel/CorpResBossPVP", "LabelScoreInfo: You won ");
+        Assert.True(won > 0);
+        CloseFightResult();
+        Run("wait CorpResBossPanel");
+        for (int i = 0; i < 40 && !(Script.Show(ResBoss) ?? "").Contains(Mine + (score + won)); i++)
+            Script.Frames(5);
+        string shown = Script.Show(ResBoss);
+        // Below XuChu's 3200 and ZhaoYun's 2100, the third.
+        Assert.Contains("PlayerScoreList/MyRankInfo/txtRank: 3", shown);
+        Assert.Contains("PlayerScoreList/ScoreList/GameObject/2/0/txtUserName: [00a2ff]StandIn", shown);
+        Assert.Contains("PlayerScoreList/ScoreList/GameObject/2/0/txtScore: [00a2ff]" + (score + won), shown);
+        Assert.Contains(Mine + (score + won), shown);
+        for (int i = 0; i < 40 && !(Script.Show(ResBoss) ?? "").Contains("txtUserDelayTime"); i++)
+            Script.Frames(5);
+        Assert.Contains("ActionButtons/txtUserDelayTime: [5fd1ff]Next fight in", Script.Show(ResBoss));
+        Assert.False(Script.Tap(ResBoss + "/ActionButtons/BtnBattleUser"));
+        Assert.Null(Script.Show("CorpResBossPanel(Clone)/ScoreBattlePanel"));
+        Run("tap " + ResBoss + "/TopBtnList/BtnCorp", "frames 20");
+        for (int i = 0; i < 40 && !(Script.Show(ResBoss) ?? "").Contains(Ours + (guild + won)); i++)
+            Script.Frames(5);
+        shown = Script.Show(ResBoss);
+        Assert.Contains(Ours + (guild + won), shown);
+        Assert.Contains("CorpScoreList/ScoreList/GameObject/2/0/txtCorpName: [00a2ff]Wolves", shown);
+        Run("tap " + Return, "frames 10");
+        BackFromTheWorldAndLeave();
+        Player.Program.Server.Player.ResUserCDEnd = 0;
+    }
+
     // Job 5: a member of Wolves invited by two other guilds: taking one sends nothing (he is in a
     // guild already); one key declines them all, and the message button goes.
     [Fact]
