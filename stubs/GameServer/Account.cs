@@ -2,6 +2,7 @@
 // account with its own role, an account whose newbie guide has not begun, one in his first eight days, the roles new accounts
 // register (the prologue's fight and name choice), gift codes checked against the server's own few codes.
 using System.Collections.Generic;
+using System.Text;
 
 namespace GameServer
 {
@@ -16,10 +17,13 @@ namespace GameServer
         // The accounts that have a role: the player the server started with, a second one, and the
         // roles new accounts create.
         private Player m_first;
-        private readonly Player m_second = new Player { Account = "second", Id = 10002, Name = "Second" };
+        // The second has not yet seen the guild war's guide (its flag, 1024, not set).
+        private readonly Player m_second = new Player { Account = "second", Id = 10002, Name = "Second",
+            NewbieGuideFlag = Player.NewbieGuideAllDone & ~1024 };
         private readonly List<Player> m_created = new List<Player>();
-        // An account past the prologue whose newbie guide (newbie_guide.csv) has not begun.
-        private readonly Player m_pupil = new Player { Account = "pupil", Id = 10009, Name = "Pupil", NewbieGuideProcess = string.Empty };
+        // A new player past the prologue, at level 1, whose newbie guide (newbie_guide.csv) has not begun.
+        private readonly Player m_pupil = new Player { Account = "pupil", Id = 10009, Name = "Pupil", Level = 1, Exp = 0,
+            NewbieGuideProcess = string.Empty };
         // A player in his first eight days (his second): their login rewards are his (Tasks.cs).
         private readonly Player m_fresh = new Player { Account = "fresh", Id = 10010, Name = "Fresh", RunningDays = 2, RunningDaysAward = 0 };
         /// <summary>A server the login screen's list shows closed (state 4), or 0.</summary>
@@ -169,19 +173,43 @@ namespace GameServer
         }
 
         // The prologue's fight (config.csv 61: its three heroes, dict_generals_type rows, and its
-        // duplicate_type.csv row), against the first of the arena's players.
+        // duplicate_type.csv row: all foes killed in 90 s; its opera, event.csv 2 and 3, holds the fight
+        // for the hero and name choice and, won, ends it by the guide's exit: 1031 act 6, then the city),
+        // against the first stage's defenders. Its heroes fight on the player's side under no player's
+        // id: in the guide's fight the client drops the player's own lines and gives him the others
+        // (CFightData.cs:539, 596).
         public const int PrologueDuplicateId = 100001;
         static readonly int[] PrologueHeroes = { 101010, 102010, 104010 };
+        const int PrologueFoes = 101010;
 
         void EnterPrologueFight()
         {
             Player p = m_server.Player;
-            Rival rival = m_server.Rivals[0];
-            Battle b = new Battle { DuplicateId = PrologueDuplicateId, Type = 0, RivalId = rival.Id };
+            Battle b = new Battle { DuplicateId = PrologueDuplicateId, Type = 0, RivalId = 0 };
             for (int i = 0; i < PrologueHeroes.Length; i++)
                 b.Own.Add(new Fighter { Id = p.Id * 10 + i, TypeId = PrologueHeroes[i], Level = 1, Life = 5000, Attack = 200, Defend = 50 });
-            b.Enemy.AddRange(rival.Heroes);
-            StartBattle(b);
+            b.Enemy.AddRange(StageDefenders(PrologueFoes));
+            b.Id = ++p.LastBattleId;
+            b.StartTime = Player.UnixNow();
+            p.Battle = b;
+            SendBattleLine(BATTLE_START, b, string.Empty);
+            StringBuilder random = new StringBuilder("#97");
+            for (int i = 0; i < b.Own.Count; i++)
+            {
+                SendBattleLine(BATTLE_CONTENT, b, "#1," + FighterLine(0, string.Empty, p.Face, p.Level, b.Own[i], -300, i));
+                random.Append("," + b.Own[i].Id + ",1010|1010|1111|0101|0|0|0");
+            }
+            for (int i = 0; i < b.Enemy.Count; i++)
+            {
+                // The stage's own (create type 1, field 58), as StartStageBattle sends its defenders.
+                string[] fields = FighterLine(0, string.Empty, 1, b.Enemy[i].Level, b.Enemy[i], 300, i).Split(',');
+                fields[58] = "1";
+                SendBattleLine(BATTLE_CONTENT, b, "#2," + string.Join(",", fields));
+                random.Append("," + b.Enemy[i].Id + ",0101|0101|1010|0101|0|0|0");
+            }
+            SendBattleLine(BATTLE_CONTENT, b, random.ToString());
+            SendBattleLine(BATTLE_CONTENT, b, "#9,");
+            m_server.Log("tcp: battle " + b.Id + " (prologue " + b.DuplicateId + ") started");
         }
 
         // CMsgNewGuideOpt act 1 (the prologue's choice): int role type, int face, int 0, name[16].
@@ -213,6 +241,20 @@ namespace GameServer
             }
             m_server.Log("tcp: role " + role + " named '" + name + "': " + act);
             Send(MSG_NEW_GUIDE_OPT, new MsgWriter().Byte(act).Int(role).Int(face).Int(p.NewbieGuideFlag).Fixed(name, NameSize));
+        }
+
+        // CMsgNewGuideOpt act 6 (the prologue's fight is over), int 0: its guide flag is kept and
+        // sent back (stNewGuideOpt act 6, the flags), so the next login goes to the city.
+        const byte GUIDE_OVER_DUPLICATE = 6;
+        const int GUIDE_FLAG_OVER_DUPLICATE = 16;
+
+        [Handles(MSG_NEW_GUIDE_OPT, GUIDE_OVER_DUPLICATE)]
+        void OnPrologueOver(MsgReader r)
+        {
+            Player p = m_server.Player;
+            p.NewbieGuideFlag |= GUIDE_FLAG_OVER_DUPLICATE;
+            m_server.Log("tcp: the prologue's fight is over");
+            Send(MSG_NEW_GUIDE_OPT, new MsgWriter().Byte(GUIDE_OVER_DUPLICATE).Int(0).Int(0).Int(p.NewbieGuideFlag).Fixed(p.Name, NameSize));
         }
 
         // CMsgNewGuideProcessOpt: the guide's progress, str[256] ("step;version,index,fun:index;,soft;");

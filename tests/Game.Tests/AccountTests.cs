@@ -519,9 +519,10 @@ public class AccountTests
     // game goes into the prologue (world map, its drama): the drama's talk shows its lines
     // (dialogue.csv), a tap each, the last ends the drama; the prologue's fight (config 61) opens the
     // hero and name choice: a name too long or one another role holds is refused, a new one is kept (1031 act 1);
-    // then back as the first account.
+    // the fight, held till then, is won by the player's side, its guide flag kept (1031 act 6) and the
+    // city comes with his name at level 1; then back as the first account.
     [Fact]
-    public void NewAccountCreatesItsRoleAndChoosesAName()
+    public void NewAccountChoosesANameAndWinsThePrologue()
     {
         const string Talk = "UICommTalkDialogPanel(Clone)";
         const string Choose = "DramaChooseNamePanel(Clone)/PanelMain/";
@@ -561,6 +562,13 @@ public class AccountTests
         Assert.Equal("Liu Bei", CData.playerInfo.strPlayerName);
         Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideChooseName());
         Assert.Equal("Liu Bei", Player.Program.Server.Account("newbie").Name);
+        AwaitPanel((int)enUIPanelID.MainHUDPanel);
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        string hud = Script.Show("MainHUDMainPanel(Clone)/TopContainer");
+        Assert.Contains("PlayerName: Liu Bei", hud);
+        Assert.Contains("Lev: Lv.1", hud);
+        Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideDuplicate());
+        Assert.Equal(1 | 16, Player.Program.Server.Account("newbie").NewbieGuideFlag);
 
         // Back to the login screen (the platform's logout, as the settings' button does) and in
         // as the first account.
@@ -594,6 +602,40 @@ public class AccountTests
         Script.Frames(10);
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.NewbieGuidePanel));
         Assert.StartsWith("1;1,1", Player.Program.Server.Account("pupil").NewbieGuideProcess);
+        SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
+    // A new player (the server's "pupil", level 1, no exp; his guide's first words tapped on) takes
+    // an exp code: its 20000 exp pass the needs of levels 1 to 5 (level_up.csv: 1000 a level) and he
+    // is level 6, 5000 of 6000 on; the level-up summary says 1 -> 6, the HUD and his profile the
+    // same; then back as the first account (his record as it was).
+    [Fact]
+    public void ANewPlayersExpRaisesHisLevel()
+    {
+        GameServer.Player pupil = Player.Program.Server.Account("pupil");
+        string guide = pupil.NewbieGuideProcess;
+        SignIn("pupil");
+        Script.Frames(Script.SettleFrames);
+        if (CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.NewbieGuidePanel))
+            Assert.True(Script.Run(new[] { "tap NewbieGuidePanel(Clone)/DramaPanel", "frames 10" }));
+        OpenSettings();
+        Assert.Contains("EXPBar/txtEXP: 0%", Script.Show(Option + "PlayerInfo"));
+        Assert.True(Script.Type(Option + "GifeExchange/Input", "STANDINEXP"));
+        Assert.True(Script.Run(new[] { "tap " + Option + "GifeExchange/btnExchange", "wait PlayerLevelUpPanel", "frames 10" }));
+        string summary = Script.Show("PlayerLevelUpPanel(Clone)/PanelMain/PlayerLevel");
+        Assert.Contains("sprRoleLevel/value: 1", summary);
+        Assert.Contains("sprRoleLevel/valueTo: 6", summary);
+        Assert.True(Script.Run(new[] { "tap PlayerLevelUpPanel(Clone)/sprMask", "frames 10" }));
+        CloseSettings();
+        Assert.Contains("Lev: Lv.6", Script.Show("MainHUDMainPanel(Clone)/TopContainer"));
+        OpenSettings();
+        Assert.Contains("EXPBar/txtEXP: 83%", Script.Show(Option + "PlayerInfo"));
+        CloseSettings();
+        pupil.Level = 1;
+        pupil.Exp = 0;
+        pupil.GiftCodesUsed.Remove("STANDINEXP");
+        pupil.NewbieGuideProcess = guide;
         SignIn("test");
         Assert.Equal(10001, CData.playerInfo.nAccountID);
     }

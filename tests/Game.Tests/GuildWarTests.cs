@@ -612,6 +612,26 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
+    // Job 16 for the stand-in's "second", who starts without the guide's flag: the guide shows on his
+    // first entry to the battlefield and, closed, not on his next; then back as the first account.
+    [Fact]
+    public void TheSecondAccountSeesTheGuildWarGuideOnce()
+    {
+        const string Guide = "GuildWarSubNewbie(Clone)";
+        AccountTests.SignIn("second");
+        EnterLuoyangBattlefield();
+        Assert.NotNull(Script.Show(Guide));
+        Run("tap " + Guide + "/BtnClose", "frames 5", "tap " + Ghud + "/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel",
+            "tap " + BtnCorp, "wait CorpMainPanel", "frames 30");
+        OpenSiegeMap();
+        Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10", "tap " + Gwp + "/PanelBattle/BtnBattle",
+            "wait GuildWarHUDMainPanel", "frames 20");
+        Assert.Null(Script.Show(Guide));
+        LeaveBattlefieldAndDisband();
+        AccountTests.SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
+    }
+
     const string Gift = "CorpMainPanel(Clone)/MainPanel/PageCorpGift/GiftButtonList/ScrollView/";
 
     // Job 1's checks: at level 20 (the guild war opens at 28, fun_open.csv) the guild's events page
