@@ -274,7 +274,8 @@ namespace Player
         }
 
         // Runs frames, paced at Host.DefaultDeltaTime (over the speed), until the count, the seconds or the game's quit;
-        // with script lines, runs them once the city is up (at once with no account), then a few frames.
+        // with script lines, runs them once the city is up, or a talk waits for the user's tap before it (a new
+        // account's prologue; at once with no account), then a few frames.
         public static void Run(int frames, float seconds, string[] script = null)
         {
             clock = Stopwatch.StartNew();
@@ -284,7 +285,7 @@ namespace Player
             while (Time.frameCount - start < frames && !Host.QuitRequested && (seconds <= 0 || clock.Elapsed.TotalSeconds < seconds))
             {
                 Frame();
-                if (script != null && (string.IsNullOrEmpty(Settings.Get("Account", "test")) || InCity()))
+                if (script != null && (string.IsNullOrEmpty(Settings.Get("Account", "test")) || InCity() || CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.UICommTalkDialogPanel)))
                 {
                     Script.Run(script);
                     script = null;
