@@ -24,7 +24,7 @@ namespace GameServer
             {
                 int power = 0;
                 foreach (Hero h in Heroes)
-                    power += GameSession.HeroForce(h);
+                    power += GameSession.HeroForce(this, h);
                 return power;
             }
         }

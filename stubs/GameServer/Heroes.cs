@@ -247,9 +247,10 @@ namespace GameServer
             Send(MSG_GENERALS_ESTABLISH, new MsgWriter().Byte(act).Byte(type).Int64(kept[0]).Int64(kept[1]).Int64(kept[2]));
         }
 
-        public static int HeroForce(Hero h)
+        // A hero's force: 500 a star, 20 a level, 100 a rank step and what its equipment adds.
+        public static int HeroForce(Player p, Hero h)
         {
-            return 500 * h.Star + 20 * h.Level + 100 * h.RankStep;
+            return 500 * h.Star + 20 * h.Level + 100 * h.RankStep + p.GearForce(h);
         }
 
         // CMsgQueryGeneralsForce: int establish type, byte flag, byte n, n x {long user, long role, int 0}.
@@ -267,7 +268,7 @@ namespace GameServer
                 long role = r.Int64();
                 r.Int();
                 Hero h = m_server.Player.FindHero(role);
-                w.Int64(user).Int64(role).Int(h == null ? 0 : HeroForce(h));
+                w.Int64(user).Int64(role).Int(h == null ? 0 : HeroForce(m_server.Player, h));
             }
             Send(MSG_QUERY_GENERALS_FORCE, w);
         }
@@ -369,10 +370,19 @@ namespace GameServer
                 return;
             }
             TakeHeroItem(fragmentType, Player.RecruitFragments);
+            Hero hero = GiveHero(partner);
+            SendRoleOpt(11, hero.Id, hero.TypeId);
+        }
+
+        // A new hero of a partner type joins the heroes (recruited, or bought in the hero shop): it
+        // comes on the generals list (nDataAddition 0: a hero the client did not have).
+        Hero GiveHero(int partner)
+        {
+            Player p = m_server.Player;
             Hero hero = new Hero { Id = p.NextHeroId++, Partner = partner, Rank = partner * 1000 };
             p.Heroes.Add(hero);
             SendHeroes(new List<Hero> { hero }, 0);
-            SendRoleOpt(11, hero.Id, hero.TypeId);
+            return hero;
         }
 
         const short MSG_ITEM_TYPE_COMPOSE_RESULT = 1466;    // MSG_ITEM_TYPE_COMPOSE_FAIL
@@ -591,7 +601,7 @@ namespace GameServer
                     Hero h = p.FindHero(slot.Value);
                     if (slot.Key / 10 == row && h != null)
                     {
-                        force += HeroForce(h);
+                        force += HeroForce(p, h);
                         heroes++;
                     }
                 }

@@ -91,6 +91,34 @@ namespace GameServer
             return Items.Find(i => i.Id == id);
         }
 
+        // The power the equipment HERO wears adds: the Force of each row that gives a piece its
+        // attributes as the client reckons them (CAttribData.GetEquipAttribData): its strengthening
+        // at its level (none: its item type's own), its stars (the god weapon's, slot 7, by its
+        // wearer's hero type first), its quality, its break-through at its level (none: the lowest).
+        public int GearForce(Hero hero)
+        {
+            int force = 0;
+            foreach (Item it in Items.FindAll(i => i.SaverId == hero.Id && ItemTable.IsEquipment(i.TypeId)))
+            {
+                List<string[]> stars = Tables.Rows("item_upgrade_star.csv").FindAll(x => Tables.Int(x, 1) == it.TypeId && Tables.Int(x, 3) == it.Star);
+                string[] star = stars.Find(x => Tables.Int(x, 4) == (it.Position == 7 ? hero.Partner : 0)) ?? stars.Find(x => Tables.Int(x, 4) == 0);
+                List<string[]> breaks = Tables.Rows("item_break_through.csv").FindAll(x => Tables.Int(x, 1) == it.TypeId);
+                breaks.Sort((a, b) => Tables.Int(a, 2).CompareTo(Tables.Int(b, 2)));
+                force += Force(Tables.Rows("item_strengthen.csv").Find(x => Tables.Int(x, 1) == it.TypeId && Tables.Int(x, 2) == it.StrengthLev), 6)
+                    ?? Force(Tables.Row("dict_item_type.csv", it.TypeId), 13) ?? 0;
+                force += Force(star ?? (stars.Count > 0 ? stars[0] : null), 14) ?? 0;
+                force += Force(Tables.Rows("item_upgrade_quality.csv").Find(x => Tables.Int(x, 1) == it.TypeId && Tables.Int(x, 2) == it.Quality), 4) ?? 0;
+                force += Force(breaks.Find(x => Tables.Int(x, 2) == it.BreakThroughLev) ?? (breaks.Count > 0 ? breaks[0] : null), 13) ?? 0;
+            }
+            return force;
+        }
+
+        // A row's Force column (null: no row).
+        static int? Force(string[] row, int column)
+        {
+            return row == null ? (int?)null : Tables.Int(row, column);
+        }
+
         // The starting items: a few of each kind the item jobs use.
         static List<Item> StartingItems()
         {
@@ -200,10 +228,11 @@ namespace GameServer
             SendItemList(new List<Item>(items), 0);
         }
 
-        // stItemOpt: act, general, item, data.
+        // stItemOpt: act, general, item, data; the player's power follows when what a hero wears changed it.
         void SendItemOpt(byte act, long general, long item, long data)
         {
             Send(MSG_ITEM, new MsgWriter().Byte(act).Int64(general).Int64(item).Int64(data));
+            SyncPower();
         }
 
         // Takes amount of an item away and tells the client (1005 act 11, data = amount taken).
@@ -235,9 +264,15 @@ namespace GameServer
             return item;
         }
 
-        // A shop's goods that are bag items (dict_item_type.csv's rows) go to the bag; false for others.
+        // A shop's goods that are bag items (dict_item_type.csv's rows) go to the bag, a hero
+        // (dict_generals_type.csv's) joins the heroes; false for others.
         bool GiveShopItem(int typeId, int amount)
         {
+            if (Tables.Row("dict_generals_type.csv", typeId) != null)
+            {
+                GiveHero(typeId / 1000);
+                return true;
+            }
             if (Tables.Row("dict_item_type.csv", typeId) == null)
             {
                 return false;
@@ -552,6 +587,7 @@ namespace GameServer
                 w.Int64(item.Id).Int(item.Position);
             }
             Send(MSG_ITEM_BATCH_OPT, w);
+            SyncPower();
         }
 
         // 1005 act 17 (item): break an item's strengthening cap (item_break_through.csv: at level 10,
@@ -708,6 +744,7 @@ namespace GameServer
             }
             SendItemChanged(weapon);
             Send(MSG_ITEM_BATCH_OPT, w);
+            SyncPower();
         }
 
         public const short MSG_QUERY_ARTIFACT = 1505;

@@ -511,12 +511,12 @@ namespace GameServer
         }
 
         // What a PvE mode's fight's end changes (the story's and the world boss's apart); a won
-        // drill stage, treasure floor or expedition pass pays its stage's prizes.
+        // drill stage, treasure floor, expedition pass or Nanman stage pays its stage's prizes.
         void EndPveFight(Battle b, bool won)
         {
             Player p = m_server.Player;
             if (won && (b.DuplicateId >= Player.DrillFirst && b.DuplicateId <= Player.DrillLast || IsExpedition(b.DuplicateId)
-                || b.DuplicateId > 401000 && b.DuplicateId <= 401004))
+                || b.DuplicateId > 401000 && b.DuplicateId <= 401004 || NmrqSection(b.DuplicateId) >= 0))
                 PayStageWin(b, 0);
             if (b.DuplicateId >= Player.DrillFirst && b.DuplicateId <= Player.DrillLast && won)
             {
@@ -1202,7 +1202,7 @@ namespace GameServer
             long[] lineUp;
             Hero h = p.Establish.TryGetValue(2, out lineUp) ? p.FindHero(lineUp[0]) : null;
             w.Byte(1).Int64(p.Id).Int(p.Face).Int(p.Level).Int(p.TeamBossLeft).Int(h != null ? h.TypeId : 0).Fixed(p.Name, NameSize)
-                .Int(h != null ? h.Level : 0).Int(h != null ? h.Rank : 0).Int(h != null ? h.Star : 0).Int(h != null ? HeroForce(h) : 0);
+                .Int(h != null ? h.Level : 0).Int(h != null ? h.Rank : 0).Int(h != null ? h.Star : 0).Int(h != null ? HeroForce(p, h) : 0);
             Send(MSG_QUERY_DUPLICATE_TEAM_MEMBER, w);
         }
 
@@ -1334,6 +1334,8 @@ namespace GameServer
         public int[] NmrqStep = { 510102, 0, 0, 0, 0 };
         public int NmrqHighest = 510105;
         public int NmrqResetsUsed = 0, NmrqResetsBought = 0;
+        // The life the fights left each hero since the last reset (a hero not here: whole).
+        public Dictionary<long, int> NmrqLife = new Dictionary<long, int>();
         public const int NmrqBuys = 1;
         public int NmrqBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
     }
@@ -1341,6 +1343,7 @@ namespace GameServer
     public partial class GameSession
     {
         public const short MSG_MAN_ZU_OPT = 1033;
+        public const short MSG_BATTLE_TIME_CHECK = 2008;
         const byte FUN_USER_MAN_ZU_RESET_USE = 22, FUN_USER_MAN_ZU_RESET_BUY = 23;
 
         // The section a stage is of (-1: none).
@@ -1355,6 +1358,13 @@ namespace GameServer
             return -1;
         }
 
+        // A hero's life left in the invasion, F its fighter at whole life.
+        static int NmrqLifeLeft(Player p, Fighter f)
+        {
+            int life;
+            return p.NmrqLife.TryGetValue(f.Id, out life) ? life : f.Life;
+        }
+
         // stManZuOpt: type, resets used, bought, n, [hero, life, full life], stage, furthest, 5 steps.
         void SendNmrq(int type, int id = 0, List<Hero> heroes = null)
         {
@@ -1362,7 +1372,7 @@ namespace GameServer
             MsgWriter w = new MsgWriter().Byte(type).Int(p.NmrqResetsUsed).Int(p.NmrqResetsBought).Byte(heroes == null ? 0 : heroes.Count);
             if (heroes != null)
                 foreach (Hero h in heroes)
-                    w.Int64(h.Id).Int(Fighter.Of(h).Life).Int(Fighter.Of(h).Life);
+                    w.Int64(h.Id).Int(NmrqLifeLeft(p, Fighter.Of(h))).Int(Fighter.Of(h).Life);
             w.Int(id).Int(p.NmrqHighest);
             foreach (int step in p.NmrqStep)
                 w.Int(step);
@@ -1393,7 +1403,7 @@ namespace GameServer
             SendNmrq(1);
         }
 
-        // The heroes' life (no fight takes any: full).
+        // The heroes' life, as the fights left it.
         [Handles(MSG_MAN_ZU_OPT, 2)]
         void OnNmrqLife(MsgReader r)
         {
@@ -1401,7 +1411,8 @@ namespace GameServer
         }
 
         // The next stage of an open section (the first, or the one after a section passed), with the
-        // heroes picked: the answer, then the fight against its defender. Refused: the step alone.
+        // heroes picked that have life left, each fighting with it: the answer, then the fight
+        // against its defender. Refused: the step alone.
         [Handles(MSG_MAN_ZU_OPT, 3)]
         void OnNmrqFight(MsgReader r)
         {
@@ -1413,7 +1424,7 @@ namespace GameServer
             foreach (long hero in heroes)
             {
                 Fighter f = OwnFighter(p, hero);
-                if (f != null)
+                if (f != null && (f.Life = NmrqLifeLeft(p, f)) > 0)
                     b.Own.Add(f);
             }
             if (s < 0 || id != (p.NmrqStep[s] > 0 ? p.NmrqStep[s] + 1 : ConfigData(115, s + 1) - 4)
@@ -1433,10 +1444,35 @@ namespace GameServer
             Player p = m_server.Player;
             p.NmrqStep[NmrqSection(b.DuplicateId)] = b.DuplicateId;
             p.NmrqHighest = Math.Max(p.NmrqHighest, b.DuplicateId);
+            m_server.Log("tcp: manzu " + b.DuplicateId + " won, the heroes' life left " + string.Join(", ", b.Own.ConvertAll(f => f.Id + ": " + NmrqLifeLeft(p, OwnFighter(p, f.Id))).ToArray()));
         }
 
-        // The auto battle of a section (its number) wins its stages passed before, each with its
-        // coins: the answer names the last, then each stage's award (1021, the stage as condition).
+        // CMsgBattleTimeCheck, sent before a fight's check: battle id, n, [type, crit, hero, target,
+        // skill, time, damage (a heal: less than 0)]. The hits an invasion fight dealt the player's
+        // heroes stay off their life (at most their whole life, at least none).
+        [Handles(MSG_BATTLE_TIME_CHECK)]
+        void OnBattleTimeCheck(MsgReader r)
+        {
+            int battleId = r.Int();
+            Player p = m_server.Player;
+            Battle b = p.Battle;
+            if (b == null || b.Id != battleId || NmrqSection(b.DuplicateId) < 0)
+                return;
+            for (int n = r.Byte(), i = 0; i < n; i++)
+            {
+                r.Byte(); r.Byte(); r.Int64();
+                long target = r.Int64();
+                r.Int(); r.Int();
+                int damage = r.Int();
+                Fighter f = b.Own.Exists(x => x.Id == target) ? OwnFighter(p, target) : null;
+                if (f != null)
+                    p.NmrqLife[target] = Math.Max(0, Math.Min(NmrqLifeLeft(p, f) - damage, f.Life));
+            }
+        }
+
+        // The auto battle of a section (its number) wins its stages passed before, each paying its
+        // row (duplicate_type.csv): the answer names the last, then each stage's award (1021, the
+        // stage as condition).
         [Handles(MSG_MAN_ZU_OPT, 4)]
         void OnNmrqAuto(MsgReader r)
         {
@@ -1453,8 +1489,10 @@ namespace GameServer
             SendNmrq(4, last);
             for (int id = from; id <= last; id++)
             {
-                ChangeMoney(300);
-                Send(MSG_AWARD_PRIZE, new MsgWriter().Byte(0).Int(id).Int(0).Byte(1).Byte(1).Byte(0).Int(1).Int(300));
+                int money = StageValue(id, DUP_MONEY), exp = StageValue(id, DUP_PLAYER_EXP);
+                ChangeMoney(money);
+                AddExp(exp);
+                SendStagePrizes(id, 0, money, exp, 0);
             }
             p.NmrqStep[s] = last;
         }
@@ -1474,7 +1512,7 @@ namespace GameServer
             SendNmrq(5);
         }
 
-        // A reset takes every section back to its start.
+        // A reset takes every section back to its start, and the heroes' life back to whole.
         [Handles(MSG_MAN_ZU_OPT, 6)]
         void OnNmrqReset(MsgReader r)
         {
@@ -1487,6 +1525,7 @@ namespace GameServer
             }
             p.NmrqResetsUsed++;
             p.NmrqStep = new int[5];
+            p.NmrqLife.Clear();
             SendFunUserTimes(FUN_USER_MAN_ZU_RESET_USE, p.NmrqResetsUsed);
             SendNmrq(6);
         }

@@ -68,6 +68,7 @@ namespace GameServer
             public const int MysteryRefreshFun = 3021;      // fun_config: refreshes and their fee
             public const int MysteryRefreshTimes = 48;      // FUN_TIMES_TYPE_SMYSTER_REFRUSH
             public const int MysteryStockSize = 4;
+            public const byte MysteryFirst = 2, MysteryLast = 5;   // stShopOpt.TYPE SHOP_MYSTERY_NORMAL..GOLD
             public const int MysteryShopCity = 101;         // where it stands: Luoyang (city_type.csv)
             public const short MoneyBuy = 1500;             // stCoinBuyOpt
             public const short Action = 1011;               // stAction
@@ -230,6 +231,21 @@ namespace GameServer
             if (row == null || Tables.Int(row, ShopColType) != shopType)
             {
                 ShopTip("This item is not sold here.");
+                return;
+            }
+            // The mystery shop sells only while it is open, each good of its stock once.
+            bool sold = false;
+            if (shopType >= ShopMsg.MysteryFirst && shopType <= ShopMsg.MysteryLast
+                && (shopType != p.MysteryShopType || !p.MysteryStock.TryGetValue(shopItemId, out sold) || sold))
+            {
+                ShopTip(shopType != p.MysteryShopType ? "The mystery shop is closed." : sold ? "This item is sold out." : "This item is not sold here.");
+                return;
+            }
+            // A hero the player already has is not sold again.
+            int good = Tables.Int(row, ShopColItem);
+            if (Tables.Row("dict_generals_type.csv", good) != null && p.Heroes.Exists(h => h.Partner == good / 1000))
+            {
+                ShopTip("You already have this hero.");
                 return;
             }
             int limitType = Tables.Int(row, ShopColLimitType);

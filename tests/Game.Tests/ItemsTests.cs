@@ -689,24 +689,46 @@ public class ItemsTests
     }
 
     // Fast equip puts an item on every empty slot it fits; fast unequip takes them all off; one-key
-    // strengthening raises what the hero wears as far as the coins go.
+    // strengthening raises what the hero wears as far as the coins go. The hero's force (and with it
+    // the player's, 1014 type 0x28) counts what he wears: each piece's rows (strengthening, stars,
+    // quality, break-through, as the client reckons its attributes) add their Force.
     [Fact]
     public void FastEquipStrengthenAndUnEquip()
     {
         OpenHero();
+        int force = RoleForce(), total = CData.role.saveTotalForce;
         Assert.True(Script.Tap(Slots + "BtnFastEquip"));
         Script.Frames(10);
         long role = CGlobalData.nowSelectRoleID;
         var worn = CData.item.GetAllEquipment().Where(i => i.nSaverID == role).ToList();
         Assert.True(worn.Count >= 2);
+        Until(() => RoleForce() > force);
+        int equipped = RoleForce();
+        Assert.True(equipped > force);
+        Assert.Equal(total + equipped - force, CData.role.saveTotalForce);
         int levels = worn.Sum(i => i.nStrengthLev);
         Assert.True(Script.Tap(Slots + "BtnFastStrengthen"));
         Script.Frames(10);
         Assert.True(CData.item.GetAllEquipment().Where(i => i.nSaverID == role).Sum(i => i.nStrengthLev) > levels);
+        Until(() => RoleForce() > equipped);
+        int strengthened = RoleForce();
+        Assert.True(strengthened > equipped);
+        Assert.Equal(total + strengthened - force, CData.role.saveTotalForce);
+        // Taken off, the pieces' force goes (the god weapon, slot 7, stays worn with its strengthening).
         Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
         Script.Frames(10);
         Assert.Empty(CData.item.GetAllEquipment().Where(i => i.nSaverID == role));
+        Until(() => RoleForce() < strengthened);
+        Assert.True(RoleForce() < strengthened);
+        Assert.Equal(total + RoleForce() - force, CData.role.saveTotalForce);
         BackFromHero();
+    }
+
+    // The force the hero's screen shows.
+    static int RoleForce()
+    {
+        string shown = Script.Show(RGR + "RoleForceInfo/txtRoleForce");
+        return int.Parse(shown.Substring(shown.LastIndexOf(' ') + 1));
     }
 
     // GuanYu's god weapon (slot 7, two stars at the start): its star panel's down-star button asks

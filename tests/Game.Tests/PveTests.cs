@@ -335,24 +335,30 @@ public class PveTests
 
     // The Nanman invasion (config.csv 112-115: two sections of five stages, 510101-510105 and
     // 510201-510205): section 1 stands at its second stage, passed before; its third is fought with
-    // the line-up picked and won, the auto battle wins the two after (their coins listed); the day's
-    // reset takes every section back, and another is bought for gold.
+    // the line-up picked and won, its fourth from the result: each pays its coins (duplicate_type.csv
+    // award_money), and the heroes keep the life the fights left them; the auto battle wins the
+    // fifth (its coins listed); the day's reset takes every section and the heroes' life back, and
+    // another is bought for gold.
     [Fact]
     public void NanmanIsFoughtAutoBattledResetAndBought()
     {
         const string Panel = "NMRQActivePanel(Clone)", Main = Panel + "/MainPanel";
         OpenActivity(3011, "NMRQActivePanel");
         Assert.Contains("Point1/txtProcess: 2/5", ShowWhen(Main, "Point1/txtProcess: 2/5"));
-        Assert.True(Script.Run(new[] { "tap " + Main + "/Point1/BtnBattle", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
-        Assert.Contains("ContinueContainer/Procent: 3/5", FightToItsEnd("WinNMRQ", "ContinueContainer/btnExit"));
-        Assert.True(Script.Wait("NMRQActivePanel"));
-        Assert.Contains("Point1/txtProcess: 3/5", ShowWhen(Main, "Point1/txtProcess: 3/5"));
         int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Run(new[] { "tap " + Main + "/Point1/BtnBattle", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        Assert.Contains("ContinueContainer/Procent: 3/5", FightToItsEnd("WinNMRQ", "ContinueContainer/btnGo"));
+        Assert.Contains("ContinueContainer/Procent: 4/5", FightToItsEnd("WinNMRQ", "ContinueContainer/btnExit"));
+        Assert.True(Script.Wait("NMRQActivePanel"));
+        Assert.Contains("Point1/txtProcess: 4/5", ShowWhen(Main, "Point1/txtProcess: 4/5"));
+        Assert.Equal(coins + 600, CData.playerInfo.nMoney);
+        Assert.True(Until(() => CData.duplicate.lstNMRQRole.Count > 0 && CData.duplicate.lstNMRQRole.Exists(r => r.nLife < r.nMaxLife)));
+        coins = CData.playerInfo.nMoney;
         Assert.True(Script.Tap(Main + "/Point1/BtnAutoBattle"));
-        Assert.True(Until(() => CData.playerInfo.nMoney == coins + 600));
-        string wipe = ShowWhen(Panel + "/WipePanel", "Index/IndexLabel: Round 2");
-        Assert.Contains("Process/Index/IndexLabel: Round 2", wipe);
-        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(wipe, "UIItemIcon0/txtAmount: 300").Count);
+        Assert.True(Until(() => CData.playerInfo.nMoney == coins + 300));
+        string wipe = ShowWhen(Panel + "/WipePanel", "Index/IndexLabel: Round 1");
+        Assert.Contains("Process/Index/IndexLabel: Round 1", wipe);
+        Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(wipe, "UIItemIcon0/txtAmount: 300").Count);
         Assert.True(Script.Tap(Panel + "/WipePanel/BGSprite/Center/btnSure"));
         Assert.Contains("Point1/txtProcess: 5/5", ShowWhen(Main, "Point1/txtProcess: 5/5"));
         Assert.Null(GameObject.Find(Main + "/Point1/BtnBattle"));
@@ -361,6 +367,7 @@ public class PveTests
         string shown = ShowWhen(Main, "Resets left: 0");
         Assert.Contains("Point1/txtProcess: 0/5", shown);
         Assert.Contains("ActiveReset/txtTimes: Resets left: 0", shown);
+        Assert.True(Until(() => CData.duplicate.lstNMRQRole.Count > 0 && CData.duplicate.lstNMRQRole.TrueForAll(r => r.nLife == r.nMaxLife)));
         // None left: the reset offers one for gold.
         Assert.True(Script.Run(new[] { "tap " + Main + "/ActiveReset/BtnReset", "wait CommonBuyPanel" }));
         Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtValue: 20"));
@@ -523,7 +530,9 @@ public class PveTests
         Assert.True(Script.Run(new[] { "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
         string slot = ShowWhen(Main + "/TeamPanel/Teamate0", "HaveTeam/GeneralName: GuanYu");
         Assert.Contains("HaveTeam/GeneralName: GuanYu", slot);
-        Assert.Contains("HaveTeam/BattleBG/BattleLabel: 740", slot);
+        // His force: 500 a star, 20 a level and what he wears (the god weapon: its stars' force).
+        GameServer.Player me = Player.Program.Server.Player;
+        Assert.Contains("HaveTeam/BattleBG/BattleLabel: " + GameServer.GameSession.HeroForce(me, me.FindHero(20001)), slot);
         Assert.Equal(20001, CData.role.GetTeamBossEstablish());
         // The team's two fights of the day (1025/4), the hero by hand against the boss: each won (the
         // team's win, no award), one fight fewer left; then none is left.

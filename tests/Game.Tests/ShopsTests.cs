@@ -377,6 +377,44 @@ public class ShopsTests
         Assert.Equal(0, CData.shop.nMySteryShopType);
     }
 
+    // The mystery shop (open in its hours: the stand-in's call moves the server's clock there) sells
+    // each good of its stock once: a good bought is refused the second time, and once its hours are
+    // over (the clock moved out, the shop's goods still listed) a buy is refused; nothing is taken.
+    // The shop is left on its treasure tab.
+    [Fact]
+    public void MysteryShopSellsAGoodOnceAndOnlyInItsHours()
+    {
+        Assert.True(GameSession.OpenMysteryShop(2));
+        CityFixture.Until(() => CData.shop.nMySteryShopType == 2);
+        try
+        {
+            OpenShop();
+            Assert.True(Script.Tap(Shop + "ButtonList/BtnBlackMarketShop"));
+            Assert.Contains("0/1/CurrencyUnit/value", Script.Show(Shop + "ShopInfo/ItemList"));
+            int coins = CData.playerInfo.nMoney, gold = CData.playerInfo.nEMoney;
+            Buy("0/0");
+            Assert.StartsWith("You bought ", TipPanel.s_strTipPanelTip);
+            Assert.True(CData.playerInfo.nMoney < coins || CData.playerInfo.nEMoney < gold);
+            coins = CData.playerInfo.nMoney;
+            gold = CData.playerInfo.nEMoney;
+            Buy("0/0");
+            Assert.Equal("This item is sold out.", TipPanel.s_strTipPanelTip);
+            Assert.True(GameSession.OpenMysteryShop(0));
+            CityFixture.Until(() => CData.shop.nMySteryShopType == 0);
+            Buy("0/1");
+            Assert.Equal("The mystery shop is closed.", TipPanel.s_strTipPanelTip);
+            Assert.Equal(coins, CData.playerInfo.nMoney);
+            Assert.Equal(gold, CData.playerInfo.nEMoney);
+            Assert.True(Script.Tap(Shop + "ButtonList/BtnTreasureShop"));
+            BackToCity();
+        }
+        finally
+        {
+            GameSession.OpenMysteryShop(0);
+        }
+        Assert.Equal(0, CData.shop.nMySteryShopType);
+    }
+
     // The equipment draw's "+" buys its material in bulk: ten more on the buy page, one request for
     // eleven at shop_item.csv's price each.
     [Fact]
@@ -470,10 +508,13 @@ public class ShopsTests
 
     // The recruit screen's hero shop (config.csv 2052 opens it) lists shop_item.csv's heroes; one
     // the hero points reach is bought for its gold after the confirm page, one they don't is not offered.
+    // The hero bought joins the heroes: owned in the shop, not greyed in the heroes' list. (The second
+    // account buys him, so that the first keeps ZhaoYun to recruit from his fragments; then back as the first.)
     [Fact]
     public void BuyAHeroInTheGeneralShop()
     {
         const string Cell = "GeneralShopPanel(Clone)/Center/GameObject/RoleScrollView/GeneralShopItem(Clone)";
+        AccountTests.SignIn("second");
         Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnJoin"));
         Assert.True(Script.Wait("LotteryGeneralPanel"));
         Assert.True(Script.Tap("LotteryGeneralPanel(Clone)/Main/GeneralShop"));
@@ -492,11 +533,19 @@ public class ShopsTests
         Script.Frames(5);
         Assert.Equal(gold - 300, CData.playerInfo.nEMoney);
         Assert.Equal(bought + 1, CData.shop.GetShopItemBuyTimes(19, 1901));
+        Transform zhaoYun = System.Array.Find(GameObject.Find(Cell).transform.parent.GetComponentsInChildren<GeneralShopItem>(), c => c.transform.Find("RoleName/txtRoleName").GetComponent<UILabel>().text.EndsWith("ZhaoYun")).transform;
+        Assert.True(zhaoYun.Find("Have").gameObject.activeSelf);
+        Assert.False(zhaoYun.Find("Buy").gameObject.activeSelf);
         Assert.True(Script.Tap("GeneralShopPanel(Clone)/Mask"));
         Script.Frames(5);
         Assert.Null(GameObject.Find("GeneralShopPanel(Clone)"));
         BackToCity();
         Assert.Null(GameObject.Find("LotteryGeneralPanel(Clone)"));
+        Assert.True(Script.Run(new[] { "frames 31", "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnRole", "wait RoleListPanel", "frames 3" }));
+        Assert.Contains("RoleName/txtRoleName: [e7e7e7]ZhaoYun", Script.Show("RoleListPanel(Clone)/Anchor-Center/GameObject/RoleScrollView/GameObject"));
+        BackToCity();
+        AccountTests.SignIn("test");
+        Assert.Equal(10001, CData.playerInfo.nAccountID);
     }
 
     // The gold wheel (activity 57): a spin costs config.csv 353's gold; the needle stops on the
