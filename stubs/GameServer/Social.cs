@@ -746,12 +746,12 @@ namespace GameServer
             {
                 Hero best = p.Heroes.Count > 0 ? p.Heroes[0] : null;
                 foreach (Hero h in p.Heroes)
-                    if (HeroForce(h) > HeroForce(best))
+                    if (HeroForce(p, h) > HeroForce(p, best))
                         best = h;
                 if (best != null)
                 {
                     me.Heroes.Add(new OtherHero { Id = best.Id, TypeId = best.TypeId, Level = best.Level, Star = best.Star });
-                    add(me, HeroForce(best), best.TypeId);
+                    add(me, HeroForce(p, best), best.TypeId);
                 }
                 // Another player's hero has the force his card gives it (1423: his power shared among his heroes).
                 foreach (OtherPlayer o in m_server.Others)
@@ -772,7 +772,7 @@ namespace GameServer
                     own += stars;
             else if (board == RANK_ZHEN_FA)
                 foreach (long id in p.Phalanx.Values)
-                    own += p.FindHero(id) != null ? HeroForce(p.FindHero(id)) : 0;
+                    own += p.FindHero(id) != null ? HeroForce(p, p.FindHero(id)) : 0;
             else if (board >= RANK_HONOR_LAND && board <= RANK_HONOR_CLOUD)
                 own = p.AreaHonor[board - RANK_HONOR_LAND];
             else if (board == RANK_AWAKE_POINTS && p.Events.Exists(e => e.Id == 5901))

@@ -659,7 +659,7 @@ public class SocialTests
         // the partners' board: each player's strongest hero, the player's by his heroes' force
         int best = 0;
         foreach (Hero h in World.Player.Heroes)
-            best = System.Math.Max(best, GameSession.HeroForce(h));
+            best = System.Math.Max(best, GameSession.HeroForce(World.Player, h));
         Assert.True(Script.Tap(Rank + "/ButtonList/RolesButtons/BtnPartner"));
         Assert.Contains("sprTitle/title/value: " + best, Script.Show(Rank + "/RankList"));
         // the instances' tab opens on the stars' board: the player's stages' stars (the others keep none)
