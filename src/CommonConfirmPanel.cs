@@ -111,7 +111,9 @@ public class CommonConfirmPanel : MonoBehaviour
 	private object OnLoadUIComplete(params object[] objs)
 	{
 		int nID = EventDispatcher.GetParamValue<int>(0, objs);
-		if (nID != 6001)
+		// Only the dialog just loaded (the event's panel) takes the texts: one closed in this frame
+		// is still registered until its OnDestroy and would take them from its successor.
+		if (nID != 6001 || EventDispatcher.GetParamValue<GameObject>(1, objs) != gameObject)
 		{
 			return null;
 		}

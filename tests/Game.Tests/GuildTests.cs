@@ -940,14 +940,7 @@ public class GuildTests
         Assert.Contains("Score: 1000", result);
         CloseFightResult();
         Run("wait CorpResBossPanel", "wait CommonConfirmPanel");
-        // The prompt may come up while the map loads and again once the boss's panel is back.
-        string prompt = Script.Show("CommonConfirmPanel(Clone)/PanelMain");
-        for (int i = 0; i < 40 && (prompt == null || !prompt.Contains("content:")); i++)
-        {
-            Script.Frames(5);
-            prompt = Script.Show("CommonConfirmPanel(Clone)/PanelMain");
-        }
-        Assert.Contains("content: The resource boss is gone", prompt);
+        Assert.Contains("content: The resource boss is gone", Script.Show("CommonConfirmPanel(Clone)/PanelMain"));
         Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
         Run("tap CommonConfirmPanel(Clone)/PanelMain/btnOK1", "frames 10");
         Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
