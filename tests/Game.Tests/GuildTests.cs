@@ -742,9 +742,10 @@ public class GuildTests
             Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
             Leave();
             Player.Program.Server.SetLevel(14);
-            for (int i = 0; i < 20 && CData.playerInfo.IsFunOpen(4018); i++)
+            // The HUD redraws its menu at its next half-second tick (CStageDefine.UI_RED_POINT_CHECK_TIME),
+            // up to 16 frames after the function list changed: ten frames fell short of it now and then.
+            for (int i = 0; i < 20 && (CData.playerInfo.IsFunOpen(4018) || UnityEngine.GameObject.Find(BtnCorp) != null); i++)
                 Script.Frames(5);
-            Script.Frames(10);
             Assert.Null(UnityEngine.GameObject.Find(BtnCorp));
         }
         finally
