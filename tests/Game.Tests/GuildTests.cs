@@ -742,9 +742,10 @@ public class GuildTests
             Assert.Equal("1", UnityEngine.StandIn.Host.LoadedSceneName);
             Leave();
             Player.Program.Server.SetLevel(14);
-            for (int i = 0; i < 20 && CData.playerInfo.IsFunOpen(4018); i++)
+            // The HUD redraws its menu at its next half-second tick (CStageDefine.UI_RED_POINT_CHECK_TIME),
+            // up to 16 frames after the function list changed: ten frames fell short of it now and then.
+            for (int i = 0; i < 20 && (CData.playerInfo.IsFunOpen(4018) || UnityEngine.GameObject.Find(BtnCorp) != null); i++)
                 Script.Frames(5);
-            Script.Frames(10);
             Assert.Null(UnityEngine.GameObject.Find(BtnCorp));
         }
         finally
@@ -940,14 +941,7 @@ public class GuildTests
         Assert.Contains("Score: 1000", result);
         CloseFightResult();
         Run("wait CorpResBossPanel", "wait CommonConfirmPanel");
-        // The prompt may come up while the map loads and again once the boss's panel is back.
-        string prompt = Script.Show("CommonConfirmPanel(Clone)/PanelMain");
-        for (int i = 0; i < 40 && (prompt == null || !prompt.Contains("content:")); i++)
-        {
-            Script.Frames(5);
-            prompt = Script.Show("CommonConfirmPanel(Clone)/PanelMain");
-        }
-        Assert.Contains("content: The resource boss is gone", prompt);
+        Assert.Contains("content: The resource boss is gone", Script.Show("CommonConfirmPanel(Clone)/PanelMain"));
         Assert.Null(UnityEngine.GameObject.Find("familyResBoss"));
         Run("tap CommonConfirmPanel(Clone)/PanelMain/btnOK1", "frames 10");
         Assert.Null(Script.Show("CorpResBossPanel(Clone)"));
