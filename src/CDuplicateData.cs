@@ -2642,8 +2642,9 @@ public class CDuplicateData : Singleton<CDuplicateData>
     // Duplicate types (CDuplicateTypeUnitConfig.nType / CData.fight.GetDuplicateType()) as the fight
     // result screens switch on them: the numbers of CDuplicateTypeConfig.DUPLICATE_TYPE_*. The
     // elite duplicate is the rank duplicate (3), the world mission the action task (20) and the
-    // guild territory mission the city task (21); the city battle, the country war and the martial
-    // arts have no type there and take the free numbers 29, 31 and 32.
+    // guild territory mission the city task (21), the city battle the city guard (6: the fight HUD's
+    // 城池攻防战); the city duplicate, the country war and the martial arts have no type there and
+    // take the free numbers 29, 31 and 32.
     public const int DUPLICATE_TYPE_NORMAL = CDuplicateTypeConfig.DUPLICATE_TYPE_NORMAL;                       // 0
     public const int DUPLICATE_TYPE_ESSENCE = CDuplicateTypeConfig.DUPLICATE_TYPE_ESSENSE;                     // 1
     public const int DUPLICATE_TYPE_TEAM_TERRITORY = CDuplicateTypeConfig.DUPLICATE_TYPE_TEAM_ACTIVITY;        // 4
@@ -2664,7 +2665,7 @@ public class CDuplicateData : Singleton<CDuplicateData>
     public const int DUPLICATE_TYPE_CORP_RES_BOSS = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_RES_BOSS;       // 26
     public const int DUPLICATE_TYPE_CORP_PVP = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_RES_PVP;             // 27
     public const int DUPLICATE_TYPE_GUILD_WAR = CDuplicateTypeConfig.DUPLICATE_TYPE_FAMILY_PVP;                // 28
-    public const int DUPLICATE_TYPE_FIGHT_CITY = 29;
+    public const int DUPLICATE_TYPE_FIGHT_CITY = CDuplicateTypeConfig.DUPLICATE_TYPE_CITY_GUARD;               // 6
     public const int DUPLICATE_TYPE_EXPEDITION = CDuplicateTypeConfig.DUPLICATE_TYPE_EXPEDITION;               // 30
     public const int DUPLICATE_TYPE_COUNTRY = 31;
     public const int DUPLICATE_TYPE_MARTIAL = 32;
@@ -2673,7 +2674,7 @@ public class CDuplicateData : Singleton<CDuplicateData>
     public enum DUPLICATE_TYPE
     {
         DUPLICATE_TYPE_ELITE = CDuplicateTypeConfig.DUPLICATE_TYPE_RANK_ACTIVITY,                   // 3
-        DUPLICATE_TYPE_CITY = CDuplicateTypeConfig.DUPLICATE_TYPE_CITY_GUARD,                       // 6
+        DUPLICATE_TYPE_CITY = 29,
         DUPLICATE_TYPE_WORLD_BOSS = CDuplicateTypeConfig.DUPLICATE_TYPE_WORLD_BOSS,                 // 12
         DUPLICATE_TYPE_GUILD_TERRITORY_MISSION = CDuplicateTypeConfig.DUPLICATE_TYPE_CITY_TASK,     // 21
     }

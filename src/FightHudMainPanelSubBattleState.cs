@@ -88,6 +88,8 @@ public class FightHudMainPanelSubBattleState : MonoBehaviour {
             case (int)EDuplicateType.DUEL_CAMP:   //经典决斗
             case (int)EDuplicateType.TRIAL_CAMP:   //试练战场
             case CDuplicateTypeConfig.DUPLICATE_TYPE_EXPEDITION:   // the expedition, fought as the arena
+            case CDuplicateTypeConfig.DUPLICATE_TYPE_MINE:         // the mine's rob, likewise
+            case CDuplicateTypeConfig.DUPLICATE_TYPE_CITY_GUARD:   // a city post's challenge, likewise
                 PlayWaitTime();
                 // The mask stays up until OnCheckNextTime reaches 0.
                 EventDispatcher.GameWorld.DispatchEvent("event_fight_hud_battle_mask_ui_show");

@@ -69,7 +69,7 @@ namespace GameServer
         };
     }
 
-    /// <summary>A monster roaming the world map (dict_monster_npc.csv's batch and NPC); Status 0 free, 1 in a fight.</summary>
+    /// <summary>A monster roaming the world map (dict_monster_npc.csv's batch and NPC); Status 0 free, 1 in a fight, 2 beaten (gone).</summary>
     public class WorldMonster
     {
         public int Id;
@@ -102,7 +102,7 @@ namespace GameServer
         };
     }
 
-    /// <summary>Another player digging in the mine (Level decides a rob: the player wins against a lower one);
+    /// <summary>Another player digging in the mine (a rob fights his heroes, dict_generals_type.csv's);
     /// for a robber of the player, what was taken and when.</summary>
     public class MineDigger
     {
@@ -110,6 +110,7 @@ namespace GameServer
         public string Name = "";
         public int Level;
         public int Force;
+        public int[] Heroes = new int[3];
         public int ItemTypeId;
         public int Amount;
         public int RobbedAt;
@@ -120,8 +121,8 @@ namespace GameServer
         /// <summary>Who digs in the mine beside the player, and who robbed the player there.</summary>
         public readonly List<MineDigger> MineDiggers = new List<MineDigger>
         {
-            new MineDigger { Id = 20005, Name = "ZhangJiao", Level = 25, Force = 9000 },
-            new MineDigger { Id = 20001, Name = "CaoCao", Level = 40, Force = 52000 },
+            new MineDigger { Id = 20005, Name = "ZhangJiao", Level = 25, Force = 9000, Heroes = new[] { 103010, 0, 0 } },
+            new MineDigger { Id = 20001, Name = "CaoCao", Level = 40, Force = 52000, Heroes = new[] { 101010, 102010, 0 } },
         };
 
         public readonly List<MineDigger> MineRobbers = new List<MineDigger>
@@ -153,9 +154,10 @@ namespace GameServer
         public int TradeRefreshTimes;
         public int Honor;
 
-        // Tavern (CCityPubInfo): today's games played, this game's rounds and wins (bit per round).
+        // Tavern (CCityPubInfo): the heroes met there (each game played out or hero sent away brings
+        // the next: GameSession.PubHero), today's games played, this game's rounds and wins (bit per round).
         public int PubCity = 101;
-        public int PubGeneralsTypeId = 101010;   // dict_generals_type.csv's heroes
+        public int PubHeroesMet = 1;
         public int PubGames;
         public int PubRounds;
         public int PubWinFlag;
@@ -187,6 +189,12 @@ namespace GameServer
 
         // When the cooldown after a world monster's fight ends (unix seconds; config.csv's 907).
         public int WorldMonsterCDEnd;
+
+        // The world monster (its id) of the player's last fight with one.
+        public int WorldMonsterFought;
+
+        // The city and post of the player's last challenge of a post.
+        public int ChallengedCity, ChallengedPost;
     }
 
     public partial class GameSession
@@ -300,8 +308,11 @@ namespace GameServer
         // CMsgFightWorldMonster {int monster}: a fight with a world monster. A monster that is gone is
         // answered stFightWorldMonster {int 1: refreshed}, one already in a fight {int 2}, any while
         // the player's cooldown runs {int 3}. Otherwise the monster is in this player's fight (its
-        // state sent to the map, stWorldMonsterList type 1) and the cooldown starts;
-        // the fight itself is the battle engine's, not this stand-in's.
+        // state sent to the map, stWorldMonsterList type 1), the cooldown starts and the fight
+        // starts: the stage line-up (establish type 1) against the monster's duplicate
+        // (dict_monster_npc.csv), whose monsters (monster_type.csv) fight with monster_data.csv's
+        // level, life, attack and defence, shown as a hero (dict_generals_type.csv) as the stand-in's
+        // other monsters are.
         [Handles(MSG_FIGHT_WORLD_MONSTER)]
         void OnFightWorldMonster(MsgReader r)
         {
@@ -313,8 +324,51 @@ namespace GameServer
                 Send(MSG_FIGHT_WORLD_MONSTER, new MsgWriter().Int(m == null ? 1 : m.Status == 1 ? 2 : 3));
                 return;
             }
+            string[] npc = Tables.Rows("dict_monster_npc.csv").Find(o => Tables.Int(o, 0) == m.BatchId && Tables.Int(o, 1) == m.NpcId);
+            Battle b = new Battle { DuplicateId = npc == null ? 0 : Tables.Int(npc, 3), Type = 0 };
+            b.Own.AddRange(StageFighters(p));
+            foreach (string[] type in Tables.Rows("monster_type.csv"))
+            {
+                string[] data = Tables.Int(type, 1) == b.DuplicateId ? Tables.Row("monster_data.csv", Tables.Int(type, 2)) : null;
+                if (data != null)
+                    b.Enemy.Add(new Fighter { Id = Tables.Int(type, 0), TypeId = 104010, Level = Tables.Int(data, 6), Life = Tables.Int(data, 7), Attack = Tables.Int(data, 8), Defend = Tables.Int(data, 10) });
+            }
+            if (b.Own.Count == 0 || b.Enemy.Count == 0)
+            {
+                m_server.Log("tcp: world monster " + id + " fight refused");
+                return;
+            }
             m.Status = 1;
             p.WorldMonsterCDEnd = Player.UnixNow() + Tables.Int(Tables.Row("config.csv", CD_WORLD_MONSTER), 1);
+            p.WorldMonsterFought = m.Id;
+            SendWorldMonsters(1, new List<WorldMonster> { m });
+            StartStageBattle(b, npc[9]);
+        }
+
+        const int CONFIG_WORLD_MONSTER_PRIZE = 331;
+
+        // The fight's end, as the client's report judged it: beaten, the monster is gone (status 2:
+        // the map takes it off) and its prize (config.csv's 331: the item of its class, data1-3,
+        // dict_monster_npc.csv) goes to the bag, told as the fight's award (1021) before its result;
+        // not beaten, it is free again.
+        void EndWorldMonsterFight(Battle b, bool won)
+        {
+            Player p = m_server.Player;
+            WorldMonster m = m_server.WorldMonsters.Find(x => x.Id == p.WorldMonsterFought);
+            if (m == null)
+                return;
+            m.Status = (byte)(won ? 2 : 0);
+            if (won)
+            {
+                m_server.WorldMonsters.Remove(m);
+                string[] npc = Tables.Rows("dict_monster_npc.csv").Find(o => Tables.Int(o, 0) == m.BatchId && Tables.Int(o, 1) == m.NpcId);
+                int item = Tables.Int(Tables.Row("config.csv", CONFIG_WORLD_MONSTER_PRIZE), Tables.Int(npc, 11));
+                if (item != 0)
+                {
+                    GiveItem(item, 1);
+                    SendAwardPrize(new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(item, 1) });
+                }
+            }
             SendWorldMonsters(1, new List<WorldMonster> { m });
         }
 
@@ -410,10 +464,10 @@ namespace GameServer
             Send(MSG_MIN_REVENGE_PLAYER_LIST, w);
         }
 
-        // CMsgMinOccupy act 1 {long target, 0, 0}: the player robs a digger. stMinOccupyOpt: byte act
-        // (3 won, 4 lost, 5 the target is not in the mine), long target, int item type, int amount.
-        // The fight is the battle engine's; here a digger of a lower level than the player's is beaten.
-        // With no robs left the diggers' list is sent again (its robs left, 0).
+        // CMsgMinOccupy act 1 {long target, 0, 0}: the player robs a digger: a fight of the stage
+        // line-up (establish type 1) against the digger's heroes (duplicate_type.csv's mine rob).
+        // A target not in the mine is answered stMinOccupyOpt {byte act 5, long target, int item
+        // type, int amount}; with no robs left the diggers' list is sent again (its robs left, 0).
         [Handles(MSG_MIN_OCCUPY, 1)]
         void OnMineRob(MsgReader r)
         {
@@ -431,9 +485,64 @@ namespace GameServer
                 Send(MSG_MIN_OCCUPY, new MsgWriter().Byte(5).Int64(target).Int(0).Int(0));
                 return;
             }
+            Battle b = new Battle { DuplicateId = MineRobDuplicateId, Type = 0, RivalId = d.Id, Foe = CityFoe(d.Id, d.Name, d.Level, 1, d.Heroes) };
+            b.Own.AddRange(StageFighters(p));
+            b.Enemy.AddRange(b.Foe.Heroes);
+            if (b.Own.Count == 0 || b.Enemy.Count == 0)
+            {
+                m_server.Log("tcp: mine rob of " + target + " refused");
+                return;
+            }
             p.MineRobsMade++;
-            bool won = d.Level < p.Level;
-            Send(MSG_MIN_OCCUPY, new MsgWriter().Byte(won ? 3 : 4).Int64(target).Int(won ? MineRobItem : 0).Int(won ? MineRobAmount : 0));
+            StartBattle(b);
+        }
+
+        const int MineRobDuplicateId = 190001;
+
+        // The rob's end, as the client's report judged it: won, the digger's stone is the player's (the
+        // mine's bag); either way stMinOccupyOpt tells it (3 won: the item type and amount robbed, shown
+        // by the fight's result; 4 lost) before the result.
+        void EndMineRob(Battle b, bool won)
+        {
+            Player p = m_server.Player;
+            if (won)
+            {
+                int had;
+                p.MineFinds.TryGetValue(MineRobItem, out had);
+                p.MineFinds[MineRobItem] = had + MineRobAmount;
+            }
+            Send(MSG_MIN_OCCUPY, new MsgWriter().Byte(won ? 3 : 4).Int64(b.RivalId).Int(won ? MineRobItem : 0).Int(won ? MineRobAmount : 0));
+        }
+
+        // Another player of the city world (a digger, a post's holder) as a fight's enemy: his heroes
+        // (dict_generals_type.csv's types; 0 none) fight as the arena's players' do (Server.NewRival),
+        // at his level, their life by it.
+        static Rival CityFoe(long id, string name, int level, int face, int[] heroes)
+        {
+            Rival foe = new Rival { Id = id, Name = name, Level = level, Lookface = face };
+            for (int i = 0; i < heroes.Length; i++)
+                if (heroes[i] != 0)
+                    foe.Heroes.Add(new Fighter { Id = id * 10 + i, TypeId = heroes[i], Level = level, Life = 60 * level, Attack = 50, Defend = 20 });
+            return foe;
+        }
+
+        // The city world's fights, by their duplicate_type.csv type: a city post's challenge (6, the
+        // city guard), the mine's rob (19), a world monster's (23).
+        static bool IsCityWorldFight(int duplicate)
+        {
+            int type = Tables.Int(Tables.Row("duplicate_type.csv", duplicate) ?? new string[0], 2);
+            return type == 6 || type == 19 || type == 23;
+        }
+
+        void EndCityWorldFight(Battle b, bool won)
+        {
+            int type = Tables.Int(Tables.Row("duplicate_type.csv", b.DuplicateId), 2);
+            if (type == 19)
+                EndMineRob(b, won);
+            else if (type == 23)
+                EndWorldMonsterFight(b, won);
+            else
+                EndCityPostFight(b, won);
         }
 
         // CMsgCityList: byte type (0 all cities, 2 one city), byte 0, byte count, [int city, ...].
@@ -510,10 +619,10 @@ namespace GameServer
         public const int CityFightsADay = 5;
 
         // CMsgOccupyCityOpt type 2 {byte 2, byte 1, int city, int post, 3 attacking hero ids, 3 zeros}:
-        // a challenge of one of the city's posts. The fight itself is the battle engine's (not this
-        // stand-in's): here the challenge is counted and answered (stOccupyCityOpt type 2, the city,
-        // the fights made); the post stays its holder's. A challenge with no fights left, of a city
-        // or post nobody holds, or with no hero is answered with the city's posts again (type 1).
+        // a challenge of one of the city's posts: counted and answered (stOccupyCityOpt type 2, the
+        // city, the fights made), then fought: the attacking heroes against the holder's
+        // (duplicate_type.csv's city post). A challenge with no fights left, of a city or post nobody
+        // else holds, or with no hero is answered with the city's posts again (type 1).
         [Handles(MSG_OCCUPY_CITY_OPT, 2)]
         void OnChallengeCityPost(MsgReader r)
         {
@@ -521,19 +630,64 @@ namespace GameServer
             r.Byte();
             int city = r.Int();
             int post = r.Int();
-            long hero = r.Int64();
             Player p = m_server.Player;
+            Battle b = new Battle { DuplicateId = CityPostDuplicateId, Type = 0 };
+            for (int i = 0; i < 3; i++)
+            {
+                Fighter f = OwnFighter(p, r.Int64());
+                if (f != null)
+                    b.Own.Add(f);
+            }
             List<CityOfficer> posts;
-            if (p.CityFightsMade >= CityFightsADay + p.CityFightsBought || hero == 0 || !m_server.CityOfficers.TryGetValue(city, out posts) || posts.Find(o => o.Index == post) == null)
+            CityOfficer held = m_server.CityOfficers.TryGetValue(city, out posts) ? posts.Find(o => o.Index == post && o.PlayerId != p.Id) : null;
+            if (p.CityFightsMade >= CityFightsADay + p.CityFightsBought || b.Own.Count == 0 || held == null)
             {
                 SendCityPosts(city);
                 return;
             }
             p.CityFightsMade++;
+            p.ChallengedCity = city;
+            p.ChallengedPost = post;
             MsgWriter w = new MsgWriter().Byte(2).Byte(1).Int(city).Int(0).Int(0).Int(p.CityFightsMade).Int(p.CityFightsBought).Int(0).Int(1000).Int(0).Int(0).Int(0).Byte(0);
             for (int i = 0; i < 6; i++)
                 w.Int64(0);
             Send(MSG_OCCUPY_CITY_OPT, w);
+            b.RivalId = held.PlayerId;
+            b.Foe = CityFoe(held.PlayerId, held.Name, held.Level, held.Face, held.Heroes);
+            b.Enemy.AddRange(b.Foe.Heroes);
+            StartBattle(b);
+        }
+
+        const int CityPostDuplicateId = 60001;
+
+        // The challenge's end, as the client's report judged it: won, the post is the player's (his
+        // post in that city, if any, left for it), its attacking heroes guarding it; the city's
+        // master post makes him the city's master. Lost, the post stays its holder's.
+        void EndCityPostFight(Battle b, bool won)
+        {
+            Player p = m_server.Player;
+            List<CityOfficer> posts;
+            CityOfficer held = m_server.CityOfficers.TryGetValue(p.ChallengedCity, out posts) ? posts.Find(o => o.Index == p.ChallengedPost && o.PlayerId == b.RivalId) : null;
+            if (!won || held == null)
+                return;
+            posts.Remove(held);
+            posts.RemoveAll(o => o.PlayerId == p.Id);
+            long[] guards = new long[6];
+            for (int i = 0; i < b.Own.Count && i < 3; i++)
+                guards[i] = b.Own[i].Id;
+            var mine = new CityOfficer { Index = held.Index, PlayerId = p.Id, Name = p.Name, Level = p.Level, Force = 3000, OccupyTime = Player.UnixNow(), Guards = guards };
+            SetMasterHeroes(mine);
+            posts.Add(mine);
+            CityHold hold;
+            if (mine.Index == 1 && m_server.Cities.TryGetValue(p.ChallengedCity, out hold))
+            {
+                hold.PrefectId = p.Id;
+                hold.PrefectName = p.Name;
+                hold.CorpName = MyGuild() != null ? MyGuild().Name : "";
+                hold.Level = p.Level;
+                hold.Force = mine.Force;
+                hold.OccupyTime = mine.OccupyTime;
+            }
         }
 
         // CMsgOccupyCityOpt type 3 {byte 3, byte 1, int 0, ...}: one more challenge bought at fun_config.csv's
@@ -972,8 +1126,18 @@ namespace GameServer
         void SendTavern()
         {
             Player p = m_server.Player;
-            Send(MSG_QUERY_DRUNKERY_INFO, new MsgWriter().Int(p.PubCity).Int(p.PubGeneralsTypeId).Int(1).Int(100)
+            Send(MSG_QUERY_DRUNKERY_INFO, new MsgWriter().Int(p.PubCity).Int(PubHero(p)).Int(1).Int(100)
                 .Byte(p.PubGames).Byte(p.PubRounds).Byte(p.PubSureWins).Int(p.PubWinFlag).Int(p.PubAwardFlag).Int(0));
+        }
+
+        // The tavern's hero: generals_weekly.csv's hero of the week PubHeroesMet weeks after the
+        // server's (the week of the year as the client counts it, Utils.GetDayOfWeek), round the table.
+        static int PubHero(Player p)
+        {
+            List<string[]> weeks = Tables.Rows("generals_weekly.csv");
+            DateTime now = Server.Now, first = new DateTime(now.Year, 1, 1);
+            int week = first.DayOfWeek != 0 ? (now.DayOfYear - (7 - (int)first.DayOfWeek)) / 7 + 2 : now.DayOfYear / 7 + 1;
+            return weeks.Count == 0 ? 0 : Tables.Int(weeks[(week - 1 + p.PubHeroesMet) % weeks.Count], 1);
         }
 
         // Rounds in a game and games a day (fun_config.csv's 300700 times; task_template.csv's
@@ -1012,6 +1176,7 @@ namespace GameServer
                 p.PubGames++;
                 p.PubRounds = 0;
                 p.PubWinFlag = 0;
+                p.PubHeroesMet++;
             }
             Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(act).Byte(win ? 2 : 3));
         }
@@ -1022,7 +1187,7 @@ namespace GameServer
             Player p = m_server.Player;
             if (p.PubRounds == 0)
             {
-                p.PubGeneralsTypeId = p.PubGeneralsTypeId == 101010 ? 102010 : 101010;
+                p.PubHeroesMet++;
                 Send(MSG_DRUNKERY_OPT, new MsgWriter().Byte(2).Byte(0));
             }
             else

@@ -62,6 +62,33 @@ public class CityWorldTests
         Assert.Equal(CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_NORMAL, CSceneManager.singleton.GetHUDModelType());
     }
 
+    // A fight a tap began: its HUD comes up, the client fights it and the server hears its report;
+    // what the result's part SUB shows (null: not shown).
+    static string FoughtTo(string sub)
+    {
+        // (A walk there first may take a while.)
+        bool fighting = false;
+        for (int i = 0; i < 20 && !fighting; i++)
+            fighting = Script.Wait("FightHUDMainPanel");
+        Assert.True(fighting);
+        for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+            Script.Frames(30);
+        return Script.Show("FightResultPanel(Clone)/SubPanel/" + sub);
+    }
+
+    // The fight's result left by its EXIT (a button of its part or the mask), its won prizes dropped
+    // (CityFixture.DropTheWonPrizes); back where the fight was begun.
+    static void LeaveTheFight(string exit)
+    {
+        for (int i = 0; i < 5 && CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
+        {
+            Script.Frames(Script.SettleFrames * 3);
+            Script.Tap("FightResultPanel(Clone)/" + exit);
+        }
+        Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel));
+        CityFixture.DropTheWonPrizes();
+    }
+
     [Fact]
     public void GoesOutToTheWorldMapAndBack()
     {
@@ -267,7 +294,7 @@ public class CityWorldTests
         GameServer.Player server = Player.Program.Server.Account("test");
         WalkInto(Luoyang);
         Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5" }));
-        Assert.Contains("GameRule/txtTitle: GuanYu", Script.Show("CityPubPanel(Clone)/PanelMain/MeetHero"));
+        Assert.Contains("GameRule/txtTitle: " + CConfig.RoleType.GetRoleTypeByID(CData.cityInfo.nowPubInfo.nGeneralsTypeID).strName, Script.Show("CityPubPanel(Clone)/PanelMain/MeetHero"));
         const string Game = "CityPubPanel(Clone)/PanelMain/ActiveMain";
         // The stand-in's hand loses the odd rounds and wins the even ones, but never a paid guess.
         Assert.True(Script.Run(new[] { "tap CityPubPanel(Clone)/PanelMain/MeetHero/btnStart", "tap " + Game + "/GuessActive/btnModel1", "frames 90" }));
@@ -333,24 +360,30 @@ public class CityWorldTests
         Assert.Equal(gold, CData.playerInfo.nEMoney);
     }
 
+    // The tavern's heroes come from generals_weekly.csv as the games go, the first met the next
+    // week's: not this week's, he is sent away (1449 type 2) for the next, this week's, who stays.
     [Fact]
     public void TavernHeroIsSentAwayButNotTheWeeks()
     {
         const string Rule = "CityPubPanel(Clone)/PanelMain/MeetHero/GameRule";
         GameServer.Player server = Player.Program.Server.Account("test");
-        int hero = server.PubGeneralsTypeId;
+        int met = server.PubHeroesMet;
         // generals_weekly.csv's hero of today.
         string weekly = CConfig.RoleType.GetRoleTypeByID(CConfig.GeneralsWeeklyConfig.GetData(Utils.GetDayOfWeek()).nGenerals).strName;
+        lock (server)
+            server.PubHeroesMet = 1;
         WalkInto(Luoyang);
         Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityPub", "wait CityPubPanel", "frames 5" }));
-        // Another hero is sent away (1449 type 2) for the next, the week's; the week's hero stays.
-        for (int i = 0; i < 2 && TipPanel.s_strTipPanelTip != "The hero of the week cannot be sent away."; i++)
-            Assert.True(Script.Run(new[] { "tap " + Rule + "/btnRefresh", "frames 10" }));
+        Assert.DoesNotContain("txtTitle: " + weekly, Script.Show(Rule));
+        Assert.True(Script.Run(new[] { "tap " + Rule + "/btnRefresh", "frames 10" }));
+        Assert.Contains("txtTitle: " + weekly, Script.Show(Rule));
+        TipPanel.s_strTipPanelTip = string.Empty;
+        Assert.True(Script.Run(new[] { "tap " + Rule + "/btnRefresh", "frames 10" }));
         Assert.Equal("The hero of the week cannot be sent away.", TipPanel.s_strTipPanelTip);
         Assert.Contains("txtTitle: " + weekly, Script.Show(Rule));
         BackToCity();
         lock (server)
-            server.PubGeneralsTypeId = hero;
+            server.PubHeroesMet = met;
     }
 
     [Fact]
@@ -618,13 +651,13 @@ public class CityWorldTests
     public void RumoursTavernAndTradeRowsRefreshAndGoToTheTavern()
     {
         GameServer.Player server = Player.Program.Server.Account("test");
-        int hero = server.PubGeneralsTypeId, news = server.TradeNewsLevel, refreshes = server.TradeRefreshTimes;
-        // Not the week's hero (generals_weekly.csv), who is not sent away; the other one comes.
+        int met = server.PubHeroesMet, news = server.TradeNewsLevel, refreshes = server.TradeRefreshTimes;
+        // The first hero met, not the week's (generals_weekly.csv), who is not sent away; the week's comes.
         int weekly = CConfig.GeneralsWeeklyConfig.GetData(Utils.GetDayOfWeek()).nGenerals;
-        int first = weekly == 101010 ? 102010 : 101010, next = first == 101010 ? 102010 : 101010;
+        int first = weekly == 101010 ? 102010 : 101010, next = weekly;
         lock (server)
         {
-            server.PubGeneralsTypeId = first;
+            server.PubHeroesMet = 1;
             server.TradeNewsLevel = 1;
         }
         try
@@ -654,7 +687,7 @@ public class CityWorldTests
         {
             lock (server)
             {
-                server.PubGeneralsTypeId = hero;
+                server.PubHeroesMet = met;
                 server.TradeNewsLevel = news;
                 server.TradeRefreshTimes = refreshes;
             }
@@ -719,28 +752,44 @@ public class CityWorldTests
     }
 
     [Fact]
-    public void GarrisonChallengeOfAPostIsSentWithAHeroAndCounted()
+    public void GarrisonChallengeOfAPostIsFoughtAndTheWonPostTaken()
     {
         const string Barrack = "CityBarrackPanel(Clone)";
+        GameServer.Server world = Player.Program.Server;
+        GameServer.Player server = world.Account("test");
+        GameServer.CityOfficer held = world.CityOfficers[101].Find(o => o.Index == 2);
+        int madeBefore = server.CityFightsMade;
         WalkInto(Luoyang);
         Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap " + Barrack + "/panel_main/generals_area/generals_item_1" }));
         int made = CData.cityInfo.nowCityOfficalInfo.nFightTimes;
-        // XiahouDun's post, challenged with GuanYu: the challenge is counted (the fight is the battle
-        // engine's), the panel asks again and shows one challenge fewer; the post stays his.
+        // XiahouDun's post, challenged with GuanYu: the challenge is counted and fought (duplicate_type.csv's
+        // city post) against his hero; won, the post is the player's.
         Assert.True(Script.Run(new[]
         {
             "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge",
             "wait BattleRoleSelectPanel",
             "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)",
             "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK",
-            "frames 10",
         }));
-        Assert.Null(Script.Show("BattleRoleSelectPanel(Clone)"));
         Assert.Equal(made + 1, CData.cityInfo.nowCityOfficalInfo.nFightTimes);
-        Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_1"));
-        string challenge = Script.Show(Barrack + "/panel_challenge");
-        Assert.Contains("label_player_name: XiahouDun", challenge);
-        Assert.Contains("GoChallengeCity/label_challenge_time: " + (4 - made + CData.cityInfo.nowCityOfficalInfo.nFightBuyTimes), challenge);
+        string result = FoughtTo("City");
+        Assert.Contains("LabelName_1: XiahouDun", result);
+        Assert.Contains("LabelAttacker: [a2ff00]Won", result);
+        LeaveTheFight("SubPanel/City/BtnExit");
+        Assert.True(Script.Run(new[] { "wait CityBarrackPanel", "frames 10" }));
+        Assert.Contains("generals_item_1/label_generals_name: StandIn", Script.Show(Barrack + "/panel_main"));
+        BackToCity();
+        // His post given back for the other tests, and read again as the barrack opens.
+        lock (world)
+        {
+            world.CityOfficers[101].RemoveAll(o => o.PlayerId == server.Id);
+            world.CityOfficers[101].Add(held);
+            server.CityFightsMade = madeBefore;
+        }
+        WalkInto(Luoyang);
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5" }));
+        Assert.Contains("generals_item_1/label_generals_name: XiahouDun", Script.Show(Barrack + "/panel_main"));
+        Assert.False(CData.cityInfo.GetTotalOccupationCity().ContainsKey(101));
         BackToCity();
     }
 
@@ -773,16 +822,33 @@ public class CityWorldTests
         string rob = Script.Show("MinRobPanel(Clone)/MainPanel");
         Assert.Contains("Bottom/LeftTime: Robs left today: " + left, rob);
         Assert.Contains("GameObject/0/0/name: [ffd97d]VIP0 [8e87cf]ZhangJiao", rob);
-        // ZhangJiao (level 25) is beaten: the rob is counted and takes his Forge Stone (the fight
-        // and its award are the battle engine's).
+        // ZhangJiao's heroes are fought (duplicate_type.csv's mine rob) and beaten: the rob is counted
+        // and his Forge Stone, robbed, is shown and goes to the mine's bag.
+        GameServer.Player server = Player.Program.Server.Account("test");
+        int made = server.MineRobsMade, stones;
+        bool found = server.MineFinds.TryGetValue(240001, out stones);
         Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/Scroll View/GameObject/0/0/button"));
+        string result = FoughtTo("Mine");
+        Assert.Contains("LabelName_1: ZhangJiao", result);
+        Assert.Contains("LabelAttacker: [a2ff00]Won", result);
+        Assert.Contains("AwardItem/txtName: Forge Stone", result);
         Assert.Equal(left - 1, CData.social.ucMinRobLeftTimes);
-        Assert.Equal(240001, CGlobalData.awardMine.awardTypeID);
-        Assert.True(Script.Run(new[] { "tap MinRobPanel(Clone)/MainPanel/close", "frames 35", "tap " + Bottom + "/btnRevenge", "wait MinRevengePanel", "frames 5" }));
+        LeaveTheFight("SubPanel/Mine/BtnExit");
+        Assert.True(Script.Run(new[] { "wait MinRobPanel", "tap MinRobPanel(Clone)/MainPanel/close", "frames 35", "tap " + Bottom + "/btnBag", "wait MinBagPanel", "frames 5" }));
+        Assert.Equal(stones + 1, CData.social.lstMinItem.Find(i => i.nItemTypeID == 240001).nAmount);
+        Assert.True(Script.Run(new[] { "tap MinBagPanel(Clone)/MainPanel/close", "frames 35", "tap " + Bottom + "/btnRevenge", "wait MinRevengePanel", "frames 5" }));
         Assert.Contains("GameObject/0/0/name: XiahouDun", Script.Show("MinRevengePanel(Clone)/MainPanel"));
         Assert.True(Script.Tap("MinRevengePanel(Clone)/MainPanel/close"));
         Assert.Null(Script.Show("MinRevengePanel(Clone)"));
         LeaveTheMine();
+        lock (server)
+        {
+            server.MineRobsMade = made;
+            if (found)
+                server.MineFinds[240001] = stones;
+            else
+                server.MineFinds.Remove(240001);
+        }
     }
 
     [Fact]
@@ -791,11 +857,12 @@ public class CityWorldTests
         const string Row = "MinRobPanel(Clone)/MainPanel/Scroll View/GameObject/0/0/button";
         GameServer.Player server = Player.Program.Server.Account("test");
         int made = server.MineRobsMade;
+        // The day's robs made: the list tells none left, and a rob is refused before it is asked.
+        lock (server)
+            server.MineRobsMade = GameServer.GameSession.MineRobsADay;
         EnterTheMine();
         Assert.True(Script.Run(new[] { "tap MinHUDMainPanel(Clone)/MainPanel/BottomRightContainer/btnRob", "wait MinRobPanel", "frames 5" }));
-        for (int i = 0; i < 6 && CData.social.ucMinRobLeftTimes > 0; i++)
-            Assert.True(Script.Run(new[] { "tap " + Row, "frames 5" }));
-        // None left: the next is refused before it is asked.
+        Assert.Contains("Bottom/LeftTime: Robs left today: 0", Script.Show("MinRobPanel(Clone)/MainPanel"));
         Assert.True(Script.Tap(Row));
         Assert.Equal("You have no robs left today.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap("MinRobPanel(Clone)/MainPanel/close"));
@@ -907,42 +974,54 @@ public class CityWorldTests
     public void WorldMonsterIsFoundOnItsMapWalkedToAndFought()
     {
         const string Timed = "MapRumourPanel(Clone)/PanelMain/TimerActive";
+        const string Map = "WorldMonsterMapPanel(Clone)/MainPanel";
+        GameServer.Server world = Player.Program.Server;
+        GameServer.WorldMonster bandit = world.WorldMonsters.Find(m => m.Id == 1);
         GoOut();
-        // The world's news brought the monsters' event (open) and its monsters (dict_monster_npc.csv).
+        // The world's news brought the monsters' event (open) and its monsters (dict_monster_npc.csv);
+        // the map shows each class's prize (config.csv's 331).
         Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime" }));
         Assert.Contains("Detail/name: World monsters", Script.Show(Timed));
         Assert.True(Script.Run(new[] { "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait WorldMonsterMapPanel", "frames 5" }));
-        string map = Script.Show("WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells");
+        string map = Script.Show(Map + "/MapPoint/MapCells");
         Assert.Contains("MonsterInfo(Clone): sprite s1", map);
         Assert.Contains("MonsterInfo(Clone): sprite s3", map);
-        // The bandit's mark: the player walks to it and, there, asks to fight it (1519); the
-        // monster is in the player's fight (the fight is the battle engine's).
-        Assert.True(Script.Tap("WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)"));
-        // The walk takes as long as the way from where the player stood.
-        for (int i = 0; i < 60 && !CData.worldMonster.GetMonsterByID(1).isInBattle; i++)
-            Script.Frames(50);
-        // (It walks to half a step before a random point beside the monster, within stage_config.csv's 16 reach.)
-        Assert.True(Vector3.Distance(CSocialRole.controlRole.transform.position, new Vector3(-4f, 0f, -6f)) < CStageDefine.OBJECT_ACTION_DISTANCE_LIMIT, "at " + CSocialRole.controlRole.transform.position);
-        Assert.True(CData.worldMonster.GetMonsterByID(1).isInBattle);
-        // In a fight, its mark on the map (open again) walks nowhere and tells so.
+        Assert.Contains("AwardInfo_1/UIItemIcon/txtName: Iron Ingot", Script.Show(Map + "/MapDesc/MonsterAwardInfo"));
+        // The bandit's mark: the player walks to it and, there (within stage_config.csv's 16 reach),
+        // asks to fight it (1519): the fight (its duplicate's monsters, monster_type.csv and
+        // monster_data.csv) is won, its prize shown.
+        Assert.True(Script.Tap(Map + "/MapPoint/MapCells/MonsterInfo(Clone)"));
+        string result = FoughtTo("WinMonsterInvasion");
+        Assert.Contains("AwardItem1/txtName: Iron Ingot", result);
+        LeaveTheFight("BGPanel/maskPanel/mask");
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(CData.worldMonster.GetMonsterByID(1));
+        // Beaten, it is gone from the map; the fight began the monsters' cooldown (config.csv's 907:
+        // 5 minutes), counting down on the map; its clear button, confirmed, clears it for 907's 20
+        // gold (1019 op 2): the count goes.
         Assert.True(Script.Run(new[]
         {
             "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel", "tap MapRumourPanel(Clone)/PanelMain/btnPanel/btnTime",
             "frames 35", "tap " + Timed + "/Detail/btnJoin", "wait WorldMonsterMapPanel", "frames 5",
-            "tap WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/MapCells/MonsterInfo(Clone)",
         }));
-        Assert.Equal("That one is already in a fight.", TipPanel.s_strTipPanelTip);
-        // The fight began the monsters' cooldown (config.csv's 907: 5 minutes), counting down on the
-        // map; its clear button, confirmed, clears it for 907's 20 gold (1019 op 2): the count goes.
-        const string Delay = "WorldMonsterMapPanel(Clone)/MainPanel/MapPoint/txtDelayTime";
+        map = Script.Show(Map + "/MapPoint/MapCells");
+        Assert.DoesNotContain("MonsterInfo(Clone): sprite s1", map);
+        Assert.Contains("MonsterInfo(Clone): sprite s3", map);
+        const string Delay = Map + "/MapPoint/txtDelayTime";
         int gold = CData.playerInfo.nEMoney;
         Assert.Contains(" minutes", GameObject.Find(Delay).GetComponent<UILabel>().text);
         Assert.True(Script.Run(new[] { "tap " + Delay + "/BtnClearCDTime", "wait CommonClearCDTimePanel", "tap CommonClearCDTimePanel(Clone)/PanelMain/btnOK", "frames 10" }));
         Assert.Equal(gold - 20, CData.playerInfo.nEMoney);
         Assert.Null(GameObject.Find(Delay));
-        Assert.True(Script.Run(new[] { "tap WorldMonsterMapPanel(Clone)/MainPanel/PanelBackground/btnClose", "frames 2" }));
+        Assert.True(Script.Run(new[] { "tap " + Map + "/PanelBackground/btnClose", "frames 2" }));
         BackToCity();
         Assert.Null(Script.Show("WorldMonsterMapPanel(Clone)"));
+        // The bandit back for the other tests (the world's news lists it as the player goes out).
+        lock (world)
+        {
+            bandit.Status = 0;
+            world.WorldMonsters.Insert(0, bandit);
+        }
     }
 
     [Fact]
