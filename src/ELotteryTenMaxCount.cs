@@ -1,8 +1,8 @@
 /// <summary>
-/// ELotteryTenMaxCount, as its callers use it (LotteryEquipExtremePanel, LotteryEquipExtremePanelTen). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// ELotteryTenMaxCount, as its callers use it (LotteryEquipExtremePanel, LotteryEquipExtremePanelTen). The max count is the ten draws'
+/// results, the ten slots LotteryEquipExtremePanelTen holds.
 /// </summary>
 public enum ELotteryTenMaxCount
 {
-	ELTMC_MaxCount = 0,
+	ELTMC_MaxCount = 10,
 }

@@ -468,6 +468,28 @@ public class ShopsTests
         BackToCity();
     }
 
+    // The extreme draw's ten (config.csv type 600's ten price): its reply's ten results fill the ten
+    // slots of the result page, each named; its OK goes back to the draw.
+    [Fact]
+    public void ExtremeDrawTenShowsTenResults()
+    {
+        const string Ten = "LotteryEquipExtremePanel(Clone)/Ten";
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
+        Assert.True(Script.Wait("LotteryEquipPanel"));
+        Assert.True(Script.Tap("LotteryEquipPanel(Clone)/Main/btnExtreme"));
+        Assert.True(Script.Wait("LotteryEquipExtremePanel"));
+        int gold = CData.playerInfo.nEMoney;
+        Assert.True(Script.Tap("LotteryEquipExtremePanel(Clone)/Main/Ten"));
+        CityFixture.Until(() => Script.Find(Ten + "/SureBtn") != null);
+        string ten = Script.Show(Ten);
+        for (int i = 0; i < 10; i++)
+            Assert.Contains("Result" + i + "/Item/txtName: ", ten);
+        Assert.Equal(gold - 1800, CData.playerInfo.nEMoney);
+        Assert.True(Script.Tap(Ten + "/SureBtn"));
+        Assert.NotNull(Script.Show("LotteryEquipExtremePanel(Clone)/Main"));
+        BackToCity();
+    }
+
     // The recruit screen's hero shop (config.csv 2052 opens it) lists shop_item.csv's heroes; one
     // the hero points reach is bought for its gold after the confirm page, one they don't is not offered.
     [Fact]
