@@ -1,10 +1,10 @@
 /// <summary>
-/// GAME_MAIL_ITEM_TYPE, as its callers use it (Mail). The code gives no numbers for these:
-/// they are numbered in the order the callers use them.
+/// GAME_MAIL_ITEM_TYPE, as its callers use it (Mail): a mail's coins, gold and arena points, shown and
+/// awarded as the game's award types (CommonDefine AWARD_TYPE_MONEY, _EMONEY, _ARENA).
 /// </summary>
 public enum GAME_MAIL_ITEM_TYPE
 {
-	PLAYER_MONEY = 0,
-	PLAYER_EMONEY = 1,
-	PLAYER_ARE_ASCORE = 2,
+	PLAYER_MONEY = CommonDefine.AWARD_TYPE_MONEY,
+	PLAYER_EMONEY = CommonDefine.AWARD_TYPE_EMONEY,
+	PLAYER_ARE_ASCORE = CommonDefine.AWARD_TYPE_ARENA,
 }

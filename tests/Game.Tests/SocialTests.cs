@@ -340,6 +340,29 @@ public class SocialTests
         CloseMail();
     }
 
+    // A mail's coins (as the arena's reward sends them) are named as the game's coins award and
+    // taken into the player's coins.
+    [Fact]
+    public void AMailsCoinsAreNamedAndTaken()
+    {
+        Mail m = new Mail { Id = s_nextMailId++, Sender = "System", Title = "Arena reward", Content = "Your arena reward.", SendTime = GameServer.Player.UnixNow(), Money = 5000 };
+        World.Deliver(m);
+        Script.Frames(5);
+        OpenMail();
+        Assert.Equal(m.Id, CData.mail.GetAllMail()[0].nID);
+        Assert.True(Script.Tap(FirstMail));
+        string shown = Script.Show(MailPanel + "/MainInfoPanel");
+        Assert.Contains("GiftItemCell(Clone)/txtName: Coins", shown);
+        Assert.Contains("GiftItemCell(Clone)/txtAmount: 5000", shown);
+        int coins = CData.playerInfo.nMoney;
+        Assert.True(Script.Tap(MailPanel + "/MainInfoPanel/PanelMain/btnGift"));
+        Assert.True(Script.Wait("CommonAwardPanel"));
+        Assert.Contains("NameLabel: [e7e7e7]Coins", Script.Show("CommonAwardPanel(Clone)"));
+        CityFixture.Until(() => CData.playerInfo.nMoney == coins + 5000);
+        Assert.Equal(coins + 5000, CData.playerInfo.nMoney);
+        CloseMail();
+    }
+
     // A mail with nothing attached (alone in the box, the others' attachments taken first): its
     // button only closes the mail, which stays in the box.
     [Fact]
