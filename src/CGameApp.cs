@@ -88,6 +88,7 @@ public class CGameApp : MonoBehaviour
     void Start()
     {
         CLoadingModelLoadManager.singleton.Init();
+        ModelActionJump.singleton.Init();
         NetworkMgr.singleton.Init();
 
         // Saved so that OnApplicationQuit can restore the value the device had before the game

@@ -729,7 +729,7 @@ public class TasksTests
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnTask", "wait DayTaskMainPanel", "frames 10" }));
         string rows = Script.Show(Page + "TaskList");
         Assert.Contains("DayTaskItemCell1/TaskIcon/txtName: Morning drill", rows);
-        Assert.Contains("DayTaskItemCell2/TaskState: 0/3", rows);
+        Assert.Contains("DayTaskItemCell2/TaskState: 0/1", rows);
         Assert.Contains("DayTaskItemCell1/TaskAward/AwardItemCell(Clone)/txtName: Daily points", rows);
         Assert.Equal(".: 0/50", Script.Show(Page + "txtScore"));
         int coins = CData.playerInfo.nMoney, gold = CData.playerInfo.nEMoney;
@@ -738,12 +738,32 @@ public class TasksTests
             Script.Frames(5);
         Assert.True(CData.taskData.GetTaskByID(601).isGetReward);
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
-        Assert.Contains("DayTaskItemCell1/TaskIcon/txtName: Market day", Script.Show(Page + "TaskList"));
+        Assert.Contains("DayTaskItemCell1/TaskIcon/txtName: Month card", Script.Show(Page + "TaskList"));
         Assert.Contains("Box1/txtScore: [ffd97d]20", Script.Show(Page + "AwardBoxList"));
         Assert.True(Script.Run(new[] { "tap " + Page + "AwardBoxList/Box1", "frames 10" }));
         Assert.Contains("Box1/txtScore: [747474]20", Script.Show(Page + "AwardBoxList"));
         Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
+        Assert.True(Script.Wait("MainHUDMainPanel"));
+        Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
+    }
+
+    // Job B7's go button: the month card's daily task (task_template.csv 3002, require type 108),
+    // not done, goes to the recharge screen, where the card is bought (CTaskData.jumpToActionDic).
+    [Fact]
+    public void ADailyTasksGoButtonOpensItsPanel()
+    {
+        const string Page = "DayTaskMainPanel(Clone)/DayTaskPanel/TaskList/";
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnTask", "wait DayTaskMainPanel", "frames 40" }));
+        string row = null;
+        for (int i = 1; i <= 2 && row == null; i++)
+            if ((Script.Show(Page + "DayTaskItemCell" + i) ?? "").Contains("TaskIcon/txtName: Month card"))
+                row = Page + "DayTaskItemCell" + i;
+        Assert.NotNull(row);
+        Assert.True(Script.Run(new[] { "tap " + row + "/BtnGoTo", "wait RechangePanel", "tap RechangePanel(Clone)/PanelMain/btnClose", "frames 5" }));
+        Assert.Null(Script.Show("RechangePanel(Clone)"));
+        if (Script.Find("DayTaskMainPanel(Clone)") != null)
+            Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
         Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
     }
