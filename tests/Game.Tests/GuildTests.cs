@@ -720,6 +720,36 @@ public class GuildTests
         }
     }
 
+    // Job 18: on a new day a member does all three of the day's guild tasks (config.csv 75) at once
+    // for gold: the task page then shows no task, only its label that the day's tasks are done. The
+    // day turns again after: the guild's tasks start over.
+    [Fact]
+    public void AMembersGuildTasksAllDoneShowTheirDoneLabel()
+    {
+        Assert.True(GameServer.GameSession.NewDay());
+        try
+        {
+            JoinAndOpenTheFirstTask();
+            for (int done = 1; done <= 3; done++)
+            {
+                Run("tap " + Task + "/btnFastComplete");
+                string shown = done < 3 ? "txtStep: Guild tasks today: " + done + "/3" : "txtTaskComplete: ";
+                for (int i = 0; i < 40 && !(Script.Show(Task) ?? "").Contains(shown); i++)
+                    Script.Frames(5);
+            }
+            string task = Script.Show(Task);
+            Assert.Contains("txtTaskComplete: All of today's guild tasks are done.", task);
+            Assert.DoesNotContain("txtTaskInfo: ", task);
+            Assert.Null(UnityEngine.GameObject.Find(Task + "/btnFastComplete"));
+            Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+            Leave();
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.NewDay());
+        }
+    }
+
     // Jobs 18 and 19's checks: at level 15 (fun_open.csv: the guild 4018 opens at 15, its tasks 5003
     // at 16, the grounds' bonfire 1016 at 20; a lower level sends the whole open list) a member's task
     // tab and grounds button tell when they open. Job 1's check has no message: at 14 the HUD hides
