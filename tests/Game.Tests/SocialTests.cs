@@ -345,12 +345,13 @@ public class SocialTests
     [Fact]
     public void AMailsCoinsAreNamedAndTaken()
     {
-        Mail m = new Mail { Id = s_nextMailId++, Sender = "System", Title = "Arena reward", Content = "Your arena reward.", SendTime = GameServer.Player.UnixNow(), Money = 5000 };
+        Mail m = new Mail { Id = s_nextMailId++, Sender = "System", Title = "Arena purse", Content = "Your arena purse.", SendTime = GameServer.Player.UnixNow(), Money = 5000 };
         World.Deliver(m);
         Script.Frames(5);
         OpenMail();
-        Assert.Equal(m.Id, CData.mail.GetAllMail()[0].nID);
-        Assert.True(Script.Tap(FirstMail));
+        string row = CityFixture.RowWith(FirstMail, "txtMailName: Arena purse");
+        Assert.NotNull(row);
+        Assert.True(Script.Tap(row));
         string shown = Script.Show(MailPanel + "/MainInfoPanel");
         Assert.Contains("GiftItemCell(Clone)/txtName: Coins", shown);
         Assert.Contains("GiftItemCell(Clone)/txtAmount: 5000", shown);
