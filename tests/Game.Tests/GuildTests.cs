@@ -42,6 +42,8 @@ public class GuildTests
         Thread.Sleep(1100);
         Script.Frames(40);
         Run("tap " + BtnCorp, "wait CorpJoinPanel");
+        // The guilds' list (its query's reply) brings the time the player last left a guild.
+        CityFixture.Until(() => CData.corps.GetAllCorps().Count > 0);
         for (int i = 0; i < 30 && Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime <= CConfig.Config.corpQuitDelayTime; i++)
             Script.Frames(30);
         Assert.True(Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime > CConfig.Config.corpQuitDelayTime);
