@@ -42,6 +42,8 @@ public class GuildTests
         Thread.Sleep(1100);
         Script.Frames(40);
         Run("tap " + BtnCorp, "wait CorpJoinPanel");
+        // The guilds' list (its query's reply) brings the time the player last left a guild.
+        CityFixture.Until(() => CData.corps.GetAllCorps().Count > 0);
         for (int i = 0; i < 30 && Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime <= CConfig.Config.corpQuitDelayTime; i++)
             Script.Frames(30);
         Assert.True(Utils.GetServerTimeStamp() - CData.corps.nCorpQuitTime > CConfig.Config.corpQuitDelayTime);
@@ -711,6 +713,36 @@ public class GuildTests
             Assert.Contains("txtTaskInfo: Bring supplies to the guild hall.", task);
             Assert.Contains("txtStep: Guild tasks today: 1/3", task);
             Assert.Equal(coins + 1500, CData.playerInfo.nMoney);
+            Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
+            Leave();
+        }
+        finally
+        {
+            Assert.True(GameServer.GameSession.NewDay());
+        }
+    }
+
+    // Job 18: on a new day a member does all three of the day's guild tasks (config.csv 75) at once
+    // for gold: the task page then shows no task, only its label that the day's tasks are done. The
+    // day turns again after: the guild's tasks start over.
+    [Fact]
+    public void AMembersGuildTasksAllDoneShowTheirDoneLabel()
+    {
+        Assert.True(GameServer.GameSession.NewDay());
+        try
+        {
+            JoinAndOpenTheFirstTask();
+            for (int done = 1; done <= 3; done++)
+            {
+                Run("tap " + Task + "/btnFastComplete");
+                string shown = done < 3 ? "txtStep: Guild tasks today: " + done + "/3" : "txtTaskComplete: ";
+                for (int i = 0; i < 40 && !(Script.Show(Task) ?? "").Contains(shown); i++)
+                    Script.Frames(5);
+            }
+            string task = Script.Show(Task);
+            Assert.Contains("txtTaskComplete: All of today's guild tasks are done.", task);
+            Assert.DoesNotContain("txtTaskInfo: ", task);
+            Assert.Null(UnityEngine.GameObject.Find(Task + "/btnFastComplete"));
             Run("tap CorpMainPanel(Clone)/Anchor-Left/ButtonList/BtnInfo");
             Leave();
         }
