@@ -60,8 +60,11 @@ namespace GameServer
         private readonly Server m_server;
         private readonly TcpClient m_client;
         private readonly NetworkStream m_stream;
+        private readonly Socket m_socket;
         private readonly object m_sendLock = new object();
         private bool m_loggedIn;
+        // From the moment the client's bytes are taken until the requests in them are answered.
+        private volatile bool m_reading;
         // The session the player last logged in on: a test's change to his record made "elsewhere"
         // (ChangeGoldElsewhere ...) is told to the client there.
         static GameSession s_playerSession;
@@ -71,6 +74,7 @@ namespace GameServer
             m_server = server;
             m_client = client;
             m_stream = client.GetStream();
+            m_socket = client.Client;
         }
 
         public void Run()
@@ -87,6 +91,7 @@ namespace GameServer
                     if (this == s_playerSession && DateTime.UtcNow.Ticks >= nextTick)
                     {
                         nextTick = DateTime.UtcNow.Ticks + TimeSpan.TicksPerSecond;
+                        lock (m_server.Turn)
                         lock (m_server.Player)
                         {
                             GwTick();
@@ -97,15 +102,20 @@ namespace GameServer
                     {
                         continue;
                     }
-                    int n = m_stream.Read(buf, 0, buf.Length);
-                    if (n <= 0)
+                    lock (m_server.Turn)
                     {
-                        break;
-                    }
-                    m_server.LastTraffic = DateTime.UtcNow.Ticks;
-                    foreach (KeyValuePair<short, byte[]> frame in cutter.Add(buf, n))
-                    {
-                        Handle(frame.Key, frame.Value);
+                        m_reading = true;
+                        int n = m_stream.Read(buf, 0, buf.Length);
+                        if (n <= 0)
+                        {
+                            break;
+                        }
+                        m_server.LastTraffic = DateTime.UtcNow.Ticks;
+                        foreach (KeyValuePair<short, byte[]> frame in cutter.Add(buf, n))
+                        {
+                            Handle(frame.Key, frame.Value);
+                        }
+                        m_reading = false;
                     }
                 }
             }
@@ -124,6 +134,24 @@ namespace GameServer
             }
             m_server.Log("tcp: client closed");
             Close();
+            m_reading = false;
+        }
+
+        /// <summary>Every byte the client sent is read and its requests answered (the replies written).</summary>
+        public bool Idle
+        {
+            get
+            {
+                try
+                {
+                    // The bytes waiting first: the reader marks itself before it takes them.
+                    return m_socket.Available == 0 && !m_reading;
+                }
+                catch (ObjectDisposedException)
+                {
+                    return !m_reading;
+                }
+            }
         }
 
         public void Close()

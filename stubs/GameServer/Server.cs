@@ -24,6 +24,9 @@ namespace GameServer
         public Player Player = new Player();
         // When the last request came in or the last reply went out (DateTime.UtcNow ticks).
         public long LastTraffic;
+        // The game's frames and the server's answers take turns: a host running the game's frames beside
+        // the server holds Turn through each frame, and the server reads, answers and ticks between them.
+        public readonly object Turn = new object();
 
         // The server's clock: seconds added to the real time. At the start it reads the setting Clock
         // (ClockBase); a test's OpenSiege, OpenMysteryShop or MineHoursEndIn moves it, and back to ClockBase.
@@ -86,6 +89,18 @@ namespace GameServer
             }
             m_httpThread.Join(2000);
             m_tcpThread.Join(2000);
+        }
+
+        /// <summary>Each session has read every byte its client sent and answered it.</summary>
+        public bool Idle
+        {
+            get
+            {
+                lock (m_sessions)
+                {
+                    return m_sessions.TrueForAll(s => s.Idle);
+                }
+            }
         }
 
         /// <summary>Closes every client's connection from the server's side, as a network loss does.</summary>

@@ -19,7 +19,9 @@
 //   --frames Frames / --seconds Seconds   how long to run (300 frames at 30 a second; seconds 0 = no limit;
 //                                with a script, until its last step and a few frames after it)
 //   --speed Speed                frames run N times faster than real time, at real time while the game
-//                                talks with the GameServer (1; the tests run at 5)
+//                                talks with the GameServer (1; the tests run at 5); a frame begins only once
+//                                what the game awaits has come (InFlight, up to 5 s), and the GameServer
+//                                answers between frames (its Turn): a slow machine shows the game the same frames
 //   --script Script              the steps run once the city is up (at once with --account ""); a step
 //                                that finds no object makes the exit code 1
 //   --clock Clock                the time of day the GameServer's clock reads at its start (the real time)
@@ -29,6 +31,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -104,6 +108,12 @@ namespace Player
         static Stopwatch clock = Stopwatch.StartNew();
         static double due;
         static double speed = 1;
+        // How long a frame waits at most for what the game awaits (InFlight).
+        const int HoldMilliseconds = 5000;
+        // The game's link (Network.NetClient) keeps its socket and its send thread's queues to itself.
+        const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic;
+        static readonly FieldInfo linkSocket = typeof(Network.NetClient).GetField("m_client", Own), linkSender = typeof(Network.NetClient).GetField("m_sender", Own),
+            sendQueue = typeof(Network.NetSender).GetField("m_sendMessageList", Own), sending = typeof(Network.NetSender).GetField("m_tempSendMessageList", Own);
 
         public static int Main(string[] args)
         {
@@ -303,7 +313,12 @@ namespace Player
         // One frame, paced at Host.DefaultDeltaTime, with the log's watch and the login's taps.
         static void Frame()
         {
-            Host.Step();
+            // What the game awaits comes before its next frame, however long the machine takes to bring it, and
+            // the GameServer answers between frames (its Turn): the game sees it at the same frame on any machine.
+            for (long held = clock.ElapsedMilliseconds; InFlight() && clock.ElapsedMilliseconds - held < HoldMilliseconds; )
+                Thread.Sleep(1);
+            lock ((object)server?.Turn ?? clock)
+                Host.Step();
             if (Time.frameCount == 1)
                 Log("first frame: Start sent");
             Watch(Settings.Get("Account", "test"));
@@ -315,6 +330,39 @@ namespace Player
             int wait = (int)(due - clock.ElapsedMilliseconds);
             if (wait > 0)
                 Thread.Sleep(wait);
+        }
+
+        // Whether the game still awaits what it asked of its files or its server: a fetch (WWW) under way, its link
+        // connecting, a message its send thread or its socket has not yet sent, one the GameServer has not yet
+        // answered, or an answer its receive thread has not yet taken. Looked at in the order they pass, so that
+        // nothing moves on unseen between two looks.
+        static bool InFlight()
+        {
+            if (Host.FetchesInFlight > 0)
+                return true;
+            Network.NetClient link = Network.NetworkMgr.singleton.getClient();
+            if (link == null || !link.IsConnect())
+                return link != null && link.IsConnecting();
+            object sender = linkSender.GetValue(link);
+            Socket socket = ((TcpClient)linkSocket.GetValue(link))?.Client;
+            try
+            {
+                return ((System.Collections.ICollection)sendQueue.GetValue(sender)).Count > 0 || ((System.Collections.ICollection)sending.GetValue(sender)).Count > 0
+                    || socket != null && Unsent(socket) > 0 || server != null && !server.Idle || socket != null && socket.Available > 0;
+            }
+            catch (Exception e) when (e is ObjectDisposedException || e is SocketException)
+            {
+                return false;
+            }
+        }
+
+        // Bytes written to the socket and not yet sent (Linux's SIOCOUTQNSD): TCP holds a small message back
+        // while the one before it waits for the server's delayed acknowledgement (Nagle's algorithm, some 40 ms).
+        static int Unsent(Socket socket)
+        {
+            byte[] count = new byte[4];
+            socket.IOControl(0x894B, count, count);
+            return BitConverter.ToInt32(count, 0);
         }
 
         // Reports what the log alone does not show, and plays the user's part on the login panel once

@@ -18,12 +18,17 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         private readonly string requestUrl;
+        private readonly int madeAt = Time.frameCount;
         private volatile bool done;
         private byte[] data;
         private string errorText;
         private HttpWebRequest request;
         private Texture2D textureMade;
         private AssetBundle bundleMade;
+        // Fetches begun and not yet done, in all (StandIn.Host.FetchesInFlight).
+        private static int inFlight;
+
+        internal static int InFlight { get { return Volatile.Read(ref inFlight); } }
 
         public WWW(string url) : this(url, (byte[])null)
         {
@@ -36,10 +41,13 @@ namespace UnityEngine
         private WWW(string url, byte[] postData)
         {
             requestUrl = url ?? string.Empty;
+            Interlocked.Increment(ref inFlight);
             ThreadPool.QueueUserWorkItem(_ => Fetch(postData));
         }
 
-        public bool isDone { get { return done; } }
+        // Done from the frame after the one it began in, as a player reports a fetch (the stand-in's player
+        // lets no frame begin while a fetch is under way: StandIn.Host.FetchesInFlight).
+        public bool isDone { get { return done && Time.frameCount > madeAt; } }
 
         // Undoes URL escaping (%XX as UTF-8, '+' as a space).
         public static string UnEscapeURL(string s)
@@ -47,7 +55,7 @@ namespace UnityEngine
             return WebUtility.UrlDecode(s);
         }
 
-        public override bool keepWaiting { get { return !done; } }
+        public override bool keepWaiting { get { return !isDone; } }
 
         // null when the fetch worked, else what went wrong.
         public string error { get { return done ? errorText : null; } }
@@ -144,6 +152,7 @@ namespace UnityEngine
                 if (errorText != null)
                     data = null;
                 done = true;
+                Interlocked.Decrement(ref inFlight);
             }
         }
 

@@ -31,6 +31,9 @@ namespace UnityEngine.StandIn
         // Seconds a frame lasts when Step() is given none.
         public static float DefaultDeltaTime = 1f / 30f;
 
+        // WWW fetches begun and not yet done (the player may let a frame wait for them).
+        public static int FetchesInFlight { get { return WWW.InFlight; } }
+
         // Set by Application.Quit (or Quit()); Run stops when it is set.
         public static bool QuitRequested { get; private set; }
 
