@@ -1,5 +1,5 @@
 // Part of the Unity stand-in (not the engine): the player loop that the start program drives.
-// Step() runs one frame: time advances, pending scene loads, Start, FixedUpdate steps, the mouse messages to colliders, Update, nav-mesh agents' walk, coroutines, Invoke,
+// Step() runs one frame: the destroys due since the last (the host's input between frames), time advances, pending scene loads, Start, FixedUpdate steps, the mouse messages to colliders, Update, nav-mesh agents' walk, coroutines, Invoke,
 // LateUpdate, end-of-frame coroutines, then the destroys that are due (and the destroyed leave the lists).
 using System;
 using System.Collections.Generic;
@@ -74,6 +74,9 @@ namespace UnityEngine.StandIn
 
         public static void Step(float deltaTime)
         {
+            // What the host's input between frames destroyed (a tap's handler closing its panel) is gone
+            // before the next frame, as a player's touch is taken in a frame and destroys at its end.
+            RunDueDestroys();
             Time.Advance(deltaTime);
             RunPendingLoads();
             foreach (MonoBehaviour mb in behaviours.ToArray())
