@@ -1,5 +1,5 @@
 // Part of the Unity stand-in (not the engine): the player loop that the start program drives.
-// Step() runs one frame: time advances, pending scene loads, Start, FixedUpdate steps, the mouse messages to colliders, Update, nav-mesh agents' walk, coroutines, Invoke,
+// Step() runs one frame: the destroys due since the last (the host's input between frames), time advances, pending scene loads, Start, FixedUpdate steps, the mouse messages to colliders, Update, nav-mesh agents' walk, coroutines, Invoke,
 // LateUpdate, end-of-frame coroutines, then the destroys that are due (and the destroyed leave the lists).
 using System;
 using System.Collections.Generic;
@@ -30,6 +30,9 @@ namespace UnityEngine.StandIn
 
         // Seconds a frame lasts when Step() is given none.
         public static float DefaultDeltaTime = 1f / 30f;
+
+        // WWW fetches begun and not yet done (the player may let a frame wait for them).
+        public static int FetchesInFlight { get { return WWW.InFlight; } }
 
         // Set by Application.Quit (or Quit()); Run stops when it is set.
         public static bool QuitRequested { get; private set; }
@@ -71,6 +74,9 @@ namespace UnityEngine.StandIn
 
         public static void Step(float deltaTime)
         {
+            // What the host's input between frames destroyed (a tap's handler closing its panel) is gone
+            // before the next frame, as a player's touch is taken in a frame and destroys at its end.
+            RunDueDestroys();
             Time.Advance(deltaTime);
             RunPendingLoads();
             foreach (MonoBehaviour mb in behaviours.ToArray())
