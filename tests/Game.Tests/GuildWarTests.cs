@@ -278,8 +278,8 @@ public class GuildWarTests
     // Job 3 for a member who joins later: the siege is the guild's, not one account's. The player
     // founds Eagles, declares war on Luoyang and lets anyone join (the guild's settings); the second
     // account joins Eagles: its siege map names Luoyang the guild's target, and while the siege is
-    // open his battle button opens Luoyang's battle panel, whose button enters its battlefield. He
-    // quits Eagles; back as the first account, the player disbands it.
+    // open his battle button opens Luoyang's battle panel, whose button enters its battlefield (the
+    // guide, his first, closed). He quits Eagles; back as the first account, the player disbands it.
     [Fact]
     public void AMemberWhoJoinsLaterSeesHisGuildsSiegeAndEntersItsBattlefield()
     {
@@ -311,7 +311,8 @@ public class GuildWarTests
             Assert.Contains("LabelGuild_2: Eagles", battle);
             Run("tap " + Gwp + "/PanelBattle/BtnBattle", "wait GuildWarHUDMainPanel");
             Assert.Equal(4001, CData.social.GetCurrentMapID());
-            Run("tap GuildWarHUDMainPanel(Clone)/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
+            // his first battlefield since he signed in: the guild war's guide comes first
+            Run("tap GuildWarSubNewbie(Clone)/BtnClose", "frames 5", "tap GuildWarHUDMainPanel(Clone)/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
         }
         finally
         {
