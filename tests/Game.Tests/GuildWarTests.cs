@@ -309,9 +309,10 @@ public class GuildWarTests
             string battle = Script.Show(Gwp + "/PanelBattle") ?? "";
             Assert.Contains("LabelBattleTitle: The siege of Luoyang", battle);
             Assert.Contains("LabelGuild_2: Eagles", battle);
-            Run("tap " + Gwp + "/PanelBattle/BtnBattle", "wait GuildWarHUDMainPanel");
+            Run("tap " + Gwp + "/PanelBattle/BtnBattle", "wait GuildWarHUDMainPanel", "frames 20");
             Assert.Equal(4001, CData.social.GetCurrentMapID());
-            // his first battlefield since he signed in: the guild war's guide comes first
+            // his first battlefield since he signed in: the guild war's guide comes first (its opening
+            // holds the panels' one-second gap, CheckTimeOpenPanel, that the quit keeps too)
             Run("tap GuildWarSubNewbie(Clone)/BtnClose", "frames 5", "tap GuildWarHUDMainPanel(Clone)/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
         }
         finally
