@@ -244,11 +244,7 @@ public class GuildWarTests
         FoundAGuildAtWarOnLuoyang();
         try
         {
-            Assert.True(GameServer.GameSession.OpenSiege(true));
-            for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
-                Script.Frames(5);
-            Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10");
-            string battle = Script.Show(Gwp + "/PanelBattle") ?? "";
+            string battle = OpenTheSiegesBattlePanel();
             Assert.Contains("LabelBattleTitle: The siege of Luoyang", battle);
             Assert.Contains("LabelGuild: [ff3131]Wei", battle);
             Assert.Contains("LabelGuild_2: Eagles", battle);
@@ -302,11 +298,7 @@ public class GuildWarTests
             Assert.Equal(eagles, CData.playerInfo.nCorpsID);
             OpenSiegeMap();
             Assert.Contains("LabelTargetCastle: Luoyang", Script.Show(Gwp));
-            Assert.True(GameServer.GameSession.OpenSiege(true));
-            for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
-                Script.Frames(5);
-            Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10");
-            string battle = Script.Show(Gwp + "/PanelBattle") ?? "";
+            string battle = OpenTheSiegesBattlePanel();
             Assert.Contains("LabelBattleTitle: The siege of Luoyang", battle);
             Assert.Contains("LabelGuild_2: Eagles", battle);
             Run("tap " + Gwp + "/PanelBattle/BtnBattle", "wait GuildWarHUDMainPanel", "frames 20");
@@ -326,6 +318,17 @@ public class GuildWarTests
         Assert.Equal(10001, CData.playerInfo.nAccountID);
         Run("tap " + BtnCorp);
         DisbandToCity();
+    }
+
+    // From the siege map: the server's clock moved into the siege's window, the battle button opens
+    // the castle's battle panel; what it shows.
+    static string OpenTheSiegesBattlePanel()
+    {
+        Assert.True(GameServer.GameSession.OpenSiege(true));
+        for (int i = 0; i < 20 && !CData.guildwar.CheckGuildWarActivityOpen(); i++)
+            Script.Frames(5);
+        Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10");
+        return Script.Show(Gwp + "/PanelBattle") ?? "";
     }
 
     const string Ghud = "GuildWarHUDMainPanel(Clone)";
