@@ -22,7 +22,8 @@
 //                                talks with the GameServer (1; the tests run at 5); a frame begins only once
 //                                what the game awaits has come (InFlight, up to 5 s), and the GameServer
 //                                answers between frames (its Turn): a slow machine shows the game the same frames
-//   --script Script              the steps run once the city is up (at once with --account ""); a step
+//   --script Script              the steps run once the city is up, or a talk waits for a tap before it (a
+//                                new account's prologue; at once with --account ""); a step
 //                                that finds no object makes the exit code 1
 //   --clock Clock                the time of day the GameServer's clock reads at its start (the real time)
 //   (setting only) Views         the prefab views' folder (default <exe dir>/Views, copied from Views/ at build)
