@@ -29,6 +29,15 @@ public class ShopsTests
         Assert.True(Script.Wait("MainHUDMainPanel"));
     }
 
+    // The extreme draw opens from the equipment draw.
+    static void OpenTheExtremeDraw()
+    {
+        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
+        Assert.True(Script.Wait("LotteryEquipPanel"));
+        Assert.True(Script.Tap("LotteryEquipPanel(Clone)/Main/btnExtreme"));
+        Assert.True(Script.Wait("LotteryEquipExtremePanel"));
+    }
+
     // A cell's exchange button opens the exchange pane; its button buys.
     static void Buy(string cell)
     {
@@ -492,10 +501,7 @@ public class ShopsTests
     public void ExtremeDrawOnce()
     {
         const string Lottery = "LotteryEquipExtremePanel(Clone)/";
-        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
-        Assert.True(Script.Wait("LotteryEquipPanel"));
-        Assert.True(Script.Tap("LotteryEquipPanel(Clone)/Main/btnExtreme"));
-        Assert.True(Script.Wait("LotteryEquipExtremePanel"));
+        OpenTheExtremeDraw();
         int gold = CData.playerInfo.nEMoney;
         int freeTime = CData.playerInfo.nDrawItemFreeTime;
         Assert.True(Script.Tap(Lottery + "Main/One"));
@@ -512,10 +518,7 @@ public class ShopsTests
     public void ExtremeDrawTenShowsTenResults()
     {
         const string Ten = "LotteryEquipExtremePanel(Clone)/Ten";
-        Assert.True(Script.Tap("MainHUDMainPanel(Clone)/TopRightContainer/Normal/btnWeapon"));
-        Assert.True(Script.Wait("LotteryEquipPanel"));
-        Assert.True(Script.Tap("LotteryEquipPanel(Clone)/Main/btnExtreme"));
-        Assert.True(Script.Wait("LotteryEquipExtremePanel"));
+        OpenTheExtremeDraw();
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Tap("LotteryEquipExtremePanel(Clone)/Main/Ten"));
         CityFixture.Until(() => Script.Find(Ten + "/SureBtn") != null);
