@@ -33,8 +33,9 @@ namespace GameServer
         /// <summary>A login again after a drop (1001 type 5) has its link cut, as a network still down.</summary>
         public bool RefuseReconnect;
 
-        /// <summary>The player record of an account that has a role, or null.</summary>
-        public Player Account(string account)
+        /// <summary>Every account's role: those created, then the server's own (the first is the
+        /// server's player, set at the first call).</summary>
+        List<Player> Roles()
         {
             if (m_first == null)
             {
@@ -42,24 +43,19 @@ namespace GameServer
                 // The second account holds a rename card.
                 m_second.AddItem(GameSession.ItemRenameCard, 1);
             }
-            foreach (Player p in new[] { m_first, m_second, m_pupil, m_fresh })
-            {
-                if (p.Account == account)
-                {
-                    return p;
-                }
-            }
-            return m_created.Find(p => p.Account == account);
+            return new List<Player>(m_created) { m_first, m_second, m_pupil, m_fresh };
+        }
+
+        /// <summary>The player record of an account that has a role, or null.</summary>
+        public Player Account(string account)
+        {
+            return Roles().Find(p => p.Account == account);
         }
 
         /// <summary>Whether a role other than p holds the name.</summary>
         public bool NameTaken(string name, Player p)
         {
-            Account(p.Account);
-            foreach (Player other in new[] { m_first, m_second, m_pupil, m_fresh })
-                if (other != p && other.Name == name)
-                    return true;
-            return m_created.Exists(other => other != p && other.Name == name);
+            return Roles().Exists(other => other != p && other.Name == name);
         }
 
         /// <summary>A new account's role: level 1, no name yet, the newbie guide not begun.</summary>

@@ -324,7 +324,7 @@ namespace GameServer
                 Send(MSG_FIGHT_WORLD_MONSTER, new MsgWriter().Int(m == null ? 1 : m.Status == 1 ? 2 : 3));
                 return;
             }
-            string[] npc = Tables.Rows("dict_monster_npc.csv").Find(o => Tables.Int(o, 0) == m.BatchId && Tables.Int(o, 1) == m.NpcId);
+            string[] npc = MonsterNpc(m);
             Battle b = new Battle { DuplicateId = npc == null ? 0 : Tables.Int(npc, 3), Type = 0 };
             b.Own.AddRange(StageFighters(p));
             foreach (string[] type in Tables.Rows("monster_type.csv"))
@@ -345,6 +345,12 @@ namespace GameServer
             StartStageBattle(b, npc[9]);
         }
 
+        // A world monster's row of dict_monster_npc.csv (its batch and NPC), or null.
+        static string[] MonsterNpc(WorldMonster m)
+        {
+            return Tables.Rows("dict_monster_npc.csv").Find(o => Tables.Int(o, 0) == m.BatchId && Tables.Int(o, 1) == m.NpcId);
+        }
+
         const int CONFIG_WORLD_MONSTER_PRIZE = 331;
 
         // The fight's end, as the client's report judged it: beaten, the monster is gone (status 2:
@@ -361,7 +367,7 @@ namespace GameServer
             if (won)
             {
                 m_server.WorldMonsters.Remove(m);
-                string[] npc = Tables.Rows("dict_monster_npc.csv").Find(o => Tables.Int(o, 0) == m.BatchId && Tables.Int(o, 1) == m.NpcId);
+                string[] npc = MonsterNpc(m);
                 int item = Tables.Int(Tables.Row("config.csv", CONFIG_WORLD_MONSTER_PRIZE), Tables.Int(npc, 11));
                 if (item != 0)
                 {

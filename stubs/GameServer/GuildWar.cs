@@ -100,8 +100,7 @@ namespace GameServer
         public List<GwScore> GwResourceRanking()
         {
             List<GwScore> list = new List<GwScore>(GwResourceScores);
-            Account(Player.Account);
-            foreach (Player p in new List<Player>(m_created) { m_first, m_second, m_pupil, m_fresh })
+            foreach (Player p in Roles())
             {
                 Guild g = FindGuild(p.CorpsId);
                 int score = 0;
