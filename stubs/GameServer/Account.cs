@@ -58,11 +58,15 @@ namespace GameServer
             return Roles().Exists(other => other != p && other.Name == name);
         }
 
-        /// <summary>A new account's role: level 1, no name yet, the newbie guide not begun.</summary>
+        /// <summary>A new account's role: level 1, no name yet, no heroes, the newbie guide not begun.</summary>
         public Player CreateRole(string account)
         {
             Player p = new Player { Account = account, Id = 10003 + m_created.Count, Name = string.Empty, Level = 1, Exp = 0,
                 Money = 0, Emoney = 0, NewbieGuideFlag = 0, NewbieGuideProcess = string.Empty, CreateTime = Player.UnixNow() };
+            // No heroes nor line-ups till the prologue's choice gives the hero chosen (OnChooseName).
+            p.Heroes.Clear();
+            p.Establish.Clear();
+            System.Array.Clear(p.LeagueTeams, 0, p.LeagueTeams.Length);
             m_created.Add(p);
             return p;
         }
@@ -234,6 +238,9 @@ namespace GameServer
                 p.Name = name;
                 p.Face = face;
                 p.NewbieGuideFlag |= GUIDE_FLAG_CHOSEN;
+                // The role chosen (config 61's hero type: partner * 1000 + star * 10) is the new role's
+                // hero, in its stage line-up.
+                p.Establish[1] = new long[] { GiveHero(role / 1000).Id, 0, 0 };
             }
             m_server.Log("tcp: role " + role + " named '" + name + "': " + act);
             Send(MSG_NEW_GUIDE_OPT, new MsgWriter().Byte(act).Int(role).Int(face).Int(p.NewbieGuideFlag).Fixed(name, NameSize));

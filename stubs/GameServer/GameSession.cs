@@ -261,6 +261,12 @@ namespace GameServer
             m_loggedIn = true;
             m_server.Player = player;
             s_playerSession = this;
+            // Days online in a row (a title condition): a login the day after the last adds one, a
+            // later one starts again at 1; a record not yet logged in keeps its own.
+            int day = Player.UnixNow() / 86400;
+            if (player.LastLoginDay > 0 && day != player.LastLoginDay)
+                player.DaysOnline = day == player.LastLoginDay + 1 ? player.DaysOnline + 1 : 1;
+            player.LastLoginDay = day;
             // The player's data goes first: the client checks the newbie-guide flags it carries as
             // soon as the success code arrives (loginSuccess -> SwitchSceneByLoginSuccess).
             SendPlayerInfo(player);
@@ -307,9 +313,9 @@ namespace GameServer
             w.Int(0).Int(0);                // nFriendLev, nFriendExp
             w.Int(0);                       // nArmySciencePoint
             w.Int(0);                       // nAutoBattle
-            w.Int(0).Int(0);                // nTitle, nTitleStateExp
+            w.Int(p.Title).Int(p.TitleExp); // nTitle, nTitleStateExp
             w.Int(0);                       // nOfficalMoney
-            w.Int(0);                       // nAchievementCompleteTimes
+            w.Int(AchievementsDone(p));     // nAchievementCompleteTimes
             w.Int(0).Int(0);                // nWorldGeneralsTypeID, nWorldSkin
             w.LowStr(p.Account);
             w.Int(0).Int(0);                // nGeneralsPoint, nExpeditionScore

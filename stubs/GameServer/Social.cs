@@ -1046,11 +1046,13 @@ namespace GameServer
         public readonly List<long> Applications = new List<long> { 20004, 20005 };
         public readonly List<long> Applied = new List<long>();
 
-        /// <summary>Title progress: the title held (the login's nTitle, 0), prestige (the login's
-        /// nTitleStateExp), days online in a row, the merit rank, the privilege chosen.</summary>
+        /// <summary>Title progress: the title held (the login's nTitle), prestige (the login's
+        /// nTitleStateExp), days online in a row (counted at login: the day of the last, in days of
+        /// the server's clock; 0 before one), the merit rank, the privilege chosen.</summary>
         public int Title = 0;
         public int TitleExp = 0;
         public int DaysOnline = 1;
+        public int LastLoginDay;
         public int GongXunRank = 15;
         public int TitlePrivilege = 0;
         /// <summary>The title privileges held (title_right_extention ids).</summary>

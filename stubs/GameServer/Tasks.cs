@@ -331,6 +331,12 @@ namespace GameServer
             return row == null ? 0 : Tables.Int(row, 1);
         }
 
+        // The achievements handed in (the login's nAchievementCompleteTimes, 1014 type 0x11).
+        static int AchievementsDone(Player p)
+        {
+            return p.Tasks.FindAll(x => TaskType(x) == TASK_TYPE_ACHIEVE && x.Complete != 0).Count;
+        }
+
         TaskRecord FindTask(long id)
         {
             return m_server.Player.Tasks.Find(t => t.Id == id);
@@ -427,7 +433,7 @@ namespace GameServer
             if (TaskType(t) == TASK_TYPE_ACHIEVE)
             {
                 // The achievements handed in, which the achievements' tab counts (1014 type 0x11 sets it).
-                SendAttrib(ATTRIB_ACHIEVEMENTS, m_server.Player.Tasks.FindAll(x => TaskType(x) == TASK_TYPE_ACHIEVE && x.Complete != 0).Count);
+                SendAttrib(ATTRIB_ACHIEVEMENTS, AchievementsDone(m_server.Player));
             }
             SendTaskList(TaskType(t));
         }

@@ -518,8 +518,8 @@ public class AccountTests
     // A new account (no role on the server): the login registers one (1001 "no role" -> 1052), the
     // game goes into the prologue (world map, its drama): the drama's talk shows its lines
     // (dialogue.csv), a tap each, the last ends the drama; the prologue's fight (config 61) opens the
-    // hero and name choice: a name too long or one another role holds is refused, a new one is kept (1031 act 1);
-    // the fight, held till then, is won by the player's side, its guide flag kept (1031 act 6) and the
+    // hero and name choice: a name too long or one another role holds is refused, a new one is kept (1031 act 1)
+    // with the hero chosen; the fight, held till then, is won by the player's side, its guide flag kept (1031 act 6) and the
     // city comes with his name at level 1; then back as the first account.
     [Fact]
     public void NewAccountChoosesANameAndWinsThePrologue()
@@ -547,7 +547,7 @@ public class AccountTests
         Assert.False(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
 
         Assert.Contains("role2/tip: A strategist who reads the field.", Script.Show(Choose + "role"));
-        Assert.True(Script.Tap(Choose + "role/role2/rolebg"));
+        Assert.True(Script.Tap(Choose + "role/role3/rolebg"));
         Assert.True(Script.Type(Choose + "hero/Input", "ANameOfSeventeenX"));
         Assert.True(Script.Tap(Choose + "hero/btnOK"));
         Assert.Equal("The name must be 1 to 16 characters.", TipPanel.s_strTipPanelTip);
@@ -569,6 +569,11 @@ public class AccountTests
         Assert.Contains("Lev: Lv.1", hud);
         Assert.True(CNewbieGuideManager.singleton.IsNewbieGuideDuplicate());
         Assert.Equal(1 | 16, Player.Program.Server.Account("newbie").NewbieGuideFlag);
+        // the role chosen (config 61's third, ZhaoYun) is his one hero, in the line-up
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/BtnRole", "wait RoleListPanel", "frames 3" }));
+        Assert.Contains("HudRoleFace1/LabelName: ZhaoYun", Script.Show("RoleListPanel(Clone)/Anchor-Botton/GameObject"));
+        Assert.Equal(new[] { 104010 }, CData.role.GetProfessionRoles().Select(r => r.nTypeID));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
 
         // Back to the login screen (the platform's logout, as the settings' button does) and in
         // as the first account.
@@ -585,6 +590,23 @@ public class AccountTests
         Assert.Equal(10001, CData.playerInfo.nAccountID);
         Assert.True(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.RoleAvatarPanel));
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightHUDPanel));
+    }
+
+    // Days online in a row (a title condition) are counted at login by the server's clock: a login
+    // the next day adds one, as the title screen's condition shows; then the clock and the count are put back.
+    [Fact]
+    public void ALoginTheNextDayCountsADayOnline()
+    {
+        GameServer.Player me = Player.Program.Server.Account("test");
+        int days = me.DaysOnline;
+        GameServer.Server.ClockShift += 86400;
+        SignIn("test");
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel", "frames 10" }));
+        Assert.Contains("Days online in a row [ff3131]" + (days + 1) + "[", Script.Show("TitleMainPanel(Clone)/MainPanel/ConditionInfo"));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        GameServer.Server.ClockShift -= 86400;
+        me.DaysOnline = days;
+        me.LastLoginDay--;
     }
 
     // An account whose newbie guide has not begun (the server's "pupil"): in the city the guide's

@@ -774,7 +774,7 @@ public class TasksTests
 
     // The daily tasks' achievements tab (AchieveSubPanel) lists the achievements (1420 type 8); the
     // reached achievement's reward (award_config type 5) is claimed (1418 act 1), it goes to the
-    // end of the list and the tab counts it.
+    // end of the list and the tab counts it, also after a new login.
     [Fact]
     public void ClaimAnAchievementOnTheDailyTasksPanel()
     {
@@ -803,6 +803,12 @@ public class TasksTests
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+        // a new login brings the count (the login's nAchievementCompleteTimes)
+        AccountTests.SignIn("test");
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnTask", "wait DayTaskMainPanel",
+            "tap DayTaskMainPanel(Clone)/BtnAchieve", "frames 10" }));
+        Assert.Equal(".: Achievements: 1/2", Script.Show(Page + "AchieveProcessLabel").Trim());
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
         Assert.Empty(CGlobalData.GetAwardPrizeData());
