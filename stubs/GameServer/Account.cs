@@ -26,6 +26,20 @@ namespace GameServer
             NewbieGuideProcess = string.Empty };
         // A player in his first eight days (his second): their login rewards are his (Tasks.cs).
         private readonly Player m_fresh = new Player { Account = "fresh", Id = 10010, Name = "Fresh", RunningDays = 2, RunningDaysAward = 0 };
+        // A player at level 40 (the title's privileges, Xuchang's posts), past the gold heart's guide (fun_open 2005, level 31),
+        // his title's next upgrade met (title_upgrade_req.csv: 500 prestige, 3 days online) and five heroes on no post, their
+        // force past Xuchang's master's by config.csv's 424.
+        private readonly Player m_veteran = new Player { Account = "veteran", Id = 10011, Name = "Veteran", Level = 40, Exp = 0,
+            NewbieGuideProcess = "9999;0,99,2005:99", TitleExp = 500, DaysOnline = 3,
+            Heroes = new List<Hero>
+            {
+                new Hero { Id = 20001, Partner = 101, Star = 3, Rank = 101002, Level = 40 },
+                new Hero { Id = 20002, Partner = 102, Star = 3, Rank = 102002, Level = 40 },
+                new Hero { Id = 20003, Partner = 103, Star = 3, Rank = 103002, Level = 40 },
+                new Hero { Id = 20004, Partner = 104, Star = 3, Rank = 104002, Level = 40 },
+                new Hero { Id = 20005, Partner = 105, Star = 3, Rank = 105002, Level = 40 },
+            },
+            NextHeroId = 20006 };
         /// <summary>A server the login screen's list shows closed (state 4), or 0.</summary>
         public int ClosedServer;
         /// <summary>Heartbeats (1011 act 2) go unanswered, as a link that carries nothing back.</summary>
@@ -43,7 +57,7 @@ namespace GameServer
                 // The second account holds a rename card.
                 m_second.AddItem(GameSession.ItemRenameCard, 1);
             }
-            return new List<Player>(m_created) { m_first, m_second, m_pupil, m_fresh };
+            return new List<Player>(m_created) { m_first, m_second, m_pupil, m_fresh, m_veteran };
         }
 
         /// <summary>The player record of an account that has a role, or null.</summary>

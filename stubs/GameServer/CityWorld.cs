@@ -37,7 +37,7 @@ namespace GameServer
 
     public partial class Server
     {
-        /// <summary>Who holds each city's posts, by city id.</summary>
+        /// <summary>Who holds each city's posts, by city id; the player's own posts' force is their guards' (GuardsForce).</summary>
         public readonly Dictionary<int, List<CityOfficer>> CityOfficers = new Dictionary<int, List<CityOfficer>>
         {
             { 101, new List<CityOfficer>
@@ -48,14 +48,14 @@ namespace GameServer
             },
             { 103, new List<CityOfficer>
                 {
-                    new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, Force = 61000, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
-                    new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, Force = 40000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
+                    new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, Force = 9000, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, Force = 6000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
                 }
             },
             // The player (Player's Id, Name, Level) holds Changan's third post, its hero 20003 guarding it.
             { 102, new List<CityOfficer>
                 {
-                    new CityOfficer { Index = 3, PlayerId = 10001, Name = "StandIn", Level = 30, Force = 3000, OccupyTime = Player.UnixNow() - 600, Guards = new long[] { 20003, 0, 0, 0, 0, 0 } },
+                    new CityOfficer { Index = 3, PlayerId = 10001, Name = "StandIn", Level = 30, OccupyTime = Player.UnixNow() - 600, Guards = new long[] { 20003, 0, 0, 0, 0, 0 } },
                 }
             },
         };
@@ -65,7 +65,7 @@ namespace GameServer
         {
             { 101, new CityHold { CityId = 101, PrefectId = 20001, PrefectName = "CaoCao", CorpName = "Wei", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600 } },
             { 102, new CityHold { CityId = 102 } },
-            { 103, new CityHold { CityId = 103, PrefectId = 20003, PrefectName = "LiuBei", CorpName = "Shu", Level = 45, Force = 61000, PrefectEmoney = 300, OccupyTime = Player.UnixNow() - 7200 } },
+            { 103, new CityHold { CityId = 103, PrefectId = 20003, PrefectName = "LiuBei", CorpName = "Shu", Level = 45, Force = 9000, PrefectEmoney = 300, OccupyTime = Player.UnixNow() - 7200 } },
         };
     }
 
@@ -610,7 +610,7 @@ namespace GameServer
                 w.Int64(0);
             foreach (CityOfficer o in posts)
             {
-                w.Int64(o.PlayerId).Int(o.Force).Int(o.Face).Int(o.Level).Int(o.Index).Int(0).Int(0).Int(o.OccupyTime);
+                w.Int64(o.PlayerId).Int(o.PlayerId == p.Id ? GuardsForce(o.Guards) : o.Force).Int(o.Face).Int(o.Level).Int(o.Index).Int(0).Int(0).Int(o.OccupyTime);
                 w.Fixed(o.Name, NameSize);
                 foreach (int hero in o.Heroes)
                     w.Int(hero);
@@ -681,7 +681,7 @@ namespace GameServer
             long[] guards = new long[6];
             for (int i = 0; i < b.Own.Count && i < 3; i++)
                 guards[i] = b.Own[i].Id;
-            var mine = new CityOfficer { Index = held.Index, PlayerId = p.Id, Name = p.Name, Level = p.Level, Force = 3000, OccupyTime = Player.UnixNow(), Guards = guards };
+            var mine = new CityOfficer { Index = held.Index, PlayerId = p.Id, Name = p.Name, Level = p.Level, OccupyTime = Player.UnixNow(), Guards = guards };
             SetMasterHeroes(mine);
             posts.Add(mine);
             CityHold hold;
@@ -691,7 +691,7 @@ namespace GameServer
                 hold.PrefectName = p.Name;
                 hold.CorpName = MyGuild() != null ? MyGuild().Name : "";
                 hold.Level = p.Level;
-                hold.Force = mine.Force;
+                hold.Force = GuardsForce(guards);
                 hold.OccupyTime = mine.OccupyTime;
             }
         }
@@ -719,10 +719,12 @@ namespace GameServer
         }
 
         // CMsgOccupyCityOpt type 6 {byte 6, byte 1, int city, int post, 3 master and 3 defender hero ids}:
-        // the player takes the city's master seat (post 1). An empty seat is taken at once (no fight):
-        // the player's post in the city moves to the seat, its heroes guarding it; the city's master is
-        // the player. Answered stOccupyCityOpt type 6 (the client asks the posts again); a seat held,
-        // or a team with no hero, is answered with the city's posts (type 1).
+        // the player takes the city's master seat (post 1) at once (no fight): an empty seat, or one
+        // whose holder's force the team's (GuardsForce) passes by config.csv's 424 (data3 thousandths of
+        // it, as the client's picker asks), its holder put out. The player's post in the city moves to
+        // the seat, its heroes guarding it; the city's master is the player. Answered stOccupyCityOpt
+        // type 6 (the client asks the posts again); a seat the team does not pass, or a team with no
+        // hero, is answered with the city's posts (type 1).
         [Handles(MSG_OCCUPY_CITY_OPT, 6)]
         void OnTakeCityMasterSeat(MsgReader r)
         {
@@ -736,25 +738,42 @@ namespace GameServer
             Player p = m_server.Player;
             List<CityOfficer> posts;
             CityHold hold;
-            if (!m_server.CityOfficers.TryGetValue(city, out posts) || !m_server.Cities.TryGetValue(city, out hold) || hold.PrefectId != 0
-                || posts.Exists(o => o.Index == 1) || guards[0] + guards[1] + guards[2] == 0 || guards[3] + guards[4] + guards[5] == 0)
+            m_server.CityOfficers.TryGetValue(city, out posts);
+            CityOfficer held = posts != null ? posts.Find(o => o.Index == 1) : null;
+            if (posts == null || !m_server.Cities.TryGetValue(city, out hold) || held != null && (held.PlayerId == p.Id
+                || GuardsForce(guards) < held.Force * Tables.Int(Tables.Row("config.csv", 424), 3) / 1000) || guards[0] + guards[1] + guards[2] == 0 || guards[3] + guards[4] + guards[5] == 0)
             {
                 SendCityPosts(city);
                 return;
             }
-            posts.RemoveAll(o => o.PlayerId == p.Id);
-            var seat = new CityOfficer { Index = 1, PlayerId = p.Id, Name = p.Name, Level = p.Level, Force = 3000, OccupyTime = Player.UnixNow(), Guards = guards };
+            posts.RemoveAll(o => o.PlayerId == p.Id || o.Index == 1);
+            var seat = new CityOfficer { Index = 1, PlayerId = p.Id, Name = p.Name, Level = p.Level, OccupyTime = Player.UnixNow(), Guards = guards };
             SetMasterHeroes(seat);
             posts.Add(seat);
             hold.PrefectId = p.Id;
             hold.PrefectName = p.Name;
+            hold.CorpName = MyGuild() != null ? MyGuild().Name : "";
             hold.Level = p.Level;
-            hold.Force = seat.Force;
+            hold.Force = GuardsForce(guards);
             hold.OccupyTime = seat.OccupyTime;
             MsgWriter w = new MsgWriter().Byte(6).Byte(1).Int(city).Int(1).Int(0).Int(p.CityFightsMade).Int(p.CityFightsBought).Int(0).Int(hold.LifePercent).Int(0).Int(0).Int(0).Byte(0);
             for (int i = 0; i < 6; i++)
                 w.Int64(0);
             Send(MSG_OCCUPY_CITY_OPT, w);
+        }
+
+        // The force of the player's heroes guarding a post: their forces together, as the client's
+        // picker adds them (GetRoleForce, each hero's HeroForce).
+        int GuardsForce(long[] guards)
+        {
+            int force = 0;
+            foreach (long id in guards)
+            {
+                Hero h = m_server.Player.FindHero(id);
+                if (h != null)
+                    force += HeroForce(m_server.Player, h);
+            }
+            return force;
         }
 
         // The master's first three heroes (dict_generals_type.csv's types) as the posts show them.

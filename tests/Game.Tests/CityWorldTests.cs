@@ -14,7 +14,7 @@ public class CityWorldTests
     const string Rumours = "MapRumourPanel(Clone)/PanelMain/GoMainScroll/Scroll View/Grid/0";
 
     // city_type.csv's cities on the world map (x, z in map units).
-    static readonly Vector3 Luoyang = new Vector3(8f, 0f, 0f), Changan = new Vector3(-8f, 0f, 4f);
+    static readonly Vector3 Luoyang = new Vector3(8f, 0f, 0f), Changan = new Vector3(-8f, 0f, 4f), Xuchang = new Vector3(0f, 0f, 12f);
 
     static void GoOut()
     {
@@ -549,11 +549,84 @@ public class CityWorldTests
     [Fact]
     public void GarrisonOfABigCityIsRefusedBelowItsLevel()
     {
-        WalkInto(new Vector3(0f, 0f, 12f));
+        WalkInto(Xuchang);
         Assert.True(Script.Tap(Menu + "/Buttons/BtnCityMaster"));
         Assert.Equal("You need level 40 to fight for this city.", TipPanel.s_strTipPanelTip);
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID(2000));
         BackToCity();
+    }
+
+    // The veteran (level 40) fights for Xuchang: ZhangFei's post, challenged with three heroes and won,
+    // is his. The post and his fights are given back.
+    [Fact]
+    public void GarrisonOfABigCityIsFoughtForAtItsLevel()
+    {
+        const string Barrack = "CityBarrackPanel(Clone)";
+        GameServer.Server world = Player.Program.Server;
+        GameServer.CityOfficer held = world.CityOfficers[103].Find(o => o.Index == 2);
+        AccountTests.SignIn("veteran");
+        try
+        {
+            WalkInto(Xuchang);
+            Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap " + Barrack + "/panel_main/generals_area/generals_item_1",
+                "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge", "wait BattleRoleSelectPanel" }));
+            PickHeroes(3);
+            Assert.True(Script.Tap("BattleRoleSelectPanel(Clone)/PanelMain/BtnOK"));
+            Assert.Contains("LabelAttacker: [a2ff00]Won", FoughtTo("City"));
+            LeaveTheFight("SubPanel/City/BtnExit");
+            Assert.True(Script.Run(new[] { "wait CityBarrackPanel", "frames 10" }));
+            Assert.Contains("generals_item_1/label_generals_name: Veteran", Script.Show(Barrack + "/panel_main"));
+            BackToCity();
+        }
+        finally
+        {
+            lock (world)
+            {
+                world.CityOfficers[103].RemoveAll(o => o.PlayerId == world.Account("veteran").Id);
+                world.CityOfficers[103].Add(held);
+                world.Account("veteran").CityFightsMade = 0;
+            }
+        }
+        AccountTests.SignIn("test");
+    }
+
+    // The veteran takes Xuchang's master seat from LiuBei: his five heroes' force passes LiuBei's by
+    // config.csv's 424 (the picker's need); the seat is his, its force his heroes'. LiuBei's seat is given back.
+    [Fact]
+    public void GarrisonMastersSeatIsTakenFromItsHolderByForce()
+    {
+        const string Barrack = "CityBarrackPanel(Clone)", Select = "BattleRoleSelectPanel(Clone)/PanelMain/";
+        GameServer.Server world = Player.Program.Server;
+        GameServer.CityOfficer liuBei = world.CityOfficers[103].Find(o => o.Index == 1);
+        GameServer.CityHold hold = world.Cities[103];
+        GameServer.CityHold was = new GameServer.CityHold { CityId = 103, PrefectId = hold.PrefectId, PrefectName = hold.PrefectName, CorpName = hold.CorpName,
+            Level = hold.Level, Force = hold.Force, PrefectEmoney = hold.PrefectEmoney, OccupyTime = hold.OccupyTime };
+        AccountTests.SignIn("veteran");
+        try
+        {
+            WalkInto(Xuchang);
+            Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap " + Barrack + "/panel_main/generals_area/generals_item_0",
+                "tap " + Barrack + "/panel_challenge_governor/GoChallengeCity/btn_challenge", "wait BattleRoleSelectPanel" }));
+            PickHeroes(5);
+            string force = Script.Show(Select + "LabelTotalForce").Substring(3);
+            Assert.Contains("([a2ff00]", Script.Show(Select + "SelectCityMasterRoleInfo/LabelForceNeed"));
+            Assert.True(Script.Run(new[] { "tap " + Select + "BtnOK", "frames 15" }));
+            Assert.Equal(1, CData.cityInfo.GetTotalOccupationCity()[103]);
+            string posts = Script.Show(Barrack + "/panel_main");
+            Assert.Contains("generals_item_0/label_generals_name: Veteran", posts);
+            Assert.Contains("generals_item_0/label_generals_fight_point: " + force, posts);
+            BackToCity();
+        }
+        finally
+        {
+            lock (world)
+            {
+                world.CityOfficers[103].RemoveAll(o => o.Index == 1);
+                world.CityOfficers[103].Add(liuBei);
+                world.Cities[103] = was;
+            }
+        }
+        AccountTests.SignIn("test");
     }
 
     [Fact]
@@ -777,7 +850,11 @@ public class CityWorldTests
         Assert.Contains("LabelAttacker: [a2ff00]Won", result);
         LeaveTheFight("SubPanel/City/BtnExit");
         Assert.True(Script.Run(new[] { "wait CityBarrackPanel", "frames 10" }));
-        Assert.Contains("generals_item_1/label_generals_name: StandIn", Script.Show(Barrack + "/panel_main"));
+        // The post's force is its guard's, as the client reckons the hero's.
+        string posts = Script.Show(Barrack + "/panel_main");
+        int force = CData.role.GetRoleByID(world.CityOfficers[101].Find(o => o.PlayerId == server.Id).Guards[0]).GetRoleForce(CommonDefine.ESTABLISH_TYPE.ESTABLISH_TYPE_NO_PHALANX_BOUNS);
+        Assert.Contains("generals_item_1/label_generals_name: StandIn", posts);
+        Assert.Contains("generals_item_1/label_generals_fight_point: " + force, posts);
         BackToCity();
         // His post given back for the other tests, and read again as the barrack opens.
         lock (world)

@@ -862,78 +862,67 @@ public class SocialTests
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 
+    // Refused for the player without the prestige; the veteran (500 prestige, 3 days online) upgrades his
+    // title to the Sergeant (title 11). His title is put back.
     [Fact]
     public void UpgradingTheTitleShowsTheResult()
     {
-        // without the prestige: refused
-        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel", "tap " + Title + "/MainPanel/btnUpgrade" }));
+        const string Open = "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState";
+        Assert.True(Script.Run(new[] { Open, "wait TitleMainPanel", "tap " + Title + "/MainPanel/btnUpgrade" }));
         Assert.Contains("The next title's conditions are not met yet.", Tip());
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
-        // enough prestige and days online for the Sergeant (title 11)
-        World.SetTitle(0, 500, 3);
-        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel" }));
-        Assert.True(Script.Tap(Title + "/MainPanel/btnUpgrade"));
-        Assert.True(Script.Wait("TitleUpgradeResultPanel"));      // after the upgrade's effect
-        Script.Frames(5);
-        Assert.Equal(11, World.Player.Title);
-        Assert.Equal(11, CData.playerInfo.nTitle);
-        string result = Script.Show("TitleUpgradeResultPanel(Clone)/MainPanel/UpgradeInfo");
-        Assert.Contains("PrevPeerageInfo/txtPeerageName: Commoner", result);
-        Assert.Contains("NextPeerageInfo/txtPeerageName: Sergeant", result);
-        Assert.True(Script.Tap("TitleUpgradeResultPanel(Clone)/MaskPanel/sprMask"));
-        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
-        World.SetTitle(0, 0, 1);                                 // the city's other areas read the title
-        Script.Frames(5);
-        Assert.Equal(0, CData.playerInfo.nTitle);
+        AccountTests.SignIn("veteran");
+        try
+        {
+            Assert.True(Script.Run(new[] { Open, "wait TitleMainPanel", "tap " + Title + "/MainPanel/btnUpgrade", "wait TitleUpgradeResultPanel", "frames 5" }));
+            Assert.Equal(11, CData.playerInfo.nTitle);
+            string result = Script.Show("TitleUpgradeResultPanel(Clone)/MainPanel/UpgradeInfo");
+            Assert.Contains("PrevPeerageInfo/txtPeerageName: Commoner", result);
+            Assert.Contains("NextPeerageInfo/txtPeerageName: Sergeant", result);
+            Assert.True(Script.Run(new[] { "tap TitleUpgradeResultPanel(Clone)/MaskPanel/sprMask", "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        }
+        finally
+        {
+            World.Account("veteran").Title = 0;
+        }
+        AccountTests.SignIn("test");
     }
-    // Privileges open at level 40 (fun_open 6001): the court raises the level (the level-up summary
-    // and the new functions' windows come up and are closed) and the title (Sergeant, 100 prestige);
-    // the title screen's privilege button opens the list; the first privilege is activated, then
-    // upgraded to its last level (refused while the title is below the level's). The level, title
-    // and privileges are put back.
+
+    // Privileges open at level 40 (fun_open 6001): the veteran's title screen's privilege button opens
+    // the list; the first privilege is activated, then upgraded to its last level (refused while the
+    // title is below the level's: the court gives him the Sergeant). His privileges and title are put back.
     [Fact]
     public void ActivatingAndUpgradingATitlePrivilege()
     {
         const string Page = "TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject/PrivilageActiveInfo/";
-        CourtSetsLevel(40, () => CData.playerInfo.IsFunOpen(6001));
-        Assert.True(CData.playerInfo.IsFunOpen(6001));
-        Assert.False(LevelUpShown());
-        World.SetTitle(11, 100, 1);
-        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel",
-            "tap " + Title + "/MainPanel/ConditionInfo/btnPrivilege", "wait TitlePrivilageListPanel" }));
-        Assert.True(Script.Tap(Page + "btnActive"));
-        for (int i = 0; i < 20 && !CData.playerInfo.lstPrivilage.Contains(101); i++)
-            Script.Frames(5);
-        Assert.Contains(101, World.Player.TitleRights);
-        Assert.Contains("txtLevel: Level [e7e7e7]1[ffd97d]/2", Script.Show("TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject/PrivilegeName"));
-        // its second level needs the Sergeant: without the title, refused
-        World.SetTitle(0, 100, 1);
-        for (int i = 0; i < 20 && CData.playerInfo.nTitle != 0; i++)
-            Script.Frames(5);
-        Assert.True(Script.Tap(Page + "btnUpgrade"));
-        Assert.Equal("Needs the title [a2ff00]Sergeant[-].", TipPanel.s_strTipPanelTip);
-        World.SetTitle(11, 100, 1);
-        for (int i = 0; i < 20 && CData.playerInfo.nTitle != 11; i++)
-            Script.Frames(5);
-        Assert.True(Script.Tap(Page + "btnUpgrade"));
-        for (int i = 0; i < 20 && !CData.playerInfo.lstPrivilage.Contains(102); i++)
-            Script.Frames(5);
-        Assert.Equal(new List<int> { 102 }, World.Player.TitleRights);
-        string shown = Script.Show("TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject");
-        Assert.Contains("PrivilegeName/txtLevel: Level [ffd97d]2/2", shown);
-        Assert.Contains("txtAwardInfo_1: Trade income +10%", shown);
-        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 3", "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
-        Assert.Null(Script.Show("TitlePrivilageListPanel(Clone)"));
-        Assert.Null(Script.Show(Title));
-        World.SetTitleRights();
-        World.SetTitle(0, 0, 1);
-        World.SetLevel(30);
-        for (int i = 0; i < 20 && (CData.playerInfo.nLev != 30 || CData.playerInfo.IsFunOpen(6001) || CData.playerInfo.lstPrivilage.Count > 0); i++)
-            Script.Frames(5);
-        Assert.Equal(30, CData.playerInfo.nLev);
-        Assert.False(CData.playerInfo.IsFunOpen(6001));
-        Assert.Empty(CData.playerInfo.lstPrivilage);
-        Assert.Equal(0, CData.playerInfo.nTitle);
+        AccountTests.SignIn("veteran");
+        try
+        {
+            Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel",
+                "tap " + Title + "/MainPanel/ConditionInfo/btnPrivilege", "wait TitlePrivilageListPanel", "tap " + Page + "btnActive" }));
+            for (int i = 0; i < 20 && !CData.playerInfo.lstPrivilage.Contains(101); i++)
+                Script.Frames(5);
+            Assert.Contains("txtLevel: Level [e7e7e7]1[ffd97d]/2", Script.Show("TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject/PrivilegeName"));
+            Assert.True(Script.Tap(Page + "btnUpgrade"));
+            Assert.Equal("Needs the title [a2ff00]Sergeant[-].", TipPanel.s_strTipPanelTip);
+            World.SetTitle(11, 500, 3);
+            for (int i = 0; i < 20 && CData.playerInfo.nTitle != 11; i++)
+                Script.Frames(5);
+            Assert.True(Script.Tap(Page + "btnUpgrade"));
+            for (int i = 0; i < 20 && !CData.playerInfo.lstPrivilage.Contains(102); i++)
+                Script.Frames(5);
+            Assert.Equal(new List<int> { 102 }, World.Player.TitleRights);
+            string shown = Script.Show("TitlePrivilageListPanel(Clone)/Anchor-Right/GameObject");
+            Assert.Contains("PrivilegeName/txtLevel: Level [ffd97d]2/2", shown);
+            Assert.Contains("txtAwardInfo_1: Trade income +10%", shown);
+            Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "frames 3", "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+        }
+        finally
+        {
+            World.Account("veteran").TitleRights.Clear();
+            World.Account("veteran").Title = 0;
+        }
+        AccountTests.SignIn("test");
     }
 
     // The court sets the player's level; the level-up summary, the new functions' windows and a new
