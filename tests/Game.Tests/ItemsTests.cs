@@ -750,6 +750,10 @@ public class ItemsTests
         Until(() => RoleForce() < strengthened);
         Assert.True(RoleForce() < strengthened);
         Assert.Equal(total + RoleForce() - force, CData.role.saveTotalForce);
+        // Nothing worn, a second unequip only tips.
+        TipPanel.s_strTipPanelTip = null;
+        Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
+        Assert.Equal("This hero wears no equipment.", TipPanel.s_strTipPanelTip);
         BackFromHero();
     }
 
@@ -1030,7 +1034,13 @@ public class ItemsTests
 
         Assert.True(Script.Tap(Wash + "BtnWashOnce"));
         Script.Frames(10);
-        Assert.Contains("WashAttribNext/WashAttrib_1/txtAttribInfo: Life5", Script.Show(TI + "WashPanel"));
+        string page = Script.Show(TI + "WashPanel");
+        Assert.Contains("WashAttribNext/WashAttrib_1/txtAttribInfo: Life5", page);
+        Assert.Contains("txtWashLevel: [5fd1ff]Wash level: [ffd97d]Lv.", page);
+        // Closing with the results not kept asks first; cancelled, the page stays.
+        Assert.True(Script.Run(new[] { "tap TreasureItemInfoPanel(Clone)/MaskPanel/sprMask", "wait CommonConfirmPanel" }));
+        Assert.Contains("content: Closing drops the wash results you have not kept. Close anyway?", Script.Show("CommonConfirmPanel(Clone)"));
+        Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnCancel"));
         Assert.Equal(essence - 1, Amount(240003));
         Assert.True(Script.Tap(Wash + "BtnWashOK"));
         Script.Frames(10);
@@ -1161,6 +1171,7 @@ public class ItemsTests
             "tap " + Page + "RightTreasureInfo", "frames 3", "tap " + Pick + "TreasureList/Scroll View/GameObject/0/0", "tap " + Pick + "ActionInfo/BtnOK", "frames 3" }));
         Assert.Contains("LeftTreasureInfo/WashAttrib/WashAttrib_1/txtAttribInfo: Life: +", Script.Show(Page));
         Assert.True(Script.Run(new[] { "tap " + Page + "ActionButton/UICheckBoxObject", "tap " + Page + "ActionButton/BtnChange", "wait CommonConfirmPanel" }));
+        Assert.Contains("content: Hand on the wash count and the washed attributes to the second treasure?", Script.Show("CommonConfirmPanel(Clone)"));
         CItemUnitData from = CData.item.GetAllTreasures(true).First(i => i.nRefineCnt > 0);
         int washes = from.nRefineCnt, value = from.nRefineAttribValue_1;
         Assert.True(Script.Tap("CommonConfirmPanel(Clone)/PanelMain/btnOK"));
