@@ -182,6 +182,9 @@ public class ItemIconObject : MonoBehaviour
                 m_textureItemIcon.alpha = 1;
             if (m_sprQuery != null)
                 m_sprQuery.alpha = 0;
+            // No item's name goes with these icons: a reused cell drops the name it showed.
+            if (m_txtName != null)
+                m_txtName.text = string.Empty;
 
             LoadItemIcon(m_nItemTypeID);
 

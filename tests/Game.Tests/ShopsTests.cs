@@ -549,7 +549,7 @@ public class ShopsTests
         Transform simaYi = System.Array.Find(GameObject.Find(Cell).transform.parent.GetComponentsInChildren<GeneralShopItem>(), c => c.transform.Find("RoleName/txtRoleName").GetComponent<UILabel>().text.EndsWith("SimaYi")).transform;
         Assert.False(simaYi.Find("Buy").gameObject.activeSelf);
         string need = simaYi.Find("NotEngough/ActiveProgressBar/txtValue").GetComponent<UILabel>().text;
-        Assert.True(need.StartsWith("[ffd97d]") && need.EndsWith(": " + CData.playerInfo.nGeneralsPoint + "/500"), need);
+        Assert.Equal("[ffd97d]" + CData.playerInfo.nGeneralsPoint + "/500", need);
         int gold = CData.playerInfo.nEMoney;
         int bought = CData.shop.GetShopItemBuyTimes(19, 1901);
         Assert.True(Script.Tap(Cell + "/Buy"));

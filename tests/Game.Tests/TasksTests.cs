@@ -799,7 +799,7 @@ public class TasksTests
         }
         Assert.Contains("Recruit 10 heroes.", first);
         Assert.True(CData.taskData.GetTaskByID(401).isGetReward);
-        Assert.Equal(".: Achievements: 1/2", Script.Show(Page + "AchieveProcessLabel").Trim());     // the achievements handed in
+        Assert.Equal(".: 1/2", Script.Show(Page + "AchieveProcessLabel").Trim());     // the achievements handed in
         Assert.Equal(coins + 1000, CData.playerInfo.nMoney);
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
@@ -807,7 +807,7 @@ public class TasksTests
         AccountTests.SignIn("test");
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnTask", "wait DayTaskMainPanel",
             "tap DayTaskMainPanel(Clone)/BtnAchieve", "frames 10" }));
-        Assert.Equal(".: Achievements: 1/2", Script.Show(Page + "AchieveProcessLabel").Trim());
+        Assert.Equal(".: 1/2", Script.Show(Page + "AchieveProcessLabel").Trim());
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
         Assert.Empty(CGlobalData.lstAwardList);
