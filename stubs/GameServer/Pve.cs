@@ -66,8 +66,10 @@ namespace GameServer
         public const int BossBuys = 2;                                // fun_config.csv 3013 at VIP 0
         public const int BossFreeFights = 2;                          // config.csv type 120 data5
         public int BossBuyCost(int bought) { return Math.Min(20 + 20 * bought, 100); }
-        // The player's best damage on the boss today (its rank row shows once it fought).
+        // The player's best damage on the boss today (its rank row shows once it fought) and the
+        // fight that dealt it (its heroes' own damage, its length).
         public int BossDamage = 0;
+        public Battle BossBest;
 
         // The team boss: the team the player is in (0: none), its fights left and bought today.
         public int TeamId = 0;
@@ -1035,7 +1037,11 @@ namespace GameServer
             int total = 0;
             foreach (int d in b.Damage.Values)
                 total += d;
-            p.BossDamage = Math.Max(p.BossDamage, total);
+            if (p.BossBest == null || total > p.BossDamage)
+            {
+                p.BossDamage = total;
+                p.BossBest = b;
+            }
             int rank = 1 + m_server.BossRanks.FindAll(x => x.Group == BossGroup(p.Level) && x.Damage > p.BossDamage).Count;
             SendBoss(p, 5, rank, total, BossLife);
             SendBoss(p, 1, p.BossFought, p.BossBought, p.BossBuff);
@@ -1045,24 +1051,22 @@ namespace GameServer
         public const short MSG_BOSS_DAMAGE_LIST = 1023;
         public const short MSG_BOSS_DETAIL_DAMAGE = 1024;
         public const int BossLife = 100000;
-        public const int BossFightMs = 60000;
 
-        // The player's damage today (act 2), by the line-up's heroes (the first three, a half, a third
-        // and a sixth of it). stMyBossOpt: user (0: not fought today), 3 [hero, type, damage], time
-        // (ms), boss life, level, name 16.
+        // The player's damage today (act 2): the day's best fight, by the heroes that fought it and
+        // each one's own damage. stMyBossOpt: user (0: not fought today), 3 [hero, type, damage],
+        // time (ms), boss life, level, name 16.
         [Handles(MSG_BOSS_OPT, 2)]
         void OnBossMyDamage(MsgReader r)
         {
             Player p = m_server.Player;
-            bool fought = p.BossFought > 0;
-            MsgWriter w = new MsgWriter().Int64(fought ? p.Id : 0);
-            int[] parts = { 3, 2, 1 };
+            Battle b = p.BossBest;
+            MsgWriter w = new MsgWriter().Int64(b != null ? p.Id : 0);
             for (int i = 0; i < 3; i++)
             {
-                Hero h = fought && i < p.Heroes.Count ? p.Heroes[i] : null;
-                w.Int64(h != null ? h.Id : 0).Int(h != null ? h.TypeId : 0).Int(h != null ? p.BossDamage * parts[i] / 6 : 0);
+                Fighter f = b != null && i < b.Own.Count ? b.Own[i] : null;
+                w.Int64(f != null ? f.Id : 0).Int(f != null ? f.TypeId : 0).Int(f != null && b.Damage.ContainsKey(f.Id) ? b.Damage[f.Id] : 0);
             }
-            w.Int(fought ? BossFightMs : 0).Int(BossLife).Int(p.Level).Fixed(p.Name, NameSize);
+            w.Int(b != null ? b.TimeMs : 0).Int(BossLife).Int(p.Level).Fixed(p.Name, NameSize);
             Send(MSG_BOSS_DETAIL_DAMAGE, w);
         }
 

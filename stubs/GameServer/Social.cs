@@ -731,14 +731,13 @@ namespace GameServer
                 foreach (Rival x in new List<Rival>(m_server.Rivals) { self })
                 {
                     Fighter first = x.Heroes.Count > 0 ? x.Heroes[0] : new Fighter { Star = 0 };
-                    OtherPlayer o = new OtherPlayer { Id = x.Id, Name = x.Name, Level = x.Level, Face = arena ? x.Lookface : first.TypeId };
-                    foreach (Fighter f in x.Heroes)
-                        o.Heroes.Add(new OtherHero { Id = f.Id, TypeId = f.TypeId, Level = f.Level, Star = f.Star });
+                    OtherPlayer o = x.AsOther();
+                    o.Face = arena ? x.Lookface : first.TypeId;
                     // A rival's league points as the league's rival list gives them (Battle.cs).
                     if (arena)
                         add(o, x == self ? OwnPower(p) : x.Power, 0);
                     else
-                        add(o, x == self ? p.LeagueScore : 1000 - 10 * x.Rank, first.Star);
+                        add(o, x == self ? p.LeagueScore : LeaguePoints(x), first.Star);
                     rows[rows.Count - 1].Place = arena ? x.Rank : 0;
                 }
             }
@@ -845,8 +844,8 @@ namespace GameServer
         const byte QD_GENERALS = 0;
 
         // CMsgQueryDisplay: byte kind (0 a hero, 1 the player, 3 the player's card), int line-up
-        // type, long player id, long data (the hero's id for kind 0). A player the world does not
-        // hold gets no answer.
+        // type, long player id, long data (the hero's id for kind 0): one of the world's players or
+        // the arena's. A player neither holds gets no answer.
         [Handles(MSG_QUERY_DISPLAY)]
         void OnQueryDisplay(MsgReader r)
         {
@@ -854,7 +853,7 @@ namespace GameServer
             r.Int();
             long id = r.Int64();
             long data = r.Int64();
-            OtherPlayer o = m_server.FindOther(id);
+            OtherPlayer o = m_server.FindOther(id) ?? (m_server.FindRival(id) != null ? m_server.FindRival(id).AsOther() : null);
             if (o == null)
             {
                 m_server.Log("tcp: message " + MSG_QUERY_DISPLAY + " for unknown player " + id + " not answered");

@@ -2,6 +2,7 @@
 // own code runs to its end in the fight scene (CFightStage, the fight HUD, the result screen), the
 // line-up, attempts, cooldown and rewards, against the game-server stand-in.
 using System.Linq;
+using System.Text.RegularExpressions;
 using Player;
 using Xunit;
 
@@ -59,6 +60,22 @@ public class BattleTests
         // A new set of rivals (1015 act 7 -> 1018) redraws the list.
         Assert.True(Script.Tap(Main + "Btns/BtnChange"));
         Assert.Contains("Name/Text: Rival4", Script.Show(Main + "RankList"));
+        BackToCity();
+    }
+
+    // A tap on a rival's row (1422 -> 1424, 1423 a hero) opens his card: his name, his heroes'
+    // power as his row gives it.
+    [Fact]
+    public void ArenaRivalsRowOpensHisCard()
+    {
+        Assert.True(Script.Run(OpenArena));
+        string row = Main + "RankList/ScrollView/Fill/Grid/" + (CData.arena.myIndexInList == 1 ? 1 : 0);
+        string shown = Script.Show(row);
+        Assert.True(Script.Run(new[] { "tap " + row, "wait OtherPlayerInfoPanel", "frames 10" }));
+        string card = Script.Show("OtherPlayerInfoPanel(Clone)/Anchor-Left/GameObject/PlayerInfo");
+        Assert.Contains("txtPlayerName: " + Regex.Match(shown, "Name/Text: (\\w+)").Groups[1].Value, card);
+        Assert.Contains("txtPlayerForce: " + Regex.Match(shown, "Force/Normal: (\\d+)").Groups[1].Value, card);
+        Assert.Equal(3, CGlobalData.nowDisplayOtherPlayer.roleList.Count);
         BackToCity();
     }
 
@@ -531,13 +548,15 @@ public class BattleTests
     public void LeagueRulesAndRecordsOpenFromTheLeague()
     {
         Assert.True(Script.Run(OpenLeague));
+        string rank = Regex.Match(Script.Show("MartialArtsPanel(Clone)/PanelMain/MyRank"), "value: (\\d+)").Groups[1].Value;
         // The rules: string.csv's text, the group (dict_league 9) and the week's reward for the
-        // player's rank (award_config 69: ranks 11-50 of group 1, 4000 coins).
+        // player's rank (award_config 69: rank 1 of group 1, 9000 coins: his 1000 points lead the
+        // rivals' 950 at most).
         Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRule", "wait MartialArtsRulePanel", "frames 5" }));
         string rules = Script.Show("MartialArtsRulePanel(Clone)/PanelMain");
         Assert.Contains("txtGroup: Bronze group", rules);
         Assert.Contains("the top 10 move up", rules);
-        Assert.Contains("NumLabel: 4000", rules);
+        Assert.Contains("NumLabel: 9000", rules);
         // The records (1509 act 5 -> 1513): the fights fought, newest first (one from yesterday).
         Assert.True(Script.Run(new[] { "tap MartialArtsRulePanel(Clone)/btnClose", "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel" }));
         string records = Script.Show("MartialArtsRecordPanel(Clone)/ScrollView");
@@ -548,6 +567,8 @@ public class BattleTests
         // The rank board opens on the league page, on the player's group (1).
         Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRank", "wait RankMainPanel", "frames 10" }));
         string board = Script.Show("RankMainPanel(Clone)/MainPanel");
+        // The player's place there is the league's rank (1509 act 6 -> 1514) the league panel showed.
+        Assert.Contains("sprTitle/rank: " + rank + "\n", board);
         Assert.Contains("ButtonList/BtnLeagueTotal: sprite fy2", board);
         Assert.Contains("ButtonList/LeagueButtons/BtnLevel1: sprite fy2", board);
         Assert.Contains("LeagueRankInfo/name: ", board);

@@ -467,9 +467,12 @@ public class PveTests
         Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtInfo/UICost/txtValue: 20"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
         Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 3", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 3"));
-        // A fight with the line-up picked, until its time is up or the heroes fall: the result shows
-        // the damage dealt.
-        Assert.True(Script.Run(new[] { "tap " + Main + "/FightButton", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
+        // A fight with Guan Yu and Zhuge Liang (Hua Tuo taken off the line-up), until its time is up
+        // or the heroes fall: the result shows the damage dealt (all Zhuge Liang's: Guan Yu, fought
+        // by hand, stands).
+        const string Cells = "BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)";
+        Assert.True(Script.Run(new[] { "tap " + Main + "/FightButton", "wait BattleRoleSelectPanel", "frames 5", "tap " + Cells + "[2]", "frames 3",
+            "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK" }));
         string shown = FightToItsEnd("Boss");
         int damage = int.Parse(System.Text.RegularExpressions.Regex.Match(shown, "Point2/Damage: (\\d+)").Groups[1].Value);
         Assert.True(damage > 0);
@@ -478,12 +481,15 @@ public class PveTests
         Assert.Contains("Point1/Rank: 3", shown);
         Assert.True(Script.Wait("BossPanel"));
         Assert.Contains("FightTimes/FightTimesLabel: Fights left today: 2", ShowWhen(Main, "FightTimes/FightTimesLabel: Fights left today: 2"));
-        // My damage today, by the line-up's heroes (the first dealt half of it).
+        // My damage today: the fight's two heroes, each with his own, in the fight's own time (at most 30 s).
         Assert.True(Script.Tap("BossPanel(Clone)/MainPanel/Left/DamageButton"));
         string mine = ShowWhen("BossPanel(Clone)/MyDamagePanel", "Role0/DamageNum");
-        Assert.Contains("Title/TimeLabel: 60", mine);
+        Assert.InRange(int.Parse(System.Text.RegularExpressions.Regex.Match(mine, "TimeLabel: (\\d+)").Groups[1].Value), 1, 30);
         Assert.Contains("Role0/Name: GuanYu[-]", mine);
-        Assert.Contains("Role0/DamageNum: " + damage / 2, mine);
+        Assert.Contains("Role0/DamageNum: 0\n", mine);
+        Assert.Contains("Role1/Name: ZhugeLiang[-]", mine);
+        Assert.Contains("Role1/DamageNum: " + damage + "\n", mine);
+        Assert.DoesNotContain("Role2/Name", mine);
         Assert.True(Script.Tap("BossPanel(Clone)/MyDamagePanel/CloseBtn"));
         // The day's second purchase (VIP 0: two, fun_config 301300), then no more.
         Assert.True(Script.Run(new[] { "tap " + Main + "/FightTimes/AddTimesBtn", "wait CommonBuyPanel", "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK" }));
