@@ -282,8 +282,8 @@ namespace GameServer
             long role = r.Int64();
             int establish = r.Int();
             Hero h = m_server.Player.FindHero(role);
-            OtherPlayer o = m_server.FindOther(user);
-            OtherHero oh = o != null ? o.Heroes.Find(x => x.Id == role) : null;     // another player's hero, inspected
+            OtherPlayer o = m_server.FindShown(user);
+            OtherHero oh = o != null ? o.Heroes.Find(x => x.Id == role) : null;     // another player's or a rival's hero, inspected
             if (h == null && oh == null)
             {
                 Refuse("attributes of hero " + role);

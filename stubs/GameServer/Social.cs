@@ -853,7 +853,7 @@ namespace GameServer
             r.Int();
             long id = r.Int64();
             long data = r.Int64();
-            OtherPlayer o = m_server.FindOther(id) ?? (m_server.FindRival(id) != null ? m_server.FindRival(id).AsOther() : null);
+            OtherPlayer o = m_server.FindShown(id);
             if (o == null)
             {
                 m_server.Log("tcp: message " + MSG_QUERY_DISPLAY + " for unknown player " + id + " not answered");
