@@ -330,6 +330,9 @@ namespace GameServer
             }
             Player p = m_server.Player;
             p.MapId = mapId;
+            // A guild war's battlefield (dict_corp_war.csv's maps): the client has shown its guide, seen from now on.
+            if (Tables.Rows("dict_corp_war.csv").Exists(row => Tables.Int(row, 5) == mapId))
+                p.NewbieGuideFlag |= GW_GUIDE_FLAG;
             m_server.Log("tcp: player " + playerId + " enters map " + mapId);
             // stPlayerMapOpt: the player's own entry, at the map's origin.
             MsgWriter w = new MsgWriter();

@@ -228,6 +228,12 @@ namespace GameServer
         {
             return Guilds.Find(g => g.Id == id);
         }
+
+        /// <summary>The role of the account whose player id is given, or null (another player).</summary>
+        public Player Role(long id)
+        {
+            return Roles().Find(p => p.Id == id);
+        }
     }
 
     public partial class Player
@@ -488,7 +494,17 @@ namespace GameServer
                 SendGuildOpt(GUILD_OPT_NAME_LENGTH, 0, 0, name);
                 return;
             }
-            Guild guild = new Guild(m_server.NextGuildId++, name, 5001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL };
+            // Its rank: its place on the guilds' power board (Social.cs SendCorpsForceBoard: by their
+            // members' power, the older first), below every guild whose power is at least the founder's.
+            int rank = 1;
+            foreach (Guild o in m_server.Guilds)
+            {
+                int power = 0;
+                foreach (GuildMember m in o.Members)
+                    power += m.Force;
+                rank += power >= p.Power ? 1 : 0;
+            }
+            Guild guild = new Guild(m_server.NextGuildId++, name, 5001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL, Rank = rank };
             guild.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Position = Guild.POS_MASTER, Online = true, Time = Player.UnixNow() });
             // The players without a guild ask to join the new one.
             foreach (GuildMember free in m_server.Guildless)
@@ -717,6 +733,13 @@ namespace GameServer
                 {
                     o.Applicants.RemoveAll(a => a.Id == user);
                 }
+                // An account's role is in the guild as by his own join.
+                Player role = m_server.Role(user);
+                if (role != null)
+                {
+                    role.CorpsId = g.Id;
+                    SyncGuildTasks(role);
+                }
                 SendGuildApply(GUILD_MEMBER_CHANGE, g.Id, user);
                 return;
             }
@@ -769,7 +792,18 @@ namespace GameServer
                 g.Members.Remove(target);
                 g.AddLog(Guild.LOG_QUIT, target.Name, me.Name, 0, 0);
                 target.Position = Guild.POS_NORMAL;
-                m_server.Guildless.Add(target);
+                // An account's role is out as by his own leave; another player joins the guildless.
+                Player role = m_server.Role(user);
+                if (role != null)
+                {
+                    role.CorpsId = 0;
+                    SyncGuildTasks(role);
+                    role.LeaveCorpsTime = Player.UnixNow();
+                }
+                else
+                {
+                    m_server.Guildless.Add(target);
+                }
             }
             else if (op == GUILD_POSITION_UP)
             {
@@ -1217,9 +1251,9 @@ namespace GameServer
 
         // A member holds one guild task (the templates in turn) while today's tasks are not all
         // done; out of a guild he holds none.
-        void SyncGuildTasks()
+        void SyncGuildTasks(Player p = null)
         {
-            Player p = m_server.Player;
+            p = p ?? m_server.Player;
             p.Tasks.RemoveAll(t => TaskType(t) == TASK_TYPE_GUILD && (p.CorpsId == 0 || t.Complete != 0));
             string[] set = Tables.Row("config.csv", CONFIG_GUILD_TASK);
             List<string[]> templates = Tables.Rows("task_template.csv").FindAll(o => Tables.Int(o, 1) == TASK_TYPE_GUILD);

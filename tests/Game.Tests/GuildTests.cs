@@ -226,6 +226,59 @@ public class GuildTests
         Leave();
     }
 
+    // The account "second" finds the founded Eagles at its place on the power board (below the
+    // three seeded guilds, whose members outweigh its founder's heroes) and applies; approved, he logs in to it and writes on its channel; kicked, he is
+    // guildless and joins Wolves. Back as "test", who disbands Eagles.
+    [Fact]
+    public void AnApprovedAccountLogsInToHisGuildAndOnceKickedJoinsAnother()
+    {
+        const string Chat = "ChatPanel(Clone)/Anchor-Left/GameObject";
+        Found("Eagles");
+        long eagles = CData.playerInfo.nCorpsID;
+        CloseToCity();
+        AccountTests.SignIn("second");
+        OpenJoinPanel();
+        Run("type " + Join + "/CorpList/sprInput/KeyInput Eagles", "tap " + Join + "/CorpList/sprInput/btnSearch",
+            "tap " + Join + "/CorpInfo/ActionButton/btnJoin");
+        string row = Script.Show(Join + "/CorpList/ListScrollView");
+        Assert.InRange(int.Parse(System.Text.RegularExpressions.Regex.Match(row, "txtID: (\\d+)").Groups[1].Value), 4, Player.Program.Server.Guilds.Count);
+        CloseToCity();
+        AccountTests.SignIn("test");
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnApply");
+        Tap(Row("PageApplyDetail/ApplyUserList", ApplicantIndex(a => a.strUserName == "Second")) + "/btnYes");
+        Script.Frames(20);
+        CloseManagement();
+        CloseToCity();
+
+        AccountTests.SignIn("second");
+        Assert.Equal(eagles, CData.playerInfo.nCorpsID);
+        Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap " + Chat + "/crop",
+            "type " + Chat + "/Input hello Eagles", "tap " + Chat + "/send");
+        Assert.Contains("MyContent/RichText: hello Eagles", Script.Show(Chat + "/ChatListNormal"));
+        Run("tap " + Chat + "/HidePanel/hide", "frames 10", "tap " + BtnCorp, "wait CorpMainPanel");
+        Assert.Contains("txtCorpName: Eagles", Script.Show(Info));
+        CloseToCity();
+        AccountTests.SignIn("test");
+        Run("tap " + BtnCorp, "wait CorpMainPanel");
+        OpenManagement();
+        Run("tap " + Mgr + "/Buttons/btnMember");
+        Tap(Row("PageMembers/MemberList", MemberIndex(m => m.strUserName == "Second")));
+        Run("tap " + Sheet + "/btnTick", "tap " + Ok, "frames 20");
+        CloseManagement();
+        CloseToCity();
+
+        AccountTests.SignIn("second");
+        OpenJoinPanel();
+        Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel", "frames 20");
+        Assert.Equal(7001, CData.playerInfo.nCorpsID);
+        Leave();
+        AccountTests.SignIn("test");
+        Run("tap " + BtnCorp, "wait CorpMainPanel", "frames 20");
+        Leave();
+    }
+
     static int ApplicantIndex(System.Predicate<CCorpsApplyDetailUnitData> which)
     {
         return CData.corps.GetCorpApplyDetailsList().FindIndex(which);

@@ -310,6 +310,7 @@ public class GuildWarTests
         finally
         {
             GameServer.GameSession.OpenSiege(false);
+            GameServer.GameSession.GuildWarGuideSeen(false);    // the entry set his guide seen: unseen again, as he started
         }
         Script.Frames(10);
         Run("tap " + BtnCorp);
@@ -669,7 +670,8 @@ public class GuildWarTests
     }
 
     // Job 16 for the stand-in's "second", who starts without the guide's flag: the guide shows on his
-    // first entry to the battlefield and, closed, not on his next; then back as the first account.
+    // first entry to the battlefield and, closed, not on his next after logging in again (the server
+    // holds it seen since his entry); his flag unset again, then back as the first account.
     [Fact]
     public void TheSecondAccountSeesTheGuildWarGuideOnce()
     {
@@ -677,12 +679,14 @@ public class GuildWarTests
         AccountTests.SignIn("second");
         EnterLuoyangBattlefield();
         Assert.NotNull(Script.Show(Guide));
-        Run("tap " + Guide + "/BtnClose", "frames 5", "tap " + Ghud + "/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel",
-            "tap " + BtnCorp, "wait CorpMainPanel", "frames 30");
+        Run("tap " + Guide + "/BtnClose", "frames 5", "tap " + Ghud + "/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
+        AccountTests.SignIn("second");
+        Run("tap " + BtnCorp, "wait CorpMainPanel", "frames 30");
         OpenSiegeMap();
         Run("tap " + Gwp + "/PanelBtn/BtnBattle", "frames 10", "tap " + Gwp + "/PanelBattle/BtnBattle",
             "wait GuildWarHUDMainPanel", "frames 20");
         Assert.Null(Script.Show(Guide));
+        Assert.True(GameServer.GameSession.GuildWarGuideSeen(false));
         LeaveBattlefieldAndDisband();
         AccountTests.SignIn("test");
         Assert.Equal(10001, CData.playerInfo.nAccountID);
