@@ -1249,8 +1249,8 @@ namespace GameServer
         const byte GUILD_FUN_TASK = 13;                  // FUN_USER_TYPE_CORPS_TASK_TIMES
         const int CONFIG_GUILD_TASK = 75;                // config.csv: data1 a quick completion's gold, data3 tasks a day
 
-        // A member holds one guild task (the templates in turn) while today's tasks are not all
-        // done; out of a guild he holds none.
+        // A member (the session's player, or the role given) holds one guild task (the templates in
+        // turn) while today's tasks are not all done; out of a guild he holds none.
         void SyncGuildTasks(Player p = null)
         {
             p = p ?? m_server.Player;
