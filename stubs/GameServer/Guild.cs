@@ -496,14 +496,7 @@ namespace GameServer
             }
             // Its rank: its place on the guilds' power board (Social.cs SendCorpsForceBoard: by their
             // members' power, the older first), below every guild whose power is at least the founder's.
-            int rank = 1;
-            foreach (Guild o in m_server.Guilds)
-            {
-                int power = 0;
-                foreach (GuildMember m in o.Members)
-                    power += m.Force;
-                rank += power >= p.Power ? 1 : 0;
-            }
+            int rank = 1 + m_server.Guilds.FindAll(o => GuildPower(o) >= p.Power).Count;
             Guild guild = new Guild(m_server.NextGuildId++, name, 5001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL, Rank = rank };
             guild.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Position = Guild.POS_MASTER, Online = true, Time = Player.UnixNow() });
             // The players without a guild ask to join the new one.

@@ -808,6 +808,15 @@ namespace GameServer
 
         const byte RANK_CORPS_FORCE = 20;
 
+        // A guild's power on the guilds' board: its members' power, the player's own as he reckons it.
+        int GuildPower(Guild g)
+        {
+            int sum = 0;
+            foreach (GuildMember m in g.Members)
+                sum += m.Id == m_server.Player.Id ? m_server.Player.Power : m.Force;
+            return sum;
+        }
+
         // The guilds' power board (20): the world's guilds by their members' power (the player's
         // his own), the player's guild's place; each row as the client's board reads a guild:
         // value its power, id the guild's, face its emblem, level its level, its members, the
@@ -815,13 +824,7 @@ namespace GameServer
         void SendCorpsForceBoard()
         {
             Player p = m_server.Player;
-            Func<Guild, int> power = g =>
-            {
-                int sum = 0;
-                foreach (GuildMember m in g.Members)
-                    sum += m.Id == p.Id ? p.Power : m.Force;
-                return sum;
-            };
+            Func<Guild, int> power = GuildPower;
             List<Guild> guilds = new List<Guild>(m_server.Guilds);
             guilds.Sort((a, b) => power(b) != power(a) ? power(b).CompareTo(power(a)) : a.Id.CompareTo(b.Id));
             int mine = guilds.FindIndex(g => g.Id == p.CorpsId) + 1;
