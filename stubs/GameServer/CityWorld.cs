@@ -37,7 +37,7 @@ namespace GameServer
 
     public partial class Server
     {
-        /// <summary>Who holds each city's posts, by city id; the player's own posts' force is their guards' (GuardsForce).</summary>
+        /// <summary>Who holds each city's posts, by city id; an account's posts' force is their guards' (OfficerForce).</summary>
         public readonly Dictionary<int, List<CityOfficer>> CityOfficers = new Dictionary<int, List<CityOfficer>>
         {
             { 101, new List<CityOfficer>
@@ -610,7 +610,7 @@ namespace GameServer
                 w.Int64(0);
             foreach (CityOfficer o in posts)
             {
-                w.Int64(o.PlayerId).Int(o.PlayerId == p.Id ? GuardsForce(o.Guards) : o.Force).Int(o.Face).Int(o.Level).Int(o.Index).Int(0).Int(0).Int(o.OccupyTime);
+                w.Int64(o.PlayerId).Int(OfficerForce(o)).Int(o.Face).Int(o.Level).Int(o.Index).Int(0).Int(0).Int(o.OccupyTime);
                 w.Fixed(o.Name, NameSize);
                 foreach (int hero in o.Heroes)
                     w.Int(hero);
@@ -741,7 +741,7 @@ namespace GameServer
             m_server.CityOfficers.TryGetValue(city, out posts);
             CityOfficer held = posts != null ? posts.Find(o => o.Index == 1) : null;
             if (posts == null || !m_server.Cities.TryGetValue(city, out hold) || held != null && (held.PlayerId == p.Id
-                || GuardsForce(guards) < held.Force * Tables.Int(Tables.Row("config.csv", 424), 3) / 1000) || guards[0] + guards[1] + guards[2] == 0 || guards[3] + guards[4] + guards[5] == 0)
+                || GuardsForce(guards) < OfficerForce(held) * Tables.Int(Tables.Row("config.csv", 424), 3) / 1000) || guards[0] + guards[1] + guards[2] == 0 || guards[3] + guards[4] + guards[5] == 0)
             {
                 SendCityPosts(city);
                 return;
@@ -762,18 +762,26 @@ namespace GameServer
             Send(MSG_OCCUPY_CITY_OPT, w);
         }
 
-        // The force of the player's heroes guarding a post: their forces together, as the client's
-        // picker adds them (GetRoleForce, each hero's HeroForce).
-        int GuardsForce(long[] guards)
+        // The force of an account's heroes guarding a post (the player's, or the role given): their
+        // forces together, as the client's picker adds them (GetRoleForce, each hero's HeroForce).
+        int GuardsForce(long[] guards, Player owner = null)
         {
+            owner = owner ?? m_server.Player;
             int force = 0;
             foreach (long id in guards)
             {
-                Hero h = m_server.Player.FindHero(id);
+                Hero h = owner.FindHero(id);
                 if (h != null)
-                    force += HeroForce(m_server.Player, h);
+                    force += HeroForce(owner, h);
             }
             return force;
+        }
+
+        // A post holder's force: an account's, his guards'; another player's, as the world holds it.
+        int OfficerForce(CityOfficer o)
+        {
+            Player owner = m_server.Role(o.PlayerId);
+            return owner != null ? GuardsForce(o.Guards, owner) : o.Force;
         }
 
         // The master's first three heroes (dict_generals_type.csv's types) as the posts show them.
@@ -849,12 +857,12 @@ namespace GameServer
             int city = r.Int();
             List<CityOfficer> posts;
             var fighters = m_server.CityOfficers.TryGetValue(city, out posts) ? new List<CityOfficer>(posts) : new List<CityOfficer>();
-            fighters.Sort((a, b) => b.Force.CompareTo(a.Force));
+            fighters.Sort((a, b) => OfficerForce(b).CompareTo(OfficerForce(a)));
             MsgWriter w = new MsgWriter().Byte(1).Byte(fighters.Count);
             for (int i = 0; i < fighters.Count; i++)
             {
                 CityOfficer o = fighters[i];
-                w.Int(i + 1).Int(o.Force / 4).Int64(o.PlayerId);
+                w.Int(i + 1).Int(OfficerForce(o) / 4).Int64(o.PlayerId);
                 foreach (int hero in o.Heroes)
                     w.Int(hero);
                 w.Int(1).Int(1).Int(1);
