@@ -544,10 +544,7 @@ namespace GameServer
             }
             m_server.Guilds.Remove(g);
             GwForgetGuild(g.Id);
-            Player p = m_server.Player;
-            p.CorpsId = 0;
-            SyncGuildTasks();
-            p.LeaveCorpsTime = Player.UnixNow();
+            OutOfGuild(m_server.Player);
             SendGuildOpt(GUILD_OPT_DEL, g.Id, 0, g.Name);
         }
 
@@ -753,9 +750,7 @@ namespace GameServer
             g.Members.Remove(me);
             g.AddLog(Guild.LOG_QUIT, me.Name, "", 0, 0);
             Player p = m_server.Player;
-            p.CorpsId = 0;
-            SyncGuildTasks();
-            p.LeaveCorpsTime = Player.UnixNow();
+            OutOfGuild(p);
             SendGuildApply(GUILD_QUIT, g.Id, p.Id);
             // Out of the guild, its resource boss is none of his (status 0).
             OnResBossStatus(null);
@@ -789,9 +784,7 @@ namespace GameServer
                 Player role = m_server.Role(user);
                 if (role != null)
                 {
-                    role.CorpsId = 0;
-                    SyncGuildTasks(role);
-                    role.LeaveCorpsTime = Player.UnixNow();
+                    OutOfGuild(role);
                 }
                 else
                 {
@@ -1241,6 +1234,15 @@ namespace GameServer
         const byte TASK_GUILD_QUICK = 11;                // TaskOptType.CompleteSingleCorpTaskOneKey
         const byte GUILD_FUN_TASK = 13;                  // FUN_USER_TYPE_CORPS_TASK_TIMES
         const int CONFIG_GUILD_TASK = 75;                // config.csv: data1 a quick completion's gold, data3 tasks a day
+
+        // An account's role out of his guild (left, disbanded or kicked): no guild, no guild task, the
+        // time he left.
+        void OutOfGuild(Player p)
+        {
+            p.CorpsId = 0;
+            SyncGuildTasks(p);
+            p.LeaveCorpsTime = Player.UnixNow();
+        }
 
         // A member (the session's player, or the role given) holds one guild task (the templates in
         // turn) while today's tasks are not all done; out of a guild he holds none.
