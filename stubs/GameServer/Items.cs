@@ -426,14 +426,14 @@ namespace GameServer
             SendItemOpt(act, role, itemId, item.StrengthLev);
         }
 
-        // 1005 act 6 (role only): strengthen every item the hero wears, a level at a time, lowest
-        // first, as far as the coins go.
+        // 1005 act 6 (role only): strengthen every item the hero wears but the god weapon (slot 7, fed
+        // EXP instead), a level at a time, lowest first, as far as the coins go.
         [Handles(MSG_ITEM, ITEM_STRENGTH_ONE_KEY)]
         void OnStrengthenOneKey(MsgReader r)
         {
             byte act = r.Byte();
             long role = r.Int64();
-            List<Item> worn = m_server.Player.Items.FindAll(i => i.SaverId == role && role != 0 && ItemTable.IsEquipment(i.TypeId));
+            List<Item> worn = m_server.Player.Items.FindAll(i => i.SaverId == role && role != 0 && ItemTable.IsEquipment(i.TypeId) && i.Position != 7);
             List<Item> changed = new List<Item>();
             while (true)
             {

@@ -735,10 +735,16 @@ public class ItemsTests
         int equipped = RoleForce();
         Assert.True(equipped > force);
         Assert.Equal(total + equipped - force, CData.role.saveTotalForce);
-        int levels = worn.Sum(i => i.nStrengthLev);
+        int levels = worn.Sum(i => i.nStrengthLev), coins = CData.playerInfo.nMoney;
+        int god = CData.item.GetRoleEqumentByPos(role, 7).nStrengthLev;
         Assert.True(Script.Tap(Slots + "BtnFastStrengthen"));
         Script.Frames(10);
-        Assert.True(CData.item.GetAllEquipment().Where(i => i.nSaverID == role).Sum(i => i.nStrengthLev) > levels);
+        var raised = CData.item.GetAllEquipment().Where(i => i.nSaverID == role).ToList();
+        Assert.True(raised.Sum(i => i.nStrengthLev) > levels);
+        // The god weapon (slot 7) is left out; each level raised costs 100 x the level (item_strengthen.csv).
+        Assert.Equal(god, CData.item.GetRoleEqumentByPos(role, 7).nStrengthLev);
+        int was(CItemUnitData i) => worn.First(w => w.nItemID == i.nItemID).nStrengthLev;
+        Assert.Equal(coins - raised.Sum(i => Enumerable.Range(was(i) + 1, i.nStrengthLev - was(i)).Sum(l => 100 * l)), CData.playerInfo.nMoney);
         Until(() => RoleForce() > equipped);
         int strengthened = RoleForce();
         Assert.True(strengthened > equipped);
