@@ -152,7 +152,6 @@ namespace GameServer
         public int TradeNewsLevel = 1;
         public int TradeBuyTimes;
         public int TradeRefreshTimes;
-        public int Honor;
 
         // Tavern (CCityPubInfo): the heroes met there (each game played out or hero sent away brings
         // the next: GameSession.PubHero), today's games played, this game's rounds and wins (bit per round).
@@ -1097,12 +1096,14 @@ namespace GameServer
                 return;
             }
             // The sale price and honour (trade_goods.csv's sell columns) times the news level's rate
-            // (config.csv's type 101, thousandths).
+            // (config.csv's type 101, thousandths): the honour as tokens (405001) and as the title's prestige.
             int rate = NewsRates[p.TradeNewsLevel - 1];
             int money = price * 2 * rate / 1000;
             int honor = TradeGoodsHonor(p.TradeGoods) * rate / 1000;
             ChangeMoney(money);
-            p.Honor += honor;
+            GiveItem(405001, honor);
+            p.TitleExp += honor;
+            SendAttrib(ATTRIB_TITLE_STATE_EXP, p.TitleExp);
             p.TradeGoods = 0;
             p.TradeNewsLevel = 1;
             Send(MSG_USER_TRADE_OPT, new MsgWriter().Byte(1).Int(money).Int(0).Int(honor));

@@ -168,13 +168,20 @@ public class CityWorldTests
         BackToCity();
 
         WalkInto(Changan);
+        int tokens = CData.item.GetAmountByTypeID(405001), prestige = CData.playerInfo.nTitleStateExp;
         Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityTrade", "wait CityTradePanel", "tap CityTradePanel(Clone)/PanelMain/BtnSale" }));
         string sold = Script.Show("CityTradePanel(Clone)/TradeSalePanel");
-        // Tea sells for 3000 times the news level's rate (config.csv's type 101).
+        // Tea sells for 3000 times the news level's rate (config.csv's type 101); its 15 honour come as
+        // tokens (405001) and as the title's prestige (the extra, type 15), which is put back after.
         Assert.Contains("ItemBaseMoney/ItemIcon/txtAmount: " + (int)(3000 * CConfig.Config.GetTradeAwardTimes(CData.cityInfo.nowTradeInfo.nNewsLev)), sold);
         Assert.Contains("ItemBaseHonor/ItemIcon/txtAmount: 15", sold);
+        Assert.Contains("ItemEXGonXun/ItemIcon/txtAmount: 15", sold);
+        Assert.Equal(tokens + 15, CData.item.GetAmountByTypeID(405001));
+        Assert.Equal(prestige + 15, CData.playerInfo.nTitleStateExp);
         Assert.Equal(0, CData.cityInfo.nowTradeInfo.nGoodsID);
         BackToCity();
+        GameServer.Player me = Player.Program.Server.Player;
+        Player.Program.Server.SetTitle(me.Title, prestige, me.DaysOnline);
     }
 
     [Fact]
