@@ -262,8 +262,8 @@ namespace GameServer
             m_server.Player = player;
             s_playerSession = this;
             // Days online in a row (a title condition): a login the day after the last adds one, a
-            // later one starts again at 1; a record not yet logged in keeps its own.
-            int day = Player.UnixNow() / 86400;
+            // later one starts again at 1; a record not yet logged in keeps its own. The day is the clock's date.
+            int day = (int)(Server.Now.Ticks / TimeSpan.TicksPerDay);
             if (player.LastLoginDay > 0 && day != player.LastLoginDay)
                 player.DaysOnline = day == player.LastLoginDay + 1 ? player.DaysOnline + 1 : 1;
             player.LastLoginDay = day;

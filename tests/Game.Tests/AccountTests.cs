@@ -592,19 +592,19 @@ public class AccountTests
         Assert.False(CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightHUDPanel));
     }
 
-    // Days online in a row (a title condition) are counted at login by the server's clock: a login
-    // the next day adds one, as the title screen's condition shows; then the clock and the count are put back.
+    // Days online in a row (a title condition) are counted at login by the server's clock's date: a login
+    // just after its next midnight adds one, as the title screen's condition shows; then the clock and the count are put back.
     [Fact]
     public void ALoginTheNextDayCountsADayOnline()
     {
         GameServer.Player me = Player.Program.Server.Account("test");
-        int days = me.DaysOnline;
-        GameServer.Server.ClockShift += 86400;
+        int days = me.DaysOnline, shift = 86400 + 60 - (int)GameServer.Server.Now.TimeOfDay.TotalSeconds;
+        GameServer.Server.ClockShift += shift;
         SignIn("test");
         Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/BottomRightContainer/MainMenuList/PlayerTitle/BtnUserState", "wait TitleMainPanel", "frames 10" }));
         Assert.Contains("Days online in a row [ff3131]" + (days + 1) + "[", Script.Show("TitleMainPanel(Clone)/MainPanel/ConditionInfo"));
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
-        GameServer.Server.ClockShift -= 86400;
+        GameServer.Server.ClockShift -= shift;
         me.DaysOnline = days;
         me.LastLoginDay--;
     }
