@@ -274,7 +274,7 @@ namespace GameServer
         }
 
         // CMsgQueryGeneralsAttr: long user, long role, int establish type. stRoleFullAttrib: the same
-        // and 24 attributes, grown with the hero's level and star.
+        // and 24 attributes, as the hero fights: grown with his level and star, a rival's his own.
         [Handles(MSG_QUERY_GENERALS_ATTR)]
         void OnQueryFullAttrib(MsgReader r)
         {
@@ -289,11 +289,12 @@ namespace GameServer
                 Refuse("attributes of hero " + role);
                 return;
             }
-            int grow = h != null ? h.Level + 10 * h.Star : oh.Level + 10 * oh.Star;
+            Rival rival = h == null ? m_server.FindRival(user) : null;
+            Fighter f = rival != null ? rival.Heroes.Find(x => x.Id == role) : Fighter.Of(h ?? new Hero { Level = oh.Level, Star = oh.Star });
             MsgWriter w = new MsgWriter().Int64(user).Int64(role).Int(establish);
-            w.Int(1000 + 100 * grow).Int(300);                  // nLife, nMoveSpeed
-            w.Int(100 + 10 * grow).Int(100 + 10 * grow);        // nPhysicalAttack, nMagicAttack
-            w.Int(50 + 5 * grow).Int(50 + 5 * grow);            // nPhysicalDefense, nMagicDefense
+            w.Int(f.Life).Int(300);                             // nLife, nMoveSpeed
+            w.Int(f.Attack).Int(f.Attack);                      // nPhysicalAttack, nMagicAttack
+            w.Int(f.Defend).Int(f.Defend);                      // nPhysicalDefense, nMagicDefense
             for (int i = 0; i < 18; i++)
             {
                 w.Int(0);

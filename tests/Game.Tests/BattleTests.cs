@@ -64,7 +64,7 @@ public class BattleTests
     }
 
     // A tap on a rival's row (1422 -> 1424, 1423 a hero) opens his card: his name, his heroes'
-    // power as his row gives it.
+    // power as his row gives it, a hero's attributes (1440) those he fights with.
     [Fact]
     public void ArenaRivalsRowOpensHisCard()
     {
@@ -76,6 +76,9 @@ public class BattleTests
         Assert.Contains("txtPlayerName: " + Regex.Match(shown, "Name/Text: (\\w+)").Groups[1].Value, card);
         Assert.Contains("txtPlayerForce: " + Regex.Match(shown, "Force/Normal: (\\d+)").Groups[1].Value, card);
         Assert.Equal(3, CGlobalData.nowDisplayOtherPlayer.roleList.Count);
+        Assert.True(Script.Run(new[] { "tap OtherPlayerInfoPanel(Clone)/Anchor-Left/GameObject/RolesInfo/UIRoleIcon_2", "frames 5" }));
+        GameServer.Fighter hero = Program.Server.FindRival(CGlobalData.nowDisplayOtherPlayer.nAccountID).Heroes[1];
+        Assert.Contains("txtAttribLife/txtValue: " + hero.Life, Script.Show("OtherPlayerInfoPanel(Clone)/Anchor-Right/GameObject/RoleDetailInfoPanel"));
         BackToCity();
     }
 
