@@ -384,8 +384,13 @@ public class BattleTests
         string result = Script.Show("FightResultPanel(Clone)/SubPanel/Budokai");
         Assert.Contains("AttackerInfo/LabelName: StandIn", result);
         Assert.Contains("+20", result);
+        Match rival = Regex.Match(result, "DefenderInfo/LabelName: (\\w+)\n.*LabelScore: \\[\\w+\\](\\d+)\\[-\\]\\[\\w+\\]  -20");
         Assert.True(Script.Run(new[] { "frames 60", "tap FightResultPanel(Clone)/BGPanel/maskPanel/mask", "wait MartialArtsPanel" }));
         Assert.Contains("CurPoint/value: " + (score + 20), Script.Show("MartialArtsPanel(Clone)/PanelMain"));
+        // The league board keeps the rival's points as the result left them.
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRank", "wait RankMainPanel", "frames 10" }));
+        Assert.Matches("name: " + rival.Groups[1] + "\n[^\n]*point: " + (int.Parse(rival.Groups[2].Value) - 20) + "\n", Script.Show("RankMainPanel(Clone)/MainPanel/RankList") + "\n");
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MartialArtsPanel" }));
         // The fight's record (newest first) replays it from its report, over HTTP, to the same win.
         Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel",
             "tap MartialArtsRecordPanel(Clone)/ScrollView/Item(Clone)/btnRePlay", "wait FightHUDMainPanel" }));
