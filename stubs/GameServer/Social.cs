@@ -554,7 +554,8 @@ namespace GameServer
             string name = r.Fixed(NameSize);
             long id = r.Int64();
             Player p = m_server.Player;
-            OtherPlayer o = id != 0 ? m_server.FindOther(id) : m_server.FindOther(name);
+            Rival rival = m_server.Rivals.Find(x => x.Name == name);       // an arena rival, asked by his card
+            OtherPlayer o = id != 0 ? m_server.FindOther(id) : m_server.FindOther(name) ?? (rival != null ? rival.AsOther() : null);
             switch (op)
             {
                 case REL_QUERY_APPLY:
@@ -569,7 +570,7 @@ namespace GameServer
                     return;
                 }
                 case REL_APPLY:
-                    // Refused: not a player of the world (12), in the player's blacklist (18),
+                    // Refused: not a player of the world nor an arena rival (12), in the player's blacklist (18),
                     // already a friend or already asked (10).
                     if (o == null)
                     {

@@ -492,6 +492,15 @@ public class SocialTests
         Confirm();
         Assert.Contains("You have already asked this player.", Tip());
         CloseFriends();
+        // an arena rival, from his card (the arena's board, his row)
+        Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Buttons/btnRank", "wait RankMainPanel", "tap " + Rank + "/ButtonList/BtnArenaTotal" }));
+        string row = System.Text.RegularExpressions.Regex.Match(Script.Show(Rank + "/RankList"), @"(\d+/0/BtnRoleInfo)/txt: Rival").Groups[1].Value;
+        Assert.True(Script.Run(new[] { "tap " + Rank + "/RankList/ListObject/Scroll View/GameObject/" + row, "wait OtherPlayerInfoPanel", "tap OtherPlayerInfoPanel(Clone)/Anchor-Left/GameObject/BtnAddFriend" }));
+        Confirm();
+        Assert.Contains("Your request has been sent.", Tip());
+        Assert.True(World.Player.Applied.Remove(CGlobalData.nowDisplayOtherPlayer.nAccountID));
+        Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait RankMainPanel",
+            "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 
     [Fact]
