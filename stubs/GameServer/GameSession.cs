@@ -133,6 +133,9 @@ namespace GameServer
                 m_server.Log("tcp: " + e.Message + ", closing");
             }
             m_server.Log("tcp: client closed");
+            if (this == s_playerSession)
+                lock (m_server.Turn)
+                    m_server.MarkGuildOnline(null);
             Close();
             m_reading = false;
         }
@@ -259,6 +262,7 @@ namespace GameServer
             }
             m_server.Log("tcp: login type " + type + " by '" + account + "': success");
             m_loggedIn = true;
+            m_server.MarkGuildOnline(player);
             m_server.Player = player;
             s_playerSession = this;
             // Days online in a row (a title condition): a login the day after the last adds one, a

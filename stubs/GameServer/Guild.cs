@@ -132,7 +132,6 @@ namespace GameServer
         public int JoinType = JOIN_FREE;
         public int NeedForce;
         public int NeedLevel;
-        public int Rank;
         public string Notice = "";
         public int MapId;
         public int DelateEnd;       // the end of the members' impeachment of the leader (0: none)
@@ -202,7 +201,7 @@ namespace GameServer
         static List<Guild> StartGuilds()
         {
             // nCorpsMapID: the guild grounds' map (map.csv, type 3).
-            Guild wolves = new Guild(7001, "Wolves", 5001) { Level = 2, Exp = 120, Rank = 1, Notice = "All welcome" };
+            Guild wolves = new Guild(7001, "Wolves", 5001) { Level = 2, Exp = 120, Notice = "All welcome" };
             // Wolves' leader is away for days: its members may impeach him.
             wolves.Members.Add(new GuildMember(20001, "Liu Bei", 45, 5) { Position = Guild.POS_MASTER, Donate = 300, Time = Player.UnixNow() - 8 * 86400 });
             wolves.Members.Add(new GuildMember(20002, "Guan Yu", 40, 2) { Position = Guild.POS_DEPUTY, Donate = 200, BossDamage = 23000 });
@@ -216,9 +215,9 @@ namespace GameServer
             gone.Taken.Add(new KeyValuePair<string, int>("Liu Bei", 30));
             gone.Taken.Add(new KeyValuePair<string, int>("Guan Yu", 30));
             wolves.RedPackets.Add(gone);
-            Guild dragons = new Guild(7003, "Dragons", 5001) { Level = 3, Exp = 900, Rank = 3, NeedLevel = 40, Notice = "Veterans only" };
+            Guild dragons = new Guild(7003, "Dragons", 5001) { Level = 3, Exp = 900, NeedLevel = 40, Notice = "Veterans only" };
             dragons.Members.Add(new GuildMember(20006, "Cao Cao", 50, 6) { Position = Guild.POS_MASTER, Donate = 500, Online = true });
-            Guild tigers = new Guild(7002, "Tigers", 5002) { Level = 1, Exp = 40, Rank = 2, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
+            Guild tigers = new Guild(7002, "Tigers", 5002) { Level = 1, Exp = 40, JoinType = Guild.JOIN_APPROVAL, NeedLevel = 20, Notice = "Approval needed" };
             tigers.Members.Add(new GuildMember(20015, "Sun Quan", 42, 4) { Position = Guild.POS_MASTER, Donate = 250, Online = true });
             tigers.Members.Add(new GuildMember(20005, "Zhou Yu", 39, 1) { Donate = 120 });
             return new List<Guild> { wolves, tigers, dragons };
@@ -227,6 +226,19 @@ namespace GameServer
         public Guild FindGuild(long id)
         {
             return Guilds.Find(g => g.Id == id);
+        }
+
+        /// <summary>An account is online in his guild while his session is the one logged in: p logs in
+        /// (null: that session ended); a mark that changes takes its time (his login or logout).</summary>
+        public void MarkGuildOnline(Player p)
+        {
+            foreach (Guild g in Guilds)
+                foreach (GuildMember m in g.Members)
+                    if (Role(m.Id) != null && m.Online != (p != null && m.Id == p.Id))
+                    {
+                        m.Online = !m.Online;
+                        m.Time = Player.UnixNow();
+                    }
         }
 
         /// <summary>The role of the account whose player id is given, or null (another player).</summary>
@@ -362,7 +374,7 @@ namespace GameServer
             {
                 Guild g = found[i];
                 MsgWriter w = new MsgWriter().Int64(0).Fixed("", NameSize).Int(p.LeaveCorpsTime).Int(1).Byte(i == found.Count - 1 ? 1 : 0);
-                w.Int64(g.Id).Int(g.Members.Count).Int(g.Face).Int(g.Level).Int(g.JoinType).Int(g.NeedForce).Int(g.NeedLevel).Int(g.Rank);
+                w.Int64(g.Id).Int(g.Members.Count).Int(g.Face).Int(g.Level).Int(g.JoinType).Int(g.NeedForce).Int(g.NeedLevel).Int(GuildPlace(g));
                 w.Fixed(g.Name, NameSize).Fixed(g.Master.Name, NameSize).Fixed(g.Notice, GUILD_NOTICE_SIZE);
                 w.Byte(g.Applicants.Exists(a => a.Id == p.Id) ? 1 : 0).Int(g.MapId);
                 Send(GUILD_MSG_QUERY, w);
@@ -401,7 +413,7 @@ namespace GameServer
             for (int page = 0; page < pages; page++)
             {
                 List<GuildMember> part = g.Members.GetRange(page * GUILD_MEMBERS_A_PAGE, Math.Min(GUILD_MEMBERS_A_PAGE, g.Members.Count - page * GUILD_MEMBERS_A_PAGE));
-                MsgWriter w = new MsgWriter().Byte(op).Int64(g.Id).Int(g.Face).Int(g.Level).Int(g.JoinType).Int(g.NeedForce).Int(g.NeedLevel).Int(g.Rank).Int(g.Exp).Int(donate);
+                MsgWriter w = new MsgWriter().Byte(op).Int64(g.Id).Int(g.Face).Int(g.Level).Int(g.JoinType).Int(g.NeedForce).Int(g.NeedLevel).Int(GuildPlace(g)).Int(g.Exp).Int(donate);
                 w.Fixed(g.Name, NameSize).Fixed(g.Master.Name, NameSize).Fixed(g.Notice, GUILD_NOTICE_SIZE);
                 w.Int(g.Members.Count).Byte(part.Count);
                 foreach (GuildMember m in part)
@@ -494,10 +506,7 @@ namespace GameServer
                 SendGuildOpt(GUILD_OPT_NAME_LENGTH, 0, 0, name);
                 return;
             }
-            // Its rank: its place on the guilds' power board (Social.cs SendCorpsForceBoard: by their
-            // members' power, the older first), below every guild whose power is at least the founder's.
-            int rank = 1 + m_server.Guilds.FindAll(o => GuildPower(o) >= p.Power).Count;
-            Guild guild = new Guild(m_server.NextGuildId++, name, 5001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL, Rank = rank };
+            Guild guild = new Guild(m_server.NextGuildId++, name, 5001) { Face = (int)face, Notice = notice, JoinType = Guild.JOIN_APPROVAL };
             guild.Members.Add(new GuildMember(p.Id, p.Name, p.Level, p.Vip) { Position = Guild.POS_MASTER, Online = true, Time = Player.UnixNow() });
             // The players without a guild ask to join the new one.
             foreach (GuildMember free in m_server.Guildless)

@@ -817,6 +817,12 @@ namespace GameServer
             return sum;
         }
 
+        // A guild's place on the guilds' board (its rank): below the guilds of more power and the older of as much.
+        int GuildPlace(Guild g)
+        {
+            return 1 + m_server.Guilds.FindAll(o => GuildPower(o) > GuildPower(g) || GuildPower(o) == GuildPower(g) && o.Id < g.Id).Count;
+        }
+
         // The guilds' power board (20): the world's guilds by their members' power (the player's
         // his own), the player's guild's place; each row as the client's board reads a guild:
         // value its power, id the guild's, face its emblem, level its level, its members, the

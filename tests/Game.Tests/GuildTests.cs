@@ -227,7 +227,7 @@ public class GuildTests
     }
 
     // The account "second" finds the founded Eagles at its place on the power board (below the
-    // three seeded guilds, whose members outweigh its founder's heroes) and applies; approved, he logs in to it and writes on its channel; kicked, he is
+    // three seeded guilds, whose members outweigh its founder) and applies; approved, he logs in to it (online, his leader not) and writes on its channel; kicked, he is
     // guildless and joins Wolves. Back as "test", who disbands Eagles.
     [Fact]
     public void AnApprovedAccountLogsInToHisGuildAndOnceKickedJoinsAnother()
@@ -241,7 +241,7 @@ public class GuildTests
         Run("type " + Join + "/CorpList/sprInput/KeyInput Eagles", "tap " + Join + "/CorpList/sprInput/btnSearch",
             "tap " + Join + "/CorpInfo/ActionButton/btnJoin");
         string row = Script.Show(Join + "/CorpList/ListScrollView");
-        Assert.InRange(int.Parse(System.Text.RegularExpressions.Regex.Match(row, "txtID: (\\d+)").Groups[1].Value), 4, Player.Program.Server.Guilds.Count);
+        Assert.Contains("txtID: 4", row);
         CloseToCity();
         AccountTests.SignIn("test");
         Run("tap " + BtnCorp, "wait CorpMainPanel");
@@ -257,8 +257,12 @@ public class GuildTests
         Run("tap " + Hud + "/BottomLeftContainer/UIChatModel/BtnChat", "wait ChatPanel", "tap " + Chat + "/crop",
             "type " + Chat + "/Input hello Eagles", "tap " + Chat + "/send");
         Assert.Contains("MyContent/RichText: hello Eagles", Script.Show(Chat + "/ChatListNormal"));
-        Run("tap " + Chat + "/HidePanel/hide", "frames 10", "tap " + BtnCorp, "wait CorpMainPanel");
-        Assert.Contains("txtCorpName: Eagles", Script.Show(Info));
+        Run("tap " + Chat + "/HidePanel/hide", "frames 10", "tap " + BtnCorp, "wait CorpMainPanel", "frames 20");
+        string info = Script.Show(Info);
+        Assert.Contains("txtCorpName: Eagles", info);
+        // He is online and his leader, logged out, is not: the members may impeach him.
+        Assert.Contains("0/0/txtLastLogin: [ffd97d]Online", info);
+        Assert.NotNull(Script.Show(Info + "/MemberList/btnTanhe"));
         CloseToCity();
         AccountTests.SignIn("test");
         Run("tap " + BtnCorp, "wait CorpMainPanel");
