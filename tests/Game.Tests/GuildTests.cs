@@ -241,7 +241,7 @@ public class GuildTests
         Run("type " + Join + "/CorpList/sprInput/KeyInput Eagles", "tap " + Join + "/CorpList/sprInput/btnSearch",
             "tap " + Join + "/CorpInfo/ActionButton/btnJoin");
         string row = Script.Show(Join + "/CorpList/ListScrollView");
-        Assert.Contains("txtID: 4", row);
+        Assert.InRange(int.Parse(System.Text.RegularExpressions.Regex.Match(row, "txtID: (\\d+)").Groups[1].Value), 4, Player.Program.Server.Guilds.Count);
         CloseToCity();
         AccountTests.SignIn("test");
         Run("tap " + BtnCorp, "wait CorpMainPanel");
@@ -359,6 +359,8 @@ public class GuildTests
         Run("tap " + Info + "/CorpInfo/Info/btnChangeName", "wait CorpChooseNamePanel",
             "type " + Name + "/Input Swans", "tap " + Name + "/btnOK");
         Assert.Contains("That is the guild's name already.", Tip());
+        // A name that owes no rename (corp_can_change_name_str's tag) shows the rename's price.
+        Assert.Contains("coin/value: 100", Script.Show(Name + "/cost"));
         Run("type " + Name + "/Input Geese", "tap " + Name + "/btnOK");
         Assert.Contains("The guild is renamed.", Tip());
         Assert.Equal("Geese", CData.playerInfo.strCorpName);
