@@ -421,7 +421,8 @@ public class AccountTests
         }
         Assert.Contains("sprRoleLevel/value: 30", summary);
         Assert.Contains("sprRoleLevel/valueTo: 31", summary);
-        Assert.Contains("Gold heart", opened);
+        Assert.Contains("sprRoleLevel: Hero level cap", summary);
+        Assert.Contains("txtFunName: New: Gold heart", opened);
         Assert.True(CData.playerInfo.IsFunOpen(2005));
         // The function's own guide (newbie_guide.csv fun_open 2005) starts; its exit button ends it,
         // saved to the server as done.
@@ -547,6 +548,7 @@ public class AccountTests
         Assert.False(CNewbieGuideManager.singleton.IsInNewbieGuideDrama());
 
         Assert.Contains("role2/tip: A strategist who reads the field.", Script.Show(Choose + "role"));
+        Assert.Contains("role3/tip: A warrior who charges through the enemy's front line.", Script.Show(Choose + "role"));
         Assert.True(Script.Tap(Choose + "role/role3/rolebg"));
         Assert.True(Script.Type(Choose + "hero/Input", "ANameOfSeventeenX"));
         Assert.True(Script.Tap(Choose + "hero/btnOK"));
