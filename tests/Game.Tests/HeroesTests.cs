@@ -414,7 +414,7 @@ public class HeroesTests
         string fates = Script.Show("RoleMarriagePanel(Clone)/PanelMain");
         Assert.Contains("Marriage/txtName: Sworn Brothers", fates);
         Assert.Contains("MarriageCell(Clone)/txtName: Shu Generals", fates);
-        Assert.Contains("txtActive2: [a2ff00]ZhugeLiang: (1/1)", fates);
+        Assert.Contains("txtActive2: [a2ff00]ZhugeLiang: reaches star 1(1/1)", fates);
         Assert.True(Script.Run(new[] { "tap RoleMarriagePanel(Clone)/PanelMain/btnClose", "frames 5" }));
         BackFromHero();
     }
@@ -519,8 +519,8 @@ public class HeroesTests
         }));
         string fates = Script.Show("RoleMarriagePanel(Clone)/PanelMain");
         Assert.Contains("Marriage/txtName: Healer and Schemer", fates);
-        Assert.Contains("txtActive1: [a2ff00]HuaTuo: (1/1)", fates);
-        Assert.Contains("txtActive2: [747474]SimaYi: (0/1)", fates);
+        Assert.Contains("txtActive1: [a2ff00]HuaTuo: reaches star 1(1/1)", fates);
+        Assert.Contains("txtActive2: [747474]SimaYi: reaches star 1(0/1)", fates);
         Assert.True(Script.Run(new[] { "tap RoleMarriagePanel(Clone)/PanelMain/btnClose", "frames 5" }));
         Assert.Null(Script.Show("RoleMarriagePanel(Clone)"));
         BackFromHero();
