@@ -306,7 +306,7 @@ public class ActivitiesTests
         Assert.True(Script.Tap(Race + "/ForceBtnList/Btn3"));
         Script.Frames(5);
         prizes = Script.Show(Race + "/Page/FightAwardInfoPage");
-        Assert.True(prizes.Contains("FightValue/Label: 50000") && prizes.Contains("UICommonAward1/Item/NumLabel: 2000"), prizes);
+        Assert.True(prizes.Contains("FightValue/Label: 50000") && prizes.Contains("Fight/Label: Power reaches") && prizes.Contains("UICommonAward1/Item/NumLabel: 2000"), prizes);
         Close();
     }
 

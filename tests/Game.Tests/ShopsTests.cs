@@ -225,6 +225,7 @@ public class ShopsTests
         Assert.True(Script.Wait("MidasPanel"));
         string before = Script.Show("MidasPanel(Clone)/MainPanel");
         Assert.Contains("Coin: 5000", before);
+        Assert.Contains("Tip3: The count starts again every day.", before);
         Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnOK"));
         Assert.Equal(coins + 5000, CData.playerInfo.nMoney);
         Assert.Equal(gold - 10, CData.playerInfo.nEMoney);
