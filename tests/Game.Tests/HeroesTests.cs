@@ -433,6 +433,7 @@ public class HeroesTests
         int before = TalentPoints();
         Assert.True(Script.Run(new[] { "tap " + TalentPage + "TalentInfo/BtnBuy", "wait CommonBuyPanel", "frames 3" }));
         Assert.Contains("UICost/txtValue: 20", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
+        Assert.Contains("txtInfo: Buy 5 talent points?", Script.Show("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
         Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK", "frames 10" }));
         Assert.Equal(before + 5, TalentPoints());
         // the buy counts (fun user times 58): one less left, the next costs 30
