@@ -612,11 +612,17 @@ namespace GameServer
             {
                 w.Int64(o.PlayerId).Int(OfficerForce(o)).Int(o.Face).Int(o.Level).Int(o.Index).Int(0).Int(0).Int(o.OccupyTime);
                 w.Fixed(o.Name, NameSize);
-                foreach (int hero in o.Heroes)
-                    w.Int(hero);
-                w.Int(1).Int(1).Int(1);
-                w.Int(0).Int(0).Int(0);
-                w.Int(0).Int(0).Int(0);
+                // Each team's types, then ranks: an account's, his guards' (team 2: guards 4-6); another player's, his heroes'.
+                Player owner = m_server.Role(o.PlayerId);
+                for (int i = 0; i < 12; i++)
+                {
+                    int g = i / 6 * 3 + i % 3;
+                    Hero h = owner != null ? owner.FindHero(o.Guards[g]) : null;
+                    if (owner == null)
+                        w.Int(g >= 3 ? 0 : i % 6 < 3 ? o.Heroes[g] : 1);
+                    else
+                        w.Int(h == null ? 0 : i % 6 < 3 ? h.TypeId : h.Rank);
+                }
             }
             Send(MSG_OCCUPY_CITY_OPT, w);
         }
@@ -627,8 +633,9 @@ namespace GameServer
         // CMsgOccupyCityOpt type 2 {byte 2, byte 1, int city, int post, 3 attacking hero ids, 3 zeros}:
         // a challenge of one of the city's posts: counted and answered (stOccupyCityOpt type 2, the
         // city, the fights made), then fought: the attacking heroes against the holder's
-        // (duplicate_type.csv's city post). A challenge with no fights left, of a city or post nobody
-        // else holds, or with no hero is answered with the city's posts again (type 1).
+        // (duplicate_type.csv's city post). An empty post (2 and up) is taken at once, uncounted, as a won
+        // challenge takes a held one. A challenge with no fights left, of the player's own post or a city
+        // with no posts, or with no hero is answered with the city's posts again (type 1).
         [Handles(MSG_OCCUPY_CITY_OPT, 2)]
         void OnChallengeCityPost(MsgReader r)
         {
@@ -646,18 +653,24 @@ namespace GameServer
             }
             List<CityOfficer> posts;
             CityOfficer held = m_server.CityOfficers.TryGetValue(city, out posts) ? posts.Find(o => o.Index == post && o.PlayerId != p.Id) : null;
-            if (p.CityFightsMade >= CityFightsADay + p.CityFightsBought || b.Own.Count == 0 || held == null)
+            bool empty = posts != null && post > 1 && !posts.Exists(o => o.Index == post);
+            if (!empty && (p.CityFightsMade >= CityFightsADay + p.CityFightsBought || held == null) || b.Own.Count == 0)
             {
                 SendCityPosts(city);
                 return;
             }
-            p.CityFightsMade++;
             p.ChallengedCity = city;
             p.ChallengedPost = post;
+            if (empty)
+                EndCityPostFight(b, true);
+            else
+                p.CityFightsMade++;
             MsgWriter w = new MsgWriter().Byte(2).Byte(1).Int(city).Int(0).Int(0).Int(p.CityFightsMade).Int(p.CityFightsBought).Int(0).Int(1000).Int(0).Int(0).Int(0).Byte(0);
             for (int i = 0; i < 6; i++)
                 w.Int64(0);
             Send(MSG_OCCUPY_CITY_OPT, w);
+            if (empty)
+                return;
             b.RivalId = held.PlayerId;
             b.Foe = CityFoe(held.PlayerId, held.Name, held.Level, held.Face, held.Heroes);
             b.Enemy.AddRange(b.Foe.Heroes);
@@ -666,22 +679,23 @@ namespace GameServer
 
         const int CityPostDuplicateId = 60001;
 
-        // The challenge's end, as the client's report judged it: won, the post is the player's (his
-        // post in that city, if any, left for it), its attacking heroes guarding it; the city's
-        // master post makes him the city's master. Lost, the post stays its holder's.
+        // The challenge's end, as the client's report judged it: won, the post (its holder's, or an
+        // empty one: no rival) is the player's (his post in that city, if any, left for it), its
+        // attacking heroes guarding it; the city's master post makes him the city's master. Lost, the
+        // post stays its holder's.
         void EndCityPostFight(Battle b, bool won)
         {
             Player p = m_server.Player;
             List<CityOfficer> posts;
             CityOfficer held = m_server.CityOfficers.TryGetValue(p.ChallengedCity, out posts) ? posts.Find(o => o.Index == p.ChallengedPost && o.PlayerId == b.RivalId) : null;
-            if (!won || held == null)
+            if (!won || held == null && (b.RivalId != 0 || posts == null))
                 return;
             posts.Remove(held);
             posts.RemoveAll(o => o.PlayerId == p.Id);
             long[] guards = new long[6];
             for (int i = 0; i < b.Own.Count && i < 3; i++)
                 guards[i] = b.Own[i].Id;
-            var mine = new CityOfficer { Index = held.Index, PlayerId = p.Id, Name = p.Name, Level = p.Level, OccupyTime = Player.UnixNow(), Guards = guards };
+            var mine = new CityOfficer { Index = p.ChallengedPost, PlayerId = p.Id, Name = p.Name, Level = p.Level, OccupyTime = Player.UnixNow(), Guards = guards };
             SetMasterHeroes(mine);
             posts.Add(mine);
             CityHold hold;

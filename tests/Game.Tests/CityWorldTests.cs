@@ -833,17 +833,28 @@ public class CityWorldTests
         GameServer.CityOfficer held = world.CityOfficers[101].Find(o => o.Index == 2);
         int madeBefore = server.CityFightsMade;
         WalkInto(Luoyang);
-        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap " + Barrack + "/panel_main/generals_area/generals_item_1" }));
+        Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5" }));
         int made = CData.cityInfo.nowCityOfficalInfo.nFightTimes;
-        // XiahouDun's post, challenged with GuanYu: the challenge is counted and fought (duplicate_type.csv's
-        // city post) against his hero; won, the post is the player's.
+        // The empty third post, garrisoned with GuanYu: taken at once, no fight counted, his face on it.
         Assert.True(Script.Run(new[]
         {
-            "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge",
-            "wait BattleRoleSelectPanel",
-            "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)",
-            "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK",
+            "tap " + Barrack + "/panel_main/generals_area/generals_item_2", "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge",
+            "wait BattleRoleSelectPanel", "tap BattleRoleSelectPanel(Clone)/PanelMain/Scroll View/RoleItemCell(Clone)", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK",
+            "frames 15", "tap " + Barrack + "/panel_main/generals_area/generals_item_2",
         }));
+        string garrison = Script.Show(Barrack + "/panel_challenge");
+        Assert.Contains("label_player_name: StandIn", garrison);
+        Assert.Contains("HudRoleFace_1/LabelName: GuanYu", garrison);
+        Assert.Equal(made, CData.cityInfo.nowCityOfficalInfo.nFightTimes);
+        // XiahouDun's post, challenged with the first hero free (GuanYu guards the third): the challenge is
+        // counted and fought (duplicate_type.csv's city post) against his hero; won, the post is the player's.
+        Assert.True(Script.Run(new[]
+        {
+            "tap " + Barrack + "/panel_challenge/BtnClose", "tap " + Barrack + "/panel_main/generals_area/generals_item_1",
+            "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge", "wait BattleRoleSelectPanel",
+        }));
+        PickHeroes(1);
+        Assert.True(Script.Tap("BattleRoleSelectPanel(Clone)/PanelMain/BtnOK"));
         Assert.Equal(made + 1, CData.cityInfo.nowCityOfficalInfo.nFightTimes);
         string result = FoughtTo("City");
         Assert.Contains("LabelName_1: XiahouDun", result);
