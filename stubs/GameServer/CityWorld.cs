@@ -28,7 +28,6 @@ namespace GameServer
         public long PlayerId;
         public string Name = "";
         public int Level;
-        public int Force;
         public int Face = 1;
         public int OccupyTime;
         public int[] Heroes = new int[3];   // dict_generals_type.csv's heroes
@@ -42,14 +41,14 @@ namespace GameServer
         {
             { 101, new List<CityOfficer>
                 {
-                    new CityOfficer { Index = 1, PlayerId = 20001, Name = "CaoCao", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 102010, 0 } },
-                    new CityOfficer { Index = 2, PlayerId = 20002, Name = "XiahouDun", Level = 35, Force = 31000, OccupyTime = Player.UnixNow() - 1800, Heroes = new[] { 101010, 0, 0 } },
+                    new CityOfficer { Index = 1, PlayerId = 20001, Name = "CaoCao", Level = 40, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 102010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20002, Name = "XiahouDun", Level = 35, OccupyTime = Player.UnixNow() - 1800, Heroes = new[] { 101010, 0, 0 } },
                 }
             },
             { 103, new List<CityOfficer>
                 {
-                    new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, Force = 9000, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
-                    new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, Force = 6000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
+                    new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
                 }
             },
             // The player (Player's Id, Name, Level) holds Changan's third post, its hero 20003 guarding it.
@@ -63,9 +62,9 @@ namespace GameServer
         /// <summary>The world's cities by id (city_type.csv): 101 and 103 held by other players, 102 free.</summary>
         public readonly SortedDictionary<int, CityHold> Cities = new SortedDictionary<int, CityHold>
         {
-            { 101, new CityHold { CityId = 101, PrefectId = 20001, PrefectName = "CaoCao", CorpName = "Wei", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600 } },
+            { 101, new CityHold { CityId = 101, PrefectId = 20001, PrefectName = "CaoCao", CorpName = "Wei", Level = 40, OccupyTime = Player.UnixNow() - 3600 } },
             { 102, new CityHold { CityId = 102 } },
-            { 103, new CityHold { CityId = 103, PrefectId = 20003, PrefectName = "LiuBei", CorpName = "Shu", Level = 45, Force = 9000, PrefectEmoney = 300, OccupyTime = Player.UnixNow() - 7200 } },
+            { 103, new CityHold { CityId = 103, PrefectId = 20003, PrefectName = "LiuBei", CorpName = "Shu", Level = 45, PrefectEmoney = 300, OccupyTime = Player.UnixNow() - 7200 } },
         };
     }
 
@@ -571,7 +570,9 @@ namespace GameServer
             MsgWriter w = new MsgWriter().Byte(type).Byte(1).Byte(cities.Count);
             foreach (CityHold c in cities)
             {
-                w.Int(c.CityId).Int64(c.PrefectId).Int(c.PrefectEmoney).Int(c.OccupyTime).Int(c.Force);
+                List<CityOfficer> posts;
+                CityOfficer master = m_server.CityOfficers.TryGetValue(c.CityId, out posts) ? posts.Find(o => o.Index == 1) : null;
+                w.Int(c.CityId).Int64(c.PrefectId).Int(c.PrefectEmoney).Int(c.OccupyTime).Int(master != null ? OfficerForce(master) : c.Force);
                 w.Byte(c.Level).Int(c.Face).Int(c.LifePercent);
                 w.Fixed(c.PrefectName, NameSize).Fixed(c.CorpName, NameSize);
             }
@@ -735,10 +736,10 @@ namespace GameServer
         // CMsgOccupyCityOpt type 6 {byte 6, byte 1, int city, int post, 3 master and 3 defender hero ids}:
         // the player takes the city's master seat (post 1) at once (no fight): an empty seat, or one
         // whose holder's force the team's (GuardsForce) passes by config.csv's 424 (data3 thousandths of
-        // it, as the client's picker asks), its holder put out. The player's post in the city moves to
-        // the seat, its heroes guarding it; the city's master is the player. Answered stOccupyCityOpt
-        // type 6 (the client asks the posts again); a seat the team does not pass, or a team with no
-        // hero, is answered with the city's posts (type 1).
+        // it, as the client's picker asks), its holder put out. The player's post in the city is left
+        // (the picker locks its heroes out); the heroes sent guard the seat; the city's master is the
+        // player. Answered stOccupyCityOpt type 6 (the client asks the posts again); a seat the team
+        // does not pass, or a team with no hero, is answered with the city's posts (type 1).
         [Handles(MSG_OCCUPY_CITY_OPT, 6)]
         void OnTakeCityMasterSeat(MsgReader r)
         {
@@ -791,11 +792,11 @@ namespace GameServer
             return force;
         }
 
-        // A post holder's force: an account's, his guards'; another player's, as the world holds it.
+        // A post holder's force: an account's, his guards'; another player's, his heroes' as he fights (CityFoe).
         int OfficerForce(CityOfficer o)
         {
             Player owner = m_server.Role(o.PlayerId);
-            return owner != null ? GuardsForce(o.Guards, owner) : o.Force;
+            return owner != null ? GuardsForce(o.Guards, owner) : CityFoe(o.PlayerId, o.Name, o.Level, o.Face, o.Heroes).Power;
         }
 
         // The master's first three heroes (dict_generals_type.csv's types) as the posts show them.

@@ -556,48 +556,17 @@ public class CityWorldTests
         BackToCity();
     }
 
-    // The veteran (level 40) fights for Xuchang: ZhangFei's post, challenged with three heroes and won,
-    // is his. The post and his fights are given back.
+    // The veteran (level 40) fights for Xuchang: ZhangFei's post, challenged with one hero and won (the
+    // fight shows ZhangFei at the force the posts list), is his; then LiuBei's master seat, taken by his
+    // four other heroes (the post's is locked out), whose force passes LiuBei's by config.csv's 424 (the
+    // picker's need): the seat is his, its force his heroes', its defenders' faces shown. LiuBei's seat,
+    // ZhangFei's post and the veteran's fights are given back.
     [Fact]
-    public void GarrisonOfABigCityIsFoughtForAtItsLevel()
-    {
-        const string Barrack = "CityBarrackPanel(Clone)";
-        GameServer.Server world = Player.Program.Server;
-        GameServer.CityOfficer held = world.CityOfficers[103].Find(o => o.Index == 2);
-        AccountTests.SignIn("veteran");
-        try
-        {
-            WalkInto(Xuchang);
-            Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap " + Barrack + "/panel_main/generals_area/generals_item_1",
-                "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge", "wait BattleRoleSelectPanel" }));
-            PickHeroes(3);
-            Assert.True(Script.Tap("BattleRoleSelectPanel(Clone)/PanelMain/BtnOK"));
-            Assert.Contains("LabelAttacker: [a2ff00]Won", FoughtTo("City"));
-            LeaveTheFight("SubPanel/City/BtnExit");
-            Assert.True(Script.Run(new[] { "wait CityBarrackPanel", "frames 10" }));
-            Assert.Contains("generals_item_1/label_generals_name: Veteran", Script.Show(Barrack + "/panel_main"));
-            BackToCity();
-        }
-        finally
-        {
-            lock (world)
-            {
-                world.CityOfficers[103].RemoveAll(o => o.PlayerId == world.Account("veteran").Id);
-                world.CityOfficers[103].Add(held);
-                world.Account("veteran").CityFightsMade = 0;
-            }
-        }
-        AccountTests.SignIn("test");
-    }
-
-    // The veteran takes Xuchang's master seat from LiuBei: his five heroes' force passes LiuBei's by
-    // config.csv's 424 (the picker's need); the seat is his, its force his heroes'. LiuBei's seat is given back.
-    [Fact]
-    public void GarrisonMastersSeatIsTakenFromItsHolderByForce()
+    public void GarrisonOfABigCitysPostIsWonThenItsMastersSeatTaken()
     {
         const string Barrack = "CityBarrackPanel(Clone)", Select = "BattleRoleSelectPanel(Clone)/PanelMain/";
         GameServer.Server world = Player.Program.Server;
-        GameServer.CityOfficer liuBei = world.CityOfficers[103].Find(o => o.Index == 1);
+        GameServer.CityOfficer liuBei = world.CityOfficers[103].Find(o => o.Index == 1), zhangFei = world.CityOfficers[103].Find(o => o.Index == 2);
         GameServer.CityHold hold = world.Cities[103];
         GameServer.CityHold was = new GameServer.CityHold { CityId = 103, PrefectId = hold.PrefectId, PrefectName = hold.PrefectName, CorpName = hold.CorpName,
             Level = hold.Level, Force = hold.Force, PrefectEmoney = hold.PrefectEmoney, OccupyTime = hold.OccupyTime };
@@ -605,9 +574,21 @@ public class CityWorldTests
         try
         {
             WalkInto(Xuchang);
-            Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5", "tap " + Barrack + "/panel_main/generals_area/generals_item_0",
+            Assert.True(Script.Run(new[] { "tap " + Menu + "/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5" }));
+            string listed = Script.Show(Barrack + "/panel_main/generals_area/generals_item_1/label_generals_fight_point").Substring(3);
+            Assert.True(Script.Run(new[] { "tap " + Barrack + "/panel_main/generals_area/generals_item_1",
+                "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge", "wait BattleRoleSelectPanel" }));
+            PickHeroes(1);
+            Assert.True(Script.Tap(Select + "BtnOK"));
+            string result = FoughtTo("City");
+            Assert.Contains("LabelAttacker: [a2ff00]Won", result);
+            Assert.Contains("LabelForce_1: " + listed, result);
+            LeaveTheFight("SubPanel/City/BtnExit");
+            Assert.True(Script.Run(new[] { "wait CityBarrackPanel", "frames 10" }));
+            Assert.Contains("generals_item_1/label_generals_name: Veteran", Script.Show(Barrack + "/panel_main"));
+            Assert.True(Script.Run(new[] { "tap " + Barrack + "/panel_main/generals_area/generals_item_0",
                 "tap " + Barrack + "/panel_challenge_governor/GoChallengeCity/btn_challenge", "wait BattleRoleSelectPanel" }));
-            PickHeroes(5);
+            PickHeroes(4);
             string force = Script.Show(Select + "LabelTotalForce").Substring(3);
             Assert.Contains("([a2ff00]", Script.Show(Select + "SelectCityMasterRoleInfo/LabelForceNeed"));
             Assert.True(Script.Run(new[] { "tap " + Select + "BtnOK", "frames 15" }));
@@ -615,15 +596,19 @@ public class CityWorldTests
             string posts = Script.Show(Barrack + "/panel_main");
             Assert.Contains("generals_item_0/label_generals_name: Veteran", posts);
             Assert.Contains("generals_item_0/label_generals_fight_point: " + force, posts);
+            Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_0"));
+            Assert.Contains("HudRoleFace_11/LabelName: ", Script.Show(Barrack + "/panel_challenge_governor"));
             BackToCity();
         }
         finally
         {
             lock (world)
             {
-                world.CityOfficers[103].RemoveAll(o => o.Index == 1);
+                world.CityOfficers[103].RemoveAll(o => o.Index <= 2 || o.PlayerId == world.Account("veteran").Id);
                 world.CityOfficers[103].Add(liuBei);
+                world.CityOfficers[103].Add(zhangFei);
                 world.Cities[103] = was;
+                world.Account("veteran").CityFightsMade = 0;
             }
         }
         AccountTests.SignIn("test");
