@@ -28,7 +28,6 @@ namespace GameServer
         public long PlayerId;
         public string Name = "";
         public int Level;
-        public int Force;
         public int Face = 1;
         public int OccupyTime;
         public int[] Heroes = new int[3];   // dict_generals_type.csv's heroes
@@ -42,14 +41,14 @@ namespace GameServer
         {
             { 101, new List<CityOfficer>
                 {
-                    new CityOfficer { Index = 1, PlayerId = 20001, Name = "CaoCao", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 102010, 0 } },
-                    new CityOfficer { Index = 2, PlayerId = 20002, Name = "XiahouDun", Level = 35, Force = 31000, OccupyTime = Player.UnixNow() - 1800, Heroes = new[] { 101010, 0, 0 } },
+                    new CityOfficer { Index = 1, PlayerId = 20001, Name = "CaoCao", Level = 40, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 102010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20002, Name = "XiahouDun", Level = 35, OccupyTime = Player.UnixNow() - 1800, Heroes = new[] { 101010, 0, 0 } },
                 }
             },
             { 103, new List<CityOfficer>
                 {
-                    new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, Force = 9000, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
-                    new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, Force = 6000, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
+                    new CityOfficer { Index = 1, PlayerId = 20003, Name = "LiuBei", Level = 45, OccupyTime = Player.UnixNow() - 7200, Heroes = new[] { 102010, 101010, 0 } },
+                    new CityOfficer { Index = 2, PlayerId = 20004, Name = "ZhangFei", Level = 38, OccupyTime = Player.UnixNow() - 3600, Heroes = new[] { 101010, 0, 0 } },
                 }
             },
             // The player (Player's Id, Name, Level) holds Changan's third post, its hero 20003 guarding it.
@@ -63,9 +62,9 @@ namespace GameServer
         /// <summary>The world's cities by id (city_type.csv): 101 and 103 held by other players, 102 free.</summary>
         public readonly SortedDictionary<int, CityHold> Cities = new SortedDictionary<int, CityHold>
         {
-            { 101, new CityHold { CityId = 101, PrefectId = 20001, PrefectName = "CaoCao", CorpName = "Wei", Level = 40, Force = 52000, OccupyTime = Player.UnixNow() - 3600 } },
+            { 101, new CityHold { CityId = 101, PrefectId = 20001, PrefectName = "CaoCao", CorpName = "Wei", Level = 40, OccupyTime = Player.UnixNow() - 3600 } },
             { 102, new CityHold { CityId = 102 } },
-            { 103, new CityHold { CityId = 103, PrefectId = 20003, PrefectName = "LiuBei", CorpName = "Shu", Level = 45, Force = 9000, PrefectEmoney = 300, OccupyTime = Player.UnixNow() - 7200 } },
+            { 103, new CityHold { CityId = 103, PrefectId = 20003, PrefectName = "LiuBei", CorpName = "Shu", Level = 45, PrefectEmoney = 300, OccupyTime = Player.UnixNow() - 7200 } },
         };
     }
 
@@ -570,7 +569,9 @@ namespace GameServer
             MsgWriter w = new MsgWriter().Byte(type).Byte(1).Byte(cities.Count);
             foreach (CityHold c in cities)
             {
-                w.Int(c.CityId).Int64(c.PrefectId).Int(c.PrefectEmoney).Int(c.OccupyTime).Int(c.Force);
+                List<CityOfficer> posts;
+                CityOfficer master = m_server.CityOfficers.TryGetValue(c.CityId, out posts) ? posts.Find(o => o.Index == 1) : null;
+                w.Int(c.CityId).Int64(c.PrefectId).Int(c.PrefectEmoney).Int(c.OccupyTime).Int(master != null ? OfficerForce(master) : c.Force);
                 w.Byte(c.Level).Int(c.Face).Int(c.LifePercent);
                 w.Fixed(c.PrefectName, NameSize).Fixed(c.CorpName, NameSize);
             }
@@ -611,11 +612,17 @@ namespace GameServer
             {
                 w.Int64(o.PlayerId).Int(OfficerForce(o)).Int(o.Face).Int(o.Level).Int(o.Index).Int(0).Int(0).Int(o.OccupyTime);
                 w.Fixed(o.Name, NameSize);
-                foreach (int hero in o.Heroes)
-                    w.Int(hero);
-                w.Int(1).Int(1).Int(1);
-                w.Int(0).Int(0).Int(0);
-                w.Int(0).Int(0).Int(0);
+                // Each team's types, then ranks: an account's, his guards' (team 2: guards 4-6); another player's, his heroes'.
+                Player owner = m_server.Role(o.PlayerId);
+                for (int i = 0; i < 12; i++)
+                {
+                    int g = i / 6 * 3 + i % 3;
+                    Hero h = owner != null ? owner.FindHero(o.Guards[g]) : null;
+                    if (owner == null)
+                        w.Int(g >= 3 ? 0 : i % 6 < 3 ? o.Heroes[g] : 1);
+                    else
+                        w.Int(h == null ? 0 : i % 6 < 3 ? h.TypeId : h.Rank);
+                }
             }
             Send(MSG_OCCUPY_CITY_OPT, w);
         }
@@ -626,8 +633,9 @@ namespace GameServer
         // CMsgOccupyCityOpt type 2 {byte 2, byte 1, int city, int post, 3 attacking hero ids, 3 zeros}:
         // a challenge of one of the city's posts: counted and answered (stOccupyCityOpt type 2, the
         // city, the fights made), then fought: the attacking heroes against the holder's
-        // (duplicate_type.csv's city post). A challenge with no fights left, of a city or post nobody
-        // else holds, or with no hero is answered with the city's posts again (type 1).
+        // (duplicate_type.csv's city post). An empty post (2 and up) is taken at once, uncounted, as a won
+        // challenge takes a held one. A challenge with no fights left, of the player's own post or a city
+        // with no posts, or with no hero is answered with the city's posts again (type 1).
         [Handles(MSG_OCCUPY_CITY_OPT, 2)]
         void OnChallengeCityPost(MsgReader r)
         {
@@ -645,18 +653,24 @@ namespace GameServer
             }
             List<CityOfficer> posts;
             CityOfficer held = m_server.CityOfficers.TryGetValue(city, out posts) ? posts.Find(o => o.Index == post && o.PlayerId != p.Id) : null;
-            if (p.CityFightsMade >= CityFightsADay + p.CityFightsBought || b.Own.Count == 0 || held == null)
+            bool empty = posts != null && post > 1 && !posts.Exists(o => o.Index == post);
+            if (!empty && (p.CityFightsMade >= CityFightsADay + p.CityFightsBought || held == null) || b.Own.Count == 0)
             {
                 SendCityPosts(city);
                 return;
             }
-            p.CityFightsMade++;
             p.ChallengedCity = city;
             p.ChallengedPost = post;
+            if (empty)
+                EndCityPostFight(b, true);
+            else
+                p.CityFightsMade++;
             MsgWriter w = new MsgWriter().Byte(2).Byte(1).Int(city).Int(0).Int(0).Int(p.CityFightsMade).Int(p.CityFightsBought).Int(0).Int(1000).Int(0).Int(0).Int(0).Byte(0);
             for (int i = 0; i < 6; i++)
                 w.Int64(0);
             Send(MSG_OCCUPY_CITY_OPT, w);
+            if (empty)
+                return;
             b.RivalId = held.PlayerId;
             b.Foe = CityFoe(held.PlayerId, held.Name, held.Level, held.Face, held.Heroes);
             b.Enemy.AddRange(b.Foe.Heroes);
@@ -665,22 +679,23 @@ namespace GameServer
 
         const int CityPostDuplicateId = 60001;
 
-        // The challenge's end, as the client's report judged it: won, the post is the player's (his
-        // post in that city, if any, left for it), its attacking heroes guarding it; the city's
-        // master post makes him the city's master. Lost, the post stays its holder's.
+        // The challenge's end, as the client's report judged it: won, the post (its holder's, or an
+        // empty one: no rival) is the player's (his post in that city, if any, left for it), its
+        // attacking heroes guarding it; the city's master post makes him the city's master. Lost, the
+        // post stays its holder's.
         void EndCityPostFight(Battle b, bool won)
         {
             Player p = m_server.Player;
             List<CityOfficer> posts;
             CityOfficer held = m_server.CityOfficers.TryGetValue(p.ChallengedCity, out posts) ? posts.Find(o => o.Index == p.ChallengedPost && o.PlayerId == b.RivalId) : null;
-            if (!won || held == null)
+            if (!won || held == null && (b.RivalId != 0 || posts == null))
                 return;
             posts.Remove(held);
             posts.RemoveAll(o => o.PlayerId == p.Id);
             long[] guards = new long[6];
             for (int i = 0; i < b.Own.Count && i < 3; i++)
                 guards[i] = b.Own[i].Id;
-            var mine = new CityOfficer { Index = held.Index, PlayerId = p.Id, Name = p.Name, Level = p.Level, OccupyTime = Player.UnixNow(), Guards = guards };
+            var mine = new CityOfficer { Index = p.ChallengedPost, PlayerId = p.Id, Name = p.Name, Level = p.Level, OccupyTime = Player.UnixNow(), Guards = guards };
             SetMasterHeroes(mine);
             posts.Add(mine);
             CityHold hold;
@@ -720,10 +735,10 @@ namespace GameServer
         // CMsgOccupyCityOpt type 6 {byte 6, byte 1, int city, int post, 3 master and 3 defender hero ids}:
         // the player takes the city's master seat (post 1) at once (no fight): an empty seat, or one
         // whose holder's force the team's (GuardsForce) passes by config.csv's 424 (data3 thousandths of
-        // it, as the client's picker asks), its holder put out. The player's post in the city moves to
-        // the seat, its heroes guarding it; the city's master is the player. Answered stOccupyCityOpt
-        // type 6 (the client asks the posts again); a seat the team does not pass, or a team with no
-        // hero, is answered with the city's posts (type 1).
+        // it, as the client's picker asks), its holder put out. The player's post in the city is left
+        // (the picker locks its heroes out); the heroes sent guard the seat; the city's master is the
+        // player. Answered stOccupyCityOpt type 6 (the client asks the posts again); a seat the team
+        // does not pass, or a team with no hero, is answered with the city's posts (type 1).
         [Handles(MSG_OCCUPY_CITY_OPT, 6)]
         void OnTakeCityMasterSeat(MsgReader r)
         {
@@ -776,11 +791,11 @@ namespace GameServer
             return force;
         }
 
-        // A post holder's force: an account's, his guards'; another player's, as the world holds it.
+        // A post holder's force: an account's, his guards'; another player's, his heroes' as he fights (CityFoe).
         int OfficerForce(CityOfficer o)
         {
             Player owner = m_server.Role(o.PlayerId);
-            return owner != null ? GuardsForce(o.Guards, owner) : o.Force;
+            return owner != null ? GuardsForce(o.Guards, owner) : CityFoe(o.PlayerId, o.Name, o.Level, o.Face, o.Heroes).Power;
         }
 
         // The master's first three heroes (dict_generals_type.csv's types) as the posts show them.
