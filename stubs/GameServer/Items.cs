@@ -555,8 +555,8 @@ namespace GameServer
             SendItemOpt(act, role, itemId, slot);
         }
 
-        // 1026 act 3 (data = role, {item, 1}...): wear each item at its type's slot; act 4: take
-        // each off. Echoed with each item's new slot.
+        // 1026 act 3 (data = role, {item, slot}...): wear each item at the slot the client picked; act 4:
+        // take each off. Echoed with each item's new slot.
         [Handles(MSG_ITEM_BATCH_OPT, 3)]
         [Handles(MSG_ITEM_BATCH_OPT, 4)]
         void OnFastEquip(MsgReader r)
@@ -570,8 +570,8 @@ namespace GameServer
             for (int i = 0; i < n; i++)
             {
                 Item item = p.FindItem(r.Int64());
-                r.Int();
-                if (act == 3 ? Wear(item, role, ItemTable.Slot(item == null ? 0 : item.TypeId)) : item != null && item.SaverId == role)
+                int slot = r.Int();
+                if (act == 3 ? Wear(item, role, slot) : item != null && item.SaverId == role)
                 {
                     if (act == 4)
                     {
@@ -1282,12 +1282,6 @@ namespace GameServer
         public static bool IsEquipment(int typeId)
         {
             return typeId / 10000 == 11;
-        }
-
-        // The slot an equipment type is worn at (its SpecificType).
-        public static int Slot(int typeId)
-        {
-            return IsEquipment(typeId) ? typeId % 10 : 0;
         }
 
         public static int StrengthCost(int level)
