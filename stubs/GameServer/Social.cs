@@ -738,7 +738,7 @@ namespace GameServer
                     if (arena)
                         add(o, x == self ? OwnPower(p) : x.Power, 0);
                     else
-                        add(o, x == self ? p.LeagueScore : LeaguePoints(x), first.Star);
+                        add(o, x == self ? p.LeagueScore : x.LeagueScore, first.Star);
                     rows[rows.Count - 1].Place = arena ? x.Rank : 0;
                 }
             }
@@ -818,10 +818,18 @@ namespace GameServer
             return sum;
         }
 
-        // A guild's place on the guilds' board (its rank): below the guilds of more power and the older of as much.
+        // The world's guilds in the guilds' power board's order: by their members' power, the older of as much first.
+        List<Guild> GuildsByPower()
+        {
+            List<Guild> guilds = new List<Guild>(m_server.Guilds);
+            guilds.Sort((a, b) => GuildPower(b) != GuildPower(a) ? GuildPower(b).CompareTo(GuildPower(a)) : a.Id.CompareTo(b.Id));
+            return guilds;
+        }
+
+        // A guild's place on the guilds' power board (its rank).
         int GuildPlace(Guild g)
         {
-            return 1 + m_server.Guilds.FindAll(o => GuildPower(o) > GuildPower(g) || GuildPower(o) == GuildPower(g) && o.Id < g.Id).Count;
+            return GuildsByPower().IndexOf(g) + 1;
         }
 
         // The guilds' power board (20): the world's guilds by their members' power (the player's
@@ -832,8 +840,7 @@ namespace GameServer
         {
             Player p = m_server.Player;
             Func<Guild, int> power = GuildPower;
-            List<Guild> guilds = new List<Guild>(m_server.Guilds);
-            guilds.Sort((a, b) => power(b) != power(a) ? power(b).CompareTo(power(a)) : a.Id.CompareTo(b.Id));
+            List<Guild> guilds = GuildsByPower();
             int mine = guilds.FindIndex(g => g.Id == p.CorpsId) + 1;
             MsgWriter w = new MsgWriter().Byte(RANK_CORPS_FORCE).Int(0).Int(0).Byte(1).Int(mine).Int(mine).Byte(guilds.Count);
             for (int i = 0; i < guilds.Count; i++)
