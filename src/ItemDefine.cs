@@ -14,16 +14,16 @@ public static class ItemDefine
 
 	/// <summary>
 	/// Equipment slots of CItemTypeUnitConfig.nSpecificType (GetPositionName). Artifacts are 7
-	/// (CItemUnitData: page 1, specific 7 is an artifact); the others are numbered in slot order.
+	/// (CItemUnitData: page 1, specific 7 is an artifact); the others are numbered as CItemData's slots (POS_*).
 	/// Above 10 are treasure types.
 	/// </summary>
 	public enum ESpecificType
 	{
 		Specific_Weapon_Dual = 1,
 		Specific_Weapon_Single = 2,
-		Specific_Clothes = 3,
-		Specific_Shoes = 4,
-		Specific_Helment = 5,
+		Specific_Helment = 3,
+		Specific_Clothes = 4,
+		Specific_Shoes = 5,
 		Specific_Jewely = 6,
 		Specific_Artifact = 7,
 	}
