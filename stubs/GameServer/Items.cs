@@ -427,7 +427,8 @@ namespace GameServer
         }
 
         // 1005 act 6 (role only): strengthen every item the hero wears but the god weapon (slot 7, fed
-        // EXP instead), a level at a time, lowest first, as far as the coins go.
+        // EXP instead), a level at a time, lowest first, as far as the coins go; a piece that can't go
+        // on (at its cap) is left out and the others go on.
         [Handles(MSG_ITEM, ITEM_STRENGTH_ONE_KEY)]
         void OnStrengthenOneKey(MsgReader r)
         {
@@ -438,9 +439,14 @@ namespace GameServer
             while (true)
             {
                 worn.Sort((a, b) => a.StrengthLev.CompareTo(b.StrengthLev));
-                if (worn.Count == 0 || !StrengthenOnce(worn[0]))
+                if (worn.Count == 0)
                 {
                     break;
+                }
+                if (!StrengthenOnce(worn[0]))
+                {
+                    worn.RemoveAt(0);
+                    continue;
                 }
                 if (!changed.Contains(worn[0]))
                 {

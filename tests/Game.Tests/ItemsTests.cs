@@ -749,6 +749,21 @@ public class ItemsTests
         int strengthened = RoleForce();
         Assert.True(strengthened > equipped);
         Assert.Equal(total + strengthened - force, CData.role.saveTotalForce);
+        // The weapon (slot 1) at its first cap breaks through from its slot; a second press raises it
+        // on while the others, at their caps, are left: each piece stops at its cap (never past the
+        // player's level) or where the coins stop.
+        CItemUnitData weapon = WornAt(1);
+        if (weapon.nBreakThroughLev == 0 && weapon.nStrengthLev == weapon.GetMaxStrengthLevel())
+        {
+            Assert.True(Script.Run(new[] { "tap " + Slots + "EquipmentItem1", "tap " + RGR + "SelectItemInfoPanel/ActionButtons/btnBreach",
+                "wait EquipStrengthenPanel", "frames 3", "tap " + Strengthen + "/BreachInfo/btnBreach" }));
+            Until(() => CData.item.GetItemByID(weapon.nItemID).nBreakThroughLev != 0);
+            Assert.True(Script.Tap("EquipStrengthenPanel(Clone)/BGPanel/sprMask"));
+        }
+        Assert.True(Script.Tap(Slots + "BtnFastStrengthen"));
+        Script.Frames(10);
+        Assert.All(CData.item.GetAllEquipment().Where(i => i.nSaverID == role && i.nPosition != 7), i => Assert.True(
+            i.nStrengthLev >= Math.Min(i.GetMaxStrengthLevel(), CData.playerInfo.nLev) || CData.playerInfo.nMoney < 100 * (i.nStrengthLev + 1)));
         // Taken off, the pieces' force goes (the god weapon, slot 7, stays worn with its strengthening).
         Assert.True(Script.Tap(Slots + "BtnFastUnEquip"));
         Script.Frames(10);
