@@ -598,7 +598,11 @@ public class BattleTests
         int oldest = 0;
         while (Script.Find(Records + "[" + (oldest + 1) + "]") != null)
             oldest++;
-        Assert.Contains("Rival3", Script.Show(Records + "[" + oldest + "]"));
+        // It names Rival3 as he is: his power and his first hero (HuaTuo), as his row and his fight show him.
+        string yesterday = Script.Show(Records + "[" + oldest + "]");
+        Assert.Contains("name: Rival3\n", yesterday);
+        Assert.Contains("fight: " + Program.Server.FindRival(30003).Power + "\n", yesterday);
+        Assert.Contains("LabelName: HuaTuo\n", yesterday);
         Assert.True(Script.Tap(Records + "[" + oldest + "]/btnRePlay"));
         for (int i = 0; i < 60 && TipPanel.s_strTipPanelTip != "The fight report could not be loaded."; i++)
             Script.Frames(5);
