@@ -324,6 +324,14 @@ public class ActivitiesTests
         string standings = Script.Show(Race + "/Page/RankInfoPage");
         Assert.True(standings.Contains("BtnRoleInfo2/txt: StandIn") && standings.Contains("txtEmoney/txtValue: " + Utils.NumberToString(spent)), standings);
         Assert.Contains("MyRank/txtFightValue: 1", Script.Show(Race + "/MyInfo"));
+        // Its prizes: by rank (award_config.csv 1026), the first's his, and by gold spent (1025).
+        Assert.True(Script.Tap(Race + "/ForceBtnList/Btn1"));
+        Script.Frames(5);
+        Assert.Contains("MyRankAward/AwardList/UICommonAward(Clone)/Item/NumLabel: 30000", Script.Show(Race + "/MyInfo"));
+        Assert.True(Script.Tap(Race + "/ForceBtnList/Btn3"));
+        Script.Frames(5);
+        string prizes = Script.Show(Race + "/Page/FightAwardInfoPage");
+        Assert.True(prizes.Contains("FightValue/Label: 1000") && prizes.Contains("Fight/Label: Gold spent reaches"), prizes);
         Close();
     }
 

@@ -850,7 +850,7 @@ public class GuildTests
     // Job 21: in Wolves' grounds the guild boss (config.csv 259: Dong Zhuo, 100000 life) stands up;
     // the boss button walks the role to it and its panel shows its life left and the members'
     // damage; an inspiration for gold (config.csv 257: 20 gold, +10%); then he fights it (1056 op 4:
-    // his stages' line-up for 20 s, duplicate_type.csv 500101): the result tells his heroes' damage
+    // his stages' line-up for 20 s, duplicate_type.csv 500040): the result tells his heroes' damage
     // (1058), back on the boss's panel the rank holds him and his cooldown runs (1019, config.csv 906).
     [Fact]
     public void AMemberWalksToTheGuildBossInspiresHimselfAndFightsIt()
@@ -858,11 +858,14 @@ public class GuildTests
         OpenJoinPanel();
         Run("tap " + Join + "/CorpInfo/ActionButton/btnJoin", "wait CorpMainPanel");
         Script.Frames(20);
-        Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel", "frames 10",
-            "tap FamilyHUDMainPanel(Clone)/BottomContainer/BtnBoss", "wait CorpBossPanel", "frames 10");
+        Run("tap " + Info + "/CorpInfo/BtnFamily", "wait FamilyHUDMainPanel", "frames 10");
+        // One level: the button's (the duplicate's id % 1000) and the panel's (monster_data.csv).
+        Assert.Contains("BtnBoss/txtLevel: Boss Lv.40", Script.Show("FamilyHUDMainPanel(Clone)/BottomContainer"));
+        Run("tap FamilyHUDMainPanel(Clone)/BottomContainer/BtnBoss", "wait CorpBossPanel", "frames 10");
         const string Boss = "CorpBossPanel(Clone)/BossBattleInfoPanel";
         string boss = Script.Show(Boss);
         Assert.Contains("LabelBossName: Dong Zhuo", boss);
+        Assert.Contains("LabelBossLevel: [ff0000]Lv.40", boss);
         Assert.Contains("DamagePercentLabel: 62%", boss);
         Assert.Contains("Rank0/NameLabel: Guan Yu", boss);
         Assert.Contains("Rank1/DamageLabel: 15000", boss);

@@ -540,6 +540,8 @@ public class PveTests
         GameServer.Player me = Player.Program.Server.Player;
         Assert.Contains("HaveTeam/BattleBG/BattleLabel: " + GameServer.GameSession.HeroForce(me, me.FindHero(20001)), slot);
         Assert.Equal(20001, CData.role.GetTeamBossEstablish());
+        // The award line: his fragments a win gives (award_config.csv type 30), no teammates.
+        Assert.Contains("AwardTipsLabel: A win gives 5 GuanYu fragments; 0 teammates add 0 more.", Script.Show(Main + "/TeamPanel"));
         // The team's two fights of the day (1025/4), the hero by hand against the boss: each won (the
         // team's win, no award), one fight fewer left; then none is left.
         for (int left = 1; left >= 0; left--)
