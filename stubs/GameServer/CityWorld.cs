@@ -809,12 +809,13 @@ namespace GameServer
         }
 
         public const short MSG_CITY_PREFECT_OPT = 1051;
-        const int FUN_USER_CITY_POTIONS_BOUGHT = 79;
+        const int FUN_USER_CITY_POTIONS_BOUGHT = 79, FUN_USER_CITY_LIFE_POOL = 80;
 
         // CMsgCityPrefectOpt type 1 {byte 1, int potions, int 0}: the city's master buys potions for its
         // life, each at fun_config_cost.csv's 3026 price for the ones bought before (3026000 + n), at most
         // fun_config.csv's 3026 (VIP row) times. Answered with the bought count (fun-user counter
-        // 79) and stCityPrefectOpt type 1; not the master, none left or short of gold: refused, no answer.
+        // 79), the life they add (counter 80: each config.csv's 402 data3, thousandths) and
+        // stCityPrefectOpt type 1; not the master, none left or short of gold: refused, no answer.
         [Handles(MSG_CITY_PREFECT_OPT, 1)]
         void OnBuyMasterPotions(MsgReader r)
         {
@@ -836,6 +837,7 @@ namespace GameServer
             }
             p.CityPotionsBought += n;
             SendFunUserTimes(FUN_USER_CITY_POTIONS_BOUGHT, p.CityPotionsBought);
+            SendFunUserTimes(FUN_USER_CITY_LIFE_POOL, p.CityPotionsBought * Tables.Int(Tables.Row("config.csv", 402), 3));
             Send(MSG_CITY_PREFECT_OPT, new MsgWriter().Byte(1).Int(n).Int(0).Byte(0));
         }
 

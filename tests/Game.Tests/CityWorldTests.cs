@@ -511,14 +511,18 @@ public class CityWorldTests
             Assert.Contains("label_player_name: StandIn", seat);
             Assert.True(GameObject.Find(Governor + "/GoOwnCity").activeInHierarchy, seat);
             Assert.DoesNotContain("GoChallengeCity/", seat);
-            // The master's potions: one bought at fun_config_cost.csv's price for the ones bought before.
+            // The master's potions: one bought at fun_config_cost.csv's price for the ones bought before,
+            // each adding config.csv's 402 life (10%) to the master's life pool (counter 80).
             int gold = CData.playerInfo.nEMoney, bought = CData.playerInfo.GetFunUserTime(79);
             Assert.True(Script.Run(new[] { "tap " + Governor + "/BtnPotion", "frames 3" }));
-            Assert.Contains("LabelCost: " + (20 + 10 * bought), Script.Show(Barrack + "/panel_hp_purchase"));
+            string potion = Script.Show(Barrack + "/panel_hp_purchase");
+            Assert.Contains("LabelCost: " + (20 + 10 * bought), potion);
+            Assert.Contains("LabelOne: Life +10%", potion);
             Assert.True(Script.Run(new[] { "tap " + Barrack + "/panel_hp_purchase/BtnBuy", "frames 10" }));
             Assert.Equal("Bought.", TipPanel.s_strTipPanelTip);
             Assert.Equal(gold - (20 + 10 * bought), CData.playerInfo.nEMoney);
             Assert.Equal(bought + 1, CData.playerInfo.GetFunUserTime(79));
+            Assert.Equal((bought + 1) * 100, CData.playerInfo.GetFunUserTime(80));
             // The defenders changed: the picker shows the seat's six, the first taken out (1036 type 2).
             long first = world.CityOfficers[102].Find(o => o.Index == 1).Guards[0];
             Assert.True(Script.Tap(Barrack + "/panel_main/generals_area/generals_item_0"));
@@ -639,6 +643,9 @@ public class CityWorldTests
         string rank = Script.Show("CityMasterBattleRankPanel(Clone)/PanelMain/RankList");
         Assert.Contains("RankItemCell(Clone)/BtnRoleInfo/txt: LiuBei", rank);
         Assert.Contains("RankItemCell(Clone)/BtnRoleInfo/txt: ZhangFei", rank);
+        // Each rank's share of the treasury (config.csv's 403-417, thousandths): 10% of LiuBei's 300, then 8%.
+        Assert.Contains("BaseRankInfo/LabelAward: 30\nScrollView/RankItemCell(Clone)/BaseRankInfo/txtInfo: Share of the treasury: 10%", rank);
+        Assert.Contains("txtInfo: Share of the treasury: 8%", rank);
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "tap " + Row + "/LabelCashBox/BtnCashBox", "wait CityMasterGoldTipPanel" }));
         Assert.Contains("LabelGold: 300", Script.Show("CityMasterGoldTipPanel(Clone)"));
         BackToCity();
@@ -692,8 +699,10 @@ public class CityWorldTests
         const string Rumours = "MapRumourPanel(Clone)/PanelMain";
         GoOut();
         Assert.True(Script.Run(new[] { "tap " + Hud + "/TopRightContainer/World/btnEvent", "wait MapRumourPanel" }));
-        // The war for the cities is on all day (config.csv's 401).
-        Assert.Contains("TipLabel: The war for the cities' masters is on", Script.Show(Rumours + "/GoMainScroll"));
+        // The war for the cities is on from 10:00 to 22:00 (config.csv's 401), the tests' clock at 14:00.
+        string war = Script.Show(Rumours + "/GoMainScroll");
+        Assert.Contains("Grid/0/LabelTime: 10:00-22:00", war);
+        Assert.Contains("TipLabel: The war for the cities' masters is on", war);
         // The timed page's tab: its own image shows, the event tab's hides, the event list goes.
         Assert.True(Script.Tap(Rumours + "/btnPanel/btnTime"));
         Assert.NotNull(Script.Show(Rumours + "/btnPanel/btnTime/Selected"));
