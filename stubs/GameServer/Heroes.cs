@@ -106,6 +106,18 @@ namespace GameServer
                 return s.ChangeMoney(delta);
         }
 
+        /// <summary>As ChangeCoinsElsewhere, for the player's hero items of TYPE (a hero's fragments):
+        /// only a test calls this, to give back the fragments a job won.</summary>
+        public static bool ChangeHeroItemsElsewhere(int type, int delta)
+        {
+            GameSession s = s_playerSession;
+            if (s == null)
+                return false;
+            lock (s.m_server.Player)
+                s.GiveHeroItem(type, delta);
+            return true;
+        }
+
         const short MSG_GENERALS_OPT = 1004;
         const short MSG_ITEM_OPT = 1005;            // MSG_ITEM
         const short MSG_QUERY_GENERALS_FORCE = 1030;

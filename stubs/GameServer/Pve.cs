@@ -542,6 +542,8 @@ namespace GameServer
             }
             else if (NmrqSection(b.DuplicateId) >= 0 && won)
                 EndNmrqFight(b);
+            else if (b.DuplicateId == TeamBossDuplicateId && won)
+                PayTeamBossWin(b);
         }
     
         // ---- The treasure map (CMsgTreasureChallengeOpt 1450: act, floor, d1[, 5 ints, 3 heroes]) ----
@@ -1178,6 +1180,20 @@ namespace GameServer
             b.Own.Add(f);
             b.Enemy.Add(PveDefender(TeamBossDuplicateId, 5));
             StartStageBattle(b, "Team boss");
+        }
+
+        // A won fight pays the fighting hero's fragments (his fragment item), award_config.csv type 30's
+        // count (Award0 8: a hero's fragments; type 31's more are by teammates, and the team has none),
+        // into his items and, as stAwardCommonPrize on the team award's channel (30), with the item as
+        // the prize type, which the result panel's icon reads.
+        void PayTeamBossWin(Battle b)
+        {
+            string[] row = Tables.Rows("award_config.csv").Find(a => Tables.Int(a, 1) == 30 && Tables.Int(a, 4) == 8);
+            if (row == null)
+                return;
+            int type = Player.FragmentBase + m_server.Player.FindHero(b.Own[0].Id).Partner, amount = Tables.Int(row, 5);
+            GiveHeroItem(type, amount);
+            Send(MSG_AWARD_COMMON_PRIZE, new MsgWriter().Byte(0).Int(30).Byte(1).Int(type).Int(amount).Int(0).Int(0).Int(0));
         }
 
         // Fights left (d) and bought (the user field) today.

@@ -543,20 +543,28 @@ public class PveTests
         // The award line: his fragments a win gives (award_config.csv type 30), no teammates.
         Assert.Contains("AwardTipsLabel: A win gives 5 GuanYu fragments; 0 teammates add 0 more.", Script.Show(Main + "/TeamPanel"));
         // The team's two fights of the day (1025/4), the hero by hand against the boss: each won (the
-        // team's win, no award), one fight fewer left; then none is left.
+        // line's award: 5 of his fragments, shown and in his items), one fight fewer left; then none is left.
+        int had = CData.item.GetAmountByTypeID(200101L);
         for (int left = 1; left >= 0; left--)
         {
+            int fragments = CData.item.GetAmountByTypeID(200101L);
             Assert.True(Script.Tap(Main + "/TeamPanel/FightBtn"));
             HoldAttack();
             for (int i = 0; i < 40 && !CUIManager.singleton.IsUIPanelVisiableByID((int)enUIPanelID.FightResultPanel); i++)
                 Script.Frames(30);
-            Assert.True(GameObject.Find("FightResultPanel(Clone)/SubPanel/WinTeamBoss/NoAwardItemTitle").activeInHierarchy);
+            string award = Script.Show("FightResultPanel(Clone)/SubPanel/WinTeamBoss/AwardItem1");
+            Assert.Contains("txtName: GuanYu Fragment", award);
+            Assert.Contains("txtAmount: 5", award);
+            Assert.Equal(fragments + 5, CData.item.GetAmountByTypeID(200101L));
             FightToItsEnd("WinTeamBoss");
             Assert.True(Script.Wait("TeamBossPanel"));
             Assert.Contains("FightTimes/FightProcessLabel: Fights left: " + left + "/2", ShowWhen(Main + "/TeamPanel", "Fights left: " + left + "/2"));
         }
         Assert.True(Script.Tap(Main + "/TeamPanel/FightBtn"));
         Assert.Equal("No team boss fights left today.", TipPanel.s_strTipPanelTip);
+        // The won fragments given back (the stand-in's test call): the hero tests read his count.
+        Assert.True(GameServer.GameSession.ChangeHeroItemsElsewhere(200101, had - CData.item.GetAmountByTypeID(200101L)));
+        Assert.True(Until(() => CData.item.GetAmountByTypeID(200101L) == had));
         Assert.True(Script.Tap(Main + "/TeamPanel/Teamate0/HaveTeam/LeaveTeamBtn"));
         Assert.True(Until(() => CData.duplicate.GetTeamBossMyTeamID() == 0));
         Assert.True(GameObject.Find(Main + "/NoTeamPanel").activeSelf);
