@@ -672,7 +672,7 @@ namespace GameServer
             if (empty)
                 return;
             b.RivalId = held.PlayerId;
-            b.Foe = CityFoe(held.PlayerId, held.Name, held.Level, held.Face, held.Heroes);
+            b.Foe = OfficerFoe(held);
             b.Enemy.AddRange(b.Foe.Heroes);
             StartBattle(b);
         }
@@ -776,11 +776,11 @@ namespace GameServer
             Send(MSG_OCCUPY_CITY_OPT, w);
         }
 
-        // The force of an account's heroes guarding a post (the player's, or the role given): their
-        // forces together, as the client's picker adds them (GetRoleForce, each hero's HeroForce).
-        int GuardsForce(long[] guards, Player owner = null)
+        // The force of the player's heroes guarding a post: their forces together, as the client's
+        // picker adds them (GetRoleForce, each hero's HeroForce).
+        int GuardsForce(long[] guards)
         {
-            owner = owner ?? m_server.Player;
+            Player owner = m_server.Player;
             int force = 0;
             foreach (long id in guards)
             {
@@ -791,11 +791,28 @@ namespace GameServer
             return force;
         }
 
-        // A post holder's force: an account's, his guards'; another player's, his heroes' as he fights (CityFoe).
+        // A post holder's force: his heroes' as he fights (OfficerFoe).
         int OfficerForce(CityOfficer o)
         {
+            return OfficerFoe(o).Power;
+        }
+
+        // A post holder as he fights: an account, his guards (each at his force, HeroForce; ids as
+        // CityFoe gives them); another player, his heroes (CityFoe).
+        Rival OfficerFoe(CityOfficer o)
+        {
             Player owner = m_server.Role(o.PlayerId);
-            return owner != null ? GuardsForce(o.Guards, owner) : CityFoe(o.PlayerId, o.Name, o.Level, o.Face, o.Heroes).Power;
+            Rival foe = CityFoe(o.PlayerId, o.Name, o.Level, o.Face, owner != null ? new int[0] : o.Heroes);
+            for (int i = 0; owner != null && i < o.Guards.Length; i++)
+            {
+                Fighter f = OwnFighter(owner, o.Guards[i]);
+                if (f != null)
+                {
+                    f.Id = o.PlayerId * 10 + i;
+                    foe.Heroes.Add(f);
+                }
+            }
+            return foe;
         }
 
         // The master's first three heroes (dict_generals_type.csv's types) as the posts show them.

@@ -32,7 +32,7 @@ namespace GameServer
         public int Position = Guild.POS_NORMAL;
         public int Donate;
         public int Vip;
-        public int Force;
+        public int Force;                             // another player's; an account counts his heroes' (Server.MemberForce)
         public bool Online;
         public bool Delate;
         public int Time = Player.UnixNow() - 3600;   // login time, or the time of the application
@@ -246,6 +246,13 @@ namespace GameServer
         {
             return Roles().Find(p => p.Id == id);
         }
+
+        /// <summary>A guild member's (or applicant's) force: an account's, his heroes' (Player.Power),
+        /// whoever is logged in; another player's, his own.</summary>
+        public int MemberForce(GuildMember m)
+        {
+            return Role(m.Id) != null ? Role(m.Id).Power : m.Force;
+        }
     }
 
     public partial class Player
@@ -419,7 +426,7 @@ namespace GameServer
                 foreach (GuildMember m in part)
                 {
                     w.Int64(m.Id).Fixed(m.Name, NameSize).Int(m.Face).Int(m.Level).Int(m.Position).Int(m.Donate);
-                    w.Byte(m.Online ? 1 : 0).Int(m.Time).Int(m.Vip).Int(m.Force).Int(m.Delate ? 1 : 0).Int(m.Donate);
+                    w.Byte(m.Online ? 1 : 0).Int(m.Time).Int(m.Vip).Int(m_server.MemberForce(m)).Int(m.Delate ? 1 : 0).Int(m.Donate);
                 }
                 w.Int(g.MapId).Int(delate ? g.DelateEnd : 0).Byte(allowed ? 1 : 0).Byte(page == pages - 1 ? 1 : 0);
                 Send(GUILD_MSG_DETAIL, w);
@@ -437,7 +444,7 @@ namespace GameServer
             MsgWriter w = new MsgWriter().Int64(g == null ? 0 : g.Id).Int(list.Count).Byte(1);
             foreach (GuildMember a in list)
             {
-                w.Int64(a.Id).Int(a.Face).Int(a.Level).Int(a.Time).Int(a.Force).Fixed(a.Name, NameSize);
+                w.Int64(a.Id).Int(a.Face).Int(a.Level).Int(a.Time).Int(m_server.MemberForce(a)).Fixed(a.Name, NameSize);
             }
             Send(GUILD_MSG_QUERY_APPLY, w);
         }

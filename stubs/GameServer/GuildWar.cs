@@ -142,7 +142,7 @@ namespace GameServer
                 }
                 int force = 0;
                 foreach (GuildMember m in g.Members)
-                    force += m.Force;
+                    force += MemberForce(m);
                 if (GwCastles.TryGetValue(target, out c2))
                     c2.Wanted.Add(new GwWanted { CorpsId = corpsId, Corps = g.Name, Force = force });
             }
@@ -220,7 +220,7 @@ namespace GameServer
             int force = 0;
             foreach (GuildMember m in g.Members)
             {
-                force += m.Force;
+                force += m_server.MemberForce(m);
             }
             c.Wanted.Add(new GwWanted { CorpsId = g.Id, Corps = g.Name, Force = force });
             MsgWriter w = new MsgWriter().Byte(GW_BATTLE_DECLARE).Int(castleId).Int(0).Int(0);
@@ -387,9 +387,10 @@ namespace GameServer
             s_gwOpen = open;
         }
 
-        // A fight come to its end: the team with the heroes of more power (Fighter.Power; another
-        // player's hero as its type's at level 1) wins, the loser's team leaves the tower, and the
-        // winner's guild takes the tower when none of its holder's teams is left on it.
+        // A fight come to its end: the team with the heroes of more power (an account's hero his
+        // force, HeroForce; another player's hero as its type's at level 1, Fighter.Power) wins, the
+        // loser's team leaves the tower, and the winner's guild takes the tower when none of its
+        // holder's teams is left on it.
         void GwEndFights(GwCastle c)
         {
             foreach (GwGuard a in c.Guards.FindAll(x => x.Foe != null && x.FightEnd <= Player.UnixNow()))
@@ -415,11 +416,12 @@ namespace GameServer
         int GwPower(GwGuard g)
         {
             int power = 0;
+            Player owner = m_server.Role(g.UserId);
             for (int i = 0; i < 3; i++)
             {
-                Hero h = m_server.Player.Heroes.Find(x => x.Id == g.Heroes[i]);
+                Hero h = owner != null ? owner.FindHero(g.Heroes[i]) : null;
                 if (g.Types[i] != 0)
-                    power += Fighter.Of(h ?? new Hero { Partner = g.Types[i] / 1000, Star = g.Types[i] % 1000 / 10 }).Power;
+                    power += h != null ? HeroForce(owner, h) : Fighter.Of(new Hero { Partner = g.Types[i] / 1000, Star = g.Types[i] % 1000 / 10 }).Power;
             }
             return power;
         }

@@ -809,12 +809,12 @@ namespace GameServer
 
         const byte RANK_CORPS_FORCE = 20;
 
-        // A guild's power on the guilds' board: its members' power, the player's own as he reckons it.
+        // A guild's power on the guilds' board: its members' power, an account's his heroes' (MemberForce).
         int GuildPower(Guild g)
         {
             int sum = 0;
             foreach (GuildMember m in g.Members)
-                sum += m.Id == m_server.Player.Id ? m_server.Player.Power : m.Force;
+                sum += m_server.MemberForce(m);
             return sum;
         }
 
@@ -832,8 +832,8 @@ namespace GameServer
             return GuildsByPower().IndexOf(g) + 1;
         }
 
-        // The guilds' power board (20): the world's guilds by their members' power (the player's
-        // his own), the player's guild's place; each row as the client's board reads a guild:
+        // The guilds' power board (20): the world's guilds by their members' power (an account's
+        // his heroes'), the player's guild's place; each row as the client's board reads a guild:
         // value its power, id the guild's, face its emblem, level its level, its members, the
         // leader's name and the guild's.
         void SendCorpsForceBoard()

@@ -324,6 +324,7 @@ public class BattleTests
         WaitForTheResult();
         string report = Script.Show("FightResultPanel(Clone)/SubPanel/ReportArena");
         Assert.Contains("AttackName: StandIn", report);
+        Assert.Contains("AttackPower: Power " + CData.arena.GetMyTotalForceAndLookface().Key, report);      // the row's power
         Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/ReportArena/btnExit", "wait ArenaPanel" }));
         ClearCooldown();
         BackToCity();

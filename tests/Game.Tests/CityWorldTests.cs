@@ -564,10 +564,10 @@ public class CityWorldTests
     }
 
     // The veteran (level 40) fights for Xuchang: ZhangFei's post, challenged with one hero and won (the
-    // fight shows ZhangFei at the force the posts list), is his; then LiuBei's master seat, taken by his
-    // four other heroes (the post's is locked out), whose force passes LiuBei's by config.csv's 424 (the
-    // picker's need): the seat is his, its force his heroes', its defenders' faces shown. LiuBei's seat,
-    // ZhangFei's post and the veteran's fights are given back.
+    // fight shows the hero at the picker's force and ZhangFei at the force the posts list), is his; then
+    // LiuBei's master seat, taken by his four other heroes (the post's is locked out), whose force passes
+    // LiuBei's by config.csv's 424 (the picker's need): the seat is his, its force his heroes', its
+    // defenders' faces shown. LiuBei's seat, ZhangFei's post and the veteran's fights are given back.
     [Fact]
     public void GarrisonOfABigCitysPostIsWonThenItsMastersSeatTaken()
     {
@@ -586,9 +586,11 @@ public class CityWorldTests
             Assert.True(Script.Run(new[] { "tap " + Barrack + "/panel_main/generals_area/generals_item_1",
                 "tap " + Barrack + "/panel_challenge/GoChallengeCity/btn_challenge", "wait BattleRoleSelectPanel" }));
             PickHeroes(1);
+            string picked = Script.Show(Select + "LabelTotalForce").Substring(3);
             Assert.True(Script.Tap(Select + "BtnOK"));
             string result = FoughtTo("City");
             Assert.Contains("LabelAttacker: [a2ff00]Won", result);
+            Assert.Contains("LabelForce: " + picked, result);
             Assert.Contains("LabelForce_1: " + listed, result);
             LeaveTheFight("SubPanel/City/BtnExit");
             Assert.True(Script.Run(new[] { "wait CityBarrackPanel", "frames 10" }));

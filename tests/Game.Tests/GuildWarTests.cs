@@ -625,9 +625,13 @@ public class GuildWarTests
     // Job 7: the leader walks to the North gate, which XuChu (Wei) guards, stations a team there (one
     // of its attackers) and attacks (1061 op 2): both teams are under attack (1063 type 3); attacking
     // again, or withdrawing the fighting team (1064 refusal 3), is refused; the fight ends by itself.
+    // XuChu's team, put out by a won fight, is given back for the other tests.
     [Fact]
     public void APlayerAttacksATowersGuard()
     {
+        GameServer.GwCastle luoyang = World.GwCastles[1];
+        GameServer.GwGuard xuChu = luoyang.Guards.Find(g => g.Tower == 0);
+        int[] types = xuChu.Types;
         EnterLuoyangBattlefield();
         WalkToTower("TinyTower/InfoItem_1", 0);
         StationATeam();
@@ -646,6 +650,12 @@ public class GuildWarTests
         Assert.Equal(mine == null ? 30001 : CData.playerInfo.nCorpsID, CData.guildwar.GetTowerBriefInfo(0).n64CorpsID);
         Run("tap " + Bf + "/BtnClose", "frames 5");
         LeaveBattlefieldAndDisband();
+        lock (World)
+        {
+            xuChu.Types = types;
+            if (!luoyang.Guards.Contains(xuChu))
+                luoyang.Guards.Insert(0, xuChu);
+        }
     }
 
     // Job 16: a player who has not seen the guild war's guide gets it on entering the battlefield; its
