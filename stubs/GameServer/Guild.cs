@@ -251,7 +251,18 @@ namespace GameServer
         /// whoever is logged in; another player's, his own.</summary>
         public int MemberForce(GuildMember m)
         {
-            return Role(m.Id) != null ? Role(m.Id).Power : m.Force;
+            Player role = Role(m.Id);
+            return role != null ? role.Power : m.Force;
+        }
+
+        /// <summary>A guild's power: its members' forces (MemberForce), as the guilds' board and a siege
+        /// declaration count it.</summary>
+        public int GuildPower(Guild g)
+        {
+            int sum = 0;
+            foreach (GuildMember m in g.Members)
+                sum += MemberForce(m);
+            return sum;
         }
     }
 

@@ -140,11 +140,8 @@ namespace GameServer
                     c2.OwnerCorps = corpsId;
                     c2.OwnerName = g.Name;
                 }
-                int force = 0;
-                foreach (GuildMember m in g.Members)
-                    force += MemberForce(m);
                 if (GwCastles.TryGetValue(target, out c2))
-                    c2.Wanted.Add(new GwWanted { CorpsId = corpsId, Corps = g.Name, Force = force });
+                    c2.Wanted.Add(new GwWanted { CorpsId = corpsId, Corps = g.Name, Force = GuildPower(g) });
             }
         }
     }
@@ -217,12 +214,7 @@ namespace GameServer
                 m_server.Log("tcp: guild war declaration refused");
                 return;
             }
-            int force = 0;
-            foreach (GuildMember m in g.Members)
-            {
-                force += m_server.MemberForce(m);
-            }
-            c.Wanted.Add(new GwWanted { CorpsId = g.Id, Corps = g.Name, Force = force });
+            c.Wanted.Add(new GwWanted { CorpsId = g.Id, Corps = g.Name, Force = m_server.GuildPower(g) });
             MsgWriter w = new MsgWriter().Byte(GW_BATTLE_DECLARE).Int(castleId).Int(0).Int(0);
             for (int i = 0; i < 3; i++)
             {

@@ -809,20 +809,12 @@ namespace GameServer
 
         const byte RANK_CORPS_FORCE = 20;
 
-        // A guild's power on the guilds' board: its members' power, an account's his heroes' (MemberForce).
-        int GuildPower(Guild g)
-        {
-            int sum = 0;
-            foreach (GuildMember m in g.Members)
-                sum += m_server.MemberForce(m);
-            return sum;
-        }
-
         // The world's guilds in the guilds' power board's order: by their members' power, the older of as much first.
         List<Guild> GuildsByPower()
         {
             List<Guild> guilds = new List<Guild>(m_server.Guilds);
-            guilds.Sort((a, b) => GuildPower(b) != GuildPower(a) ? GuildPower(b).CompareTo(GuildPower(a)) : a.Id.CompareTo(b.Id));
+            Func<Guild, int> power = m_server.GuildPower;
+            guilds.Sort((a, b) => power(b) != power(a) ? power(b).CompareTo(power(a)) : a.Id.CompareTo(b.Id));
             return guilds;
         }
 
@@ -839,7 +831,7 @@ namespace GameServer
         void SendCorpsForceBoard()
         {
             Player p = m_server.Player;
-            Func<Guild, int> power = GuildPower;
+            Func<Guild, int> power = m_server.GuildPower;
             List<Guild> guilds = GuildsByPower();
             int mine = guilds.FindIndex(g => g.Id == p.CorpsId) + 1;
             MsgWriter w = new MsgWriter().Byte(RANK_CORPS_FORCE).Int(0).Int(0).Byte(1).Int(mine).Int(mine).Byte(guilds.Count);
