@@ -70,9 +70,8 @@ public class MartialArtsRecordItem : MonoBehaviour
                 m_labelResult.text = "[ff3131]" + CConfig.CString.FormatStr("league_defend_lose");
         }
 
-        // A zero score goes to the red branch. The sign is written before the number, so a
-        // negative score shows two minus signs.
-        if (record.nScore > 0)
+        // The score comes without its sign: a win adds it in green, a loss takes it in red.
+        if (0 == record.ucRes)
             m_labelPoint.text = "[a2ff00]" + CConfig.CString.FormatStr("league_score") + "+" + record.nScore.ToString();
         else
             m_labelPoint.text = "[ff3131]" + CConfig.CString.FormatStr("league_score") + "-" + record.nScore.ToString();

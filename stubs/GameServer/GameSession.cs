@@ -318,11 +318,12 @@ namespace GameServer
             w.Int(0);                       // nArmySciencePoint
             w.Int(0);                       // nAutoBattle
             w.Int(p.Title).Int(p.TitleExp); // nTitle, nTitleStateExp
-            w.Int(0);                       // nOfficalMoney
+            w.Int(p.OfficalMoney);          // nOfficalMoney
             w.Int(AchievementsDone(p));     // nAchievementCompleteTimes
             w.Int(0).Int(0);                // nWorldGeneralsTypeID, nWorldSkin
             w.LowStr(p.Account);
-            w.Int(0).Int(0);                // nGeneralsPoint, nExpeditionScore
+            w.Int(0);                       // nGeneralsPoint
+            w.Int(p.ExpeditionScore);       // nExpeditionScore
             w.Int(Player.UnixNow());        // nServerTime
             Send(MSG_PLAYER_INFO, w);
         }

@@ -1,7 +1,7 @@
 // Stand-in for the game's servers (not the real server): shops, draws and pay. It sells the goods of
 // the shipped shop_item.csv (shop tabs, VIP bundles, the mystery shop, bulk buys), stamina, action
 // points and coins (fun_config, fun_config_cost, award_config) and draws from the pools of
-// lucky_draw.csv into the player's state, taking the price (coins, gold, treasure points) and refusing
+// lucky_draw.csv into the player's state, taking the price (coins, gold, a tab's own points) and refusing
 // what the player can't pay; it keeps what was bought and answers the next query with it. Honor: the
 // six war areas' honor, raised with honor medals (dict_honor_against.csv takes the rival area's share). Recharge:
 // the SDK stand-in never pays, so gold comes only from a test's own call of CompletePayment, which
@@ -34,6 +34,9 @@ namespace GameServer
         public int CoinChests;
         // The treasure shop's currency (treasure challenge points).
         public int TreasureScore = 1000;
+        // The salary shop's and the march shop's currencies (stPlayerInfo.nOfficalMoney, nExpeditionScore).
+        public int OfficalMoney = 500;
+        public int ExpeditionScore = 500;
         // VIP gifts claimed: bit (level - 1) (stVipOpt.VipLevAward).
         public int VipGifts;
         // The mystery shop open now: its type (stShopOpt.TYPE 2..5, 0: none), closing time, goods on
@@ -78,6 +81,8 @@ namespace GameServer
             public const short EmoneyPay = 7;
             public const short Strength = 3;
             public const short Proactive = 0xb;
+            public const short OfficalMoney = 0x16;
+            public const short ExpeditionScore = 0x19;
         }
 
         // fun_config.csv: the row of a function for a VIP level (id * 100 + vip), else its own row;
@@ -215,6 +220,23 @@ namespace GameServer
             Send(ShopMsg.QueryUserBuyItem, w);
         }
 
+        // A shop tab's own points (stShopOpt.TYPE, as CItemData.CheckSpecialShopSuccess reads them): the
+        // arena's 1, the treasure shop's 8, the guild's 7 (contribution), the salary shop's 10, the march
+        // shop's 21; the other tabs have none.
+        int ShopPoints(byte shopType)
+        {
+            Player p = m_server.Player;
+            switch (shopType)
+            {
+                case 1: return p.ArenaScore;
+                case 8: return p.TreasureScore;
+                case 7: return p.CorpsDonate;
+                case 10: return p.OfficalMoney;
+                case 21: return p.ExpeditionScore;
+                default: return 0;
+            }
+        }
+
         // CMsgShopItem buy: byte 2, byte shop type, int shop item, int item type, int times. The price
         // is the row's coins, gold and shop points times the count; a gift row gives its contents.
         // stShopItemOpt reply: act 2, shop type, shop item, item type, times.
@@ -282,10 +304,8 @@ namespace GameServer
                 return;
             }
             int points = Tables.Int(row, ShopColActivePoint) * times;
-            if (points > 0 && points > (shopType == 8 ? p.TreasureScore : shopType == 1 ? p.ArenaScore : 0))
+            if (points > 0 && points > ShopPoints(shopType))
             {
-                // The treasure shop's points are kept here, the arena's by the arena (Battle.cs); the
-                // other shops' points (corps ...) are other areas' state.
                 ShopTip("Not enough points.");
                 return;
             }
@@ -302,8 +322,23 @@ namespace GameServer
             ChangeEmoney(-emoney);
             if (points > 0 && shopType == 1)
                 ChangeArenaScore(-points);
-            else if (points > 0)
+            else if (points > 0 && shopType == 8)
                 p.TreasureScore -= points;
+            else if (points > 0 && shopType == 7)
+            {
+                p.CorpsDonate -= points;
+                SendAttrib(GUILD_ATTRIB_CORPSDONATE, -points);
+            }
+            else if (points > 0 && shopType == 10)
+            {
+                p.OfficalMoney -= points;
+                SendAttrib(ShopMsg.OfficalMoney, -points);
+            }
+            else if (points > 0)
+            {
+                p.ExpeditionScore -= points;
+                SendAttrib(ShopMsg.ExpeditionScore, -points);
+            }
             if (consume > 0)
                 TakeHeroItem(consumeType, consume);
             int itemTypeId = Tables.Int(row, ShopColItem);

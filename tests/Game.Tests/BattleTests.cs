@@ -566,10 +566,18 @@ public class BattleTests
         Assert.Contains("txtGroup: Bronze group", rules);
         Assert.Contains("the top 10 move up", rules);
         Assert.Contains("NumLabel: 9000", rules);
-        // The records (1509 act 5 -> 1513): the fights fought, newest first (one from yesterday).
-        Assert.True(Script.Run(new[] { "tap MartialArtsRulePanel(Clone)/btnClose", "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel" }));
+        // A fight left from its pause panel is lost.
+        Assert.True(Script.Run(new[] { "tap MartialArtsRulePanel(Clone)/btnClose", "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnStart",
+            "tap MartialArtsPanel(Clone)/PanelChallenge/Opponent1/btnFight", "tap MartialArtsPanel(Clone)/PanelRival/btnStart", "wait FightHUDMainPanel" }));
+        for (int i = 0; i < 150 && !CFightStage.singleton.isStart; i++)
+            Script.Frames(1);
+        Assert.True(Script.Run(new[] { "tap FightHUDMainPanel(Clone)/TopLeftContainer/Setting/Setting", "wait FightPausePanel",
+            "tap FightPausePanel(Clone)/PanelMain/BtnLeave", "wait MartialArtsPanel" }));
+        // The records (1509 act 5 -> 1513): the fights fought, newest first (one from yesterday); the
+        // lost one takes its points in red.
+        Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/btnRecord", "wait MartialArtsRecordPanel" }));
         string records = Script.Show("MartialArtsRecordPanel(Clone)/ScrollView");
-        Assert.Contains("Attack ", records);
+        Assert.Contains("result: [ff3131]Attack lost\nItem(Clone)/point: [ff3131]Points -20\n", records);
         Assert.Contains("name: Rival", records);
         Assert.True(Script.Tap("MartialArtsRecordPanel(Clone)/btnClose"));
         Assert.Null(Script.Show("MartialArtsRecordPanel(Clone)"));

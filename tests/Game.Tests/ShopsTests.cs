@@ -82,7 +82,8 @@ public class ShopsTests
 
     // Treasure points pay for the flagged item, twice a day: the cell counts down, the points shown
     // drop; a third buy is refused by the server; an item dearer than the points left is refused
-    // by the game before it asks; gold short opens the pay prompt.
+    // by the game before it asks; gold short opens the pay prompt. The march shop's goods are paid
+    // in march coins, and one dearer than them gets its own tip.
     [Fact]
     public void ShopRefusesWhatThePlayerCannotPay()
     {
@@ -100,6 +101,13 @@ public class ShopsTests
         Buy("1/0");
         Assert.True(Script.Wait("PayPanel"));
         Assert.True(Script.Tap("PayPanel(Clone)/PanelMain/btnCancel"));
+        Assert.True(Script.Tap(Shop + "ButtonList/BtnExpeditionShop"));
+        int coins = CData.playerInfo.nExpeditionScore;
+        Buy("0/0");
+        Assert.Equal(coins - 100, CData.playerInfo.nExpeditionScore);
+        Assert.Contains("CurrencyUnit1/value: " + (coins - 100), Script.Show(Shop + "ShopInfo/CurrencyUnitList"));
+        Buy("1/0");
+        Assert.Equal("Not enough march coins.", TipPanel.s_strTipPanelTip);
         BackToCity();
     }
 
