@@ -334,7 +334,7 @@ namespace GameServer
                 p.OfficalMoney -= points;
                 SendAttrib(ShopMsg.OfficalMoney, -points);
             }
-            else if (points > 0)
+            else if (points > 0 && shopType == 21)
             {
                 p.ExpeditionScore -= points;
                 SendAttrib(ShopMsg.ExpeditionScore, -points);
