@@ -616,7 +616,7 @@ public class ItemsTests
         TipPanel.s_strTipPanelTip = null;
         Assert.True(Script.Tap(AP + "PageAttr/RefineBtns/BtnForgeTenTimes"));
         Assert.True(Script.Wait("ItemTipsPanel"));
-        Assert.Equal("Not enough items.", TipPanel.s_strTipPanelTip);
+        Assert.Equal("Not enough Refining Stone.", TipPanel.s_strTipPanelTip);
         Script.Frames(10);
         Assert.Equal(stones - 20, Amount(405002));
         Assert.Equal(0, CData.artifact.nLastRefineArtifactID);
@@ -989,7 +989,7 @@ public class ItemsTests
         stack.nAmount -= essence - 9;
         TipPanel.s_strTipPanelTip = null;
         Assert.True(Script.Tap(TI + "ForgingPanel/BtnBreach"));
-        Assert.Equal("Not enough items.", TipPanel.s_strTipPanelTip);
+        Assert.Equal("Not enough Treasure Essence[-].", TipPanel.s_strTipPanelTip);
         stack.nAmount += essence - 9;
         Script.Frames(10);
         Assert.Equal(0, CData.item.GetItemByID(id).nBreakThroughLev);

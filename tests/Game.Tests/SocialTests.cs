@@ -872,7 +872,8 @@ public class SocialTests
     }
 
     // Refused for the player without the prestige; the veteran (500 prestige, 3 days online) upgrades his
-    // title to the Sergeant (title 11). His title is put back.
+    // title to the Sergeant (title 11); no later title opens a function (the chain ends at the Captain).
+    // His title is put back.
     [Fact]
     public void UpgradingTheTitleShowsTheResult()
     {
@@ -888,7 +889,9 @@ public class SocialTests
             string result = Script.Show("TitleUpgradeResultPanel(Clone)/MainPanel/UpgradeInfo");
             Assert.Contains("PrevPeerageInfo/txtPeerageName: Commoner", result);
             Assert.Contains("NextPeerageInfo/txtPeerageName: Sergeant", result);
-            Assert.True(Script.Run(new[] { "tap TitleUpgradeResultPanel(Clone)/MaskPanel/sprMask", "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
+            Assert.True(Script.Run(new[] { "tap TitleUpgradeResultPanel(Clone)/MaskPanel/sprMask", "frames 5" }));
+            Assert.DoesNotContain("Commoner", Script.Show(Title + "/Anchor-Right/GameObject/ActiveFunOpen"));
+            Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
         }
         finally
         {
