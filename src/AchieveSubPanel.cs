@@ -62,6 +62,8 @@ public class AchieveSubPanel : MonoBehaviour
     {
         // 重置
         m_scrollviewAchieve.ResetPosition();
+        nIndexTop = 0;
+        nIndexBottom = MAX_TASK_ITEM_COUNT - 1;
 
         m_taskDataList = CData.taskData.GetAchieveList();
         int nCount = m_listAchieve.Count;
