@@ -167,6 +167,7 @@ public class ActionTaskPanel : MonoBehaviour
         if (!CData.playerInfo.IsFunOpen(1002))
         {
             btnCityTask.gameObject.SetActive(false);
+            m_nPage = ActionTask;
             if (CGlobalData.nowActionPanelOpenSubPage == CityTask)
             {
                 CGlobalData.nowActionPanelOpenSubPage = ActionTask;
