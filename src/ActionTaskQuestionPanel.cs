@@ -195,7 +195,7 @@ public class ActionTaskQuestionPanel : MonoBehaviour
                         UpdateDisplay();
                         if (CConfig.Config.bShowAnswerBookButton)
                         {
-                            m_btnHideBook.gameObject.SetActive(false);
+                            m_btnOpenBook.gameObject.SetActive(true);
                         }
                     }
                 }

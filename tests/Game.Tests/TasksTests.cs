@@ -349,6 +349,11 @@ public class TasksTests
         // Fast completion is for config.csv 214's VIP 1: for VIP 0 the game's note stands in its button.
         Assert.Contains("Fast completion needs VIP 1.", Script.Show(Quiz));
         Assert.Null(UnityEngine.GameObject.Find(Quiz + "BtnFastComplete"));
+        // The answer book (config.csv has no 2101 row: its button shows) opens beside the quiz and closes.
+        Assert.True(Script.Tap(Quiz + "BtnOpenBook"));
+        Assert.NotNull(UnityEngine.GameObject.Find("ActionTaskQuestionPanel(Clone)/BookInfoPanel"));
+        Assert.True(Script.Tap(Quiz + "BtnHiddenBook"));
+        Assert.Null(UnityEngine.GameObject.Find("ActionTaskQuestionPanel(Clone)/BookInfoPanel"));
         Assert.True(Script.Tap(Quiz + "sprAnswerList/AnswerCell_1"));
         string top = null;
         for (int i = 0; i < 20 && (top == null || !top.Contains("Question 2 of 2")); i++)
