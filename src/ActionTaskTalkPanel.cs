@@ -75,6 +75,7 @@ public class ActionTaskTalkPanel : MonoBehaviour {
 
     //点击任何地方就往下滚
     private void OnClickMaskEvent(GameObject go) {
+        ClearAutoNextTimer();
         // nowIndex may reach dataList.Count here; CheckNextDisplay then sees it out of range and
         // closes the panel.
         if (dataList.Count > 0 && nowIndex < dataList.Count) {
