@@ -85,6 +85,7 @@ public class AppearanceAndMountPanel : MonoBehaviour {
                 Utils.SetActiveSafety(m_appearancePanel.gameObject, true);
                 Utils.SetActiveSafety(m_mountPanel.gameObject, false);
 
+                m_nPageState = PAGE_STATE.PAGE_STATE_1;
                 m_appearancePanel.SetPanelData();
             }
 			break;
@@ -122,8 +123,8 @@ public class AppearanceAndMountPanel : MonoBehaviour {
 
         if (nID == 6029)
         {
-            // m_nPageState is never assigned in this class, so it stays PAGE_STATE_NONE and this
-            // branch always takes the else path.
+            // m_nPageState is set whenever a page is shown; PAGE_STATE_1 is the appearance page and
+            // PAGE_STATE_2 is the mount page.
             if (m_nPageState == PAGE_STATE.PAGE_STATE_1)
             {
                 m_mountPanel.HideMountModel();
@@ -225,6 +226,7 @@ public class AppearanceAndMountPanel : MonoBehaviour {
     // 切换到外观页面
     private void ChangeStateAppearance()
     {
+        m_nPageState = PAGE_STATE.PAGE_STATE_1;
 
         Utils.SetActiveSafety(m_appearancePanel.gameObject, true);
         Utils.SetActiveSafety(m_mountPanel.gameObject, false);
@@ -240,6 +242,7 @@ public class AppearanceAndMountPanel : MonoBehaviour {
     // 切换到坐骑页面
     private void ChangeStateMount()
     {
+        m_nPageState = PAGE_STATE.PAGE_STATE_2;
         Utils.SetActiveSafety(m_appearancePanel.gameObject, false);
         Utils.SetActiveSafety(m_mountPanel.gameObject, true);
 
