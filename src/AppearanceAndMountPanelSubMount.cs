@@ -232,6 +232,7 @@ public class AppearanceAndMountPanelSubMount : MonoBehaviour
         // The selection is cleared so OnInitializeItem picks the equipped mount or the first entry
         // again for the new data.
         m_selectMountConfig = null;
+        m_selectAttrCell = null;
         List<CMountUnitData> ownIDList = CData.mount.GetMountOwnList();
         List<CMountUnitConfig> mList = CConfig.Mount.GetMountList();
 
@@ -276,10 +277,10 @@ public class AppearanceAndMountPanelSubMount : MonoBehaviour
                                     isOwn = true;
                                 }
                                 // This looks at every owned entry, not only the matched one, so
-                                // any visible cell can become the selected cell when a mount is
-                                // equipped. m_selectAttrCell is set only once, and the first
-                                // visible cell wins.
-                                if (ownIDList[j].ucMountState == (int)mount_state.SETTED)
+                                // while nothing is selected the equipped mount becomes the
+                                // selection. The selected cell is bound below to the cell that
+                                // shows the selected mount.
+                                if (ownIDList[j].ucMountState == (int)mount_state.SETTED && m_selectMountConfig == null)
                                 {
                                     m_selectMountConfig = CConfig.Mount.GetMountConfigByID(ownIDList[j].nMountID);
                                     if (m_selectAttrCell == null)
@@ -289,12 +290,20 @@ public class AppearanceAndMountPanelSubMount : MonoBehaviour
                                 }
                             }
                             // If no owned mount is equipped, the selection falls back to the first
-                            // list entry. That is bound to whichever cell is being filled now,
-                            // which may not be that entry's cell.
+                            // list entry. The selected cell is then kept only while it shows the
+                            // selected mount.
                             if (m_selectMountConfig == null && m_mConfigList.Count > 0)
                             {
                                 m_selectMountConfig = m_mConfigList[0];
                                 m_selectAttrCell = cell;
+                            }
+                            if (m_selectMountConfig != null && m_mConfigList[colIndex].nID == m_selectMountConfig.nID)
+                            {
+                                m_selectAttrCell = cell;
+                            }
+                            else if (m_selectAttrCell == cell)
+                            {
+                                m_selectAttrCell = null;
                             }
                            
                             cell.SetData(m_mConfigList[colIndex], isOwn,m_selectMountConfig);
