@@ -63,6 +63,10 @@ public class ArenaRulePanel : MonoBehaviour
     /// </summary>
     private bool m_isFirstEnter = true;
 
+    private int m_ruleHeight;
+
+    private int m_rankRuleHeight;
+
     private void FindObject(Transform tr)
     {
         tr.Find(ref m_bg, "Bg");
@@ -119,19 +123,19 @@ public class ArenaRulePanel : MonoBehaviour
         if (m_isFirstEnter)
         {
             m_isFirstEnter = false;
-            int ruleHeight = InitBattleRule();
-            int rankRuleHeight = InitHighestRankRule();
+            m_ruleHeight = InitBattleRule();
+            m_rankRuleHeight = InitHighestRankRule();
             InitRankArard();
-            // Sections are chained downward with a 26-unit gap; e.g. rule height 200 puts the next
-            // section 226 below.
-            m_highestRankRule.localPosition = m_battleRule.localPosition + new Vector3(0, -ruleHeight - 26);
-            m_rankArard.localPosition = m_highestRankRule.localPosition + new Vector3(0, -rankRuleHeight - 26);
         }
         else
         {
-            // Later openings only reset scrolling; the rule sections keep their first layout.
+            // Later openings reset scrolling; the rule cells keep their first layout.
             m_scrollview.ResetPosition();
         }
+        // Sections are chained downward with a 26-unit gap; e.g. rule height 200 puts the next
+        // section 226 below.
+        m_highestRankRule.localPosition = m_battleRule.localPosition + new Vector3(0, -m_ruleHeight - 26);
+        m_rankArard.localPosition = m_highestRankRule.localPosition + new Vector3(0, -m_rankRuleHeight - 26);
     }
 
     private void UpdateMyHighestRank(int rank, CAwardUnitConfig config)
