@@ -356,6 +356,12 @@ public class ArtifactPanelAttrPage : MonoBehaviour
             
             m_arrayAttrib[nShowIdx++].SetData(m_config.nAttribute5ID, nAttrib, m_config.nAttribute5, nAttribChange);
         }
+
+        // Widgets past the shown ones are hidden.
+        for (Int32 i = nShowIdx; i < 5; ++i)
+        {
+            Utils.SetActiveSafety(m_arrayAttrib[i], false);
+        }
     }
 
     //------------------------------------------------------------
