@@ -181,8 +181,9 @@ public class BGMZChoosePanel : MonoBehaviour {
                     && CData.duplicate.listQueryLuckyDrawLog.Count == CData.duplicate.lstBGMZDuplicateID.Count) {
                     // 若即将占领的关卡没有抽到奖励会显示一个空框
                     if (CData.duplicate.listQueryLuckyDrawLog[nIndex] == null) {
-                        // A null log entry skips the award setup, leaving this step and its award
-                        // slot as they were before.
+                        // A null log entry updates the step and leaves its award slot empty.
+                        uiSubStep[nIndex].UpdateUI(nDupID);
+                        uiSubAwardItem[nIndex].gameObject.SetActive(false);
                         continue;
                     }
                     CQueryLuckyDrawLogUnitData cData = CData.duplicate.listQueryLuckyDrawLog[nIndex];
