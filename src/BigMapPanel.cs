@@ -646,13 +646,13 @@ public class BigMapPanel : MonoBehaviour
     private int SortByCityHasMaster(CCityTypeUnitConfig city1, CCityTypeUnitConfig city2)
     {
         CCityInfoUnitData city1Data = CData.cityInfo.GetCityInfoByID(city1.nID);
-        // A city without info data sorts before the other one. When both lack data, the result
-        // depends on argument order, so the result is not symmetric.
+        CCityInfoUnitData city2Data = CData.cityInfo.GetCityInfoByID(city2.nID);
+        // A city without info data sorts before the other one. When both lack data, they are
+        // ordered by descending city ID.
         if (city1Data == null)
         {
-            return -1;
+            return city2Data == null ? SortByCityID(city1.nID, city2.nID) : -1;
         }
-        CCityInfoUnitData city2Data = CData.cityInfo.GetCityInfoByID(city2.nID);
         if (city2Data == null)
         {
             return 1;
