@@ -74,9 +74,10 @@ public class BigMapSubCityItem : MonoBehaviour
 
         set
         {
-            // The config is cached on the first load, so changing the id after that keeps the old
-            // config and level; InitData only queries when nothing is cached.
+            // The cached config and level are cleared so that InitData loads them for the new id.
             this.m_nCityID = value;
+            this.m_cityConfig = null;
+            this.m_nLevel = 0;
             this.InitData();
         }
     }
