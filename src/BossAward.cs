@@ -70,14 +70,14 @@ public class BossAward : MonoBehaviour
             int nIndex = 0;
             for (; nIndex < listAward.Count; ++nIndex)
             {
-                // The loop stops once nIndex + 1 reaches the maximum, so with a maximum of 2 only
-                // slot 0 is filled and the last slot is always hidden.
-                if (nIndex + 1 == MAX_AWARD_ITEM_AMOUNT)
+                // The loop stops once nIndex reaches the maximum, so at most MAX_AWARD_ITEM_AMOUNT
+                // slots are filled and any unused slots are hidden.
+                if (nIndex == MAX_AWARD_ITEM_AMOUNT)
                 {
                     break;
                 }
-                // Slots that are filled are not reactivated here, so a slot hidden by an earlier
-                // call stays hidden.
+                // Slots that are filled are reactivated here, since an earlier call may have hidden them.
+                m_listBossAward[nIndex].gameObject.SetActive(true);
                 m_listBossAward[nIndex].InitAward(listAward[nIndex].awardTypeID, (int)(listAward[nIndex].awardValue * copyDouble), false,false,false);
             }
             for (int i = nIndex; i < MAX_AWARD_ITEM_AMOUNT; ++i)
