@@ -220,6 +220,7 @@ public class BossDamageRankPanel:MonoBehaviour
     /// </summary>
     private void ShowAwardLeftTime()
     {
+        CancelInvoke("ShowAwardLeftTime");
         System.DateTime sysDate = Utils.GetServerTime();
         if (m_isActivity)
         {
