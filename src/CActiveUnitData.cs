@@ -300,9 +300,9 @@ public class CActiveUnitData
                         if (task != null)
                         {
                             // Times finished is progress divided by the per-time target; it counts
-                            // only while below the claimed tally in nData1.
+                            // only while above the claimed tally in nData1.
                             int nNumFinish = task.nData2 / taskConfig.nData1;
-                            if (nNumFinish > 0 && nNumFinish < task.nData1)
+                            if (nNumFinish > 0 && nNumFinish > task.nData1)
                             {
                                 nAmount++;
                             }
