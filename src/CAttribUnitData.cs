@@ -154,11 +154,11 @@ public class CAttribUnitData
             this.nAttackSpeed = roleConfig.nInitAttackSpeed;
             this.nHit = roleConfig.nInitHit;
             this.nDodge = roleConfig.nInitDodge;
-            // Integer division happens before multiplying, so grow and factor values under 1000
-            // add nothing; 2500 and 1500 add 2*1 = 2.
-            this.nPhysicalAttack = roleConfig.nInitPower + roleConfig.nPowerGrow / 1000 * (roleConfig.nPowerTranferFactor / 1000);
+            // Grow and factor are per-mille and are multiplied before dividing, so values under
+            // 1000 still count; 2500 and 1500 add 3.
+            this.nPhysicalAttack = roleConfig.nInitPower + (int)((long)roleConfig.nPowerGrow * roleConfig.nPowerTranferFactor / 1000000);
             this.nPhysicalDefense = roleConfig.nInitDefense + roleConfig.nDefenseGrow / 1000;
-            this.nMagicAttack = roleConfig.nInitIntelligence + roleConfig.nIntelligenceGrow / 1000 * (roleConfig.nIntelligenceTranferFactor / 1000);
+            this.nMagicAttack = roleConfig.nInitIntelligence + (int)((long)roleConfig.nIntelligenceGrow * roleConfig.nIntelligenceTranferFactor / 1000000);
             this.nMagicDefense = roleConfig.nInitPolicy + roleConfig.nPolicyGrow / 1000;
 
             // Attack type 1 uses physical attack, any other value uses magic attack; the three
