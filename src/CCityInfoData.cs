@@ -147,9 +147,9 @@ public class CCityInfoData : Singleton<CCityInfoData>
 				nowCityOfficalInfo.subList.Add(d2);
 			}
 		}
-		// nAmount is added to, never assigned, so across a multi-packet batch it grows by each
-		// packet's list size. It is not reset anywhere in this class.
-		nowCityOfficalInfo.nAmount += nowCityOfficalInfo.subList.Count;
+		// nAmount is assigned the size of the sub list, which holds every row received so far
+		// in the current batch.
+		nowCityOfficalInfo.nAmount = nowCityOfficalInfo.subList.Count;
 	}
 
 	//更新所有代表信息
