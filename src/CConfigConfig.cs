@@ -1410,9 +1410,9 @@ using System.Collections.Generic;
                 case CONFIG_TYPE_GENERALS_EVOLUTION_MONEY:
                     {
                         upStarMoneyCost_1to2 = unit.nData1;
-                        upStarMoneyCost_2to3 = unit.nData1;
-                        upStarMoneyCost_3to4 = unit.nData1;
-                        upStarMoneyCost_4to5 = unit.nData1;
+                        upStarMoneyCost_2to3 = unit.nData2;
+                        upStarMoneyCost_3to4 = unit.nData3;
+                        upStarMoneyCost_4to5 = unit.nData4;
                         break;
                     }
                 case CONFIG_TYPE_ITEM_GENERALS_EXP:
@@ -4393,7 +4393,7 @@ using System.Collections.Generic;
             for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i < CONFIG_TYPE_COPY_DOUBLE_9; ++i)
             {
                 CConfigUnitConfig psData = GetConfigUnitByType(i);
-                if (psData.nData4 == nFunID)
+                if (psData != null && psData.nData4 == nFunID)
                 {
                     return psData;
                 }
@@ -4413,7 +4413,7 @@ using System.Collections.Generic;
             for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i < CONFIG_TYPE_COPY_DOUBLE_9; ++i)
             {
                 CConfigUnitConfig psData = GetConfigUnitByType(i);
-                if (psData.nData4 == nFunID)
+                if (psData != null && psData.nData4 == nFunID)
                 {
                     return psData.nData2;
                 }
@@ -4433,7 +4433,7 @@ using System.Collections.Generic;
             for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i < CONFIG_TYPE_COPY_DOUBLE_9; ++i)
             {
                 CConfigUnitConfig psData = GetConfigUnitByType(i);
-                if (psData.nData4 == nFunID)
+                if (psData != null && psData.nData4 == nFunID)
                 {
                     return psData.nData1;
                 }
