@@ -332,8 +332,8 @@ public class CConfigLoader
 		}
 
 		// This guarantees a trailing separator on the folder path. It only appends when the last
-		// character isn't the platform separator.
-		if(configFileDirectory[configFileDirectory.Length - 1] != System.IO.Path.DirectorySeparatorChar)
+		// character is neither the platform separator nor the alternate separator.
+		if(configFileDirectory[configFileDirectory.Length - 1] != System.IO.Path.DirectorySeparatorChar && configFileDirectory[configFileDirectory.Length - 1] != System.IO.Path.AltDirectorySeparatorChar)
 		{
 			configFileDirectory += System.IO.Path.DirectorySeparatorChar;
 		}
