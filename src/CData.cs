@@ -232,6 +232,7 @@ internal class CData
 		artifact.Clear();
 		worldTour.Clear();
 		mount.Clear();
+		martialArts.Clear();
 		buyData.Clear();
 		phalanx.Clear();
 		worldMonster.Clear();

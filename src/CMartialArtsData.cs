@@ -110,8 +110,8 @@ public class CMartialArtsData : Singleton<CMartialArtsData>
 
     public void Clear()
     {
-        // Clear sets the team type to 0, while the field starts at 1 on a fresh instance.
-        m_nCurTeamType = 0;
+        // Clear sets the team type back to 1, the value the field starts at on a fresh instance.
+        m_nCurTeamType = 1;
         
         for (int i = 0; i < MAX_ROLES_COUNT; i++)
         {
