@@ -234,15 +234,15 @@ public class CDuplicateInfoUnitConfig
             }
 
             Vector3 v3 = new Vector3();
-            // float.Parse uses the current culture, so a decimal point may fail on some locales
-            // and fall into the catch.
-            v3.x = float.Parse(strStepPos.Substring(0, index));
+            // float.Parse uses the invariant culture, so a decimal point reads the same on every
+            // locale.
+            v3.x = float.Parse(strStepPos.Substring(0, index), System.Globalization.CultureInfo.InvariantCulture);
 
             int index2 = strStepPos.IndexOf(STEP_POS_SIGN);
             if (index2 == -1)
             {
                 // The last pair has no '&' after it, so y runs to the end of the string.
-                v3.y = float.Parse(strStepPos.Substring(index + 1, strStepPos.Length - index-1));
+                v3.y = float.Parse(strStepPos.Substring(index + 1, strStepPos.Length - index-1), System.Globalization.CultureInfo.InvariantCulture);
                 listPos.Add(v3);
                 break;
             }
@@ -250,7 +250,7 @@ public class CDuplicateInfoUnitConfig
             {
                 // y is read from between '#' and '&'; if a '&' comes before the '#', the length is
                 // negative and Substring throws.
-                v3.y = float.Parse(strStepPos.Substring(index + 1, index2 - index - 1));
+                v3.y = float.Parse(strStepPos.Substring(index + 1, index2 - index - 1), System.Globalization.CultureInfo.InvariantCulture);
                 listPos.Add(v3);
             }
             // The pair just read and its '&' are dropped, and the loop goes on with the rest of
