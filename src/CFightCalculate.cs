@@ -106,20 +106,20 @@ public class CFightCalculate
             // The skill factors are in thousandths, and the flat addition is added after scaling.
             damage = (attackRole.GetPhysicalAttack() + defendLevelData) * (skill.skillCfg.nPhysicalAttackFactor * 0.001f)
                     + (attackRole.GetMagicAttack() + defendLevelData) * (skill.skillCfg.nMagicAttackFactor * 0.001f) + skill.skillCfg.nSkillDamageAddition;
-            // The skill config's damage type decides whether defense applies, but the branch below
-            // picks physical or magic by the attacker's own damage type. If the attacker's type is
+            // The skill config's damage type decides whether defense applies, and the branch below
+            // picks physical or magic by that same type. If the skill's type is
             // neither, both rates stay 0 and the damage becomes 0.
             if (skill.skillEffectCfg.nDamageType != (int)eDamageType.System)
             {
                 //计算攻防
                 float defendRate = 0;
                 float penetrationRate = 0;
-                if (attackRole.roleDamageType == (int)eDamageType.Physical)
+                if (skill.skillEffectCfg.nDamageType == (int)eDamageType.Physical)
                 {
                     penetrationRate = attackRole.GetPhysicalPenetration() * 1f / targetRole.GetResistPhysicalPenetration();
                     defendRate = (targetRole.GetPhysicalDefend() * 1f + CConfig.LevUp.GetDefendData(targetRole.GetCalculateLevel()) - attackRole.GetPhysicalAttack()) / (targetRole.GetPhysicalDefend() + CConfig.LevUp.GetDefendData(targetRole.GetCalculateLevel()));
                 }
-                else if (attackRole.roleDamageType == (int)eDamageType.Magic)
+                else if (skill.skillEffectCfg.nDamageType == (int)eDamageType.Magic)
                 {
                     penetrationRate = attackRole.GetMagicPenetration() * 1f / targetRole.GetResistMagicPenetration();
                     defendRate = (targetRole.GetMagicDefend() * 1f + CConfig.LevUp.GetDefendData(targetRole.GetCalculateLevel()) - attackRole.GetMagicAttack()) / (targetRole.GetMagicDefend() + CConfig.LevUp.GetDefendData(targetRole.GetCalculateLevel()));
