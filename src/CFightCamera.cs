@@ -31,7 +31,7 @@ public class CFightCamera : CStageCamrea
 
     /// <summary>
     /// Stops a running zoom at once. Distance snaps to the current tween target if one is set (a
-    /// zero target means none) and shaking is re-enabled. The time scale is left as it is.
+    /// zero target means none) and shaking is re-enabled. The normal time scale is restored to 1.
     /// </summary>
     private void ClearTweenToAndBack()
     {
@@ -45,6 +45,8 @@ public class CFightCamera : CStageCamrea
             }
             this.m_canShakeing = true;
             base.CancelInvoke("TweenToAndBackDistanceHandler");
+            CFightStage.singleton.timeScale.ChangeNormalTimeScale(1f);
+            CFightStage.singleton.timeScale.SetTimeScaleNormal();
         }
     }
 
@@ -109,6 +111,7 @@ public class CFightCamera : CStageCamrea
                     this.m_tweenTargetDistance = 0f;
                     this.m_isTweenDistance = false;
                     this.m_isTweenChangeDistanceLastHalf = false;
+                    this.m_canShakeing = true;
                     CFightStage.singleton.timeScale.ChangeNormalTimeScale(1f);
                     CFightStage.singleton.timeScale.SetTimeScaleNormal();
                 }
