@@ -242,11 +242,13 @@ public class CFightData : Singleton<CFightData>
     {
         if ((t1 != null) && (t2 != null))
         {
-            if (t1.playerID == CData.playerInfo.nAccountID)
+            bool self1 = (t1.playerID == CData.playerInfo.nAccountID);
+            bool self2 = (t2.playerID == CData.playerInfo.nAccountID);
+            if (self1 && !self2)
             {
                 return -1;
             }
-            else
+            else if (!self1 && self2)
             {
                 return 1;
             }
@@ -498,7 +500,10 @@ public class CFightData : Singleton<CFightData>
                 m_fightReplayDeadIndex = 0;
                 for (int j = index; j < strSubArr.Length; j++)
                 {
-                    m_fightReplayDeadList.Add(Convert.ToInt64(strSubArr[index++]));
+                    if (strSubArr[j].Length > 0)
+                    {
+                        m_fightReplayDeadList.Add(Convert.ToInt64(strSubArr[j]));
+                    }
                 }
             }
             else if (front == RANDOM_CODE)
