@@ -13,24 +13,34 @@ public class CFightOpera
     protected CFightOperaTrigger m_pCurrentTigger = null;
     protected List<CFightOperaTrigger> m_operaTriggerList = new List<CFightOperaTrigger>();
     protected bool m_isWinOperaRun = false;
+    private bool m_isRoleDieRegisted = false;
 
     public CFightOpera()
     {
         EventDispatcher.GameWorld.Regist("fightDataRoleDie", OnRoleDie);
+        m_isRoleDieRegisted = true;
     }
 
     /// <summary>
-    /// The finalizer runs only on garbage collection, so the handler stays registered until then.
+    /// Clear removes the handler; the finalizer removes it only if it is still registered.
     /// </summary>
     ~CFightOpera()
     {
-        EventDispatcher.GameWorld.UnRegist("fightDataRoleDie", OnRoleDie);
+        if (m_isRoleDieRegisted)
+        {
+            EventDispatcher.GameWorld.UnRegist("fightDataRoleDie", OnRoleDie);
+        }
     }
 
     public void Clear()
     {
         m_operaTriggerList.Clear();
         m_pCurrentTigger = null;
+        if (m_isRoleDieRegisted)
+        {
+            EventDispatcher.GameWorld.UnRegist("fightDataRoleDie", OnRoleDie);
+            m_isRoleDieRegisted = false;
+        }
     }
 
 	object OnRoleDie(params object[] objs)
@@ -108,6 +118,11 @@ public class CFightOpera
     {
         // Up to ten event and trigger pairs; a pair is used only when both values are positive and
         // the trigger config loads, kept in slot order.
+        if (!m_isRoleDieRegisted)
+        {
+            EventDispatcher.GameWorld.Regist("fightDataRoleDie", OnRoleDie);
+            m_isRoleDieRegisted = true;
+        }
         CDuplicateTypeUnitConfig duplicateCfg = CConfig.DuplicateType.GetDuplicateTypeByID(CData.fight.GetDuplicateID());
         if (duplicateCfg != null)
         {

@@ -910,6 +910,7 @@ public partial class CFightStage : CStage
         // teardown sees empty lists.
         m_roleList.Clear();
         m_operaRoleList.Clear();
+        m_opera.Clear();
 
         EventDispatcher.GameWorld.UnRegist("fightDataCallRole", OnCallRoleHandler);
         EventDispatcher.GameWorld.UnRegist("clientDisconnet", OnDisconnectHandler);
