@@ -32,7 +32,7 @@ public class CFightRandom
         int r = Random.Range(0, 1000);
         // Crit chance minus crit resistance, both in thousandths; for example 300 - 100 gives a
         // 20% crit.
-        if (r < attackRole.GetCrit() - attackRole.GetResistCrit())
+        if (r < attackRole.GetCrit() - targetRole.GetResistCrit())
         {
             //记录随机值
             CData.fight.AppendFightRandomInfo(attackRole.roleServerID, 1, 1);
@@ -76,7 +76,7 @@ public class CFightRandom
 
         int r = Random.Range(0, 1000);
         // For example crit 300, resist 100, skill bonus 50 gives threshold 250, a 25% chance.
-        if (r < attackRole.GetCrit() - attackRole.GetResistCrit() + skill.skillEffectCfg.nCritAddtion)
+        if (r < attackRole.GetCrit() - targetRole.GetResistCrit() + skill.skillEffectCfg.nCritAddtion)
         {
             //记录随机值
             CData.fight.AppendFightRandomInfo(attackRole.roleServerID, 2, 1);
