@@ -65,8 +65,8 @@ public class CFightRaycast : MonoBehaviour
                     unit.obj = t.parent.gameObject;
                     unit.renderer = r;
                     //record now
-                    unit.shader = unit.obj.renderer.material.shader;
-                    unit.color = unit.obj.renderer.material.color;
+                    unit.shader = unit.renderer.material.shader;
+                    unit.color = unit.renderer.material.color;
                     m_lastSetList.Add(unit);
                     //挡在身后影响视野的角色进行隐藏
                     unit.obj.SetActive(false);
