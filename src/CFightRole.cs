@@ -5724,7 +5724,7 @@ public class CFightRole : CStageActivityUnit
 					m_controlRoleAttackMoveable = true;
 				}
 				
-				if (skill.skillEffectCfg.nType == CFightSkillEffect.SKILL_TYPE_JUMP)
+				if (skill.skillEffectCfg.nType == CFightSkillEffect.SKILL_TYPE_JUMP && m_currentSkillHitTimes + 1 == CFightRoleAttack.FIRST_HIT_TIME)
 				{
 					CalculateSkill(skill, m_attackTargetRole, m_skillAttackTargetPos);
 				}
