@@ -84,6 +84,21 @@ public class CFightRoleShapeshift
     int m_skillID3 = 0;
 
     /// <summary>
+    /// 领域技能1
+    /// </summary>
+    int m_ambitSkillID1 = 0;
+
+    /// <summary>
+    /// 领域技能2
+    /// </summary>
+    int m_ambitSkillID2 = 0;
+
+    /// <summary>
+    /// 领域技能3
+    /// </summary>
+    int m_ambitSkillID3 = 0;
+
+    /// <summary>
     /// 是否3段连击
     /// </summary>
     int m_comboFlag = 0;
@@ -216,6 +231,9 @@ public class CFightRoleShapeshift
                 m_skillID1 = m_role.skillID1;
                 m_skillID2 = m_role.skillID2;
                 m_skillID3 = m_role.skillID3;
+                m_ambitSkillID1 = m_role.ambitSkillID1;
+                m_ambitSkillID2 = m_role.ambitSkillID2;
+                m_ambitSkillID3 = m_role.ambitSkillID3;
                 m_comboFlag = m_role.comboFlag;
                 m_roleVisualID = m_role.roleVisualID;
                 m_saveRoleMotionTimeID = m_role.roleMotionTimeID;
@@ -240,8 +258,8 @@ public class CFightRoleShapeshift
                 m_role.skillID1 = shapeshiftConfig.nWuSkill1;
                 m_role.skillID2 = shapeshiftConfig.nWuSkill2;
                 m_role.skillID3 = shapeshiftConfig.nWuSkill3;
-                // Ambit skill IDs are overwritten but not saved, so expiry leaves them at the
-                // shapeshift values.
+                // Ambit skill IDs are overwritten too; their originals are saved above for
+                // restore on expiry.
                 m_role.ambitSkillID1 = shapeshiftConfig.nWuSkill1;
                 m_role.ambitSkillID2 = shapeshiftConfig.nWuSkill2;
                 m_role.ambitSkillID3 = shapeshiftConfig.nWuSkill3;
@@ -312,6 +330,9 @@ public class CFightRoleShapeshift
             m_role.roleVisualEffectID = m_saveRoleVisualEffectID;
             m_role.skillOrderID = m_saveSkillOrderID;
             m_role.scale = m_roleScale;
+            m_role.ambitSkillID1 = m_ambitSkillID1;
+            m_role.ambitSkillID2 = m_ambitSkillID2;
+            m_role.ambitSkillID3 = m_ambitSkillID3;
 
             // Order matters: SetInitData first, then the saved cast times, which would otherwise
             // be overwritten by the recalculation.
@@ -380,6 +401,9 @@ public class CFightRoleShapeshift
             m_role.roleVisualEffectID = m_saveRoleVisualEffectID;
             m_role.skillOrderID = m_saveSkillOrderID;
             m_role.scale = m_roleScale;
+            m_role.ambitSkillID1 = m_ambitSkillID1;
+            m_role.ambitSkillID2 = m_ambitSkillID2;
+            m_role.ambitSkillID3 = m_ambitSkillID3;
         }
     }
 
