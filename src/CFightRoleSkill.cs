@@ -301,7 +301,7 @@ public class CFightRoleSkill
             if (currentSkill > 0)
             {
                 //判断公共CD
-                if (m_role.roleSkill.GetSkillCastTime(currentSkill) > 0)
+                if (m_role.roleSkill.GetSkillCastTime(currentSkill) != 0)
                 {
                     // A rotation step whose own CD is still running is skipped, not waited for.
                     m_skillOrder.ChangeNext();

@@ -90,7 +90,7 @@ public class CFightSkill
     /// </summary>
     public void CheckSkillCastTime()
     {
-        if (skillEffectCfg != null && m_role != null && m_skillCastTime > 0)
+        if (skillEffectCfg != null && m_role != null && m_skillCastTime != 0)
         {
             if(Time.time - m_skillCastTime > skillEffectCfg.nCDTime * 0.001f * (1 - m_role.skillCDAddtion))
             {
