@@ -142,12 +142,12 @@ public class CFightSkillArea : MonoBehaviour
     // 添加循环次数
     private bool AddRunTimes()
     {
-        // Zero or less means unlimited; otherwise the hit that reaches the limit is refused, so a
-        // limit of 3 allows 2 hits.
+        // Zero or less means unlimited; otherwise hits beyond the limit are refused, so a
+        // limit of 3 allows 3 hits.
         if (skillAreaCfg.nRunTimes > 0)
         {
             m_runTimes++;
-            if (m_runTimes >= skillAreaCfg.nRunTimes)
+            if (m_runTimes > skillAreaCfg.nRunTimes)
             {
                 return false;
             }
