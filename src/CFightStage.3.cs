@@ -16,9 +16,12 @@ public partial class CFightStage : CStage {
         if (roleFront == 0 || item.Value.roleFront == roleFront) {
           if (item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
             // A lower step replaces the current pick no matter how far away it is. The stored
-            // distance here is centre to centre, with no body radii taken off.
+            // distance here is the same edge gap used by the tie-break below.
             if (item.Value.step < findPosRoleStep) {
-              findPosRoleDis = Vector3.Distance(attackRolePos, item.Value.transform.position);
+              if (attackRole != null)
+                findPosRoleDis = Vector3.Distance(attackRolePos, item.Value.transform.position) - attackRole.GetBodyRadius() - item.Value.GetBodyRadius();
+              else
+                findPosRoleDis = Vector3.Distance(attackRolePos, item.Value.transform.position) - item.Value.GetBodyRadius();
               findPosRoleStep = item.Value.step;
               findRole = item.Value;
             } else if (item.Value.step == findPosRoleStep) {
@@ -304,10 +307,9 @@ public partial class CFightStage : CStage {
     CFightRole attackRole = GetRole(attackRoleID);
     if (attackRole != null) {
       float distance = 0;
-      // Scales angle by half and divides by 90. For example, angle 120 gives 0.667 and angle 90
-      // gives 0.5. This value is compared with the sideways offset from the cross product, not
-      // with an angle.
-      float halfAngle = angle * 0.5f * 0.011111111f;
+      // Half the sector angle in degrees. For example, angle 120 gives 60. This value is compared
+      // with the horizontal angle between attackForward and the direction to the target.
+      float halfAngle = angle * 0.5f;
       foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
         if (item.Value != null) {
           if (roleFront == 0 || item.Value.roleFront == roleFront) {
@@ -317,8 +319,8 @@ public partial class CFightStage : CStage {
                 // Forward half-plane test on the horizontal plane, the same as in
                 // GetNearestRoleInAttackForward.
                 if (Vector3.Dot(attackForward, new Vector3(item.Value.transform.position.x - attackPos.x, attackForward.y, item.Value.transform.position.z - attackPos.z)) > 0) {
-                  float toAngleY = Vector3.Cross(attackForward, (item.Value.transform.position - attackPos)).y;
-                  if (Mathf.Abs(toAngleY) <= halfAngle) {
+                  float toAngleY = Vector3.Angle(new Vector3(attackForward.x, 0f, attackForward.z), new Vector3(item.Value.transform.position.x - attackPos.x, 0f, item.Value.transform.position.z - attackPos.z));
+                  if (toAngleY <= halfAngle) {
                     targetRoleList.Add(item.Value);
                   }
                 }

@@ -35,6 +35,13 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
         public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+        // The angle in degrees between two directions, 0 to 180; 0 when either has no length.
+        public static float Angle(Vector3 from, Vector3 to)
+        {
+            double d = Math.Sqrt((double)from.sqrMagnitude * to.sqrMagnitude);
+            if (d < 1e-15) return 0f;
+            return (float)(Math.Acos(Math.Max(-1.0, Math.Min(1.0, Dot(from, to) / d))) * 180.0 / Math.PI);
+        }
 
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
