@@ -174,7 +174,7 @@ public partial class CFightStage : CStage
                             finalDamage = targetRole.Up(2, skill.skillCfg.nID, sumDamage, attackRole.roleID, false, skill.skillEffectCfg.nDamageType, false, true);
 
                             CData.fight.AppendSubmitDamage(attackRole.roleServerID, finalDamage);
-                            CData.fight.AppendSubmitGetDamage(attackRole.roleServerID, finalDamage);
+                            CData.fight.AppendSubmitGetDamage(targetRole.roleServerID, finalDamage);
                         }
                         else if (effects[damage] == 2)
                         {
@@ -290,7 +290,7 @@ public partial class CFightStage : CStage
                         else if (effects[damage] == 8)
                         {
                             sumDamage = (int)(attackRole.maxLife * effectsData[damage] * 0.001f);
-                            sumDamage = (int)(sumDamage * targetRole.GetLifeCure() * 0.001f);
+                            sumDamage = (int)(sumDamage * attackRole.GetLifeCure() * 0.001f);
 
                             giveCure = attackRole.Down(2, skill.skillCfg.nID, sumDamage, attackRole.roleID, false, true);
                         }
