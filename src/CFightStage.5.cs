@@ -82,7 +82,7 @@ public partial class CFightStage : CStage {
                     if (winRole != null)
                     {
                         this.ClearStageForFightOver();
-                        CData.fight.AppendWheelWarFightStepRecord(winRole.roleTypeID, deadRole.roleTypeID, true, deadRole.rank, winRole.rank);
+                        CData.fight.AppendWheelWarFightStepRecord(winRole.roleTypeID, deadRole.roleTypeID, true, winRole.rank, deadRole.rank);
                     }
                 }
 
