@@ -125,7 +125,10 @@ public partial class CFightStage : CStage
 
 		CreateRoleAttendantList(toRole, attendantList);
 		// The effect plays at the fighter's current position and rotation.
-		CreateLightingEffect(effect, toRole.transform.position, toRole.transform.rotation, null, 0.1f);
+		if (toRole != null)
+		{
+			CreateLightingEffect(effect, toRole.transform.position, toRole.transform.rotation, null, 0.1f);
+		}
 	}
 
 	/// <summary>
