@@ -947,7 +947,8 @@ public partial class CFightStage : CStage
                 // The role data is cloned before the pending entry is removed, so the self-role
                 // creation below works on its own copy of the stored data; enemy creation further
                 // down uses the stored object directly.
-                CFightRoleUnitData roleData = (CData.fight.GetRoleData(roleID)).Clone() as CFightRoleUnitData;
+                CFightRoleUnitData sourceRoleData = CData.fight.GetRoleData(roleID);
+                CFightRoleUnitData roleData = sourceRoleData != null ? sourceRoleData.Clone() as CFightRoleUnitData : null;
                 m_createSelfRoleList.RemoveAt(0);
                 if (roleData != null)
                 {
