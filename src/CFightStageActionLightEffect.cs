@@ -78,15 +78,15 @@ public class CFightStageActionLightEffect
                 if (roleIndex != 0)
                 {
                     //我方角色
-                    if (CFightRole.controlRole1 != null)
+                    if (roleIndex == 1 && CFightRole.controlRole1 != null)
                     {
                         pos = CFightRole.controlRole1.transform.position;
                     }
-                    else if (CFightRole.controlRole2 != null)
+                    else if (roleIndex == 2 && CFightRole.controlRole2 != null)
                     {
                         pos = CFightRole.controlRole2.transform.position;
                     }
-                    else if (CFightRole.controlRole3 != null)
+                    else if (roleIndex == 3 && CFightRole.controlRole3 != null)
                     {
                         pos = CFightRole.controlRole3.transform.position;
                     }
