@@ -247,11 +247,11 @@ public class CFightStatistics
         List<CFightRole> friendlyRoleList = CFightStage.singleton.GetAllRoles(1, false);
         for (int i = 0; i < friendlyRoleList.Count; i++)
         {
-            // A role counts only when it is alive and differs from all three control roles. If any
-            // control slot is null, nothing is counted and the result is 0.
-            if (friendlyRoleList[i].life > 0 && CFightRole.controlRole1 != null && CFightRole.controlRole1.roleID != friendlyRoleList[i].roleID &&
-                CFightRole.controlRole2 != null && CFightRole.controlRole2.roleID != friendlyRoleList[i].roleID &&
-                CFightRole.controlRole3 != null && CFightRole.controlRole3.roleID != friendlyRoleList[i].roleID)
+            // A role counts only when it is alive and differs from all three control roles. An
+            // empty control slot matches no role.
+            if (friendlyRoleList[i].life > 0 && (CFightRole.controlRole1 == null || CFightRole.controlRole1.roleID != friendlyRoleList[i].roleID) &&
+                (CFightRole.controlRole2 == null || CFightRole.controlRole2.roleID != friendlyRoleList[i].roleID) &&
+                (CFightRole.controlRole3 == null || CFightRole.controlRole3.roleID != friendlyRoleList[i].roleID))
             {
                 liveAmount++;
             }
