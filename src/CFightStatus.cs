@@ -79,6 +79,7 @@ public class ShieldStatus : CFightStatus
                     // value 500 leave value 200.
                     value -= life;
                     pMgrData.ChangeShieldLife(-life);
+                    life = 0;
                 }
             }
         }
@@ -98,6 +99,7 @@ public class ShieldStatus : CFightStatus
                 {
                     value -= life;
                     pMgrData.ChangeShieldLife(-life);
+                    life = 0;
                 }
             }
         }
@@ -116,6 +118,7 @@ public class ShieldStatus : CFightStatus
                 {
                     value -= life;
                     pMgrData.ChangeShieldLife(-life);
+                    life = 0;
                 }
             }
         }
@@ -630,6 +633,11 @@ public class CFightStatus
             {
                 if (fightStempItem.Init(i, statusCfg, pMgrData) == false)
                 {
+                    foreach (CStatueLogicItem item in m_ListLogicItem)
+                    {
+                        item.OnLeave(pMgrData);
+                    }
+                    m_ListLogicItem.Clear();
                     return false;
                 }
                 fightStempItem.OnEnter(pMgrData, this);
