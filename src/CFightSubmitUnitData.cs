@@ -78,7 +78,7 @@ public class CFightSubmitUnitData
     }
     public CFightSubmitUnitData Clone()
     {
-        // ambitSkillInfo is not copied, so the clone leaves it empty.
+        // Every field is copied, including all seven roll groups.
         CFightSubmitUnitData clone = new CFightSubmitUnitData
         {
             playerID = playerID,
@@ -101,6 +101,7 @@ public class CFightSubmitUnitData
             statusInfo = statusInfo,
             attendantHitInfo = attendantHitInfo,
             attendantUnderAttackInfo = attendantUnderAttackInfo,
+            ambitSkillInfo = ambitSkillInfo,
             randomData = randomData
         };
         return clone;
