@@ -211,7 +211,7 @@ public class CFightTrajectory : MonoBehaviour
     private void OnJumpFlyComplete()
     {
         // The count rises before the hit, so with nEffect1 = 3 the third landing calls
-        // DestroySelf, yet the hit and next search below still run in this call.
+        // DestroySelf, yet the hit below still runs in this call before it returns.
         m_jumpTimes++;
         if (m_jumpTimes >= m_maxJumpTimes)
         {
@@ -230,6 +230,11 @@ public class CFightTrajectory : MonoBehaviour
                     CSoundManager.singleton.PlayEffect(m_skillSoundCfg.nSkillHit.ToString(), m_skillSoundCfg.nVolume);
                 }
             }
+        }
+
+        if (m_jumpTimes >= m_maxJumpTimes)
+        {
+            return;
         }
 
         // Next hop goes to the nearest role within nEffect2/1000 that was not hit yet; with none
