@@ -159,8 +159,8 @@ public class CFixActivityConfig : SingletonConfig<CFixActivityConfig>, IConfigLo
                 continue;
             }
 
-            // GetState is read as 0 for not started, 1 for running and 2 for over; the first
-            // running entry returned wins.
+            // GetState is read as 0 for not started, 3 for starting soon, 1 for running and 2 for
+            // over; the first running entry returned wins.
             int state = exAcitivityList[i].GetState();
             if (state == 1) {
 
@@ -177,14 +177,14 @@ public class CFixActivityConfig : SingletonConfig<CFixActivityConfig>, IConfigLo
                     }
                 }
                     return exAcitivityList[i];
-            } else if (state == 0) {
+            } else if (state == 0 || state == 3) {
                 // A starting pick that is a running 1006 whose world boss has status 2 is replaced
                 // by any not-started entry.
                 if (curActivity.nFunOpen == 1006 && curActivity.GetState() == 1 && CData.duplicate.GetWorldBossStatus() == 2) {
                         curActivity = exAcitivityList[i];
                 }
 
-                // Among not-started entries, keep the one with the earliest nStartTime.
+                // Among not-started entries (0 or 3), keep the one with the earliest nStartTime.
                 if (curActivity.nStartTime >  exAcitivityList[i].nStartTime) {
                     curActivity = exAcitivityList[i];
                 } 
@@ -241,7 +241,7 @@ public class CFixActivityConfig : SingletonConfig<CFixActivityConfig>, IConfigLo
             // A running activity returns at once, ahead of any upcoming one.
             if (state == 1) {
                 return exAcitivityList[i];
-            } else if (state == 0) {
+            } else if (state == 0 || state == 3) {
                 if (curActivity.nStartTime >  exAcitivityList[i].nStartTime) {
                     curActivity = exAcitivityList[i];
                 }
