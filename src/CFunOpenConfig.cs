@@ -444,7 +444,7 @@ public class CFunOpenConfig : SingletonConfig<CFunOpenConfig>, IConfigLoader
 
         foreach (var item in mapConfig)
         {
-            if (item.Value.nID >= FUN_TYPE_GOVERNMENT)
+            if (item.Value.nID >= FUN_TYPE_LOTTERY_MONEY)
                 funList.Add(item.Value);
         }
         return funList;
