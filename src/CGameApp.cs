@@ -193,11 +193,12 @@ public class CGameApp : MonoBehaviour
     }
 
     /// <summary>
-    /// These methods never increase the counter themselves. An unload triggers only once something
-    /// else has made the count nonzero and reached the limit.
+    /// Each call increases its counter. An unload triggers once the count is nonzero and has
+    /// reached the limit.
     /// </summary>
     public void AddAssetsLoadCount()
     {
+        nAssetsLoadCount++;
         if (nAssetsLoadCount != 0 && nAssetsLoadCount >= nAssetsLoadLimit)
         {
             nAssetsLoadCount = 0;
@@ -207,6 +208,7 @@ public class CGameApp : MonoBehaviour
 
     public void AddAssetsLoadRoleCount()
     {
+        nAssetsLoadRoleCount++;
         if (nAssetsLoadRoleCount != 0 && nAssetsLoadRoleCount >= nAssetsLoadRoleLimit)
         {
             nAssetsLoadRoleCount = 0;
