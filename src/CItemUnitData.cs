@@ -357,9 +357,18 @@ public class CItemUnitData
                             }
                             return CStringUtils.GetStringByItemQuality(subCfg.strNewName, queryQuality);
                         }
-                        // Without colour, only the quality suffix is returned here, not the star
-                        // name.
-                        return qualitySubCfg.strNameEX;
+                        // Without colour, the star name is returned with the quality suffix
+                        // appended when it is non-empty.
+                        if (qualitySubCfg.strNameEX.Length > 0)
+                        {
+                            return Utils.FormatString(new object[]
+                            {
+                                subCfg.strNewName,
+                                "+",
+                                qualitySubCfg.strNameEX
+                            });
+                        }
+                        return subCfg.strNewName;
                     }
                     else
                     {
