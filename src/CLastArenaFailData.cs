@@ -28,7 +28,7 @@ public class CLastArenaFailData : Singleton<CLastArenaFailData>
         // bClear only becomes false after a defeat is added, so Clear only runs once something has
         // been recorded since startup; it never sets bClear back, and it leaves the city battle
         // list untouched.
-        if (bClear == false) return;
+        if (bClear == true) return;
         lstLastFailData.Clear();
         showLastFailData = null;
     }
