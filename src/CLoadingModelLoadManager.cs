@@ -87,17 +87,17 @@ public class CLoadingModelLoadManager : Singleton<CLoadingModelLoadManager>
                 continue;
             // The same visual is only loaded once, so a completion signal removes just one pending
             // entry.
-            if (IsExistModelID(roleType.nRoleVisualID))
+            CRoleSkinUnitConfig roleSkinConfig = CConfig.RoleSkin.GetRoleTypeByID(role.nTypeID, role.nSkinID);
+            int nVisualID = roleSkinConfig != null ? roleSkinConfig.nSkinVisual : roleType.nRoleVisualID;
+            if (IsExistModelID(nVisualID))
                 continue;
 
-            // The pending list holds the type's visual id even when a skin visual is loaded. The
-            // completion event carries the loaded id, so the entry is removed only when the two
-            // ids match.
-            lstLoadRoleAvatarDuplicateEstablish.Add(roleType.nRoleVisualID);
+            // The pending list holds the visual id that is actually loaded. The completion event
+            // carries the loaded id, so the entry is removed when it arrives.
+            lstLoadRoleAvatarDuplicateEstablish.Add(nVisualID);
 
             GameObject obj = new GameObject();
             obj.name = string.Format("DuplicateEstablish_{0:d}", role.nTypeID);
-            CRoleSkinUnitConfig roleSkinConfig = CConfig.RoleSkin.GetRoleTypeByID(role.nTypeID, role.nSkinID);
             if (roleSkinConfig != null)
                 obj.AddComponent<CStageRoleModelLoader>().Create(roleSkinConfig.nSkinVisual, CModelManager.HIGH_QUALITY);
             else
