@@ -251,7 +251,7 @@ public class COperaFightEvent : MonoBehaviour
                 continue;
             }
 
-            GameObject animatorObjTmp = NGUITools.AddChild(sceneLoadObj, sceneContainerObj);
+            GameObject animatorObjTmp = NGUITools.AddChild(sceneContainerObj, sceneLoadObj);
             if (animatorObjTmp == null)
             {
                 continue;
