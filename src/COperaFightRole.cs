@@ -125,6 +125,7 @@ public class COperaFightRole : CStageAnimator
 
 		if (foreverHaloEffect > 0 && foreverHaloEffectScale > 0)
 		{
+			ClearForeverHalo();
 			m_foreverHalo = new GameObject();
 		    m_foreverHalo.name = "foreverHalo";
 		    m_foreverHalo.transform.parent = transform;
@@ -145,7 +146,7 @@ public class COperaFightRole : CStageAnimator
         if (m_navMeshAgent != null) 
 		{
 			if(m_navMeshAgent.enabled){
-				if(m_navMeshAgent.pathStatus == NavMeshPathStatus.PathComplete){
+				if(!m_navMeshAgent.pathPending && m_navMeshAgent.pathStatus == NavMeshPathStatus.PathComplete){
 					// Arrival is a complete path with no distance left; only then does the role
 					// stand and stop.
 					if(m_navMeshAgent.remainingDistance <= 0)
@@ -260,7 +261,13 @@ public class COperaFightRole : CStageAnimator
         NavMeshHit sampleHit;
         // The target is snapped to the nearest navmesh point within the sample distance, because a
         // point off the mesh cannot be a destination.
-        NavMesh.SamplePosition(new Vector3(xPosMove, yPosMove, zPosMove), out sampleHit, CStageDefine.INIT_SAMPLE_POSITION_DISTANCE, 1);
+        if (!NavMesh.SamplePosition(new Vector3(xPosMove, yPosMove, zPosMove), out sampleHit, CStageDefine.INIT_SAMPLE_POSITION_DISTANCE, 1))
+        {
+            // With no navmesh point near the target, the move ends where the role stands.
+            bMoveing = false;
+            bActionDone = true;
+            return;
+        }
 
         // With rightNowDone zero, ActionDone waits for arrival; otherwise it is reported right
         // after the move starts.

@@ -20,6 +20,9 @@ namespace UnityEngine
 
         public NavMeshPathStatus pathStatus { get { return NavMeshPathStatus.PathComplete; } }
 
+        // The straight path is made at once, so no path is ever still being computed.
+        public bool pathPending { get { return false; } }
+
         public float remainingDistance
         {
             get { return pathSet ? Vector3.Distance(transform.position, target) : 0f; }
