@@ -61,7 +61,7 @@ public class COperaSocialRole : CStageAnimator
     {
         if (null != m_navMeshAgent && m_navMeshAgent.enabled)
         {
-            if (m_navMeshAgent.pathStatus == NavMeshPathStatus.PathComplete && m_navMeshAgent.remainingDistance <= 0.0f)
+            if (!m_navMeshAgent.pathPending && m_navMeshAgent.pathStatus == NavMeshPathStatus.PathComplete && m_navMeshAgent.remainingDistance <= 0.0f)
             {
                 AnimatorPlay(CStageDefine.ROLE_ANIMATOR_STATUS_STAND);
                 if(bMoveing)
@@ -145,6 +145,7 @@ public class COperaSocialRole : CStageAnimator
 
         if (foreverHaloEffect > 0 && foreverHaloEffectScale > 0.0f)
         {
+            ClearForeverHalo();
             m_foreverHalo = new GameObject();
             m_foreverHalo.name = "foreverHalo";
             m_foreverHalo.transform.parent = transform;
@@ -161,6 +162,7 @@ public class COperaSocialRole : CStageAnimator
     public void ActionMove(float xPos, float yPos, float zPos, float speed, int rightNowDone, string strAction)
     {
         bActionMove = true;
+        bLoopAction = false;
         xPosMove = xPos;
         yPosMove = yPos;
         zPosMove = zPos;
@@ -178,7 +180,13 @@ public class COperaSocialRole : CStageAnimator
 
         NavMeshHit hit;
         // Moves the target onto the nav mesh within the sample distance before walking there.
-        NavMesh.SamplePosition(new Vector3(xPosMove, yPosMove, zPosMove), out hit, CStageDefine.INIT_SAMPLE_POSITION_DISTANCE, 1);
+        if (!NavMesh.SamplePosition(new Vector3(xPosMove, yPosMove, zPosMove), out hit, CStageDefine.INIT_SAMPLE_POSITION_DISTANCE, 1))
+        {
+            // With no navmesh point near the target, the move ends where the role stands.
+            bMoveing = false;
+            bActionDone = true;
+            return;
+        }
 
         // An instant-done move does not wait for arrival. bMoveing stays false so Update will not
         // report a second time, and line 367 reports now instead.
@@ -222,6 +230,7 @@ public class COperaSocialRole : CStageAnimator
     public void ActionDirection(float yDir)
     {
         StopDestination();
+        bLoopAction = false;
         TweenRotationEx.Begin(gameObject, 0.5f, Quaternion.Euler(0.0f, yDir, 0.0f));
         AnimatorPlay(CStageDefine.ROLE_ANIMATOR_STATUS_STAND);
     }
