@@ -202,7 +202,7 @@ public class CResManager : MonoBehaviour
         this.AddUIResLoadHit(strResName);
 
         
-        // Removing inside this foreach is allowed only because the method returns before the
+        // Removing inside this foreach is allowed only because the loop is left before the
         // enumerator moves on.
         foreach(var clip in this.lstUIResLoad)
         {
@@ -218,9 +218,13 @@ public class CResManager : MonoBehaviour
             {
                 //remvoe & replace
                 this.lstUIResLoad.Remove(clip);
-                // Resetting bRun lets the reused entry start a fresh coroutine. A coroutine
-                // already running for it keeps the same object and can still write its own texture
-                // into the widget.
+                if (clip.bRun)
+                {
+                    clip.texture = null;
+                    break;
+                }
+                // Resetting bRun lets the reused entry start a fresh coroutine. An entry whose
+                // coroutine is running is detached from the widget above and not reused.
                 clip.nQueueWeight = 0;
                 clip.bRun = false;
                 clip.fTimeNow = Time.time;
@@ -529,7 +533,7 @@ public class CResManager : MonoBehaviour
                         nThisFrameLoad += 1;
                         this.nResLoadCount += 1;
                     }
-                    else if (resLoad.fTimeNow - Time.time > 5.0f)
+                    else if (Time.time - resLoad.fTimeNow > 5.0f)
                     {
                         resLoad.bDone = true;
                     }
