@@ -556,7 +556,7 @@ public class CRoleFateComposeUnitConfig
         }
         // Role type defaults to zero when slot one does not resolve, and that zero is then passed
         // to every equipment check.
-        CRoleTypeUnitConfig roleTypeByID = CConfig.RoleType.GetRoleTypeByID(this.nCompose1);
+        CRoleTypeUnitConfig roleTypeByID = CConfig.RoleType.GetRoleTypeUnitConfigByPartnerType(this.nCompose1);
         int num = 0;
         if (roleTypeByID != null)
         {
