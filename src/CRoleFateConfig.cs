@@ -50,9 +50,9 @@ public class CRoleFateConfig : SingletonConfig<CRoleFateConfig>, IConfigLoader
         if (mapConfig.ContainsKey(unit.nType))
         {
             Dictionary<int, CRoleFateUnitConfig> addRolefateUnit = mapConfig[unit.nType];
-            if (addRolefateUnit.ContainsKey(unit.RoleType))
+            if (addRolefateUnit.ContainsKey(unit.nRoleTypeID))
             {
-                addRolefateUnit[unit.RoleType] = unit;
+                addRolefateUnit[unit.nRoleTypeID] = unit;
             }
             else
             {
