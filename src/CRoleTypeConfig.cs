@@ -252,7 +252,7 @@ public class CRoleTypeConfig : SingletonConfig<CRoleTypeConfig>, IConfigLoader
     public Dictionary<int, int> GetBaseTelentListByRoleType(int nRoleTypeID)
     {
         // Maps each talent to the RoleStar of the first row in star order that grants it.
-        // Dictionary.Add throws if two rows of the same quality grant the same talent.
+        // If two rows of the same quality grant the same talent, the first in star order is kept.
         Dictionary<int, int> retList = new Dictionary<int, int>();
 
         CRoleTypeUnitConfig unit = GetRoleTypeByID(nRoleTypeID);
@@ -274,7 +274,7 @@ public class CRoleTypeConfig : SingletonConfig<CRoleTypeConfig>, IConfigLoader
             qualityList.Sort(SortByStar);
             for (int i = 0; i < qualityList.Count; i++)
             {
-                if (qualityList[i].nActiveTalentTypeID > 0)
+                if (qualityList[i].nActiveTalentTypeID > 0 && !retList.ContainsKey(qualityList[i].nActiveTalentTypeID))
                 {
                     retList.Add(qualityList[i].nActiveTalentTypeID, qualityList[i].RoleStar);
                 }
