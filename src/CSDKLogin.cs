@@ -590,6 +590,7 @@ public class CSDKLogin : MonoBehaviour
             if (getData2.error != null)
             {
                 ShowLoginPage();
+                CUIManager.singleton.HidePanelLoadingPanel();
             }
             else
             {
