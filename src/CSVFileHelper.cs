@@ -316,9 +316,9 @@ public class CSVFileHelper
         }
         else
         {
-            // A cell beginning with an even run of quotes is still stripped when longer than two
-            // characters.
-            if (fileCellData.Length > 2 && fileCellData[0] == '"')
+            // A cell beginning with an even run of quotes is still stripped when at least two
+            // characters long.
+            if (fileCellData.Length >= 2 && fileCellData[0] == '"')
             {
                 return fileCellData.Substring(1, fileCellData.Length - 2).Replace("\"\"", "\"");
             }
