@@ -165,9 +165,9 @@ public class CTaskTemplateUnitConfig
                         // Convert.ToInt32 throws on non-numeric or out-of-range text, so a
                         // malformed cell raises here instead of returning false.
                         int nSec = Convert.ToInt32(strs02[j]);
-                        // Zero and negative values are dropped before the even/odd split, so a
-                        // zero in one window can pair its neighbours wrongly.
-                        if (nSec > 0)
+                        // Negative values are dropped before the even/odd split, so a
+                        // negative value in one window can pair its neighbours wrongly.
+                        if (nSec >= 0)
                         {
                             // Even positions inside one window are starts and odd positions are
                             // ends.
