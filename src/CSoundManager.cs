@@ -212,11 +212,13 @@ public class CSoundManager : MonoBehaviour
             yield break;
         }
         AudioClip audioClip = www.assetBundle.mainAsset as AudioClip;
-        // A finished load for a track that was later replaced can still overwrite audioClipBG,
-        // because the name is not checked here.
-        if (audioClip != null)
+        // A finished load for a track that was later replaced is dropped, so it cannot overwrite
+        // audioClipBG.
+        if (audioClip != null && strFileName.Equals(this.strNameBG))
+        {
             this.audioClipBG = audioClip;
-        this.OnPlayMusic();
+            this.OnPlayMusic();
+        }
         // Unload(false) frees the bundle but keeps the clip that was pulled from it alive.
         www.assetBundle.Unload(false);
         www.Dispose();
