@@ -18,6 +18,8 @@ public class CStageObjectModelLoader : MonoBehaviour
 	/// </summary>
 	private bool m_isStartReady;
 
+	private bool m_isCreateReady;
+
 	private void StartCreate()
 	{
 		CreateObject();
@@ -118,6 +120,7 @@ public class CStageObjectModelLoader : MonoBehaviour
 	public void Create(int objectID)
 	{
 		this.m_objectID = objectID;
+		m_isCreateReady = true;
 		// Registered in the cache before loading; OnDestroy cleans up if loading never finished.
 		Singleton<CModelManager>.singleton.AppendObjectModel(this.m_objectID);
 		if (m_isStartReady)
@@ -129,7 +132,10 @@ public class CStageObjectModelLoader : MonoBehaviour
 	public void Start()
 	{
 		m_isStartReady = true;
-		StartCreate();
+		if (m_isCreateReady)
+		{
+			StartCreate();
+		}
 	}
 
 	public void OnDestroy()
