@@ -41,9 +41,8 @@ public class CStageOperaRoleModelLoader : MonoBehaviour
 	private void CreateRoleModel()
 	{
 		COperaRoleModel operaRoleModel = Singleton<CModelManager>.singleton.GetOperaRoleModel(this.m_roleVisualCfg.nModelID);
-		// A non-null entry counts as loaded even if its model is null; InstantiateRoleModel then
-		// makes nothing.
-		if (operaRoleModel != null)
+		// An entry whose model is still null is loading or failed to load, so it is loaded again.
+		if ((operaRoleModel != null) && (operaRoleModel.model != null))
 		{
 			InstantiateRoleModel();
 			CreateBodyTextureSuccess();
@@ -52,7 +51,10 @@ public class CStageOperaRoleModelLoader : MonoBehaviour
 		{
 			if (isActiveAndEnabled)
 			{
-				Singleton<CModelManager>.singleton.AppendOperaRoleModel(this.m_roleVisualCfg.nModelID);
+				if (operaRoleModel == null)
+				{
+					Singleton<CModelManager>.singleton.AppendOperaRoleModel(this.m_roleVisualCfg.nModelID);
+				}
 				StartCoroutine(LoadRoleModel());
 			}
 			else
