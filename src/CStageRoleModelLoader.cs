@@ -43,6 +43,7 @@ public class CStageRoleModelLoader : MonoBehaviour
 
     private bool m_isGotoStartCoroutine = false;
     private bool m_isStartCoroutine = false;
+    private System.Action m_pendingCreate = null;
 
     private CStageAnimator m_stageAnimator = null;
 
@@ -174,9 +175,11 @@ public class CStageRoleModelLoader : MonoBehaviour
         m_isStartCoroutine = false;
         // Coroutines cannot start on an inactive or disabled component; the request is only
         // registered with the manager when the download actually starts.
+        m_pendingCreate = CreateRoleTexture;
         if (base.isActiveAndEnabled == true)
         {
             CModelManager.singleton.AppendRoleTexture(m_roleVisualCfg.nBodyTextureID, m_quality);
+            m_isStartCoroutine = true;
             base.StartCoroutine(LoadRoleTexture());
         }
     }
@@ -192,9 +195,11 @@ public class CStageRoleModelLoader : MonoBehaviour
 
         m_isGotoStartCoroutine = true;
         m_isStartCoroutine = false;
+        m_pendingCreate = CreateRoleTextureS;
         if (base.isActiveAndEnabled == true)
         {
             CModelManager.singleton.AppendRoleTextureS(m_roleVisualCfg.nBodyTextureSID);
+            m_isStartCoroutine = true;
             base.StartCoroutine(LoadRoleTextureS());
         }
     }
@@ -210,16 +215,18 @@ public class CStageRoleModelLoader : MonoBehaviour
 
         m_isGotoStartCoroutine = true;
         m_isStartCoroutine = false;
+        m_pendingCreate = CreateRiderTexture;
         if (base.isActiveAndEnabled == true)
         {
             CModelManager.singleton.AppendRoleTexture(m_roleVisualCfg.nRideTextureID, m_quality);
+            m_isStartCoroutine = true;
             base.StartCoroutine(LoadRiderTexture());
         }
     }
 
     private void CreateRiderTextureS()
     {
-        CRoleTexture riderTextureS = CModelManager.singleton.GetRoleTexture(m_roleVisualCfg.nRideTextureSID, m_quality);
+        CRoleTexture riderTextureS = CModelManager.singleton.GetRoleTextureS(m_roleVisualCfg.nRideTextureSID);
         if (riderTextureS != null && riderTextureS.texture != null)
         {
             OnRiderTextureSLoadComplete();
@@ -228,9 +235,11 @@ public class CStageRoleModelLoader : MonoBehaviour
 
         m_isGotoStartCoroutine = true;
         m_isStartCoroutine = false;
+        m_pendingCreate = CreateRiderTextureS;
         if (base.isActiveAndEnabled == true)
         {
-            CModelManager.singleton.AppendRoleTexture(m_roleVisualCfg.nRideTextureSID, m_quality);
+            CModelManager.singleton.AppendRoleTextureS(m_roleVisualCfg.nRideTextureSID);
+            m_isStartCoroutine = true;
             base.StartCoroutine(LoadRiderTextureS());
         }
     }
@@ -246,16 +255,18 @@ public class CStageRoleModelLoader : MonoBehaviour
 
         m_isGotoStartCoroutine = true;
         m_isStartCoroutine = false;
+        m_pendingCreate = CreateWeaponTexture;
         if (base.isActiveAndEnabled == true)
         {
             CModelManager.singleton.AppendRoleTexture(m_roleVisualCfg.nWeaponTextureID, m_quality);
+            m_isStartCoroutine = true;
             base.StartCoroutine(LoadWeaponTexture());
         }
     }
 
     private void CreateWeaponTextureS()
     {
-        CRoleTexture weaponTextureS = CModelManager.singleton.GetRoleTexture(m_roleVisualCfg.nWeaponTextureSID, m_quality);
+        CRoleTexture weaponTextureS = CModelManager.singleton.GetRoleTextureS(m_roleVisualCfg.nWeaponTextureSID);
         if (weaponTextureS != null && weaponTextureS.texture != null)
         {
             OnWeaponTextureSLoadComplete();
@@ -264,9 +275,11 @@ public class CStageRoleModelLoader : MonoBehaviour
 
         m_isGotoStartCoroutine = true;
         m_isStartCoroutine = false;
+        m_pendingCreate = CreateWeaponTextureS;
         if (base.isActiveAndEnabled == true)
         {
-            CModelManager.singleton.AppendRoleTexture(m_roleVisualCfg.nWeaponTextureSID, m_quality);
+            CModelManager.singleton.AppendRoleTextureS(m_roleVisualCfg.nWeaponTextureSID);
+            m_isStartCoroutine = true;
             base.StartCoroutine(LoadWeaponTextureS());
         }
     }
@@ -282,9 +295,11 @@ public class CStageRoleModelLoader : MonoBehaviour
 
         m_isGotoStartCoroutine = true;
         m_isStartCoroutine = false;
+        m_pendingCreate = CreateRoleModel;
         if (base.isActiveAndEnabled == true)
         {
             CModelManager.singleton.AppendRoleModel(m_roleVisualCfg.nModelID, m_quality);
+            m_isStartCoroutine = true;
             base.StartCoroutine(LoadRoleModel());
         }
     }
@@ -412,7 +427,7 @@ public class CStageRoleModelLoader : MonoBehaviour
         {
             m_isGotoStartCoroutine = false;
             m_isStartCoroutine = false;
-            CModelManager.singleton.RemoveRoleTexture(m_roleVisualCfg.nRideTextureSID, m_quality);
+            CModelManager.singleton.RemoveRoleTextureS(m_roleVisualCfg.nRideTextureSID);
             OnRiderTextureSLoadComplete();
             yield break;
         }
@@ -425,11 +440,11 @@ public class CStageRoleModelLoader : MonoBehaviour
             Object asset = bundle.Load(m_roleVisualCfg.nRideTextureSID.ToString());
             if (asset != null)
             {
-                CModelManager.singleton.SetRoleTexture(m_roleVisualCfg.nRideTextureSID, asset as Texture, m_quality);
+                CModelManager.singleton.SetRoleTextureS(m_roleVisualCfg.nRideTextureSID, asset as Texture);
             }
             else
             {
-                CModelManager.singleton.SetRoleTexture(m_roleVisualCfg.nRideTextureSID, bundle.mainAsset as Texture, m_quality);
+                CModelManager.singleton.SetRoleTextureS(m_roleVisualCfg.nRideTextureSID, bundle.mainAsset as Texture);
             }
         }
         OnRiderTextureSLoadComplete();
@@ -484,7 +499,7 @@ public class CStageRoleModelLoader : MonoBehaviour
         {
             m_isGotoStartCoroutine = false;
             m_isStartCoroutine = false;
-            CModelManager.singleton.RemoveRoleTexture(m_roleVisualCfg.nWeaponTextureSID, m_quality);
+            CModelManager.singleton.RemoveRoleTextureS(m_roleVisualCfg.nWeaponTextureSID);
             OnWeaponTextureSLoadComplete();
             yield break;
         }
@@ -497,11 +512,11 @@ public class CStageRoleModelLoader : MonoBehaviour
             Object asset = bundle.Load(m_roleVisualCfg.nWeaponTextureSID.ToString());
             if (asset != null)
             {
-                CModelManager.singleton.SetRoleTexture(m_roleVisualCfg.nWeaponTextureSID, asset as Texture, m_quality);
+                CModelManager.singleton.SetRoleTextureS(m_roleVisualCfg.nWeaponTextureSID, asset as Texture);
             }
             else
             {
-                CModelManager.singleton.SetRoleTexture(m_roleVisualCfg.nWeaponTextureSID, bundle.mainAsset as Texture, m_quality);
+                CModelManager.singleton.SetRoleTextureS(m_roleVisualCfg.nWeaponTextureSID, bundle.mainAsset as Texture);
             }
         }
         OnWeaponTextureSLoadComplete();
@@ -787,7 +802,16 @@ public class CStageRoleModelLoader : MonoBehaviour
     {
         if (m_isStartCoroutine == false && m_isGotoStartCoroutine == true)
         {
-            base.StartCoroutine(LoadRoleTexture());
+            m_pendingCreate();
+        }
+    }
+
+    public void OnDisable()
+    {
+        if (m_isStartCoroutine == true)
+        {
+            base.StopAllCoroutines();
+            m_isStartCoroutine = false;
         }
     }
 }
