@@ -33,9 +33,9 @@ public class CTitleRightExtentionConfig : SingletonConfig<CTitleRightExtentionCo
             return;
         }
 
-        // Only mapConfig is cleared here, so disType keeps its old entries on a reload and
-        // SortDisType adds the new rows to them.
+        // Both tables are cleared here, so a reload rebuilds disType from the new rows only.
         mapConfig.Clear();
+        disType.Clear();
 
         foreach (KeyValuePair<int, CSVFileHelper.stTrunkData> pair in readerHelper.mapData)
         {
