@@ -49,7 +49,7 @@ public class CTreasureWashData : Singleton<CCorpsData>
 
 				if ( td.nRefineCnt > refineCount )
 				{
-					refineCount = td.nRefineCnt + 1;
+					refineCount = td.nRefineCnt;
 				}
 			}
 				
