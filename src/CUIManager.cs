@@ -1910,7 +1910,7 @@ public partial class CUIManager : MonoBehaviour
                     ResetUIPanelType(objExist);
                     TopUIPanelDepth(objExist);
                     EventDispatcher.GameWorld.DispatchEvent("LoadUIComplete", nUIID, objExist, 0);
-                    EventDispatcher.GameWorld.DispatchEvent("PreLoadUIComplete", nUIID, objExist);
+                    EventDispatcher.GameWorld.DispatchEvent(strCompleteEvent, nUIID, objExist);
                 }
                 yield break;
             }
