@@ -857,7 +857,10 @@ class CVersionManager : Singleton<CVersionManager> {
         {
             requestGetCount = (HttpWebRequest)WebRequest.Create(strURL);
             requestGetCount.Timeout = 5000;
-            countLength = requestGetCount.GetResponse().ContentLength;
+            using (WebResponse responseGetCount = requestGetCount.GetResponse())
+            {
+                countLength = responseGetCount.ContentLength;
+            }
         }
         catch (Exception e)
         {
