@@ -200,7 +200,7 @@ public class CWorldMonsterData : Singleton<CWorldMonsterData>
     public List<CWorldMonsterUnitData> GetAllTreasureMonster()
     {
         List<CWorldMonsterUnitData> newlist = new List<CWorldMonsterUnitData>();
-        foreach (KeyValuePair<int, CWorldMonsterUnitData> pair in mapMonster)      //采集怪物
+        foreach (KeyValuePair<int, CWorldMonsterUnitData> pair in mapTreasureMonster)      //宝箱怪物
         {
             if (pair.Value != null && pair.Value.nMonsterType == MONSTER_TYPE_TREASURE)
             {
