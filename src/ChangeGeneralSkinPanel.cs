@@ -161,8 +161,8 @@ public class ChangeGeneralSkinPanel : MonoBehaviour
 			return null;
 		}
 		InitSkinList();
-		// The description is shown from the worn outfit ID, while m_nChooseIndex stays 0 until the
-		// first swipe.
+		// The description is shown from the worn outfit ID, which InitSkinList also makes the
+		// chosen index.
 		ChangeSkinInfo(m_nChooseSkinID);
 
 		return null;
@@ -257,6 +257,7 @@ public class ChangeGeneralSkinPanel : MonoBehaviour
 		{
 			return;
 		}
+		m_nChooseIndex = choosePosIdx;
 		m_skinPosIdxList = CreatePosIdxList(m_listSkin.Count, choosePosIdx);
 		for (int i = 0; i < m_skinPosIdxList.Count; i++ )
 		{
@@ -336,6 +337,7 @@ public class ChangeGeneralSkinPanel : MonoBehaviour
 		// 如果为穿戴皮肤
 		if (nSkinID == dressOnSkinID)
 		{
+			m_goOpBtn.SetActive(true);
 			m_goSaveAvataBtn.SetActive(false);
 			m_goBuyBtn.SetActive(false);
 			m_labelUnActivity.gameObject.SetActive(false);
@@ -650,22 +652,17 @@ public class ChangeGeneralSkinPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the slot list with startIdx first and the other indices after it in order. With count
-	/// 3 and startIdx 2 the result is [2,0,1], so config i goes to slot list[i] and config 2 is the
-	/// one centred. This holds only when startIdx is 0; otherwise the selected config can be left
-	/// off centre.
+	/// Builds the slot list so that config startIdx gets slot 0 and the others follow in order. With
+	/// count 3 and startIdx 2 the result is [1,2,0], so config i goes to slot list[i] and config 2 is
+	/// the one centred.
 	/// </summary>
 	private List<int> CreatePosIdxList(int count, int startIdx)
 	{
 		List<int> list = new List<int>();
 		for ( int i = 0; i < count; i++ )
 		{
-			if (i != startIdx)
-			{
-				list.Add(i);
-			}
+			list.Add((i + count - startIdx) % count);
 		}
-		list.Insert(0, startIdx);
 		return list;
 	}
 
