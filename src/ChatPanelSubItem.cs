@@ -85,9 +85,9 @@ public class ChatPanelSubItem : MonoBehaviour
         ItemIconObject item = go.GetComponent<ItemIconObject>();
         if (item == null) return;
 
-        // This maps a cell to an item with 5 per row. For example, wrapIndex 7 with realIndex 2
-        // gives 7 % 5 + 10 = 12.
-        int nIndex = wrapIndex % 5 + realIndex * 5;
+        // This maps a cell to an item with 6 per row. For example, wrapIndex 7 with realIndex 2
+        // gives 7 % 6 + 12 = 13.
+        int nIndex = wrapIndex % 6 + realIndex * 6;
         go.gameObject.name = nIndex.ToString();
         if (nIndex < itemDataList.Count && nIndex > -1)
         {
