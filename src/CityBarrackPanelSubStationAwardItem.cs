@@ -63,7 +63,7 @@ public class CityBarrackPanelSubStationAwardItem : MonoBehaviour
 
         CCityOfficalInfoSub  mainInfo = CData.cityInfo.nowCityOfficalInfo.GetMasterInfo();
 
-        int subIndex = m_awardConfig.data0 - 73 + 1;    //集体领取箱子时, bit位的编号
+        int subIndex = m_awardConfig.type - 73 + 1;    //集体领取箱子时, bit位的编号
         // data1 is a count of days, so it is scaled to seconds. For example, data1 = 3 needs
         // m_nOccupySeconds >= 259200. Failing the time check or not being the lord shows the
         // reward preview instead of an error.
