@@ -59,6 +59,7 @@ public class CityBarrackSoldierItem : CityBarrackBaseItem
 		// 无限制流,前6个士兵都是自己，可以反击，但不能插队往前
 		if( CData.cityInfo.nowCityOfficalInfo != null 
 		   && CConfig.CityType.IsUnlimitOccupy(CData.cityInfo.nowCityOfficalInfo.GetCityLevel())
+            && info != null
             && info.nUserID != 0
 		   && info.nUserID != CData.playerInfo.nAccountID)
 		{
