@@ -29,17 +29,17 @@ public class CityMainMenuItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads and writes the button's isEnabled directly.
+    /// Reads and writes the inverse of the button's isEnabled.
     /// </summary>
     public bool isLocked
     {
         get
         {
-            return btnMenu.isEnabled;
+            return !btnMenu.isEnabled;
         }
         set
         {
-            btnMenu.isEnabled = value;
+            btnMenu.isEnabled = !value;
         }
     }
 
