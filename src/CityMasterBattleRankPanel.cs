@@ -211,9 +211,17 @@ public class CityMasterBattleRankPanel : MonoBehaviour
     // 排行列表刷新
     private object OnRankListSync(params object[] objs)
     {
-        // Rows are rebuilt from scratch on every sync; the list is cleared but earlier row objects
-        // are not destroyed here, and the jump offset is reset so a stale position is not reused
+        // Rows are rebuilt from scratch on every sync; earlier row objects are destroyed and the
+        // list is cleared, and the jump offset is reset so a stale position is not reused
         // when the viewer is absent.
+        foreach (CityMasterBattleRankPanelSubRoleItem oldItem in m_lstRoleItem)
+        {
+            if (oldItem != null)
+            {
+                oldItem.gameObject.SetActive(false);
+                Destroy(oldItem.gameObject);
+            }
+        }
         m_lstRoleItem.Clear();
         m_fTopMyRankPosY = 0f;
 
