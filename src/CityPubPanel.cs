@@ -44,7 +44,7 @@ public class CityPubPanel : MonoBehaviour {
     private GameObject boxEffect;
     private bool isfiveBoxAward = false;
     private AwardInfo fiveAward = new AwardInfo();
-    private const int FIVE_WIN_FLAG = 63;
+    private const int FIVE_WIN_FLAG = 31;
 
     private UILabel txtRuleTitle;                // 游戏规则标题
     private UILabel txtRuleDesc;                 // 游戏规则描述
@@ -1168,6 +1168,15 @@ public class CityPubPanel : MonoBehaviour {
                 else
                 {
                     ++nLost;
+                }
+            }
+            for (int i = 0; i < lstFlag.Count; i++)
+            {
+                bool isShow = i < nWinFlags;
+                lstFlag[i].gameObject.SetActive(isShow);
+                if (isShow)
+                {
+                    lstFlag[i].spriteName = winFlags[i] ? "s" : "s1";
                 }
             }
             txtWinCount.text = nWin.ToString() + CConfig.CString.FormatStr("city_pub_flag_win");

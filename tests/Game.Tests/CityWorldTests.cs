@@ -307,9 +307,11 @@ public class CityWorldTests
         Assert.True(Script.Run(new[] { "tap CityPubPanel(Clone)/PanelMain/MeetHero/btnStart", "tap " + Game + "/GuessActive/btnModel1", "frames 90" }));
         Assert.Equal(1, CData.cityInfo.nowPubInfo.nLittleTimes);
         Assert.Contains("WinLose/win: 1", Script.Show(Game + "/TopFace"));
+        Assert.Contains("SituationFlag/flag1: sprite s\n", Script.Show(Game + "/TopFace"));
         Assert.True(Script.Run(new[] { "tap " + Game + "/ResultPanel/btnGetAward", "wait CommonAwardPanel", "frames 15", "tap CommonAwardPanel(Clone)/MaskPanel/sprMask" }));
         Assert.True(Script.Run(new[] { "frames 20", "tap " + Game + "/GuessActive/btnModel2", "frames 90" }));
         Assert.Contains("WinLose/lose: 1", Script.Show(Game + "/TopFace"));
+        Assert.Contains("SituationFlag/flag2: sprite s1", Script.Show(Game + "/TopFace"));
         // The paid guess wins for its gold (fun_config.csv's 300700: 20 the first).
         int gold = CData.playerInfo.nEMoney;
         Assert.True(Script.Run(new[] { "tap " + Game + "/ResultPanel/btnContinue", "frames 20", "tap " + Game + "/GuessActive/btnModel4", "frames 90" }));
