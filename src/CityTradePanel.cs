@@ -245,11 +245,11 @@ public class CityTradePanel : MonoBehaviour
             CCityTradeInfo info = CData.cityInfo.nowTradeInfo;
             // With goods held the target is the sale city, otherwise the buy city; nothing happens
             // if the player is already there.
-            if (info.nGoodsID > 0 && CGlobalData.nowSelectCity.nID != info.nSaleCityID)
+            if (info.nGoodsID > 0 && (CGlobalData.nowSelectCity == null || CGlobalData.nowSelectCity.nID != info.nSaleCityID))
             {
                 Utils.JumpPanel(6, 5);
             }
-            else if (info.nGoodsID == 0 && CGlobalData.nowSelectCity.nID != info.nBuyCityID)
+            else if (info.nGoodsID == 0 && (CGlobalData.nowSelectCity == null || CGlobalData.nowSelectCity.nID != info.nBuyCityID))
             {
                 Utils.JumpPanel(6, 5);
             }
