@@ -54,7 +54,7 @@ public class CommonAward : MonoBehaviour
 
     void Awake()
     {
-        // Must run before any InitAward call, because UpdateRoleStar reads these lists.
+        // Must run before UpdateRoleStar, because it reads these lists.
         InitStarPos();
 
         // InitAward can be called on an inactive prefab before Awake runs. In that case CreateUI
@@ -144,6 +144,11 @@ public class CommonAward : MonoBehaviour
     /// </summary>
     void InitStarPos()
     {
+        if (listStarInitVec.Count > 0)
+        {
+            return;
+        }
+
         listStarInitVec.Add(new Vector3(0.0f, -8.0f, 0.0f));
         listStarXSapce.Add(0);
 
@@ -224,6 +229,8 @@ public class CommonAward : MonoBehaviour
             CreateUI();
         }
 
+        InitStarPos();
+
         // Shown on every call, because callers may reuse a hidden slot.
         gameObject.SetActive(true);
 
@@ -285,10 +292,12 @@ public class CommonAward : MonoBehaviour
             }
             else
             {
-                // No null check here, unlike the hide branch. A prefab without NumLabel therefore
-                // fails for any count above 1.
-                m_labItemNum.gameObject.SetActive(true);
-                m_labItemNum.text = Utils.NumberToString(iCfgValue);
+                // A prefab without NumLabel shows no count.
+                if (null != m_labItemNum)
+                {
+                    m_labItemNum.gameObject.SetActive(true);
+                    m_labItemNum.text = Utils.NumberToString(iCfgValue);
+                }
             }
 
             if (null != m_labelName)
