@@ -286,8 +286,8 @@ public class CorpBattleScoreSubCorpBattleScorePlayerCell : MonoBehaviour
         }
     }
     /// <summary>
-    /// The user-name and kills labels are attached as optional, yet they are written here without a
-    /// null check.
+    /// The user-name and kills labels are attached as optional, so they are written here only when
+    /// present.
     /// </summary>
     public void SetData(int nRank, int nScore, string strCorpName, string strUserName, int nKills)
     {
@@ -300,8 +300,14 @@ public class CorpBattleScoreSubCorpBattleScorePlayerCell : MonoBehaviour
         m_labelRank.text = Utils.FormatString(rankColor, nRank);
         m_labelScore.text = Utils.FormatString(rankColor, nScore);
         m_labelCorpName.text = Utils.FormatString(rankColor, strCorpName);
-        m_labelUserName.text = Utils.FormatString(rankColor, strUserName);
-        m_labelKills.text = Utils.FormatString(rankColor, nKills);
+        if (m_labelUserName != null)
+        {
+            m_labelUserName.text = Utils.FormatString(rankColor, strUserName);
+        }
+        if (m_labelKills != null)
+        {
+            m_labelKills.text = Utils.FormatString(rankColor, nKills);
+        }
     }
 
     /// <summary>
