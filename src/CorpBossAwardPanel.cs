@@ -63,6 +63,9 @@ public class CorpBossAwardPanel : MonoBehaviour
         {
             CreateUI();
         }
+        Utils.SetActiveSafety<CorpBossAwardChild>(m_awardNow, false);
+        Utils.SetActiveSafety<CorpBossAwardChild>(m_awardNext, false);
+        Utils.SetActiveSafety<CorpBossAwardChild>(m_awardJoin, false);
         int nNowBossID = CData.duplicate.GetCorpBossDuplicateID();
         // The next boss is taken to be the next ID up. If that ID has no duplicate type, the next
         // slot stays hidden.
@@ -73,8 +76,8 @@ public class CorpBossAwardPanel : MonoBehaviour
             // Only the first rank award entry is shown.
             if (listNow.Count > 0)
             {
-                // Slots are only ever switched on here. A slot shown by an earlier call stays
-                // visible with its old data if its config is now missing.
+                // Slots are hidden at the start of each call and switched on here only when
+                // their config exists.
                 m_awardNow.gameObject.SetActive(true);
                 m_awardNow.SetData(listNow[0]);
             }
