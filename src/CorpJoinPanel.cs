@@ -308,7 +308,7 @@ public class CorpJoinPanel : MonoBehaviour
             }
         }
 
-        if(selectCell==null&& corpList.Count>0)
+        if(selectCell==null&& corpsList.Count>0)
         {
             ChangeSelectItem(corpList[0]);
         }
