@@ -68,10 +68,11 @@ public class CorpManageSubEditInfoPage : MonoBehaviour
                 int nJoinType = btnAutoApply.isSelect ? (int)CommonDefine.CORPS_JOINT_AUTOMATIC : (int)CommonDefine.CORPS_JOINT_VERIFY;
 
                 // Name and icon are not compared, so changing only the icon reports no change.
+                int nMinForce, nMinLevel;
                 if(
                         (nowCorpInfo.strNotice == txtCorpNotice.value) && 
-                        (nowCorpInfo.nMinForce == int.Parse(txtMinForce.value)) && 
-                        (nowCorpInfo.nMinLevel == int.Parse(txtMinLevel.value)) &&
+                        int.TryParse(txtMinForce.value, out nMinForce) && (nowCorpInfo.nMinForce == nMinForce) && 
+                        int.TryParse(txtMinLevel.value, out nMinLevel) && (nowCorpInfo.nMinLevel == nMinLevel) &&
                         (nJoinType == nowCorpInfo.nJointType)
                   )
                 {
@@ -123,6 +124,10 @@ public class CorpManageSubEditInfoPage : MonoBehaviour
     {
         int nJoinType = btnAutoApply.isSelect ? (int)CommonDefine.CORPS_JOINT_AUTOMATIC : (int)CommonDefine.CORPS_JOINT_VERIFY;
         // The name is sent unchanged from the label; the page does not edit it.
-        CData.corps.ModifyCorpInfo(txtCorpName.text, txtCorpNotice.value, nowIconIndex, nJoinType, int.Parse(txtMinForce.value), int.Parse(txtMinLevel.value));
+        // A cleared or non-numeric minimum is sent as 0.
+        int nMinForce, nMinLevel;
+        int.TryParse(txtMinForce.value, out nMinForce);
+        int.TryParse(txtMinLevel.value, out nMinLevel);
+        CData.corps.ModifyCorpInfo(txtCorpName.text, txtCorpNotice.value, nowIconIndex, nJoinType, nMinForce, nMinLevel);
     }
 }
