@@ -44,8 +44,12 @@ public class CorpSubHistoryInfoPanel : CBaseDialogPanel {
     private object OnGetCorpLogsEvennt(params object[] objs) {
         var sortLog = CData.corps.GetSortLogs();
 
-        // Only the list is cleared; cells made by an earlier answer are not destroyed and stay
-        // under the scroll view.
+        // Cells made by an earlier answer are destroyed before the list is cleared.
+        foreach (var oldCell in logList) {
+            if (oldCell != null) {
+                GameObject.Destroy(oldCell.gameObject);
+            }
+        }
         logList.Clear();
 
         foreach (var item in sortLog) {
