@@ -125,6 +125,9 @@ public class CorpSubTaskPanel:MonoBehaviour
                     if (taskTemplate != null)
                     {
                         txtNowTaskDesc.text = taskTemplate.strDesc;                        
+                        sprTitle1.SetActive(true);
+                        sprTitle2.SetActive(true);
+                        txtTaskComplete.gameObject.SetActive(false);
                         // A finished task can only be claimed; go and quick-finish are hidden
                         // until the next task.
                         if (task.isFinish)  //任务已完成
