@@ -128,8 +128,8 @@ public class CommonTalkDialogPanel: MonoBehaviour
 
             if (Singleton<CSceneManager>.singleton.IsInFightScene())
             {
-                // Fight timing is paused while talking and restarted in DestroyPanel only for
-                // fight opera dialogues.
+                // Fight timing is paused while talking and restarted in DestroyPanel when a talk
+                // of display model 0 closes in a fight scene.
                 CFightStage.singleton.SetTimingFightTime(false);
             }
             
@@ -444,6 +444,7 @@ public class CommonTalkDialogPanel: MonoBehaviour
                 if (Singleton<CSceneManager>.singleton.IsInFightScene())
                 {
                     CFightStage.singleton.ActionDone();
+                    CFightStage.singleton.SetTimingFightTime(true);
                 }
                 else if (Singleton<CSceneManager>.singleton.IsInSocialScene())
                 {

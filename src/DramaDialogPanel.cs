@@ -152,7 +152,7 @@ public class DramaDialogPanel : MonoBehaviour
 			if (Singleton<CSceneManager>.singleton.IsInFightScene())
 			{
 				// This pauses fight timing while the dialogue is open. DestroyPanel resumes it
-				// only when bFightOperaDramaDialog is set.
+				// when the panel closes in a fight scene.
 				CFightStage.singleton.SetTimingFightTime(false);
 			}
 		}
@@ -510,6 +510,7 @@ public class DramaDialogPanel : MonoBehaviour
 			if ( Singleton<CSceneManager>.singleton.IsInFightScene() )
 			{
 				CFightStage.singleton.ActionDone();
+				CFightStage.singleton.SetTimingFightTime(true);
 			}
 			else if ( Singleton<CSceneManager>.singleton.IsInSocialScene() )
 			{
