@@ -231,7 +231,7 @@ public class DuplicateWipeReady : MonoBehaviour
         {
             int nLeftTimes = Utils.GetDuplicateLeftTimes(CGlobalData.nDuplicateInfoCfgID);
             // A left count of 999 is treated as unlimited. The label and the buy-runs button are
-            // hidden, and this method never re-shows the button.
+            // hidden, and any other count shows them again.
             if (nLeftTimes == 999)
             {
                 m_labelDuplicateLeftTimes.gameObject.SetActive(false);
@@ -240,6 +240,7 @@ public class DuplicateWipeReady : MonoBehaviour
             else
             {
                 m_labelDuplicateLeftTimes.gameObject.SetActive(true);
+                m_goResetFightTimes.SetActive(true);
                 m_labelDuplicateLeftTimes.text = CConfig.CString.FormatStr("duplicate_left_times", nLeftTimes);
             }
         }
