@@ -236,6 +236,7 @@ public class DuplicateWipeResult : MonoBehaviour {
             else
             {
                 m_labelDuplicateLeftTimes.gameObject.SetActive(true);
+                m_goResetFightTimes.SetActive(true);
                 m_labelDuplicateLeftTimes.text = CConfig.CString.FormatStr("duplicate_left_times", nLeftTimes);
             }
         }
