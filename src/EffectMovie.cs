@@ -36,6 +36,7 @@ public class EffectMovie : MonoBehaviour {
 				serilKeyword = uiSprite.spriteName.Length - movieName.Length - 1;
 			}
 			m_isRunMovie = autoStart;
+			m_nowFrame = firstFrame;
 			m_movSpeed = 1.0f / frameRate;
 		}
 	}
