@@ -141,6 +141,7 @@ public class CoinCriclePanel : MonoBehaviour
     private object OnResult(params object[] objs)
     {
         this.m_goLight.SetActive(false);
+        this.isMoving = false;
         Network.stLuckyDrawOpt paramValue = EventDispatcher.GetParamValue<Network.stLuckyDrawOpt>(0, objs);
         // The light is turned off even when the result is null.
         if (paramValue == null)
@@ -182,6 +183,7 @@ public class CoinCriclePanel : MonoBehaviour
         // shown.
         if (this.m_nLeftCoin >= CConfig.Config.nLuckDrawCricleCoin || this.m_nLeftFreeTime > 0)
         {
+            this.isMoving = true;
             CData.playerInfo.LuckyDrawOpt(61, 1);
         }
         else

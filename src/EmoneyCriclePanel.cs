@@ -191,6 +191,7 @@ public class EmoneyCriclePanel : MonoBehaviour
     object OnResult(params object[] objs)
     {
         m_goLight.SetActive(false);
+        isMoving = false;
 
         Network.stLuckyDrawOpt stAck = EventDispatcher.GetParamValue<Network.stLuckyDrawOpt>(0, objs);
         if (stAck == null) 
@@ -223,6 +224,7 @@ public class EmoneyCriclePanel : MonoBehaviour
         }
 
         // The button only sends the request. The spin starts in OnResult when the server replies.
+        isMoving = true;
         CData.playerInfo.LuckyDrawOpt(60, 0);
     }
 
