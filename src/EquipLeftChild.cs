@@ -370,9 +370,14 @@ public class EquipLeftChild : MonoBehaviour
 		{
 			CreateUI();
 		}
-		// The data is re-read from the item store by ID, so it throws if m_dataEquip is null or
-		// the item no longer exists.
-		m_dataEquip = CData.item.GetItemByID(m_dataEquip.nItemID);
+		// The data is re-read from the item store by ID, so it throws if m_dataEquip is null. If
+		// the item no longer exists, the previous data and label are kept.
+		CItemUnitData dataNew = CData.item.GetItemByID(m_dataEquip.nItemID);
+		if (dataNew == null)
+		{
+			return;
+		}
+		m_dataEquip = dataNew;
 		CItemTypeUnitConfig configEquip = CConfig.ItemType.GetItemTypeByID(m_dataEquip.nItemTypeID);
 		if (configEquip == null)
 		{
