@@ -169,12 +169,15 @@ public class EquipPanelComposeContainer : MonoBehaviour
 		for (int i = 0; i < m_iConstComposeMaxCount; i++)
 		{
 			CItemUnitData compose = m_listComposeChildScript[i].GetComposeEquipData();
-			// Any empty or zero-ID slot aborts without sending, and m_bCompose then stays true, so
-			// later compose clicks are ignored until the panel resets.
-			if (compose == null)
+			// Any empty or zero-ID slot aborts without sending; composing and the left buttons are
+			// then enabled again.
+			if (compose == null || compose.nItemID == 0)
+			{
+				m_bCompose = false;
+				EventDispatcher.GameWorld.DispatchEvent("EquipChangeCanClickLeftButtonStatus", true);
+				CheckShowComposeBtn();
 				return;
-			if (compose.nItemID == 0)
-				return;
+			}
 			listCompose.Add(compose.nItemID);
 		}
 
