@@ -126,15 +126,16 @@ public partial class EventDispatcher
         if (listeners.TryGetValue(evt, out handlerlist))
         {
             MyEventHandler handler = null;
-            // The count is read once. Handlers added during a dispatch do not run in that
-            // dispatch, and removing one during it can throw an index error.
-            int len = handlerlist.Count;
+            // The list is copied and its count read once. Handlers added during a dispatch do not
+            // run in that dispatch, and ones removed during it are skipped.
+            List<MyEventHandler> snapshot = new List<MyEventHandler>(handlerlist);
+            int len = snapshot.Count;
             for (int i = 0; i < len; ++i)
             {
                 object temp = null;
 
-                handler = handlerlist[i];
-                if (handler != null)
+                handler = snapshot[i];
+                if (handler != null && handlerlist.Contains(handler))
                 {
                     // Results are keyed by the handler's declaring type. Two handlers from the
                     // same class overwrite each other, and the last one wins.
