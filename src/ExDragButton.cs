@@ -110,6 +110,7 @@ public class ExDragButton : ExButton
                 ChangeColor(colorFlag2);
 
             isPressed = true;
+            isShowTiping = false;
             // Update measures the hold time from this stamp; it is set to -1 once the pop-up fires
             // so one hold shows it only once.
             timeStart = Time.time;
@@ -134,9 +135,6 @@ public class ExDragButton : ExButton
             // finger stays down.
             if (onReleaseEvent != null)
                 onReleaseEvent();
-
-            if (isShowTiping)
-                isShowTiping = false;
 
             if (isCanShowTip && nowTipsDisplayModel == TIPS_DISPLAY_MODEL_DELAY)
                 HiddenTipsPanel();
