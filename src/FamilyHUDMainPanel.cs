@@ -97,7 +97,7 @@ public class FamilyHUDMainPanel :MonoBehaviour
         //boss
         Utils.AttachComponentByPath<ExButton>(ref m_btnBoss, transform, "BottomContainer/BtnBoss");
         // The boss widgets are looked up by path and may be absent, so each use here is
-        // null-guarded; later handlers such as OnCorpBossStauts use them without a check.
+        // null-guarded, as are later uses such as in OnCorpBossStauts.
         if(null != m_btnBoss)
         {
             // The boss button starts grayed until a boss status reply reports the event running.
@@ -552,15 +552,15 @@ public class FamilyHUDMainPanel :MonoBehaviour
         EventDispatcher.GameWorld.DispatchEvent("CorpBossUpdateStatus");
         if(CData.duplicate.GetCorpBossStatus() == 1)
         {
-            m_btnBoss.isGrayModel = false;
+            if(null != m_btnBoss) m_btnBoss.isGrayModel = false;
             Utils.SetActiveSafety(m_goBossFlag, true);
-            m_labelBossState.text = CConfig.CString.GetStr("tips_corp_boss_activify_run");
+            if(null != m_labelBossState) m_labelBossState.text = CConfig.CString.GetStr("tips_corp_boss_activify_run");
         }
         else
         {
-            m_btnBoss.isGrayModel = true;
+            if(null != m_btnBoss) m_btnBoss.isGrayModel = true;
             Utils.SetActiveSafety(m_goBossFlag, false);
-            m_labelBossState.text = CConfig.CString.GetStr("tips_corp_boss_activify_time");
+            if(null != m_labelBossState) m_labelBossState.text = CConfig.CString.GetStr("tips_corp_boss_activify_time");
         }
 
         ShowBossLevel();
@@ -584,6 +584,10 @@ public class FamilyHUDMainPanel :MonoBehaviour
 
     private void ShowBossLevel()
     {
+        if(null == m_labelBossLevel)
+        {
+            return;
+        }
         int nDuplicateID = CData.duplicate.GetCorpBossDuplicateID();
         CDuplicateTypeUnitConfig info = CConfig.DuplicateType.GetDuplicateTypeByID(nDuplicateID);
 
