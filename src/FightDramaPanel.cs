@@ -16,8 +16,8 @@ public class FightDramaPanel : MonoBehaviour
 
 
     /// <summary>
-    /// Sets the strings to null, not empty; an event-black element shown before new text is set
-    /// would call Replace on null.
+    /// Sets the strings to null, not empty; an element shown before new text is set
+    /// gets null text.
     /// </summary>
     public static void ClearAllText()
     {
@@ -240,7 +240,7 @@ public class FightDramaPanel : MonoBehaviour
                 m_widgetEventBlackDesc.UpdateAnchors();
 
                 // NOTE. "\n"传输的时候会变成"\\n"，这里替换回来
-                s_strEventDesc = s_strEventDesc.Replace("\\n", "\n");
+                if (s_strEventDesc != null) s_strEventDesc = s_strEventDesc.Replace("\\n", "\n");
                 m_labelEventBlackDescValue.text = s_strEventDesc;
                 m_labelEventBlackDescValue.fontSize = s_nEventDescFontSize;
             }
