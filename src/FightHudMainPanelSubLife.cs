@@ -274,7 +274,7 @@ public class FightHudMainPanelSubLife : MonoBehaviour {
             case FightHudMainPanelSubLifeRole.LIFE_ROLE_TYPE.LIFE_ROLE_TYPE_DEFENCE_NPC:
                 // 有同类型角色,就直接移除它
                 if (dictLifeRoleTypeRoleID.ContainsKey(uiLife.GetLifeRoleType())) {
-                    DestroyRoleLife(dictLifeRoleTypeRoleID[uiLife.GetLifeRoleType()]);
+                    OnUIDestroyLife(dictLifeRoleTypeRoleID[uiLife.GetLifeRoleType()]);
                     dictLifeRoleTypeRoleID.Remove(uiLife.GetLifeRoleType());
                 }
                 dictLifeRoleTypeRoleID.Add(uiLife.GetLifeRoleType(), uiLife.GetRoleID());
