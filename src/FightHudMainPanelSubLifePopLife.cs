@@ -299,6 +299,10 @@ public class FightHudMainPanelSubLifePopLife : MonoBehaviour {
             }
         }
 
+        if (null == uiPopLifeInstantStatus) {
+            return null;
+        }
+
         GameObject kNewUIObj = NGUITools.AddChild(this.gameObject, uiPopLifeInstantStatus.gameObject);
         if (null != kNewUIObj) {
 
