@@ -201,15 +201,16 @@ public class FightHudMainPanelSubLifeRole : MonoBehaviour
             m_nLifeRoleType = LIFE_ROLE_TYPE.LIFE_ROLE_TYPE_NORMAL;
         }
 
+        int nDepthDelta = nDepth - m_nDepthBase;
         m_nDepthBase = nDepth;
         // Passing true includes inactive children, so the hidden sub-bars also get the offset and
         // keep correct depth when shown later.
         UIWidget[] widgets = gameObject.GetComponentsInChildren<UIWidget>(true);
         foreach (UIWidget wdiget in widgets)
         {
-            // The offset is added to the current depth, not assigned, so each call raises the
-            // widgets by nDepth again.
-            wdiget.depth += m_nDepthBase;
+            // Only the difference from the previous base is applied, so repeated calls keep the
+            // widgets at their original depth plus nDepth.
+            wdiget.depth += nDepthDelta;
         }
 
         if (IsBossLife())
@@ -279,29 +280,29 @@ public class FightHudMainPanelSubLifeRole : MonoBehaviour
 
         if (IsBossLife())
         {
-            m_uiSubBoss.LifeChange(nLifeType, nLifeType);
+            m_uiSubBoss.LifeChange(nLifeType, nValue);
         }
         else if (IsDefenceNPCLife())
         {
-            m_uiSubDefenceNPC.LifeChange(nLifeType, nLifeType);
+            m_uiSubDefenceNPC.LifeChange(nLifeType, nValue);
         }
         else if (IsRescueNPCLife())
         {
-            m_uiSubRescueNPC.LifeChange(nLifeType, nLifeType);
+            m_uiSubRescueNPC.LifeChange(nLifeType, nValue);
         }
         else if (IsEscortNPCLife())
         {
-            m_uiSubRescueNPC.LifeChange(nLifeType, nLifeType);
+            m_uiSubRescueNPC.LifeChange(nLifeType, nValue);
         }
         else
         {
-            m_uiSubNormal.LifeChange(nLifeType, nLifeType);
+            m_uiSubNormal.LifeChange(nLifeType, nValue);
         }
 
         //boss 模式下小怪也要和boss 显示法
         if (flightRole.roleType == 4)
         {
-            m_uiSubNormal.LifeChange(nLifeType, nLifeType);
+            m_uiSubNormal.LifeChange(nLifeType, nValue);
         }
     }
 
