@@ -59,7 +59,6 @@ public class FightHudMainPanelSubRightInfo : MonoBehaviour
                     int nCount = 5 - nLeftCount;
                     nCount = Mathf.Clamp(nCount, 0, 5);
                     uiLabelNMRQTip.text = string.Format("{0:d}/{1:d}", nCount, 5);
-                    objNMRQ.SetActive(false);
                 }
                 break;
             case 8:
