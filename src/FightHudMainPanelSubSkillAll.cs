@@ -156,6 +156,8 @@ public class FightHudMainPanelSubSkillAll : MonoBehaviour
         {
             return;
         }
+        skill1.bActive = true;
+        skill2.bActive = true;
         // The skill-3 button uses the character's skillID3. The skill-4 button passes ID 0 with
         // the flag, the same as slot 4 in the single-character HUD.
         skill1.UpdateUI(nRoleIndex, role.roleID, 3, role.skillID3);
