@@ -291,9 +291,9 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
                         }
                     }
 
-                    // The progress slider stays hidden for this mode while the step markers are
+                    // The progress slider is shown for this mode, with the step markers
                     // built under its foreground.
-                    uiSliderNMRQ.gameObject.SetActive(false);
+                    uiSliderNMRQ.gameObject.SetActive(true);
                     break;
                 }
 
