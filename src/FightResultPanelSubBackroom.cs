@@ -40,6 +40,7 @@ public class FightResultPanelSubBackroom : MonoBehaviour
 		}
 		List<CAwardPrizeData> awardPrizeData = CGlobalData.GetAwardPrizeData();
 		int count = awardPrizeData.Count;
+		int num = 0;
 		for (int i = 0; i < count; i++)
 		{
 			for (int j = 0; j < awardPrizeData[i].lstAwardPrize.Count; j++)
@@ -52,9 +53,9 @@ public class FightResultPanelSubBackroom : MonoBehaviour
 				}
 				GameObject gameObject = NGUITools.AddChild(ScrollView, item.gameObject);
 				gameObject.SetActive(true);
-				// Icons are spaced 100 units apart by their index within one award group. Icons
-				// from different groups share the same positions and will overlap.
-				gameObject.transform.localPosition = new Vector3(basePos.x + (float)j * 100f, basePos.y);
+				// Icons are spaced 100 units apart by their running index across all award groups.
+				gameObject.transform.localPosition = new Vector3(basePos.x + (float)num * 100f, basePos.y);
+				num++;
 				ItemIconObject component = gameObject.GetComponent<ItemIconObject>();
 				component.SetData(awardPrizeData[i].lstAwardPrize[j].nPrizeType, 0L, awardPrizeData[i].lstAwardPrize[j].nAmount);
 			}
