@@ -98,8 +98,8 @@ public class FightResultPanelSubWinExp : MonoBehaviour
 		m_uiSubRole1.gameObject.SetActive(false);
 		m_uiSubRole2.gameObject.SetActive(false);
 		m_uiSubRole3.gameObject.SetActive(false);
-		// m_nRoleAmount is not reset here, so a second UpdateUI call adds to the earlier count and
-		// the finish event may never fire.
+		// Both counts are reset here, so each UpdateUI call starts a fresh tally.
+		m_nRoleAmount = 0;
 		m_nRoleTweenFinishAmount = 0;
 		int nRoleCur = 0;
 	    // Only the first three entries map to rows, in dictionary order; an entry with neither a
