@@ -474,16 +474,21 @@ public class CFightRoleStatus
 
     public void RemoveStatus(int statusTypeID)
     {
+        bool needRefresh = false;
         for (int i = 0; i < m_statusList.Count; i++)
         {
             if (m_statusList[i].statusCfg != null && m_statusList[i].statusCfg.nID == statusTypeID)
             {
+                if (m_statusList[i].RemoveRefreshStatusAddition())
+                    needRefresh = true;
                 m_statusList[i].DestroySelf(this);
                 m_statusList[i] = null;
                 m_statusList.RemoveAt(i);
                 i--;
             }
         }
+        if (needRefresh)
+            RefreshStatusAddition();
     }
 
     public bool HaveStatusType(int statusType)
@@ -500,16 +505,21 @@ public class CFightRoleStatus
 
     public void RemoveStatusType(int statusType)
     {
+        bool needRefresh = false;
         for (int i = 0; i < m_statusList.Count; i++)
         {
             if (m_statusList[i].statusCfg != null && m_statusList[i].statusCfg.nStatusType == statusType)
             {
+                if (m_statusList[i].RemoveRefreshStatusAddition())
+                    needRefresh = true;
                 m_statusList[i].DestroySelf(this);
                 m_statusList[i] = null;
                 m_statusList.RemoveAt(i);
                 i--;
             }
         }
+        if (needRefresh)
+            RefreshStatusAddition();
     }
 
     /// <summary>
