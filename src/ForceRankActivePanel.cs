@@ -105,7 +105,11 @@ public class ForceRankActivePanel : MonoBehaviour
         CGlobalData.isOpenRankActivePanel = true;
 
         // Indexing m_leftBtnList[0] assumes at least one tab is active; with neither activity
-        // running this throws.
+        // running there is no tab to open.
+        if (m_leftBtnList.Count == 0)
+        {
+            return null;
+        }
         if (m_leftBtnList[0] == m_btnForceRank)
         {
             m_forceRankPanel.m_rankType = (byte)RankKind.OpenServerForceRank;
@@ -129,12 +133,12 @@ public class ForceRankActivePanel : MonoBehaviour
 
     /// <summary>
     /// Ignores results for the other ranking: after a spend refresh only the spending rank redraws,
-    /// otherwise only the combat-power rank does.
+    /// otherwise only the rank of the shown tab does.
     /// </summary>
     private object onRankQuerySuccess(object[] objs)
     {
         byte rankType = EventDispatcher.GetParamValue<byte>(0, objs);
-        byte refreshType = m_isRefresh ? (byte)RankKind.OpenServerCostRank : (byte)RankKind.OpenServerForceRank;
+        byte refreshType = m_isRefresh ? (byte)RankKind.OpenServerCostRank : (byte)m_forceRankPanel.m_rankType;
         if (m_leftBtnList.Count > 0 && rankType == refreshType)
         {
 
