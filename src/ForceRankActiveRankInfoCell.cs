@@ -212,11 +212,12 @@ public class ForceRankActiveRankInfoCell : MonoBehaviour
                 m_txtPlayName.text = rankData.userName;
             }      
 
-            // Portraits show only for the power ranking with a valid role type; the array is
-            // indexed into the three portrait slots, so more than three entries throw.
-            for (int i = 0; i < rankData.rank_list_sub_arr.Length; i++ )
+            // Portraits show only for the power ranking with a valid role type; entries beyond the
+            // three portrait slots are ignored and slots without an entry are hidden.
+            for (int i = 0; i < m_faceList.Count; i++ )
             {
-                if (rankData.rank_list_sub_arr[i] != null && rankData.rank_list_sub_arr[i].nGeneralsType>0 &&
+                if (i < rankData.rank_list_sub_arr.Length &&
+                    rankData.rank_list_sub_arr[i] != null && rankData.rank_list_sub_arr[i].nGeneralsType>0 &&
                     (byte)rankType == (byte)Protocol.RankListType.RANK_LIGHTSPEAR)
                 {
                     Utils.SetActiveSafety(m_faceList[i].gameObject, true);
