@@ -281,7 +281,10 @@ public class FriendSubAddPanel : MonoBehaviour
     /// <returns></returns>
     object onQueryRecommendSuccess(params object[] objs)
     {
-        UpdateRecommendList();
+        if (CData.userRelation.GetRecommendUsers().Count > 0)
+        {
+            UpdateRecommendList();
+        }
         return null;
     }
 
