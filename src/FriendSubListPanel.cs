@@ -143,6 +143,10 @@ public class FriendSubListPanel : MonoBehaviour
 		{
 			onBtnBlackListClick();
 		}
+		else if (nowDisplayModel == FriendSubListPanel.LIST_DISPLAY_MODEL.APPLY_LIST)
+		{
+			onBtnApplyClick();
+		}
 		UpdateApplyFlag();
 		UpdateChatFlag();
 	}
