@@ -21,6 +21,7 @@ public class GeneralShopPanel : MonoBehaviour
 	private List<GeneralShopItem> m_listGeneralShopItemChild = new List<GeneralShopItem>();
 	private bool bCheckEffectInArea;
 	private int m_nTotalWidth = 686;
+	private int m_nActiveChildCount;
 	private void Awake()
 	{
 		Transform transform = base.transform.FindChild("Center/GameObject");
@@ -116,6 +117,7 @@ public class GeneralShopPanel : MonoBehaviour
 		{
 			(this.m_listGeneralShopItemChild[j] as MonoBehaviour).gameObject.SetActive(false);
 		}
+		this.m_nActiveChildCount = Mathf.Min(generalShopList.Count, count);
 		// Visibility and effects must be recomputed after positions and data change.
 		this.OnCheckRoleListInArea();
 	}
@@ -152,7 +154,7 @@ public class GeneralShopPanel : MonoBehaviour
 	/// </summary>
 	private void OnCheckRoleListInArea()
 	{
-		for (int i = 0; i < this.m_listGeneralShopItemChild.Count; i++)
+		for (int i = 0; i < this.m_nActiveChildCount; i++)
 		{
 			GeneralShopItem generalShopItem = this.m_listGeneralShopItemChild[i];
 			if (null != generalShopItem)
@@ -160,7 +162,7 @@ public class GeneralShopPanel : MonoBehaviour
 				// The wide range from IsCanHidden decides whether an entry stays active. The
 				// narrower range from IsInVisiableArea then decides whether its effect plays.
 				bool flag = this.IsCanHidden(generalShopItem.transform.localPosition.x, generalShopItem.transform.localPosition.y);
-				if (i > 0 && i < this.m_listGeneralShopItemChild.Count - 1)
+				if (i > 0 && i < this.m_nActiveChildCount - 1)
 				{
 					generalShopItem.gameObject.SetActive(flag);
 				}
