@@ -422,6 +422,8 @@ public class GrowUpRoadPanel : MonoBehaviour
     void onGoBtn()
     {
         CTaskUnitData taskData = CData.taskData.GetGrowUpRoadTask(m_nCurShowTaskID);
+        if (taskData == null)
+            return;
         switch (taskData.nRequireType)
         {
             case 40001:
@@ -592,6 +594,7 @@ public class GrowUpRoadPanel : MonoBehaviour
         // Cleared before the request so the summary holds only this claim. This is the only place
         // m_dicAward is cleared.
         m_dicAward.Clear();
+        m_nCurAwardCount = 0;
         CData.taskData.AwardGrowUpRoadBase(taskData.taskID);
     }
 
