@@ -118,6 +118,9 @@ public class CorpBattleReportPanel : MonoBehaviour {
     object UpdateBattleReporDate(object[] objs)
     { 
         List<CGuildWarSubBattleReportData> listReport = null;
+        m_queueAllBattleReport.Clear();
+        m_queueFamilyBattleReport.Clear();
+        m_queueMyBattleReport.Clear();
         listReport = Singleton<CGuildWarData>.singleton.GetBattleReport();
         if (listReport != null)
         {

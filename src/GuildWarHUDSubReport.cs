@@ -61,14 +61,15 @@ public class GuildWarHUDSubReport : MonoBehaviour
         Utils.UIOnClick(gameObject, "Content/BtnMyReport", OnClickBtnMyReport);
     }
     /// <summary>
-    /// Rebuilds both lists from the stored reports, so calling it twice without clearing would add
-    /// every report again.
+    /// Rebuilds both lists from the stored reports.
     /// </summary>
     object OnLoadUICompleteEvent(object[] objs)
     {
         m_widget.alpha = 1;
         m_nReportState = GUILD_REPORT;
         UpdateUIState();
+        m_lstGuildReport.Clear();
+        m_lstMyReport.Clear();
         // 当前战报
         AppendAllGuildReport();
         // 我的战报
@@ -228,8 +229,7 @@ public class GuildWarHUDSubReport : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the list for the current tab. An empty list returns before ClearCell, so the previous
-    /// tab's labels stay visible.
+    /// Shows the list for the current tab. An empty list hides all cells and returns.
     /// </summary>
     void UpdateUIReport()
     {
@@ -249,6 +249,7 @@ public class GuildWarHUDSubReport : MonoBehaviour
 
         if(lstReport == null || lstReport.Count == 0)
         {
+            ClearCell();
             return;
         }
 
