@@ -119,7 +119,7 @@ public class GuildWarJoinPanel : MonoBehaviour
     private object OnEventShowJointWarPanel(params object[] objs)
     {
         // The requested theme from the event first sets both the personal choice and the strategy;
-        // the strategy is then forced to whichever castle actually exists.
+        // the strategy is then forced to whichever castle actually exists, and the personal choice follows it.
         m_nFlag = EventDispatcher.GetParamValue<int>(0, objs);
         m_nState = m_nFlag;
         // With neither an attack target nor an own castle there is nothing to join, so the panel
@@ -138,6 +138,7 @@ public class GuildWarJoinPanel : MonoBehaviour
         {
             m_nFlag = THEME_STATE_ATTACK;
         }
+        m_nState = m_nFlag;
 
         Utils.SetActiveSafety(gameObject, true);
         // Restarting the timer makes each opening wait a full interval before the first periodic
