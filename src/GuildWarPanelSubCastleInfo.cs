@@ -348,10 +348,12 @@ public class GuildWarPanelSubCastleInfo : MonoBehaviour
                                         if (configCorpsCastle.nFrontCastleID == m_nCastleID)
                                         {
                                             Utils.SetActiveSafety<ExButton>(m_btnChallenge, true);
+                                            m_btnChallenge.isGrayModel = CData.guildwar.CheckGuildWarActivityOpen();
                                         }
                                         else if (configCorpsCastle.nLevel == 1 && configCastle != null && configCastle.nLevel == 1)
                                         {
                                             Utils.SetActiveSafety<ExButton>(m_btnChallenge, true);
+                                            m_btnChallenge.isGrayModel = CData.guildwar.CheckGuildWarActivityOpen();
                                         }
                                         else if (configCorpsCastle.nFrontCastleID == 0)
                                         {
