@@ -193,9 +193,9 @@ public class GuildWarPanelSubCastleItem : MonoBehaviour
         }
         else
         {
-            // Disabling the tween freezes the background at its current alpha instead of resetting
-            // it.
-            m_ta.enabled = false;
+            // Stopping the tween returns the background to its hidden starting state.
+            Utils.SetActiveSafety(m_spriteBg.gameObject, false);
+            Utils.StopUITween(m_ta, null, true, true, false);
         }
 
         return null;
