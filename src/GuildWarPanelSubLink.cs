@@ -2,14 +2,15 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Draws one line sprite between each castle and its front castle. New copies of the template are
-/// added on every all-castles reply.
+/// Draws one line sprite between each castle and its front castle. The links are drawn again on
+/// every all-castles reply.
 /// </summary>
 public class GuildWarPanelSubLink : MonoBehaviour
 {
 	const float WAIT_TIME = 0.1f;
 	GameObject m_goLink;
 	List<int> m_lstCastleID;
+	List<GameObject> m_lstLink = new List<GameObject>();
 
 	List<int> lstCastleID
 	{
@@ -59,6 +60,15 @@ public class GuildWarPanelSubLink : MonoBehaviour
 
 	void UpdateLinkCourtine()
 	{
+		for (int i = 0; i < m_lstLink.Count; ++i)
+		{
+			if (m_lstLink[i] != null)
+			{
+				Destroy(m_lstLink[i]);
+			}
+		}
+		m_lstLink.Clear();
+
 		for (int n = 0; n < lstCastleID.Count; ++n)
 		{
 			int nCastleID = lstCastleID[n];
@@ -117,6 +127,8 @@ public class GuildWarPanelSubLink : MonoBehaviour
 			{
 				continue;
 			}
+
+			m_lstLink.Add(go);
 
 			UISprite sprite = go.GetComponent<UISprite>();
 
