@@ -63,7 +63,13 @@ public class GuildWarSubBattleFieldReportPage : MonoBehaviour
 				// The tower is fixed when the battlefield page finishes loading; reports for any
 				// other tower are ignored afterwards.
 				m_nTowerID = CGlobalData.nGuildWarTowerID;
-				// Reports are appended to the existing message list without clearing it first.
+				// The message list and its labels are cleared before the reports are appended again.
+				m_lstReportMessage.Clear();
+				for (int i = 0; i < m_lstReports.Count; i++)
+				{
+					if (m_lstReports[i] != null) NGUITools.Destroy(m_lstReports[i].gameObject);
+				}
+				m_lstReports.Clear();
 				AppendAllReport();
 				UpdateUIReport();
 			}	
