@@ -86,7 +86,7 @@ public class HVGaussianFilter{
 				for (int row = -radius; row <= radius; row++) {
 					index = x + row;
 					if (index < 0 || index >= width) {
-						index = 0;
+						index = index < 0 ? 0 : width - 1;
 					}
 					changeblock = (y * width) + index;
 					ta = (inPixels [changeblock] >> 24) & 0xff;
@@ -100,6 +100,7 @@ public class HVGaussianFilter{
 					tg += ss * gaussianKeneral [row + radius];
 					tb += sss * gaussianKeneral [row + radius];
 				}
+				ta = (inPixels [(y * width) + x] >> 24) & 0xff;
 				outPixels [middleindex] = (ta << 24) | (clamp (tr) << 16) | (clamp (tg) << 8) | clamp (tb);
 				// Each output column holds one input row. This is the transpose that the two-pass
 				// scheme relies on.
