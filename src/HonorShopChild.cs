@@ -30,8 +30,8 @@ public class HonorShopChild : MonoBehaviour
     /// </summary>
     int m_nHonorShopID = 0;
     /// <summary>
-    /// Not reset when the next config has no level requirement, so a reused child can keep the
-    /// previous item's requirement.
+    /// Reset to 0 when the next config has no level requirement, so a reused child does not keep
+    /// the previous item's requirement.
     /// </summary>
     int m_nAskHonorLev = 0;//需要的荣誉等级
     int m_nAskExchangeItemTypeID = 0;//兑换消耗道具typeID
@@ -96,6 +96,8 @@ public class HonorShopChild : MonoBehaviour
             else
             {
                 m_goHonorAsk.SetActive(false);
+
+                m_nAskHonorLev = 0;
             }
 
             //消耗道具
