@@ -83,10 +83,10 @@ public class ItemIconObject : MonoBehaviour
         if (m_textureItemIcon == null)
             return;
 
-        // A look face of 0 means no picture; the texture is cleared but the cache is left as it
-        // is.
+        // A look face of 0 means no picture; the texture and the cache are both cleared.
         if (nLookFace == 0)
         {
+            m_nItemLookFaceLast = 0;
             m_textureItemIcon.mainTexture = null;
             return;
         }
