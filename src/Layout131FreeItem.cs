@@ -68,6 +68,10 @@ public class Layout131FreeItem : MonoBehaviour{
 			// The prefab icon stays inactive after Awake, so this data is not shown unless it is
 			// activated elsewhere.
 			m_awardItem.SetData(awardConfig.award0, 0, awardConfig.awardValue0,false,false,0,false,false);
+			m_taskData = null;
+			m_lTaskID = 0;
+			m_bCanGetAward = false;
+			m_bGetAward = false;
 			CTaskTemplateUnitConfig taskConfig = CConfig.Task.GetTaskByID(awardConfig.data0);
 			if(taskConfig != null)
 			{
@@ -96,10 +100,11 @@ public class Layout131FreeItem : MonoBehaviour{
 			for(int i = 0; i < awardList.Count; i++)
 			{
 				// Existing icons are reused before new ones are cloned; icons past the new list's
-				// count are left unchanged.
+				// count are hidden.
 				if(i < m_lstAwardItem.Count)
 				{
 					m_lstAwardItem[i].SetData(awardList[i].awardTypeID , 0, awardList[i].awardValue,false,false,0,false,false);
+					Utils.SetActiveSafety(m_lstAwardItem[i].gameObject,true);
 				}
 				else
 				{
@@ -115,6 +120,10 @@ public class Layout131FreeItem : MonoBehaviour{
 					m_lstAwardItem.Add(item);
 				}
 			}
+			for(int j = awardList.Count; j < m_lstAwardItem.Count; j++)
+			{
+				Utils.SetActiveSafety(m_lstAwardItem[j].gameObject,false);
+			}
 		}
 
 		if(activityType != null)
@@ -122,7 +131,7 @@ public class Layout131FreeItem : MonoBehaviour{
 			m_nActiveID = activityType.nActivityType;
 		}
 
-		// If this call found no task, the flags and task from an earlier call are still used here.
+		// Only a task found by this call's award config is used here; a null award config keeps the earlier task.
 		if(m_taskData != null)
 		{
 			//是否有领取
@@ -138,6 +147,7 @@ public class Layout131FreeItem : MonoBehaviour{
 			if(!m_bGetAward)
 			{
 				Utils.SetActiveSafety(m_labelProcess.gameObject,true);
+				Utils.SetActiveSafety(m_btnAward.gameObject,true);
 				m_labelProcess.text = CConfig.CString.FormatStr("activeLayout2Process",m_taskData.nData2.ToString(),m_nNeedAmount.ToString());
 				Utils.SetActiveSafety(m_goHaveGet.gameObject,false);
 			}
@@ -157,6 +167,12 @@ public class Layout131FreeItem : MonoBehaviour{
 			{
 				m_btnAward.isGrayModel = true;
 			}
+		}
+		else
+		{
+			Utils.SetActiveSafety(m_labelProcess.gameObject,false);
+			Utils.SetActiveSafety(m_goHaveGet.gameObject,false);
+			m_btnAward.isGrayModel = true;
 		}
 	}
 }
