@@ -53,6 +53,7 @@ public class Layout131RechargeItem : MonoBehaviour{
 
 		int needAmount = 0;
 		int dayAmount = 0;
+		m_taskData = null;
 
 		if(awardConfig != null)
 		{
