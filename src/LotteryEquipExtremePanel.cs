@@ -147,6 +147,7 @@ public class LotteryEquipExtremePanel : MonoBehaviour
         // branch only handles replies that never arrive.
         if (m_timerTimeOut.TimeOver())
         {
+            EventDispatcher.GameWorld.DispatchEvent("MainHUDMainTopPanelShieldClick",false);
             m_goMain.SetActive(true);
 
             m_bCanLottery = true;
