@@ -175,6 +175,7 @@ public class LotteryEquipPanel : MonoBehaviour
         {
             m_goMain.SetActive(true);
             m_bCanLottery = true;
+            EventDispatcher.GameWorld.DispatchEvent("MainHUDMainTopPanelShieldClick", false);
         }
     }
 
