@@ -150,6 +150,7 @@ public class LotteryGeneralPanel : MonoBehaviour {
 			m_goMain.SetActive(true);
 			m_goEffectBG.SetActive(true);
 			m_bCanLottery = true;
+			EventDispatcher.GameWorld.DispatchEvent("MainHUDMainTopPanelShieldClick", false);
 		}
 	}
 	
