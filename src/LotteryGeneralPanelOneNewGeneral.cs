@@ -29,9 +29,9 @@ public class LotteryGeneralPanelOneNewGeneral : MonoBehaviour
         if (roleTypeByID != null)
         {
             this.m_labelGeneralName.text = CStringUtils.GetRoleName(nRoleTypeID, 1, 0);
-            // Offset for stars placed 26 units apart. For example, 3 stars give x = -10, so the
-            // stars sit at -10, 16 and 42.
-            float x = ((int)roleTypeByID.RoleStar == 1) ? 0f : (((int)roleTypeByID.RoleStar == 2) ? -16f : ((float)((int)roleTypeByID.RoleStar - 13)));
+            // Centres the stars at 26 units apart. For example, 3 stars give x = -39, so the stars
+            // sit at -39, -13 and 13.
+            float x = ((int)roleTypeByID.RoleStar == 1) ? 0f : (((int)roleTypeByID.RoleStar == 2) ? -16f : ((float)((int)roleTypeByID.RoleStar * -13)));
             for (int i = 0; i < 7; i++)
             {
                 if (i < (int)roleTypeByID.RoleStar)
