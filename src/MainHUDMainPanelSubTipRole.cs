@@ -378,7 +378,8 @@ public class MainHUDMainPanelSubTipRole : MonoBehaviour
                     m_labelName.gradientBottom = MONSTER_BOSS_BOTTOM;
                     m_labelName.effectColor = MONSTER_BOSS_EFFECT;
                 }
-                else if (monsterData.nStatus == 1)
+
+                if (monsterData.nStatus == 1)
                 {
                     if (m_spriteMonster != null)
                     {
