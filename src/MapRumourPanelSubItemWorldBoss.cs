@@ -105,6 +105,7 @@ public class MapRumourPanelSubItemWorldBoss : MapRumourPanelSubItemBase
 		}
 		Utils.SetActiveSafety(m_award, true);
 		Utils.SetActiveSafety(m_btnConfirm, true);
+		m_btnConfirm.isEnabled = true;
 		if (m_bg.isGrayModel)
 		{
 			m_bg.isGrayModel = false;
