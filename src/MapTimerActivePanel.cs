@@ -269,7 +269,7 @@ public class MapTimerActivePanel : MonoBehaviour
         for (int i = 0; i < lstAcitivity.Count; i++)
         {
             // Activities with nShowFlag 0 get no row, so the row count can be less than the
-            // activity count. UpdateAcitvePanel still fills rows by list index.
+            // activity count. UpdateAcitvePanel skips them the same way.
             if (lstAcitivity[i].nShowFlag == 0)
             {
                 continue;
@@ -307,13 +307,19 @@ public class MapTimerActivePanel : MonoBehaviour
 
         List<CFixAcitivityUnitConfig> lstFixAcitivity = m_lstFixAcitivity;
 
-        // Rows are only re-filled and never added or removed. Row i takes sorted entry i, so it
-        // stays right only while the visible set and count stay the same.
+        // Rows are only re-filled and never added or removed. Row i takes the i-th shown sorted
+        // entry, so it stays right only while the visible set and count stay the same.
+        int nIndex = 0;
         for (int i = 0; i < m_lstItem.Count; i++)
         {
-            if (i < lstFixAcitivity.Count)
+            while (nIndex < lstFixAcitivity.Count && lstFixAcitivity[nIndex].nShowFlag == 0)
             {
-                m_lstItem[i].ShowActiveInfo(lstFixAcitivity[i]);
+                nIndex++;
+            }
+            if (nIndex < lstFixAcitivity.Count)
+            {
+                m_lstItem[i].ShowActiveInfo(lstFixAcitivity[nIndex]);
+                nIndex++;
             }
             else
             {
