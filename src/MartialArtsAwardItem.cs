@@ -36,8 +36,8 @@ public class MartialArtsAwardItem : MonoBehaviour
 	}
 	
     /// <summary>
-    /// Labels that a previous config turned off are not turned back on here. An item reused for
-    /// another config may therefore keep the single-label layout.
+    /// Labels that a previous config turned off are turned back on here, so an item reused for
+    /// another config gets the layout for that config.
     /// </summary>
     public void SetAwardInfo(CAwardUnitConfig config)
     {
@@ -49,6 +49,8 @@ public class MartialArtsAwardItem : MonoBehaviour
         //think: 默认显示描述1，这个要与描述2排斥显示
         titleLabel2.gameObject.SetActive(false);
         rankLabel2.gameObject.SetActive(false);
+        titleLabel.gameObject.SetActive(true);
+        rankLabel.gameObject.SetActive(true);
         
         //think: 取得奖励发放的排名结束数
         int nFront = config.data1 % 10000;
@@ -78,13 +80,17 @@ public class MartialArtsAwardItem : MonoBehaviour
         }
         //think: 设置这个等级发放的道具奖励信息列表
         List<AwardInfo> lstAward = config.GetAwardList();
-        // At most 4 awards are shown; any extra ones are dropped. Slots beyond the list are not
+        // At most 4 awards are shown; any extra ones are dropped. Slots beyond the list are
         // hidden again.
         int nCount = m_lstAwardItem.Count < lstAward.Count ? m_lstAwardItem.Count : lstAward.Count;
         for (int i = 0; i < nCount; i++)
         {
             m_lstAwardItem[i].gameObject.SetActive(true);
             m_lstAwardItem[i].SetData(lstAward[i].awardTypeID, 0, lstAward[i].awardValue);
+        }
+        for (int i = nCount; i < m_lstAwardItem.Count; i++)
+        {
+            m_lstAwardItem[i].gameObject.SetActive(false);
         }
     }
 }
