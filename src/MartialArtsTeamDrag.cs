@@ -68,6 +68,8 @@ public class MartialArtsTeamDrag : MonoBehaviour
 	protected UIDragScrollView mDragScrollView;
 	protected bool mPressed = false;
     protected bool mDragging = false;
+	private UICamera.MouseOrTouch mPressTouch = null;
+	private int mPressTouchID = int.MinValue;
 	/// <summary>
 	/// int.MinValue means no touch owns this drag. OnDragStart ignores new drags until
 	/// OnDragDropRelease resets it, and OnDrag and OnDragEnd react only to the owning touch.
@@ -106,6 +108,8 @@ public class MartialArtsTeamDrag : MonoBehaviour
 			// press at 5.0 with the default delay of 1 gives 6.0.
 			mDragStartTime = RealTime.time + pressAndHoldDelay;
 			mPressed = true;
+			mPressTouch = UICamera.currentTouch;
+			mPressTouchID = UICamera.currentTouchID;
 		}
 		else 
 		{
@@ -121,11 +125,18 @@ public class MartialArtsTeamDrag : MonoBehaviour
 	{
         if (restriction == Restriction.PressAndHold)
 		{
-            // Checked every frame because the hold can expire without any further input. mDragging
-            // keeps the drag from starting twice.
+            // Checked every frame because the hold can expire without any further input. mPressed,
+            // cleared below, and mDragging keep the drag from starting twice.
             if (mPressed && !mDragging && mDragStartTime < RealTime.time)
 			{
+				mPressed = false;
+				UICamera.MouseOrTouch prevTouch = UICamera.currentTouch;
+				int prevTouchID = UICamera.currentTouchID;
+				UICamera.currentTouch = mPressTouch;
+				UICamera.currentTouchID = mPressTouchID;
 				StartDragging();
+				UICamera.currentTouch = prevTouch;
+				UICamera.currentTouchID = prevTouchID;
 			}
 		}
 	}
