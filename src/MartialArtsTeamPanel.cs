@@ -176,13 +176,14 @@ public class MartialArtsTeamPanel : MonoBehaviour {
     private void ShowRoleList()
     {
         List<CRoleUnitData> lstRole = CData.martialArts.GetRolesData();
+        int nItem = 0;
         for (int i = 0; i < lstRole.Count; ++i)
         {
             if (lstRole[i] == null)
                 continue;
-            // A role item is created once, when the role list first reaches that index; later
-            // calls only update its selection mark. Null roles get no item.
-            if (i >= m_lstRoleItem.Count)
+            // A role item is created once, when the count of non-null roles first reaches that
+            // item index; later calls only update its selection mark. Null roles get no item.
+            if (nItem >= m_lstRoleItem.Count)
             {
                 MartialArtsRoleItem item = NGUITools.AddChild(m_roleView.gameObject, m_roleItem.gameObject).GetComponent<MartialArtsRoleItem>();
                 item.gameObject.SetActive(true);
@@ -195,8 +196,9 @@ public class MartialArtsTeamPanel : MonoBehaviour {
             }
             else
             {
-                m_lstRoleItem[i].SetSelect(CData.martialArts.IsInCurTeam(lstRole[i].nID));
+                m_lstRoleItem[nItem].SetSelect(CData.martialArts.IsInCurTeam(lstRole[i].nID));
             }
+            ++nItem;
         }
     }
 
