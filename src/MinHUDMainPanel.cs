@@ -638,6 +638,7 @@ public class MinHUDMainPanel : MonoBehaviour
     /// </summary>
     private object OnDigRobCDTimeEvent(params object[] objs)
     {
+        CancelInvoke("SetMinRobPanelRefreshCDTime");
         CData.social.nRefreshLeftCDTime = EventDispatcher.GetParamValue<int>(0, objs);
         SetMinRobPanelRefreshCDTime();
 
@@ -882,8 +883,8 @@ public class MinHUDMainPanel : MonoBehaviour
 	
     /// <summary>
     /// Decrements the shared cooldown once per second through re-invocation until it reaches 0. A
-    /// new OnDigRobCDTimeEvent while a countdown is running starts a second chain, so the value
-    /// then drops faster.
+    /// new OnDigRobCDTimeEvent cancels a running chain before starting its own, so only one chain
+    /// runs at a time.
     /// </summary>
     private void SetMinRobPanelRefreshCDTime()
     {
