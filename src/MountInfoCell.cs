@@ -160,6 +160,7 @@ public class MountInfoCell : MonoBehaviour
                 Utils.SetActiveSafety(m_txtGrayName.gameObject, true);
                 m_sprMountBg.color = Color.black;
                 m_bg.color = Color.black;
+                m_isCanOperate = false;
                 //判断当前坐骑是否可以激活，并根据状态决定提示文本
                 if(config.nPreCondition == 1)
                 {
