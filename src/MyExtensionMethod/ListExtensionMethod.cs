@@ -15,10 +15,10 @@ namespace MyExtensionMethod
             if( match == null )
                 return false;
 
-            var item = list.Find( match );
-            if( item != null )
+            var index = list.FindIndex( match );
+            if( index >= 0 )
             {
-                list.Remove( item );
+                list.RemoveAt( index );
             }
             list.Add( data ); //移至列表尾部
             return true;
