@@ -71,6 +71,7 @@ namespace MyExtensionMethod
             // again at the end.
             m_cell.SetActive( true );
             m_parent.GetComponent<UIWidget>().enabled = m_maxIndex < count;
+            startIdx = Mathf.Max( 0, Mathf.Min( startIdx, m_dataList.Count - count ) );
             for( int i = 0; i < count && i <= m_maxIndex; ++i )
             {
                 var item = GetItem( ref parent, i );
@@ -79,6 +80,13 @@ namespace MyExtensionMethod
                 var pos = m_isHorizontal ? new Vector3( idx * m_itemSize, 0, 0 ) : new Vector3( 0, -idx * m_itemSize, 0 );
                 item.CacheTransform.localPosition = pos + offset;
                 item.UpdateData( m_dataList[idx], idx );
+            }
+
+            int used = Mathf.Min( count, m_maxIndex + 1 );
+            for( int i = m_itemList.Count - 1; i >= used; --i )
+            {
+                UnityEngine.Object.Destroy( m_itemList[i].gameObject );
+                m_itemList.RemoveAt( i );
             }
 
             m_cell.SetActive( false );
