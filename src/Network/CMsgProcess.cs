@@ -699,7 +699,7 @@ namespace Network
             int nSize = sz.Length;
 
             // 判断是否可以添加数据
-            if (m_usSize + nSize + 1 > NetDefine.MAX_MSG_SIZE)
+            if (m_usSize + nSize + 1 > NetDefine.MAX_MSG_SIZE || nSize > byte.MaxValue)
             {
                 return false;
             }
