@@ -117,6 +117,7 @@ namespace Network
             WriteByte(0);
             WriteInt64(0);
             WriteInt(0);
+            WriteInt(0);
 
             return true;
         }
