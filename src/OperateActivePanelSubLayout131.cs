@@ -313,6 +313,7 @@ public class OperateActivePanelSubLayout131 : OperateActivePanelSubLayout
     /// </summary>
     private void ShowChangePage()
     {
+        if (m_changeConfig == null) return;
         List<CAwardUnitConfig> lstAward = CConfig.Award.GetAwardByTypeID(m_changeConfig.nAwardType0);
 
         CActiveUnitData curData = m_data;
@@ -341,6 +342,7 @@ public class OperateActivePanelSubLayout131 : OperateActivePanelSubLayout
 
     private void ShowFreePage()
     {
+        if (m_freeConfig == null) return;
         List<CAwardUnitConfig> lstAward = CConfig.Award.GetAwardByTypeID(m_freeConfig.nAwardType0);
         CActiveUnitData curData = m_data;
         // Sorting puts rows that are still claimable first, so they appear at the top of the free
@@ -369,6 +371,7 @@ public class OperateActivePanelSubLayout131 : OperateActivePanelSubLayout
 
     private void ShowRechargePage()
     {
+        if (m_rechargeConfig == null) return;
         List<CAwardUnitConfig> lstAward = CConfig.Award.GetAwardByTypeID(m_rechargeConfig.nAwardType0);
         CActiveUnitData curData = m_data;
 
