@@ -60,8 +60,7 @@ public class OperateActivePanelSubLayout45 : OperateActivePanelSubLayout
         }
 
         m_data = activeData;
-        // Keeps nActiveID in step with the data, because ResetScrollView looks tasks up by that
-        // id.
+        // Keeps nActiveID in step with the data.
         nActiveID = activeData.nActiveID;
     }
 
@@ -175,9 +174,14 @@ public class OperateActivePanelSubLayout45 : OperateActivePanelSubLayout
             return;
         }
 
-        // Looks tasks up by nActiveID here, while UpdateActive uses the config's nActivityType.
-        List<CTaskUnitData> xDailyData = CData.taskData.specificTimesTask.GetTaskListByActiveType(nActiveID);
+        // Looks tasks up by the config's nActivityType, as UpdateActive does.
+        List<CTaskUnitData> xDailyData = CData.taskData.specificTimesTask.GetTaskListByActiveType(activityType.nActivityType);
         List<CAwardUnitConfig> vecAward = CConfig.Award.GetAwardByTypeID(activityType.nAwardType0);
+
+        if (xDailyData == null || vecAward == null)
+        {
+            return;
+        }
 
         for (int i = 0; i < vecAward.Count && i < xDailyData.Count && i < lstAward.Count; ++i)
         {

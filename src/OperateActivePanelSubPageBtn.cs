@@ -111,9 +111,9 @@ public class OperateActivePanelSubPageBtn : MonoBehaviour
     /// </summary>
     public void UpdateAward()
     {
-        if (CData.taskData.specificTimesTask.ContainsKey(nActiveID))
+        if (CData.taskData.specificTimesTask.ContainsKey(m_activeData.nActiveTypeID))
         {
-            List<CTaskUnitData> taskList = CData.taskData.specificTimesTask.GetTaskListByActiveType(nActiveID);
+            List<CTaskUnitData> taskList = CData.taskData.specificTimesTask.GetTaskListByActiveType(m_activeData.nActiveTypeID);
             bool havaAward = false;
             // One finished, unclaimed task is enough to set the marker, so the loop stops at the
             // first.
