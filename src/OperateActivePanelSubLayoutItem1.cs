@@ -137,8 +137,8 @@ public class OperateActivePanelSubLayoutItem1 : MonoBehaviour
         {
             case (int)EFuncOperateActiveType.FOATI_ARENA_RANK:
             {
-                int nRank = 0;
-                // The rank passed in is always 0 here.
+                int nRank = nActiveData1;
+                // The rank passed in is the tier's rank threshold.
                 string strRank = CConfig.CString.FormatStr("activeLayout1TitleArenaRank", string.Empty, nRank);
                 lblTitle.text = string.Format(activityType.strDesc, strRank);
             }
