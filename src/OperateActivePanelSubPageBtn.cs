@@ -144,7 +144,7 @@ public class OperateActivePanelSubPageBtn : MonoBehaviour
 
                 // Events flagged for a first daily click show the marker until the tab is opened,
                 // even with nothing to claim.
-                if (m_activityType.nClick == 1)
+                if (m_activityType != null && m_activityType.nClick == 1)
                 {
                     if (nClickDayClear == 0)
                     {
