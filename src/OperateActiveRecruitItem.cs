@@ -160,6 +160,7 @@ public class OperateActiveRecruitItem : MonoBehaviour
                 }
             }
             CRoleUnitData roledata = CData.role.GetRoleByTypeID(awardConfig.data1);
+            m_uiLabelState.gameObject.SetActive(true);
             // No owned role of this type means the hero is not recruited yet, so claiming is
             // refused by m_bCanAward.
             if (roledata == null)
@@ -193,8 +194,8 @@ public class OperateActiveRecruitItem : MonoBehaviour
                 m_btnAward.label = CConfig.CString.FormatStr("peerage_buff_get");
                 Utils.SetActiveSafety(m_goFlag, true);
                 Utils.SetActiveSafety(m_btnAward, false);
-                // Once claimed, the state label is turned off and nothing in this method turns it
-                // on again, so it stays hidden on refresh.
+                // Once claimed, the state label is turned off; it is turned on again above when the
+                // state text is set on refresh.
                 m_uiLabelState.gameObject.SetActive(false);
             }
             else
