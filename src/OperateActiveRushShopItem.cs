@@ -143,6 +143,7 @@ public class OperateActiveRushShopItem : MonoBehaviour
         }
         
         
+        m_uiLabelLimitBuy.gameObject.SetActive(true);
         if(m_Config.nUseLimitNum == 0)
         {
             m_uiLabelLimitBuy.gameObject.SetActive(false);
