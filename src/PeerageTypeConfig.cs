@@ -250,7 +250,7 @@ public class CPeerageTypeConfig : SingletonConfig<CPeerageTypeConfig>, IConfigLo
     {
         CPeerageTypeUnitConfig cfgNext = GetNextPeerageTypeConfig(nPeerageTypeID);
         // A title whose nNextID is its own ID marks the end of the chain.
-        if (cfgNext != null && cfgNext.nID != cfgNext.nNextID)
+        if (cfgNext != null && cfgNext.nID != nPeerageTypeID)
         {
             if (cfgNext.GetPrivilegeList().Count > 0)
             {
