@@ -15,24 +15,21 @@ public partial class CFightStage : CStage {
       if (item.Value != null) {
         if (roleFront == 0 || item.Value.roleFront == roleFront) {
           if (item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
+            // The gap between bodies is the centre distance minus both radii, or minus only the
+            // target's radius when the attacker id is not found.
+            float roleDis = 0f;
+            if (attackRole != null)
+              roleDis = Vector3.Distance(attackRolePos, item.Value.transform.position) - attackRole.GetBodyRadius() - item.Value.GetBodyRadius();
+            else
+              roleDis = Vector3.Distance(attackRolePos, item.Value.transform.position) -  item.Value.GetBodyRadius();
             // A lower step replaces the current pick no matter how far away it is. The stored
             // distance here is the same edge gap used by the tie-break below.
             if (item.Value.step < findPosRoleStep) {
-              if (attackRole != null)
-                findPosRoleDis = Vector3.Distance(attackRolePos, item.Value.transform.position) - attackRole.GetBodyRadius() - item.Value.GetBodyRadius();
-              else
-                findPosRoleDis = Vector3.Distance(attackRolePos, item.Value.transform.position) - item.Value.GetBodyRadius();
+              findPosRoleDis = roleDis;
               findPosRoleStep = item.Value.step;
               findRole = item.Value;
             } else if (item.Value.step == findPosRoleStep) {
-              // Steps are equal, so the tie is broken by the gap between bodies. That gap is the
-              // centre distance minus both radii, or minus only the target's radius when the
-              // attacker id is not found.
-              float roleDis = 0f;
-              if (attackRole != null)
-                roleDis = Vector3.Distance(attackRolePos, item.Value.transform.position) - attackRole.GetBodyRadius() - item.Value.GetBodyRadius();
-              else
-                roleDis = Vector3.Distance(attackRolePos, item.Value.transform.position) -  item.Value.GetBodyRadius();
+              // Steps are equal, so the tie is broken by the gap between bodies.
               // Strictly greater, so on equal distance the role met first in enumeration keeps the
               // pick.
               if (findPosRoleDis > roleDis) {
