@@ -2381,6 +2381,7 @@ public class RoleAvatarPanel : MonoBehaviour
 	{
 		nIndexCur = 0;
 		StopCoroutine("OnSelectRole");
+		bSelectAvaterMove = false;
 		SelectAvater(nIndexCur);
 		CheckAndHidePanel();
 		return null;
