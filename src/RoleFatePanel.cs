@@ -282,7 +282,7 @@ public class RoleFatePanel : MonoBehaviour
                 if (attribConfig != null)
                 {
                     string strAttrib = "[ff3131]" + attribConfig.strDesc;
-                    lblLoseAttr.text = string.Empty;
+                    lblLoseAttr.text = strAttrib;
 
                     int nDelta = lblLoseAttr.height - nLoseAttrInitHeight;
                     if (nDelta > 0)
