@@ -133,7 +133,7 @@ public class RoleGrowUpPageEquipmentInfoPanel: MonoBehaviour
                     Vector3 titleLocalV3 = m_labelSuitName.transform.localPosition;
                     float offset = -30f;
                     // Only three description labels exist, so any description beyond the third is
-                    // not shown; labels with no matching entry keep their earlier text and
+                    // not shown; labels with no matching entry are emptied and keep their earlier
                     // position.
                     for (int i = 0; i < m_lstSuitDesc.Count; ++i)
                     {
@@ -146,6 +146,10 @@ public class RoleGrowUpPageEquipmentInfoPanel: MonoBehaviour
                             // height plus 5 lower; with a height of 20 the second lands at -55.
                             m_lstSuitDesc[i].transform.localPosition = titleLocalV3 + new Vector3(15f, offset, 0);
                             offset = offset - m_lstSuitDesc[i].height - 5f;
+                        }
+                        else
+                        {
+                            m_lstSuitDesc[i].text = string.Empty;
                         }
                     }
                 }
