@@ -152,7 +152,14 @@ public class RoleGrowUpPageEquipmentComparePanel : MonoBehaviour
     private void ClearDisplay()
     {
         m_saveItemID = 0;
+        m_itemIcon.ClearDisplay();
+        m_labelItemName.text = string.Empty;
+        m_labelStrengthLevel.text = string.Empty;
         m_labelItemClass.text = string.Empty;
+        for (int i = 0; i < m_starList.Count; ++i)
+        {
+            m_starList[i].spriteName = "xx2";
+        }
         m_btnEquip.gameObject.SetActive(false);
 
         ResetBaseAttribList();

@@ -162,6 +162,10 @@ public class RoleGrowUpPageTreasureComparePanel : MonoBehaviour {
 		m_labelTreasureRank.text = string.Empty;		
 		m_labelTreasureDesc.text = string.Empty;
 		m_labelItemClass.text = string.Empty;
+		m_labelTreasureQuality.text = string.Empty;
+		m_labelTreasureStar.text = string.Empty;
+		m_labelTreasureStar.gameObject.SetActive(false);
+		ResetAttribList();
 
 		m_btnEquip.gameObject.SetActive(false);
 	}
