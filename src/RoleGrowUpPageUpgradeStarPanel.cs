@@ -117,13 +117,13 @@ public class RoleGrowUpPageUpgradeStarPanel : MonoBehaviour
 		
 		CRoleTypeUnitConfig nowCfg = CConfig.RoleType.GetRoleTypeByID (m_nowDisplayRoleTypeID);
 		
-		if (nowCfg != null) {
+		if (nowCfg != null && roleData != null) {
 			// Sum of fragments needed for every star above the current one; the soul bar is
 			// measured against this total, not against one step.
 			nMaxFragmentNeed = 0;
 			
-			// roleData is dereferenced here, so this block assumes the selected role exists
-			// whenever nowCfg is found.
+			// roleData is dereferenced here, so this block runs only when the selected role
+			// exists.
 			List<CRoleTypeUnitConfig> list = CConfig.RoleType.GetAllStarConfigListByID (roleData.nTypeID);
 			CRoleTypeUnitConfig nextStarCfg = null;
 			
