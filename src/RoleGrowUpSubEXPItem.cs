@@ -56,6 +56,8 @@ public class RoleGrowUpSubEXPItem : MonoBehaviour
 			int itemAmount = CData.item.GetAmountByTypeID(nItemTypeID);
 			// Unchanged nonzero amount means nothing to refresh.
 			if(itemAmount == m_saveMaxAmount && m_saveMaxAmount > 0) {
+				m_itemIcon.amountLabel = (m_maxAmount - m_useAmount).ToString();
+				m_isEnabledClick = true;
 				return;
 			}
 			

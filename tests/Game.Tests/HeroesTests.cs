@@ -594,6 +594,11 @@ public class HeroesTests
         Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/BtnPanel/BtnEXPItems", "frames 5", "tap " + RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_1", "frames 10" }));
         Assert.Equal("The hero cannot take more EXP now.", TipPanel.s_strTipPanelTip);
         Assert.Equal(potions, CData.item.GetAmountByTypeID(141102L));
+        // the refused potion's button still works: the next hero, ZhugeLiang (below 11), takes one
+        Assert.True(Script.Run(new[] { "tap " + RGL + "RoleBaseInfo/btnNextRole", "frames 10" }));
+        Assert.Contains("ZhugeLiang", Script.Show(RGL + "RoleBaseInfo/txtRoleName"));
+        Assert.True(Script.Run(new[] { "tap " + RGR + "RoleUpgradeLevelPanel/EXPList/Items/ExpItem_1", "frames 10" }));
+        Assert.Equal(potions - 1, CData.item.GetAmountByTypeID(141102L));
         BackFromHero();
         CourtSetsLevel(30, () => CData.playerInfo.IsFunOpen(2004));
     }
