@@ -94,6 +94,8 @@ public class RoleGrowUpSubEquipListCell : MonoBehaviour
 	
 	void UpdateHelpDisplay ()
 	{
+		CreateUI();
+		
 		m_equipSaveRoleIcon.gameObject.SetActive(false);
 		
 		CItemTypeUnitConfig itemCfg = CConfig.ItemType.GetItemTypeByID(m_saveItemTypeID);
