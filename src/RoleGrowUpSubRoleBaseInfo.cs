@@ -119,6 +119,7 @@ public class RoleGrowUpSubRoleBaseInfo : MonoBehaviour
             if (null != roleConfig)
             {
                 m_sprRoleProfressType.gameObject.SetActive(true);
+                m_btnStory.isEnabled = true;
                 m_sprRoleProfressType.spriteName = CStringUtils.GetRoleProfressTypeIcon(roleConfig.nProfressType);
                 m_labelRoleName.text = CStringUtils.GetRoleName(nowSelectRole.nTypeID, 2, nowSelectRole.nRank);
 
@@ -188,7 +189,7 @@ public class RoleGrowUpSubRoleBaseInfo : MonoBehaviour
         m_sprRoleProfressType.gameObject.SetActive(false);
         m_labelRoleName.text = string.Empty;
 
-        // The story button is disabled here but is not enabled again anywhere in this class.
+        // The story button is disabled here and enabled again when a hero with a config is shown.
         m_btnStory.isEnabled = false;
 
         for (var i = 0; i < m_starList.Count; i++)
