@@ -333,6 +333,10 @@ public class RoleListItem : MonoBehaviour
             }
 
             m_isCanActive = false;
+            m_sprActiveFlag.gameObject.SetActive(false);
+            m_btnFind.gameObject.SetActive(false);
+            m_sprAptitude.gameObject.SetActive(false);
+            m_sprRoleProfressType.gameObject.SetActive(false);
             m_btnBattle.gameObject.SetActive(false);
             m_sprBattleFlag.gameObject.SetActive(false);
             m_btnUnBattle.gameObject.SetActive(false);
