@@ -584,12 +584,14 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
 
     object OnRoleUpgradeStarSuccess(params object[] objs)
     {
+        m_saveEstablish = new List<int> { m_roleFace1.roleID > 0 ? m_roleFace1.roleType : 0, m_roleFace2.roleID > 0 ? m_roleFace2.roleType : 0, m_roleFace3.roleID > 0 ? m_roleFace3.roleType : 0 };
         UpdateDuplicateEstablishInfo();
         return null;
     }
 
     object OnRoleUpgradeRankSuccess(params object[] objs)
     {
+        m_saveEstablish = new List<int> { m_roleFace1.roleID > 0 ? m_roleFace1.roleType : 0, m_roleFace2.roleID > 0 ? m_roleFace2.roleType : 0, m_roleFace3.roleID > 0 ? m_roleFace3.roleType : 0 };
         UpdateDuplicateEstablishInfo();
         return null;
     }

@@ -281,7 +281,11 @@ public class HeroesTests
     [Fact]
     public void StarUpWithFragmentsShowsTheSuccessPanelAndTheNextStarsCost()
     {
-        OpenHero("GuanYu");
+        // GuanYu taken out of the line-up's first slot: the other two stay in theirs
+        OpenHeroList();
+        Assert.True(Script.Tap(Faces + "HudRoleFace1"));
+        Assert.True(Script.Tap(CardOf("GuanYu")));
+        Assert.True(Script.Run(new[] { "wait RoleGrowUpMainPanel", "frames 5" }));
         Assert.True(Script.Run(new[] { "tap " + RGL + "MainMenu/btnUpgradeStar", "frames 3" }));
         Assert.Contains("SoulBar/txtValue: 30/10", Script.Show(StarPage + "SoulInfo"));
         Assert.True(Script.Run(new[]
@@ -296,7 +300,13 @@ public class HeroesTests
         Assert.Contains("SoulBar/txtValue: 20/20", Script.Show(StarPage + "SoulInfo"));
         Assert.Contains("MoneyAmount/txtValue: 2000", Script.Show(StarPage + "SoulInfo"));
         Assert.EndsWith("sprite xx", Script.Show(RGL + "RoleBaseInfo/StarList/Star2").Trim());
-        BackFromHero();
+        Assert.True(Script.Run(new[] { "tap " + Return, "wait RoleListPanel", "frames 3" }));
+        string faces = Script.Show(Faces);
+        Assert.DoesNotContain("HudRoleFace1/LabelName", faces);
+        Assert.Contains("HudRoleFace2/LabelName: ZhugeLiang", faces);
+        Assert.Contains("HudRoleFace3/LabelName: HuaTuo", faces);
+        Assert.True(Script.Tap(CardOf("GuanYu") + "/RoleName/btnBattle"));
+        BackToCity();
     }
 
     [Fact]
