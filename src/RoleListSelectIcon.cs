@@ -253,6 +253,10 @@ public class RoleListSelectIcon : MonoBehaviour
                     m_roleDrag.gameObject.SetActive(false);
                 }
             }
+            else if (pressed)
+            {
+                CGlobalData.nowDragRoleIndex = 0;
+            }
         }
     }
 
