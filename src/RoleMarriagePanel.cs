@@ -109,7 +109,10 @@ public class RoleMarriagePanel : MonoBehaviour
         if (nResult == 1517)
         {
             CheckCleanScreen();
-            InitScreen();
+            if (btnList.Count == 0)
+            {
+                InitScreen();
+            }
             
             OnShowDone();
         }
