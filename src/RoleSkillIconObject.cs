@@ -273,6 +273,7 @@ public class RoleSkillIconObject : MonoBehaviour
 		}
 		// Reset so the next SetData reloads the texture even for the same icon id.
 		m_saveSkillIcon = 0;
+		m_saveSkillInfo = null;
 	}
 	
 	/// <summary>
