@@ -114,6 +114,7 @@ public class RoleUpgradeStarSuccessPanel : MonoBehaviour
         // Star configs are looked up by the earlier type ID, and only entries whose nID lies above
         // it and up to the new ID count.
         var kStarList = CConfig.RoleType.GetAllStarConfigListByID(nSaveRoleTypeID);
+        m_labelActiveTalent.text = string.Empty;
         for (int i = 0; i < kStarList.Count; i++)
         {
             // If several entries match, the last talent found wins, since each overwrites the
@@ -123,8 +124,8 @@ public class RoleUpgradeStarSuccessPanel : MonoBehaviour
                 CRoleTalentUnitConfig kTalentConfig = CConfig.RoleTalent.GetConfigByID(kStarList[i].nActiveTalentTypeID);
                 if (kTalentConfig != null)
                 {
-                    // The label is cleared only when first found, so with no match it keeps the
-                    // text from a previous upgrade.
+                    // The label is cleared before the loop, so with no match it stays empty
+                    // rather than keeping text from a previous upgrade.
                     m_labelActiveTalent.text = CConfig.CString.FormatStr("tips_unlock_talent", kTalentConfig.strName);
                 }
             }
