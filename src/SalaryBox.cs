@@ -17,6 +17,8 @@ public class SalaryBox : MonoBehaviour {
 	GameObject m_Get;
 	
 	CAwardUnitConfig m_config;
+	
+	List<GameObject> m_awardClones = new List<GameObject>();
 	// Use this for initialization
 	void Awake () {
 		m_LabelDay = transform.FindChild("Day").GetComponent<UILabel>();
@@ -53,13 +55,20 @@ public class SalaryBox : MonoBehaviour {
 			m_Get.SetActive(true);
 		}
 
+		foreach (GameObject goOld in m_awardClones) {
+			Destroy(goOld);
+		}
+		m_awardClones.Clear();
+
 		if (config != null) {		
 			List<AwardInfo> l_awards = config.GetAwardList(false);
 			for (int i = 0; i < l_awards.Count; i++) {
 				// Each clone is placed 60 units to the right of the previous one, starting at the
-				// template's position, and copies its scale. Clones from earlier calls are not
-				// removed here.
-				CommonAward des = NGUITools.AddChild(gameObject, m_award.gameObject).GetComponent<CommonAward>();
+				// template's position, and copies its scale. Clones from earlier calls are
+				// removed above.
+				GameObject goClone = NGUITools.AddChild(gameObject, m_award.gameObject);
+				m_awardClones.Add(goClone);
+				CommonAward des = goClone.GetComponent<CommonAward>();
 				if (des != null) {
 					des.InitAward(l_awards[i].awardTypeID,l_awards[i].awardValue,false, false, false);
 				}
