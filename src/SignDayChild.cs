@@ -145,6 +145,7 @@ public class SignDayChild : MonoBehaviour
 
         // 隐藏可领取
         Utils.SetActiveSafety(m_goEffect, false);
+        Utils.SetActiveSafety(m_goGetAward, false);
     }
 
     /// <summary>

@@ -57,6 +57,7 @@ public class TasksTests
         Assert.True(Script.Tap("SignPanel(Clone)/SubPages/SignDayPanel/BG/SignDayChild(Clone)/GetAward"));
         Assert.True(CData.playerInfo.CheckSignContinueDays(1));
         Assert.Equal(gold + 10, CData.playerInfo.nEMoney);
+        Assert.Null(Script.Find("SignPanel(Clone)/SubPages/SignDayPanel/BG/SignDayChild(Clone)[0]/GetAward"));
         Assert.True(Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
         Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
