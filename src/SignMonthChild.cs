@@ -127,8 +127,9 @@ public class SignMonthChild : MonoBehaviour
                 /// 时装
                 if (1 == pItemTypeConfig.nPageType)
                 {
-                    // For page type 1 the item root is not re-enabled here, and the count label is
-                    // hidden.
+                    // For page type 1 the count label is hidden.
+                    m_goItem.SetActive(true);
+
                     CResManager.singleton.LoadItemUIRes(m_textureItem, pItemTypeConfig.nLookFace);
                     m_spriteItemQuality.gameObject.SetActive(true);
                     m_spriteItemQuality.spriteName = Utils.GetItemQualityBackground((int)pItemTypeConfig.quality);
