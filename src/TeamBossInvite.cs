@@ -108,6 +108,11 @@ public class TeamBossInvite : MonoBehaviour
             m_goNoFriendTips.SetActive(true);
         }
 
+        for (int i = nChildIndex; i < m_listTeamBossInviteChild.Count; i++)
+        {
+            m_listTeamBossInviteChild[i].gameObject.SetActive(false);
+        }
+
         ChangeInviteInterface();
 
         return null;
