@@ -190,6 +190,7 @@ public class TeamBossInvite : MonoBehaviour
     /// </summary>
     void ChangeInviteInterface()
     {
+        CancelInvoke("ChangeInviteInterface");
         if (CGlobalData.fLastTalkTime > 0)
         {
             int iGap = (int)(Time.time - CGlobalData.fLastTalkTime);
@@ -199,8 +200,8 @@ public class TeamBossInvite : MonoBehaviour
                 m_goAnnounceBtn.SetActive(false);
                 m_labelHaveInvite.gameObject.SetActive(true);
                 m_labelHaveInvite.text = CConfig.CString.FormatStr("team_boss_invite_left_second", iTime - iGap);
-                // Each pending tick re-invokes itself, so several triggers during the cooldown can
-                // stack parallel one-second chains.
+                // Each tick re-invokes itself; a trigger during the cooldown replaces the pending
+                // tick, so one chain runs.
                 Invoke("ChangeInviteInterface", 1);
             }
             else

@@ -197,6 +197,7 @@ public class TeamBossTeam : MonoBehaviour
         int iLeftFightTimes = iMaxFightTimes + CData.duplicate.m_nDuplicateTeamBuyTimes - CData.duplicate.nDuplicateTeamFightTimes;
         if (iLeftFightTimes > 0)
         {
+            CancelInvoke("RefreshFightCDTime");
             m_iFightCDTime = EventDispatcher.GetParamValue<int>(Utils.NUMBER_ZERO, objs);
             SetFightCDStatus();
         }
@@ -209,8 +210,7 @@ public class TeamBossTeam : MonoBehaviour
     }
 
     /// <summary>
-    /// Ticks once a second through Invoke; each new cooldown event starts another chain, so ticks
-    /// can stack.
+    /// Ticks once a second through Invoke; each new cooldown event replaces the running chain.
     /// </summary>
     void RefreshFightCDTime()
     {
@@ -278,11 +278,11 @@ public class TeamBossTeam : MonoBehaviour
         if (m_iFightCDTime > 0)
         {
             int iCanClearCDCost = CConfig.Config.arenaCDClearUnit;
-            // The balance is checked against one config value while the dialog shows a different
-            // one; the server handles the actual charge.
+            // The balance is checked against the same config value the dialog shows; the server
+            // handles the actual charge.
             if (CData.playerInfo.nEMoney >= iCanClearCDCost)
             {
-                CUIPanelContral.ShowConfirmDialogWithOKCancel(CConfig.CString.FormatStr("comm_prompt"), CConfig.CString.FormatStr("clear_cd_time", CConfig.Config.signFillCost), OnSureReplenish, OnCancleReplenish);
+                CUIPanelContral.ShowConfirmDialogWithOKCancel(CConfig.CString.FormatStr("comm_prompt"), CConfig.CString.FormatStr("clear_cd_time", iCanClearCDCost), OnSureReplenish, OnCancleReplenish);
             }
             else
             {
