@@ -30,8 +30,7 @@ public class TitlePrivalegeImage : MonoBehaviour
     }
 
     /// <summary>
-    /// ID 0 is expected to have no config, so the icon and name keep their last values rather than
-    /// being cleared.
+    /// ID 0 is expected to have no config, so the icon and name are cleared.
     /// </summary>
     public void ClearDisplay()
     {
@@ -50,6 +49,11 @@ public class TitlePrivalegeImage : MonoBehaviour
         {
             CResManager.singleton.LoadSpecialPrivilegeTypeUIRes(m_imgPrivilegeIcon, cfg.nIcon);
             m_labelPrivilegeName.text = cfg.strName;
+        }
+        else
+        {
+            m_imgPrivilegeIcon.mainTexture = null;
+            m_labelPrivilegeName.text = string.Empty;
         }
     }
 
