@@ -94,13 +94,24 @@ public class TitleTypeInfoPanel : MonoBehaviour
 					m_labelTitle.text = CConfig.CString.FormatStr("title_type_info_panel_title",cfgList[i].strName);
 				}
 				
-				// Cells beyond the config count are not hidden here; they stay hidden only from
-				// CreateUI, so a shorter list after a longer one leaves old cells showing.
+				// Cells beyond the config count are hidden, so a shorter list after a longer one
+				// shows no old cells.
 				if(i < cfgList.Count)
 				{
 					Utils.SetActiveSafety(m_cellList[i],true);
 					m_cellList[i].SetData(cfgList[i]);
 				}
+				else
+				{
+					Utils.SetActiveSafety(m_cellList[i],false);
+				}
+			}
+		}
+		else
+		{
+			for(int i = 0; i < m_cellList.Count; i++)
+			{
+				Utils.SetActiveSafety(m_cellList[i],false);
 			}
 		}
 	}
