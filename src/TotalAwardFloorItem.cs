@@ -36,9 +36,9 @@ public class TotalAwardFloorItem : MonoBehaviour {
 		m_labelFloor.text = floor.ToString ();
 
 		// 首通奖励
-		List<AwardInfo> listAward = CConfig.Award.GetTreasureActiveFirstAwardList (dupConfig.nID);
-		// A null first-clear list leaves those three slots exactly as the previous call left them,
-		// since only this branch toggles them.
+		List<AwardInfo> listAward = CConfig.Award.GetTreasureActiveFirstAwardList (dupConfig.nID) ?? new List<AwardInfo>();
+		// A null first-clear list is treated as empty,
+		// so all three slots are hidden.
 		if (listAward != null) {
 			for (int i = 0; i < m_lstAwardF.Count; i++) {
 				if (i < listAward.Count) {

@@ -297,6 +297,11 @@ public class PveTests
         const string Panel = "TreasureActivePanel(Clone)", Main = Panel + "/MainPanel";
         string shown;
         OpenActivity(3006, "TreasureActivePanel");
+        // The floors' awards: floor 2's box (award_config type 48); no floor has a first-clear award (type 49).
+        Assert.True(Script.Tap(Main + "/TotalAwardBtn"));
+        Assert.NotNull(Script.Find(Panel + "/TotalAwardPanel/ScrollView/FloorItem(Clone)[1]/AwardS1"));
+        Assert.Null(Script.Find(Panel + "/TotalAwardPanel/ScrollView/FloorItem(Clone)/AwardF1"));
+        Assert.True(Script.Tap(Panel + "/TotalAwardPanel/BtnClose"));
         // Floor 1 cleared in this run, floor 4 the best: the auto-sweep takes the run to floor 3.
         Assert.Contains("DuplicateInfo/DuplicateName/txtName: Treasure floor 2", ShowWhen(Main, "DuplicateInfo/DuplicateName/txtName: Treasure floor 2"));
         Assert.True(Script.Tap(Main + "/ActiveLastTimes/BtnAutoBattle"));
