@@ -186,9 +186,8 @@ public class TreasureActiveDuplicateInfo : MonoBehaviour
             List<CAwardUnitConfig> awardConfigList = CConfig.Award.GetAwardByTypeID((Int32)EAwardType.TreasureActiveMap);
             for (Int32 i = 0; i < awardConfigList.Count; ++i)
             {
-                // Unlike the list row, the first award entry (i == 0) is skipped here, so a stage
-                // matched only by it has no boss marker.
-                if (awardConfigList[i].data1 == saveConfig.nID && i > 0)
+                // As in the list row, every award entry is checked, including the first (i == 0).
+                if (awardConfigList[i].data1 == saveConfig.nID)
                     return true;
             }
         }
