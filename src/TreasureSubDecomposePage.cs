@@ -213,9 +213,10 @@ public class TreasureSubDecomposePage : MonoBehaviour
     /// </summary>
     private void OnBtnFaseSelectClick()
     {
-        // This overwrites m_lstDisplay with an unsorted list while the scroll view still indexes
-        // it, so rows may not match their items until UpdateDisplay sorts it again.
+        // This refreshes m_lstDisplay while the scroll view still indexes it, so it is sorted the
+        // same way as in UpdateDisplay to keep rows matching their items.
         m_lstDisplay = CData.item.GetAllTreasures(true);
+        m_lstDisplay.Sort(SortTreasure);
         if (m_lstDisplay.Count > 0)
         {
             for (int i = 0; i < m_lstDisplay.Count; i++)
