@@ -46,6 +46,13 @@ public class TreasureWashTipConfirmPanel : MonoBehaviour
             {
                 m_labelDesc.text = CConfig.CString.FormatStr("tips_treasure_wash_dialog_desc", item.GetItemName(true, -1, -1));
             }
+            else
+            {
+                // The item is gone: its saved info goes too, else the treasure buttons keep
+                // opening this prompt.
+                CGlobalData.saveTreasureWashData.Clear();
+                DestroySelf();
+            }
         }
         else
         {
