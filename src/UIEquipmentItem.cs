@@ -167,6 +167,11 @@ public class UIEquipmentItem : MonoBehaviour
         m_saveOtherEquipmentData = eqData;
         if (null != eqData)
         {
+            if (null != m_goPosMask)
+            {
+                m_goPosMask.SetActive(false);
+            }
+
             CItemTypeUnitConfig cfgItemType = CConfig.ItemType.GetItemTypeByID(eqData.nItemTypeID);
             if (null != cfgItemType)
             {
