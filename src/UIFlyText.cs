@@ -48,8 +48,7 @@ public class UIFlyText : MonoBehaviour {
 			m_labelValue.text = string.Empty;
 		}
 		
-		// Recorded on every call, but the tween endpoints are taken only when the tween is first
-		// added.
+		// Recorded on every call, and the position tween endpoints are refreshed from it each time.
 		m_posBase = this.transform.localPosition;
 		
 		TweenAlpha tmpAlpha = this.GetComponent<TweenAlpha>(); 
@@ -82,6 +81,8 @@ public class UIFlyText : MonoBehaviour {
 		if(tmpPosition != null)
 		{
 			tmpPosition.enabled = false;
+			tmpPosition.from = m_posBase;
+			tmpPosition.to = m_posBase + new Vector3(0,60,0);
 			tmpPosition.onFinished.Clear();
 			tmpPosition.onFinished.Add(new EventDelegate(RemoveSelf));
 		}
