@@ -8,8 +8,9 @@ public class UIPageButton : ExButton
     private bool m_isSelect = false;
     private string m_strLabel = string.Empty;
     /// <summary>
-    /// The selected-state label text is captured first. The unselected label supplies the text only
-    /// when the selected label is missing or empty.
+    /// A text already set through buttonLabel is kept; else the selected-state label text is
+    /// captured first. The unselected label supplies the text only when the selected label is
+    /// missing or empty.
     /// </summary>
     protected override void OnExButtonCreateUI()
     {
@@ -33,7 +34,10 @@ public class UIPageButton : ExButton
                 m_labelSelectLabel = transSelectLabel.GetComponent<UILabel>();
                 if (m_labelSelectLabel != null)
                 {
-                    m_strLabel = m_labelSelectLabel.text;
+                    if (string.IsNullOrEmpty(m_strLabel))
+                    {
+                        m_strLabel = m_labelSelectLabel.text;
+                    }
                     m_labelSelectLabel.gameObject.SetActive(false);
                 }
             }

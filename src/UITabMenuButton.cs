@@ -24,9 +24,12 @@ public class UITabMenuButton : ExButton
             m_labelSelectLabel = tmpTransform.GetComponent<UILabel>();
             if(m_labelSelectLabel != null)
             {
-                // The selected label's text wins; the normal label's text is used only when this
-                // one is empty.
-                m_strLabel = m_labelSelectLabel.text;
+                // A text already set through buttonLabel wins, then the selected label's; the
+                // normal label's text is used only when both are empty.
+                if (m_strLabel.Length == 0)
+                {
+                    m_strLabel = m_labelSelectLabel.text;
+                }
             }           
         }
 
