@@ -584,8 +584,8 @@ public class UIRoleIconObject : MonoBehaviour
     /// </summary>
     private void UpdateRoleName()
     {
-        // An empty name leaves the previous label text in place; CreateUI is what clears it.
-        if (!string.IsNullOrEmpty(m_roleName) && m_labelName != null)
+        // An empty name clears the label text.
+        if (m_labelName != null)
         {
             m_labelName.text = m_roleName;
         }

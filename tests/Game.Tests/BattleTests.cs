@@ -780,11 +780,13 @@ public class BattleTests
         Assert.True(Script.Run(OpenLeague));
         const string Team = "MartialArtsTeamPanel(Clone)/MainPanel/";
         long[] kept = CData.martialArts.m_saveListRoleID.ToArray();
-        // The attack teams: the first holds the three heroes; the third moves to the second team.
+        // The attack teams: the first holds the three heroes; the third moves to the second team,
+        // its slot left empty, its name gone.
         Assert.True(Script.Run(new[] { "frames 35", "tap MartialArtsPanel(Clone)/PanelMain/RoleList/btnChange", "wait MartialArtsTeamPanel", "frames 5", "tap " + Team + "btnAttack" }));
         Assert.Contains("Team1/role3/LabelName: HuaTuo", Script.Show(Team));
         Assert.True(Script.Run(new[] { "tap " + Team + "Team1/role3", "tap " + Team + "Team2/btnJoin" }));
         Assert.Contains("Team2/role1/LabelName: HuaTuo", Script.Show(Team));
+        Assert.DoesNotContain("Team1/role3/LabelName: HuaTuo", Script.Show(Team));
         // Closing sends the teams (1508); the server's yes (1509 act 0) keeps them.
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MartialArtsPanel" }));
         Assert.Contains("The teams are saved.", ShowWhen("TipPanel(Clone)", "saved"));
