@@ -93,11 +93,11 @@ public class UIScrollAdapter : MonoBehaviour {
         int idx_r = 0;
         if (m_bHorizontal) {
             var offset = m_panel.clipOffset.x;
-            // Half the panel width, taken from the absolute x of the left and right corners.
-            var panelCenter = (Mathf.Abs(corners[0].x) + Mathf.Abs(corners[2].x)) / 2;
-            // The starting bound is four times the clip offset, so only items nearer than that can
-            // become the centre; at offset 0 none do and index 0 stays.
-            var newOffsetX = 4 * offset;
+            // Half the panel width, taken from the x of the left and right corners.
+            var panelCenter = (corners[2].x - corners[0].x) / 2;
+            // The starting bound is unlimited, so the nearest item always becomes the
+            // centre.
+            var newOffsetX = float.MaxValue;
             // Example: a 600 wide panel gives a half width of 300; with 120 wide items len is 3.
             var len = Mathf.RoundToInt(panelCenter / itemWidth);
             for (int i = 0; i < m_lstChild.Count; i++) {
