@@ -86,8 +86,8 @@ public class UITabMenuButton : ExButton
             m_isSelect = value;
             if(m_sprBackground != null)
             {
-                // The background is only ever activated here, never hidden; on deselect the
-                // reverse fade is what hides it, so without a TweenAlpha it stays visible.
+                // The background is activated here; on deselect the reverse fade is what hides
+                // it, and without a TweenAlpha it is deactivated directly.
                 if(m_isSelect)
                 {
                     m_sprBackground.gameObject.SetActive(m_isSelect);
@@ -103,6 +103,10 @@ public class UITabMenuButton : ExButton
                     {
                         tmpTweenAlpha.PlayReverse();
                     }
+                }
+                else
+                {
+                    m_sprBackground.gameObject.SetActive(m_isSelect);
                 }
             }
             if(m_labelSelectLabel != null)
