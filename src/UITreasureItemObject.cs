@@ -92,6 +92,7 @@ public class UITreasureItemObject : MonoBehaviour
                 {
                     // The tips are given the instance ID as well as the type so they can show that
                     // item's details.
+                    tmpButton.showTips = true;
                     tmpButton.SetTipsData(m_saveZYItemID, m_saveZYItemTypeID, 1, isShowDrop);
                 }
             }
@@ -173,9 +174,9 @@ public class UITreasureItemObject : MonoBehaviour
                     if (tmpButton != null)
                     {
                         tmpButton.showTips = true;
-                        // Uses the ID fields saved by the last SetData or cleared by ClearDisplay,
-                        // not the fields of eqData.
-                        tmpButton.SetTipsData(m_saveZYItemID, m_saveZYItemTypeID, 1);
+                        // Uses the type ID of eqData; the item is not in the local item store, so no
+                        // instance ID is given.
+                        tmpButton.SetTipsData(0, eqData.nItemTypeID, 1);
                     }
                 }
             }
