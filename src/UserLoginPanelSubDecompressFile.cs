@@ -141,8 +141,9 @@ public class UserLoginPanelSubDecompressFile : MonoBehaviour
     {
         if (fPercentStep >= 1f && fPercentCur >= 1f)
         {
-            // Once both values reach 1 this event is sent again every frame, because nothing here
-            // resets them; listeners must cope with repeats.
+            // Once both values reach 1 this event is sent once; the target is cleared here so it
+            // is not sent again on later frames.
+            fPercentStep = 0f;
             EventDispatcher.GameWorld.DispatchEvent("strLoginPanelDecompressFileSuccess");
         }
     }
