@@ -67,8 +67,8 @@ public class UserLoginPanelSubNotice : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call starts a new load, and buttons are added on top of those already in lstPageBtn, so
-    /// nPageCur carries on numbering from the previous load.
+    /// Each call starts a new load; the buttons of the previous load are removed once the new pages
+    /// are read, and the pages are numbered from 0 again.
     /// </summary>
     public void UpdateUI()
     {
@@ -135,6 +135,12 @@ public class UserLoginPanelSubNotice : MonoBehaviour
             OnLoadNoticeFail();
             yield break;
         }
+        foreach (UserLoginPanelSubNoticePageItem item in lstPageBtn)
+        {
+            if (item != null) Destroy(item.gameObject);
+        }
+        lstPageBtn.Clear();
+        nPageCur = 0;
         foreach (System.Security.SecurityElement pageSE in  securityE.Children)
         {
             if(string.Equals("body", pageSE.Tag))

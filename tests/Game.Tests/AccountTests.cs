@@ -280,6 +280,8 @@ public class AccountTests
         Assert.True(Script.Run(new[] { "tap UserLoginPanel/AccountPanel/BtnLogin", "frames 60", "tap " + Top + "BtnNotice", "frames 30" }));
         string notice = Script.Show("UserLoginPanel/NoticePanel/MainPanel");
         Assert.True(notice.Contains("Content: Stand-in server on 127.0.0.1."), notice);
+        // Its one page has one button, though the notice was loaded at login and again by the button.
+        Assert.Single(notice.Split('\n'), l => l.Contains("PageItem(Clone)/Title: Notice"));
         Assert.True(Script.Run(new[] { "tap UserLoginPanel/NoticePanel/MainPanel/btnClose", "tap " + Top + "BtnLincense" }));
         Assert.Null(Script.Show("UserLoginPanel/NoticePanel/MainPanel"));
         string licence = Script.Show("UserLoginPanel/TipPanel/PanelMain");
