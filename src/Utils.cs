@@ -186,18 +186,18 @@ public class Utils
     {
         // Weeks are counted from Sunday, with the partial week that contains 1 January counted as
         // week 1. For example, if 1 January is a Wednesday and the date is day 12 of the year, the
-        // result is 12 - (7 - 3) = 8, then 8 / 7 + 2 = 3.
+        // result is 12 - (7 - 3) + 6 = 14, then 14 / 7 + 1 = 3.
         DateTime serverTime = GetServerTime();
         DateTime dt = new DateTime(serverTime.Year, 1, 1);
 
         if (dt.DayOfWeek != 0)
         {
-            int dayOfYear = serverTime.DayOfYear - (7 - (int)dt.DayOfWeek);
-            return (dayOfYear / 7) + 2;
+            int dayOfYear = serverTime.DayOfYear - (7 - (int)dt.DayOfWeek) + 6;
+            return (dayOfYear / 7) + 1;
         }
         else
         {
-            return (serverTime.DayOfYear / 7) + 1;
+            return ((serverTime.DayOfYear - 1) / 7) + 1;
         }
     }
 
@@ -1532,18 +1532,30 @@ public class Utils
             char[] chArray = nNumber.ToString().ToCharArray();
 
             int nIndex = chArray.Length - 1;
+            bool bZero = false;
             for (int i = 0; i < chArray.Length; ++i)
             {
-                // Each digit is followed by a unit chosen by its position from the right. Position
+                // Each non-zero digit is followed by a unit chosen by its position from the right,
+                // and a run of zeros before a non-zero digit is read as a single zero. Position
                 // mod 4 gives 1 for ten, 2 for hundred and 3 for thousand, while positions 4 and
                 // 12 add wan and position 8 adds yi. So 25 becomes two, ten, five.
                 int nTemp = chArray[i] - '0';
-                sb.Append(GetCharacterByNumber(nTemp));
+                if (nTemp == 0)
+                {
+                    bZero = true;
+                }
+                else
+                {
+                    if (bZero)
+                        sb.Append(GetCharacterByNumber(0));
+                    bZero = false;
+                    sb.Append(GetCharacterByNumber(nTemp));
+                }
                 //四位为基本单位
                 if (nIndex % 4 == 0)
                 {
                     //千万
-                    if (nIndex == 4 || nIndex == 12)
+                    if ((nIndex == 4 || nIndex == 12) && nNumber / 10000 % 10000 != 0)
                     {
                         sb.Append(CConfig.CString.GetStr("comm_num_wan"));
                     }
@@ -1552,15 +1564,15 @@ public class Utils
                         sb.Append(CConfig.CString.GetStr("comm_num_yi"));
                     }
                 }
-                else if (nIndex % 4 == 1)
+                else if (nTemp != 0 && nIndex % 4 == 1)
                 {
                     sb.Append(CConfig.CString.GetStr("characterNumber10"));
                 }
-                else if (nIndex % 4 == 2)
+                else if (nTemp != 0 && nIndex % 4 == 2)
                 {
                     sb.Append(CConfig.CString.GetStr("comm_num_bai"));
                 }
-                else if (nIndex % 4 == 3)
+                else if (nTemp != 0 && nIndex % 4 == 3)
                 {
                     sb.Append(CConfig.CString.GetStr("comm_num_qian"));
                 }
@@ -4258,16 +4270,31 @@ public class Utils
     //深度赋值是用来做历史数据保存的，这样后续要用到历史数据的地方就不需要访问服务器了.
     public static T DeepCopy<T>(T source) where T : new ()
     {
-        // Strings and value types are returned as they are. Other types are copied field by field,
+        // Strings and value types are returned as they are. Arrays are cloned and their elements
+        // copied. Other types are copied instance field by field,
         // recursively, through reflection, including non-public fields. Null fields keep the new
         // instance's default.
         if (source is System.String || source.GetType().IsValueType)
         {
             return source;
         }
+        if (source is System.Array)
+        {
+            var array = (System.Array)((System.Array)(object)source).Clone();
+            if (array.Rank == 1)
+            {
+                for (int i = 0; i < array.Length; ++i)
+                {
+                    object item = array.GetValue(i);
+                    if (item != null)
+                        array.SetValue(Utils.DeepCopy(item), i);
+                }
+            }
+            return (T)(object)array;
+        }
         var obj = System.Activator.CreateInstance(source.GetType());
         var type = source.GetType();
-        FieldInfo[] fieldinfo = type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
+        FieldInfo[] fieldinfo = type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
         foreach (FieldInfo field in fieldinfo)
         {
             object fieldValue = field.GetValue(source);

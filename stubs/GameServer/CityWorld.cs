@@ -1204,7 +1204,7 @@ namespace GameServer
         {
             List<string[]> weeks = Tables.Rows("generals_weekly.csv");
             DateTime now = Server.Now, first = new DateTime(now.Year, 1, 1);
-            int week = first.DayOfWeek != 0 ? (now.DayOfYear - (7 - (int)first.DayOfWeek)) / 7 + 2 : now.DayOfYear / 7 + 1;
+            int week = (now.DayOfYear + (int)first.DayOfWeek - 1) / 7 + 1;
             return weeks.Count == 0 ? 0 : Tables.Int(weeks[(week - 1 + p.PubHeroesMet) % weeks.Count], 1);
         }
 
