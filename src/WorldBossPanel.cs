@@ -503,6 +503,7 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
         if (nHours > 0) {
             bWithHour = true;
         }
+        this.m_goCoolTime.SetActive(true);
         this.m_labelCoolTime.text = Utils.FormatTimeBySec(nLeftTime, ":", bWithHour, false, true);
     }
     private void FreshWorldBossCDTime() {
