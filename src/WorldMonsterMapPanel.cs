@@ -254,6 +254,7 @@ public class WorldMonsterMapPanel : MonoBehaviour
             else
             {
                 Utils.SetActiveSafety(m_labelDelay, false);
+                m_nCDServerTime = 0;
             }
 
             UpdateLastRefreshTime();
@@ -280,6 +281,7 @@ public class WorldMonsterMapPanel : MonoBehaviour
             Utils.SetActiveSafety(m_labelDelay, false);
             // Zeroing the cooldown stops LateUpdate from calling this again.
             CData.worldMonster.SetCDTime(0);
+            m_nCDServerTime = 0;
             return;
         }
 
