@@ -44,6 +44,7 @@ public class CItemRealConfig : SingletonConfig<CItemRealConfig>, IConfigLoader
     {
         int i = 0;
         CItemRealUnitConfig _itemRealUnit = null;
+        CItemRealUnitConfig _prevUnit = null;
         // First pass: the first row whose refine range holds nRefineCnt, with min inclusive and
         // max exclusive. For example, a count of 5 matches the range 5 to 10 but not 0 to 5.
         for (i = 0; i < lstConfig.Count; i++)
@@ -65,17 +66,18 @@ public class CItemRealConfig : SingletonConfig<CItemRealConfig>, IConfigLoader
             {
                 if (nGoldHeartID < lstConfig[i].nGoldHeartMin)
                 {
-                    // When i is 0 there is no earlier row, so the refine match from the first pass
-                    // stands.
-                    if (i > 0)
+                    // When this is the first matching row there is no earlier one, so the refine
+                    // match from the first pass stands.
+                    if (_prevUnit != null)
                     {
-                        if (_itemRealUnit.nWashLevel < lstConfig[i - 1].nWashLevel)
+                        if (_itemRealUnit != null && _itemRealUnit.nWashLevel < _prevUnit.nWashLevel)
                         {
                             return _itemRealUnit;
                         }
-                        return lstConfig[i - 1];
+                        return _prevUnit;
                     }
                 }
+                _prevUnit = lstConfig[i];
             }
         }
 
