@@ -296,15 +296,19 @@ public class PhalanxPanelSubAttrInfoPanel : MonoBehaviour
                 CRoleFateComposeUnitConfig nextFateData = roleFateList[j];
                 CRoleFateComposeUnitConfig nextFateTmpData = roleFateList[j].GetNextFate();
                 bool bSatisfy = roleFateList[j].isSatisfy(0);
+                CRoleFateComposeUnitConfig fateData = bSatisfy ? nextFateData : null;
                 // Walks up the fate chain while each step is satisfied; the attribute then comes
-                // from the fate with ID one below where the walk stopped.
+                // from the last satisfied fate in the chain.
                 while (nextFateTmpData != null && bSatisfy)
                 {
                     nextFateData = nextFateTmpData;
                     nextFateTmpData = nextFateData.GetNextFate();
                     bSatisfy = nextFateData.isSatisfy(0);
+                    if (bSatisfy)
+                    {
+                        fateData = nextFateData;
+                    }
                 }
-                CRoleFateComposeUnitConfig fateData = CConfig.RoleFateCompose.GetFateByID(nextFateData.nID - 1);
                 if (fateData != null)
                 {
                     jbaseAttr = new CAttribUnitData().InitBytAttribID(fateData.nAattr_id);
