@@ -90,9 +90,9 @@ public class CFightRoleAmbitSkill
     public const int EFFECT_UNDER_ATTACK_TYPE_MAGIC_ATTACK = 6;
 
     /// <summary>
-    /// 状态效果-触发状态-受到伤害-魔法
+    /// 状态效果-触发状态-受到伤害-无视
     /// </summary>
-    public const int EFFECT_UNDER_ATTACK_TYPE_IGNORE_ATTACK = 6;
+    public const int EFFECT_UNDER_ATTACK_TYPE_IGNORE_ATTACK = 7;
 
     /// <summary>
     /// 技能1
