@@ -253,9 +253,8 @@ public class CFightSkillArea : MonoBehaviour
                             // 如果需要击飞
                             if (skillAreaCfg.nEffect == 1)
                             {
-                                // This direction points from the target toward the zone centre,
-                                // the opposite of the entry push.
-                                target.SetHitBack((transform.position - target.transform.position).normalized * skillAreaCfg.nEffectPower);
+                                // Pushes the target away from the zone centre, as the entry push does.
+                                target.SetHitBack((target.transform.position - transform.position).normalized * skillAreaCfg.nEffectPower);
                             }
                             // 目标光效
                             if (skillAreaCfg.nBeFightLight > 0)
@@ -286,7 +285,7 @@ public class CFightSkillArea : MonoBehaviour
                 // Each role keeps its own timer, which starts when it enters the zone.
                 m_checkList[i].time = Time.time;
                 target = CFightStage.singleton.GetRole(m_checkList[i].roleID);
-                if (target != null)
+                if (target != null && attackRole != null && attackRole.CanBeEnemy() && skill != null && skill.Correct())
                 {
                     // 血量大于0
                     if (target.life > 0)
