@@ -75,15 +75,15 @@ public class CStageRoleModelLoader : MonoBehaviour
     {
         InstantiateRoleTexture();
 
-        // Only high quality uses the specular ("S") textures, so low quality goes straight from
-        // the body texture to the model and loads no mount or weapon textures.
+        // Only high quality uses the specular ("S") textures, so low quality skips them and goes
+        // from the body texture to the mount texture.
         if (m_quality == CModelManager.HIGH_QUALITY)
         {
             CreateRoleTextureS();
         }
         else
         {
-            CreateRoleModel();
+            CreateRiderTexture();
         }
     }
 
@@ -98,7 +98,14 @@ public class CStageRoleModelLoader : MonoBehaviour
     {
         InstantiateRiderTexture();
 
-        CreateRiderTextureS();
+        if (m_quality == CModelManager.HIGH_QUALITY)
+        {
+            CreateRiderTextureS();
+        }
+        else
+        {
+            CreateWeaponTexture();
+        }
     }
 
     private void OnRiderTextureSLoadComplete()
@@ -112,7 +119,14 @@ public class CStageRoleModelLoader : MonoBehaviour
     {
         InstantiateWeaponTexture();
 
-        CreateWeaponTextureS();
+        if (m_quality == CModelManager.HIGH_QUALITY)
+        {
+            CreateWeaponTextureS();
+        }
+        else
+        {
+            CreateRoleModel();
+        }
     }
 
     private void OnWeaponTextureSLoadComplete()
