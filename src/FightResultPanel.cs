@@ -65,7 +65,7 @@ public class FightResultPanel : MonoBehaviour
     private Dictionary<long, FightResultPanelRoleUnit> dictRoleUnit = new Dictionary<long, FightResultPanelRoleUnit>();
 
     private readonly Vector3 WIN_BG_POSITION = new Vector3(0.0f, 206.0f, 0.0f);
-    private readonly Vector3 WIN_BG_POSITION_CENTER = new Vector3(0.0f, 206.0f, 0.0f);
+    private readonly Vector3 WIN_BG_POSITION_CENTER = new Vector3(0.0f, 0.0f, 0.0f);
 
     private void Awake()
     {

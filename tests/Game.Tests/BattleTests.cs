@@ -94,6 +94,9 @@ public class BattleTests
         string result = Script.Show("FightResultPanel(Clone)/SubPanel/Arena");
         Assert.Contains("PVPInfo/LabelName: StandIn", result);
         Assert.Contains("LabelRankUp/LabelNowRank: " + (rank - 1), result);
+        // The arena's result takes the centered layout: its background sits at the panel's centre,
+        // not at the top as a stage's does.
+        Assert.Equal(0f, UnityEngine.GameObject.Find("FightResultPanel(Clone)/BGPanel/BG/Win").transform.localPosition.y);
         Assert.True(Script.Run(new[] { "tap FightResultPanel(Clone)/SubPanel/Arena/BtnExit", "wait ArenaPanel" }));
         Assert.Contains("TopLeft/Num: " + (rank - 1), Script.Show(Main));
         // The challenge started the cooldown: another challenge asks to clear it first (config 900:
