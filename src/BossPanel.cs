@@ -181,8 +181,8 @@ public class BossPanel : MonoBehaviour
 
         if (Utils.CheckBossActivity())
         {
-            // funConfig is used here without the null check the click handler makes.
-            if (CData.duplicate.m_iRoleBossBuyTimes >= funConfig.nFunTimes)
+            // Without a VIP config row for 3013 nothing can be bought, as the click handler shows.
+            if (funConfig == null || CData.duplicate.m_iRoleBossBuyTimes >= funConfig.nFunTimes)
             {
                 m_exdragAddTimesBtn.isGrayModel = true;
             }
