@@ -46,7 +46,8 @@ public class CFightStatistics
     {
         //记录角色抢救时间 
         CFightStatisticsRoleUnit roleUnit = new CFightStatisticsRoleUnit();
-        roleUnit.Init(this, roleServerID, roleFront, roleTypeID, roleType, false, time);
+        // No statistics are given, so the rescue is recorded without being counted as a death.
+        roleUnit.Init(null, roleServerID, roleFront, roleTypeID, roleType, false, time);
         m_rescueRoleList.Add(roleUnit);
     }
 

@@ -17,8 +17,9 @@ public class CFightStatisticsRoleUnit
     }
 
     /// <summary>
-    /// Counts the death once, at creation. Attendants are stored but never counted. Front 2 is the
-    /// enemy side and front 1 is our side.
+    /// Counts the death once, at creation, into the given statistics; with none given (a rescue
+    /// record) nothing is counted. Attendants are stored but never counted. Front 2 is the enemy
+    /// side and front 1 is our side.
     /// </summary>
     public void Init(CFightStatistics statistics, long roleServerID,int roleFront,int roleTypeID,int roleType, bool isAttendant, float time)
     {
@@ -30,7 +31,7 @@ public class CFightStatisticsRoleUnit
         m_isAttendant = isAttendant;
         m_time = time;
 
-        if (m_isAttendant == false)
+        if (m_isAttendant == false && m_statistics != null)
         {
             //非随从死亡时，统计数据
             //敌人单位死亡：
