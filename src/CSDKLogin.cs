@@ -187,7 +187,7 @@ public class CSDKLogin : MonoBehaviour
             if (!string.IsNullOrEmpty(gameUniId))
             {
                 partnerId = ralsavikLogin;
-                LoginForAllPartner(gameUniId, autoLoginSDKUser, autoLoginSDKPassword);
+                LoginForAllPartner(gameUniId, autoLoginSDKUser, autoLoginSDKPassword, true);
             }
             else
             {
@@ -226,7 +226,7 @@ public class CSDKLogin : MonoBehaviour
         LoginForAllPartner(gameUniId, userId, userPw);
     }
 
-	public void LoginForAllPartner(string userAccount,string _userId="",string _userPw="") 
+	public void LoginForAllPartner(string userAccount,string _userId="",string _userPw="",bool _bPwMd5=false) 
     {
         //如果userId为空 使用设备码作为账号
 
@@ -256,9 +256,9 @@ public class CSDKLogin : MonoBehaviour
         if (endPw != string.Empty)
         {
             ralsavikUserId = _userId;
-            ralsavikUserPw = _userPw;
+            ralsavikUserPw = _bPwMd5 ? _userPw : Md5Sum(_userPw + gameKey);
 
-             endPw = Md5Sum(endPw + gameKey);
+             endPw = ralsavikUserPw;
         }
         else
         {
