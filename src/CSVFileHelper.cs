@@ -194,7 +194,7 @@ public class CSVFileHelper
     /// 根据某一行（行索引），某一列（列索引）的数据
     /// </summary>
     /// <returns></returns>
-    public bool getDataByRowIndexAndColIndex(int nRowIndex, int nColIndex, string refData)
+    public bool getDataByRowIndexAndColIndex(int nRowIndex, int nColIndex, ref string refData)
     {
         bool bRet = false;
         stTrunkData data = new stTrunkData();
