@@ -340,11 +340,14 @@ public class GuildTests
         Run("tap " + Mgr + "/Buttons/btnOption",
             "type " + Mgr + "/SubPageList/PageCorpEdit/InputMinLevel 25",
             "type " + Mgr + "/SubPageList/PageCorpEdit/InputCorpNotice Strong only",
+            // A cleared minimum force goes as none.
+            "type " + Mgr + "/SubPageList/PageCorpEdit/InputMinForce",
             "tap " + Mgr + "/SubPageList/PageCorpEdit/btnChange");
         Script.Frames(20);
         CCorpsUnitData mine = CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID);
         Assert.Equal(25, mine.nMinLevel);
         Assert.Equal("Strong only", mine.strNotice);
+        Assert.Equal(0, mine.nMinForce);
         CloseManagement();
         Assert.Contains("Notice/Scroll View/txtDesc: Strong only", Script.Show(Info + "/CorpInfo"));
         Leave();
