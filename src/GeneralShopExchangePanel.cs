@@ -232,13 +232,13 @@ public class GeneralShopExchangePanel : MonoBehaviour
 
     /// <summary>
     /// Checks the same things as IsCanBuy, but on a shortage it opens the gold or top-up panel
-    /// instead of failing silently. The purchase limit is applied here even when nBuyLimitType is
-    /// 0, unlike in IsCanBuy.
+    /// instead of failing silently. As in IsCanBuy, the purchase limit counts only when
+    /// nBuyLimitType is positive.
     /// </summary>
     void OnClickExchangeBtn(GameObject go)
     {
         int nBuyTimes = CData.shop.GetShopItemBuyTimes(saveItemConfig.nShopType, saveItemConfig.nID);
-        if (nBuyTimes >= saveItemConfig.nUseLimitNum)
+        if (saveItemConfig.nBuyLimitType > 0 && nBuyTimes >= saveItemConfig.nUseLimitNum)
         {
             return;
         }
