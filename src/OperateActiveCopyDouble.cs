@@ -65,10 +65,9 @@ public class OperateActiveCopyDouble : OperateActivePanelSubLayout
 			m_uiLabelTime.text = CConfig.CString.FormatStr("activeTimeTypePermanent");
 		else
 		{
-			string strTime = Utils.getMonthDayFormatTimeBySec(CData.playerInfo.nServerRunTime);
-			// The end is counted from the current server time, not from a stored start: now +
-			// nEndDay days + nEndTime seconds, e.g. 2 days and 3600 s give now + 176400.
-			int endTime = CData.playerInfo.nServerRunTime + m_activityType.nEndDay * 86400 + m_activityType.nEndTime;
+			// Start and end times come from the activity data, not from the current time.
+			string strTime = Utils.getMonthDayFormatTimeBySec(m_data.nStartTime);
+			int endTime = m_data.nOverTime;
 			strTime += " - ";
 			strTime += Utils.getMonthDayFormatTimeBySec(endTime);
 			m_uiLabelTime.text = strTime;
