@@ -139,18 +139,19 @@ public class MapRumourPanelSubItemRunBusiness : MapRumourPanelSubItemBase
 						m_awardRate = CConfig.Config.GetTradeAwardTimes(nowTradeInfo.nNewsLev);
 						// isRewset is set by a paid refresh, so the refresh effect plays only on
 						// the redraw that follows it.
+						bool isRefreshed = isRewset;
 						if (isRewset)
 						{
 							m_goResetEffect.SetActive(true);
 							isRewset = false;
 						}
-						// If a redraw gives the same rate as the last shown one, a tip reports it
-						// as unchanged; the first redraw compares against 0.
+						// If the redraw after a paid refresh gives the same rate as the last shown
+						// one, a tip reports it as unchanged; the first redraw compares against 0.
 						if (m_lastRate != m_awardRate)
 						{
 							m_lastRate = m_awardRate;
 						}
-						else
+						else if (isRefreshed)
 						{
 							CUIPanelContral.ShowTipByKey("city_trade_coin_rate_unchanged");
 						}
