@@ -96,8 +96,8 @@ public class LotteryGeneralPanelOne : MonoBehaviour
         {
             this.m_scriptLotteryResultNewGeneral.SetExceptionData();
         }
-        // The soul label sits at y -207 here and at -145 in the item layouts. The single-draw soul
-        // amount is used here, while the item layouts use the multi-draw amount.
+        // The soul label sits at y -207 here and at -145 in the item layouts; every layout shows the
+        // single-draw soul amount.
         this.m_labelSoul.transform.localPosition = new Vector3(0f, -207f, 0f);
         this.m_labelSoul.text = CConfig.CString.FormatStr("lottery_general_get_soul", new object[]
         {
@@ -140,7 +140,7 @@ public class LotteryGeneralPanelOne : MonoBehaviour
         this.m_labelSoul.transform.localPosition = new Vector3(0f, -145f, 0f);
         this.m_labelSoul.text = CConfig.CString.FormatStr("lottery_general_get_soul", new object[]
         {
-            CConfig.Config.luckDrawRoleMultiSoul
+            CConfig.Config.luckDrawRoleSingleSoul
         });
         this.m_goAgainBtn.SetActive(true);
         this.m_goSureBtn.SetActive(true);
@@ -163,7 +163,7 @@ public class LotteryGeneralPanelOne : MonoBehaviour
         this.m_labelSoul.transform.localPosition = new Vector3(0f, -145f, 0f);
         this.m_labelSoul.text = CConfig.CString.FormatStr("lottery_general_get_soul", new object[]
         {
-            CConfig.Config.luckDrawRoleMultiSoul
+            CConfig.Config.luckDrawRoleSingleSoul
         });
         this.m_goAgainBtn.SetActive(true);
         this.m_goSureBtn.SetActive(true);
