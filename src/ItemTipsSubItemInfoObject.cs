@@ -23,11 +23,16 @@ public class ItemTipsSubItemInfoObject : MonoBehaviour
     public void UpdateDisplay()
     {
         CreateUI();
+        // Stars, strength and quality are shown only for the items that set them below, so none is
+        // kept from the item this tip showed before.
+        m_goItemStar.SetActive(false);
+        m_labelStrengthLevel.text = string.Empty;
+        m_labelItemQuality.text = string.Empty;
 
         ItemTipsInfo nInfo = CGlobalData.nowShowTipsItemInfo;
 
-        // An owned item ID takes priority over a type ID; with neither positive, the labels are
-        // left unchanged.
+        // An owned item ID takes priority over a type ID; with neither positive, the name and type
+        // labels are left unchanged.
         if(nInfo.nItemID > 0)
         {
             CItemUnitData itemUnitData = CData.item.GetItemByID(nInfo.nItemID);
