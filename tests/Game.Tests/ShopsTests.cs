@@ -543,7 +543,8 @@ public class ShopsTests
     // The recruit screen's hero shop (config.csv 2052 opens it) lists shop_item.csv's heroes; one
     // the hero points reach is bought for its gold after the confirm page, one they don't is not offered.
     // The hero bought joins the heroes: owned in the shop, not greyed in the heroes' list. (The second
-    // account buys him, so that the first keeps ZhaoYun to recruit from his fragments; then back as the first.)
+    // account buys him, so that the first keeps ZhaoYun to recruit from his fragments; then back as the first,
+    // ZhaoYun taken back off the second's server record, so that the power race ranks the first above him again.)
     [Fact]
     public void BuyAHeroInTheGeneralShop()
     {
@@ -580,6 +581,7 @@ public class ShopsTests
         BackToCity();
         AccountTests.SignIn("test");
         Assert.Equal(10001, CData.playerInfo.nAccountID);
+        Player.Program.Server.Account("second").Heroes.RemoveAll(h => h.Partner == 104);
     }
 
     // The gold wheel (activity 57): a spin costs config.csv 353's gold; the needle stops on the
