@@ -1479,10 +1479,9 @@ public class CUIPanelContral {
         {
             CGlobalData.nowCityMasterRoleSelectCityID = CGlobalData.nowSelectCity.nID;
             CGlobalData.nowCityMastFightPosIndex = cityGurardIndex;
-            // The current default list is cleared in place rather than replaced, which also
-            // empties any list previously assigned to this field, such as a caller's guild war
-            // list. The field throws if it is null.
-            CGlobalData.roleBattleSelectPanelDefaultSelectRoles.Clear();
+            // A new empty list, so a list a caller handed the field before (the NMRQ fight roles)
+            // stays as it was.
+            CGlobalData.roleBattleSelectPanelDefaultSelectRoles = new System.Collections.Generic.List<long>();
 
             CGlobalData.roleBattleSelectPanelOpenModel = (int)CommonDefine.ROLE_BATTLE_SELECT_PANLE_OPEN_MODEL.ROLE_BATTLE_OPEN_CHALLENGE;
             CUIManager.singleton.DelayLoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_COMMON_ROLE_SELECT);
@@ -2336,12 +2335,7 @@ public class CUIPanelContral {
         CGlobalData.nowCommBuyNormalTotalCost = nTotalCost;
         CGlobalData.nowCommBuyPanelOKFunc = funcOKEvent;
 
-        // BUY_MONEY stores the buy type and cost but loads no panel, so ShowMoneyBuyTipPanel sets
-        // state only.
-        if (nModel != CommonDefine.COMM_BUY_TYPE.BUY_MONEY)
-        {
-            CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_COMM_BUY);
-        }
+        CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_COMM_BUY);
     }
 
     public static void ShowChangeNamePanel()

@@ -14,7 +14,7 @@ public class CityWorldTests
     const string Rumours = "MapRumourPanel(Clone)/PanelMain/GoMainScroll/Scroll View/Grid/0";
 
     // city_type.csv's cities on the world map (x, z in map units).
-    static readonly Vector3 Luoyang = new Vector3(8f, 0f, 0f), Changan = new Vector3(-8f, 0f, 4f), Xuchang = new Vector3(0f, 0f, 12f);
+    internal static readonly Vector3 Luoyang = new Vector3(8f, 0f, 0f), Changan = new Vector3(-8f, 0f, 4f), Xuchang = new Vector3(0f, 0f, 12f);
 
     static void GoOut()
     {
@@ -24,7 +24,7 @@ public class CityWorldTests
 
     // Out on the world map, taps on the ground toward the city, each a few steps ahead where the
     // screen shows it, the last on the city's ground: the player walks there and its menu opens.
-    static void WalkInto(Vector3 city)
+    internal static void WalkInto(Vector3 city)
     {
         if (CSceneManager.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
             GoOut();
@@ -52,7 +52,7 @@ public class CityWorldTests
     }
 
     // Closes the panels over the HUD and goes back from the world map to the city's normal view.
-    static void BackToCity()
+    internal static void BackToCity()
     {
         for (int i = 0; i < 4 && !CUIManager.singleton.IsUIPanelVisiableByID(1000); i++)
             Script.Tap("MainHUDMainTopPanel(Clone)/Container/btnReturn");

@@ -378,7 +378,18 @@ public class PveTests
         Assert.Contains("txtInfo/UICost/txtValue: 20", ShowWhen("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes", "txtValue: 20"));
         Assert.True(Script.Tap("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes/btnOK"));
         Assert.Contains("ActiveReset/txtTimes: Resets left: 1", ShowWhen(Main, "Resets left: 1"));
+        // The picker opened again starts from the team the fights kept (the one the result's "go on"
+        // sends); a garrison challenge's picker opened afterwards (Luoyang's second post) leaves it.
+        var team = new System.Collections.Generic.List<long>(CData.duplicate.lstNMRQFightRoleID);
+        Assert.NotEmpty(team);
+        Assert.True(Script.Run(new[] { "tap " + Main + "/Point1/BtnBattle", "wait BattleRoleSelectPanel", "frames 5", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnClose" }));
         BackFromActivity();
+        CityWorldTests.WalkInto(CityWorldTests.Luoyang);
+        Assert.True(Script.Run(new[] { "tap CityMainPanel(Clone)/MenuPanel/Buttons/BtnCityMaster", "wait CityBarrackPanel", "frames 5",
+            "tap CityBarrackPanel(Clone)/panel_main/generals_area/generals_item_1", "tap CityBarrackPanel(Clone)/panel_challenge/GoChallengeCity/btn_challenge",
+            "wait BattleRoleSelectPanel", "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnClose" }));
+        Assert.Equal(team, CData.duplicate.lstNMRQFightRoleID);
+        CityWorldTests.BackToCity();
     }
 
     [Fact]

@@ -240,6 +240,23 @@ public class ShopsTests
         Assert.Equal("You got 5000 coins.", TipPanel.s_strTipPanelTip);
         Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
+        // The day's purchases used up (fun_config.csv 2007's times at the VIP level): "+" opens the buy
+        // prompt (its VIP page) and buys nothing.
+        GameServer.Player me = Player.Program.Server.Player;
+        int used = me.CoinBuys;
+        me.CoinBuys = CConfig.FunConfig.GetVipFunConfigUnit(2007, CData.playerInfo.nVip).nFunTimes;
+        try
+        {
+            coins = CData.playerInfo.nMoney;
+            Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd", "wait MidasPanel", "frames 5",
+                "tap MidasPanel(Clone)/MainPanel/btnAddTime", "wait CommonBuyPanel" }));
+            Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "tap MidasPanel(Clone)/MainPanel/btnClose", "wait MainHUDMainPanel" }));
+            Assert.Equal(coins, CData.playerInfo.nMoney);
+        }
+        finally
+        {
+            me.CoinBuys = used;
+        }
     }
 
     // Recruit: the day's free single draw, one paid with the Recruit Token held (config.csv 2301),
