@@ -1303,8 +1303,8 @@ using System.Collections.Generic;
                 return;
             }
             // Rows are cleared before reloading. Fields set by UpdateValues keep their old values
-            // until a new row of the same type overwrites them, and the list-appending cases keep
-            // growing.
+            // until a new row of the same type overwrites them, and the cast-skill CD rows keep
+            // appending to their list.
             mapConfig.Clear();
             var mapData = m_CasvFilecell.mapData;
             foreach (var item in mapData)
@@ -2080,47 +2080,47 @@ using System.Collections.Generic;
                     }
                 case CONFIG_TYPE_ITEM_QUALITY_STRENGTH_TOP_1:
                     {
-                        // The key is the running count, so the four STRENGTH_TOP rows fill keys
-                        // 0..19 in the order they arrive, five per row. Loading the same rows
-                        // again keeps appending rather than replacing.
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData1);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData2);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData3);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData4);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData5);
+                        // The four STRENGTH_TOP rows fill keys 0..19, five per row, by type, so a
+                        // row loaded again (a server row) replaces its own five.
+                        disEquipStrengthMaxLevel[0] = unit.nData1;
+                        disEquipStrengthMaxLevel[1] = unit.nData2;
+                        disEquipStrengthMaxLevel[2] = unit.nData3;
+                        disEquipStrengthMaxLevel[3] = unit.nData4;
+                        disEquipStrengthMaxLevel[4] = unit.nData5;
                         break;
                     }
                 case CONFIG_TYPE_ITEM_QUALITY_STRENGTH_TOP_2:
                     {
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData1);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData2);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData3);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData4);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData5);
+                        disEquipStrengthMaxLevel[5] = unit.nData1;
+                        disEquipStrengthMaxLevel[6] = unit.nData2;
+                        disEquipStrengthMaxLevel[7] = unit.nData3;
+                        disEquipStrengthMaxLevel[8] = unit.nData4;
+                        disEquipStrengthMaxLevel[9] = unit.nData5;
                         break;
                     }
                 case CONFIG_TYPE_ITEM_QUALITY_STRENGTH_TOP_3:
                     {
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData1);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData2);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData3);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData4);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData5);
+                        disEquipStrengthMaxLevel[10] = unit.nData1;
+                        disEquipStrengthMaxLevel[11] = unit.nData2;
+                        disEquipStrengthMaxLevel[12] = unit.nData3;
+                        disEquipStrengthMaxLevel[13] = unit.nData4;
+                        disEquipStrengthMaxLevel[14] = unit.nData5;
                         break;
                     }
                 case CONFIG_TYPE_ITEM_QUALITY_STRENGTH_TOP_4:
                     {
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData1);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData2);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData3);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData4);
-                        disEquipStrengthMaxLevel.Add(disEquipStrengthMaxLevel.Count, unit.nData5);
+                        disEquipStrengthMaxLevel[15] = unit.nData1;
+                        disEquipStrengthMaxLevel[16] = unit.nData2;
+                        disEquipStrengthMaxLevel[17] = unit.nData3;
+                        disEquipStrengthMaxLevel[18] = unit.nData4;
+                        disEquipStrengthMaxLevel[19] = unit.nData5;
                         break;
                     }
                 case CONFIG_TYPE_LOTTERY_MAY_DROP:
                     {
-                        // Appended, not replaced. Each arrival of this row adds five more entries,
-                        // zeros included.
+                        // The row's five entries, zeros included, replace the ones a previous
+                        // arrival of this row gave.
+                        listLotteryMayDrop.Clear();
                         listLotteryMayDrop.Add(unit.nData1);
                         listLotteryMayDrop.Add(unit.nData2);
                         listLotteryMayDrop.Add(unit.nData3);
@@ -2130,6 +2130,7 @@ using System.Collections.Generic;
                     }
                 case CONFIG_TYPE_LOTTERY_MAY_DROP_EXTREME:
                     {
+                        listLotteryMayDropExtreme.Clear();
                         listLotteryMayDropExtreme.Add(unit.nData1);
                         listLotteryMayDropExtreme.Add(unit.nData2);
                         listLotteryMayDropExtreme.Add(unit.nData3);
@@ -2147,40 +2148,40 @@ using System.Collections.Generic;
                     }
                 case CONFIG_TYPE_ITEM_QUALITY_UPGRADE_LEV_BOTTOM_1:
                     {
-                        // This builds the same running-count layout as the strength caps: keys
-                        // 0..19, five per row, in arrival order.
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData1);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData2);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData3);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData4);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData5);
+                        // This builds the same layout as the strength caps: keys 0..19, five per
+                        // row, by type.
+                        disEquipUpgradeStarNeedLevel[0] = unit.nData1;
+                        disEquipUpgradeStarNeedLevel[1] = unit.nData2;
+                        disEquipUpgradeStarNeedLevel[2] = unit.nData3;
+                        disEquipUpgradeStarNeedLevel[3] = unit.nData4;
+                        disEquipUpgradeStarNeedLevel[4] = unit.nData5;
                         break;
                     }
                 case CONFIG_TYPE_ITEM_QUALITY_UPGRADE_LEV_BOTTOM_2:
                     {
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData1);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData2);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData3);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData4);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData5);
+                        disEquipUpgradeStarNeedLevel[5] = unit.nData1;
+                        disEquipUpgradeStarNeedLevel[6] = unit.nData2;
+                        disEquipUpgradeStarNeedLevel[7] = unit.nData3;
+                        disEquipUpgradeStarNeedLevel[8] = unit.nData4;
+                        disEquipUpgradeStarNeedLevel[9] = unit.nData5;
                         break;
                     }
                 case CONFIG_TYPE_ITEM_QUALITY_UPGRADE_LEV_BOTTOM_3:
                     {
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData1);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData2);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData3);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData4);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData5);
+                        disEquipUpgradeStarNeedLevel[10] = unit.nData1;
+                        disEquipUpgradeStarNeedLevel[11] = unit.nData2;
+                        disEquipUpgradeStarNeedLevel[12] = unit.nData3;
+                        disEquipUpgradeStarNeedLevel[13] = unit.nData4;
+                        disEquipUpgradeStarNeedLevel[14] = unit.nData5;
                         break;
                     }
                 case CONFIG_TYPE_ITEM_QUALITY_UPGRADE_LEV_BOTTOM_4:
                     {
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData1);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData2);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData3);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData4);
-                        disEquipUpgradeStarNeedLevel.Add(disEquipUpgradeStarNeedLevel.Count, unit.nData5);
+                        disEquipUpgradeStarNeedLevel[15] = unit.nData1;
+                        disEquipUpgradeStarNeedLevel[16] = unit.nData2;
+                        disEquipUpgradeStarNeedLevel[17] = unit.nData3;
+                        disEquipUpgradeStarNeedLevel[18] = unit.nData4;
+                        disEquipUpgradeStarNeedLevel[19] = unit.nData5;
 
                         break;
                     }
@@ -4361,13 +4362,13 @@ using System.Collections.Generic;
         {
             int nRet = 0;
 
-            // Keys are dense from 0 because they were added by count, so indexing by i from 0 to
-            // Count-1 finds every entry. The result is 0 when the table is empty.
-            for (int i = 0; i < disEquipStrengthMaxLevel.Count; ++i)
+            // Keys follow the rows' types, so a missing row leaves a gap; every value is read. The
+            // result is 0 when the table is empty.
+            foreach (int nLevel in disEquipStrengthMaxLevel.Values)
             {
-                if (disEquipStrengthMaxLevel[i] > nRet)
+                if (nLevel > nRet)
                 {
-                    nRet = disEquipStrengthMaxLevel[i];
+                    nRet = nLevel;
                 }
             }
 
@@ -4389,8 +4390,8 @@ using System.Collections.Generic;
 
         public CConfigUnitConfig GetCopyDouble(int nFunID)
         {
-            // This scans config types 240 upward for the row whose column 4 equals nFunID.
-            for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i < CONFIG_TYPE_COPY_DOUBLE_9; ++i)
+            // This scans config types 240 to 249 for the row whose column 4 equals nFunID.
+            for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i <= CONFIG_TYPE_COPY_DOUBLE_9; ++i)
             {
                 CConfigUnitConfig psData = GetConfigUnitByType(i);
                 if (psData != null && psData.nData4 == nFunID)
@@ -4410,7 +4411,7 @@ using System.Collections.Generic;
                 return 0;
             }
 
-            for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i < CONFIG_TYPE_COPY_DOUBLE_9; ++i)
+            for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i <= CONFIG_TYPE_COPY_DOUBLE_9; ++i)
             {
                 CConfigUnitConfig psData = GetConfigUnitByType(i);
                 if (psData != null && psData.nData4 == nFunID)
@@ -4430,7 +4431,7 @@ using System.Collections.Generic;
                 return 1;
             }
 
-            for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i < CONFIG_TYPE_COPY_DOUBLE_9; ++i)
+            for (int i = CONFIG_TYPE_COPY_DOUBLE_0; i <= CONFIG_TYPE_COPY_DOUBLE_9; ++i)
             {
                 CConfigUnitConfig psData = GetConfigUnitByType(i);
                 if (psData != null && psData.nData4 == nFunID)
