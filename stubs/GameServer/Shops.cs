@@ -722,6 +722,7 @@ namespace GameServer
                 gained = each * times;
                 ChangeMoney(gained);
                 p.CoinBuys += times;
+                Send(ShopMsg.Action, new MsgWriter().Byte(ShopMsg.ActionFunTimes).Int(49).Int(p.CoinBuys));
             }
             else if (op == 2)
             {

@@ -241,15 +241,18 @@ public class ShopsTests
         Assert.True(Script.Tap("MidasPanel(Clone)/MainPanel/btnClose"));
         Assert.True(Script.Wait("MainHUDMainPanel"));
         // The day's purchases used up (fun_config.csv 2007's times at the VIP level): "+" opens the buy
-        // prompt (its VIP page) and buys nothing.
+        // prompt on its VIP page and buys nothing.
         GameServer.Player me = Player.Program.Server.Player;
         int used = me.CoinBuys;
-        me.CoinBuys = CConfig.FunConfig.GetVipFunConfigUnit(2007, CData.playerInfo.nVip).nFunTimes;
         try
         {
+            Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd", "wait MidasPanel", "frames 5" }));
+            for (int i = used; i < CConfig.FunConfig.GetVipFunConfigUnit(2007, CData.playerInfo.nVip).nFunTimes; i++)
+                Assert.True(Script.Run(new[] { "tap MidasPanel(Clone)/MainPanel/btnOK", "frames 10" }));
+            CityFixture.Until(() => GameObject.Find("MidasPanel(Clone)/MainPanel/btnAddTime") != null);
             coins = CData.playerInfo.nMoney;
-            Assert.True(Script.Run(new[] { "tap MainHUDMainPanel(Clone)/TopContainer/Money/BtnAdd", "wait MidasPanel", "frames 5",
-                "tap MidasPanel(Clone)/MainPanel/btnAddTime", "wait CommonBuyPanel" }));
+            Assert.True(Script.Run(new[] { "tap MidasPanel(Clone)/MainPanel/btnAddTime", "wait CommonBuyPanel" }));
+            Assert.Null(GameObject.Find("CommonBuyPanel(Clone)/MainPanel/PanelHasTimes"));
             Assert.True(Script.Run(new[] { "tap CommonBuyPanel(Clone)/MainPanel/PanelBackground/btnClose", "tap MidasPanel(Clone)/MainPanel/btnClose", "wait MainHUDMainPanel" }));
             Assert.Equal(coins, CData.playerInfo.nMoney);
         }
