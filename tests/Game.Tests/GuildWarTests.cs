@@ -647,6 +647,8 @@ public class GuildWarTests
         CityFixture.Until(() => CData.guildwar.GetMyGuardByTowerID(0) == null || CData.guildwar.GetMyGuardByTowerID(0).nStats == 0);
         CGuildWarSubTowerGuardData mine = CData.guildwar.GetMyGuardByTowerID(0);
         Assert.True(mine == null || mine.nStats == 0);
+        // The gate's new holder comes in the server's next message, which may land frames after the teams'.
+        CityFixture.Until(() => CData.guildwar.GetTowerBriefInfo(0).n64CorpsID == (mine == null ? 30001 : CData.playerInfo.nCorpsID));
         Assert.Equal(mine == null ? 30001 : CData.playerInfo.nCorpsID, CData.guildwar.GetTowerBriefInfo(0).n64CorpsID);
         Run("tap " + Bf + "/BtnClose", "frames 5");
         LeaveBattlefieldAndDisband();
