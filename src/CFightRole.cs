@@ -6868,7 +6868,7 @@ public class CFightRole : CStageActivityUnit
 	}
 
 	// Sides of a role (roleFront): 0 is none/any side (CFightStage's lookups), 1 the player's side,
-	// 2 the enemy (CFightStage.4: the pursued enemy is front 2).
+	// 2 the enemy (CFightStage.SetRoleUnderSkillAttack: the pursued enemy is front 2).
 	public enum ROLE_IN_BATTLE_COMP
 	{
 		SELF_COMP = 1,
