@@ -1,4 +1,4 @@
-// Account, settings and common screens, from the city as a user reaches them (issue: account and settings).
+// Account, settings and common screens, from the city as a user reaches them.
 using System.Linq;
 using Player;
 using Xunit;

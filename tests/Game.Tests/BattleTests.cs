@@ -805,7 +805,7 @@ public class BattleTests
         BackToCity();
     }
 
-    // B3's check in the eight-gate maze (a type 5 fight): leaving asks first with the game's
+    // Leaving's check in the eight-gate maze (a type 5 fight): leaving asks first with the game's
     // warning; once confirmed the fight is lost and the maze's road is as it was.
     [Fact]
     public void MazeFightIsLeftOnlyAfterTheWarning()

@@ -99,7 +99,7 @@ public class CityWorldTests
         Assert.NotNull(Script.Show(Hud + "/BottomRightContainer/BtnMain"));
     }
 
-    // A1's check: below the world's level (fun_open.csv 1010: 5; a lower level sends the whole open
+    // The world's check: below its level (fun_open.csv 1010: 5; a lower level sends the whole open
     // list) the main button shows the world's picture (BigWorldPanel) and does not go out; the level
     // is put back.
     [Fact]

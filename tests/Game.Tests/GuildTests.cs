@@ -321,7 +321,7 @@ public class GuildTests
         Assert.Equal(3, CData.corps.GetMyPosition());
         Assert.Equal(heir, CData.corps.GetCorpInfoByID(CData.playerInfo.nCorpsID).strMasterName);
         CloseManagement();
-        // A member has no management (job 10: the leader's alone).
+        // A member has no management (the leader's alone).
         Assert.Null(Script.Show(Info + "/CorpInfo/btnCorpManage"));
         Leave();
     }
@@ -728,7 +728,7 @@ public class GuildTests
         return task;
     }
 
-    // Job 18: a member's guild task (task_template.csv type 6) finished at once for gold (config.csv
+    // A member's guild task (task_template.csv type 6) finished at once for gold (config.csv
     // 75: 20 gold, three tasks a day); its reward (award_config.csv) is paid and the next task shows.
     [Fact]
     public void AMemberFinishesAGuildTaskAtOnceForGold()
@@ -750,7 +750,7 @@ public class GuildTests
         Leave();
     }
 
-    // Job 18: on a new day a member's first guild task (task_template.csv 6101) asks for stage 1-2's
+    // On a new day a member's first guild task (task_template.csv 6101) asks for stage 1-2's
     // fight: its go button fights the stage, the fight won does it; back on the task page the award
     // button hands it in (1418 op 1) for its reward (award_config.csv: 1500 coins) and the next task
     // shows. The day turns again after: the guild's tasks start over.
@@ -784,7 +784,7 @@ public class GuildTests
         }
     }
 
-    // Job 18: on a new day a member does all three of the day's guild tasks (config.csv 75) at once
+    // On a new day a member does all three of the day's guild tasks (config.csv 75) at once
     // for gold: the task page then shows no task, only its label that the day's tasks are done. The
     // day turns again after: the guild's tasks start over.
     [Fact]
@@ -814,9 +814,9 @@ public class GuildTests
         }
     }
 
-    // Jobs 18 and 19's checks: at level 15 (fun_open.csv: the guild 4018 opens at 15, its tasks 5003
+    // The guild tasks' and grounds' checks: at level 15 (fun_open.csv: the guild 4018 opens at 15, its tasks 5003
     // at 16, the grounds' bonfire 1016 at 20; a lower level sends the whole open list) a member's task
-    // tab and grounds button tell when they open. Job 1's check has no message: at 14 the HUD hides
+    // tab and grounds button tell when they open. The guild's own check has no message: at 14 the HUD hides
     // the guild button. The level is put back (its windows closed).
     [Fact]
     public void BelowTheirLevelsTheGuildsTasksAndGroundsTellWhenTheyOpen()
@@ -850,7 +850,7 @@ public class GuildTests
         Assert.NotNull(UnityEngine.GameObject.Find(BtnCorp));
     }
 
-    // Job 21: in Wolves' grounds the guild boss (config.csv 259: Dong Zhuo, 100000 life) stands up;
+    // In Wolves' grounds the guild boss (config.csv 259: Dong Zhuo, 100000 life) stands up;
     // the boss button walks the role to it and its panel shows its life left and the members'
     // damage; an inspiration for gold (config.csv 257: 20 gold, +10%); then he fights it (1056 op 4:
     // his stages' line-up for 20 s, duplicate_type.csv 500040): the result tells his heroes' damage
@@ -930,7 +930,7 @@ public class GuildTests
         Run("tap " + CityFixture.RowWith("ChatListItem(Clone)", "any guild for me?") + "/OtherFace", "wait PlayerOperaPanel");
     }
 
-    // Job 6: a member invites a player without a guild from his world chat line (Ma Chao, no guild
+    // A member invites a player without a guild from his world chat line (Ma Chao, no guild
     // member's id); a second invitation is refused: the guild invited him already.
     [Fact]
     public void AMemberInvitesAPlayerFromHisChatLine()
@@ -1021,7 +1021,7 @@ public class GuildTests
 
     const string ResBoss = "CorpResBossPanel(Clone)/MainInfoPanel/ScoreRank";
 
-    // Job 22: the resource boss's panel (its life, the resource war's ranking, 1484); the member
+    // The resource boss's panel (its life, the resource war's ranking, 1484); the member
     // fights it (op 3) with his line-up: the result tells his damage and the points it won (op 13),
     // the boss (1000 life) falls (op 4) and leaves the world, and its panel tells the war is over.
     [Fact]
@@ -1047,7 +1047,7 @@ public class GuildTests
         Player.Program.Server.FindGuild(7001).ResBossLife = -1;
     }
 
-    // Job 23: from the boss's panel the member challenges a player of another guild (1486: those
+    // From the boss's panel the member challenges a player of another guild (1486: those
     // he may fight, by points; 1481 op 5, the fight duplicate_type.csv 600201, type 27) and beats
     // him: the result tells the points won (op 8, a tenth of the rival's 300), his log holds them.
     [Fact]
@@ -1090,7 +1090,7 @@ public class GuildTests
         return int.Parse(number.Match(Script.Show(path) ?? "").Groups[1].Value);
     }
 
-    // Job 23's rankings and cooldown: a won challenge adds its points to the member's score and his
+    // The challenge's rankings and cooldown: a won challenge adds its points to the member's score and his
     // guild's (1484/1485: his rank and score, the rows by points), and the next challenge waits for
     // config.csv 909's cooldown (1019): its button gives way to the countdown. (An earlier test's
     // challenge has cooled down: the server's cooldown set over first; the second rival, Rival3, is
@@ -1139,7 +1139,7 @@ public class GuildTests
         Player.Program.Server.Player.ResUserCDEnd = 0;
     }
 
-    // Job 5: a member of Wolves invited by two other guilds: taking one sends nothing (he is in a
+    // A member of Wolves invited by two other guilds: taking one sends nothing (he is in a
     // guild already); one key declines them all, and the message button goes.
     [Fact]
     public void AMemberCannotTakeAnInvitationAndDeclinesThemAllAtOnce()
@@ -1188,7 +1188,7 @@ public class GuildTests
         Assert.Equal(open, CData.guildwar.CheckGuildWarActivityOpen());
     }
 
-    // Jobs 16 and 15: while the siege is open a member of Wolves may neither impeach its absent
+    // While the siege is open a member of Wolves may neither impeach its absent
     // leader nor quit.
     [Fact]
     public void WhileTheSiegeIsOpenAMemberNeitherImpeachesNorQuits()
@@ -1215,7 +1215,7 @@ public class GuildTests
         Leave();
     }
 
-    // Jobs 15, 9 and 11: a leader with a member may not disband the guild; while the siege is open
+    // A leader with a member may not disband the guild; while the siege is open
     // he may neither kick the member nor open the management.
     [Fact]
     public void ALeaderWithAMemberNeitherDisbandsNorWhileTheSiegeIsOpenKicksOrManages()

@@ -12,7 +12,7 @@ public class GuildWarTests
     const string Rank = "CorpBattleScoreRankPanel(Clone)/PanelMain/";
     const string Cell = "ScoreList/GameObject/0/0/";
 
-    // Job 18: the world view's ranking button; the resource war's guild and player pages, then the
+    // The world view's ranking button; the resource war's guild and player pages, then the
     // guild war's castle holders (dict_corp_war.csv names, the server's castle list) and player scores.
     [Fact]
     public void SeeGuildWarAndResourceWarRankings()
@@ -106,7 +106,7 @@ public class GuildWarTests
         Assert.Null(Script.Show(Gwp));
     }
 
-    // Job 1: a member opens the siege map from the guild's events; the castles of dict_corp_war.csv
+    // A member opens the siege map from the guild's events; the castles of dict_corp_war.csv
     // are on it; a castle tapped shows its holder and the guilds at war on it (the server's castles).
     [Fact]
     public void AMemberSeesTheSiegeMapAndACastlesHolder()
@@ -121,14 +121,14 @@ public class GuildWarTests
         string info = Script.Show(Gwp + "/TextureMap/PanelInfo");
         Assert.Contains("Info/CityInfo/LabelGuild: [ff3131]Wei", info);
         Assert.Contains("Info/CorpsInfo/LabelGuild_1: Shu", info);
-        // A plain member declares no war (job 2's check).
+        // A plain member declares no war.
         Assert.Contains("Info/LabelTip: Only the guild's leader or deputy declares war.", info);
         Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Gwp + "/TextureMap/3", "frames 10");
         Assert.Contains("Info/CityInfo/LabelLevel: Great city", Script.Show(Gwp + "/TextureMap/PanelInfo"));
         LeaveToCity();
     }
 
-    // Job 4: the siege map's rewards button; each city size's page lists the ranks' rewards
+    // The siege map's rewards button; each city size's page lists the ranks' rewards
     // (award_config.csv types 91-93).
     [Fact]
     public void AMemberReadsTheSiegeRewardsOfEachCitySize()
@@ -150,7 +150,7 @@ public class GuildWarTests
         LeaveToCity();
     }
 
-    // Job 3's refusal: a member of a guild that holds no castle and has declared war on none is
+    // Entering the battlefield refused: a member of a guild that holds no castle and has declared war on none is
     // told so at the battle button (the server's castle list: Wolves hold none).
     [Fact]
     public void AGuildWithoutACastleCannotEnterTheBattlefield()
@@ -163,7 +163,7 @@ public class GuildWarTests
         LeaveToCity();
     }
 
-    // Job 2: the leader of a guild he founds declares war on a small city (dict_corp_war.csv level 1)
+    // The leader of a guild he founds declares war on a small city (dict_corp_war.csv level 1)
     // from its info; the castle's info then shows the guild among those at war on it and the siege
     // map names it the guild's target, and its battle button waits for the siege to open.
     // Disbanding the guild ends its declaration.
@@ -176,7 +176,7 @@ public class GuildWarTests
         string info = Script.Show(Gwp + "/TextureMap/PanelInfo");
         Assert.Contains("LabelTip: Your guild has declared war on this castle.", info);
         Assert.Contains("LabelGuild_2: Eagles", info);
-        // Job 3's check: with a target the battle button waits for the siege to open
+        // With a target the battle button waits for the siege to open
         // (dict_fix_activity.csv's window for it, 03:30-03:32, is not now: while open, the guild's
         // members could neither quit nor be managed); its battle panel stays closed.
         Run("tap " + Gwp + "/TextureMap/PanelInfo/BtnClose", "tap " + Gwp + "/PanelBtn/BtnBattle");
@@ -186,7 +186,7 @@ public class GuildWarTests
         DisbandToCity();
     }
 
-    // The player founds Eagles and, its leader, declares war on Luoyang from the siege map (job 2);
+    // The player founds Eagles and, its leader, declares war on Luoyang from the siege map;
     // the siege map stays open.
     static void FoundAGuildAtWarOnLuoyang()
     {
@@ -233,7 +233,7 @@ public class GuildWarTests
         Assert.Equal(0, CData.guildwar.nCorpTargetCastleID);
     }
 
-    // Job 3: while the siege is open (the server's clock moved into dict_fix_activity.csv's window
+    // While the siege is open (the server's clock moved into dict_fix_activity.csv's window
     // for the guild war, for this test only), the leader of a guild at war on Luoyang takes the
     // siege map's battle button: the battle panel names the castle; its battle button enters the
     // castle's battlefield (dict_corp_war.csv's map 4001, map.csv type 4), whose screen asks who
@@ -271,7 +271,7 @@ public class GuildWarTests
         DisbandToCity();
     }
 
-    // Job 3 for a member who joins later: the siege is the guild's, not one account's. The player
+    // Entering the battlefield for a member who joins later: the siege is the guild's, not one account's. The player
     // founds Eagles, declares war on Luoyang and lets anyone join (the guild's settings); the second
     // account joins Eagles: its siege map names Luoyang the guild's target, and while the siege is
     // open his battle button opens Luoyang's battle panel, whose button enters its battlefield (the
@@ -334,8 +334,8 @@ public class GuildWarTests
 
     const string Ghud = "GuildWarHUDMainPanel(Clone)";
 
-    // The leader of Eagles, at war on Luoyang, enters its battlefield while the siege is open (job 3's
-    // steps); the screen has asked who holds the towers. (Or, for job 16, the player has not seen the
+    // The leader of Eagles, at war on Luoyang, enters its battlefield while the siege is open (the entry's
+    // steps); the screen has asked who holds the towers. (Or, for the guide's tests, the player has not seen the
     // guild war's guide yet: the server's guide flag, for that test only.)
     static void EnterLuoyangBattlefield(bool guideUnseen = false)
     {
@@ -350,7 +350,7 @@ public class GuildWarTests
         Assert.Equal(1, CGlobalData.nGuildWarCastleID);
     }
 
-    // Back to the world by the battlefield's quit button (job 17), the siege closed, the guild disbanded.
+    // Back to the world by the battlefield's quit button, the siege closed, the guild disbanded.
     static void LeaveBattlefieldAndDisband()
     {
         Run("tap " + Ghud + "/TopLeftContainer/BtnQuit", "wait MainHUDMainPanel");
@@ -361,7 +361,7 @@ public class GuildWarTests
         DisbandToCity();
     }
 
-    // Job 10: the battlefield's info button lists the castle's seven towers by size, each with its
+    // The battlefield's info button lists the castle's seven towers by size, each with its
     // holder and the heroes on guard (1063 for each tower).
     [Fact]
     public void TheTowerOverviewShowsEachTowersHolderAndGuards()
@@ -397,7 +397,7 @@ public class GuildWarTests
         Assert.Null(Script.Show("GuildWarSubBattleInfoPanel(Clone)"));
     }
 
-    // Job 6: the leader walks to the East gate, which no team guards, and stations a team of one of
+    // The leader walks to the East gate, which no team guards, and stations a team of one of
     // his heroes on it (1054 his heroes' life, 1064 the team): the gate becomes his guild's, with his
     // team on it (1063 type 3).
     [Fact]
@@ -416,7 +416,7 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // On a tower's screen the player picks his first hero for a team and stations it (job 6).
+    // On a tower's screen the player picks his first hero for a team and stations it.
     static void StationATeam()
     {
         Run("tap " + Bf + "/BtnSelectRole", "wait BattleRoleSelectPanel", "frames 5",
@@ -424,7 +424,7 @@ public class GuildWarTests
             "tap BattleRoleSelectPanel(Clone)/PanelMain/BtnOK", "frames 20");
     }
 
-    // Job 8: the player withdraws his team from the East gate on its defenders' page (1064 withdraw,
+    // The player withdraws his team from the East gate on its defenders' page (1064 withdraw,
     // the team gone in 1063 type 3); with no team there the button tells him so.
     [Fact]
     public void APlayerWithdrawsHisTeamFromATower()
@@ -441,7 +441,7 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 9: with a team on the East gate (his guild took it) and one attacking the North gate (Wei's),
+    // With a team on the East gate (his guild took it) and one attacking the North gate (Wei's),
     // the army button lists the player's teams (1063 type 2) once his heroes' life is known (1054 type
     // 3): the attack tab first, with the North gate's team; the defence tab, with the East gate's.
     [Fact]
@@ -472,7 +472,7 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 13: on the battlefield the siege's timer asks for the war's scores (1065); the screen's
+    // On the battlefield the siege's timer asks for the war's scores (1065); the screen's
     // scoreboard lists the leading guilds (the holder Wei, Shu) and the player's guild, third; its
     // button opens the full scoreboard, the guilds by score and the players by rank (1068). A minute
     // into the siege by the server's clock Wei's seven towers give their points (config.csv: 10 a
@@ -512,7 +512,7 @@ public class GuildWarTests
     const string Map = "GuildWarSubMapPanel(Clone)";
 
     // The leader opens the battlefield's map from the minimap, taps the Great hall (Wei's) and orders
-    // his guild to attack it (job 11); the map stays open.
+    // his guild to attack it; the map stays open.
     static void OrderAnAttackOnTheGreatHall()
     {
         Run("tap " + Ghud + "/TopRightContainer/MiniMap", "wait GuildWarSubMapPanel", "frames 10",
@@ -525,7 +525,7 @@ public class GuildWarTests
             Script.Frames(5);
     }
 
-    // Job 11: the leader's order (1061 op 4) is the guild's when the towers' holders are asked again
+    // The leader's order (1061 op 4) is the guild's when the towers' holders are asked again
     // (1067): the map marks the tower.
     [Fact]
     public void ALeaderOrdersAnAttackOnATower()
@@ -538,7 +538,7 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 12: after the leader's order the screen's attack order button shows; it opens the order,
+    // After the leader's order the screen's attack order button shows; it opens the order,
     // which names the tower; the mask closes it.
     [Fact]
     public void APlayerReadsHisGuildsOrder()
@@ -554,7 +554,7 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 12's defend order: the leader's team takes the East gate (job 6) and he orders his guild
+    // The defend order: the leader's team takes the East gate and he orders his guild
     // to defend it from the map (1061 op 4, flag 2 on his guild's tower); the screen's defend order
     // button opens the order, which names the gate.
     [Fact]
@@ -577,7 +577,7 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 14: a team stationed on the unguarded East gate takes it from Wei; the battlefield is told
+    // A team stationed on the unguarded East gate takes it from Wei; the battlefield is told
     // (1069): the screen's reports and the reports panel's pages (all, mine) show it.
     [Fact]
     public void APlayerReadsTheBattleReports()
@@ -598,7 +598,7 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 15: the siege's window ends by the server's clock while the leader is on the battlefield:
+    // The siege's window ends by the server's clock while the leader is on the battlefield:
     // the war's result comes (1066: Wei, with the most points, keeps Luoyang) and the screen's timer
     // opens it; its mask takes him back to the world.
     [Fact]
@@ -622,7 +622,7 @@ public class GuildWarTests
         DisbandToCity();
     }
 
-    // Job 7: the leader walks to the North gate, which XuChu (Wei) guards, stations a team there (one
+    // The leader walks to the North gate, which XuChu (Wei) guards, stations a team there (one
     // of its attackers) and attacks (1061 op 2): both teams are under attack (1063 type 3); attacking
     // again, or withdrawing the fighting team (1064 refusal 3), is refused; the fight ends by itself.
     // XuChu's team, put out by a won fight, is given back for the other tests.
@@ -660,7 +660,7 @@ public class GuildWarTests
         }
     }
 
-    // Job 16: a player who has not seen the guild war's guide gets it on entering the battlefield; its
+    // A player who has not seen the guild war's guide gets it on entering the battlefield; its
     // close button closes it (the client keeps it seen).
     [Fact]
     public void AFirstTimerSeesTheGuildWarGuide()
@@ -681,7 +681,7 @@ public class GuildWarTests
         LeaveBattlefieldAndDisband();
     }
 
-    // Job 16 for the stand-in's "second", who starts without the guide's flag: the guide shows on his
+    // The guide for the stand-in's "second", who starts without the guide's flag: the guide shows on his
     // first entry to the battlefield and, closed, not on his next after logging in again (the server
     // holds it seen since his entry); his flag unset again, then back as the first account.
     [Fact]
@@ -706,7 +706,7 @@ public class GuildWarTests
 
     const string Gift = "CorpMainPanel(Clone)/MainPanel/PageCorpGift/GiftButtonList/ScrollView/";
 
-    // Job 1's checks: at level 20 (the guild war opens at 28, fun_open.csv) the guild's events page
+    // The siege map's checks: at level 20 (the guild war opens at 28, fun_open.csv) the guild's events page
     // tells when the guild war opens and shows no button to the siege map; at 15 (the guild's events
     // open at 18) the events tab tells when it opens. The level is put back (its windows closed).
     [Fact]
@@ -735,7 +735,7 @@ public class GuildWarTests
         CityFixture.LevelWindowsClosed(30, 4024);
     }
 
-    // Job 2's check: while the siege runs no war is declared: the leader of a guild with no target
+    // The declaration's check: while the siege runs no war is declared: the leader of a guild with no target
     // finds Luoyang's declare button grey, and a tap tells him the siege has begun.
     [Fact]
     public void NoWarIsDeclaredWhileTheSiegeRuns()
@@ -784,7 +784,7 @@ public class GuildWarTests
         LeaveToCity();
     }
 
-    // Job 3 from a castle's info, and the battle panel's two sides: a member of Wolves, which hold
+    // Entering the battlefield from a castle's info, and the battle panel's two sides: a member of Wolves, which hold
     // Xuchang and are at war on Luoyang, takes Xuchang's join button while the siege is open: the
     // battle panel defends Xuchang; its attack tab turns it to Luoyang, its defend tab back.
     [Fact]
@@ -809,7 +809,7 @@ public class GuildWarTests
         LeaveWolvesAtWar();
     }
 
-    // Job 3's check of teams elsewhere: a member of Wolves (holding Xuchang, at war on Luoyang)
+    // The battlefield entry's check of teams elsewhere: a member of Wolves (holding Xuchang, at war on Luoyang)
     // enters Luoyang's battlefield from the battle panel's attack tab and stations a team on the East
     // gate; back on the siege map (his teams asked for: 1063 type 2), Xuchang's defence is refused.
     [Fact]
@@ -834,7 +834,7 @@ public class GuildWarTests
         LeaveWolvesAtWar();
     }
 
-    // Job 11's check, and its go button: on Luoyang's battlefield a plain member of Wolves (at war on
+    // The attack order's check, and its go button: on Luoyang's battlefield a plain member of Wolves (at war on
     // it) cannot order an attack on the Great hall (the order popup says who can); its go button
     // walks him to the tower, whose screen opens.
     [Fact]
@@ -859,7 +859,7 @@ public class GuildWarTests
         LeaveWolvesAtWar();
     }
 
-    // Job 6's checks: Wei's teams take the South gate's two places: the leader's select button
+    // Stationing's checks: Wei's teams take the South gate's two places: the leader's select button
     // says so and opens no picker; on the East gate the picker's OK with no hero asks for one.
     [Fact]
     public void NoTeamIsStationedOnAFullTowerOrWithoutAHero()

@@ -1,4 +1,4 @@
-// Tasks and growth, from the city as a user reaches them (issue: tasks and growth).
+// Tasks and growth, from the city as a user reaches them.
 using Player;
 using Xunit;
 
@@ -399,7 +399,7 @@ public class TasksTests
 
     // An action task of a fight (task_template require type 400: stage 1-1): "go" walks the hero to
     // it, the stage is fought and won, the board comes back with the task done (the server's act 2);
-    // its reward is handed in once action points enough are bought (B4's check). (The board shows
+    // its reward is handed in once action points enough are bought (the hand-in's check). (The board shows
     // four tasks: this one is offered first, then taken off.)
     [Fact]
     public void FightForAnActionTask()
@@ -729,7 +729,7 @@ public class TasksTests
         Assert.True(Script.Run(new[] { "tap MainHUDMainTopPanel(Clone)/Container/btnReturn", "wait MainHUDMainPanel" }));
     }
 
-    // Job B7: the HUD's task button opens the daily tasks (their list, 1420 type 3, and the score,
+    // The HUD's task button opens the daily tasks (their list, 1420 type 3, and the score,
     // 1418 act 3): a row each; the done one's reward is claimed (1418 act 1: award_config type 5, its
     // coins and score) and it goes last; the score's first box (type 6) is then opened for its gold.
     [Fact]
@@ -758,7 +758,7 @@ public class TasksTests
         Assert.Null(UnityEngine.GameObject.Find("DayTaskMainPanel(Clone)"));
     }
 
-    // Job B7's go button: the month card's daily task (task_template.csv 3002, require type 108),
+    // The daily tasks' go button: the month card's daily task (task_template.csv 3002, require type 108),
     // not done, goes to the recharge screen, where the card is bought (CTaskData.jumpToActionDic).
     [Fact]
     public void ADailyTasksGoButtonOpensItsPanel()
