@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucAction, int nData, int nDataAdd)
         {
-            if (Init(1011) == false)
+            if (Init((short)MSGID_TYPE.MSG_ACTION) == false)
             {
                 return false;
             }

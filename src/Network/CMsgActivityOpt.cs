@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create(byte nType, int nActiveTypeID, int nTimes)
 		{
-			if (Init(1435) == false) {
+			if (Init((short)MSGID_TYPE.MSG_ACTIVITY_OPT) == false) {
 				return false;
 			}
 			WriteByte(nType);

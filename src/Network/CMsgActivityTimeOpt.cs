@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1469)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_ACTIVE_START_TIME)) {
 				return false;
 			}
 			return true;

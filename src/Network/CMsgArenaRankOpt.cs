@@ -12,7 +12,7 @@ namespace Network
 		}
 		public bool Create(byte ucActType, long accountID, int nRank = 0, int nData = 0, long[] n64GeneralsIDs = null)
 		{
-			if (Init(1015) == false) {
+			if (Init((short)MSGID_TYPE.MSG_ARENA_RANK_OPT) == false) {
 				return false;
 			}
 			WriteByte(ucActType);

@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create( byte ucWallowCheck, int nAwardType )
 		{
-			if (Init(1027) == false) {
+			if (Init((short)MSGID_TYPE.MSG_AWARD_COMMON_PRIZE) == false) {
 				return false;
 			}
 			WriteByte(ucWallowCheck);
@@ -40,7 +40,7 @@ namespace Network
 		/// </summary>
 		public bool Create()
 		{
-			if (Init(1426) == false) {
+			if (Init((short)MSGID_TYPE.MSG_QUERY_ARMY_INFO) == false) {
 				return false;
 			}
 			return true;
@@ -63,7 +63,7 @@ namespace Network
 		/// </summary>
 		public bool Create( byte ucActType, int nArmyTypeID )
 		{
-			if (Init(1427) == false) {
+			if (Init((short)MSGID_TYPE.MSG_ARMY_OPT) == false) {
 				return false;
 			}
 			WriteByte(ucActType);
@@ -88,7 +88,7 @@ namespace Network
 		/// </summary>
 		public bool Create()
 		{
-			if (Init(1452) == false) {
+			if (Init((short)MSGID_TYPE.MSG_QUERY_ARMY_SCIENCE_INFO) == false) {
 				return false;
 			}
 			return true;

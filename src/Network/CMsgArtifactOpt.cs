@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create (byte ucAction, int nData1, int nData2 = 0, int nData3 = 0)
 		{
-			if (Init(1506) == false) {
+			if (Init((short)MSGID_TYPE.MSG_ARTIFACT_OPT) == false) {
 				return false;
 			}
 			WriteByte(ucAction);

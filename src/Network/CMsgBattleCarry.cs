@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(int nBattleID)
         {
-            if (Init(2100) == false)
+            if (Init((short)MSGID_TYPE.MSG_BATTLE_CARRY) == false)
             {
                 return false;
             }

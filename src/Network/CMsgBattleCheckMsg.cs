@@ -15,7 +15,7 @@ namespace Network
         }
         public bool Create(int nBattleID, int nTime, int nRandomData, long nWinnerID,byte budokaiStep1,byte budokaiStep2,byte budokaiStep3,int nTotalAmout, List<ST_GENERALS_UNIT> lstRole)
         {
-			if (Init(2002) == false) {
+			if (Init((short)MSGID_TYPE.MSG_BATTLE_CHECK_MSG) == false) {
                 return false;
             }
             WriteInt(nBattleID);

@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(int nBattleID, int time, int crit, int attackIndex, long attackID, long targetID, int damage)
         {
-            if (Init(2003) == false)
+            if (Init((short)MSGID_TYPE.MSG_BATTLE_NORMAL_ATTACK) == false)
             {
                 return false;
             }

@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(int actType, int nBattleID, long roleID, int skillID)
         {
-            if (Init(2006) == false)
+            if (Init((short)MSGID_TYPE.MSG_BATTLE_OTHER_OPT) == false)
             {
                 return false;
             }

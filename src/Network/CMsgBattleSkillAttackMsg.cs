@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(int nBattleID, int time, int skillID, int crit, int attackIndex, long attackID, long targetID, int damage, int cure)
         {
-            if (Init(2004) == false)
+            if (Init((short)MSGID_TYPE.MSG_BATTLE_SKILL_ATTACK) == false)
             {
                 return false;
             }

@@ -23,7 +23,7 @@ namespace Network
         }
         public bool Create(byte actType, int nBattleID, int id, int statusID, long attackID, long targetID, int data,int skillID)
         {
-            if (Init(2005) == false)
+            if (Init((short)MSGID_TYPE.MSG_BATTLE_STATUS) == false)
             {
                 return false;
             }

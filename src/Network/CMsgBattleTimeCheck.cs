@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create(int nBattleID, List<ST_GENERALS_UNIT> lstSkill)
 		{
-			if (Init(2008) == false) {
+			if (Init((short)MSGID_TYPE.MSG_BATTLE_TIME_CHECK_MSG) == false) {
 				return false;
 			}
 			WriteInt(nBattleID);

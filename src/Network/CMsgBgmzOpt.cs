@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nDuplicateID = 0, List<long> roleIDList = null)
 		{
-			if (!Init (1034)) {
+			if (!Init ((short)MSGID_TYPE.MSG_BGMZ_OPT)) {
 				return false;
 			}
 			WriteByte (ucType);

@@ -15,7 +15,7 @@ namespace Network
         }
         public bool Create(byte ucActType, int nData1, int nData2, int nData3,List<long> nowSaveRoleBossRoleList)
         {
-            if (Init(1022) == false)
+            if (Init((short)MSGID_TYPE.MSG_BOSS_OPT) == false)
             {
                 return false;
             }

@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(byte ucAction, byte ucData, string strName)
         {
-            if (Init(1049) == false)
+            if (Init((short)MSGID_TYPE.MSG_CHANGE_NAME) == false)
             {
                 return false;
             }

@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucOperate, int nChapterID,byte reward_lev)
         {
-            if (Init(1406) == false)
+            if (Init((short)MSGID_TYPE.MSG_CHAPTER_REWARD) == false)
             {
                 return false;
             }

@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(byte ucChannel, string strPlayerName, string strChat)
         {
-            if (Init(1403) == false)
+            if (Init((short)MSGID_TYPE.MSG_CHATSEND) == false)
             {
                 return false;
             }

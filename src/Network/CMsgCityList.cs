@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1037)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CITY_LIST)) {
 				return false;
 			}
 			WriteByte (0);
@@ -23,7 +23,7 @@ namespace Network
 		}
 		public bool Create (int nCityID)
 		{
-			if (!Init (1037)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CITY_LIST)) {
 				return false;
 			}
 			// Mode 2. The third byte says whether a city record follows.

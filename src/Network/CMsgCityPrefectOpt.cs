@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nData1, int nData2 = 0)
 		{
-			if (!Init (1051)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CITY_PREFECT_OPT)) {
 				return false;
 			}
 			WriteByte (ucType);

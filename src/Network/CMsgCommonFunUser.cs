@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1451)) {
+			if (!Init ((short)MSGID_TYPE.MSG_COMMON_FUNUSER)) {
 				return false;
 			}
 			return true;

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nData1, int nData2, int nData3)
 		{
-			if (!Init (1056)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_BOSS_OPT)) {
 				return false;
 			}
 			// 13 body bytes in all.

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucOperate, long nCorpsID, long nTargetUserID = 0)
 		{
-			if (!Init (1438)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_APPLY_OPT)) {
 				return false;
 			}
 			WriteByte (ucOperate);

@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nCastleID, int nTowerID, int nFlag = 0, List<long> roleList = null)
 		{
-			if (!Init (1061)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_BATTLE)) {
 				return false;
 			}
 			WriteByte (ucType);

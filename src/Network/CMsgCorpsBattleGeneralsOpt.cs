@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, byte nTowerID, int nGuardID, int nCastleID, long nRoleID1, long nRoleID2, long nRoleID3)
 		{
-			if (!Init (1064)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_BATTLE_GENERALS_OPT)) {
 				return false;
 			}
 			// Byte, byte, int, int, then three longs: 34 bytes, always all written.

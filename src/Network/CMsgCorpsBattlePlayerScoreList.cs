@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1068)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_BATTLE_PLAYER_SCORE_LIST)) {
 				return false;
 			}
 			return true;

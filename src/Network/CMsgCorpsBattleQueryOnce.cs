@@ -30,7 +30,7 @@ namespace Network
 
         public bool Create(int nData, string strValue)
         {
-            if (!Init(0x042F))
+            if (!Init((short)MSGID_TYPE.MSG_CORPS_BATTLE_QUERY_ONCE))
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (int nCastleID)
 		{
-			if (!Init (1065)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_BATTLE_SCORE_LIST)) {
 				return false;
 			}
 			WriteInt (nCastleID);

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, byte ucTowerID, int nCastleID)
 		{
-			if (!Init (1063)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_BATTLE_TOWER_GUARD)) {
 				return false;
 			}
 			WriteByte (ucType);

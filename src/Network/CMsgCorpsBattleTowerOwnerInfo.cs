@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (int nCastleID)
 		{
-			if (!Init (1067)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_BATTLE_TOWER_OWNER_INFO)) {
 				return false;
 			}
 			WriteInt (nCastleID);

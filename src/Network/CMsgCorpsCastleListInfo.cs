@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nCastleID, byte ucOccupyFlag = 0)
 		{
-			if (!Init (1062)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_CASTLES_LIST)) {
 				return false;
 			}
 			WriteByte (ucType);

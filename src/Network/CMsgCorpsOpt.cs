@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucOperate, string strCorpsName = "", long nData1 = 0, long nData2 = 0, int nData3 = 0, int nData4 = 0, string strNotice = "")
 		{
-			if (!Init (1437)) {
+			if (!Init ((short)MSGID_TYPE.MSG_CORPS_OPT)) {
 				return false;
 			}
 			// All fields are always written, whatever the operation, so the packet size stays

@@ -13,7 +13,7 @@ namespace Network {
 		/// </summary>
 		public bool Create (byte nDrawType, int nData = 0)
 		{
-			if (Init(1501) == false) {
+			if (Init((short)MSGID_TYPE.MSG_EMONEY_DRAW) == false) {
 				return false;
 			}
 			WriteByte(nDrawType);

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucActType, byte ucTime)
 		{
-			if (!Init (1449)) {
+			if (!Init ((short)MSGID_TYPE.MSG_DRUNKERY_OPT)) {
 				return false;
 			}
 			WriteByte (ucActType);

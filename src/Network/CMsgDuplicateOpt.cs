@@ -19,7 +19,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucAction, int nDuplicateID, int nData1, int nData2 = 0, int nData3 = 0, List<long> n64GeneralsID = null)
         {
-            if (Init(1012) == false)
+            if (Init((short)MSGID_TYPE.MSG_DUPLICATE_OPT) == false)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucAction, int nData, long userID)
 		{
-			if (!Init (1025)) {
+			if (!Init ((short)MSGID_TYPE.MSG_DUPLICATE_TEAM_OPT)) {
 				return false;
 			}
 			// The order is byte, int, long, and must match what the server reads.

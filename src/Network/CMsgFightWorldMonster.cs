@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (int nMonsterID)
 		{
-			if (!Init (1519)) {
+			if (!Init ((short)MSGID_TYPE.MSG_FIGHT_WORLD_MONSTER)) {
 				return false;
 			}
 			WriteInt (nMonsterID);

@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create(byte ucActType)
 		{
-			if (Init(1020) == false) {
+			if (Init((short)MSGID_TYPE.MSG_FUN_OPEN) == false) {
 				return false;
 			}
 			WriteByte(ucActType);

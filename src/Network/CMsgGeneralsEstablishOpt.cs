@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucAction, byte ucType, long nRoleID1, long nRoleID2, long nRoleID3)
         {
-            if (Init(1405) == false)
+            if (Init((short)MSGID_TYPE.MSG_GENERALS_ESTABLISH) == false)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nFunOpenID)
 		{
-			if (!Init (1480)) {
+			if (!Init ((short)MSGID_TYPE.MSG_USER_GET_BACK_AWARD_OPT)) {
 				return false;
 			}
 			WriteByte (ucType);

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, string strGiftKey)
 		{
-			if (!Init (1044)) {
+			if (!Init ((short)MSGID_TYPE.MSG_GIFT_CODE)) {
 				return false;
 			}
 			WriteByte (ucType);

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nData)
 		{
-			if (!Init (1503)) {
+			if (!Init ((short)MSGID_TYPE.MSG_GOLDHEART)) {
 				return false;
 			}
 			WriteByte (ucType);

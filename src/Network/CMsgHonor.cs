@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nData, int nData2, int nData3, int nData4, int nData5, int nData6)
 		{
-			if (!Init (1502)) {
+			if (!Init ((short)MSGID_TYPE.MSG_HONOR)) {
 				return false;
 			}
 			// 1 + 6 × 4 = 25 body bytes.

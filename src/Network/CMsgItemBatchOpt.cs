@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (byte ucAction, long nActData, Dictionary<long, int> itemIDList)
 		{
-			if (!Init (1026)) {
+			if (!Init ((short)MSGID_TYPE.MSG_ITEM_BATCH_OPT)) {
 				return false;
 			}
 			WriteByte (ucAction);

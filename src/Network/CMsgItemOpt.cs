@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(byte ucAction, long nRoleID, long nItemID, long nItemData)
         {
-            if (Init(1005) == false)
+            if (Init((short)MSGID_TYPE.MSG_ITEM) == false)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, long nItemID, int nData, int nCostModel = 0, long nItemID2 = 0L)
 		{
-			if (!Init (1515)) {
+			if (!Init ((short)MSGID_TYPE.MSG_ITEM_REAL)) {
 				return false;
 			}
 			// 1 + 8 + 4 + 4 + 8 = 25 body bytes.

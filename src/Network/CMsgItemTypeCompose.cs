@@ -14,7 +14,7 @@ namespace Network {
 		}
 		public bool Create (byte byActType, int iTargetItemTypeID, byte ucBless, int bookItemTypeID, int failBackItemTypeID1, int failBackItemTypeID2, List<long> listItem)
 		{
-			if (Init(1409) == false) {
+			if (Init((short)MSGID_TYPE.MSG_ITEM_TYPE_COMPOSE) == false) {
 				return false;
 			}
 			WriteByte(byActType);

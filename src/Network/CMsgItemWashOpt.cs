@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucActType, long nItemID)
 		{
-			if (!Init (1468)) {
+			if (!Init ((short)MSGID_TYPE.MSG_ITEM_WASH_OPT)) {
 				return false;
 			}
 			WriteByte (ucActType);

@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create(byte ucOperate, long lData = 0, int nData = 0)
 		{
-			if (Init(1509) == false) {
+			if (Init((short)MSGID_TYPE.MSG_LEAGUE) == false) {
 				return false;
 			}
 			WriteByte(ucOperate);

@@ -18,7 +18,7 @@ namespace Network
 		/// </summary>
 		public bool Create(List<long> lstID)
 		{
-			if (Init(1508) == false) {
+			if (Init((short)MSGID_TYPE.MSG_LEAGUE_ESTABLISH) == false) {
 				return false;
 			}
 			for (int i = 0; i < lstID.Count; ++ i) {

@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(int nPeerIP, byte bType, string strLoginInfo)
         {
-            if (Init(1001) == false)
+            if (Init((short)MSGID_TYPE.MSG_LOGIN) == false)
             {
                 return false;
             }

@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(int nLuckyDrawType, int nData)
         {
-            if (Init(1401) == false)
+            if (Init((short)MSGID_TYPE.MSG_LUCKY_DRAW_OPT) == false)
             {
                 return false;
             }

@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create(byte ucActType, long nDataAddition)
 		{
-			if (Init(1410) == false) {
+			if (Init((short)MSGID_TYPE.MSG_MAIL_OPT) == false) {
 				return false;
 			}
 			WriteByte(ucActType);

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucMailType, string strRecvName, string strTitle, string strContent)
 		{
-			if (!Init (1443)) {
+			if (!Init ((short)MSGID_TYPE.MSG_MAIL_SEND)) {
 				return false;
 			}
 			WriteByte (ucMailType);

@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nDuplicateID, List<long> roleList = null)
 		{
-			if (!Init (1033)) {
+			if (!Init ((short)MSGID_TYPE.MSG_MAN_ZU_OPT)) {
 				return false;
 			}
 			WriteByte (ucType);

@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create(byte ucActType, long n64Data)
 		{
-			if (Init(1432) == false) {
+			if (Init((short)MSGID_TYPE.MSG_MIN_OCCUPY) == false) {
 				return false;
 			}
 			WriteByte(ucActType);
@@ -44,7 +44,7 @@ namespace Network
 		/// </summary>
 		public bool Create()
 		{
-			if( Init( 1475 ) == false )
+			if( Init( (short)MSGID_TYPE.MSG_MIN_PLAYER_LIST ) == false )
 				return false;
 
 			return true;
@@ -71,7 +71,7 @@ namespace Network
 		/// </summary>
 		public bool Create()
 		{
-			if( Init( 1476 ) == false )
+			if( Init( (short)MSGID_TYPE.MSG_MIN_REVENGE_PLAYER_LIST ) == false )
 				return false;
 			
 			return true;

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucActType, int mountID = 0, byte ucAmount = 1, byte ucMountState = 0)
 		{
-			if (!Init (1047)) {
+			if (!Init ((short)MSGID_TYPE.MSG_MOUNT)) {
 				return false;
 			}
 			WriteByte (ucActType);

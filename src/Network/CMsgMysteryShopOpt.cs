@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType)
 		{
-			if (!Init (1465)) {
+			if (!Init ((short)MSGID_TYPE.MSG_MYSTERY_SHOP_OPT)) {
 				return false;
 			}
 			WriteByte (ucType);

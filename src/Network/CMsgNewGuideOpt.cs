@@ -22,7 +22,7 @@ namespace Network
 		}
 		public bool Create (byte ucActionType, int nActionData = 0)
 		{
-			if (!Init (1031)) {
+			if (!Init ((short)MSGID_TYPE.MSG_NEW_GUIDE_OPT)) {
 				return false;
 			}
 			WriteByte (ucActionType);
@@ -34,7 +34,7 @@ namespace Network
 		/// </summary>
 		public bool Create (byte ucActionType, int nData, int nFace, string strName)
 		{
-			if (!Init (1031)) {
+			if (!Init ((short)MSGID_TYPE.MSG_NEW_GUIDE_OPT)) {
 				return false;
 			}
 			WriteByte (ucActionType);

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (string strNewGuideProcess)
 		{
-			if (!Init (1032)) {
+			if (!Init ((short)MSGID_TYPE.MSG_NEW_GUIDE_PROCESS_OPT)) {
 				return false;
 			}
 			// Fixed 256-byte field, so longer progress text does not fit whole.

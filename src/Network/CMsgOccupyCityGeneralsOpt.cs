@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, List<stOccupyCityGeneralsOptSub> subList)
 		{
-			if (!Init (1036)) {
+			if (!Init ((short)MSGID_TYPE.MSG_OCCUPY_CITY_GENERALS_OPT)) {
 				return false;
 			}
 			WriteByte (ucType);
@@ -49,7 +49,7 @@ namespace Network
 		/// </summary>
 		public bool Create (byte ucType)
 		{
-			if (!Init (1036)) {
+			if (!Init ((short)MSGID_TYPE.MSG_OCCUPY_CITY_GENERALS_OPT)) {
 				return false;
 			}
 			WriteByte (ucType);

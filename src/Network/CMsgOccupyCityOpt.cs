@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nCityID, int nBattlePos = 0, List<long> roleIDList1 = null, List<long> roleIDList2 = null)
 		{
-			if (!Init (1035)) {
+			if (!Init ((short)MSGID_TYPE.MSG_OCCUPY_CITY_OPT)) {
 				return false;
 			}
 			WriteByte (ucType);

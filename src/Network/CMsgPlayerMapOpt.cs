@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(byte ucType, long nPlayerID, int nMapID, short usLinkID)
         {
-            if (Init(1009) == false)
+            if (Init((short)MSGID_TYPE.MSG_PLAYER_MAP_OPT) == false)
             {
                 return false;
             }

@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(long nPlayerID, int nMapID, int nPosX, int nPosY, int nPosZ, short usDirection)
         {
-            if (Init(1007) == false)
+            if (Init((short)MSGID_TYPE.MSG_PLAYER_MOVE) == false)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1442)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_ARENA_KERNEL)) {
 				return false;
 			}
 			return true;

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType)
 		{
-			if (!Init (1457)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_CHAPTER_INFO)) {
 				return false;
 			}
 			WriteByte (ucType);

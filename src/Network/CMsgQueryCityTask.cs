@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1444)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_CITY_TASK)) {
 				return false;
 			}
 			return true;

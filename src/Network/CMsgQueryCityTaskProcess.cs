@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (int nPublishID)
 		{
-			if (!Init (1445)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_CITY_TASK_PROCESS)) {
 				return false;
 			}
 			WriteInt (nPublishID);

@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create()
         {
-            if (Init(1487) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_CONFIG) == false)
             {
                 return false;
             }

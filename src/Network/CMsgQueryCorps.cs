@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (long nCorpsID = 0, string strKey = "")
 		{
-			if (!Init (1436)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_CORPS)) {
 				return false;
 			}
 			// The ID goes first and the key follows in a fixed 16-byte field.

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (long nCorpsID)
 		{
-			if (!Init (1460)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_CORPS_LOG)) {
 				return false;
 			}
 			// The body is only the 8-byte guild ID.

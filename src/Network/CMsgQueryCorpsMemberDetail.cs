@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucOperate, long nCorpsID)
 		{
-			if (!Init (1439)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_CORPS_MEMBER_DETAIL)) {
 				return false;
 			}
 			// The operation byte precedes the 8-byte guild ID.

@@ -14,7 +14,7 @@ namespace Network
 		
 		public bool Create(byte opt_type, long accountID, long nData, int nDuplicateType)
 		{
-			if (Init(1422) == false) {
+			if (Init((short)MSGID_TYPE.MSG_QUERY_DISPLAY) == false) {
 				return false;
 			}
 			// The duplicate type is written before the account ID, which does not match the

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1490)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_DRUNKERY_RANK)) {
 				return false;
 			}
 			return true;

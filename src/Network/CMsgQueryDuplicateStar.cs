@@ -19,7 +19,7 @@ namespace Network
         /// </summary>
         public bool Create(List<stDuplicateStarSub> lstUnit)
         {
-            if (Init(1013) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_DUPLICATE_STAR) == false)
             {
                 return false;
             }

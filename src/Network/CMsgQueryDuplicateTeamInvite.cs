@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1028)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_DUPLICATE_INVITATE)) {
 				return false;
 			}
 			return true;

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (int teamID)
 		{
-			if (!Init (1029)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_DUPLICATE_TEAM_MEMBER)) {
 				return false;
 			}
 			// An 8-byte zero always comes before the team ID.

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (int nDuplicateID)
 		{
-			if (!Init (1470)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_EXPEDITION_OTHER_PLAYER_INFO)) {
 				return false;
 			}
 			WriteInt (nDuplicateID);

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (long nUserID, long nRoleID, int nDuplicateType)
 		{
-			if (!Init (1440)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_GENERALS_ATTR)) {
 				return false;
 			}
 			// User ID, then role ID, then dungeon type: 8 + 8 + 4 bytes.

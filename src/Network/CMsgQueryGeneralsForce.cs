@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (long nUserID, List<long> roleIDList, int nDuplicateTypeID, int nFlag = 0)
 		{
-			if (!Init (1030)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_GENERALS_FORCE)) {
 				return false;
 			}
 			WriteInt (nDuplicateTypeID);

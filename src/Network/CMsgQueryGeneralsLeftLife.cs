@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucType)
         {
-            if (Init(1054) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_GENERALS_LEFT_LIFE) == false)
             {
                 return false;
             }

@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(long lGeneralID)
         {
-            if (Init(1463) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_GENERALS_ROLE_SKIN) == false)
             {
                 return false;
             }

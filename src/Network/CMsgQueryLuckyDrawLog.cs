@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (int luckDrawTypeBegin, int luckDrawTypeEnd)
 		{
-			if (!Init (1043)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_LUCKY_DRAW_LOG)) {
 				return false;
 			}
 			// Begin, then end, as 4-byte ints.

@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create()
 		{
-			if (Init(1430) == false) {
+			if (Init((short)MSGID_TYPE.MSG_QUERY_MIN_INFO) == false) {
 				return false;
 			}
 			return true;

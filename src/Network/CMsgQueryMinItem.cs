@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create()
 		{
-			if (Init(1431) == false) {
+			if (Init((short)MSGID_TYPE.MSG_QUERY_MIN_ITEM) == false) {
 				return false;
 			}
 			return true;

@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(int nShopType)
         {
-            if (Init(1507) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_NEW_SERVER_SHOP) == false)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1472)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_PHALANX_FORCE)) {
 				return false;
 			}
 			// 1 + 8 + 4 + 4 = 17 bytes of zeros.

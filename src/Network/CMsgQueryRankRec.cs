@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(byte rank_type)
         {
-            if (Init(1417) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_RANK_REC) == false)
             {
                 return false;
             }

@@ -15,7 +15,7 @@ namespace Network
 		
 		public bool Create ()
 		{
-			if (!Init (1461)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_RECOMMEND)) {
 				return false;
 			}
 			return true;

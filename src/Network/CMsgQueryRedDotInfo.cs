@@ -14,7 +14,7 @@ namespace Network
 		}
 		public bool Create (List<byte> list)
 		{
-			if (!Init (1059)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_RED_DOT_INFO)) {
 				return false;
 			}
 			// The count is cut to one byte, and the loop sends only that many entries.

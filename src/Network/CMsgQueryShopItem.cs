@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create(byte shop_type)
 		{
-			if (Init(1428) == false) {
+			if (Init((short)MSGID_TYPE.MSG_QUERY_SHOP_ITEM) == false) {
 				return false;
 			}
 			WriteByte(shop_type);

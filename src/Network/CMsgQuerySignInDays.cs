@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create()
 		{
-			if (Init(1419) == false) {
+			if (Init((short)MSGID_TYPE.MSG_QUERY_SIGNIN_DAYS) == false) {
 				return false;
 			}
 			return true;

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nData = -1)
 		{
-			if (!Init (1041)) {
+			if (!Init ((short)MSGID_TYPE.MSG_TITLE)) {
 				return false;
 			}
 			WriteByte (ucType);

@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create()
         {
-            if (Init(1441) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_TREASURE_CHART_INFO) == false)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1454)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_USER_ACHIEVEMENT)) {
 				return false;
 			}
 			return true;

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType)
 		{
-			if (!Init (1014)) {
+			if (!Init ((short)MSGID_TYPE.MSG_PLAYER_ATTRIB_CHANGE)) {
 				return false;
 			}
 			WriteByte (ucType);

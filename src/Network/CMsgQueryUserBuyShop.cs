@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucShopType)
 		{
-			if (!Init (1462)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_USER_BUY_ITEM)) {
 				return false;
 			}
 			WriteByte (ucShopType);

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1479)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_USER_GET_BACK_AWARD)) {
 				return false;
 			}
 			return true;

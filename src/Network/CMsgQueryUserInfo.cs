@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(string strTargetName)
         {
-            if (Init(1416) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_USER_INFO) == false)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1464)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_PHALANX)) {
 				return false;
 			}
 			return true;

@@ -15,7 +15,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucOperate)
         {
-            if (Init(1415) == false)
+            if (Init((short)MSGID_TYPE.MSG_QUERY_USER_RELATION) == false)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1446)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_USER_TRADE_INFO)) {
 				return false;
 			}
 			return true;

@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create ()
 		{
-			if (!Init (1053)) {
+			if (!Init ((short)MSGID_TYPE.MSG_QUERY_WORLD_BOSS_LAST_KILLER_INFO)) {
 				return false;
 			}
 			return true;

@@ -14,7 +14,7 @@ namespace Network
         {
             // If Init fails nothing is written and the caller gets false; every builder here
             // follows this pattern.
-            if (Init(1052) == false)
+            if (Init((short)MSGID_TYPE.MSG_REGISTER) == false)
             {
                 return false;
             }

@@ -16,7 +16,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucAction, long nRoleID, long nData)
         {
-            if (Init(1004) == false)
+            if (Init((short)MSGID_TYPE.MSG_GENERALS_OPT) == false)
             {
                 return false;
             }
@@ -27,7 +27,7 @@ namespace Network
         }
         public bool Create(byte ucAction, long nRoleID, long nData, int nDataAdd)
         {
-            if (Init(1004) == false)
+            if (Init((short)MSGID_TYPE.MSG_GENERALS_OPT) == false)
             {
                 return false;
             }
@@ -43,7 +43,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucAction, int nPhalanxType)
         {
-            if (Init(1004) == false)
+            if (Init((short)MSGID_TYPE.MSG_GENERALS_OPT) == false)
             {
                 return false;
             }
@@ -58,7 +58,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucAction, long nRoleID) 
         {
-            if (Init(1004) == false)
+            if (Init((short)MSGID_TYPE.MSG_GENERALS_OPT) == false)
             {
                 return false;
             }

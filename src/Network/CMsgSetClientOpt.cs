@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (string strDeviceID)
 		{
-			if (!Init (1048)) {
+			if (!Init ((short)MSGID_TYPE.MSG_SET_CLIENT_OPT)) {
 				return false;
 			}
 			// Uses the mid-length string writer, unlike the fixed fields elsewhere.

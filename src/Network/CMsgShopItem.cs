@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create(byte act_type, byte shop_type, int item_id, int nItemTypeID, int nBuyTimes)
 		{
-			if (Init(1429) == false) {
+			if (Init((short)MSGID_TYPE.MSG_SHOP_ITEM_OPT) == false) {
 				return false;
 			}
 			WriteByte(act_type);

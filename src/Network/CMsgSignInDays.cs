@@ -15,7 +15,7 @@ namespace Network
 		/// </summary>
 		public bool Create(byte sign_type, byte sign_days)
 		{
-			if (Init(1413) == false) {
+			if (Init((short)MSGID_TYPE.MSG_SIGNIN_DAYS) == false) {
 				return false;
 			}
 			WriteByte(sign_type);

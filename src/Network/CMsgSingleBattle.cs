@@ -12,7 +12,7 @@ namespace Network
 		}
 		public bool Create(byte ucSetInfo, byte ucType, byte ucBtFlag, int nBattleID, int nID, string strBattleMsg)
 		{
-			if (Init(2001) == false) {
+			if (Init((short)MSGID_TYPE.MSG_SINGLE_BATTLE_MSG) == false) {
 				return false;
 			}
 			WriteByte(ucSetInfo);

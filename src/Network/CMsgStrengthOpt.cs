@@ -16,7 +16,7 @@ namespace Network
         /// </summary>
         public bool Create(byte ucOperate)
         {
-            if (Init(1402) == false)
+            if (Init((short)MSGID_TYPE.MSG_STRENGTH_OPT) == false)
             {
                 return false;
             }
@@ -26,7 +26,7 @@ namespace Network
 		
 		public bool Create(byte ucOperate, byte ucData1)
         {
-            if (Init(1402) == false)
+            if (Init((short)MSGID_TYPE.MSG_STRENGTH_OPT) == false)
             {
                 return false;
             }

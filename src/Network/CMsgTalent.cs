@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, long nRoleID = 0L, int nData1 = 0, int nData2 = 0)
 		{
-			if (!Init (1504)) {
+			if (!Init ((short)MSGID_TYPE.MSG_TALENT)) {
 				return false;
 			}
 			// Byte, long, int, int: 17 bytes, with unused fields sent as 0.

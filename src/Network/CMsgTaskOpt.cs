@@ -14,7 +14,7 @@ namespace Network
 
 		public bool Create(byte opt_type, long act_data, int extra_data, int nPublicModel = 0, int exData3 = 0)
 		{
-			if (Init(1418) == false)
+			if (Init((short)MSGID_TYPE.MSG_TASK_OPT) == false)
 				return false;
 			this.WriteByte(opt_type);
 			this.WriteInt64(act_data);

@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (byte ucActType, int nDuplicateID = 0, int nData1 = 0, List<long> idList = null)
 		{
-			if (!Init (1450)) {
+			if (!Init ((short)MSGID_TYPE.MSG_TREASURE_CHALLENGE_OPT)) {
 				return false;
 			}
 			WriteByte (ucActType);

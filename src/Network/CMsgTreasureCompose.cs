@@ -15,7 +15,7 @@ namespace Network
 		}
 		public bool Create (int nQuality, List<long> lstMaterals)
 		{
-			if (!Init (1471)) {
+			if (!Init ((short)MSGID_TYPE.MSG_TREASURE_TYPE_COMPOSE)) {
 				return false;
 			}
 			WriteInt (nQuality);

@@ -14,7 +14,7 @@ namespace Network
 		}
 		public bool Create(byte ucOperate, List<int> cd_type_list)
 		{
-			if (Init(1019) == false) {
+			if (Init((short)MSGID_TYPE.MSG_USER_CD_TIME_OPT) == false) {
 				return false;
 			}
 			WriteByte(ucOperate);

@@ -12,7 +12,7 @@ namespace Network
 		}
 		public bool Create(byte ucOperate, byte ucRelationType, string strTargetName, long targetUserID)
 		{
-			if (Init(1414) == false) {
+			if (Init((short)MSGID_TYPE.MSG_USER_RELATION_OPT) == false) {
 				return false;
 			}
 			WriteByte(ucOperate);

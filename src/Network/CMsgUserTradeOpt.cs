@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nItemTypeID)
 		{
-			if (!Init (1447)) {
+			if (!Init ((short)MSGID_TYPE.MSG_USER_TRADE_OPT)) {
 				return false;
 			}
 			// Type byte, then a 4-byte item type ID.

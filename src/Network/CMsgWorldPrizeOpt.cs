@@ -13,7 +13,7 @@ namespace Network
 		}
 		public bool Create (byte ucType, int nType, int nCityID)
 		{
-			if (!Init (1042)) {
+			if (!Init ((short)MSGID_TYPE.MSG_WORLD_PRIZE_OPT)) {
 				return false;
 			}
 			// Type 2 inserts a zero int before the 1 byte and adds four zero ints after the city.

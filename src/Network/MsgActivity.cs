@@ -19,7 +19,7 @@ namespace Network
 
         public bool Create(byte ucAct)
         {
-            if (!Init(0x05f0))
+            if (!Init((short)MSGID_TYPE.MSG_ACTIVITY_LOTTERY))
             {
                 return false;
             }
@@ -51,7 +51,7 @@ namespace Network
 
         public bool Create(byte ucAct)
         {
-            if (!Init(0x05f2))
+            if (!Init((short)MSGID_TYPE.MSG_RED_BAG))
             {
                 return false;
             }
@@ -64,7 +64,7 @@ namespace Network
         }
         public bool Create(byte ucAct, long nID)
         {
-            if (!Init(0x05f2))
+            if (!Init((short)MSGID_TYPE.MSG_RED_BAG))
             {
                 return false;
             }
@@ -78,7 +78,7 @@ namespace Network
 
         public bool Create(byte ucAct, long nID, int nRate, int nAmount)
         {
-            if (!Init(0x05f2))
+            if (!Init((short)MSGID_TYPE.MSG_RED_BAG))
             {
                 return false;
             }
@@ -108,7 +108,7 @@ namespace Network
 
         public bool Create(byte ucAct)
         {
-            if (!Init(0x05f6))
+            if (!Init((short)MSGID_TYPE.MSG_CORPS_AUCTION))
             {
                 return false;
             }
@@ -124,7 +124,7 @@ namespace Network
 
         public bool Create(byte ucAct, long n64ID)
         {
-            if (!Init(0x05f6))
+            if (!Init((short)MSGID_TYPE.MSG_CORPS_AUCTION))
             {
                 return false;
             }
@@ -140,7 +140,7 @@ namespace Network
 
         public bool Create(byte ucAct, long n64ID, int nData)
         {
-            if (!Init(0x05f6))
+            if (!Init((short)MSGID_TYPE.MSG_CORPS_AUCTION))
             {
                 return false;
             }
@@ -171,7 +171,7 @@ namespace Network
 
         public bool Create()
         {
-            if (!Init(0x05D0))
+            if (!Init((short)MSGID_TYPE.MSG_QUERY_TITLE_RIGHT_EXTENSION))
             {
                 return false;
             }
@@ -196,7 +196,7 @@ namespace Network
 
         public bool Create(int nTitleRightID)
         {
-            if (!Init(0x05D1))
+            if (!Init((short)MSGID_TYPE.MSG_TITLE_RIGHT_EXTENSION_OPT))
             {
                 return false;
             }

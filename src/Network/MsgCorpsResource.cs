@@ -20,7 +20,7 @@ namespace Network
 
         public bool Create(byte ucType, long nUserID = 0)
         {
-            if (!Init(0x05C9))
+            if (!Init((short)MSGID_TYPE.MSG_CORPS_RESOURCE_OPT))
             {
                 return false;
             }
@@ -48,7 +48,7 @@ namespace Network
 
         public bool Create()
         {
-            if (!Init(0x05CA))
+            if (!Init((short)MSGID_TYPE.MSG_QUERY_USER_CORPS_RESOURCE))
             {
                 return false;
             }
@@ -73,7 +73,7 @@ namespace Network
 
         public bool Create()
         {
-            if (!Init(0x05CB))
+            if (!Init((short)MSGID_TYPE.MSG_QUERY_CORPS_RESOURCE))
             {
                 return false;
             }
@@ -97,7 +97,7 @@ namespace Network
 
         public bool Create()
         {
-            if (!Init(0x05CC))
+            if (!Init((short)MSGID_TYPE.MSG_QUERY_USER_CORPS_RESOURCE_RANK))
             {
                 return false;
             }
@@ -122,7 +122,7 @@ namespace Network
 
         public bool Create()
         {
-            if (!Init(0x05CD))
+            if (!Init((short)MSGID_TYPE.MSG_QUERY_CORPS_RESOURCE_RANK))
             {
                 return false;
             }
@@ -143,7 +143,7 @@ namespace Network
         }
         public bool Create()
         {
-            if (!Init(0x05CE))
+            if (!Init((short)MSGID_TYPE.MSG_QUERY_CORPS_RESOURCE_CAN_FIGHT))
             {
                 return false;
             }
