@@ -368,7 +368,7 @@ namespace Network
                 return 0;
             }
 
-            byte value = (byte)(m_szBuf[m_usPos]);
+            byte value = m_szBuf[m_usPos];
 
             m_usPos++;
 
@@ -452,7 +452,7 @@ namespace Network
             }
 
             // 获得字符串长度
-            byte uslen = (byte)(m_szBuf[m_usPos]);
+            byte uslen = m_szBuf[m_usPos];
 
             // The length prefix is a single byte, so these strings are at most 255 bytes.
             if (m_usPos + 1 + uslen > m_szBuf.Length)
