@@ -104,8 +104,8 @@ namespace MyExtensionMethod
         public static bool IsVisiable( this Transform tr )
         {
             // Being at that position means hidden whatever activeSelf says.
-            bool flag = tr.localPosition == CUIManager.singleton.POS_PANEL_DISABLE_LOAD;
-            if( flag == true )
+            bool isAtDisablePos = tr.localPosition == CUIManager.singleton.POS_PANEL_DISABLE_LOAD;
+            if( isAtDisablePos == true )
             {
                 return false;
             }

@@ -18,10 +18,10 @@ namespace Network
 				return false;
 			}
 			// The count is cut to one byte, and the loop sends only that many entries.
-			byte b = (byte)list.Count;
-			WriteByte (b);
-			for (byte b2 = 0; b2 < b; b2 += 1) {
-				WriteByte (list [(int)b2]);
+			byte ucCount = (byte)list.Count;
+			WriteByte (ucCount);
+			for (byte i = 0; i < ucCount; i += 1) {
+				WriteByte (list [(int)i]);
 				// Each entry is the category byte followed by a zero int.
 				WriteInt (0);
 			}

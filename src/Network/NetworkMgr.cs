@@ -3754,8 +3754,8 @@ namespace Network
                             // shown when none is selected.
                             if (CData.corps.selectAuctionData != null)
                             {
-                                int num = CConfig.auctions.GetBuyLimitByItemTypeID(CData.corps.selectAuctionData.nItemTypeID);
-                                CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_AUCTION_BUY_LIMIT, num);
+                                int nBuyLimit = CConfig.auctions.GetBuyLimitByItemTypeID(CData.corps.selectAuctionData.nItemTypeID);
+                                CUIPanelContral.ShowTipByKey(CStringDefine.STR_CORP_AUCTION_BUY_LIMIT, nBuyLimit);
                             }
                         }
                         break;
