@@ -54,7 +54,7 @@ public class ArenaPointItem : MonoBehaviour, ICell<CAwardUnitConfig>
     {
         get
         {
-            return (bool)gameObject.IsVisiable();
+            return gameObject.IsVisiable();
         }
     }
 

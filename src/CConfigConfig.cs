@@ -2890,13 +2890,13 @@ using System.Collections.Generic;
 
         public int GetRoleUpdateStarSoulCost(int nowRoleStar)
         {
-            switch ((int)nowRoleStar)
+            switch (nowRoleStar)
             {
-                case (int)1:
+                case 1:
                     return upStarSoulCost_1to2;
-                case (int)2:
+                case 2:
                     return upStarSoulCost_2to3;
-                case (int)3:
+                case 3:
                     return upStarSoulCost_3to4;
                 case 4:
                     return upStarSoulCost_4to5;
@@ -2906,13 +2906,13 @@ using System.Collections.Generic;
 
         public int GetRoleUpdateStarMoneyCost(int nowRoleStar)
         {
-            switch ((int)nowRoleStar)
+            switch (nowRoleStar)
             {
-                case (int)1:
+                case 1:
                     return upStarMoneyCost_1to2;
-                case (int)2:
+                case 2:
                     return upStarMoneyCost_2to3;
-                case (int)3:
+                case 3:
                     return upStarMoneyCost_3to4;
                 case 4:
                     return upStarMoneyCost_4to5;
@@ -2930,11 +2930,11 @@ using System.Collections.Generic;
 
         public int GetMaxStarByQuery(int nQueryType)
         {
-            if (nQueryType == (int)1)
+            if (nQueryType == 1)
             {
                 return maxStarByQueryGreen;
             }
-            else if (nQueryType == (int)2)
+            else if (nQueryType == 2)
             {
                 return maxStarByQueryBlue;
             }
@@ -3119,15 +3119,15 @@ using System.Collections.Generic;
             {
                 switch (nGroup)
                 {
-                    case (int)1:
+                    case 1:
                         return unit.nData1;
-                    case (int)2:
+                    case 2:
                         return unit.nData2;
-                    case (int)3:
+                    case 3:
                         return unit.nData3;
-                    case (int)4:
+                    case 4:
                         return unit.nData4;
-                    case (int)5:
+                    case 5:
                         return unit.nData5;
                 }
             }
@@ -3156,15 +3156,15 @@ using System.Collections.Generic;
             {
                 switch (nGroup)
                 {
-                    case (int)1:
+                    case 1:
                         return unit.nData1;
-                    case (int)2:
+                    case 2:
                         return unit.nData2;
-                    case (int)3:
+                    case 3:
                         return unit.nData3;
-                    case (int)4:
+                    case 4:
                         return unit.nData4;
-                    case (int)5:
+                    case 5:
                         return unit.nData5;
                 }
             }

@@ -2504,9 +2504,9 @@ public class CDuplicateData : Singleton<CDuplicateData>
                     continue;
                 }
                 CQueryLuckyDrawLogUnitData unitData = new CQueryLuckyDrawLogUnitData();
-                unitData.nLuckyDrawID = (int)(log.subList[i].nLuckDrawID);
-                unitData.nNum = (int)(log.subList[i].nNum);
-                unitData.ucFragment = (byte)(log.subList[i].ucFragment);
+                unitData.nLuckyDrawID = log.subList[i].nLuckDrawID;
+                unitData.nNum = log.subList[i].nNum;
+                unitData.ucFragment = log.subList[i].ucFragment;
                 listQueryLuckyDrawLog.Add(unitData);
             }
         }
