@@ -142,8 +142,8 @@ public class ArenaMainPanel : UnityEngine.MonoBehaviour
 
         // The shop button is shown only when function 4019 is unlocked; the grid is repositioned
         // so the other buttons close the gap.
-        bool b = !CConfig.FunOpen.IsLocked(4019);
-        m_btnShop.SetVisiable(b);
+        bool isShopOpen = !CConfig.FunOpen.IsLocked(4019);
+        m_btnShop.SetVisiable(isShopOpen);
         m_topBtnGrid.Reposition();
     }
     void OnDestroy()
@@ -168,8 +168,8 @@ public class ArenaMainPanel : UnityEngine.MonoBehaviour
     {
         // The red dot shows when the saved lineup's total force is higher than the force on record
         // in the arena.
-        bool b = CData.role.saveTotalForce > CData.arena.rankData.nForce;
-        m_arrayRedPoint.SetVisiable(b);
+        bool isShowRedPoint = CData.role.saveTotalForce > CData.arena.rankData.nForce;
+        m_arrayRedPoint.SetVisiable(isShowRedPoint);
         return null;
     }
     /// <summary>

@@ -226,7 +226,7 @@ public class ArenaRankItem : MonoBehaviour, ICell<stPlayerInfoSub>
         DateTime time = Utils.GetTime(CData.arena.rankData.nCDTime);
         DateTime serverTime = Utils.GetServerTime();
         TimeSpan span = time.Subtract(serverTime);
-        int num = 0;
+        int nLastTimes = 0;
         // A challenge is allowed once the cooldown end time is no later than server time.
         // Otherwise the clear-cooldown dialog is shown.
         if (span.TotalDays <= 0.0)
@@ -236,9 +236,9 @@ public class ArenaRankItem : MonoBehaviour, ICell<stPlayerInfoSub>
             CFunConfigUnitConfig heroVipFunConfigUnit = Utils.GetHeroVipFunConfigUnit(0xbba);
             if (heroVipFunConfigUnit != null)
             {
-                num = CData.arena.lastTimes;
+                nLastTimes = CData.arena.lastTimes;
             }
-            if (num > 0)
+            if (nLastTimes > 0)
             {
                 CData.arena.SendArenaAsk(stArenaRankOpt.TYPE.ACT_TYPE_FIGHT, info.n64UserID, 0, 0);
             }

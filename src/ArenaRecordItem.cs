@@ -70,7 +70,7 @@ public class ArenaRecordItem : MonoBehaviour, ICell<stArenaRankRecSub>
             this.txtRecordTime.text = CData.arena.GetRecordTime(this.saveData.nTime);
             // A lower rank number is better. A negative difference, such as 12 going to 8 giving
             // -4, is an improvement and is shown as green 4 with arrow j1.
-            int num = this.saveData.nRank - this.saveData.nOldRank;
+            int nRankChange = this.saveData.nRank - this.saveData.nOldRank;
             if (this.saveData.ucWinFlag != 0)
             {
                 this.txtWinFlag.text = CConfig.CString.GetStr("arena_record_flag_win");
@@ -80,16 +80,16 @@ public class ArenaRecordItem : MonoBehaviour, ICell<stArenaRankRecSub>
                 this.txtWinFlag.text = CConfig.CString.GetStr("arena_record_flag_lost");
             }
             CResManager.singleton.LoadRoleFaceHUDUIRes(this.userFace, this.saveData.nTargetLookface, string.Empty, true, false, false);
-            if (num < 0)
+            if (nRankChange < 0)
             {
-                this.txtStateAmount.text = "[a2ff00]" + (-num).ToString();
+                this.txtStateAmount.text = "[a2ff00]" + (-nRankChange).ToString();
                 this.sprArrow.gameObject.SetActive(true);
                 this.sprArrow.spriteName = "j1";
                 this.goNoChange.SetActive(false);
             }
-            else if (num > 0)
+            else if (nRankChange > 0)
             {
-                this.txtStateAmount.text = "[ff3131]" + num;
+                this.txtStateAmount.text = "[ff3131]" + nRankChange;
                 this.sprArrow.gameObject.SetActive(true);
                 this.sprArrow.spriteName = "j2";
                 this.goNoChange.SetActive(false);

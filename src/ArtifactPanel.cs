@@ -82,12 +82,12 @@ public class ArtifactPanel : MonoBehaviour
 
     private object OnEventArtifactSelect(params object[] objs)
     {
-        int num = EventDispatcher.GetParamValue<int>(0, objs);
+        int nArtifactID = EventDispatcher.GetParamValue<int>(0, objs);
         // The id is stored before comparing, so a repeated select only refreshes the centering.
         // The pages are rebuilt and the refine effect cleared only when the id actually changes.
         int nCurrentArtifactID = CData.artifact.nCurrentArtifactID;
-        CData.artifact.nCurrentArtifactID = num;
-        if (nCurrentArtifactID != num)
+        CData.artifact.nCurrentArtifactID = nArtifactID;
+        if (nCurrentArtifactID != nArtifactID)
         {
             this.m_fxPage.HideRefineFx();
             this.UpdateUI();

@@ -32,10 +32,10 @@ public class ArtifactPanelArtifactList : MonoBehaviour
 
     private void GenerateScrollItems()
     {
-        UIWidget component = this.m_goArtifactItem.GetComponent<UIWidget>();
-        int num = 0;
-        int width = component.width;
-        int height = component.height;
+        UIWidget itemWidget = this.m_goArtifactItem.GetComponent<UIWidget>();
+        int nStartX = 0;
+        int width = itemWidget.width;
+        int height = itemWidget.height;
         for (int i = 0; i < this.m_lstArtifactData.Count; i++)
         {
             if (this.m_lstArtifactData[i] != null)
@@ -43,11 +43,11 @@ public class ArtifactPanelArtifactList : MonoBehaviour
                 CArtifactUnitData data = this.m_lstArtifactData[i];
                 if (((i >= this.m_lstArtifactItem.Count) || (this.m_lstArtifactItem[i] == null)) || (i >= this.m_lstArtifactItem.Count))
                 {
-                    GameObject b = NGUITools.AddChild(this.m_goScrollAdapter, this.m_goArtifactItem);
+                    GameObject goItem = NGUITools.AddChild(this.m_goScrollAdapter, this.m_goArtifactItem);
                     // Items are laid out one item width apart along x, so item i sits at i *
                     // width.
-                    b.transform.localPosition = new Vector3((float) (num + (width * i)), 0f, 0f);
-                    ArtifactPanelArtifactListItem item = b.GetComponent<ArtifactPanelArtifactListItem>();
+                    goItem.transform.localPosition = new Vector3((float) (nStartX + (width * i)), 0f, 0f);
+                    ArtifactPanelArtifactListItem item = goItem.GetComponent<ArtifactPanelArtifactListItem>();
                     if (item != null)
                     {
                         item.SetData(data, i, this.m_nNextUnlockIdx == i);
@@ -129,15 +129,15 @@ public class ArtifactPanelArtifactList : MonoBehaviour
             GameObject target = ((Component) item).gameObject;
             if ((target != null) && ((this.m_panelScroll != null) && (this.m_panelScroll.clipping != UIDrawCall.Clipping.None)))
             {
-                UIScrollView component = ((Component) this.m_panelScroll).GetComponent<UIScrollView>();
+                UIScrollView scrollView = ((Component) this.m_panelScroll).GetComponent<UIScrollView>();
                 // The panel position is negated, which brings the item's position to the panel's
                 // origin. Axes the scroll view cannot move along keep their current position.
                 Vector3 pos = -this.m_panelScroll.cachedTransform.InverseTransformPoint(target.transform.position);
-                if (!component.canMoveHorizontally)
+                if (!scrollView.canMoveHorizontally)
                 {
                     pos.x = this.m_panelScroll.cachedTransform.localPosition.x;
                 }
-                if (!component.canMoveVertically)
+                if (!scrollView.canMoveVertically)
                 {
                     pos.y = this.m_panelScroll.cachedTransform.localPosition.y;
                 }
@@ -171,7 +171,7 @@ public class ArtifactPanelArtifactList : MonoBehaviour
     {
         this.m_lstArtifactData.Clear();
         List<int> artifactIDList = CConfig.Artifact.GetArtifactIDList();
-        int num = artifactIDList.Count - 1;
+        int nLastIdx = artifactIDList.Count - 1;
         this.m_nMaxSelectIdx = 9;
         this.m_nNextUnlockIdx = 0;
         if (CData.artifact.nNextUnlockArtifactID != 0)
@@ -179,7 +179,7 @@ public class ArtifactPanelArtifactList : MonoBehaviour
             // The highlighted slot is the one after the next-unlock artifact, capped at the last
             // index. If the id is not found, IndexOf returns -1 and the slot becomes 0.
             this.m_nNextUnlockIdx = artifactIDList.IndexOf(CData.artifact.nNextUnlockArtifactID);
-            if (this.m_nNextUnlockIdx < num)
+            if (this.m_nNextUnlockIdx < nLastIdx)
             {
                 this.m_nNextUnlockIdx++;
             }

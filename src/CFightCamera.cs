@@ -90,18 +90,18 @@ public class CFightCamera : CStageCamrea
         {
             // Each frame closes a fixed fraction of the remaining gap. With a gap of 10 and a
             // scale of 0.1, 9 is left after one frame. The step size depends on frame rate.
-            float num = this.m_tweenTargetDistance - base.distance;
+            float distanceGap = this.m_tweenTargetDistance - base.distance;
             if (this.m_isTweenChangeDistanceLastHalf)
             {
-                base.distance += num * CStageDefine.FIGHT_CAMERA_TWEEN_DISTANCE_CHANGE_BACK_SCALE;
+                base.distance += distanceGap * CStageDefine.FIGHT_CAMERA_TWEEN_DISTANCE_CHANGE_BACK_SCALE;
             }
             else
             {
-                base.distance += num * CStageDefine.FIGHT_CAMERA_TWEEN_DISTANCE_CHAGNE_SCALE;
+                base.distance += distanceGap * CStageDefine.FIGHT_CAMERA_TWEEN_DISTANCE_CHAGNE_SCALE;
             }
             // The gap here was measured before this frame's step. Once it is within 0.02, distance
             // snaps exactly onto the target.
-            if (num < 0.02f && num > -0.02f)
+            if (distanceGap < 0.02f && distanceGap > -0.02f)
             {
                 base.distance = this.m_tweenTargetDistance;
                 if (this.m_isTweenChangeDistanceLastHalf)

@@ -47,10 +47,10 @@ public class CForgetPage : MonoBehaviour
     {
         // The prefix is built as on the phone login page: the label's first character is dropped
         // and the rest goes before the number. The number is not checked for empty here.
-        string flag = uiLabelPopup.text;
-        flag = flag.Substring(1, flag.Length - 1);
-        string num = uiInputNumber.value;
-        sdkLogin.ForgetPw(flag + num);
+        string strPrefix = uiLabelPopup.text;
+        strPrefix = strPrefix.Substring(1, strPrefix.Length - 1);
+        string strNumber = uiInputNumber.value;
+        sdkLogin.ForgetPw(strPrefix + strNumber);
 
     }
 }

@@ -335,8 +335,8 @@ public class CGeneralsMapUnitConfig
 
         if (m_nItemTypeID != 0)
         {
-            int num = CData.item.GetAmountByTypeID(m_nItemTypeID);
-            if (num < m_nNumber)
+            int nAmount = CData.item.GetAmountByTypeID(m_nItemTypeID);
+            if (nAmount < m_nNumber)
             {
                 return false;
             }

@@ -1139,20 +1139,20 @@ public class CGuildWarData : Singleton<CGuildWarData>
      */
     public bool CanJoinBattleByCastleID(int nCastleID)
     {
-        bool b = false;
+        bool bCanJoin = false;
 
         // An empty list means the player guards no castle, so any castle may be joined. With
         // exactly one entry, only that castle may be joined. Two or more entries refuse every
         // castle.
         if (m_lstHasGuardCastleID.Count == 0)
         {
-            b = true;
+            bCanJoin = true;
         }
         else if (m_lstHasGuardCastleID.Count == 1)
         {
             if (m_lstHasGuardCastleID[0] == nCastleID)
             {
-                b = true;
+                bCanJoin = true;
             }
         }
         else
@@ -1161,7 +1161,7 @@ public class CGuildWarData : Singleton<CGuildWarData>
         }
 
 
-        return b;
+        return bCanJoin;
     }
 
 	public string		GetTowerName(int nTowerID)
