@@ -47,34 +47,34 @@ public class BGMZChoosePanel : MonoBehaviour {
 
         Transform transMain = this.transform.FindChild("MainPanel");
         goMain = transMain.gameObject;
-        Transform transform = transMain.FindChild("Choose");
+        Transform transChoose = transMain.FindChild("Choose");
 
         // 副本占领进度String
-        uiLabelPrecent = transform.FindChild("pro").GetComponent<UILabel>();
+        uiLabelPrecent = transChoose.FindChild("pro").GetComponent<UILabel>();
         for (int nIndex = 0; nIndex < MAX_BGMZ_DUPLICATE; ++nIndex) {
             string strPath = string.Format("AwardList/AwardItem{0:d}", nIndex + 1);
-            uiSubAwardItem[nIndex] = transform.FindChild(strPath).GetComponent<ItemIconObject>();
+            uiSubAwardItem[nIndex] = transChoose.FindChild(strPath).GetComponent<ItemIconObject>();
         }
 
         uiSubDuplicate1 = transMain.FindChild("Duplicate1").GetComponent<BGMZChoosePanelSubDuplicate>();
         uiSubDuplicate2 = transMain.FindChild("Duplicate2").GetComponent<BGMZChoosePanelSubDuplicate>();
         uiSubDuplicate3 = transMain.FindChild("Duplicate3").GetComponent<BGMZChoosePanelSubDuplicate>();
         // 八卦特效
-        objChooseEffectSrc = transform.FindChild("UI_BaGua").gameObject;
+        objChooseEffectSrc = transChoose.FindChild("UI_BaGua").gameObject;
         objChooseEffectSrc.SetActive(false);
         // 奖励背景特效
-        objAwardBgEffectSrc = transform.FindChild("AwardList/UI_WuPingGuangXiao").gameObject;
+        objAwardBgEffectSrc = transChoose.FindChild("AwardList/UI_WuPingGuangXiao").gameObject;
         objAwardBgEffectSrc.SetActive(false);
 
         for (int nIndex = 0; nIndex < MAX_BGMZ_DUPLICATE; ++nIndex) {
             string nIndexStr = string.Format("step{0:d}", nIndex + 1);
-            uiSubStep[nIndex] = transform.FindChild(nIndexStr).GetComponent<BGMZChoosePanelSubDuplicateStep>();
+            uiSubStep[nIndex] = transChoose.FindChild(nIndexStr).GetComponent<BGMZChoosePanelSubDuplicateStep>();
         }
 
-        goBtnBattle = Utils.FindChildByPath(transform.gameObject, "btn_battle", true);
+        goBtnBattle = Utils.FindChildByPath(transChoose.gameObject, "btn_battle", true);
         Utils.UIOnClick(goBtnBattle, OnClickBtnBattle, true);
         goBtnBattle.SetActive(false);
-        goBtnSweep = Utils.FindChildByPath(transform.gameObject, "btn_sweep", true);
+        goBtnSweep = Utils.FindChildByPath(transChoose.gameObject, "btn_sweep", true);
         Utils.UIOnClick(goBtnSweep, OnClickBtnSweep, true);
         goBtnSweep.SetActive(false);
         labelSweepCost = Utils.FindChildComponentByPath<UILabel>(goBtnSweep, "label_sweep_cost", true);
@@ -88,9 +88,9 @@ public class BGMZChoosePanel : MonoBehaviour {
             goBtnSweep.SetActive(true);
         }
 
-        GameObject goBattleTitle = Utils.FindChildByPath(transform.gameObject, "title_battle", true);
+        GameObject goBattleTitle = Utils.FindChildByPath(transChoose.gameObject, "title_battle", true);
         goBattleTitle.SetActive(false);
-        goSweepTitle = Utils.FindChildByPath(transform.gameObject, "title_sweep", true);
+        goSweepTitle = Utils.FindChildByPath(transChoose.gameObject, "title_sweep", true);
         goSweepTitle.SetActive(false);
 
         if (CGlobalData.bgmzChooseType == CommonDefine.BGMZ_CHOOSE_TYPE.BATTLE) {

@@ -16,22 +16,22 @@ public class BGMZInfoTipPanel : MonoBehaviour {
     private ItemIconObject uiSubAwardItem;
 
     void Awake() {
-        Transform transform = this.transform.FindChild("Anchor/GameObject");
+        Transform transAnchor = this.transform.FindChild("Anchor/GameObject");
         //前置条件
-        uiLabelRequire = transform.FindChild("require/value").GetComponent<UILabel>();
+        uiLabelRequire = transAnchor.FindChild("require/value").GetComponent<UILabel>();
         // 副本特色
-        uiLabelFeature = transform.FindChild("feature/value").GetComponent<UILabel>();
+        uiLabelFeature = transAnchor.FindChild("feature/value").GetComponent<UILabel>();
         // 作战属性
-        uiLabelBattleType = transform.FindChild("battleType/value").GetComponent<UILabel>();
+        uiLabelBattleType = transAnchor.FindChild("battleType/value").GetComponent<UILabel>();
         // 生命属性
-        uiLabelBuff = transform.FindChild("buff/value").GetComponent<UILabel>();
+        uiLabelBuff = transAnchor.FindChild("buff/value").GetComponent<UILabel>();
         // 战胜进度
-        uiLabelPrecent = transform.FindChild("Pro/value").GetComponent<UILabel>();
+        uiLabelPrecent = transAnchor.FindChild("Pro/value").GetComponent<UILabel>();
 
         // 副本奖励
-        uiSubAwardItem = transform.FindChild("AwardList/AwardItem").GetComponent<ItemIconObject>();
+        uiSubAwardItem = transAnchor.FindChild("AwardList/AwardItem").GetComponent<ItemIconObject>();
 
-        ExButton exBtnBack = transform.FindChild("back").GetComponent<ExButton>();
+        ExButton exBtnBack = transAnchor.FindChild("back").GetComponent<ExButton>();
         exBtnBack.onClick.Add(new EventDelegate(OnBtnBackClick));
 
         EventDispatcher.GameWorld.Regist("LoadUIComplete", OnLoadUIComplete);

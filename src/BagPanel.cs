@@ -23,21 +23,21 @@ public class BagPanel : MonoBehaviour
 	
 	void Awake()
 	{
-		Transform transform = this.transform.FindChild("Left");
+		Transform transLeft = this.transform.FindChild("Left");
 
-		m_btnAll = transform.FindChild("BtnAll").GetComponent<UITabMenuButton>();
+		m_btnAll = transLeft.FindChild("BtnAll").GetComponent<UITabMenuButton>();
 		m_btnAll.onClick.Add(new EventDelegate(ClickAllBtn));
 
-		m_btnFragment = transform.FindChild("BtnFragment").GetComponent<UITabMenuButton>();
+		m_btnFragment = transLeft.FindChild("BtnFragment").GetComponent<UITabMenuButton>();
 		m_btnFragment.onClick.Add(new EventDelegate(ClickFragmentBtn));
 
-		m_btnBox = transform.FindChild("BtnBox").GetComponent<UITabMenuButton>();
+		m_btnBox = transLeft.FindChild("BtnBox").GetComponent<UITabMenuButton>();
 		m_btnBox.onClick.Add(new EventDelegate(ClickBoxBtn));
 
-		m_btnJewel = transform.FindChild("BtnJewel").GetComponent<UITabMenuButton>();
+		m_btnJewel = transLeft.FindChild("BtnJewel").GetComponent<UITabMenuButton>();
 		m_btnJewel.onClick.Add(new EventDelegate(ClickJewelBtn));
 
-		m_btnMaterial = transform.FindChild("BtnMaterial").GetComponent<UITabMenuButton>();
+		m_btnMaterial = transLeft.FindChild("BtnMaterial").GetComponent<UITabMenuButton>();
 		m_btnMaterial.onClick.Add(new EventDelegate(ClickMaterialBtn));
 
 		m_scriptCenter = this.transform.FindChild("Center").GetComponent<BagPanelCenter>();

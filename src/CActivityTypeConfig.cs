@@ -417,7 +417,7 @@ public class CActivityTypeConfig : SingletonConfig<CActivityTypeConfig>, IConfig
     public List<CActivityTypeUnitConfig> GetSevenCarnivalActivity()
     {
         List<CActivityTypeUnitConfig> list = new List<CActivityTypeUnitConfig>();
-        List<int> list1 = new List<int> ();
+        List<int> activityTypeList = new List<int> ();
         int lastLayout = 0;
         foreach (KeyValuePair<int, CActivityTypeUnitConfig> item in mapConfig)
         {
@@ -436,12 +436,12 @@ public class CActivityTypeConfig : SingletonConfig<CActivityTypeConfig>, IConfig
 
             if (lastLayout == tyActiveConfig.nLayoutType) continue;
             lastLayout = tyActiveConfig.nLayoutType;
-            list1.Add (tyActiveConfig.nActivityType);
+            activityTypeList.Add (tyActiveConfig.nActivityType);
         }
 
-        for (int i = 0; i < list1.Count; i++)
+        for (int i = 0; i < activityTypeList.Count; i++)
         {
-            CActivityTypeUnitConfig tyActiveConfig = GetActiveConfigByTypeID (list1[i]);
+            CActivityTypeUnitConfig tyActiveConfig = GetActiveConfigByTypeID (activityTypeList[i]);
 
             if (tyActiveConfig != null)
             {

@@ -7,10 +7,10 @@ public class CFightMain : MonoBehaviour
 {
     public void Awake()
     {
-        GameObject gameObject = new GameObject
+        GameObject goFightStage = new GameObject
         {
             name = "FightStage"
         };
-        gameObject.AddComponent<CFightStage>();
+        goFightStage.AddComponent<CFightStage>();
     }
 }

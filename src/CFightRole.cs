@@ -890,10 +890,10 @@ public class CFightRole : CStageActivityUnit
 	/// Immunity from an alarm blocks hit-fly, knock-back and pulls for the given seconds, and each
 	/// call restarts the timer.
 	/// </summary>
-	protected void SetSkillAlarmImmune(int flag, float time)
+	protected void SetSkillAlarmImmune(int nImmune, float time)
 	{
 		CancelInvoke("SetSkillAlarmImmuneComplete");
-		if (flag > 0 && time > 0.0f)
+		if (nImmune > 0 && time > 0.0f)
 		{
 			m_skillAlarmImmune = true;
 			Invoke("SetSkillAlarmImmuneComplete", time);

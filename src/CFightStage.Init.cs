@@ -87,23 +87,23 @@ public partial class CFightStage : CStage
                 {
                     // The last argument picks the side: 1 for players above and 2 for monsters
                     // here.
-                    List<CFightRole> list2 = new List<CFightRole>();
+                    List<CFightRole> monsterList = new List<CFightRole>();
                     if (trapCfg.nArea == 1)
                     {
                         // 矩形范围
-                        list2 = singleton.GetRoleInRectArea(fightTrap.transform.position, fightTrap.transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, unit.nTargetStatusCheck, 2);
+                        monsterList = singleton.GetRoleInRectArea(fightTrap.transform.position, fightTrap.transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, unit.nTargetStatusCheck, 2);
                     }
                     else if (trapCfg.nArea == 2)
                     {
                         // 圆形范围
-                        list2 = singleton.GetRoleInRoundArea(fightTrap.transform.position, trapCfg.nSize1 * 0.001f, unit.nTargetStatusCheck, 2);
+                        monsterList = singleton.GetRoleInRoundArea(fightTrap.transform.position, trapCfg.nSize1 * 0.001f, unit.nTargetStatusCheck, 2);
                     }
 
                     // Monsters are appended after players, so the cap below trims monsters before
                     // any player.
-                    for (int i = 0; i < list2.Count; i++)
+                    for (int i = 0; i < monsterList.Count; i++)
                     {
-                        list.Add(list2[i]);
+                        list.Add(monsterList[i]);
                     }
                 }
 
