@@ -34,11 +34,11 @@ public class ActionTaskCollectPanel : MonoBehaviour
         int panelID = EventDispatcher.GetParamValue<int>(0, objs);
 
         // When panel 1526 reports it has loaded, ids 1522 and 1526 are passed to DestroyUIByType.
-        if (panelID == 1526)
+        if (panelID == CUIIDDefine.UI_ACTION_TASK_COLLECT_PANEL)
         {
             List<int> needTypeList = new List<int>();
-            needTypeList.Add(1522);
-            needTypeList.Add(1526);
+            needTypeList.Add(CUIIDDefine.UI_ACTION_TASK_PANEL);
+            needTypeList.Add(CUIIDDefine.UI_ACTION_TASK_COLLECT_PANEL);
             CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL, needTypeList);
         }
         
@@ -60,7 +60,7 @@ public class ActionTaskCollectPanel : MonoBehaviour
         }
         else
         {
-            EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", 1526);
+            EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", CUIIDDefine.UI_ACTION_TASK_COLLECT_PANEL);
             CUIManager.singleton.DestroyUI(this.gameObject);
         }
     }
@@ -84,7 +84,7 @@ public class ActionTaskCollectPanel : MonoBehaviour
             {
                 CSocialRole.controlRole.SetLockMove(false);
             }
-            EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", 1526);
+            EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", CUIIDDefine.UI_ACTION_TASK_COLLECT_PANEL);
             CUIManager.singleton.DestroyUI(this.gameObject);
         }
 	}

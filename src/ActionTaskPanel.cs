@@ -193,7 +193,7 @@ public class ActionTaskPanel : MonoBehaviour
     object OnLoadUICompleteEvent(params object[] objs)
     {
         int formId = EventDispatcher.GetParamValue<int>(0, objs);
-        if (formId == 1522)
+        if (formId == CUIIDDefine.UI_ACTION_TASK_PANEL)
         {
             if (CSocialRole.controlRole != null)
             {

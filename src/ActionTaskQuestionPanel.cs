@@ -103,7 +103,7 @@ public class ActionTaskQuestionPanel : MonoBehaviour
         // instead.
         CGlobalData.nowAnswerTrueTimes = 0;
         // This is dispatched before DestroyUI, while the panel still exists.
-        EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", 1550);
+        EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", CUIIDDefine.UI_ACTION_TASK_QUESTION_PANEL);
         CUIManager.singleton.DestroyUI(gameObject);
     }
 
@@ -117,7 +117,7 @@ public class ActionTaskQuestionPanel : MonoBehaviour
         if (CData.playerInfo.nEMoney >= CConfig.Config.nTaskQuestionFastCompleteCost)
         {
             CGlobalData.nowTaskFastComplete = true;
-            EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", 1550);
+            EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", CUIIDDefine.UI_ACTION_TASK_QUESTION_PANEL);
             CUIManager.singleton.DestroyUI(gameObject);
         }
         else
@@ -166,12 +166,12 @@ public class ActionTaskQuestionPanel : MonoBehaviour
     private object OnLoadUICompleteEvent(params object[] objs)
     {
         int nType = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nType == 1550)
+        if (nType == CUIIDDefine.UI_ACTION_TASK_QUESTION_PANEL)
         {
             //关闭主动任务界面
             List<int> UIArray = new List<int>();
-            UIArray.Add(1522);
-            UIArray.Add(1550);
+            UIArray.Add(CUIIDDefine.UI_ACTION_TASK_PANEL);
+            UIArray.Add(CUIIDDefine.UI_ACTION_TASK_QUESTION_PANEL);
             CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL, UIArray);
 
             bool isNormalTask = false;
@@ -211,7 +211,7 @@ public class ActionTaskQuestionPanel : MonoBehaviour
     private object OnShowUIEvent(params object[] objs)
     {
         int nType = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nType == 1550)
+        if (nType == CUIIDDefine.UI_ACTION_TASK_QUESTION_PANEL)
         {
             // Each showing clears the skip flag, so an earlier skip does not carry into this run.
             CGlobalData.nowTaskFastComplete = false;
@@ -223,7 +223,7 @@ public class ActionTaskQuestionPanel : MonoBehaviour
     {
         // The score is stored before the dispatch so that listeners of the next step can read it.
         CGlobalData.nowAnswerTrueTimes = nowYesAnswer;
-        EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", 1550);
+        EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", CUIIDDefine.UI_ACTION_TASK_QUESTION_PANEL);
         CUIManager.singleton.DestroyUI(gameObject);
     }
 

@@ -62,11 +62,11 @@ public class ActionTaskTalkPanel : MonoBehaviour {
         int uiType = EventDispatcher.GetParamValue<int>(0, objs);
         // When UI type 1524 finishes loading, panels 1522 and 1524 of the normal UI type are
         // destroyed.
-        if (uiType == 1524) {
+        if (uiType == CUIIDDefine.UI_ACTION_TASK_TALK_PANEL) {
 
             List<int> panelList = new List<int>();
-            panelList.Add(1522);
-            panelList.Add(1524);
+            panelList.Add(CUIIDDefine.UI_ACTION_TASK_PANEL);
+            panelList.Add(CUIIDDefine.UI_ACTION_TASK_TALK_PANEL);
             CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL, panelList);
         }
         return null;
@@ -295,7 +295,7 @@ public class ActionTaskTalkPanel : MonoBehaviour {
             }
         }
         if (!isNpcTask) {
-            EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", 1524);
+            EventDispatcher.GameWorld.DispatchEvent("strActionTaskCheckNextStep", CUIIDDefine.UI_ACTION_TASK_TALK_PANEL);
         }
         CUIManager.singleton.DestroyUI(gameObject);
     }

@@ -80,7 +80,7 @@ public class AppearanceAndMountPanel : MonoBehaviour {
 		switch(nID)
 		{
 			// 6029 is the panel id these handlers react to; events for other panels are ignored.
-			case 6029:
+			case CUIIDDefine.UI_APPEARANCE_AND_MOUNT_PANEL:
             {
                 Utils.SetActiveSafety(m_appearancePanel.gameObject, true);
                 Utils.SetActiveSafety(m_mountPanel.gameObject, false);
@@ -103,7 +103,7 @@ public class AppearanceAndMountPanel : MonoBehaviour {
     {
         int nID = EventDispatcher.GetParamValue<int>(0, objs);
 
-        if (nID == 6029)
+        if (nID == CUIIDDefine.UI_APPEARANCE_AND_MOUNT_PANEL)
         {
             m_mountPanel.HideMountModel();
             m_appearancePanel.ShowRoleModel(true);
@@ -121,7 +121,7 @@ public class AppearanceAndMountPanel : MonoBehaviour {
     {
         int nID = EventDispatcher.GetParamValue<int>(0, objs);
 
-        if (nID == 6029)
+        if (nID == CUIIDDefine.UI_APPEARANCE_AND_MOUNT_PANEL)
         {
             // m_nPageState is set whenever a page is shown; PAGE_STATE_1 is the appearance page and
             // PAGE_STATE_2 is the mount page.

@@ -57,7 +57,7 @@ public class ArenaPanel : UnityEngine.MonoBehaviour
         int uiID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only load-complete events for UI 1519 are handled. Parameter 0 is the UI id and
         // parameter 2 the load type.
-        if (uiID == 1519)
+        if (uiID == CUIIDDefine.UI_ARENA_PANEL)
         {
             //请求数据
             List<long> rList = new List<long>();
@@ -117,7 +117,7 @@ public class ArenaPanel : UnityEngine.MonoBehaviour
     string m_eventName = string.Empty;
     void RegisterUILoadStepEvent()
     {
-        m_eventName = CUIManager.singleton.GetLoadUILoadEventStepString(1519, 1);
+        m_eventName = CUIManager.singleton.GetLoadUILoadEventStepString(CUIIDDefine.UI_ARENA_PANEL, 1);
         EventDispatcher.GameWorld.Regist(m_eventName, OnUILoadStepEvent);
     }
     void UnRegisterUILoadStepEvent()
@@ -132,7 +132,7 @@ public class ArenaPanel : UnityEngine.MonoBehaviour
     {
         // Unregistered before sending the callback, so the step is handled only once.
         UnRegisterUILoadStepEvent();
-        EventDispatcher.GameWorld.DispatchEvent("DelayLoadUICallBack", 1519);
+        EventDispatcher.GameWorld.DispatchEvent("DelayLoadUICallBack", CUIIDDefine.UI_ARENA_PANEL);
         return null;
     }
 }

@@ -98,7 +98,7 @@ public class AwakeBoxPanel : MonoBehaviour {
     /// </summary>
     object OnLoadUIComplete( params object[] objs ) {
         int nPicID = EventDispatcher.GetParamValue<int>( 0, objs );
-        if ( nPicID != 3018 ) {
+        if ( nPicID != CUIIDDefine.UI_AWAKE_BOX_PANEL ) {
             return null;
         }
         CData.rankData.QueryAwakeBoxRank();

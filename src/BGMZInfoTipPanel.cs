@@ -43,8 +43,8 @@ public class BGMZInfoTipPanel : MonoBehaviour {
 
     private object OnLoadUIComplete(params object[] objs) {
         int nPID = EventDispatcher.GetParamValue<int>(0, objs);
-        // Same panel ID check as the other panels, written here as a literal.
-        if (nPID == 6033) {
+        // Same panel ID check as the other panels.
+        if (nPID == CUIIDDefine.UI_BGMZ_INFO_TIP_PANEL_ID) {
             UpdateUI();
         }
         return null;

@@ -227,7 +227,7 @@ public class BagPanelRight : MonoBehaviour {
             // SellPanel reads this global when panel 1127 finishes loading, so it has to be set
             // before the load.
             CGlobalData.nSellItemID = m_nItemID;
-            CUIManager.singleton.LoadUIPanelToScene(1127);
+            CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_SELL_PANEL_ID);
         }
     }
 
@@ -265,7 +265,7 @@ public class BagPanelRight : MonoBehaviour {
                     CGlobalData.isGuiZhenRole = false;
                 }
                 CGlobalData.isGuiZhenUseItemModel = true;
-                CUIManager.singleton.DelayLoadUIPanelToScene(1546);
+                CUIManager.singleton.DelayLoadUIPanelToScene(CUIIDDefine.UI_BATTLE_ROLE_SELECT_PANEL);
             }
             else
             {

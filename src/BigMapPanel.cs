@@ -9,7 +9,7 @@ public class BigMapPanel : MonoBehaviour
     private const string SPRITE_TAG_SELECT = "btnBg1";
     private const int FONT_SIZE_NORMAL = 20;
     private const int FONT_SIZE_SELECT = 25;
-    private const int LOAD_UI_ID_CLOSE_BIG_MAP = 1544;
+    private const int LOAD_UI_ID_CLOSE_BIG_MAP = CUIIDDefine.UI_CITY_MAIN_PANEL;
     
     // 平砖区的大地图 和客户端的坐标转换
     private const float SMALL_MAP_TERRAIN_SIZE_X = 80.0f;

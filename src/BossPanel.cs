@@ -75,7 +75,7 @@ public class BossPanel : MonoBehaviour
     {
         int iUIID = EventDispatcher.GetParamValue<int>(0, objs);
         // Every open panel gets this event, so only UI 1112 resets this screen.
-        if (iUIID != 1112)
+        if (iUIID != CUIIDDefine.UI_BOSS_PANEL_ID)
             return null;
         // Buttons start gray until the role boss data reply arrives and InitRoleBossData sets
         // their real state.
@@ -118,7 +118,7 @@ public class BossPanel : MonoBehaviour
     private object OnShowUIEvent(params object[] objs)
     {
         int iUIID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (iUIID == 1112)
+        if (iUIID == CUIIDDefine.UI_BOSS_PANEL_ID)
             ShowRoleModel();
 
         return null;
@@ -127,7 +127,7 @@ public class BossPanel : MonoBehaviour
     private object OnUpdateUI(params object[] objs)
     {
         int iUIID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (iUIID == 1112)
+        if (iUIID == CUIIDDefine.UI_BOSS_PANEL_ID)
             ShowRoleModel();
 
         return null;

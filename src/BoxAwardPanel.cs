@@ -50,7 +50,7 @@ public class BoxAwardPanel : MonoBehaviour
     {
         int nUIResID = EventDispatcher.GetParamValue<int>(0, objs);
         // Acts only on the load event carrying this panel's UI resource ID.
-        if (nUIResID == 1516)
+        if (nUIResID == CUIIDDefine.UI_BOX_AWARD_PANEL)
         {
             InitScreen();
         }

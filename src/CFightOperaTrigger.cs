@@ -249,7 +249,7 @@ public class CFightOperaTrigger  {
             }
             else if (operaUnit.nType == 2)
             {
-                CUIManager.singleton.ShowUIByID(1003);
+                CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_FIGHT_HUD_MAIN_PANEL_ID);
                 CFightStage.singleton.ActionShowFightStage(true);
                 CFightStage.singleton.ResetFightCamera();
 
@@ -258,7 +258,7 @@ public class CFightOperaTrigger  {
             }
             else if (operaUnit.nType == 3)
             {
-                CUIManager.singleton.HideUIByID(1003);
+                CUIManager.singleton.HideUIByID(CUIIDDefine.UI_FIGHT_HUD_MAIN_PANEL_ID);
                 CFightStage.singleton.ActionShowFightStage(false);
 
                 m_operaList.RemoveAt(0);
