@@ -1113,7 +1113,7 @@ public class CNewbieGuideManager : MonoBehaviour
                         CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL);
                         CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_TOP);
                         CUIManager.singleton.HideUIByType(UI_TYPE.UI_TYPE_BACKGROUND);
-                        CUIManager.singleton.HideUIByType(UI_TYPE.UI_TYPE_NORMAL_HUD, 1000);
+                        CUIManager.singleton.HideUIByType(UI_TYPE.UI_TYPE_NORMAL_HUD, CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID);
                         EventDispatcher.GameWorld.DispatchEvent("strShowMainHUDMainPanel");
                     }
                     if (CSceneManager.singleton.IsInFightScene())
@@ -1458,7 +1458,7 @@ public class CNewbieGuideManager : MonoBehaviour
             }
 
             // Only a click inside UI 6017 advances this step type.
-            if (nUIID != 6017)
+            if (nUIID != CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID)
             {
 				if (bIsSoft)
 				{
@@ -2078,7 +2078,7 @@ public class CNewbieGuideManager : MonoBehaviour
                 CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL);
                 CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_TOP);
                 CUIManager.singleton.HideUIByType(UI_TYPE.UI_TYPE_BACKGROUND);
-                CUIManager.singleton.HideUIByType(UI_TYPE.UI_TYPE_NORMAL_HUD, 1000);
+                CUIManager.singleton.HideUIByType(UI_TYPE.UI_TYPE_NORMAL_HUD, CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID);
 
                 if (nugNext.nFunOpenScene == (int)CNewbieGuideUnitConfig.NEWBIE_GUIDE_FUN_OPEN_SCENE.NEWBIE_GUIDE_FUN_OPEN_SCENE_NORMAL)
                 {
