@@ -107,7 +107,7 @@ public class ArtifactPanel : MonoBehaviour
 
     private object OnEventLoadUIComplete(params object[] objs)
     {
-        int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         return null;
     }
 
@@ -136,9 +136,9 @@ public class ArtifactPanel : MonoBehaviour
 
     private object OnEventShowUI(params object[] objs)
     {
-        int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the show request for this panel's id builds the list.
-        if (paramValue == 0x611)
+        if (nPanelID == CUIIDDefine.UI_ARTIFACT_PANEL)
         {
             this.UpdateArtifactListAndInitSelectItem();
         }
@@ -147,8 +147,8 @@ public class ArtifactPanel : MonoBehaviour
 
     private object OnEventUpdateUI(params object[] objs)
     {
-        int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
-        if (paramValue == 0x611)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_ARTIFACT_PANEL)
         {
             this.UpdateUI();
         }
