@@ -660,13 +660,13 @@ public class CCorpsData : Singleton<CCorpsData>
     /// Stops at the first match. The map key is the corps ID, so at most one entry can match
     /// anyway.
     /// </summary>
-    public void UpdateJoinFlag(long nCorpID, bool flag)
+    public void UpdateJoinFlag(long nCorpID, bool isApply)
     {
         foreach (KeyValuePair<long, CCorpsUnitData> kvp in corpsMap)
         {
             if (kvp.Value != null && kvp.Value.nCorpID == nCorpID)
             {
-                kvp.Value.isApplyFlag = flag;
+                kvp.Value.isApplyFlag = isApply;
                 break;
             }
         }

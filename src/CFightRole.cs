@@ -6779,7 +6779,7 @@ public class CFightRole : CStageActivityUnit
 		roleSkill.ClearSkillCD();
 	}
 
-	public void ShowShadow(bool flag)
+	public void ShowShadow(bool isShow)
 	{
 		if (showShadow == 0)
 		{
@@ -6791,7 +6791,7 @@ public class CFightRole : CStageActivityUnit
 		}
 		if (m_shadow != null)
 		{
-			m_shadow.SetActive(flag);
+			m_shadow.SetActive(isShow);
 		}
 	}
 
@@ -6799,12 +6799,12 @@ public class CFightRole : CStageActivityUnit
 	/// When the model is re-shown, the status is first set to run and then to stand, so the stand
 	/// animation actually replays.
 	/// </summary>
-	public void SetEnabled(bool flag)
+	public void SetEnabled(bool isEnabled)
 	{
-		if (m_animator != null && m_animator.gameObject.activeSelf != flag)
+		if (m_animator != null && m_animator.gameObject.activeSelf != isEnabled)
 		{
-			m_animator.gameObject.SetActive(flag);
-			if (flag && life > 0)
+			m_animator.gameObject.SetActive(isEnabled);
+			if (isEnabled && life > 0)
 			{
 				ClearRunStatus();
 				SetAttackTargetRole(null);
@@ -6813,19 +6813,19 @@ public class CFightRole : CStageActivityUnit
 				AnimatorPlay(CStageDefine.ROLE_ANIMATOR_STATUS_STAND);
 			}
 		}
-		if (!flag)
+		if (!isEnabled)
 		{
 			m_attackTargetRole = null;
 		}
-		enabled = flag;
+		enabled = isEnabled;
 	}
 
-	public void SetAnimatorEnabled(bool flag)
+	public void SetAnimatorEnabled(bool isEnabled)
 	{
-		if (m_animator != null && m_animator.gameObject.activeSelf != flag)
+		if (m_animator != null && m_animator.gameObject.activeSelf != isEnabled)
 		{
-			m_animator.gameObject.SetActive(flag);
-			if (flag && life > 0)
+			m_animator.gameObject.SetActive(isEnabled);
+			if (isEnabled && life > 0)
 			{
 				ClearRunStatus();
 				SetAttackTargetRole(null);

@@ -936,9 +936,9 @@ public partial class CFightStage : CStage {
         }
     }
 
-    public void SetTimingFightTime(bool flag)
+    public void SetTimingFightTime(bool isTiming)
     {
-        this.m_isTimingFightTime = flag;
+        this.m_isTimingFightTime = isTiming;
     }
 
     /// <summary>
@@ -1042,9 +1042,9 @@ public partial class CFightStage : CStage {
         }
     }
 
-    public void ActionShowFightStage(bool flag)
+    public void ActionShowFightStage(bool isShow)
     {
-        if (flag)
+        if (isShow)
         {
             // After the stage is shown again, control goes back to the unit that was controlled
             // before the cutscene if it is still alive, and otherwise to the first living slot, 1

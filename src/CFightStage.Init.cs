@@ -23,11 +23,11 @@ public partial class CFightStage : CStage
     /// Acts only when the flag changes, so repeated calls with the same value dispatch no duplicate
     /// fightOperaRun or fightOperaEnd events.
     /// </summary>
-    public void SetOperaRun(bool flag)
+    public void SetOperaRun(bool isRunning)
     {
-        if (this.m_saveOperaRunning != flag)
+        if (this.m_saveOperaRunning != isRunning)
         {
-            this.m_saveOperaRunning = flag;
+            this.m_saveOperaRunning = isRunning;
             if (m_saveOperaRunning)
             {
                 // Animators are re-enabled before listeners hear fightOperaRun, so handlers see
