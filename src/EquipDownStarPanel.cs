@@ -45,7 +45,7 @@ public class EquipDownStarPanel : MonoBehaviour {
 	private object OnLoadUICompleteEvent(params object[] objs)
 	{
 		int nFormID = EventDispatcher.GetParamValue<int>(0, objs);
-		if (nFormID == 1614)
+		if (nFormID == CUIIDDefine.UI_EQUIP_DOWN_STAR_PANEL)
 		{
 			UpdateUI();
 		}

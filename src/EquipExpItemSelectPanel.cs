@@ -51,7 +51,7 @@ public class EquipExpItemSelectPanel : MonoBehaviour {
 	private object OnLoadUICompleteEvent(params object[] objs)
 	{
 		int nFormID = EventDispatcher.GetParamValue<int>(0, objs);
-		if (nFormID == 1613)
+		if (nFormID == CUIIDDefine.UI_EQUIP_EXP_ITEM_SELECT_PANEL)
 		{
 			UpdateUI();
 		}

@@ -81,7 +81,7 @@ public class EquipPanel : MonoBehaviour
 	{
 		int iUIType = EventDispatcher.GetParamValue<int>(0, objs);
 		// Only the load of UI type 1110 resets this panel. Loads of other UI types are ignored.
-		if (iUIType != 1110)
+		if (iUIType != CUIIDDefine.UI_EQUIP_PANEL_ID)
 		{
 			return null;
 		}

@@ -83,7 +83,7 @@ public class EquipStrengthenPanel : MonoBehaviour
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Refreshes only when the panel with this ID finishes loading, so other panels' loads
         // don't redraw this one.
-        if (nUIPanelID == 1610)
+        if (nUIPanelID == CUIIDDefine.UI_EQUIP_STRENGTHEN_PANEL)
         {
             UpdateUI();
         }

@@ -282,9 +282,9 @@ public class FamilyHUDMainPanel :MonoBehaviour
     //-------------Events-------------
     object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nSceneID = EventDispatcher.GetParamValue<int>(PARAM.FIRST, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(PARAM.FIRST, objs);
         // Only scene 1005 refreshes this panel; load events for other scenes are ignored.
-        if (nSceneID == 1005)
+        if (nPanelID == CUIIDDefine.UI_FAMILY_HUD_MAIN_PANEL)
         {
             UpdateBaseInfo();
             UpdateHUDModel();
@@ -316,10 +316,10 @@ public class FamilyHUDMainPanel :MonoBehaviour
 
     object OnShowUIEvent(params object[] objs)
     {
-        int nSceneID = EventDispatcher.GetParamValue<int>(PARAM.FIRST, objs);
-        switch (nSceneID)
+        int nPanelID = EventDispatcher.GetParamValue<int>(PARAM.FIRST, objs);
+        switch (nPanelID)
         {
-            case 1117:
+            case CUIIDDefine.UI_CORP_BOSS_PANEL_ID:
                 {
                     // Scene 1117 hides the panel but leaves the object alive, so its event
                     // handlers keep running.
@@ -327,7 +327,7 @@ public class FamilyHUDMainPanel :MonoBehaviour
                 }
                 break;
 
-            case 1005:
+            case CUIIDDefine.UI_FAMILY_HUD_MAIN_PANEL:
                 {
                     // The global request is consumed here and turned into a local flag, so the
                     // auto-move runs at most once and Update can wait for the role to be ready.

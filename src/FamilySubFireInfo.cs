@@ -256,7 +256,7 @@ public class FamilySubFireInfo : MonoBehaviour
         int nUIPanel = EventDispatcher.GetParamValue<Int32>(0, objs);
         
         // Initialises only when panel 1005 finishes loading; Init ignores later calls.
-        if (nUIPanel == 1005)
+        if (nUIPanel == CUIIDDefine.UI_FAMILY_HUD_MAIN_PANEL)
         {
             Init();
         }

@@ -165,7 +165,7 @@ public class FightDramaPanel : MonoBehaviour
         int nUIPanel = EventDispatcher.GetParamValue<int>(0, objs);
         // Hides every element on load so only what the flags request appears when the panel is
         // shown.
-        if (nUIPanel == 6026)
+        if (nUIPanel == CUIIDDefine.UI_FIGHT_DRAMA_PANEL)
         {
             m_goAttack.SetActive(false);
             m_goEventMask.SetActive(false);
@@ -179,7 +179,7 @@ public class FightDramaPanel : MonoBehaviour
     private object OnShowUIEvent(params object[] objs)
     {
         int nUIPanel = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIPanel == 6026)
+        if (nUIPanel == CUIIDDefine.UI_FIGHT_DRAMA_PANEL)
         {
 			// Cancels a pending AutoAttack or HideBlack left over from a previous showing.
 			CancelInvoke();

@@ -479,7 +479,7 @@ public class FightHudMainPanel : MonoBehaviour
 		
 		// Panel 6026 hides this HUD while it is shown, and OnDestroyUIEvent restores it, except
 		// inside the newbie-guide duplicate.
-		if(panelID == 6026 && !CNewbieGuideManager.singleton.IsNewbieGuideDuplicate())
+		if(panelID == CUIIDDefine.UI_FIGHT_DRAMA_PANEL && !CNewbieGuideManager.singleton.IsNewbieGuideDuplicate())
 		{
 			gameObject.SetActive(false);
 		}
@@ -490,7 +490,7 @@ public class FightHudMainPanel : MonoBehaviour
 	{
 		int panelID = EventDispatcher.GetParamValue<int>(0, objs);
 		
-		if(panelID == 6026 && !CNewbieGuideManager.singleton.IsNewbieGuideDuplicate())
+		if(panelID == CUIIDDefine.UI_FIGHT_DRAMA_PANEL && !CNewbieGuideManager.singleton.IsNewbieGuideDuplicate())
 		{
 			gameObject.SetActive(true);
 		}

@@ -76,7 +76,7 @@ public class FightHudMainPanelSubRightInfo : MonoBehaviour
     void OnBtnTreasureClick()
     {
         // Panel 6024 already open means a repeated click does nothing.
-        if (CUIManager.singleton.IsUIPanelVisiableByID(6024))
+        if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_TREASURE_INFO_TIP_PANEL_ID))
         {
             return;
         }

@@ -30,7 +30,7 @@ public class FightReportPanel : MonoBehaviour
         // Only reacts when its own prefab (ID 6023) finishes loading, since this event fires for
         // every UI.
         int nPrefabID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nPrefabID == 6023)
+        if (nPrefabID == CUIIDDefine.UI_FIGHT_REPORT_PANEL_ID)
         {
             m_nFailCount = 0;
             timerOut.Startup(MAX_LOADING_TIME);

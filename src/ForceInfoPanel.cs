@@ -134,7 +134,7 @@ public class ForceInfoPanel : MonoBehaviour
 		int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 		// Panel 1565 loading while already started means the totals changed mid-animation; the
 		// range is widened and the speed recomputed from the current shown value.
-		if (nUIPanelID == 1565 && m_isStart)
+		if (nUIPanelID == CUIIDDefine.UI_COMMON_FORCE_PANEL && m_isStart)
 		{
 			if (CGlobalData.forceTotalOld < m_nMinForce)
 			{

@@ -91,9 +91,9 @@ public class ForceRankActivePanel : MonoBehaviour
     /// </summary>
     private object OnLoadUIComplete(object[] objs)
     {
-        int eType = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
-        if (1607 != eType)
+        if (CUIIDDefine.UI_FORCE_RANK_ACTIVE_PANEL != nPanelID)
         {
             return null;
         }

@@ -41,7 +41,7 @@ public class FunOpenDescPanel : MonoBehaviour {
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Fills the labels only when panel 1634 reports loaded, since this handler hears every
         // panel's load.
-        if (nUIPanelID == 1634)
+        if (nUIPanelID == CUIIDDefine.UI_FUN_OPEN_DESC_PANEL)
         {
             UpdateDisplay();
         }

@@ -92,7 +92,7 @@ public class FunOpenPanel : MonoBehaviour
     {
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
-        if (nPanelID == 1540)
+        if (nPanelID == CUIIDDefine.UI_FUN_OPEN_PANEL)
         {
             InitScreen();
         }
@@ -104,7 +104,7 @@ public class FunOpenPanel : MonoBehaviour
 	{
 		int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
-		if (nPanelID == 1540)
+		if (nPanelID == CUIIDDefine.UI_FUN_OPEN_PANEL)
 		{
 			CSoundManager.singleton.PlayFunOpenEffect();
 		}

@@ -49,8 +49,8 @@ public class GeneralShopPanel : MonoBehaviour
 	}
 	private object OnLoadUIComplete(params object[] objs)
 	{
-		int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
-		if (paramValue != 1122)
+		int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+		if (nPanelID != CUIIDDefine.UI_GENERAL_SHOP_PANEL_ID)
 		{
 			return null;
 		}
@@ -59,8 +59,8 @@ public class GeneralShopPanel : MonoBehaviour
 	}
 	private object OnUpdateUI(params object[] objs)
 	{
-		int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
-		if (paramValue == 1122)
+		int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+		if (nPanelID == CUIIDDefine.UI_GENERAL_SHOP_PANEL_ID)
 		{
 			if (!CUIManager.singleton.IsUIPanelVisiableByID(0x44b))
 			{

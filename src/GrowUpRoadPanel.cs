@@ -207,7 +207,7 @@ public class GrowUpRoadPanel : MonoBehaviour
     {
         int id = EventDispatcher.GetParamValue<int>(0, objs);
         // Any other panel shown to screen closes this one, except these three IDs.
-        if (id == 3004 || id == 1515 || id == 1514)
+        if (id == CUIIDDefine.UI_GROW_UP_ROAD_PANEL || id == CUIIDDefine.UI_ITEM_INFO_PANEL || id == CUIIDDefine.UI_COMM_AWARD_PANEL)
             return null;
         CUIManager.singleton.PopUIPanel(gameObject);
         return null;
@@ -218,7 +218,7 @@ public class GrowUpRoadPanel : MonoBehaviour
         int id = EventDispatcher.GetParamValue<int>(0, objs);
         // The task list is queried only once this panel's own UI has loaded. The reply arrives as
         // "GrowUpRoadTaskListQuery".
-        if (id != 3004)
+        if (id != CUIIDDefine.UI_GROW_UP_ROAD_PANEL)
             return null;
         CData.taskData.QueryTaskList(9);
         return null;

@@ -113,7 +113,7 @@ public class GuiZhenPanel : MonoBehaviour
 
         // Every panel raises LoadUIComplete, so only the event for this panel's id refreshes the
         // data.
-        if (panelid != 6112)
+        if (panelid != CUIIDDefine.UI_GUIZHEN_PANEL)
             return null;
 
         SetData();
@@ -253,7 +253,7 @@ public class GuiZhenPanel : MonoBehaviour
         // Opens the hero picker in reset mode and drops the current choice until a new hero is
         // picked.
         CGlobalData.nGuiZhenSelectRoleData = null;
-        CUIManager.singleton.DelayLoadUIPanelToScene(1546);
+        CUIManager.singleton.DelayLoadUIPanelToScene(CUIIDDefine.UI_BATTLE_ROLE_SELECT_PANEL);
     }
 
     void OnBtnGuiZhenClick()

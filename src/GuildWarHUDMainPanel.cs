@@ -98,7 +98,7 @@ public class GuildWarHUDMainPanel : MonoBehaviour
 
         switch (panelID)
         {
-            case 1006:
+            case CUIIDDefine.UI_GUILD_WAR_HUD_MAIN_PANEL:
                 {
                     // A castle id of zero means none is known yet: it is taken from the current
                     // map and the reply to the query goes on to raise the HUD-ready event;
@@ -135,7 +135,7 @@ public class GuildWarHUDMainPanel : MonoBehaviour
         int panelID = EventDispatcher.GetParamValue<int>(0, objs);
         switch (panelID)
         {
-            case 1006:
+            case CUIIDDefine.UI_GUILD_WAR_HUD_MAIN_PANEL:
                 {
                     //update anchors
                     CUIManager.singleton.UpdateAnchors(gameObject);

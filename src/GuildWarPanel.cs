@@ -123,7 +123,7 @@ public class GuildWarPanel : MonoBehaviour
     {
         int nUIID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only reacts to the load event for UI 6200; other UIs finishing their load are ignored.
-        if (nUIID == 6200)
+        if (nUIID == CUIIDDefine.UI_GUILD_WAR_PANEL)
         {
             // Castle items are built before the queries go out, so the reply handlers find entries
             // in m_dictCastles.

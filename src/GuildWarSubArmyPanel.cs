@@ -114,7 +114,7 @@ public class GuildWarSubArmyPanel : MonoBehaviour
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         switch(nPanelID)
         {
-            case 6202:
+            case CUIIDDefine.UI_GUILD_WAR_SUB_ARMY_PANEL:
                 {
                     CData.guildwar.QueryGuildWarMyAllGuard(CGlobalData.nGuildWarCastleID);
                     CData.guildwar.QueryGuildWarRoleHp();                    
@@ -147,7 +147,7 @@ public class GuildWarSubArmyPanel : MonoBehaviour
         switch(nPanelID)
         {
             // Closes this panel whenever panel 6212 is shown.
-            case 6212:
+            case CUIIDDefine.UI_GUILD_WAR_SUB_BATTLE_FIELD_PANEL:
                 {
                     OnClickBtnClose(null);
                 }

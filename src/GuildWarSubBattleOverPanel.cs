@@ -71,10 +71,10 @@ public class GuildWarSubBattleOverPanel : MonoBehaviour
     /// </summary>
     private object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nType = EventDispatcher.GetParamValue<int>(0, objs);
-        switch (nType)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        switch (nPanelID)
         {
-            case 6205:
+            case CUIIDDefine.UI_GUILD_WAR_SUB_BATTLE_OVER_PANEL:
                 // If the result data is null there is nothing to show, so the close path runs at
                 // once and sends the player back.
                 if (CData.guildwar.battleOverData == null)

@@ -55,11 +55,11 @@ public class GuildWarSubCommandPanel : MonoBehaviour
 
     private object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nType = EventDispatcher.GetParamValue<int>(0, objs);
-        switch (nType)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        switch (nPanelID)
         {
             // Only type 6211 fills this panel.
-            case 6211:
+            case CUIIDDefine.UI_GUILD_WAR_SUB_COMMAND_PANEL:
                 UpdateUI();
                 break;
             default:
@@ -71,11 +71,11 @@ public class GuildWarSubCommandPanel : MonoBehaviour
 
     private object OnShowUIEvent(params object[] objs)
     {
-        int nShowType = EventDispatcher.GetParamValue<int>(0, objs);
-        switch (nShowType)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        switch (nPanelID)
         {
             // Show type 6212 closes this panel, the same as it does for the map panel.
-            case 6212:
+            case CUIIDDefine.UI_GUILD_WAR_SUB_BATTLE_FIELD_PANEL:
                 OnClickBtnClose(null);
                 break;
             default:

@@ -100,11 +100,11 @@ public class GuildWarSubMapPanel : MonoBehaviour
 
     private object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nType = EventDispatcher.GetParamValue<int>(0, objs);
-        switch (nType)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        switch (nPanelID)
         {
             // Only type 6204 builds the map. The tower items are created on the first call only.
-            case 6204:
+            case CUIIDDefine.UI_GUILD_WAR_SUB_MAP_PANEL:
                 UpdateUIConfig();
                 UpdateMyScore();
                 break;
@@ -117,10 +117,10 @@ public class GuildWarSubMapPanel : MonoBehaviour
 
     private object OnShowUIEvent(params object[] objs)
     {
-        int nShowType = EventDispatcher.GetParamValue<int>(0, objs);
-        switch (nShowType)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        switch (nPanelID)
         {
-            case 6212:
+            case CUIIDDefine.UI_GUILD_WAR_SUB_BATTLE_FIELD_PANEL:
                 OnClickBtnClose(null);
                 break;
             default:

@@ -34,7 +34,7 @@ public class LairdBoxPanel : MonoBehaviour {
     {
         int nID = EventDispatcher.GetParamValue<int>(0, objs);
         // Rows are built only when the load event carries this panel's ID, 3015.
-        if (nID == 3015)
+        if (nID == CUIIDDefine.UI_LARID_BOX_PANEL)
         {
             ShowAward();
         }

@@ -210,7 +210,7 @@ public class LotteryEquipPanel : MonoBehaviour
     private object OnLoadUIComplete(params object[] objs)
     {
         int nUIID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIID != 1104)
+        if (nUIID != CUIIDDefine.UI_LOTTERY_EQUIP_PANEL_ID)
         {
             return null;
         }
@@ -263,13 +263,13 @@ public class LotteryEquipPanel : MonoBehaviour
     private object OnShowUI(object[] objs)
     {
         int nUIID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIID != 1104)
+        if (nUIID != CUIIDDefine.UI_LOTTERY_EQUIP_PANEL_ID)
         {
             return null;
         }
 
         //Close loading ui.
-        CUIManager.singleton.DestroyUIByID(1128);
+        CUIManager.singleton.DestroyUIByID(CUIIDDefine.UI_LOTTERY_EQUIP_EXTREME_PANEL_ID);
 
         return null;
     }
@@ -535,7 +535,7 @@ public class LotteryEquipPanel : MonoBehaviour
     /// </summary>
     private object OnLuckyDraw(params object[] objs)
     {
-        if (CUIManager.singleton.IsUIPanelVisiableByID(1128))
+        if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_LOTTERY_EQUIP_EXTREME_PANEL_ID))
         {
             return null;
         }
@@ -643,7 +643,7 @@ public class LotteryEquipPanel : MonoBehaviour
     /// </summary>
     private object LotteryEquipOneAgain(params object[] objs)
     {
-        if (CUIManager.singleton.IsUIPanelVisiableByID(1128))
+        if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_LOTTERY_EQUIP_EXTREME_PANEL_ID))
         {
             return null;
         }
@@ -660,7 +660,7 @@ public class LotteryEquipPanel : MonoBehaviour
 
     private object LotteryEquipTenAgain(params object[] objs)
     {
-        if (CUIManager.singleton.IsUIPanelVisiableByID(1128))
+        if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_LOTTERY_EQUIP_EXTREME_PANEL_ID))
         {
             return null;
         }

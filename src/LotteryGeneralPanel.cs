@@ -158,7 +158,7 @@ public class LotteryGeneralPanel : MonoBehaviour {
 	{
 		int nUIID = EventDispatcher.GetParamValue<int>(0, objs);
 		// Only the load of UI 1103 refreshes this panel; loads of other panels are ignored.
-		if (nUIID != 1103) //拉人界面
+		if (nUIID != CUIIDDefine.UI_LOTTERY_GENERAL_PANEL_ID) //拉人界面
 		{
 			return null;
 		}
@@ -827,7 +827,7 @@ public class LotteryGeneralPanel : MonoBehaviour {
 	{
 		int nUIID = EventDispatcher.GetParamValue<int>( 0 , objs );
 		// Showing UI 3012 re-activates this panel's GameObject.
-		if( nUIID == 3012 ) //拉人界面
+		if( nUIID == CUIIDDefine.UI_PREVIER_AWARD_PANEL ) //拉人界面
 		{
 			gameObject.SetActive( true );
 		}

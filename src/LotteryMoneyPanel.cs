@@ -63,8 +63,8 @@ public class LotteryMoneyPanel : MonoBehaviour
     private object OnLoadUIComplete(params object[] objs)
     {
         // Only the load event with this id triggers the first query and refresh.
-        int num = EventDispatcher.GetParamValue<int>(0, objs);
-        if (num == 6120)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_LOTTERY_MONEY_PANEL)
         {
             CData.active.SendLotteryMoneyAsk(stActivityLottery.ActType.Query);
             this.UpdateWin();

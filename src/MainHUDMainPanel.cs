@@ -942,7 +942,7 @@ public class MainHUDMainPanel : MonoBehaviour
     {
         CGlobalData.nowSelectTaskID = EventDispatcher.GetParamValue<long>(0, objs);
         CheckAndEnterWorld();
-        CUIManager.singleton.DestroyUIByID(1522);
+        CUIManager.singleton.DestroyUIByID(CUIIDDefine.UI_ACTION_TASK_PANEL);
         return null;
     }
 
@@ -1127,7 +1127,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4014);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1115));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_SIGN_PANEL_ID));
     }
 
     private void OnBtnContinueLoginClick()
@@ -1137,17 +1137,17 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4011);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1118));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_CONTINUE_LOGIN_PANEL_ID));
     }
 
     private void OnBtnRankActiveClick()
     {
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1607));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_FORCE_RANK_ACTIVE_PANEL));
     }
 
     private void OnBtnLotteryMoneyClick()
     {
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(6120));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_LOTTERY_MONEY_PANEL));
     }
 
     private void OnBtnFirstChargeClick()
@@ -1166,19 +1166,19 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4012);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(3004));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_GROW_UP_ROAD_PANEL));
     }
 
     private void OnBtnSevenCarnival()
     {
         // These use the delayed variant of the panel opener. The ID is still recorded, so the HUD
         // can hide itself when the panel appears.
-        RecordOpenLastPanelID(CUIPanelContral.DelayShowPanelWithIntervalByID(3013));
+        RecordOpenLastPanelID(CUIPanelContral.DelayShowPanelWithIntervalByID(CUIIDDefine.UI_SEVEN_DAY_CARNIVAL));
     }
 
     private void OnBtnOperateActiveClick()
     {
-        RecordOpenLastPanelID(CUIPanelContral.DelayShowPanelWithIntervalByID(1531));
+        RecordOpenLastPanelID(CUIPanelContral.DelayShowPanelWithIntervalByID(CUIIDDefine.UI_OPERATE_ACTIVE_PANEL));
     }
 
     private void OnBtnTurnCricleEmoneyClick()
@@ -1194,12 +1194,12 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnAwakeBoxClick()
     {
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(3018));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_AWAKE_BOX_PANEL));
     }
 
     private void OnBtnGrowUpClick()
     {
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(3004));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_GROW_UP_ROAD_PANEL));
     }
 
     private void OnBtnWeaponClick()
@@ -1209,7 +1209,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4002);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1104));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_LOTTERY_EQUIP_PANEL_ID));
     }
 
     private void OnBtnTujianClick()
@@ -1225,7 +1225,7 @@ public class MainHUDMainPanel : MonoBehaviour
         CGlobalData.nShowNormalDuplicateID = 0;
         CGlobalData.nShowEssenceDuplicateID = 0;
         CGlobalData.nDuplicateInfoCfgID = 0;
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1100));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_DUPLICATE_PANEL_ID));
     }
 
     private void OnBtnJoinClick()
@@ -1235,7 +1235,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4001);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1103));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_LOTTERY_GENERAL_PANEL_ID));
     }
 
     private void OnBtnStoryClick()
@@ -1251,7 +1251,7 @@ public class MainHUDMainPanel : MonoBehaviour
                 CUIPanelContral.ShowFunOpenTipPanel(nFunOpenID);
                 return;
             }
-            RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1530));
+            RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_GAME_ACTIVE_PANEL));
         }
     }
 
@@ -1267,7 +1267,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(1008);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(3006));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_SALARY_PANEL));
     }
 
     private void OnBtnRewardClick()
@@ -1290,7 +1290,7 @@ public class MainHUDMainPanel : MonoBehaviour
         // The world-boss killer query is sent before the panel opens, so the panel can receive the
         // data.
         CData.duplicate.QueryWorldBossKiller();
-        RecordOpenLastPanelID(CUIPanelContral.ShowMapRumourPanelWithInterval(1542));
+        RecordOpenLastPanelID(CUIPanelContral.ShowMapRumourPanelWithInterval(CUIIDDefine.UI_MAP_RUMOUR_PANEL));
     }
 
     private void OnBtnPrestigeClick()
@@ -1300,7 +1300,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(1009);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1124));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_HONOR_PANEL_ID));
     }
 
     private void OnBtnMainClick()
@@ -1309,7 +1309,7 @@ public class MainHUDMainPanel : MonoBehaviour
         // mode.
         if (!CData.playerInfo.IsFunOpen(1010))
         {
-            RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(6101));
+            RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_BIG_WORLD_PANEL));
             return;
         }
         CheckAndEnterWorld();
@@ -1322,7 +1322,7 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnRoleClick()
     {
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1101));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_ROLE_LIST_PANEL_ID));
     }
 
     private void OnBtnBagClick()
@@ -1332,7 +1332,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4007);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1126));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_BAG_PANEL_ID));
     }
 
     private void OnBtnEquipClick()
@@ -1342,7 +1342,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(2007);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1110));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_EQUIP_PANEL_ID));
     }
 
     private void OnBtnZhenFaClick()
@@ -1352,7 +1352,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4022);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(6030));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_PHALANX_PANEL));
     }
     private void OnBtnArtifactClick()
     {
@@ -1361,7 +1361,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4015);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1553));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_ARTIFACT_PANEL));
     }
 
     private void OnBtnTreasureClick()
@@ -1379,7 +1379,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowTreasureWashTipConfirmPanel();
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1600));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_TREASURE_MAIN_PANEL_ID));
     }
 
     private void OnBtnCorpActiveClick()
@@ -1393,7 +1393,7 @@ public class MainHUDMainPanel : MonoBehaviour
         // Corps ID 0 means no corps: show the join panel. Otherwise open the corps panel.
         if (CData.playerInfo.nCorpsID != 0)
         {
-            RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1533));
+            RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_CORP_MAIN_PANEL));
         }
         else
         {            
@@ -1433,7 +1433,7 @@ public class MainHUDMainPanel : MonoBehaviour
         CGlobalData.isShowHUDShopRedFlag = false;
         m_flagShop.SetActive(CGlobalData.isShowHUDShopRedFlag);
         CGlobalData.nowShopType = (int)CPackageShopPanel.ShowType.SHOPPANEL;
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1520));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_SHOP_MAIN_PANEL));
     }
 
     /// <summary>
@@ -1534,7 +1534,7 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(6000);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1630));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_TITLE_MAIN_PANEL));
     }
 
     private void OnBtnTaskClick()
@@ -1544,17 +1544,17 @@ public class MainHUDMainPanel : MonoBehaviour
             CUIPanelContral.ShowFunOpenTipPanel(4003);
             return;
         }
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1511));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_DAY_TASK_PANEL));
     }
 
     private void OnBtnMountsClick()
     {
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(6029));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_APPEARANCE_AND_MOUNT_PANEL));
     }
 
     private void OnBtnBattleScoreRankClickEvent()
     {
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1635));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_CORP_BATTLE_SCORE_RANK_PANEL));
     }
 
     private void OnMoneyTipClick(GameObject go)
@@ -1588,7 +1588,7 @@ public class MainHUDMainPanel : MonoBehaviour
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // 1000 is this HUD's own panel ID. The loaded event starts the staggered red-dot refresh
         // and applies the current mode.
-        if (nUIPanelID == 1000)
+        if (nUIPanelID == CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID)
         {
             // The start time is set only if it was never set. A later reload does not push the
             // first refresh back.
@@ -1620,7 +1620,7 @@ public class MainHUDMainPanel : MonoBehaviour
     private object OnShowUIEvent(params object[] objs)
     {
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIPanelID == 1000)
+        if (nUIPanelID == CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID)
         {
             // Anchors are recomputed before the first ShowScreen, so layout reads such as the grid
             // positions use the final screen size.
@@ -1697,12 +1697,12 @@ public class MainHUDMainPanel : MonoBehaviour
             bool isShowHidePanel = true;
             switch (nUIPanelID)
             {
-                case 3004:
-                case 3006:
-                case 1118:
-                case 1557:
-                case 1635:
-                case 6101:
+                case CUIIDDefine.UI_GROW_UP_ROAD_PANEL:
+                case CUIIDDefine.UI_SALARY_PANEL:
+                case CUIIDDefine.UI_CONTINUE_LOGIN_PANEL_ID:
+                case CUIIDDefine.UI_CORP_JOIN_PANEL:
+                case CUIIDDefine.UI_CORP_BATTLE_SCORE_RANK_PANEL:
+                case CUIIDDefine.UI_BIG_WORLD_PANEL:
                     isShowHidePanel = false;
                     break;
                 default:
@@ -1783,7 +1783,7 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private object OnShowWorldBoss(params object[] objs)
     {
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1116));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_WORLD_BOSS_PANEL_ID));
         return null;
     }
 
@@ -1991,7 +1991,7 @@ public class MainHUDMainPanel : MonoBehaviour
                                 // example, nData3 = 5 gives 3, and 4 gives 2. Reaching it picks
                                 // talk nData4, otherwise nData5.
                                 int nCanAnswerHalfAmount = Mathf.CeilToInt(taskConfig.nData3 * 0.5f);
-                                if (subPanelID == 1550)
+                                if (subPanelID == CUIIDDefine.UI_ACTION_TASK_QUESTION_PANEL)
                                 {
                                     if (CGlobalData.nowAnswerTrueTimes >= nCanAnswerHalfAmount)
                                     {
@@ -2097,7 +2097,7 @@ public class MainHUDMainPanel : MonoBehaviour
         CGlobalData.nowSelectRoleID = lRoleID;
         CGlobalData.nowRoleInfoDisplayModel = 1;
         CGlobalData.UpdateNowDisplayRoles(CData.role.nowSaveDuplicateAttRoleList);
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1102));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_ROLE_INFO_PANEL_ID));
         return null;
     }
 
@@ -2272,7 +2272,7 @@ public class MainHUDMainPanel : MonoBehaviour
             !CNewbieGuideManager.singleton.IsInNewbieGuideDrama())
         {
             CGlobalData.bShowedContinueLoginInHud = true;
-            RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1118));
+            RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_CONTINUE_LOGIN_PANEL_ID));
             return true;
         }
         return false;
@@ -3496,7 +3496,7 @@ public class MainHUDMainPanel : MonoBehaviour
     {
         // Nothing happens if panel 1522 is already visible. Otherwise the page reopens on the
         // sub-page last used: 1 for the main page, else the world page.
-        if (CUIManager.singleton.IsUIPanelVisiableByID(1522))
+        if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_ACTION_TASK_PANEL))
         {
             return;
         }

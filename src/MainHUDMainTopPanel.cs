@@ -162,7 +162,7 @@ public class MainHUDMainTopPanel : MonoBehaviour
     object OnLoadUICompleteEvent(params object[] objs)
     {
         int nID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nID == 1001)
+        if (nID == CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID)
         {
             UpdateUI(false);
         }
@@ -239,8 +239,8 @@ public class MainHUDMainTopPanel : MonoBehaviour
     {
         // While panel 1100 or 1120 is visible, stamina is always shown in place of the scene's HUD
         // mode.
-        bool bShowSPPanel = CUIManager.singleton.IsUIPanelVisiableByID(1100);
-        bool bShowBagPanel = CUIManager.singleton.IsUIPanelVisiableByID(1120);
+        bool bShowSPPanel = CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_DUPLICATE_PANEL_ID);
+        bool bShowBagPanel = CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_DUPLICATE_INFO_PANEL_ID);
         if (bShowSPPanel || bShowBagPanel)
         {
             m_goSP.SetActive(true);

@@ -49,7 +49,7 @@ public class MartialArtsRecordPanel : MonoBehaviour {
 	{
 		int ptid = EventDispatcher.GetParamValue<int> (0, objs);	
 		// Only the load event carrying id 3009 requests history; any other id is ignored.
-		if (ptid != 3009)
+		if (ptid != CUIIDDefine.UI_MARTIALARTS_RECORD_PANEL)
 			return null;
 		CData.martialArts.QueryLeagueHistory ();
 		return null;

@@ -51,7 +51,7 @@ public class MartialArtsRulePanel : MonoBehaviour {
 		int ptid = EventDispatcher.GetParamValue<int> (0, objs);	
 		// Only the load event carrying id 3011 fills this panel; each such event builds the rules
 		// and awards again.
-		if (ptid != 3011)
+		if (ptid != CUIIDDefine.UI_MARTIALARTS_RULE_PANEL)
 			return null;
 
 
