@@ -110,15 +110,15 @@ public class FightResultPanelSubBoss : MonoBehaviour
 			fPrecentTotal = Mathf.Clamp01(fPrecentTotal);
 			if (bossResult.iTotalDamage >= bossResult.iBossTotalLife && CFightStage.singleton != null)
 			{
-				float num = CFightStage.singleton.fightTime;
-				if (num < 0f)
+				float fKillTime = CFightStage.singleton.fightTime;
+				if (fKillTime < 0f)
 				{
-					num = 0f;
+					fKillTime = 0f;
 				}
 				// The kill time is rounded up to whole seconds and shown as mm:ss, so 61.2 seconds
 				// becomes 01:02.
-				int num2 = Mathf.CeilToInt(num);
-				m_labelKillTime.text = $"{num2 / 60:d2}:{num2 % 60:d2}";
+				int nKillSeconds = Mathf.CeilToInt(fKillTime);
+				m_labelKillTime.text = $"{nKillSeconds / 60:d2}:{nKillSeconds % 60:d2}";
 				m_labelKillTime.alpha = 1f;
 			}
 			else
@@ -170,10 +170,10 @@ public class FightResultPanelSubBoss : MonoBehaviour
 		while (enumerator.MoveNext())
 		{
 			KeyValuePair<int, List<AwardInfo>> current = enumerator.Current;
-			int num3 = current.Key - 42 + 1;
-			if (num3 > nAwardIndexAward)
+			int nAwardIndex = current.Key - 42 + 1;
+			if (nAwardIndex > nAwardIndexAward)
 			{
-				nAwardIndexAward = num3;
+				nAwardIndexAward = nAwardIndex;
 			}
 		}
 		goExit.SetActive(false);
@@ -194,20 +194,20 @@ public class FightResultPanelSubBoss : MonoBehaviour
 			return;
 		}
 		// data0 is in thousandths of the full bar, so 500 fills half of it.
-		float num = (float)uniqueAwardByTypeID.data0 * 0.001f;
-		num = Mathf.Clamp01(num);
+		float fPercent = (float)uniqueAwardByTypeID.data0 * 0.001f;
+		fPercent = Mathf.Clamp01(fPercent);
 		int width = uiSpriteAwardFG.width;
-		int num2 = Mathf.RoundToInt((float)nAwardFGWidthInit * num);
+		int nTargetWidth = Mathf.RoundToInt((float)nAwardFGWidthInit * fPercent);
 		TweenWidth tweenWidth = uiSpriteAwardFG.GetComponent<TweenWidth>();
 		if (null == tweenWidth)
 		{
 			tweenWidth = uiSpriteAwardFG.gameObject.AddComponent<TweenWidth>();
 		}
 		tweenWidth.from = width;
-		tweenWidth.to = num2;
+		tweenWidth.to = nTargetWidth;
 		// The speed is two seconds per full bar width. A tween from 0 to half the width lasts 1s,
 		// and a shrink would give a negative duration.
-		tweenWidth.duration = (float)(num2 - width) * 2f / (float)nAwardFGWidthInit;
+		tweenWidth.duration = (float)(nTargetWidth - width) * 2f / (float)nAwardFGWidthInit;
 		tweenWidth.onFinished.Clear();
 		tweenWidth.onFinished.Add(new EventDelegate(OnTweenFinish));
 		tweenWidth.ResetToBeginning();
@@ -220,27 +220,27 @@ public class FightResultPanelSubBoss : MonoBehaviour
 	/// </summary>
 	private void OnTweenFinish()
 	{
-		bool flag = false;
+		bool bAwardShown = false;
 		switch (nAwardIndexCur)
 		{
 		case 0:
-			flag = uiSubAward1.UpdateAward(42);
+			bAwardShown = uiSubAward1.UpdateAward(42);
 			break;
 		case 1:
-			flag = uiSubAward2.UpdateAward(43);
+			bAwardShown = uiSubAward2.UpdateAward(43);
 			break;
 		case 2:
-			flag = uiSubAward3.UpdateAward(44);
+			bAwardShown = uiSubAward3.UpdateAward(44);
 			break;
 		case 3:
-			flag = uiSubAward4.UpdateAward(45);
+			bAwardShown = uiSubAward4.UpdateAward(45);
 			break;
 		case 4:
-			flag = uiSubAward5.UpdateAward(46);
+			bAwardShown = uiSubAward5.UpdateAward(46);
 			break;
 		}
 		nAwardIndexCur++;
-		if (!flag)
+		if (!bAwardShown)
 		{
 			CheckAwardItem();
 		}
@@ -255,15 +255,15 @@ public class FightResultPanelSubBoss : MonoBehaviour
 		if (nAwardIndexCur < 5)
 		{
 			int width = uiSpriteAwardFG.width;
-			int num = Mathf.RoundToInt((float)nAwardFGWidthInit * fPrecentTotal);
+			int nTargetWidth = Mathf.RoundToInt((float)nAwardFGWidthInit * fPrecentTotal);
 			TweenWidth tweenWidth = uiSpriteAwardFG.GetComponent<TweenWidth>();
 			if (null == tweenWidth)
 			{
 				tweenWidth = uiSpriteAwardFG.gameObject.AddComponent<TweenWidth>();
 			}
 			tweenWidth.from = width;
-			tweenWidth.to = num;
-			tweenWidth.duration = (float)(num - width) * 2f / (float)nAwardFGWidthInit;
+			tweenWidth.to = nTargetWidth;
+			tweenWidth.duration = (float)(nTargetWidth - width) * 2f / (float)nAwardFGWidthInit;
 			tweenWidth.onFinished.Clear();
 			tweenWidth.ResetToBeginning();
 			tweenWidth.PlayForward();
@@ -278,8 +278,8 @@ public class FightResultPanelSubBoss : MonoBehaviour
 	/// </summary>
 	private object OnDestroyUI(params object[] objs)
 	{
-		int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
-		if (paramValue == 1514)
+		int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+		if (nPanelID == CUIIDDefine.UI_COMM_AWARD_PANEL)
 		{
 			CheckAwardItem();
 		}

@@ -18,10 +18,10 @@ public class FightResultPanelSubBossAwardItem : MonoBehaviour
 	/// </summary>
 	public void UpdateUI(int nWidth, int nPrecent)
 	{
-		float num = (float)nPrecent / 100f;
-		num = Mathf.Clamp01(num);
-		float num2 = num * (float)nWidth;
-		base.transform.localPosition = new Vector3(num2, base.transform.localPosition.y, base.transform.localPosition.z);
+		float fPercent = (float)nPrecent / 100f;
+		fPercent = Mathf.Clamp01(fPercent);
+		float fPosX = fPercent * (float)nWidth;
+		base.transform.localPosition = new Vector3(fPosX, base.transform.localPosition.y, base.transform.localPosition.z);
 		uiLabelPrecent.text = $"{nPrecent:d}%";
 		uiSpriteAward.color = Color.black;
 		// At 100% or more, the kill text replaces the percent text.
