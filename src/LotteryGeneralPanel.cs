@@ -709,7 +709,7 @@ public class LotteryGeneralPanel : MonoBehaviour {
 	private void OnClickGeneralShop( GameObject go )
 	{
 		m_goMain.SetActive( false );
-		CUIManager.singleton.LoadUIPanelToScene( 1122 );
+		CUIManager.singleton.LoadUIPanelToScene( CUIIDDefine.UI_GENERAL_SHOP_PANEL_ID );
 	}
 	
 	// 更新修为显示

@@ -924,7 +924,7 @@ public class MainHUDMainPanel : MonoBehaviour
         // two are not shown together. Level-0 cities get nothing.
         if (cityTypeUnitConfig.nType == (int)CommonDefine.CityType.Color_CityType_City || cityTypeUnitConfig.nType == (int)CommonDefine.CityType.Color_CityType_Special)
         {
-            CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL, 1544);
+            CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL, CUIIDDefine.UI_CITY_MAIN_PANEL);
             if(cityTypeUnitConfig.nLevel != 0)
             {
                 RecordOpenLastPanelID(CUIPanelContral.ShowCityInfoPanel(cityTypeUnitConfig));
