@@ -264,16 +264,16 @@ public class EquipExpItemSelectPanel : MonoBehaviour {
 	//判断默认选中的是否已经达到4个道具
 	private bool IsFullSelect()
 	{
-		int num = 0;
+		int nSelectCount = 0;
 		for(int i=0; i<m_defaultSelectList.Count; i++)
 		{
 			if(m_defaultSelectList[i] > 0)
 			{
-				num ++;
+				nSelectCount ++;
 			}
 		}
 
-		return num >= m_maxSelectCount;
+		return nSelectCount >= m_maxSelectCount;
 	}
 
 	//重置显示控件
@@ -359,16 +359,16 @@ public class EquipExpItemSelectPanel : MonoBehaviour {
 	//判断是否达到条件
 	private bool IsSuccess()
 	{
-		int num = 0;
+		int nSelectCount = 0;
 		for(int i=0; i<m_itemList.Count; i++)
 		{
 			if(m_itemList[i].gameObject.activeSelf && m_itemList[i].isSelect)
 			{
-				num ++;
+				nSelectCount ++;
 			}
 		}
 
-		return num >= m_maxSelectCount;
+		return nSelectCount >= m_maxSelectCount;
 	}
 
 	//隐藏未选中道具的选择按钮

@@ -132,10 +132,10 @@ public class EquipExpItemSelectSubItemCell : MonoBehaviour
     /// <summary>
     /// 是否显示对号
     /// </summary>
-    /// <param name="flag"></param>
-    public void SetChooseButtonVisible(bool flag)
+    /// <param name="bVisible"></param>
+    public void SetChooseButtonVisible(bool bVisible)
     {
         // Uses the tick found by CreateUI, so it must not run before Awake or SetData.
-        m_selectFlag.gameObject.SetActive(flag);
+        m_selectFlag.gameObject.SetActive(bVisible);
     }
 }

@@ -211,7 +211,7 @@ public class ExButton : MonoBehaviour
     /// <param name="sprName"></param>
     public void SetNotIncludeSprite(string sprName)
     {
-        bool flag = false;
+        bool bFound = false;
         if (subSprites != null)
         {
             // The matching entries are set to null instead of removed, so every loop over these
@@ -220,7 +220,7 @@ public class ExButton : MonoBehaviour
             {
                 if (subSprites[i] != null && subSprites[i].name == sprName)
                 {
-                    flag = true;
+                    bFound = true;
                     subSprites[i] = null;
                 }
             }
@@ -232,7 +232,7 @@ public class ExButton : MonoBehaviour
             {
                 if (subTextures[i] != null && subTextures[i].name == sprName)
                 {
-                    flag = true;
+                    bFound = true;
                     subTextures[i] = null;
                 }
             }
@@ -242,7 +242,7 @@ public class ExButton : MonoBehaviour
         // the stored flag.
         if (!notGrayNames.ContainsKey(sprName))
         {
-            notGrayNames.Add(sprName, flag);
+            notGrayNames.Add(sprName, bFound);
         }
     }
     /// <summary>

@@ -139,16 +139,16 @@ public class FightResultPanelSubArena : MonoBehaviour
 	/// </summary>
 	private void UpdateRank()
 	{
-		int num = CData.arena.rankPair.Key - CData.arena.rankPair.Value;
-		if (num == 0)
+		int nRankUp = CData.arena.rankPair.Key - CData.arena.rankPair.Value;
+		if (nRankUp == 0)
 		{
 			Utils.SetActiveSafety(m_labelNoRank, true);
 		}
-		else if (num > 0)
+		else if (nRankUp > 0)
 		{
 			Utils.SetActiveSafety(m_labelRankUp, true);
 			m_labelRankUpNowRank.text = CData.arena.rankPair.Value.ToString();
-			m_labelRankUpNum.text = num.ToString();
+			m_labelRankUpNum.text = nRankUp.ToString();
 			// The up arrow sits right of the new-rank text with a 10px gap. The label has to be
 			// filled before this runs so its width is current.
 			Utils.AdjustTwoWidgets(m_labelRankUpNowRank, m_spriteRankUp, CommonDefine.ADJUST_TWO_WIDGETS_TYPE.RIGHT, 10f);

@@ -40,7 +40,7 @@ public class FightResultPanelSubBackroom : MonoBehaviour
 		}
 		List<CAwardPrizeData> awardPrizeData = CGlobalData.GetAwardPrizeData();
 		int count = awardPrizeData.Count;
-		int num = 0;
+		int nIconIndex = 0;
 		for (int i = 0; i < count; i++)
 		{
 			for (int j = 0; j < awardPrizeData[i].lstAwardPrize.Count; j++)
@@ -51,13 +51,13 @@ public class FightResultPanelSubBackroom : MonoBehaviour
 					uiLabelValue.text = awardPrizeData[i].lstAwardPrize[j].nAmount.ToString();
 					continue;
 				}
-				GameObject gameObject = NGUITools.AddChild(ScrollView, item.gameObject);
-				gameObject.SetActive(true);
+				GameObject goIcon = NGUITools.AddChild(ScrollView, item.gameObject);
+				goIcon.SetActive(true);
 				// Icons are spaced 100 units apart by their running index across all award groups.
-				gameObject.transform.localPosition = new Vector3(basePos.x + (float)num * 100f, basePos.y);
-				num++;
-				ItemIconObject component = gameObject.GetComponent<ItemIconObject>();
-				component.SetData(awardPrizeData[i].lstAwardPrize[j].nPrizeType, 0L, awardPrizeData[i].lstAwardPrize[j].nAmount);
+				goIcon.transform.localPosition = new Vector3(basePos.x + (float)nIconIndex * 100f, basePos.y);
+				nIconIndex++;
+				ItemIconObject itemIcon = goIcon.GetComponent<ItemIconObject>();
+				itemIcon.SetData(awardPrizeData[i].lstAwardPrize[j].nPrizeType, 0L, awardPrizeData[i].lstAwardPrize[j].nAmount);
 			}
 		}
 	}

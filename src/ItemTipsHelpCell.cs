@@ -275,9 +275,9 @@ public class ItemTipsHelpCell : MonoBehaviour
         }
     }
 
-    public void ShowLine(bool flag)
+    public void ShowLine(bool bShow)
     {
-        m_isShowLine = flag;
+        m_isShowLine = bShow;
 
         CreateUI();
 
