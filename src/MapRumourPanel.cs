@@ -135,7 +135,7 @@ public class MapRumourPanel : MonoBehaviour
         // The tavern item takes the first map event whose template has require type 0x3f0. If none
         // matches, SetData(0) puts the item in its empty state.
         List<CTaskUnitData> allMapEvent = CData.taskData.GetAllMapEvent();
-        bool flag = false;
+        bool bFound = false;
         for (int i = 0; i < allMapEvent.Count; i++)
         {
             if (allMapEvent[i] != null)
@@ -145,12 +145,12 @@ public class MapRumourPanel : MonoBehaviour
                 if (taskByID != null && taskByID.nRequireType == 0x3f0)
                 {
                     this.m_subItemPub.SetData(allMapEvent[i].nTaskTemplateID);
-                    flag = true;
+                    bFound = true;
                     break;
                 }
             }
         }
-        if (!flag)
+        if (!bFound)
         {
             this.m_subItemPub.SetData(0);
         }
@@ -160,7 +160,7 @@ public class MapRumourPanel : MonoBehaviour
     {
         // Same search as the tavern, but for require type 0x3ee. Only the first match is used.
         List<CTaskUnitData> allMapEvent = CData.taskData.GetAllMapEvent();
-        bool flag = false;
+        bool bFound = false;
         for (int i = 0; i < allMapEvent.Count; i++)
         {
             if (allMapEvent[i] != null)
@@ -169,12 +169,12 @@ public class MapRumourPanel : MonoBehaviour
                 if (taskByID != null && taskByID.nRequireType == 0x3ee)
                 {
                     this.m_subItemRunBusiness.SetData(allMapEvent[i].nTaskTemplateID);
-                    flag = true;
+                    bFound = true;
                     break;
                 }
             }
         }
-        if (!flag)
+        if (!bFound)
         {
             this.m_subItemRunBusiness.SetData(0);
         }
@@ -232,8 +232,8 @@ public class MapRumourPanel : MonoBehaviour
     {
         // Queries are sent only when the loaded UI id is 0x606. The results arrive later through
         // the registered events.
-        int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
-        if (paramValue == 0x606)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_MAP_RUMOUR_PANEL)
         {
             CData.taskData.QueryTaskList(0);
             CData.cityInfo.QueryDrunkeryInfo();
@@ -252,14 +252,14 @@ public class MapRumourPanel : MonoBehaviour
 
     private object OnShowUIToScreenEvent(params object[] objs)
     {
-        int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
-        if (paramValue == 0x65a)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_WORLD_MONSTER_MAP)
         {
             // UI id 0x65a destroys this panel outright, while 0x60b only hides it.
             CUIManager.singleton.DestroyUI(base.gameObject, false);
             return null;
         }
-        if (paramValue == 0x606)
+        if (nPanelID == CUIIDDefine.UI_MAP_RUMOUR_PANEL)
         {
             // Page index 1 asks for the timed tab to be opened. The index is reset to 0 first so
             // the request is handled only once.
@@ -270,7 +270,7 @@ public class MapRumourPanel : MonoBehaviour
             }
             return null;
         }
-        if (paramValue == 0x60b)
+        if (nPanelID == CUIIDDefine.UI_BIG_MAP_PANEL)
         {
             base.gameObject.SetActive(false);
         }
