@@ -62,37 +62,37 @@ public class FriendCell : MonoBehaviour
 		if (btnAdd != null)
 		{
 			btnAdd.gameObject.SetActive(value: false);
-			ExButton component = btnAdd.GetComponent<ExButton>();
-			if (component != null)
+			ExButton exBtnAdd = btnAdd.GetComponent<ExButton>();
+			if (exBtnAdd != null)
 			{
-				component.onClick.Add(new EventDelegate(onBtnAddClickEvent));
+				exBtnAdd.onClick.Add(new EventDelegate(onBtnAddClickEvent));
 			}
 		}
-		Transform transform = base.transform.FindChild("apply");
-		if (transform != null)
+		Transform trApply = base.transform.FindChild("apply");
+		if (trApply != null)
 		{
-			m_goApply = transform.gameObject;
-			m_btnR = transform.FindChild("btnR").GetComponent<ExButton>();
+			m_goApply = trApply.gameObject;
+			m_btnR = trApply.FindChild("btnR").GetComponent<ExButton>();
 			m_btnR.onClick.Add(new EventDelegate(onBtnAgree));
-			m_btnX = transform.FindChild("btnX").GetComponent<ExButton>();
+			m_btnX = trApply.FindChild("btnX").GetComponent<ExButton>();
 			m_btnX.onClick.Add(new EventDelegate(onBtnRefuse));
 		}
 		if (m_btnDel == null)
 		{
-			Transform transform2 = base.transform.FindChild("btnDel");
-			if (transform2 != null)
+			Transform trDel = base.transform.FindChild("btnDel");
+			if (trDel != null)
 			{
 				m_btnDel = base.transform.FindChild("btnDel").GetComponent<ExButton>();
 				m_btnDel.onClick.Add(new EventDelegate(onBtnDel));
 			}
 		}
-		Transform transform3 = base.transform.FindChild("strength");
-		if (transform3 != null)
+		Transform trStrength = base.transform.FindChild("strength");
+		if (trStrength != null)
 		{
-			m_goStrength = transform3.gameObject;
-			m_btnGive = transform3.FindChild("btnGive").GetComponent<ExButton>();
+			m_goStrength = trStrength.gameObject;
+			m_btnGive = trStrength.FindChild("btnGive").GetComponent<ExButton>();
 			m_btnGive.onClick.Add(new EventDelegate(onBtnGive));
-			m_btnReceive = transform3.FindChild("btnReceive").GetComponent<ExButton>();
+			m_btnReceive = trStrength.FindChild("btnReceive").GetComponent<ExButton>();
 			m_btnReceive.onClick.Add(new EventDelegate(onBtnReceive));
 		}
 	}
@@ -251,10 +251,10 @@ public class FriendCell : MonoBehaviour
 			{
 				sprSelect.gameObject.SetActive(value);
 			}
-			ExTabButton component = GetComponent<ExTabButton>();
-			if (component != null)
+			ExTabButton tabButton = GetComponent<ExTabButton>();
+			if (tabButton != null)
 			{
-				component.isLocked = value;
+				tabButton.isLocked = value;
 			}
 		}
 	}

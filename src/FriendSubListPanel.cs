@@ -108,13 +108,13 @@ public class FriendSubListPanel : MonoBehaviour
 
 	private object OnChatBroadcast(params object[] objs)
 	{
-		CChatUnitData paramValue = EventDispatcher.GetParamValue<CChatUnitData>(0, objs);
-		if (lCurChatFriendID != paramValue.nSendAccountID)
+		CChatUnitData chatData = EventDispatcher.GetParamValue<CChatUnitData>(0, objs);
+		if (lCurChatFriendID != chatData.nSendAccountID)
 		{
 			UpdateChatFlag();
 			for (int i = 0; i < cellList.Count; i++)
 			{
-				if (cellList[i].GetFriendID() == paramValue.nSendAccountID)
+				if (cellList[i].GetFriendID() == chatData.nSendAccountID)
 				{
 					cellList[i].ShowFlag(isShow: true);
 				}
@@ -297,7 +297,7 @@ public class FriendSubListPanel : MonoBehaviour
 
 	private int SortOnline(CUserRelationUnitData d1, CUserRelationUnitData d2)
 	{
-		int num = 0;
+		int nResult = 0;
 		if (d1.IsOnline && !d2.IsOnline)
 		{
 			return -1;
@@ -306,19 +306,19 @@ public class FriendSubListPanel : MonoBehaviour
 		{
 			return 1;
 		}
-		if (num == 0)
+		if (nResult == 0)
 		{
-			num = ((d1.nForce > d2.nForce) ? (-1) : ((d1.nForce < d2.nForce) ? 1 : 0));
+			nResult = ((d1.nForce > d2.nForce) ? (-1) : ((d1.nForce < d2.nForce) ? 1 : 0));
 		}
-		if (num == 0)
+		if (nResult == 0)
 		{
-			num = ((d1.nTargetUserLev > d2.nTargetUserLev) ? (-1) : ((d1.nTargetUserLev < d2.nTargetUserLev) ? 1 : 0));
+			nResult = ((d1.nTargetUserLev > d2.nTargetUserLev) ? (-1) : ((d1.nTargetUserLev < d2.nTargetUserLev) ? 1 : 0));
 		}
-		if (num == 0)
+		if (nResult == 0)
 		{
-			num = ((d1.targetUserID > d2.targetUserID) ? (-1) : ((d1.targetUserID < d2.targetUserID) ? 1 : 0));
+			nResult = ((d1.targetUserID > d2.targetUserID) ? (-1) : ((d1.targetUserID < d2.targetUserID) ? 1 : 0));
 		}
-		return num;
+		return nResult;
 	}
 
 	private void ShowOtherUsers()
@@ -437,17 +437,17 @@ public class FriendSubListPanel : MonoBehaviour
 
 	private void onClickCellEvent(GameObject go)
 	{
-		FriendCell component = go.GetComponent<FriendCell>();
-		if (component != null)
+		FriendCell clickedCell = go.GetComponent<FriendCell>();
+		if (clickedCell != null)
 		{
 			for (int i = 0; i < cellList.Count; i++)
 			{
 				cellList[i].isSelect = false;
 			}
-			component.isSelect = true;
-			EventDispatcher.GameWorld.DispatchEvent("strShowFrinedChatPanel", component.friendID);
-			lCurChatFriendID = component.friendID;
-			component.ShowFlag(isShow: false);
+			clickedCell.isSelect = true;
+			EventDispatcher.GameWorld.DispatchEvent("strShowFrinedChatPanel", clickedCell.friendID);
+			lCurChatFriendID = clickedCell.friendID;
+			clickedCell.ShowFlag(isShow: false);
 			UpdateChatFlag();
 		}
 	}

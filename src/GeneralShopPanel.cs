@@ -24,14 +24,14 @@ public class GeneralShopPanel : MonoBehaviour
 	private int m_nActiveChildCount;
 	private void Awake()
 	{
-		Transform transform = base.transform.FindChild("Center/GameObject");
-		this.m_scrollviewParent = transform.FindChild("RoleScrollView").GetComponent<UIScrollView>();
+		Transform trCenter = base.transform.FindChild("Center/GameObject");
+		this.m_scrollviewParent = trCenter.FindChild("RoleScrollView").GetComponent<UIScrollView>();
 		this.m_panelScrollView = this.m_scrollviewParent.transform.GetComponent<UIPanel>();
-		this.m_scriptGeneralShopChild = transform.FindChild("RoleScrollView/GeneralShopItem").GetComponent<GeneralShopItem>();
+		this.m_scriptGeneralShopChild = trCenter.FindChild("RoleScrollView/GeneralShopItem").GetComponent<GeneralShopItem>();
 		this.m_widgetIn = this.m_scrollviewParent.transform.FindChild("Container").GetComponent<UIWidget>();
-		this.m_widgetOut = transform.FindChild("Container").GetComponent<UIWidget>();
+		this.m_widgetOut = trCenter.FindChild("Container").GetComponent<UIWidget>();
 		this.m_bcIn = this.m_scrollviewParent.transform.FindChild("Container").GetComponent<BoxCollider>();
-		this.m_bcOut = transform.FindChild("Container").GetComponent<BoxCollider>();
+		this.m_bcOut = trCenter.FindChild("Container").GetComponent<BoxCollider>();
 		UIEventListener.Get(base.transform.FindChild("Mask").gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClikcMask);
 		// The template is only cloned and is never shown itself.
 		this.m_scriptGeneralShopChild.gameObject.SetActive(false);
@@ -86,18 +86,18 @@ public class GeneralShopPanel : MonoBehaviour
 				// entries beyond the current list.
 				if (i >= count)
 				{
-					GameObject obj = NGUITools.AddChild(this.m_scrollviewParent.gameObject, this.m_scriptGeneralShopChild.gameObject);
-					if (null != obj)
+					GameObject goItem = NGUITools.AddChild(this.m_scrollviewParent.gameObject, this.m_scriptGeneralShopChild.gameObject);
+					if (null != goItem)
 					{
-						obj.SetActive(true);
+						goItem.SetActive(true);
 						// Each clone sits 190 units further along x from the template's position.
 						// Index 3, for example, lands at template x + 570.
-						obj.transform.localPosition = new Vector3(this.m_scriptGeneralShopChild.transform.localPosition.x + (float)i * 190f, this.m_scriptGeneralShopChild.transform.localPosition.y);
-						GeneralShopItem component = obj.GetComponent<GeneralShopItem>();
-						if (null != component)
+						goItem.transform.localPosition = new Vector3(this.m_scriptGeneralShopChild.transform.localPosition.x + (float)i * 190f, this.m_scriptGeneralShopChild.transform.localPosition.y);
+						GeneralShopItem shopItem = goItem.GetComponent<GeneralShopItem>();
+						if (null != shopItem)
 						{
-							component.SetChildData(generalShopList[i].nID, generalShopList[i].nShopType, generalShopList[i].nItemTypeID);
-							this.m_listGeneralShopItemChild.Add(component);
+							shopItem.SetChildData(generalShopList[i].nID, generalShopList[i].nShopType, generalShopList[i].nItemTypeID);
+							this.m_listGeneralShopItemChild.Add(shopItem);
 							// The count grows only when a GeneralShopItem was added, which keeps
 							// it equal to the list length.
 							count++;
@@ -161,10 +161,10 @@ public class GeneralShopPanel : MonoBehaviour
 			{
 				// The wide range from IsCanHidden decides whether an entry stays active. The
 				// narrower range from IsInVisiableArea then decides whether its effect plays.
-				bool flag = this.IsCanHidden(generalShopItem.transform.localPosition.x, generalShopItem.transform.localPosition.y);
+				bool bKeepActive = this.IsCanHidden(generalShopItem.transform.localPosition.x, generalShopItem.transform.localPosition.y);
 				if (i > 0 && i < this.m_nActiveChildCount - 1)
 				{
-					generalShopItem.gameObject.SetActive(flag);
+					generalShopItem.gameObject.SetActive(bKeepActive);
 				}
 				else
 				{
@@ -174,8 +174,8 @@ public class GeneralShopPanel : MonoBehaviour
 				// effect state it had when it was hidden.
 				if (generalShopItem.gameObject.activeSelf)
 				{
-					bool flag2 = this.IsInVisiableArea(generalShopItem.transform.localPosition.x, generalShopItem.transform.localPosition.y);
-					generalShopItem.UpdateEffect(flag2);
+					bool bInVisibleArea = this.IsInVisiableArea(generalShopItem.transform.localPosition.x, generalShopItem.transform.localPosition.y);
+					generalShopItem.UpdateEffect(bInVisibleArea);
 				}
 			}
 		}
@@ -187,25 +187,25 @@ public class GeneralShopPanel : MonoBehaviour
 		{
 			return false;
 		}
-		int num = 686;
-		int num2 = 156;
+		int nViewWidth = 686;
+		int nItemWidth = 156;
 		Vector3[] worldCorners = scrollviewParent.panel.worldCorners;
 		Vector3 position = (worldCorners[2] + worldCorners[0]) * 0.5f;
 		Transform cachedTransform = scrollviewParent.panel.cachedTransform;
-		Vector3 vector = cachedTransform.InverseTransformPoint(position);
+		Vector3 vecCenter = cachedTransform.InverseTransformPoint(position);
 		// The range is narrowed by half an item width on each side, so only fully shown items
 		// count. For example, 686/2 = 343 and 156/2 = 78, giving -265..265 around the panel
 		// centre.
-		int num3 = -num / 2;
-		int num4 = num / 2;
-		num3 += num2 / 2;
-		num4 -= num2 / 2;
+		int nMinX = -nViewWidth / 2;
+		int nMaxX = nViewWidth / 2;
+		nMinX += nItemWidth / 2;
+		nMaxX -= nItemWidth / 2;
 		// The panel's clip centre is converted into the scroll view's local space, so the range
 		// follows the current scroll offset.
-		num3 += (int)vector.x;
-		num4 += (int)vector.x;
+		nMinX += (int)vecCenter.x;
+		nMaxX += (int)vecCenter.x;
 		bool result = false;
-		if (nPosX >= (float)num3 && nPosX <= (float)num4)
+		if (nPosX >= (float)nMinX && nPosX <= (float)nMaxX)
 		{
 			result = true;
 		}
@@ -218,22 +218,22 @@ public class GeneralShopPanel : MonoBehaviour
 		{
 			return false;
 		}
-		int num = 686;
-		int num2 = 156;
+		int nViewWidth = 686;
+		int nItemWidth = 156;
 		Vector3[] worldCorners = scrollviewParent.panel.worldCorners;
 		Vector3 position = (worldCorners[2] + worldCorners[0]) * 0.5f;
 		Transform cachedTransform = scrollviewParent.panel.cachedTransform;
-		Vector3 vector = cachedTransform.InverseTransformPoint(position);
-		int num3 = -num / 2;
-		int num4 = num / 2;
+		Vector3 vecCenter = cachedTransform.InverseTransformPoint(position);
+		int nMinX = -nViewWidth / 2;
+		int nMaxX = nViewWidth / 2;
 		// The range is widened by half an item width on each side, so an item stays active while
 		// any part may show. For example, 343 + 78 gives -421..421 around the panel centre.
-		num3 -= num2 / 2;
-		num4 += num2 / 2;
-		num3 += (int)vector.x;
-		num4 += (int)vector.x;
+		nMinX -= nItemWidth / 2;
+		nMaxX += nItemWidth / 2;
+		nMinX += (int)vecCenter.x;
+		nMaxX += (int)vecCenter.x;
 		bool result = false;
-		if (nPosX >= (float)num3 && nPosX <= (float)num4)
+		if (nPosX >= (float)nMinX && nPosX <= (float)nMaxX)
 		{
 			result = true;
 		}

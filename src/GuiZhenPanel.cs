@@ -218,8 +218,8 @@ public class GuiZhenPanel : MonoBehaviour
         if (data != null)
         {
             m_godWeapon1.SetData(data);
-            UILabel text1 = goGodWeapon.transform.FindChild("weapon1/itemName").GetComponent<UILabel>();
-            if (text1 != null) text1.text = data.GetItemName(true, -1, -1);
+            UILabel labelName1 = goGodWeapon.transform.FindChild("weapon1/itemName").GetComponent<UILabel>();
+            if (labelName1 != null) labelName1.text = data.GetItemName(true, -1, -1);
 
             // Preview copy of the weapon with strength 0 and quality 1, keeping ids and star, to
             // show the result of the reset.
@@ -232,8 +232,8 @@ public class GuiZhenPanel : MonoBehaviour
             newItem.nStar = data.nStar;
             newItem.nQuality = 1;
             m_godWeapon2.SetData(newItem);
-            UILabel text2 = goGodWeapon.transform.FindChild("weapon2/itemName").GetComponent<UILabel>();
-            if (text2 != null) text2.text = newItem.GetItemName(true, -1, -1);
+            UILabel labelName2 = goGodWeapon.transform.FindChild("weapon2/itemName").GetComponent<UILabel>();
+            if (labelName2 != null) labelName2.text = newItem.GetItemName(true, -1, -1);
         }
     }
 

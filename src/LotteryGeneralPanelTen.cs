@@ -44,15 +44,15 @@ public class LotteryGeneralPanelTen : MonoBehaviour
         this.m_goSureBtn = base.transform.FindChild("SureBtn").gameObject;
         this.m_goContinueBtn = base.transform.FindChild("ContinueBtn").gameObject;
         this.m_labelPrice = base.transform.FindChild("AgainBtn/PriceLabel").GetComponent<UILabel>();
-        Vector3 vector = new Vector3(-240f, 85f, 0f);
+        Vector3 vecStart = new Vector3(-240f, 85f, 0f);
         for (int i = 0; i < 10; i++)
         {
             this.m_listResultScript[i] = base.transform.FindChild("Result" + i.ToString()).GetComponent<LotteryGeneralPanelTenResult>();
-            int num = i / 5;
-            int num2 = i % 5;
+            int nRow = i / 5;
+            int nCol = i % 5;
             // Lays the slots out in 2 rows of 5, starting at (-240, 85), with 120 units between
             // columns and 130 between rows. For example, slot 7 goes to (0, -45).
-            this.m_listResultScript[i].transform.localPosition = new Vector3(vector.x + (float)num2 * 120f, vector.y - (float)num * 130f, 0f);
+            this.m_listResultScript[i].transform.localPosition = new Vector3(vecStart.x + (float)nCol * 120f, vecStart.y - (float)nRow * 130f, 0f);
         }
         this.m_labelSoul = base.transform.FindChild("SoulLabel").GetComponent<UILabel>();
         UIEventListener.Get(this.m_goAgainBtn).onClick = new UIEventListener.VoidDelegate(this.OnClickAgainBtn);

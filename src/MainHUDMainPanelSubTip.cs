@@ -287,11 +287,11 @@ public class MainHUDMainPanelSubTip : MonoBehaviour
         }
 
         // Created without SetActive(true); UpdateTipTour decides visibility from the tour data.
-        GameObject obj = NGUITools.AddChild(this.gameObject, m_uiRoleTip.gameObject);
-        if (obj != null)
+        GameObject objTour = NGUITools.AddChild(this.gameObject, m_uiRoleTip.gameObject);
+        if (objTour != null)
         {
-            obj.name = string.Format(kStrTourName, idx);
-            node = obj.GetComponent<MainHUDMainPanelSubTipRole>();
+            objTour.name = string.Format(kStrTourName, idx);
+            node = objTour.GetComponent<MainHUDMainPanelSubTipRole>();
         }
 
         return node;
