@@ -167,15 +167,15 @@ public class FightResultPanelSubArena : MonoBehaviour
 		{
 			for (int i = 0; i < selfRole.Count; i++)
 			{
-				CFightRoleUnitData cFightRoleUnitData = selfRole[i];
+				CFightRoleUnitData atkRoleData = selfRole[i];
 				// Summoned roles and attendants are skipped, but the slot index still follows the
 				// list position. A skipped entry leaves its slot hidden, and fighters past the
 				// third are dropped.
-				if (cFightRoleUnitData != null && i < m_arrayAtkRoles.Length && !(m_arrayAtkRoles[i] == null) && !cFightRoleUnitData.IsCallRole() && !cFightRoleUnitData.IsAttendant())
+				if (atkRoleData != null && i < m_arrayAtkRoles.Length && !(m_arrayAtkRoles[i] == null) && !atkRoleData.IsCallRole() && !atkRoleData.IsAttendant())
 				{
 					// A fighter with zero life is shown greyed out with the lose mark.
-					bool bLose = cFightRoleUnitData.life == 0;
-					m_arrayAtkRoles[i].SetData(cFightRoleUnitData.roleTypeID, cFightRoleUnitData.level, cFightRoleUnitData.rank, bLose);
+					bool bLose = atkRoleData.life == 0;
+					m_arrayAtkRoles[i].SetData(atkRoleData.roleTypeID, atkRoleData.level, atkRoleData.rank, bLose);
 					Utils.SetActiveSafety(m_arrayAtkRoles[i], true);
 				}
 			}
@@ -188,11 +188,11 @@ public class FightResultPanelSubArena : MonoBehaviour
 		{
 			for (int j = 0; j < selfRole.Count; j++)
 			{
-				CFightRoleUnitData cFightRoleUnitData2 = selfRole[j];
-				if (cFightRoleUnitData2 != null && j < m_arrayDefRoles.Length && !(m_arrayDefRoles[j] == null) && !cFightRoleUnitData2.IsCallRole() && !cFightRoleUnitData2.IsAttendant())
+				CFightRoleUnitData defRoleData = selfRole[j];
+				if (defRoleData != null && j < m_arrayDefRoles.Length && !(m_arrayDefRoles[j] == null) && !defRoleData.IsCallRole() && !defRoleData.IsAttendant())
 				{
-					bool bLose2 = cFightRoleUnitData2.life == 0;
-					m_arrayDefRoles[j].SetData(cFightRoleUnitData2.roleTypeID, cFightRoleUnitData2.level, cFightRoleUnitData2.rank, bLose2);
+					bool bDefLose = defRoleData.life == 0;
+					m_arrayDefRoles[j].SetData(defRoleData.roleTypeID, defRoleData.level, defRoleData.rank, bDefLose);
 					Utils.SetActiveSafety(m_arrayDefRoles[j], true);
 				}
 			}

@@ -98,12 +98,12 @@ public class MapRumourPanelSubCityWar : MapRumourPanelSubItemBase
         DateTime serverTime = Utils.GetServerTime();
         // Start and end are second offsets from midnight of the server day. For example, 72000 and
         // 75600 show "20:00-21:00".
-        DateTime time2 = new DateTime(serverTime.Year, serverTime.Month, serverTime.Day, 0, 0, 0);
-        DateTime time4 = time2.AddSeconds(CConfig.Config.nCityMasterWarStartTime);
-        DateTime time5 = time2.AddSeconds(CConfig.Config.nCityMasterWarEndTime);
-        string str = time4.ToString("HH:mm");
-        string str2 = time5.ToString("HH:mm");
-        this.m_labelTime.text = str + "-" + str2;
+        DateTime dayStart = new DateTime(serverTime.Year, serverTime.Month, serverTime.Day, 0, 0, 0);
+        DateTime startTime = dayStart.AddSeconds(CConfig.Config.nCityMasterWarStartTime);
+        DateTime endTime = dayStart.AddSeconds(CConfig.Config.nCityMasterWarEndTime);
+        string strStart = startTime.ToString("HH:mm");
+        string strEnd = endTime.ToString("HH:mm");
+        this.m_labelTime.text = strStart + "-" + strEnd;
         if (CData.playerInfo.IsFunOpen(0x3eb))
         {
             // The button and tip depend on IsCityMasterWarTime, not on the times computed above,

@@ -115,21 +115,21 @@ public class MapRumourPanelSubItemPub : MapRumourPanelSubItemBase
 
 	private void SetRefreshBtn()
 	{
-		Vector3 zero = Vector3.zero;
+		Vector3 labelPos = Vector3.zero;
 		// With a cost the label shifts left to make room for the currency sprite; a free refresh
 		// keeps it centred and hides the sprite.
-		zero = ((m_nResetCost != 0) ? new Vector3(-38f, 0f, 0f) : new Vector3(0f, 0f, 0f));
+		labelPos = ((m_nResetCost != 0) ? new Vector3(-38f, 0f, 0f) : new Vector3(0f, 0f, 0f));
 		string text = ((m_nResetCost != 0) ? CConfig.CString.FormatStr("city_pub_btn_refresh") : CConfig.CString.FormatStr("city_pub_btn_free_refresh"));
-		UILabel component = m_btnReset.transform.FindChild("Label").GetComponent<UILabel>();
-		if (component != null)
+		UILabel labelReset = m_btnReset.transform.FindChild("Label").GetComponent<UILabel>();
+		if (labelReset != null)
 		{
-			component.transform.localPosition = zero;
-			component.text = text;
+			labelReset.transform.localPosition = labelPos;
+			labelReset.text = text;
 		}
-		UISprite component2 = m_btnReset.transform.FindChild("Sprite").GetComponent<UISprite>();
-		if (component2 != null)
+		UISprite spriteCost = m_btnReset.transform.FindChild("Sprite").GetComponent<UISprite>();
+		if (spriteCost != null)
 		{
-			Utils.SetActiveSafety(component2.gameObject, m_nResetCost != 0);
+			Utils.SetActiveSafety(spriteCost.gameObject, m_nResetCost != 0);
 		}
 	}
 
@@ -161,15 +161,15 @@ public class MapRumourPanelSubItemPub : MapRumourPanelSubItemBase
 				int privilegeAddDrunkeryTime = CData.playerInfo.GetPrivilegeAddDrunkeryTime();
 				// Remaining draws are the task's limit plus the privilege bonus minus draws used,
 				// e.g. limit 5, bonus 2, used 4 gives 3.
-				int num = taskByID.nData11 - nowPubInfo.nBigTimes + privilegeAddDrunkeryTime;
-				if (num > 0)
+				int nLeftTimes = taskByID.nData11 - nowPubInfo.nBigTimes + privilegeAddDrunkeryTime;
+				if (nLeftTimes > 0)
 				{
 					m_btnConfirm.isGrayModel = false;
 					m_btnConfirm.isEnabled = true;
 					m_btnReset.isGrayModel = false;
 					m_btnReset.isEnabled = true;
 					Utils.SetActiveSafety(m_labelTime, true);
-					m_labelTime.text = num.ToString();
+					m_labelTime.text = nLeftTimes.ToString();
 					CRoleTypeUnitConfig roleTypeByID = CConfig.RoleType.GetRoleTypeByID(nowPubInfo.RoleTypeID);
 					if (roleTypeByID != null)
 					{
@@ -285,9 +285,9 @@ public class MapRumourPanelSubItemPub : MapRumourPanelSubItemBase
 			// replaces that role.
 			if (roleTypeByID != null && (roleTypeByID.RoleBigQuality == 4 || roleTypeByID.RoleBigQuality == 5))
 			{
-				string str = CConfig.CString.GetStr("comm_prompt");
-				string str2 = CConfig.CString.GetStr("tips_pub_refresh_tip");
-				CUIPanelContral.ShowConfirmDialogWithOKCancel(str, str2, CData.cityInfo.CityPubRefresh);
+				string strTitle = CConfig.CString.GetStr("comm_prompt");
+				string strContent = CConfig.CString.GetStr("tips_pub_refresh_tip");
+				CUIPanelContral.ShowConfirmDialogWithOKCancel(strTitle, strContent, CData.cityInfo.CityPubRefresh);
 			}
 			else
 			{

@@ -163,10 +163,10 @@ public class MapRumourPanelSubItemRunBusiness : MapRumourPanelSubItemBase
 						m_labelAwardRate.text = CConfig.CString.GetStr("task_complete");
 					}
 					Utils.SetActiveSafety(m_labelTime, true);
-					int num = taskByID.nData11 - nowTradeInfo.nTradeBuyTimes;
-					if (num > 0)
+					int nLeftTimes = taskByID.nData11 - nowTradeInfo.nTradeBuyTimes;
+					if (nLeftTimes > 0)
 					{
-						m_labelTime.text = num.ToString();
+						m_labelTime.text = nLeftTimes.ToString();
 						m_btnReset.isGrayModel = false;
 						m_btnReset.isEnabled = true;
 					}

@@ -81,8 +81,8 @@ public class MapRumourPanelSubItemWorldBoss : MapRumourPanelSubItemBase
 		for (int i = 0; i < 3; i++)
 		{
 			string path = string.Format("WidgetBoss/Award/UIItemIcon_{0}", i + 1);
-			ItemIconObject component = base.transform.FindChild(path).GetComponent<ItemIconObject>();
-			m_itemIcon.Add(component);
+			ItemIconObject itemIcon = base.transform.FindChild(path).GetComponent<ItemIconObject>();
+			m_itemIcon.Add(itemIcon);
 		}
 		for (int j = 0; j < 3; j++)
 		{
@@ -209,7 +209,7 @@ public class MapRumourPanelSubItemWorldBoss : MapRumourPanelSubItemBase
 			return 0;
 		}
 		// Server time is read as seconds since midnight, e.g. 13:05:30 gives 47130.
-		int num = Utils.GetServerTime().Hour * 3600 + Utils.GetServerTime().Minute * 60 + Utils.GetServerTime().Second;
+		int nNowSec = Utils.GetServerTime().Hour * 3600 + Utils.GetServerTime().Minute * 60 + Utils.GetServerTime().Second;
 		int worldBossStatus = CData.duplicate.GetWorldBossStatus();
 		if (worldBossStatus == 1)
 		{
@@ -217,59 +217,59 @@ public class MapRumourPanelSubItemWorldBoss : MapRumourPanelSubItemBase
 			// spawn windows not yet over; past all three it returns 0.
 			for (int i = 1; i <= 3; i++)
 			{
-				if (num < CConfig.Config.GetWorldBossRefreshTime(i) + CConfig.Config.GetWorldBossExistTime())
+				if (nNowSec < CConfig.Config.GetWorldBossRefreshTime(i) + CConfig.Config.GetWorldBossExistTime())
 				{
-					return CConfig.Config.GetWorldBossRefreshTime(i) + CConfig.Config.GetWorldBossExistTime() - num;
+					return CConfig.Config.GetWorldBossRefreshTime(i) + CConfig.Config.GetWorldBossExistTime() - nNowSec;
 				}
 			}
 		}
 		else
 		{
-			if (num > CConfig.Config.GetWorldBossRefreshTime(3))
+			if (nNowSec > CConfig.Config.GetWorldBossRefreshTime(3))
 			{
 				// After the third spawn the countdown wraps to tomorrow's first spawn: 86400 minus
 				// now plus the first spawn time.
-				return 86400 - num + CConfig.Config.GetWorldBossRefreshTime(1);
+				return 86400 - nNowSec + CConfig.Config.GetWorldBossRefreshTime(1);
 			}
-			if (num > CConfig.Config.GetWorldBossRefreshTime(2))
+			if (nNowSec > CConfig.Config.GetWorldBossRefreshTime(2))
 			{
-				return CConfig.Config.GetWorldBossRefreshTime(3) - num;
+				return CConfig.Config.GetWorldBossRefreshTime(3) - nNowSec;
 			}
-			if (num > CConfig.Config.GetWorldBossRefreshTime(1))
+			if (nNowSec > CConfig.Config.GetWorldBossRefreshTime(1))
 			{
-				return CConfig.Config.GetWorldBossRefreshTime(2) - num;
+				return CConfig.Config.GetWorldBossRefreshTime(2) - nNowSec;
 			}
-			return CConfig.Config.GetWorldBossRefreshTime(1) - num;
+			return CConfig.Config.GetWorldBossRefreshTime(1) - nNowSec;
 		}
 		return 0;
 	}
 
 	private void UpdateTime()
 	{
-		UILabel uILabel = m_labelTime;
+		UILabel labelTime = m_labelTime;
 		// The countdown goes to the no-boss label only when that widget is the visible one.
 		if (m_widgetBoss.alpha == 0f && m_widgetNoBoss.alpha == 1f)
 		{
-			uILabel = m_labelNoBossTime;
+			labelTime = m_labelNoBossTime;
 		}
 		int worldBossLeftTime = GetWorldBossLeftTime();
-		bool flag = false;
+		bool bShowHour = false;
 		// Hours are shown only when at least one full hour remains.
 		if (worldBossLeftTime / 3600 > 0)
 		{
-			flag = true;
+			bShowHour = true;
 		}
-		string str = Utils.FormatTimeBySec(worldBossLeftTime, ":", flag, true, true);
+		string strTime = Utils.FormatTimeBySec(worldBossLeftTime, ":", bShowHour, true, true);
 		int worldBossStatus = CData.duplicate.GetWorldBossStatus();
 		if (worldBossStatus == 1)
 		{
 			m_btnConfirm.isGrayModel = false;
-			uILabel.text = CConfig.CString.FormatStr("map_event_mysterious_close_time", str);
+			labelTime.text = CConfig.CString.FormatStr("map_event_mysterious_close_time", strTime);
 		}
 		else
 		{
 			m_btnConfirm.isGrayModel = true;
-			uILabel.text = CConfig.CString.FormatStr("map_event_boss_open_time", str);
+			labelTime.text = CConfig.CString.FormatStr("map_event_boss_open_time", strTime);
 		}
 		// Cancelling first keeps only one pending tick, because UpdateBoss and UpdateBossKill can
 		// start this loop again on every refresh.
