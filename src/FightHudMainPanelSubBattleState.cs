@@ -79,14 +79,14 @@ public class FightHudMainPanelSubBattleState : MonoBehaviour {
     private object OnFighDataInitComplete(params object[] objs) {
         int nType = CData.fight.GetDuplicateType();
         switch (nType) {
-            case (int)EDuplicateType.CHAOS_CAMP:  //单机混战战场
-            case (int)EDuplicateType.NEW_CHAOS_CAMP:
-            case (int)EDuplicateType.ELITE_CAMP:  //单机精英战场
-            case (int)EDuplicateType.MULT_CAMP:   //多人战场
-            case (int)EDuplicateType.BUDOKAI:     //武道会
-            case (int)EDuplicateType.ANCIENT_TOWER://遗迹战
-            case (int)EDuplicateType.DUEL_CAMP:   //经典决斗
-            case (int)EDuplicateType.TRIAL_CAMP:   //试练战场
+            case EDuplicateType.CHAOS_CAMP:  //单机混战战场
+            case EDuplicateType.NEW_CHAOS_CAMP:
+            case EDuplicateType.ELITE_CAMP:  //单机精英战场
+            case EDuplicateType.MULT_CAMP:   //多人战场
+            case EDuplicateType.BUDOKAI:     //武道会
+            case EDuplicateType.ANCIENT_TOWER://遗迹战
+            case EDuplicateType.DUEL_CAMP:   //经典决斗
+            case EDuplicateType.TRIAL_CAMP:   //试练战场
             case CDuplicateTypeConfig.DUPLICATE_TYPE_EXPEDITION:   // the expedition, fought as the arena
             case CDuplicateTypeConfig.DUPLICATE_TYPE_MINE:         // the mine's rob, likewise
             case CDuplicateTypeConfig.DUPLICATE_TYPE_CITY_GUARD:   // a city post's challenge, likewise
@@ -94,7 +94,7 @@ public class FightHudMainPanelSubBattleState : MonoBehaviour {
                 // The mask stays up until OnCheckNextTime reaches 0.
                 EventDispatcher.GameWorld.DispatchEvent("event_fight_hud_battle_mask_ui_show");
                 break;
-            case (int)EDuplicateType.NMRQ:
+            case EDuplicateType.NMRQ:
                 ShowNMRQWarning();
                 break;
         }

@@ -214,22 +214,22 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
         Int32 nDuplicateType = CData.fight.GetDuplicateType();
         switch (nDuplicateType)
         {
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_START:
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_LUCK:
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_TISHENSHOU:
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_STORETOWER: // 试炼之地
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_VIP:
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_BAIGUIYEXING:
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_TIANJIANTA:
+            case EDuplicateType.DUPLICATE_TYPE_START:
+            case EDuplicateType.DUPLICATE_TYPE_LUCK:
+            case EDuplicateType.DUPLICATE_TYPE_TISHENSHOU:
+            case EDuplicateType.DUPLICATE_TYPE_STORETOWER: // 试炼之地
+            case EDuplicateType.DUPLICATE_TYPE_VIP:
+            case EDuplicateType.DUPLICATE_TYPE_BAIGUIYEXING:
+            case EDuplicateType.DUPLICATE_TYPE_TIANJIANTA:
                 {
                     break;
                 }
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_CHALLENGE:  //挑战
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_PVP:        //1V1 PVP
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_RANKINGLIST:    //排行榜
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_CITYPVP:
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_CITYPVP_ATTACK:
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_CITYPVP_DEFEND:
+            case EDuplicateType.DUPLICATE_TYPE_CHALLENGE:  //挑战
+            case EDuplicateType.DUPLICATE_TYPE_PVP:        //1V1 PVP
+            case EDuplicateType.DUPLICATE_TYPE_RANKINGLIST:    //排行榜
+            case EDuplicateType.DUPLICATE_TYPE_CITYPVP:
+            case EDuplicateType.DUPLICATE_TYPE_CITYPVP_ATTACK:
+            case EDuplicateType.DUPLICATE_TYPE_CITYPVP_DEFEND:
                 {
                     // The config value is in milliseconds; it is stored as whole seconds for the
                     // mm:ss countdown, e.g. 180000 gives 180 and shows 03:00.
@@ -244,7 +244,7 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
                     txtRightPlayerForce.text = string.Format("{0:d}", CData.fight.GetDefendPlayerPower());
                     break;
                 }
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_NMRQ:           //怒目瑞佉模式
+            case EDuplicateType.DUPLICATE_TYPE_NMRQ:           //怒目瑞佉模式
                 {
                     objNMRQ.SetActive(true);
                     uiSliderNMRQ.value = 0;
@@ -297,7 +297,7 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
                     break;
                 }
 
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_TREASURE:       //秘境里迦
+            case EDuplicateType.DUPLICATE_TYPE_TREASURE:       //秘境里迦
                 {
                     objTreasure.gameObject.SetActive(true);
 
@@ -365,7 +365,7 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
                     break;
                 }
 
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_BOSS:           //世界Boss
+            case EDuplicateType.DUPLICATE_TYPE_BOSS:           //世界Boss
                 {
                     objBoss.gameObject.SetActive(true);
 
@@ -420,7 +420,7 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
                     }
                     break;
                 }
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_MILITARY:       //阵营战
+            case EDuplicateType.DUPLICATE_TYPE_MILITARY:       //阵营战
                 {
                     objMilitray.gameObject.SetActive(true);
                     CDuplicateTypeUnitConfig cfgDupType = CConfig.DuplicateType.
@@ -432,7 +432,7 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
                     break;
                 }
 
-            case (Int32)EDuplicateType.DUPLICATE_TYPE_CITYGUARD:    //城池攻防战
+            case EDuplicateType.DUPLICATE_TYPE_CITYGUARD:    //城池攻防战
                 {
                     nCityGuardTimeLimit = CConfig.Config.GetCityGuardLimitTime() / 1000;
 

@@ -147,13 +147,13 @@ public class FightHudMainPanelSubTopInfoKillBoard : MonoBehaviour
             Int32 nDuplicateType = CData.fight.GetDuplicateType();
             switch (nDuplicateType)
             {
-                case (Int32)EDuplicateType.DUPLICATE_TYPE_GUILDPVP:
-                case (Int32)EDuplicateType.DUPLICATE_TYPE_CHALLENGE: // 挑战
-                case (Int32)EDuplicateType.DUPLICATE_TYPE_PVP: // 1V1 PVP
-                case (Int32)EDuplicateType.DUPLICATE_TYPE_RANKINGLIST: // 排行榜
-                case (Int32)EDuplicateType.DUPLICATE_TYPE_CITYPVP: // 公会战
-                case (Int32)EDuplicateType.DUPLICATE_TYPE_CITYPVP_ATTACK: // 公会战
-                case (Int32)EDuplicateType.DUPLICATE_TYPE_CITYPVP_DEFEND:  // 公会战
+                case EDuplicateType.DUPLICATE_TYPE_GUILDPVP:
+                case EDuplicateType.DUPLICATE_TYPE_CHALLENGE: // 挑战
+                case EDuplicateType.DUPLICATE_TYPE_PVP: // 1V1 PVP
+                case EDuplicateType.DUPLICATE_TYPE_RANKINGLIST: // 排行榜
+                case EDuplicateType.DUPLICATE_TYPE_CITYPVP: // 公会战
+                case EDuplicateType.DUPLICATE_TYPE_CITYPVP_ATTACK: // 公会战
+                case EDuplicateType.DUPLICATE_TYPE_CITYPVP_DEFEND:  // 公会战
                 {
                     // Payload indexes: 0 is the killer id and 4 is the victim id. AddItem takes
                     // the victim first, so the entry reads as "X was killed by Y".
