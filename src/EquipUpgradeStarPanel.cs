@@ -315,7 +315,7 @@ public class EquipUpgradeStarPanel : MonoBehaviour
 
         if (m_starList.Count == 0)
         {
-            for (int i = 1; i <= (int)DefineConst.MAX_EQUIP_STAR_LEVEL; i++)
+            for (int i = 1; i <= DefineConst.MAX_EQUIP_STAR_LEVEL; i++)
             {
                 string strName = "MainPanel/StarList/Star_" + i;
                 UISprite sprite = transform.FindChild(strName).GetComponent<UISprite>();

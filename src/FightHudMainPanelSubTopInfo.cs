@@ -339,7 +339,7 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
                                                                                0);
                     }
                     CDuplicateTypeUnitConfig cfgDupType = CConfig.DuplicateType.
-                        GetDuplicateTypeByID((Int32)CData.duplicate.treasureActiveDuplicateStep);
+                        GetDuplicateTypeByID(CData.duplicate.treasureActiveDuplicateStep);
                     if (null != cfgDupType)
                     {
                         uiLabelTreasureCenter.text = cfgDupType.strName;
@@ -446,7 +446,7 @@ public class FightHudMainPanelSubTopInfo : MonoBehaviour
         }
 
         //追击战
-        if ((Int32)EPvPBattleType.PVP_BATTLE_TYPE_PURSUIT == CData.fight.GetDuplicateBattleType())
+        if (EPvPBattleType.PVP_BATTLE_TYPE_PURSUIT == CData.fight.GetDuplicateBattleType())
         {
             objPursuit.SetActive(true);
             // Re-arms the one-shot warning for the new battle.

@@ -44,7 +44,7 @@ public class FightHudMainPanelSubTopInfoBGMZDoor : MonoBehaviour
 
             //奖励
             Int32 nAwardItemID = 0;
-            CAwardUnitConfig cfgAward = CConfig.Award.GetUniqueAwardByTypeID((Int32)EAwardType.AWARD_TYPE_BAGUAMEN, nDuplicateID);
+            CAwardUnitConfig cfgAward = CConfig.Award.GetUniqueAwardByTypeID(EAwardType.AWARD_TYPE_BAGUAMEN, nDuplicateID);
             if (null != cfgAward)
             {
                 nAwardItemID = cfgAward.award0;

@@ -153,7 +153,7 @@ public class FightResultPanelSubBudokai : MonoBehaviour {
         // Current rank is taken as both old and new before the query is sent; the event reply then
         // replaces the new rank, and the difference is the change.
         if (CData.martialArts.m_BaseInfo != null) {
-            m_nLastRank = m_nNowRank = (int)CData.martialArts.m_BaseInfo.nRank;
+            m_nLastRank = m_nNowRank = CData.martialArts.m_BaseInfo.nRank;
             CData.martialArts.QueryLeagueBase();
         }
         else {
@@ -301,7 +301,7 @@ public class FightResultPanelSubBudokai : MonoBehaviour {
     /// </summary>
     void UpdateRank() {
         if (CData.martialArts.m_BaseInfo != null) {
-            m_nNowRank = (int)CData.martialArts.m_BaseInfo.nRank;
+            m_nNowRank = CData.martialArts.m_BaseInfo.nRank;
             if (m_nLastRank > m_nNowRank) {
                 m_labelRankUp.alpha = 1;
                 m_labelNowRank.text = m_nNowRank.ToString();

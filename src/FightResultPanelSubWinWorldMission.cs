@@ -39,7 +39,7 @@ public class FightResultPanelSubWinWorldMission : MonoBehaviour
         UILabel playerLevelValue = Utils.FindChildComponentByPath<UILabel>(this.gameObject, "LabelPlayerLevel");
         playerLevelValue.text = CConfig.CString.FormatStr("comm_level_en", CData.playerInfo.nLev);
             
-        int nLevelExpMax = CConfig.LevUp.GetEXPByType(1, (int)CData.playerInfo.nLev);
+        int nLevelExpMax = CConfig.LevUp.GetEXPByType(1, CData.playerInfo.nLev);
         UISprite expSpriteValue = Utils.FindChildComponentByPath<UISprite>(this.gameObject, "SpritePlayerExp");
         // Fill is current exp over the level cap, e.g. 300 of 1200 gives 0.25; a cap of 0 gives a
         // non-finite fill.

@@ -53,7 +53,7 @@ public class GameActivePanel : MonoBehaviour
         // The panel is built only when its own load event arrives; other panels' loads are
         // ignored.
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIPanelID == (int)EUIPanelID.UIPanel_GameActive)
+        if (nUIPanelID == EUIPanelID.UIPanel_GameActive)
         {
             InitScreen();
         }
@@ -67,17 +67,17 @@ public class GameActivePanel : MonoBehaviour
         switch (nUIPanelID)
         {
             // Battle and result screens hide this panel.
-            case (int)EUIPanelID.UIPanel_Battle_Result:
-            case (int)EUIPanelID.UIPanel_Battle_Result_Cehua:
-            case (int)EUIPanelID.UIPanel_Battle_Result_Duplicate:
-            case (int)EUIPanelID.UIPanel_Battle_Result_Cehua_Indepdence:
-            case (int)EUIPanelID.UIPanel_MemorialDuplica:
-            case (int)EUIPanelID.UIPanel_ExpeditionResult:
-            case (int)EUIPanelID.UIPanel_Arena_Result:
-            case (int)EUIPanelID.UIPanel_BossResult:{
+            case EUIPanelID.UIPanel_Battle_Result:
+            case EUIPanelID.UIPanel_Battle_Result_Cehua:
+            case EUIPanelID.UIPanel_Battle_Result_Duplicate:
+            case EUIPanelID.UIPanel_Battle_Result_Cehua_Indepdence:
+            case EUIPanelID.UIPanel_MemorialDuplica:
+            case EUIPanelID.UIPanel_ExpeditionResult:
+            case EUIPanelID.UIPanel_Arena_Result:
+            case EUIPanelID.UIPanel_BossResult:{
                     Utils.SetActiveSafety(gameObject, false);
                 }break;
-            case (int)EUIPanelID.UIPanel_GameActive: { 
+            case EUIPanelID.UIPanel_GameActive: { 
                 CSoundManager.singleton.PlayMusic("challenge"); 
             } break;
         }
@@ -88,7 +88,7 @@ public class GameActivePanel : MonoBehaviour
     private object OnUpdateUI(params object[] objs)
     {
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIPanelID == (int)EUIPanelID.UIPanel_GameActive)
+        if (nUIPanelID == EUIPanelID.UIPanel_GameActive)
         {
             // Passed an empty array because the handler ignores its arguments.
             OnFunUserSyncEvent(new object[0]);
