@@ -57,12 +57,12 @@ public class FightResultPanelSubBoss : MonoBehaviour
 		uiSpriteAwardBG = base.transform.FindChild("Award/Background").GetComponent<UISprite>();
 		uiSpriteAwardFG = base.transform.FindChild("Award/Foreground").GetComponent<UISprite>();
 		nAwardFGWidthInit = uiSpriteAwardFG.width;
-		Transform transform = base.transform.FindChild("Award/Container");
-		uiSubAward1 = transform.FindChild("AwardItem1").GetComponent<FightResultPanelSubBossAwardItem>();
-		uiSubAward2 = transform.FindChild("AwardItem2").GetComponent<FightResultPanelSubBossAwardItem>();
-		uiSubAward3 = transform.FindChild("AwardItem3").GetComponent<FightResultPanelSubBossAwardItem>();
-		uiSubAward4 = transform.FindChild("AwardItem4").GetComponent<FightResultPanelSubBossAwardItem>();
-		uiSubAward5 = transform.FindChild("AwardItem5").GetComponent<FightResultPanelSubBossAwardItem>();
+		Transform trContainer = base.transform.FindChild("Award/Container");
+		uiSubAward1 = trContainer.FindChild("AwardItem1").GetComponent<FightResultPanelSubBossAwardItem>();
+		uiSubAward2 = trContainer.FindChild("AwardItem2").GetComponent<FightResultPanelSubBossAwardItem>();
+		uiSubAward3 = trContainer.FindChild("AwardItem3").GetComponent<FightResultPanelSubBossAwardItem>();
+		uiSubAward4 = trContainer.FindChild("AwardItem4").GetComponent<FightResultPanelSubBossAwardItem>();
+		uiSubAward5 = trContainer.FindChild("AwardItem5").GetComponent<FightResultPanelSubBossAwardItem>();
 		goExit = base.transform.FindChild("ExitTip").gameObject;
 		for (int i = 0; i < 3; i++)
 		{

@@ -89,9 +89,9 @@ public class MainHUDMainPanelSubOpenFunc : MonoBehaviour
         {
             // This check tests against 0, while the corps and privilege checks test for a value
             // above 0.
-            string nLevel = CConfig.CString.FormatStr("str_open_func_lev", conifg.nUnlockLevel);
-            m_unlockcondition.text = CConfig.CString.FormatStr("fun_open_tips_unlock", nLevel);
-            m_entranceFunDesc.text = nLevel;
+            string strLevel = CConfig.CString.FormatStr("str_open_func_lev", conifg.nUnlockLevel);
+            m_unlockcondition.text = CConfig.CString.FormatStr("fun_open_tips_unlock", strLevel);
+            m_entranceFunDesc.text = strLevel;
         }
         //如果设置了玩家达到爵位等级解锁
         else if (conifg.nUnlockTitleLevel != 0)
