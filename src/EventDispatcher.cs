@@ -173,8 +173,7 @@ public partial class EventDispatcher
         // tell the two apart.
         try
         {
-            T val = (T)objs[nIndex];
-            return val;
+            return (T)objs[nIndex];
         }
         catch (Exception)
         {
