@@ -126,39 +126,39 @@ public class FightResultPanelSubBoss : MonoBehaviour
 				m_labelKillTime.alpha = 0f;
 			}
 		}
-		CAwardUnitConfig uniqueAwardByTypeID2 = CConfig.Award.GetUniqueAwardByTypeID(42);
+		CAwardUnitConfig awardConfig1 = CConfig.Award.GetUniqueAwardByTypeID(42);
 		// Markers are spaced over the background width less 50. Milestone data0 is in tenths of a
 		// percent, so dividing by 10 turns 500 into 50%.
 		int nWidth = uiSpriteAwardBG.width - 50;
-		if (uniqueAwardByTypeID2 != null)
+		if (awardConfig1 != null)
 		{
-			uiSubAward1.UpdateUI(nWidth, uniqueAwardByTypeID2.data0 / 10);
+			uiSubAward1.UpdateUI(nWidth, awardConfig1.data0 / 10);
 		}
-		CAwardUnitConfig uniqueAwardByTypeID3 = CConfig.Award.GetUniqueAwardByTypeID(43);
-		if (uniqueAwardByTypeID3 != null)
+		CAwardUnitConfig awardConfig2 = CConfig.Award.GetUniqueAwardByTypeID(43);
+		if (awardConfig2 != null)
 		{
-			uiSubAward2.UpdateUI(nWidth, uniqueAwardByTypeID3.data0 / 10);
+			uiSubAward2.UpdateUI(nWidth, awardConfig2.data0 / 10);
 		}
-		CAwardUnitConfig uniqueAwardByTypeID4 = CConfig.Award.GetUniqueAwardByTypeID(44);
-		if (uniqueAwardByTypeID4 != null)
+		CAwardUnitConfig awardConfig3 = CConfig.Award.GetUniqueAwardByTypeID(44);
+		if (awardConfig3 != null)
 		{
-			uiSubAward3.UpdateUI(nWidth, uniqueAwardByTypeID4.data0 / 10);
+			uiSubAward3.UpdateUI(nWidth, awardConfig3.data0 / 10);
 		}
-		CAwardUnitConfig uniqueAwardByTypeID5 = CConfig.Award.GetUniqueAwardByTypeID(45);
-		if (uniqueAwardByTypeID5 != null)
+		CAwardUnitConfig awardConfig4 = CConfig.Award.GetUniqueAwardByTypeID(45);
+		if (awardConfig4 != null)
 		{
 			uiSubAward4.gameObject.SetActive(true);
-			uiSubAward4.UpdateUI(nWidth, uniqueAwardByTypeID5.data0 / 10);
+			uiSubAward4.UpdateUI(nWidth, awardConfig4.data0 / 10);
 		}
 		else
 		{
 			uiSubAward4.gameObject.SetActive(false);
 		}
-		CAwardUnitConfig uniqueAwardByTypeID6 = CConfig.Award.GetUniqueAwardByTypeID(46);
-		if (uniqueAwardByTypeID6 != null)
+		CAwardUnitConfig awardConfig5 = CConfig.Award.GetUniqueAwardByTypeID(46);
+		if (awardConfig5 != null)
 		{
 			uiSubAward5.gameObject.SetActive(true);
-			uiSubAward5.UpdateUI(nWidth, uniqueAwardByTypeID6.data0 / 10);
+			uiSubAward5.UpdateUI(nWidth, awardConfig5.data0 / 10);
 		}
 		else
 		{
