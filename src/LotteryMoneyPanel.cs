@@ -125,8 +125,8 @@ public class LotteryMoneyPanel : MonoBehaviour
     private object OnActivityLottery(params object[] objs)
     {
         // The prize amount, shown one digit per reel.
-        int paramValue = EventDispatcher.GetParamValue<int>(0, objs);
-        int[] scoreList = this.GetScoreList(paramValue);
+        int nPrizeAmount = EventDispatcher.GetParamValue<int>(0, objs);
+        int[] scoreList = this.GetScoreList(nPrizeAmount);
         // Each reel runs its configured number of full cycles (nDataN * 10 rows) plus its digit,
         // so that it stops on that digit. Example: nData1 = 3 and digit 7 give 37 rows, and 37 %
         // 10 = 7.
@@ -137,7 +137,7 @@ public class LotteryMoneyPanel : MonoBehaviour
         this.m_wheelNode4.SetPos(this.m_slotMachineTimes.nData5 * 10 + scoreList[4], this.m_slotMachineSpeed.nData5);
         // Holds the award for DisplayAwards, which runs once all reels have stopped.
         this.m_awardList.Clear();
-        this.m_awardList.Add(new AwardInfo(2, paramValue, 0));
+        this.m_awardList.Add(new AwardInfo(2, nPrizeAmount, 0));
         return null;
     }
 
