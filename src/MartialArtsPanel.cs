@@ -46,7 +46,7 @@ public class MartialArtsPanel : MonoBehaviour
     /// <summary>
     /// Panel id compared against load and show events broadcast for every panel.
     /// </summary>
-    int nUIPanelID = 3007;
+    int nUIPanelID = CUIIDDefine.UI_MARTIALARTS_PANEL;
     /// <summary>
     /// Load-step event to fire once league info arrives; empty when none is pending.
     /// </summary>
