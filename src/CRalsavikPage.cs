@@ -105,19 +105,19 @@ public class CRalsavikPage : MonoBehaviour
         // The popup label's first character is dropped and the rest is put before the number, so a
         // label of "+86" with number "1380000" gives "861380000". A label with no characters makes
         // Substring throw.
-        string flag = uiLabelPopup.text;
-        flag = flag.Substring(1, flag.Length - 1);
-        string num = uiInputNumber.value;
-        sdkLogin.ShowModifyPage(flag + num);
+        string areaCode = uiLabelPopup.text;
+        areaCode = areaCode.Substring(1, areaCode.Length - 1);
+        string phoneNumber = uiInputNumber.value;
+        sdkLogin.ShowModifyPage(areaCode + phoneNumber);
 
     }
     public void OnBtnLogin(GameObject go)
     {
         // Unlike OnBtnModify, this sends without checking the number or password for empty.
-        string flag = uiLabelPopup.text;
-        flag = flag.Substring(1, flag.Length - 1);
-        string num = uiInputNumber.value;
-        string tel = flag + num;
+        string areaCode = uiLabelPopup.text;
+        areaCode = areaCode.Substring(1, areaCode.Length - 1);
+        string phoneNumber = uiInputNumber.value;
+        string tel = areaCode + phoneNumber;
         string pw = uiInputPassword.value;
         sdkLogin.RalsavikLogin(tel, pw);
     }

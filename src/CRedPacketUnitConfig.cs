@@ -161,23 +161,23 @@ public class CRedPacketUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData data)
 	{
-		int num = 0;
-		this.m_nID = data.GetValueI(num++);
-		this.m_nType = data.GetValueI(num++);
-		this.m_nOnce = data.GetValueI(num++);
-		this.m_nComPare = data.GetValueI(num++);
-		this.m_nData = data.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = data.GetValueI(nIndex++);
+		this.m_nType = data.GetValueI(nIndex++);
+		this.m_nOnce = data.GetValueI(nIndex++);
+		this.m_nComPare = data.GetValueI(nIndex++);
+		this.m_nData = data.GetValueI(nIndex++);
 		// The sixth column is read as text with GetValue, while every other column is read as an
 		// integer.
-		this.m_strName = data.GetValue(num++);
-		this.m_nCost = data.GetValueI(num++);
-		this.m_nSplitMin = data.GetValueI(num++);
-		this.m_nSplitMax = data.GetValueI(num++);
-		this.m_nRate1 = data.GetValueI(num++);
-		this.m_nRate2 = data.GetValueI(num++);
-		this.m_nRate3 = data.GetValueI(num++);
-		this.m_nRate4 = data.GetValueI(num++);
-		this.m_nRate5 = data.GetValueI(num++);
-		this.m_nRate6 = data.GetValueI(num++);
+		this.m_strName = data.GetValue(nIndex++);
+		this.m_nCost = data.GetValueI(nIndex++);
+		this.m_nSplitMin = data.GetValueI(nIndex++);
+		this.m_nSplitMax = data.GetValueI(nIndex++);
+		this.m_nRate1 = data.GetValueI(nIndex++);
+		this.m_nRate2 = data.GetValueI(nIndex++);
+		this.m_nRate3 = data.GetValueI(nIndex++);
+		this.m_nRate4 = data.GetValueI(nIndex++);
+		this.m_nRate5 = data.GetValueI(nIndex++);
+		this.m_nRate6 = data.GetValueI(nIndex++);
 	}
 }

@@ -202,27 +202,27 @@ public class CRoleAttackEffectUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nCast1 = td.GetValueI(num++);
-		this.m_nTrajectory1 = td.GetValueI(num++);
-		this.m_nHit1 = td.GetValueI(num++);
-		this.m_nEnd1 = td.GetValueI(num++);
-		this.m_nCast2 = td.GetValueI(num++);
-		this.m_nTrajectory2 = td.GetValueI(num++);
-		this.m_nHit2 = td.GetValueI(num++);
-		this.m_nEnd2 = td.GetValueI(num++);
-		this.m_nCast3 = td.GetValueI(num++);
-		this.m_nTrajectory3 = td.GetValueI(num++);
-		this.m_nHit3 = td.GetValueI(num++);
-		this.m_nEnd3 = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nCast1 = td.GetValueI(nIndex++);
+		this.m_nTrajectory1 = td.GetValueI(nIndex++);
+		this.m_nHit1 = td.GetValueI(nIndex++);
+		this.m_nEnd1 = td.GetValueI(nIndex++);
+		this.m_nCast2 = td.GetValueI(nIndex++);
+		this.m_nTrajectory2 = td.GetValueI(nIndex++);
+		this.m_nHit2 = td.GetValueI(nIndex++);
+		this.m_nEnd2 = td.GetValueI(nIndex++);
+		this.m_nCast3 = td.GetValueI(nIndex++);
+		this.m_nTrajectory3 = td.GetValueI(nIndex++);
+		this.m_nHit3 = td.GetValueI(nIndex++);
+		this.m_nEnd3 = td.GetValueI(nIndex++);
 		// Height and speed for slot 1 start only here, after all three slots' effect columns.
 		// Reordering these lines to group by slot would make the reader take the wrong columns.
-		this.m_nTrajectoryHigh1 = td.GetValueI(num++);
-		this.m_nTrajectorySpeed1 = td.GetValueI(num++);
-		this.m_nTrajectoryHigh2 = td.GetValueI(num++);
-		this.m_nTrajectorySpeed2 = td.GetValueI(num++);
-		this.m_nTrajectoryHigh3 = td.GetValueI(num++);
-		this.m_nTrajectorySpeed3 = td.GetValueI(num++);
+		this.m_nTrajectoryHigh1 = td.GetValueI(nIndex++);
+		this.m_nTrajectorySpeed1 = td.GetValueI(nIndex++);
+		this.m_nTrajectoryHigh2 = td.GetValueI(nIndex++);
+		this.m_nTrajectorySpeed2 = td.GetValueI(nIndex++);
+		this.m_nTrajectoryHigh3 = td.GetValueI(nIndex++);
+		this.m_nTrajectorySpeed3 = td.GetValueI(nIndex++);
 	}
 }

@@ -171,24 +171,24 @@ public class CRoleAttackFunUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
 		// Each slot's five fields must stay in this order, because moving one line shifts all the
 		// fields after it.
-		this.m_nHitTargetAmount1 = td.GetValueI(num++);
-		this.m_nHitAreaWidth1 = td.GetValueI(num++);
-		this.m_nMove1 = td.GetValueI(num++);
-		this.m_nHitTypeEffect1 = td.GetValueI(num++);
-		this.m_nHitPower1 = td.GetValueI(num++);
-		this.m_nHitTargetAmount2 = td.GetValueI(num++);
-		this.m_nHitAreaWidth2 = td.GetValueI(num++);
-		this.m_nMove2 = td.GetValueI(num++);
-		this.m_nHitTypeEffect2 = td.GetValueI(num++);
-		this.m_nHitPower2 = td.GetValueI(num++);
-		this.m_nHitTargetAmount3 = td.GetValueI(num++);
-		this.m_nHitAreaWidth3 = td.GetValueI(num++);
-		this.m_nMove3 = td.GetValueI(num++);
-		this.m_nHitTypeEffect3 = td.GetValueI(num++);
-		this.m_nHitPower3 = td.GetValueI(num++);
+		this.m_nHitTargetAmount1 = td.GetValueI(nIndex++);
+		this.m_nHitAreaWidth1 = td.GetValueI(nIndex++);
+		this.m_nMove1 = td.GetValueI(nIndex++);
+		this.m_nHitTypeEffect1 = td.GetValueI(nIndex++);
+		this.m_nHitPower1 = td.GetValueI(nIndex++);
+		this.m_nHitTargetAmount2 = td.GetValueI(nIndex++);
+		this.m_nHitAreaWidth2 = td.GetValueI(nIndex++);
+		this.m_nMove2 = td.GetValueI(nIndex++);
+		this.m_nHitTypeEffect2 = td.GetValueI(nIndex++);
+		this.m_nHitPower2 = td.GetValueI(nIndex++);
+		this.m_nHitTargetAmount3 = td.GetValueI(nIndex++);
+		this.m_nHitAreaWidth3 = td.GetValueI(nIndex++);
+		this.m_nMove3 = td.GetValueI(nIndex++);
+		this.m_nHitTypeEffect3 = td.GetValueI(nIndex++);
+		this.m_nHitPower3 = td.GetValueI(nIndex++);
 	}
 }

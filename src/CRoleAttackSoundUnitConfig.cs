@@ -119,18 +119,18 @@ public class CRoleAttackSoundUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nAttackCast1 = td.GetValueI(num++);
-		this.m_nAttackTrajectory1 = td.GetValueI(num++);
-		this.m_nAttackHit1 = td.GetValueI(num++);
-		this.m_nAttackCast2 = td.GetValueI(num++);
-		this.m_nAttackTrajectory2 = td.GetValueI(num++);
-		this.m_nAttackHit2 = td.GetValueI(num++);
-		this.m_nAttackCast3 = td.GetValueI(num++);
-		this.m_nAttackTrajectory3 = td.GetValueI(num++);
-		this.m_nAttackHit3 = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nAttackCast1 = td.GetValueI(nIndex++);
+		this.m_nAttackTrajectory1 = td.GetValueI(nIndex++);
+		this.m_nAttackHit1 = td.GetValueI(nIndex++);
+		this.m_nAttackCast2 = td.GetValueI(nIndex++);
+		this.m_nAttackTrajectory2 = td.GetValueI(nIndex++);
+		this.m_nAttackHit2 = td.GetValueI(nIndex++);
+		this.m_nAttackCast3 = td.GetValueI(nIndex++);
+		this.m_nAttackTrajectory3 = td.GetValueI(nIndex++);
+		this.m_nAttackHit3 = td.GetValueI(nIndex++);
 		// nVolume is the final column, and a single value applies to all three slots.
-		this.m_nVolume = td.GetValueI(num++);
+		this.m_nVolume = td.GetValueI(nIndex++);
 	}
 }

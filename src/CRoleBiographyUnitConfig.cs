@@ -24,9 +24,9 @@ public class CRoleBiographyUnitConfig
 
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nRoleType = td.GetValueI(num++);
-		this.m_strRoleDesc = td.GetValue(num++);
+		int nIndex = 0;
+		this.m_nRoleType = td.GetValueI(nIndex++);
+		this.m_strRoleDesc = td.GetValue(nIndex++);
 		// The table stores line breaks as the two characters backslash and n. This turns them into
 		// real newlines for display.
 		this.m_strRoleDesc = this.m_strRoleDesc.Replace("\\n", "\n");

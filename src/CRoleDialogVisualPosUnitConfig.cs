@@ -54,12 +54,12 @@ public class CRoleDialogVisualPosUnitConfig
 
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nVisualID = td.GetValueI(num++);
-		this.m_nArrow = td.GetValueI(num++);
-		this.m_nPosX = td.GetValueI(num++);
-		this.m_nPosY = td.GetValueI(num++);
-		this.m_nPosZ = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nVisualID = td.GetValueI(nIndex++);
+		this.m_nArrow = td.GetValueI(nIndex++);
+		this.m_nPosX = td.GetValueI(nIndex++);
+		this.m_nPosY = td.GetValueI(nIndex++);
+		this.m_nPosZ = td.GetValueI(nIndex++);
 	}
 
 	public Vector3 GetPos()

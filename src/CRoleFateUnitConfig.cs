@@ -79,16 +79,16 @@ public class CRoleFateUnitConfig
 
     public void Init(CSVFileHelper.stTrunkData td)
     {
-        int num = 0;
-        this.m_nID = td.GetValueI(num++);
-        this.m_nRoleTypeID = td.GetValueI(num++);
-        this.m_nType = td.GetValueI(num++);
-        this.m_nFateID1 = td.GetValueI(num++);
-        this.m_nFateID2 = td.GetValueI(num++);
-        this.m_nFateID3 = td.GetValueI(num++);
-        this.m_nFateID4 = td.GetValueI(num++);
-        this.m_nFateID5 = td.GetValueI(num++);
-        this.m_nFateID6 = td.GetValueI(num++);
+        int nIndex = 0;
+        this.m_nID = td.GetValueI(nIndex++);
+        this.m_nRoleTypeID = td.GetValueI(nIndex++);
+        this.m_nType = td.GetValueI(nIndex++);
+        this.m_nFateID1 = td.GetValueI(nIndex++);
+        this.m_nFateID2 = td.GetValueI(nIndex++);
+        this.m_nFateID3 = td.GetValueI(nIndex++);
+        this.m_nFateID4 = td.GetValueI(nIndex++);
+        this.m_nFateID5 = td.GetValueI(nIndex++);
+        this.m_nFateID6 = td.GetValueI(nIndex++);
     }
 
     /// <summary>

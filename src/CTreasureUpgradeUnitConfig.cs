@@ -221,37 +221,37 @@ public class CTreasureUpgradeUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nNextID = td.GetValueI(num++);
-		this.m_nItemTypeID = td.GetValueI(num++);
-		this.m_nStar = td.GetValueI(num++);
-		this.m_nCondition = td.GetValueI(num++);
-		this.m_nEffectType = td.GetValueI(num++);
-		this.m_nRate = td.GetValueI(num++);
-		this.m_nUseType = td.GetValueI(num++);
-		this.m_nSkillID = td.GetValueI(num++);
-		this.m_nAttribID = td.GetValueI(num++);
-		this.m_nBattleIcon = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nNextID = td.GetValueI(nIndex++);
+		this.m_nItemTypeID = td.GetValueI(nIndex++);
+		this.m_nStar = td.GetValueI(nIndex++);
+		this.m_nCondition = td.GetValueI(nIndex++);
+		this.m_nEffectType = td.GetValueI(nIndex++);
+		this.m_nRate = td.GetValueI(nIndex++);
+		this.m_nUseType = td.GetValueI(nIndex++);
+		this.m_nSkillID = td.GetValueI(nIndex++);
+		this.m_nAttribID = td.GetValueI(nIndex++);
+		this.m_nBattleIcon = td.GetValueI(nIndex++);
 		// The star of the first material comes before its type ID in the row, unlike the
 		// declaration order; swapping these two lines would misread both.
-		this.m_nConsumeItemStar1 = td.GetValueI(num++);
-		this.m_nConsumeItemTypeID1 = td.GetValueI(num++);
-		this.m_nConsumeItemAmount1 = td.GetValueI(num++);
-		this.m_nConsumeItemTypeID2 = td.GetValueI(num++);
-		this.m_nConsumeItemAmount2 = td.GetValueI(num++);
-		this.m_nConsumeItemTypeID3 = td.GetValueI(num++);
-		this.m_nConsumeItemAmount3 = td.GetValueI(num++);
-		this.m_nConsumeItemTypeID4 = td.GetValueI(num++);
-		this.m_nConsumeItemAmount4 = td.GetValueI(num++);
-		this.m_nConsumeItemTypeID5 = td.GetValueI(num++);
-		this.m_nConsumeItemAmount5 = td.GetValueI(num++);
-		this.m_nConsumeItemTypeID6 = td.GetValueI(num++);
-		this.m_nConsumeItemAmount6 = td.GetValueI(num++);
+		this.m_nConsumeItemStar1 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemTypeID1 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemAmount1 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemTypeID2 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemAmount2 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemTypeID3 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemAmount3 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemTypeID4 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemAmount4 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemTypeID5 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemAmount5 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemTypeID6 = td.GetValueI(nIndex++);
+		this.m_nConsumeItemAmount6 = td.GetValueI(nIndex++);
 		// Desc is read before Force, so the description column sits ahead of the force column in
 		// the sheet.
-		this.m_strDesc = td.GetValue(num++);
-		this.m_nForce = td.GetValueI(num++);
+		this.m_strDesc = td.GetValue(nIndex++);
+		this.m_nForce = td.GetValueI(nIndex++);
 		// Turns the two-character escape backslash-n from the sheet into a real newline, so "A\nB"
 		// shows as two lines.
 		this.m_strDesc = this.m_strDesc.Replace("\\n", "\n");

@@ -45,12 +45,12 @@ public class CWeaponVisualUnitConfig
 	}
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nModelID = td.GetValueI(num++);
-		this.m_nBodyTextureID = td.GetValueI(num++);
-		this.m_nBodyTextureSID = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nModelID = td.GetValueI(nIndex++);
+		this.m_nBodyTextureID = td.GetValueI(nIndex++);
+		this.m_nBodyTextureSID = td.GetValueI(nIndex++);
 		// This is the last column, so the index is not advanced.
-		this.m_nScale = td.GetValueI(num);
+		this.m_nScale = td.GetValueI(nIndex);
 	}
 }

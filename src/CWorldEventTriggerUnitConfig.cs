@@ -45,11 +45,11 @@ public class CWorldEventTriggerUnitConfig
 	}
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nEvent = td.GetValueI(num++);
-		this.m_nTiggerMap = td.GetValueI(num++);
-		this.m_nTaskType = td.GetValueI(num++);
-		this.m_nTask = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nEvent = td.GetValueI(nIndex++);
+		this.m_nTiggerMap = td.GetValueI(nIndex++);
+		this.m_nTaskType = td.GetValueI(nIndex++);
+		this.m_nTask = td.GetValueI(nIndex++);
 	}
 }

@@ -113,19 +113,19 @@ public class CWorldEventUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nType = td.GetValueI(num++);
-		this.m_nData1 = td.GetValueI(num++);
-		this.m_nData2 = td.GetValueI(num++);
-		this.m_nData3 = td.GetValueI(num++);
-		this.m_nData4 = td.GetValueI(num++);
-		this.m_nData5 = td.GetValueI(num++);
-		this.m_nData6 = td.GetValueI(num++);
-		this.m_nData7 = td.GetValueI(num++);
-		this.m_nData8 = td.GetValueI(num++);
-		this.m_nData9 = td.GetValueI(num++);
-		this.m_nData10 = td.GetValueI(num++);
-		this.m_strAction = td.GetValue(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nType = td.GetValueI(nIndex++);
+		this.m_nData1 = td.GetValueI(nIndex++);
+		this.m_nData2 = td.GetValueI(nIndex++);
+		this.m_nData3 = td.GetValueI(nIndex++);
+		this.m_nData4 = td.GetValueI(nIndex++);
+		this.m_nData5 = td.GetValueI(nIndex++);
+		this.m_nData6 = td.GetValueI(nIndex++);
+		this.m_nData7 = td.GetValueI(nIndex++);
+		this.m_nData8 = td.GetValueI(nIndex++);
+		this.m_nData9 = td.GetValueI(nIndex++);
+		this.m_nData10 = td.GetValueI(nIndex++);
+		this.m_strAction = td.GetValue(nIndex++);
 	}
 }

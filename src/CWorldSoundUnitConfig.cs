@@ -58,12 +58,12 @@ public class CWorldSoundUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nPosX = td.GetValueI(num++);
-		this.m_nPosY = td.GetValueI(num++);
-		this.m_nPosZ = td.GetValueI(num++);
-		this.m_nRange = td.GetValueI(num++);
-		this.m_strSound = td.GetValue(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nPosX = td.GetValueI(nIndex++);
+		this.m_nPosY = td.GetValueI(nIndex++);
+		this.m_nPosZ = td.GetValueI(nIndex++);
+		this.m_nRange = td.GetValueI(nIndex++);
+		this.m_strSound = td.GetValue(nIndex++);
 	}
 }

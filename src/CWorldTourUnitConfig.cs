@@ -97,17 +97,17 @@ public class CWorldTourUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nPosX = td.GetValueI(num++);
-		this.m_nPosY = td.GetValueI(num++);
-		this.m_nPosZ = td.GetValueI(num++);
-		this.m_nEffect = td.GetValueI(num++);
-		this.m_nRoleEffect = td.GetValueI(num++);
-		this.m_nAngle = td.GetValueI(num++);
-		this.m_nScale = td.GetValueI(num++);
-		this.m_nHighQuality = td.GetValueI(num++);
-		this.m_nAnimatorEnable = td.GetValueI(num++);
-		this.m_nWeaponEffectEnable = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nPosX = td.GetValueI(nIndex++);
+		this.m_nPosY = td.GetValueI(nIndex++);
+		this.m_nPosZ = td.GetValueI(nIndex++);
+		this.m_nEffect = td.GetValueI(nIndex++);
+		this.m_nRoleEffect = td.GetValueI(nIndex++);
+		this.m_nAngle = td.GetValueI(nIndex++);
+		this.m_nScale = td.GetValueI(nIndex++);
+		this.m_nHighQuality = td.GetValueI(nIndex++);
+		this.m_nAnimatorEnable = td.GetValueI(nIndex++);
+		this.m_nWeaponEffectEnable = td.GetValueI(nIndex++);
 	}
 }

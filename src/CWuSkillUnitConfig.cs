@@ -123,20 +123,20 @@ public class CWuSkillUnitConfig
 	/// </summary>
 	public void Init(CSVFileHelper.stTrunkData td)
 	{
-		int num = 0;
-		this.m_nID = td.GetValueI(num++);
-		this.m_nWuSkillEffectID = td.GetValueI(num++);
-		this.m_nLevel = td.GetValueI(num++);
-		this.m_nEffectData1 = td.GetValueI(num++);
-		this.m_nEffectData2 = td.GetValueI(num++);
-		this.m_nEffectData3 = td.GetValueI(num++);
-		this.m_nEffectData4 = td.GetValueI(num++);
-		this.m_nEffectData5 = td.GetValueI(num++);
-		this.m_nStatus1 = td.GetValueI(num++);
-		this.m_nStatus2 = td.GetValueI(num++);
-		this.m_nStatus3 = td.GetValueI(num++);
-		this.m_nSkillDamageAddition = td.GetValueI(num++);
-		this.m_nPhysicalAttackFactor = td.GetValueI(num++);
-		this.m_nMagicAttackFactor = td.GetValueI(num++);
+		int nIndex = 0;
+		this.m_nID = td.GetValueI(nIndex++);
+		this.m_nWuSkillEffectID = td.GetValueI(nIndex++);
+		this.m_nLevel = td.GetValueI(nIndex++);
+		this.m_nEffectData1 = td.GetValueI(nIndex++);
+		this.m_nEffectData2 = td.GetValueI(nIndex++);
+		this.m_nEffectData3 = td.GetValueI(nIndex++);
+		this.m_nEffectData4 = td.GetValueI(nIndex++);
+		this.m_nEffectData5 = td.GetValueI(nIndex++);
+		this.m_nStatus1 = td.GetValueI(nIndex++);
+		this.m_nStatus2 = td.GetValueI(nIndex++);
+		this.m_nStatus3 = td.GetValueI(nIndex++);
+		this.m_nSkillDamageAddition = td.GetValueI(nIndex++);
+		this.m_nPhysicalAttackFactor = td.GetValueI(nIndex++);
+		this.m_nMagicAttackFactor = td.GetValueI(nIndex++);
 	}
 }
