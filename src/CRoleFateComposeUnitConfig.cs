@@ -257,38 +257,38 @@ public class CRoleFateComposeUnitConfig
 
     public void Init(CSVFileHelper.stTrunkData td)
     {
-        int num = 0;
-        this.m_nID = td.GetValueI(num++);
-        this.m_nType = td.GetValueI(num++);
-        this.m_strName = td.GetValue(num++);
-        this.m_nCompose1 = td.GetValueI(num++);
-        this.m_nAdditional1_1 = td.GetValueI(num++);
-        this.m_nAdditional1_2 = td.GetValueI(num++);
-        this.m_nAdditional1_3 = td.GetValueI(num++);
-        this.m_nCompose2 = td.GetValueI(num++);
-        this.m_nAdditional2_1 = td.GetValueI(num++);
-        this.m_nAdditional2_2 = td.GetValueI(num++);
-        this.m_nAdditional2_3 = td.GetValueI(num++);
-        this.m_nCompose3 = td.GetValueI(num++);
-        this.m_nAdditional3_1 = td.GetValueI(num++);
-        this.m_nAdditional3_2 = td.GetValueI(num++);
-        this.m_nAdditional3_3 = td.GetValueI(num++);
-        this.m_nCompose4 = td.GetValueI(num++);
-        this.m_nAdditional4_1 = td.GetValueI(num++);
-        this.m_nAdditional4_2 = td.GetValueI(num++);
-        this.m_nAdditional4_3 = td.GetValueI(num++);
-        this.m_nCompose5 = td.GetValueI(num++);
-        this.m_nAdditional5_1 = td.GetValueI(num++);
-        this.m_nAdditional5_2 = td.GetValueI(num++);
-        this.m_nAdditional5_3 = td.GetValueI(num++);
-        this.m_nCompose6 = td.GetValueI(num++);
-        this.m_nAdditional6_1 = td.GetValueI(num++);
-        this.m_nAdditional6_2 = td.GetValueI(num++);
-        this.m_nAdditional6_3 = td.GetValueI(num++);
-        this.m_nAattr_id = td.GetValueI(num++);
-        this.m_nForce = td.GetValueI(num++);
-        this.m_nNext_id = td.GetValueI(num++);
-        this.m_strDesc = td.GetValue(num++);
+        int nIndex = 0;
+        this.m_nID = td.GetValueI(nIndex++);
+        this.m_nType = td.GetValueI(nIndex++);
+        this.m_strName = td.GetValue(nIndex++);
+        this.m_nCompose1 = td.GetValueI(nIndex++);
+        this.m_nAdditional1_1 = td.GetValueI(nIndex++);
+        this.m_nAdditional1_2 = td.GetValueI(nIndex++);
+        this.m_nAdditional1_3 = td.GetValueI(nIndex++);
+        this.m_nCompose2 = td.GetValueI(nIndex++);
+        this.m_nAdditional2_1 = td.GetValueI(nIndex++);
+        this.m_nAdditional2_2 = td.GetValueI(nIndex++);
+        this.m_nAdditional2_3 = td.GetValueI(nIndex++);
+        this.m_nCompose3 = td.GetValueI(nIndex++);
+        this.m_nAdditional3_1 = td.GetValueI(nIndex++);
+        this.m_nAdditional3_2 = td.GetValueI(nIndex++);
+        this.m_nAdditional3_3 = td.GetValueI(nIndex++);
+        this.m_nCompose4 = td.GetValueI(nIndex++);
+        this.m_nAdditional4_1 = td.GetValueI(nIndex++);
+        this.m_nAdditional4_2 = td.GetValueI(nIndex++);
+        this.m_nAdditional4_3 = td.GetValueI(nIndex++);
+        this.m_nCompose5 = td.GetValueI(nIndex++);
+        this.m_nAdditional5_1 = td.GetValueI(nIndex++);
+        this.m_nAdditional5_2 = td.GetValueI(nIndex++);
+        this.m_nAdditional5_3 = td.GetValueI(nIndex++);
+        this.m_nCompose6 = td.GetValueI(nIndex++);
+        this.m_nAdditional6_1 = td.GetValueI(nIndex++);
+        this.m_nAdditional6_2 = td.GetValueI(nIndex++);
+        this.m_nAdditional6_3 = td.GetValueI(nIndex++);
+        this.m_nAattr_id = td.GetValueI(nIndex++);
+        this.m_nForce = td.GetValueI(nIndex++);
+        this.m_nNext_id = td.GetValueI(nIndex++);
+        this.m_strDesc = td.GetValue(nIndex++);
     }
 
     /// <summary>
@@ -423,33 +423,33 @@ public class CRoleFateComposeUnitConfig
         // star line above.
         if (roleUpgradeRankConfig != null)
         {
-            string text2 = string.Empty;
+            string text = string.Empty;
             // Passing zero for the star tests only the rank requirement.
             if (CData.role.isActiveFateRole(nRole, 0, nAdditional2))
             {
-                text2 += "[a2ff00]";
+                text += "[a2ff00]";
             }
             else
             {
-                text2 += "[747474]";
+                text += "[747474]";
             }
             // Both ranks go through the same lookup so the progress reads current over required on
             // one scale, for example "(2/5)".
-            int num = CConfig.RoleUpdateRank.GetRoleRank(nRole, roleByTypeID.nRank);
-            int num2 = CConfig.RoleUpdateRank.GetRoleRank(nRole, nAdditional2);
-            text2 = text2 + roleTypeConfigByPartnerAndStar.strName + ":";
+            int nCurRank = CConfig.RoleUpdateRank.GetRoleRank(nRole, roleByTypeID.nRank);
+            int nNeedRank = CConfig.RoleUpdateRank.GetRoleRank(nRole, nAdditional2);
+            text = text + roleTypeConfigByPartnerAndStar.strName + ":";
             // A rank level of zero drops the "+N" suffix from the quality-coloured name.
             if (roleUpgradeRankConfig.nRankLevel != 0)
             {
-                string str = text2;
-                text2 = str + " " + CConfig.CString.GetStr("role_marriage_blood") + CStringUtils.GetStringByQuality(roleTypeConfigByPartnerAndStar.strName + "+" + roleUpgradeRankConfig.nRankLevel.ToString(), roleUpgradeRankConfig.nRankType) + "(" + num.ToString() + "/" + num2.ToString() + ")";
+                string str = text;
+                text = str + " " + CConfig.CString.GetStr("role_marriage_blood") + CStringUtils.GetStringByQuality(roleTypeConfigByPartnerAndStar.strName + "+" + roleUpgradeRankConfig.nRankLevel.ToString(), roleUpgradeRankConfig.nRankType) + "(" + nCurRank.ToString() + "/" + nNeedRank.ToString() + ")";
             }
             else
             {
-                string str = text2;
-                text2 = str + " " + CConfig.CString.GetStr("role_marriage_blood") + CStringUtils.GetStringByQuality(roleTypeConfigByPartnerAndStar.strName, roleUpgradeRankConfig.nRankType) + "(" + num.ToString() + "/" + num2.ToString() + ")";
+                string str = text;
+                text = str + " " + CConfig.CString.GetStr("role_marriage_blood") + CStringUtils.GetStringByQuality(roleTypeConfigByPartnerAndStar.strName, roleUpgradeRankConfig.nRankType) + "(" + nCurRank.ToString() + "/" + nNeedRank.ToString() + ")";
             }
-            list.Add(text2);
+            list.Add(text);
         }
         return list;
     }
@@ -557,15 +557,15 @@ public class CRoleFateComposeUnitConfig
         // Role type defaults to zero when slot one does not resolve, and that zero is then passed
         // to every equipment check.
         CRoleTypeUnitConfig roleTypeByID = CConfig.RoleType.GetRoleTypeUnitConfigByPartnerType(this.nCompose1);
-        int num = 0;
+        int nRoleType = 0;
         if (roleTypeByID != null)
         {
-            num = roleTypeByID.RoleType;
+            nRoleType = roleTypeByID.RoleType;
         }
         if (this.nCompose2 != 0)
         {
             string text = string.Empty;
-            if (CData.role.isActiveFateEquip(this.nCompose2, this.nAdditional2_1, this.nAdditional2_2, this.nAdditional2_3, num))
+            if (CData.role.isActiveFateEquip(this.nCompose2, this.nAdditional2_1, this.nAdditional2_2, this.nAdditional2_3, nRoleType))
             {
                 text = "[a2ff00]";
             }
@@ -583,53 +583,53 @@ public class CRoleFateComposeUnitConfig
         }
         if (this.nCompose3 != 0)
         {
-            string text2 = string.Empty;
-            if (CData.role.isActiveFateEquip(this.nCompose3, this.nAdditional3_1, this.nAdditional3_2, this.nAdditional3_3, num))
+            string text = string.Empty;
+            if (CData.role.isActiveFateEquip(this.nCompose3, this.nAdditional3_1, this.nAdditional3_2, this.nAdditional3_3, nRoleType))
             {
-                text2 = "[a2ff00]";
+                text = "[a2ff00]";
             }
             else
             {
-                text2 = "[747474]";
+                text = "[747474]";
             }
-            text2 += this.GetEquipFateCondition(this.nCompose3, this.nAdditional3_1, this.nAdditional3_2, this.nAdditional3_3);
-            if (text2.Length > 0)
+            text += this.GetEquipFateCondition(this.nCompose3, this.nAdditional3_1, this.nAdditional3_2, this.nAdditional3_3);
+            if (text.Length > 0)
             {
-                list.Add(text2);
+                list.Add(text);
             }
         }
         if (this.nCompose4 != 0)
         {
-            string text3 = string.Empty;
-            if (CData.role.isActiveFateEquip(this.nCompose4, this.nAdditional4_1, this.nAdditional4_2, this.nAdditional4_3, num))
+            string text = string.Empty;
+            if (CData.role.isActiveFateEquip(this.nCompose4, this.nAdditional4_1, this.nAdditional4_2, this.nAdditional4_3, nRoleType))
             {
-                text3 = "[a2ff00]";
+                text = "[a2ff00]";
             }
             else
             {
-                text3 = "[747474]";
+                text = "[747474]";
             }
-            text3 += this.GetEquipFateCondition(this.nCompose4, this.nAdditional4_1, this.nAdditional4_2, this.nAdditional4_3);
-            if (text3.Length > 0)
+            text += this.GetEquipFateCondition(this.nCompose4, this.nAdditional4_1, this.nAdditional4_2, this.nAdditional4_3);
+            if (text.Length > 0)
             {
-                list.Add(text3);
+                list.Add(text);
             }
         }
         if (this.nCompose5 != 0)
         {
-            string text4 = string.Empty;
-            if (CData.role.isActiveFateEquip(this.nCompose5, this.nAdditional5_1, this.nAdditional5_2, this.nAdditional5_3, num))
+            string text = string.Empty;
+            if (CData.role.isActiveFateEquip(this.nCompose5, this.nAdditional5_1, this.nAdditional5_2, this.nAdditional5_3, nRoleType))
             {
-                text4 = "[a2ff00]";
+                text = "[a2ff00]";
             }
             else
             {
-                text4 = "[747474]";
+                text = "[747474]";
             }
-            text4 += this.GetEquipFateCondition(this.nCompose5, this.nAdditional5_1, this.nAdditional5_2, this.nAdditional5_3);
-            if (text4.Length > 0)
+            text += this.GetEquipFateCondition(this.nCompose5, this.nAdditional5_1, this.nAdditional5_2, this.nAdditional5_3);
+            if (text.Length > 0)
             {
-                list.Add(text4);
+                list.Add(text);
             }
         }
         return list;
@@ -655,19 +655,19 @@ public class CRoleFateComposeUnitConfig
                 itemTypeByID.strName,
                 nAdditional1
             });
-            int num = 0;
+            int nMaxStar = 0;
             List<CItemUnitData> itemByItemTypeID = CData.item.GetItemByItemTypeID(unitByType.nItemTypeID);
             // Only items whose saver id equals the currently selected role count; the highest star
             // wins and stays zero if none match.
             for (int i = 0; i < itemByItemTypeID.Count; i++)
             {
-                if (itemByItemTypeID[i].nSaverID == CGlobalData.nowSelectRoleID && num < itemByItemTypeID[i].nStar)
+                if (itemByItemTypeID[i].nSaverID == CGlobalData.nowSelectRoleID && nMaxStar < itemByItemTypeID[i].nStar)
                 {
-                    num = itemByItemTypeID[i].nStar;
+                    nMaxStar = itemByItemTypeID[i].nStar;
                 }
             }
             string str = text;
-            text = str + "(" + num.ToString() + "/" + nAdditional1.ToString() + ")";
+            text = str + "(" + nMaxStar.ToString() + "/" + nAdditional1.ToString() + ")";
             // A required star of zero replaces the progress text with a plain "put on"
             // requirement.
             if (nAdditional1 == 0)
@@ -708,53 +708,53 @@ public class CRoleFateComposeUnitConfig
         }
         if (this.nCompose3 != 0)
         {
-            string text2 = string.Empty;
+            string text = string.Empty;
             if (CData.role.isActiveFateSoul(this.nCompose3, this.nAdditional3_1, this.nAdditional3_2, this.nAdditional3_3, 0L))
             {
-                text2 = "[a2ff00]";
+                text = "[a2ff00]";
             }
             else
             {
-                text2 = "[747474]";
+                text = "[747474]";
             }
-            text2 += this.GetSoulFateCondition(this.nCompose3, this.nAdditional3_1, this.nAdditional3_2, this.nAdditional3_3);
-            if (text2.Length > 0)
+            text += this.GetSoulFateCondition(this.nCompose3, this.nAdditional3_1, this.nAdditional3_2, this.nAdditional3_3);
+            if (text.Length > 0)
             {
-                list.Add(text2);
+                list.Add(text);
             }
         }
         if (this.nCompose4 != 0)
         {
-            string text3 = string.Empty;
+            string text = string.Empty;
             if (CData.role.isActiveFateSoul(this.nCompose4, this.nAdditional4_1, this.nAdditional4_2, this.nAdditional4_3, 0L))
             {
-                text3 = "[a2ff00]";
+                text = "[a2ff00]";
             }
             else
             {
-                text3 = "[747474]";
+                text = "[747474]";
             }
-            text3 += this.GetSoulFateCondition(this.nCompose4, this.nAdditional4_1, this.nAdditional4_2, this.nAdditional4_3);
-            if (text3.Length > 0)
+            text += this.GetSoulFateCondition(this.nCompose4, this.nAdditional4_1, this.nAdditional4_2, this.nAdditional4_3);
+            if (text.Length > 0)
             {
-                list.Add(text3);
+                list.Add(text);
             }
         }
         if (this.nCompose5 != 0)
         {
-            string text4 = string.Empty;
+            string text = string.Empty;
             if (CData.role.isActiveFateSoul(this.nCompose5, this.nAdditional5_1, this.nAdditional5_2, this.nAdditional5_3, 0L))
             {
-                text4 = "[a2ff00]";
+                text = "[a2ff00]";
             }
             else
             {
-                text4 = "[747474]";
+                text = "[747474]";
             }
-            text4 += this.GetSoulFateCondition(this.nCompose5, this.nAdditional5_1, this.nAdditional5_2, this.nAdditional5_3);
-            if (text4.Length > 0)
+            text += this.GetSoulFateCondition(this.nCompose5, this.nAdditional5_1, this.nAdditional5_2, this.nAdditional5_3);
+            if (text.Length > 0)
             {
-                list.Add(text4);
+                list.Add(text);
             }
         }
         return list;
