@@ -27,8 +27,8 @@ public class CRoleOriginalItemConfig : SingletonConfig<CRoleOriginalItemConfig>,
     public void LoaderSuccess(string strFileName, byte[] buf)
     {
         CSVFileHelper csvFileHelper = new CSVFileHelper();
-        bool flag = csvFileHelper.open(buf);
-        if (!flag)
+        bool bOpen = csvFileHelper.open(buf);
+        if (!bOpen)
         {
             return;
         }

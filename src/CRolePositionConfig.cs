@@ -31,8 +31,8 @@ public class CRolePositionConfig : SingletonConfig<CRolePositionConfig>, IConfig
     public void LoaderSuccess(string strFileName, byte[] buf)
     {
         CSVFileHelper csvFileHelper = new CSVFileHelper();
-        bool flag = csvFileHelper.open(buf);
-        if (!flag)
+        bool bOpen = csvFileHelper.open(buf);
+        if (!bOpen)
         {
             return;
         }

@@ -26,8 +26,8 @@ public class CRoleSkinConfig : SingletonConfig<CRoleSkinConfig>, IConfigLoader
     public void LoaderSuccess(string strFileName, byte[] buf)
     {
         CSVFileHelper csvFileHelper = new CSVFileHelper();
-        bool flag = csvFileHelper.open(buf);
-        if (!flag)
+        bool bOpen = csvFileHelper.open(buf);
+        if (!bOpen)
         {
             return;
         }

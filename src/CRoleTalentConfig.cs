@@ -26,8 +26,8 @@ public class CRoleTalentConfig : SingletonConfig<CRoleTalentConfig>, IConfigLoad
     public void LoaderSuccess(string strFileName, byte[] buf)
     {
         CSVFileHelper csvFileHelper = new CSVFileHelper();
-        bool flag = csvFileHelper.open(buf);
-        if (!flag)
+        bool bOpen = csvFileHelper.open(buf);
+        if (!bOpen)
         {
             return;
         }

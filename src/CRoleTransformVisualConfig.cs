@@ -28,8 +28,8 @@ public class CRoleTransformVisualConfig : SingletonConfig<CRoleTransformVisualCo
     public void LoaderSuccess(string strFileName, byte[] buf)
     {
         CSVFileHelper csvFileHelper = new CSVFileHelper();
-        bool flag = csvFileHelper.open(buf);
-        if (!flag)
+        bool bOpen = csvFileHelper.open(buf);
+        if (!bOpen)
         {
             return;
         }

@@ -47,8 +47,8 @@ public class CRoleTypeConfig : SingletonConfig<CRoleTypeConfig>, IConfigLoader
     public void LoaderSuccess(string strFileName, byte[] buf)
     {
         CSVFileHelper csvFileHelper = new CSVFileHelper();
-        bool flag = csvFileHelper.open(buf);
-        if (!flag)
+        bool bOpen = csvFileHelper.open(buf);
+        if (!bOpen)
         {
             return;
         }
