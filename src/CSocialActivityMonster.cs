@@ -173,13 +173,13 @@ public class CSocialActivityMonster : CStageAnimator
         return new Vector3(transform.position.x + x, transform.position.y, transform.position.z + z);
     }
 
-    public void SetEnabled(bool flag)
+    public void SetEnabled(bool isEnabled)
     {
         if (m_animator != null)
         {
-            m_animator.enabled = flag;
+            m_animator.enabled = isEnabled;
         }
-        enabled = flag;
+        enabled = isEnabled;
     }
 
     public void SetRoleOut()

@@ -640,7 +640,7 @@ public class CSocialData : Singleton<CSocialData>
         {
             for (int j = lstItem.Count - 1; j >= i; --j)
             {
-                bool flag = false;
+                bool bSwap = false;
 
                 CMinItemUnitData before = lstItem[j - 1];
                 CMinItemUnitData after = lstItem[j];
@@ -650,23 +650,23 @@ public class CSocialData : Singleton<CSocialData>
                     {
                         if (after.nItemTypeID > before.nItemTypeID)
                         {
-                            flag = true;
+                            bSwap = true;
                         }
                     }
                     else if (before.nItemTypeID > 5 && after.nItemTypeID > 5)
                     {
                         if (after.nItemTypeID > before.nItemTypeID)
                         {
-                            flag = true;
+                            bSwap = true;
                         }
                     }
                     else if (before.nItemTypeID > 5 && after.nItemTypeID <= 5)
                     {
-                        flag = true;
+                        bSwap = true;
                     }
                 }
 
-                if (flag)
+                if (bSwap)
                 {
                     // The new object is overwritten at once; only the swap matters.
                     CMinItemUnitData temp = new CMinItemUnitData();

@@ -307,12 +307,12 @@ public class CSocialRole : CStageActivityUnit {
 	    }
 	    if (this.m_navMeshAgent != null)
 	    {
-	        float num = Vector3.Distance(base.transform.position, pos);
+	        float fDistance = Vector3.Distance(base.transform.position, pos);
 	        // Stops 0.5 units short of the object: for a distance of 10 the lerp factor is 9.5/10,
 	        // giving a point 9.5 units along the line. When the distance is 0 the factor divides
 	        // by zero.
-	        Vector3 pos2 = Vector3.Lerp(base.transform.position, pos, (num - 0.5f) / num);
-	        NavMeshPath navMeshPath = this.GetNavMeshPath(pos2);
+	        Vector3 stopPos = Vector3.Lerp(base.transform.position, pos, (fDistance - 0.5f) / fDistance);
+	        NavMeshPath navMeshPath = this.GetNavMeshPath(stopPos);
 	        if (navMeshPath.corners.Length > 0)
 	        {
 	            this.m_moveType = 2;
@@ -344,9 +344,9 @@ public class CSocialRole : CStageActivityUnit {
 	    }
 	    if (this.m_navMeshAgent != null)
 	    {
-	        float num = Vector3.Distance(base.transform.position, pos);
-	        Vector3 pos2 = Vector3.Lerp(base.transform.position, pos, (num - 0.5f) / num);
-	        NavMeshPath navMeshPath = this.GetNavMeshPath(pos2);
+	        float fDistance = Vector3.Distance(base.transform.position, pos);
+	        Vector3 stopPos = Vector3.Lerp(base.transform.position, pos, (fDistance - 0.5f) / fDistance);
+	        NavMeshPath navMeshPath = this.GetNavMeshPath(stopPos);
 	        if (navMeshPath.corners.Length > 0)
 	        {
 	            this.m_moveType = 3;
@@ -549,9 +549,9 @@ public class CSocialRole : CStageActivityUnit {
 	    this.m_moveType = 0;
 	}
 
-	public void SetLockMove(bool flag)
+	public void SetLockMove(bool isLock)
 	{
-	    this.m_lockMove = flag;
+	    this.m_lockMove = isLock;
 	    if (this.m_lockMove)
 	    {
 	        this.m_moveType = 0;
@@ -562,21 +562,21 @@ public class CSocialRole : CStageActivityUnit {
 	    }
 	}
 
-	public void SetEnabled(bool flag)
+	public void SetEnabled(bool isEnabled)
 	{
 	    if (this.m_allInitComplete)
 	    {
 	        if (this.m_animator != null)
 	        {
-	            this.m_animator.gameObject.SetActive(flag);
+	            this.m_animator.gameObject.SetActive(isEnabled);
 	        }
-	        // The shadow is hidden even when flag is true; UpdateShadow is what shows it again.
+	        // The shadow is hidden even when isEnabled is true; UpdateShadow is what shows it again.
 	        this.ShowShadow(false);
 	        if (this.m_collider != null)
 	        {
-	            this.m_collider.SetActive(flag);
+	            this.m_collider.SetActive(isEnabled);
 	        }
-	        if (flag)
+	        if (isEnabled)
 	        {
 	            if (this.m_animationStatus == 0)
 	            {
@@ -592,26 +592,26 @@ public class CSocialRole : CStageActivityUnit {
 	        EventDispatcher.GameWorld.DispatchEvent("socialRoleEnabled", new object[]
 	        {
 	            this.roleID,
-	            flag
+	            isEnabled
 	        });
 	    }
 	}
 
-	public void ShowShadow(bool flag)
+	public void ShowShadow(bool isShow)
 	{
 	    if (this.m_shadow != null)
 	    {
-	        this.m_shadow.SetActive(flag);
+	        this.m_shadow.SetActive(isShow);
 	    }
 	}
 
-	public void SetAnimatorEnabled(bool flag)
+	public void SetAnimatorEnabled(bool isEnabled)
 	{
 	    if (this.m_animator != null)
 	    {
-	        this.m_animator.enabled = flag;
+	        this.m_animator.enabled = isEnabled;
 	    }
-	    if (flag)
+	    if (isEnabled)
 	    {
 	        if (this.m_animationStatus == 0)
 	        {

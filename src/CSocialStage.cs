@@ -2227,12 +2227,12 @@ public class CSocialStage : CStage
 	}
 
 	//-----------------------------------------------------------------
-	public void SetOperaRun(bool flag)
+	public void SetOperaRun(bool isRunning)
 	{
 		// Acts only on a real change, so the start and end events fire once per transition.
-		if (m_operaRunning != flag)
+		if (m_operaRunning != isRunning)
 		{
-			m_operaRunning = flag;
+			m_operaRunning = isRunning;
 			
 			if (m_operaRunning)
 			{

@@ -60,9 +60,9 @@ public class CSocialStageSound
     /// <summary>
     /// Stores the flag so a later SetSound() call without arguments keeps it.
     /// </summary>
-    public void SetSound(bool flag)
+    public void SetSound(bool soundEnable)
     {
-        m_soundEnable = flag;
+        m_soundEnable = soundEnable;
 
         int type = CData.social.GetCurrentMapType();
 

@@ -86,9 +86,9 @@ public class CSocialTreasure : MonoBehaviour
         return false;
     }
 
-    public void SetTooFar(bool flag)
+    public void SetTooFar(bool isTooFar)
     {
-        m_isTooFar = flag;
+        m_isTooFar = isTooFar;
     }
 
     public void DestroySelf()
