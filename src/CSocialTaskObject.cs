@@ -114,9 +114,9 @@ public class CSocialTaskObject : CStageAnimator {
 	{
 	    // Gives an offset in the range from minus to plus the random distance on each axis. The
 	    // height stays at the object's own y and is not snapped to the navmesh.
-	    float num = UnityEngine.Random.Range(0f, CStageDefine.SOCIAL_TASK_POSTION_RANDOM_DISTANCE * 2f) - CStageDefine.SOCIAL_TASK_POSTION_RANDOM_DISTANCE;
-	    float num2 = UnityEngine.Random.Range(0f, CStageDefine.SOCIAL_TASK_POSTION_RANDOM_DISTANCE * 2f) - CStageDefine.SOCIAL_TASK_POSTION_RANDOM_DISTANCE;
-	    return new Vector3(base.transform.position.x + num, base.transform.position.y, base.transform.position.z + num2);
+	    float fOffsetX = UnityEngine.Random.Range(0f, CStageDefine.SOCIAL_TASK_POSTION_RANDOM_DISTANCE * 2f) - CStageDefine.SOCIAL_TASK_POSTION_RANDOM_DISTANCE;
+	    float fOffsetZ = UnityEngine.Random.Range(0f, CStageDefine.SOCIAL_TASK_POSTION_RANDOM_DISTANCE * 2f) - CStageDefine.SOCIAL_TASK_POSTION_RANDOM_DISTANCE;
+	    return new Vector3(base.transform.position.x + fOffsetX, base.transform.position.y, base.transform.position.z + fOffsetZ);
 	}
 
 	public void DestroySelf()

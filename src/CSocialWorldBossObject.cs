@@ -50,8 +50,8 @@ public class CSocialWorldBossObject : CStageAnimator {
 	        {
 	            if (CSocialRole.controlRole.moveType == 0)
 	            {
-	                float num = Vector3.Distance(base.transform.position, CSocialRole.controlRole.transform.position);
-	                if (num < CStageDefine.SOCIAL_ROLE_ACTION_DISTANCE_LIMIT)
+	                float fDistance = Vector3.Distance(base.transform.position, CSocialRole.controlRole.transform.position);
+	                if (fDistance < CStageDefine.SOCIAL_ROLE_ACTION_DISTANCE_LIMIT)
 	                {
 	                    if (!this.m_roleIn)
 	                    {

@@ -245,14 +245,14 @@ public class CoinCriclePanel : MonoBehaviour
         else
         {
             string running_time = string.Empty;
-            bool flag = false;
-            int num = 0;
-            int num2 = 0;
+            bool bStart = false;
+            int nStart = 0;
+            int nEnd = 0;
             this.m_nLeftTimeSec = 0;
-            CData.active.GetActivityInfo((int)this.m_activityType.nID, ref flag, ref num, ref num2, ref this.m_nLeftTimeSec);
-            running_time = Utils.getMonthDayFormatTimeBySec(num);
+            CData.active.GetActivityInfo(this.m_activityType.nID, ref bStart, ref nStart, ref nEnd, ref this.m_nLeftTimeSec);
+            running_time = Utils.getMonthDayFormatTimeBySec(nStart);
             running_time += " - ";
-            running_time += Utils.getMonthDayFormatTimeBySec(num2);
+            running_time += Utils.getMonthDayFormatTimeBySec(nEnd);
             this.m_labelTime.text = running_time;
             if (this.m_nLeftTimeSec > 0)
             {
@@ -307,18 +307,18 @@ public class CoinCriclePanel : MonoBehaviour
     /// </summary>
     private int GetAwardIndex(int nDrawID)
     {
-        int num = 0;
+        int nIndex = 0;
         for (int i = 0; i < this.m_awardList.Count; i++)
         {
-            num++;
+            nIndex++;
             if (this.m_awardList[i].nID == nDrawID)
             {
                 this.m_AwardInfo.awardTypeID = this.m_awardList[i].nItemTypeID;
                 this.m_AwardInfo.awardValue = this.m_awardList[i].nCount;
-                return num;
+                return nIndex;
             }
         }
-        return num;
+        return nIndex;
     }
 
     private void OnBtnHelp()
