@@ -134,7 +134,7 @@ public class CorpBattleScoreSubCorpBattleScoreCorpsPage : MonoBehaviour
             const int COL = 1;
             for (int col = 0; col < COL; col++)
             {
-                int num = showIndex + col;
+                int nDataIndex = showIndex + col;
                 var childTrans = go.transform.FindChild(col.ToString());
                 if (childTrans != null)
                 {
@@ -145,9 +145,9 @@ public class CorpBattleScoreSubCorpBattleScoreCorpsPage : MonoBehaviour
                         // Rows past the end of the list, or every row when the list is empty, are
                         // hidden, along with the whole row object when column 0 is the one out of
                         // range.
-                        if (num < m_lstDisplay.Count && num >= 0)
+                        if (nDataIndex < m_lstDisplay.Count && nDataIndex >= 0)
                         {
-                            CCorpsCastleUnitData data = m_lstDisplay[num];
+                            CCorpsCastleUnitData data = m_lstDisplay[nDataIndex];
                             CCorpsCastleUnitConfig config = CConfig.CorpsCastle.GetCorpsCastleUnitConfigByID(data.nCastleID);
                             // A castle ID with no config still shows a row, with an empty name and
                             // level 0.

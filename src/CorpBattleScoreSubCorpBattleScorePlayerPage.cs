@@ -128,7 +128,7 @@ public class CorpBattleScoreSubCorpBattleScorePlayerPage : MonoBehaviour
             const int COL = 1;
             for (int col = 0; col < COL; col++)
             {
-                int num = showIndex + col;
+                int nDataIndex = showIndex + col;
                 var childTrans = go.transform.FindChild(col.ToString());
                 if (childTrans != null)
                 {
@@ -138,9 +138,9 @@ public class CorpBattleScoreSubCorpBattleScorePlayerPage : MonoBehaviour
                         signCell.gameObject.SetActive(true);
                         // Out-of-range indexes hide the row; with COL fixed at 1, that hides the
                         // whole row object.
-                        if (num < m_lstDisplay.Count && num >= 0)
+                        if (nDataIndex < m_lstDisplay.Count && nDataIndex >= 0)
                         {
-                            var data = m_lstDisplay[num];
+                            var data = m_lstDisplay[nDataIndex];
                             //军团排名，分数，军团名，玩家名
                             signCell.SetData(data.nRank, data.nScore, data.strCorpsName, data.strUserName, data.nKillAmount);
                         }

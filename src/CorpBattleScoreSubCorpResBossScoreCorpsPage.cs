@@ -127,7 +127,7 @@ public class CorpBattleScoreSubCorpResBossScoreCorpsPage : MonoBehaviour
             const int COL = 1;
             for (int col = 0; col < COL; col++)
             {
-                int num = showIndex + col;
+                int nDataIndex = showIndex + col;
                 var childTrans = go.transform.FindChild(col.ToString());
                 if (childTrans != null)
                 {
@@ -136,9 +136,9 @@ public class CorpBattleScoreSubCorpResBossScoreCorpsPage : MonoBehaviour
                     {
                         signCell.gameObject.SetActive(true);
                         // Indexes outside the list hide both the cell and its row object.
-                        if (num < m_lstDisplay.Count && num >= 0)
+                        if (nDataIndex < m_lstDisplay.Count && nDataIndex >= 0)
                         {
-                            var data = m_lstDisplay[num];
+                            var data = m_lstDisplay[nDataIndex];
                             signCell.SetData(data.nRank, data.nScore, data.strCorpName);
                         }
                         else

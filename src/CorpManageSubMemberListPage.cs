@@ -41,16 +41,16 @@ public class CorpManageSubMemberListPage : MonoBehaviour
         {
             // The scroll is reset on each refresh. Any running SpringPanel is removed so it cannot
             // drag the view back after the position and clipOffset have been restored.
-            SpringPanel component = this.memberScrollView.GetComponent<SpringPanel>();
-            if (component != null)
+            SpringPanel springPanel = this.memberScrollView.GetComponent<SpringPanel>();
+            if (springPanel != null)
             {
-                UnityEngine.Object.Destroy(component);
+                UnityEngine.Object.Destroy(springPanel);
             }
             this.memberScrollView.transform.localPosition = this.m_scViewPos;
-            UIPanel component2 = this.memberScrollView.GetComponent<UIPanel>();
-            if (component2 != null)
+            UIPanel uiPanel = this.memberScrollView.GetComponent<UIPanel>();
+            if (uiPanel != null)
             {
-                component2.clipOffset = Vector2.zero;
+                uiPanel.clipOffset = Vector2.zero;
             }
             this.m_lstCorpsData = corpInfoByID.GetAlllMembers();
             this.m_scWrap.minIndex = 0;
@@ -71,35 +71,35 @@ public class CorpManageSubMemberListPage : MonoBehaviour
             {
                 return;
             }
-            int num = realIndex;
-            int num2 = 0;
+            int nDataIndex = realIndex;
+            int nCol = 0;
             // Each row holds exactly one cell, child "0", which matches the column count of 1
             // passed to InitChilds.
-            while (num2 < 1)
+            while (nCol < 1)
             {
-                Transform transform = go.transform.FindChild("" + num2);
+                Transform transform = go.transform.FindChild("" + nCol);
                 if (transform != null)
                 {
                     CorpManageMemberCell component = transform.GetComponent<CorpManageMemberCell>();
                     if (component != null)
                     {
                         component.gameObject.SetActive(true);
-                        if (num < this.m_lstCorpsData.Count && num >= 0)
+                        if (nDataIndex < this.m_lstCorpsData.Count && nDataIndex >= 0)
                         {
-                            component.data = this.m_lstCorpsData[num];
+                            component.data = this.m_lstCorpsData[nDataIndex];
                         }
                         else
                         {
                             component.gameObject.SetActive(false);
                             // A row whose first cell has no data is hidden completely.
-                            if (num2 == 0)
+                            if (nCol == 0)
                             {
                                 go.SetActive(false);
                             }
                         }
                     }
                 }
-                num2++;
+                nCol++;
             }
         }
     }

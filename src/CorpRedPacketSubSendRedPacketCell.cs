@@ -60,30 +60,30 @@ public class CorpRedPacketSubSendRedPacketCell : MonoBehaviour
         if (goRedPacket != null)
         {
             goRedPacket.transform.localScale = Vector3.one;
-            UISprite component = goRedPacket.transform.FindChild("button").GetComponent<UISprite>();
-            if (component != null)
+            UISprite sprPacket = goRedPacket.transform.FindChild("button").GetComponent<UISprite>();
+            if (sprPacket != null)
             {
                 // ucTag 0 means the packet is not yet sent, so it shows the send art. Any other
                 // value shows the view art.
-                component.spriteName = ((redPacketData.ucTag != 0) ? "redPacket2" : "redPacket1");
+                sprPacket.spriteName = ((redPacketData.ucTag != 0) ? "redPacket2" : "redPacket1");
             }
-            UISprite component2 = goRedPacket.transform.FindChild("sprBtnName").GetComponent<UISprite>();
-            if (component2 != null)
+            UISprite sprBtnName = goRedPacket.transform.FindChild("sprBtnName").GetComponent<UISprite>();
+            if (sprBtnName != null)
             {
-                component2.spriteName = ((redPacketData.ucTag != 0) ? "btnView" : "btnSend");
+                sprBtnName.spriteName = ((redPacketData.ucTag != 0) ? "btnView" : "btnSend");
             }
-            UILabel component3 = goRedPacket.transform.FindChild("sprCoin/Label").GetComponent<UILabel>();
-            if (component3 != null)
+            UILabel labelCoin = goRedPacket.transform.FindChild("sprCoin/Label").GetComponent<UILabel>();
+            if (labelCoin != null)
             {
-                component3.text = redPacketData.nEMoney.ToString();
+                labelCoin.text = redPacketData.nEMoney.ToString();
             }
-            UILabel component4 = goRedPacket.transform.FindChild("redPacketName").GetComponent<UILabel>();
-            if (component4 != null)
+            UILabel labelName = goRedPacket.transform.FindChild("redPacketName").GetComponent<UILabel>();
+            if (labelName != null)
             {
                 CRedPacketUnitConfig redPacketConfigByID = CConfig.redPacket.GetRedPacketConfigByID(redPacketData.ucRedDictID);
                 if (redPacketConfigByID != null)
                 {
-                    component4.text = redPacketConfigByID.strName;
+                    labelName.text = redPacketConfigByID.strName;
                 }
             }
         }
