@@ -309,48 +309,48 @@ public class CRoleFateComposeUnitConfig
         }
         if (this.nCompose2 != 0)
         {
-            CRoleFateComposeUnitConfig.ComposeInfo composeInfo2 = new CRoleFateComposeUnitConfig.ComposeInfo();
-            composeInfo2.nCompose = this.nCompose2;
-            composeInfo2.nAdditional1 = this.nAdditional2_1;
-            composeInfo2.nAdditional2 = this.nAdditional2_2;
-            composeInfo2.nAdditional3 = this.nAdditional2_3;
-            list.Add(composeInfo2);
+            CRoleFateComposeUnitConfig.ComposeInfo composeInfo = new CRoleFateComposeUnitConfig.ComposeInfo();
+            composeInfo.nCompose = this.nCompose2;
+            composeInfo.nAdditional1 = this.nAdditional2_1;
+            composeInfo.nAdditional2 = this.nAdditional2_2;
+            composeInfo.nAdditional3 = this.nAdditional2_3;
+            list.Add(composeInfo);
         }
         if (this.nCompose3 != 0)
         {
-            CRoleFateComposeUnitConfig.ComposeInfo composeInfo3 = new CRoleFateComposeUnitConfig.ComposeInfo();
-            composeInfo3.nCompose = this.nCompose3;
-            composeInfo3.nAdditional1 = this.nAdditional3_1;
-            composeInfo3.nAdditional2 = this.nAdditional3_2;
-            composeInfo3.nAdditional3 = this.nAdditional3_3;
-            list.Add(composeInfo3);
+            CRoleFateComposeUnitConfig.ComposeInfo composeInfo = new CRoleFateComposeUnitConfig.ComposeInfo();
+            composeInfo.nCompose = this.nCompose3;
+            composeInfo.nAdditional1 = this.nAdditional3_1;
+            composeInfo.nAdditional2 = this.nAdditional3_2;
+            composeInfo.nAdditional3 = this.nAdditional3_3;
+            list.Add(composeInfo);
         }
         if (this.nCompose4 != 0)
         {
-            CRoleFateComposeUnitConfig.ComposeInfo composeInfo4 = new CRoleFateComposeUnitConfig.ComposeInfo();
-            composeInfo4.nCompose = this.nCompose4;
-            composeInfo4.nAdditional1 = this.nAdditional4_1;
-            composeInfo4.nAdditional2 = this.nAdditional4_2;
-            composeInfo4.nAdditional3 = this.nAdditional4_3;
-            list.Add(composeInfo4);
+            CRoleFateComposeUnitConfig.ComposeInfo composeInfo = new CRoleFateComposeUnitConfig.ComposeInfo();
+            composeInfo.nCompose = this.nCompose4;
+            composeInfo.nAdditional1 = this.nAdditional4_1;
+            composeInfo.nAdditional2 = this.nAdditional4_2;
+            composeInfo.nAdditional3 = this.nAdditional4_3;
+            list.Add(composeInfo);
         }
         if (this.nCompose5 != 0)
         {
-            CRoleFateComposeUnitConfig.ComposeInfo composeInfo5 = new CRoleFateComposeUnitConfig.ComposeInfo();
-            composeInfo5.nCompose = this.nCompose5;
-            composeInfo5.nAdditional1 = this.nAdditional5_1;
-            composeInfo5.nAdditional2 = this.nAdditional5_2;
-            composeInfo5.nAdditional3 = this.nAdditional5_3;
-            list.Add(composeInfo5);
+            CRoleFateComposeUnitConfig.ComposeInfo composeInfo = new CRoleFateComposeUnitConfig.ComposeInfo();
+            composeInfo.nCompose = this.nCompose5;
+            composeInfo.nAdditional1 = this.nAdditional5_1;
+            composeInfo.nAdditional2 = this.nAdditional5_2;
+            composeInfo.nAdditional3 = this.nAdditional5_3;
+            list.Add(composeInfo);
         }
         if (this.nCompose6 != 0)
         {
-            CRoleFateComposeUnitConfig.ComposeInfo composeInfo6 = new CRoleFateComposeUnitConfig.ComposeInfo();
-            composeInfo6.nCompose = this.nCompose6;
-            composeInfo6.nAdditional1 = this.nAdditional6_1;
-            composeInfo6.nAdditional2 = this.nAdditional6_2;
-            composeInfo6.nAdditional3 = this.nAdditional6_3;
-            list.Add(composeInfo6);
+            CRoleFateComposeUnitConfig.ComposeInfo composeInfo = new CRoleFateComposeUnitConfig.ComposeInfo();
+            composeInfo.nCompose = this.nCompose6;
+            composeInfo.nAdditional1 = this.nAdditional6_1;
+            composeInfo.nAdditional2 = this.nAdditional6_2;
+            composeInfo.nAdditional3 = this.nAdditional6_3;
+            list.Add(composeInfo);
         }
         return list;
     }

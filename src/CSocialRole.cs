@@ -430,11 +430,11 @@ public class CSocialRole : CStageActivityUnit {
 	    }
 	    if (this.roleSkinID > 0)
 	    {
-	        CRoleSkinUnitConfig roleTypeByID2 = CConfig.RoleSkin.GetRoleTypeByID(this.roleTypeID, this.roleSkinID);
-	        if (roleTypeByID2 != null)
+	        CRoleSkinUnitConfig roleSkinConfig = CConfig.RoleSkin.GetRoleTypeByID(this.roleTypeID, this.roleSkinID);
+	        if (roleSkinConfig != null)
 	        {
-	            this.roleVisualID = roleTypeByID2.nSkinVisual;
-	            this.roleVisualEffectID = roleTypeByID2.nSkinVisualFightEffect;
+	            this.roleVisualID = roleSkinConfig.nSkinVisual;
+	            this.roleVisualEffectID = roleSkinConfig.nSkinVisualFightEffect;
 	        }
 	    }
 	}
@@ -451,11 +451,11 @@ public class CSocialRole : CStageActivityUnit {
 	    }
 	    if (this.roleSkinID > 0)
 	    {
-	        CRoleSkinUnitConfig roleTypeByID2 = CConfig.RoleSkin.GetRoleTypeByID(this.roleTypeID, this.roleSkinID);
-	        if (roleTypeByID2 != null)
+	        CRoleSkinUnitConfig roleSkinConfig = CConfig.RoleSkin.GetRoleTypeByID(this.roleTypeID, this.roleSkinID);
+	        if (roleSkinConfig != null)
 	        {
-	            this.roleVisualID = roleTypeByID2.nSkinVisual;
-	            this.roleVisualEffectID = roleTypeByID2.nSkinVisualFightEffect;
+	            this.roleVisualID = roleSkinConfig.nSkinVisual;
+	            this.roleVisualEffectID = roleSkinConfig.nSkinVisualFightEffect;
 	        }
 	    }
 	}
