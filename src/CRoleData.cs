@@ -1380,16 +1380,16 @@ public class CRoleData : Singleton<CRoleData>
 	/// </summary>
 	private int GetPhalanxRolesNumber(int zhenfaId)
 	{
-		int num = 0;
+		int nCount = 0;
 
 		foreach (KeyValuePair<int, long> pair in m_dictPhalanxRoles)
 		{
 			if (pair.Value != 0)
 			{
-				++num;
+				++nCount;
 			}
 		}
-		return num;
+		return nCount;
 	}
 	public void UpdatePhalanx(stPhalanx st)
 	{
@@ -1435,16 +1435,16 @@ public class CRoleData : Singleton<CRoleData>
 	}
 	public int GetPhalanxRolesCount()
 	{
-		int num = 0;
+		int nCount = 0;
 		foreach (KeyValuePair<int, long> pair in m_dictPhalanxRoles)
 		{
 			if (pair.Value != 0)
 			{
-				++num;
+				++nCount;
 			}
 		}
 
-		return num;
+		return nCount;
 	}
 	public bool IsPhalanxHint(int phalanxID)
 	{
