@@ -295,7 +295,7 @@ public partial class CUIManager : MonoBehaviour
 
         if (!dictResInfo.ContainsKey(FONT_DEFAULT_NAME))
         {
-            dictResInfo.Add((string)FONT_DEFAULT_NAME, uiResNew);
+            dictResInfo.Add(FONT_DEFAULT_NAME, uiResNew);
         }
     }
 

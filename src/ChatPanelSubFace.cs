@@ -67,7 +67,7 @@ public class ChatPanelSubFace : MonoBehaviour
     {
         nowIndex = 0;
         UIScrollView m_scrollView = scrollView.GetComponent<UIScrollView>();
-        if ((bool)m_scrollView)
+        if (m_scrollView)
             m_scrollView.ResetPosition();
 
         for (int i = 0; i < lstItem.Count; i++)
