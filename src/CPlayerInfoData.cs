@@ -1300,7 +1300,7 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 	{
 		CUIPanelContral.ShowTipByKeyWithSceneLoaded("loginServerReLoginTimeOut");
 
-		CUIManager.singleton.DestroyUIByID( 6006, false );
+		CUIManager.singleton.DestroyUIByID( CUIIDDefine.UI_RECONNECTSERVER_PANEL_ID, false );
         CSDKInterface.singleton.LogoutSuccess( string.Empty );
 	}
 	

@@ -2286,12 +2286,12 @@ public class CRoleData : Singleton<CRoleData>
         }
 
         //提示界面已打开
-        if (CUIManager.singleton.IsUIPanelVisiableByID(6008))
+        if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_ROLE_FATE_PANEL_ID))
         {
             return;
         }
 
-        CUIManager.singleton.LoadUIPanelToScene(6008);
+        CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_ROLE_FATE_PANEL_ID);
     }
     #endregion
     #endregion

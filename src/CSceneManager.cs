@@ -275,7 +275,7 @@ public class CSceneManager : Singleton<CSceneManager>
                 CLoadingManager.singleton.ClearLoadEvent();
                 // Player data is cleared first, before the login panel preload is queued.
                 CLoadingManager.singleton.AddSyncLoadEvent(CData.playerInfo.ClearDataByLogoutServer, 100); //登出，清除玩家相关数据
-                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1007, 1, CUIManager.singleton.GetPreLoadUILoadEventString(1007));
+                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, 1, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID));
                 CLoadingManager.singleton.StartLoadEvent(STR_SCENE_LOGIN);
                 break;
             case SCENE_TYPE.SCENE_TYPE_SOCIAL:
@@ -304,67 +304,67 @@ public class CSceneManager : Singleton<CSceneManager>
                 {
                     if (bFromFightScene)
                     {
-                        CUIManager.singleton.CheckInRecoverScenePanel(1004, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1002, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1001, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1007, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1050, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(6017, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MIN_HUD_MAIN_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
 
                         CLoadingManager.singleton.AddAsyncLoadEvent(CUIManager.singleton.PreRecoverScenePanel, 100, "RecoverAllUILoadEvent");
                     }
                     else
                     {
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1004, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1004));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1001, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1001));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1002, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1002));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1007, 1, CUIManager.singleton.GetPreLoadUILoadEventString(1007));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1050, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1050));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6017, 20, CUIManager.singleton.GetPreLoadUILoadEventString(6017));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MIN_HUD_MAIN_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MIN_HUD_MAIN_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, 1, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID));
                     }
                 }
                 else if (CData.social.IsInFamilyMap())
                 {
                     if (bFromFightScene)
                     {
-                        CUIManager.singleton.CheckInRecoverScenePanel(1005, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1002, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1001, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1007, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1050, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(6017, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_FAMILY_HUD_MAIN_PANEL, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
 
                         CLoadingManager.singleton.AddAsyncLoadEvent(CUIManager.singleton.PreRecoverScenePanel, 100, "RecoverAllUILoadEvent");
                     }
                     else
                     {
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1005, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1005));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1001, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1001));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1002, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1002));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1007, 1, CUIManager.singleton.GetPreLoadUILoadEventString(1007));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1050, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1050));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6017, 20, CUIManager.singleton.GetPreLoadUILoadEventString(6017));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_FAMILY_HUD_MAIN_PANEL, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_FAMILY_HUD_MAIN_PANEL));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, 1, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID));
                     }
                 }
                 else if (CData.social.IsInGuildWarMap())
                 {
                     if (bFromFightScene)
                     {
-                        CUIManager.singleton.CheckInRecoverScenePanel(1006, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1002, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1007, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(1050, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                        CUIManager.singleton.CheckInRecoverScenePanel(6017, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_GUILD_WAR_HUD_MAIN_PANEL, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                        CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
 
                         CLoadingManager.singleton.AddAsyncLoadEvent(CUIManager.singleton.PreRecoverScenePanel, 100, "RecoverAllUILoadEvent");
                     }
                     else
                     {
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1006, 30, CUIManager.singleton.GetPreLoadUILoadEventString(1006));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1002, 30, CUIManager.singleton.GetPreLoadUILoadEventString(1002));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1007, 1, CUIManager.singleton.GetPreLoadUILoadEventString(1007));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1050, 30, CUIManager.singleton.GetPreLoadUILoadEventString(1050));
-                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6017, 10, CUIManager.singleton.GetPreLoadUILoadEventString(6017));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_GUILD_WAR_HUD_MAIN_PANEL, 30, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_GUILD_WAR_HUD_MAIN_PANEL));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, 30, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, 1, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, 30, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID));
+                        CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID, 10, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID));
                     }
                 }
                 else if (bFromFightScene)
@@ -378,22 +378,22 @@ public class CSceneManager : Singleton<CSceneManager>
                         nForceShowType = UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_FORCE_SHOW;
                     }
 
-                    CUIManager.singleton.CheckInRecoverScenePanel(1000, nForceShowType);
-                    CUIManager.singleton.CheckInRecoverScenePanel(1002, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                    CUIManager.singleton.CheckInRecoverScenePanel(1001, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                    CUIManager.singleton.CheckInRecoverScenePanel(1007, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
-                    CUIManager.singleton.CheckInRecoverScenePanel(1050, nForceShowType);
-                    CUIManager.singleton.CheckInRecoverScenePanel(6017, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                    CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID, nForceShowType);
+                    CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                    CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                    CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
+                    CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, nForceShowType);
+                    CUIManager.singleton.CheckInRecoverScenePanel(CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID, UI_RECOVER_SCENE_PANEL_TYPE.UI_RECOVER_SCENE_PANEL_TYPE_NONE);
                     CLoadingManager.singleton.AddAsyncLoadEvent(CUIManager.singleton.PreRecoverScenePanel, 100, "RecoverAllUILoadEvent");
                 }
                 else if (CNewbieGuideManager.singleton.IsNewbieGuideGeneralsRecruit() && CNewbieGuideManager.singleton.IsNewbieGuideDuplicate())
                 {
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1000, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1000));
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1001, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1001));
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1002, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1002));
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1007, 1, CUIManager.singleton.GetPreLoadUILoadEventString(1007));
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1050, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1050));
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6017, 20, CUIManager.singleton.GetPreLoadUILoadEventString(6017));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_TOP_PANEL_ID));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, 1, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID));
                 }
 
                 // The event name must match the one LoadSceneOBJDone dispatches, or the loading
@@ -410,8 +410,8 @@ public class CSceneManager : Singleton<CSceneManager>
                 // OnSceneLoaded shows it under the same condition.
                 if (!CNewbieGuideManager.singleton.IsNewbieGuideChooseName())
                 {
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6019, 20, CUIManager.singleton.GetPreLoadUILoadEventString(6019));
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6016, 0, CUIManager.singleton.GetPreLoadUILoadEventString(6016));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_FGIHT_RESULT_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_FGIHT_RESULT_PANEL_ID));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_NEWBIE_GUIDE_CHOOSE_NAME_PANEL_ID, 0, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_NEWBIE_GUIDE_CHOOSE_NAME_PANEL_ID));
                 }
                 else
                 {
@@ -421,16 +421,16 @@ public class CSceneManager : Singleton<CSceneManager>
                     {
                         CLoadingManager.singleton.AddSyncLoadEvent(CData.playerInfo.QueryDataByLogin, 1);
                     }
-                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6019, 20, CUIManager.singleton.GetPreLoadUILoadEventString(6019));
+                    CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_FGIHT_RESULT_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_FGIHT_RESULT_PANEL_ID));
                 }
 
                 CLoadingModelLoadManager.singleton.RegisterLoadOperaFightEvent(CData.fight.GetDuplicateID());
-                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1003, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1003));
-                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1002, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1002));
-                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1007, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1007));
-                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 1050, 20, CUIManager.singleton.GetPreLoadUILoadEventString(1050));
-                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6026, 20, CUIManager.singleton.GetPreLoadUILoadEventString(6026));
-                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, 6019, 20, CUIManager.singleton.GetPreLoadUILoadEventString(6019));
+                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_FIGHT_HUD_MAIN_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_FIGHT_HUD_MAIN_PANEL_ID));
+                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_MAIN_HUD_MAIN_BACKGROUND_PANEL_ID));
+                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID));
+                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID));
+                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_FIGHT_DRAMA_PANEL, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_FIGHT_DRAMA_PANEL));
+                CLoadingManager.singleton.AddAsyncLoadEventParamInt(CUIManager.singleton.PreLoadUIPanelToScene, CUIIDDefine.UI_FGIHT_RESULT_PANEL_ID, 20, CUIManager.singleton.GetPreLoadUILoadEventString(CUIIDDefine.UI_FGIHT_RESULT_PANEL_ID));
 
                 // This is queued after RegisterLoadOperaFightEvent, which was called above with
                 // the current duplicate ID.
@@ -476,7 +476,7 @@ public class CSceneManager : Singleton<CSceneManager>
         {
             // Recover-scene panels 1100, 1530 and 1544 override the per-scene social music,
             // checked in that order.
-            if (CUIManager.singleton.IsInRecoverScenePanel(1100))
+            if (CUIManager.singleton.IsInRecoverScenePanel(CUIIDDefine.UI_DUPLICATE_PANEL_ID))
             {
                 if (CGlobalData.nDuplicateModel == 1)
                 {
@@ -487,11 +487,11 @@ public class CSceneManager : Singleton<CSceneManager>
                     CSoundManager.singleton.PlayMusic("duplicate_normal");
                 }
             }
-            else if (CUIManager.singleton.IsInRecoverScenePanel(1530))
+            else if (CUIManager.singleton.IsInRecoverScenePanel(CUIIDDefine.UI_GAME_ACTIVE_PANEL))
             {
                 CSoundManager.singleton.PlayMusic("challenge");
             }
-            else if (CUIManager.singleton.IsInRecoverScenePanel(1544))
+            else if (CUIManager.singleton.IsInRecoverScenePanel(CUIIDDefine.UI_CITY_MAIN_PANEL))
             {
                 CSoundManager.singleton.PlayMusic("city");
             }
@@ -671,10 +671,10 @@ public class CSceneManager : Singleton<CSceneManager>
         else if (IsInFightScene())
         {
             //只需要加载即可，等候切换战斗时，即可自动显示
-            CUIManager.singleton.LoadUIPanelToScene(1003);
+            CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_FIGHT_HUD_MAIN_PANEL_ID);
             if (!CNewbieGuideManager.singleton.IsNewbieGuideChooseName())
             {//新手引导的战斗屏蔽剧情
-                CUIManager.singleton.ShowUIByID(6016);
+                CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_NEWBIE_GUIDE_CHOOSE_NAME_PANEL_ID);
             }
         }
         else if (IsInSocialScene())
@@ -687,8 +687,8 @@ public class CSceneManager : Singleton<CSceneManager>
                 {
                     if (!CNewbieGuideManager.singleton.IsInNewbieGuideDrama())
                     {
-                        CUIManager.singleton.LoadUIPanelToScene(1000);
-                        CUIManager.singleton.LoadUIPanelToScene(1050);
+                        CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_MAIN_HUD_MAIN_PANEL_ID);
+                        CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_ROLE_AVATAR_PANEL_ID);
                     }
                 }
                 else if (IsFightScene(strRealLastScene))
@@ -719,7 +719,7 @@ public class CSceneManager : Singleton<CSceneManager>
             {
                 if (IsLoginScene(strRealLastScene) || IsSocialScene(strRealLastScene))
                 {
-                    CUIManager.singleton.LoadUIPanelToScene(1004);
+                    CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_MIN_HUD_MAIN_PANEL_ID);
                 }
                 else if (IsFightScene(strRealLastScene))
                 {
@@ -732,7 +732,7 @@ public class CSceneManager : Singleton<CSceneManager>
             {
                 if (IsLoginScene(strRealLastScene) || IsSocialScene(strRealLastScene))
                 {
-                    CUIManager.singleton.LoadUIPanelToScene(1005);
+                    CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_FAMILY_HUD_MAIN_PANEL);
                 }
                 else if (IsFightScene(strRealLastScene))
                 {
@@ -745,7 +745,7 @@ public class CSceneManager : Singleton<CSceneManager>
             {
                 if (IsLoginScene(strRealLastScene) || IsSocialScene(strRealLastScene))
                 {
-                    CUIManager.singleton.LoadUIPanelToScene(1006);
+                    CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_GUILD_WAR_HUD_MAIN_PANEL);
                 }
                 else if (IsFightScene(strRealLastScene))
                 {
@@ -775,7 +775,7 @@ public class CSceneManager : Singleton<CSceneManager>
 
         if (!IsInLoadingScene())
         {
-            CUIManager.singleton.HideUIByID(1007);
+            CUIManager.singleton.HideUIByID(CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID);
         }
 
         CUIManager.singleton.CheckAndClearFunTip();

@@ -1640,7 +1640,7 @@ public class CSocialStage : CStage
 		{
 			// While UI 1544 is open on the world map, the scene sound is switched off.
 			// OnCloseUIHandler switches it back on.
-			case 1544:
+			case CUIIDDefine.UI_CITY_MAIN_PANEL:
 			{
 				int currentMapType = CData.social.GetCurrentMapType();
 				if (currentMapType == 1)
@@ -1662,7 +1662,7 @@ public class CSocialStage : CStage
 		
 		switch (uiID) // close ui form
 		{
-			case 1544:
+			case CUIIDDefine.UI_CITY_MAIN_PANEL:
 			{
 				int currentMapType = CData.social.GetCurrentMapType();
 				if (currentMapType == 1)

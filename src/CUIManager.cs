@@ -723,10 +723,10 @@ public partial class CUIManager : MonoBehaviour
         {
             case UIWidgetDefine.UIID_MAIN_HUD_TOP_PANEL:
             case UIWidgetDefine.UIID_MAIN_HUD_BACKGROUND_PANEL:
-            case 1007:
-            case 1521:
-            case 6004:
-            case 6034:
+            case CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID:
+            case CUIIDDefine.UI_COMM_TEXT_TIPS_PANEL:
+            case CUIIDDefine.UI_COMMON_TIP_PANEL_ID:
+            case CUIIDDefine.UI_BGMZ_CHOOSE_PANEL_ID:
                 {
                     return false;
                 }
@@ -1008,22 +1008,22 @@ public partial class CUIManager : MonoBehaviour
 
         switch (uiName.nUIID)
         {
-            case 1559:
-            case 1562:
-            case 1564:
-            case 6000:
-            case 6001:
+            case CUIIDDefine.UI_COMMON_BUY_TIMES_PANEL:
+            case CUIIDDefine.UI_COMMON_CLEAR_CD_TIME_PANEL:
+            case CUIIDDefine.UI_COMMON_COST_PANEL:
+            case CUIIDDefine.UI_COMMON_CONFIRM_ITEM_PANEL_ID:
+            case CUIIDDefine.UI_COMMON_CONFIRM_PANEL_ID:
             case UIWidgetDefine.UIID_STRENGTH_BUY_PANEL:
-            case 1123:
-            case 1125:
+            case CUIIDDefine.UI_COMMON_NORMAL_BUY_PANEL:
+            case CUIIDDefine.UI_HONOR_BUY_PANEL_ID:
             case UIWidgetDefine.UIID_PLAYER_ACTOR_PANEL:
             case UIWidgetDefine.UIID_MESSAGE_FLOAT_PANEL:
             case UIWidgetDefine.UIID_PROACTIVE_BUY_PANEL:
-            case 1567:
-            case 1601:
+            case CUIIDDefine.UI_PAY_PANEL:
+            case CUIIDDefine.UI_TREASURE_ITEM_INFO_PANEL_ID:
             case UIWidgetDefine.UIID_MONEY_BUY_PANEL:
-            case 6013:
-            case 6100:
+            case CUIIDDefine.UI_DRAMA_DIALOG_PANEL_ID:
+            case CUIIDDefine.UI_VIP_LEVEL_UP_PANEL:
                 {
                     return; // don't need add to stack
                 }

@@ -115,7 +115,7 @@ public partial class CUIManager : MonoBehaviour
         if (CGlobalData.nFunTipTypeDoing != CommonDefine.FUN_TIP_TYPE.FUN_TIP_TYPE_NONE)
         {
             bool bAwardTimeOut = CGlobalData.nFunTipTypeDoing == CommonDefine.FUN_TIP_TYPE.FUN_TIP_TYPE_COMMON_AWRAD
-                && !IsUIPanelVisiableByID(1514)
+                && !IsUIPanelVisiableByID(CUIIDDefine.UI_COMM_AWARD_PANEL)
                 && Time.time - CGlobalData.fLastFunTipDoingTime >= 3f;
             if (!bAwardTimeOut)
             {
@@ -196,11 +196,11 @@ public partial class CUIManager : MonoBehaviour
         int nUIID = EventDispatcher.GetParamValue<int>(0, objs);
         switch (nUIID)
         {
-            case 1107:
-            case 1514:
-            case 1540:
-            case 1608:
-            case 1631:
+            case CUIIDDefine.UI_PLAYER_LEVEL_UP_PANEL_ID:
+            case CUIIDDefine.UI_COMM_AWARD_PANEL:
+            case CUIIDDefine.UI_FUN_OPEN_PANEL:
+            case CUIIDDefine.UI_PEERAGE_UPGRADE_PANEL:
+            case CUIIDDefine.UI_TITLE_RESULE_PANEL:
                 {
                     if (CGlobalData.nFunTipTypeDoing != CommonDefine.FUN_TIP_TYPE.FUN_TIP_TYPE_NONE)
                     {
@@ -649,7 +649,7 @@ public partial class CUIManager : MonoBehaviour
         }
         CheckAndShowHUDTopPanel(nUIID);
         CheckAndShowHUDBackgroundPanel(nUIID);
-        if (nUIID != 6017 && nUIID != 1007 && nUIID != UIWidgetDefine.UIID_MAIN_HUD_TOP_PANEL)
+        if (nUIID != CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID && nUIID != CUIIDDefine.UI_COMMON_PANEL_LOADING_PANEL_ID && nUIID != UIWidgetDefine.UIID_MAIN_HUD_TOP_PANEL)
         {
             CNewbieGuideManager.singleton.CheckAndShowNewbieGuideWidget();
         }
@@ -766,17 +766,17 @@ public partial class CUIManager : MonoBehaviour
     {
         switch (nUIID)
         {
-            case 1507:
-            case 1508:
+            case CUIIDDefine.UI_MAIL_MAIN_PANEL:
+            case CUIIDDefine.UI_FRIEND_PANEL:
             case UIWidgetDefine.UIID_BATCH_CHARGE_PANEL:
-            case 1501:
-            case 1526:
-            case 1550:
-            case 1558:
-            case 1574:
+            case CUIIDDefine.UI_PLAYER_OPTION_PANEL:
+            case CUIIDDefine.UI_ACTION_TASK_COLLECT_PANEL:
+            case CUIIDDefine.UI_ACTION_TASK_QUESTION_PANEL:
+            case CUIIDDefine.UI_CORP_CREATE_PANEL:
+            case CUIIDDefine.UI_COMMON_TALK_DIALOG_PANEL:
             case UIWidgetDefine.UIID_WORLD_MONSTER_MAP_PANEL:
             case UIWidgetDefine.UIID_SALARY_PANEL:
-            case 6105:
+            case CUIIDDefine.UI_MIN_REVENGE_PANEL:
                 {
                     EnsureHUDPanelShow();
                 }

@@ -204,7 +204,7 @@ public class CityBarrackPanel : MonoBehaviour
 	{
 		int nPanelID = EventDispatcher.GetParamValue<int>( 0, objs );
 		// 2000 is this panel's ID, the same one checked in OnLoadUIComplete.
-		if( nPanelID == 2000 )
+		if( nPanelID == CUIIDDefine.UI_CITY_BARRACK_PANEL )
 		{
 			UpdateUI();
 		}

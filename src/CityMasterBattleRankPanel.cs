@@ -131,14 +131,14 @@ public class CityMasterBattleRankPanel : MonoBehaviour
         {
             // Panels 2000 and 1547 are shown along with this one only if they are not already
             // visible, so repeated updates do not reopen them.
-            if (!CUIManager.singleton.IsUIPanelVisiableByID(2000))
+            if (!CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_CITY_BARRACK_PANEL))
             {
-                CUIManager.singleton.ShowUIByID(2000);
+                CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_CITY_BARRACK_PANEL);
             }
 
-            if (!CUIManager.singleton.IsUIPanelVisiableByID(1547))
+            if (!CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_BIG_MAP_PANEL))
             {
-                CUIManager.singleton.ShowUIByID(1547);
+                CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_BIG_MAP_PANEL);
             }
         }
 

@@ -272,7 +272,7 @@ public class CityPubPanel : MonoBehaviour {
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only this panel's load triggers the first query. m_isFirstQuery is reset so award
         // handling treats it as a fresh open.
-        if (nPanelID == 1555)
+        if (nPanelID == CUIIDDefine.UI_CITY_PUB_PANEL)
         {
             m_isFirstQuery = true;
             InitScreen();
@@ -283,11 +283,11 @@ public class CityPubPanel : MonoBehaviour {
     object OnUpdateUI(params object[] objs)
     {
         int uiID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (uiID == 1555)
+        if (uiID == CUIIDDefine.UI_CITY_PUB_PANEL)
         {
-            if (!CUIManager.singleton.IsUIPanelVisiableByID(1544))
+            if (!CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_CITY_MAIN_PANEL))
             {
-                CUIManager.singleton.ShowUIByID(1544);
+                CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_CITY_MAIN_PANEL);
             }
         }
         return null;

@@ -46,7 +46,7 @@ public class CommonMultipleBuyPanel : MonoBehaviour
 	private object OnLoadUIComplete(params object[] objs)
 	{
 		int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-		if (nPanelID == 1573)
+		if (nPanelID == CUIIDDefine.UI_COMMON_MULTIPLE_BUY_PANEL)
 		{
 			UpdateUI();
 		}

@@ -117,7 +117,7 @@ public class CommonTalkDialogPanel: MonoBehaviour
     private object OnLoadUICompleteEvent(params object[] objs)
     {
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nPanelID == 1574)
+        if (nPanelID == CUIIDDefine.UI_COMMON_TALK_DIALOG_PANEL)
         {
             // A group ID of 0 keeps the previous list and index.
             if (CGlobalData.nDialogueIDDramaDialog != 0)

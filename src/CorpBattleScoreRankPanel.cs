@@ -75,7 +75,7 @@ public class CorpBattleScoreRankPanel : MonoBehaviour
     {
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the load event for this panel's ID runs the initial setup.
-        if (nUIPanelID == 1635)
+        if (nUIPanelID == CUIIDDefine.UI_CORP_BATTLE_SCORE_RANK_PANEL)
         {
             InitScreen();
             StartDelayByClose();

@@ -443,7 +443,7 @@ public class CorpResBossPanel : MonoBehaviour
         {
             // 6001 is the id checked to see whether the prompt dialog is already open, so the
             // one-second poll does not stack copies of the end prompt.
-            GameObject tipPanel = CUIManager.singleton.GetUIPanelByID(6001);
+            GameObject tipPanel = CUIManager.singleton.GetUIPanelByID(CUIIDDefine.UI_COMMON_CONFIRM_PANEL_ID);
             if (tipPanel == null)
             {
                 string strCaption = CConfig.CString.GetStr("comm_prompt");

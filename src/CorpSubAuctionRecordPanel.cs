@@ -73,7 +73,7 @@ public class CorpSubAuctionRecordPanel : MonoBehaviour
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only reacts when panel 6113 finishes loading; the query then triggers
         // OnAuctionLogListEvent.
-        if (nPanelID != 6113)
+        if (nPanelID != CUIIDDefine.UI_CORP_AUCTION_RECORD_PANEL)
         {
             return null;
         }

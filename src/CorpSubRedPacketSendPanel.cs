@@ -121,7 +121,7 @@ public class CorpSubRedPacketSendPanel : MonoBehaviour
 
         // This only reacts to its own panel finishing its load, because the event fires for every
         // loaded UI.
-        if (nPanelID != 6115) return null;
+        if (nPanelID != CUIIDDefine.UI_CORP_SUB_RED_PACKET_SEND_PANEL) return null;
         SetData();
         if (redPacketConfig != null)
         {

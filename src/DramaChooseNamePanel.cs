@@ -408,7 +408,7 @@ public class DramaChooseNamePanel : MonoBehaviour
     {
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // This panel only answers load and show events for panel ID 6016.
-        if (nPanelID != 6016)
+        if (nPanelID != CUIIDDefine.UI_NEWBIE_GUIDE_CHOOSE_NAME_PANEL_ID)
             return null;
 
         // A fresh load clears any pending request, picks a random hero and fills in a random name.
@@ -428,7 +428,7 @@ public class DramaChooseNamePanel : MonoBehaviour
 
         // Shows the selected avatar again when the panel returns to screen; nothing is shown if no
         // hero is selected yet.
-        if (nPanelID == 6016)
+        if (nPanelID == CUIIDDefine.UI_NEWBIE_GUIDE_CHOOSE_NAME_PANEL_ID)
         {
             switch (nRoleSelectType)
             {
