@@ -422,7 +422,7 @@ public class CityBarrackPanel : MonoBehaviour
 	object OnLoadUIComplete( params object[] objs)
 	{
 		int id = EventDispatcher.GetParamValue<int>( 0, objs );
-		if( id == 2000 )
+		if( id == CUIIDDefine.UI_CITY_BARRACK_PANEL )
 		{
 			// Panel 2000 has just finished loading, so every piece of data it shows is requested.
 			// The replies arrive as separate events that trigger UpdateUI.

@@ -138,7 +138,7 @@ public class CityTradePanel : MonoBehaviour
         int pageID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only reacts when the loaded UI page has this id; other page loads go through the same
         // event.
-        if (pageID == 1552)
+        if (pageID == CUIIDDefine.UI_CITY_TRADE_PANEL)
         {
             InitScreen();
         }

@@ -61,7 +61,7 @@ public class CommBuyTimesPanel : MonoBehaviour
     {
         int nUIResID = EventDispatcher.GetParamValue<int>(0, objs);
         // Acts only on the load event carrying this panel's UI resource ID.
-        if (nUIResID == 1559)
+        if (nUIResID == CUIIDDefine.UI_COMMON_BUY_TIMES_PANEL)
         {
             UpdateUI();
         }

@@ -56,7 +56,7 @@ public class CommonConfirmItemPanel : MonoBehaviour
 	private object OnLoadUIComplete(params object[] objs)
 	{
 		int nID = EventDispatcher.GetParamValue<int>(0, objs);
-		if (nID != 6000)
+		if (nID != CUIIDDefine.UI_COMMON_CONFIRM_ITEM_PANEL_ID)
 		{
 			return null;
 		}

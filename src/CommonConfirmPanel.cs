@@ -113,7 +113,7 @@ public class CommonConfirmPanel : MonoBehaviour
 		int nID = EventDispatcher.GetParamValue<int>(0, objs);
 		// Only the dialog just loaded (the event's panel) takes the texts: one closed in this frame
 		// is still registered until its OnDestroy and would take them from its successor.
-		if (nID != 6001 || EventDispatcher.GetParamValue<GameObject>(1, objs) != gameObject)
+		if (nID != CUIIDDefine.UI_COMMON_CONFIRM_PANEL_ID || EventDispatcher.GetParamValue<GameObject>(1, objs) != gameObject)
 		{
 			return null;
 		}

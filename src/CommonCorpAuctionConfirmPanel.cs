@@ -64,7 +64,7 @@ public class CommonCorpAuctionConfirmPanel : MonoBehaviour
 	private object OnLoadUIComplete(params object[] objs)
     {
 		int nID = EventDispatcher.GetParamValue<int>(0, objs);
-		if (nID != 6114)
+		if (nID != CUIIDDefine.UI_COMMON_CORP_AUCTION_CONFIRM_PANEL)
 		{
 			return null;
 		}

@@ -35,7 +35,7 @@ public class CommonMinPickBuyPanel : MonoBehaviour
 	private object OnLoadUIComplete(params object[] objs)
 	{
 		int nID = EventDispatcher.GetParamValue<int>(0, objs);
-		if (nID == 6109)
+		if (nID == CUIIDDefine.UI_COMMON_MIN_PICK_BUY_PANEL)
 		{
 			UpdateUI();
 		}

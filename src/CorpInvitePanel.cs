@@ -43,7 +43,7 @@ public class CorpInvitePanel : MonoBehaviour
         int nResID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the load event for this panel's resource id triggers a refresh. Events for other UI
         // loads are ignored.
-        if (nResID == 1627)
+        if (nResID == CUIIDDefine.UI_CORP_INVITE_pANEL)
         {
             UpdateUI();
         }

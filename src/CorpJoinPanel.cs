@@ -161,7 +161,7 @@ public class CorpJoinPanel : MonoBehaviour
     {
         int nId = EventDispatcher.GetParamValue<int>(0, objs);
         // This panel's UI id. Load-complete events for other panels are ignored.
-        if (nId == 1557)
+        if (nId == CUIIDDefine.UI_CORP_JOIN_PANEL)
         {
             InitScreen();
 

@@ -235,7 +235,7 @@ public class CorpMainPanel : MonoBehaviour {
         // 1533 is the id this panel checks in every screen-level event. Loading queries task list
         // 6 and the guild detail before the screen is shown.
         int ID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (ID == 1533) {
+        if (ID == CUIIDDefine.UI_CORP_MAIN_PANEL) {
             CData.taskData.QueryTaskList(6);
             InitScreen();
         }
@@ -247,7 +247,7 @@ public class CorpMainPanel : MonoBehaviour {
     private object OnUpdateUI(params object[] objs)
     {
         int ID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (ID == 1533)
+        if (ID == CUIIDDefine.UI_CORP_MAIN_PANEL)
         {
             // A refresh only redraws the info page without a full display; it does not re-pick the
             // tab.
@@ -285,7 +285,7 @@ public class CorpMainPanel : MonoBehaviour {
     //------------------------------------
     private object OnShowUIToScreenEvent(params object[] objs) {
         int ID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (ID == 1533) {
+        if (ID == CUIIDDefine.UI_CORP_MAIN_PANEL) {
             // Clear every tab's selected look before ShowScreen reselects one, so two tabs are
             // never highlighted together.
             btnPageInfo.isSelect = false;
@@ -296,7 +296,7 @@ public class CorpMainPanel : MonoBehaviour {
             ShowScreen();
             SetButtonFlag();
         }
-        else if(ID == 6200)
+        else if(ID == CUIIDDefine.UI_GUILD_WAR_PANEL)
         {
             // Another screen (id 6200) being shown hides this one.
             Utils.SetActiveSafety(this.gameObject, false);
@@ -405,7 +405,7 @@ public class CorpMainPanel : MonoBehaviour {
     private object OnHUDMainTopPanelShow(params object[] objs)
     {
         int ID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (ID == 1533)
+        if (ID == CUIIDDefine.UI_CORP_MAIN_PANEL)
         {
             // Hooks the shared top bar's return button to this panel only when the bar is shown
             // for this screen.

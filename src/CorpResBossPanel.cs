@@ -250,7 +250,7 @@ public class CorpResBossPanel : MonoBehaviour
     {
         int parentId = EventDispatcher.GetParamValue<int>(0, objs);
         // 1628 is this panel's UI id. The event fires for every UI, so the other ids are ignored.
-        if (parentId == 1628 )
+        if (parentId == CUIIDDefine.UI_CORP_RES_BOSS_PANEL )
         {
             // If the event has already ended, no queries are sent and the screen is not filled;
             // the end prompt is shown instead.
@@ -275,7 +275,7 @@ public class CorpResBossPanel : MonoBehaviour
     object OnShowUIEvent(params object[] objs)
     {
         int uiid = EventDispatcher.GetParamValue<int>(0, objs);
-        if (uiid == 1628)
+        if (uiid == CUIIDDefine.UI_CORP_RES_BOSS_PANEL)
         {
             // Other open 1628 UIs of the normal and top types are destroyed before the boss model
             // is shown.
@@ -290,7 +290,7 @@ public class CorpResBossPanel : MonoBehaviour
     object OnUpdateUI(params object[] objs)
     {
         int uiid = EventDispatcher.GetParamValue<int>(0, objs);
-        if (uiid == 1628)
+        if (uiid == CUIIDDefine.UI_CORP_RES_BOSS_PANEL)
         {
             ShowRoleModel();
         }

@@ -140,7 +140,7 @@ public class DramaDialogPanel : MonoBehaviour
 	private object OnLoadUICompleteEvent(params object[] objs)
 	{
 		int nFormID = EventDispatcher.GetParamValue<int>(0, objs);
-		if (nFormID == 6013)
+		if (nFormID == CUIIDDefine.UI_DRAMA_DIALOG_PANEL_ID)
 		{
 			if (CGlobalData.nDialogueIDDramaDialog != 0)
 			{

@@ -126,7 +126,7 @@ public class DuplicateInfoPanel : MonoBehaviour
         int nResID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the load of resource 1120 matters to this panel; load events for any other UI are
         // ignored.
-        if (nResID != 1120)
+        if (nResID != CUIIDDefine.UI_DUPLICATE_INFO_PANEL_ID)
         {
             return null;
         }
