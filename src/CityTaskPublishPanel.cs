@@ -83,8 +83,8 @@ public class CityTaskPublishPanel : MonoBehaviour
     {
         // Refetches both lists only when the loaded UI is the one with id 1549; other loads are
         // ignored.
-        int nPop = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nPop == CUIIDDefine.UI_CITY_TASK_PUBLISH_PANEL)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_CITY_TASK_PUBLISH_PANEL)
         {
             CData.taskData.QueryPublishCityTaskList();
             CData.taskData.QueryCityTaskPublish(0);

@@ -135,10 +135,10 @@ public class CityTradePanel : MonoBehaviour
 
     private object OnLoadUICompleteEvent(params object[] objs)
     {
-        int pageID = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only reacts when the loaded UI page has this id; other page loads go through the same
         // event.
-        if (pageID == CUIIDDefine.UI_CITY_TRADE_PANEL)
+        if (nPanelID == CUIIDDefine.UI_CITY_TRADE_PANEL)
         {
             InitScreen();
         }

@@ -248,9 +248,9 @@ public class CorpResBossPanel : MonoBehaviour
 
     object OnLoadUIComplete(params object[] objs)
     {
-        int parentId = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // 1628 is this panel's UI id. The event fires for every UI, so the other ids are ignored.
-        if (parentId == CUIIDDefine.UI_CORP_RES_BOSS_PANEL )
+        if (nPanelID == CUIIDDefine.UI_CORP_RES_BOSS_PANEL )
         {
             // If the event has already ended, no queries are sent and the screen is not filled;
             // the end prompt is shown instead.
