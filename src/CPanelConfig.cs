@@ -5,7 +5,7 @@ public static class CPanelConfig
 {
 	public enum ID
 	{
-		UI_Equip_UpgradeStar = 1611,
-		UI_Set_ExitPanel = 1051,
+		UI_Equip_UpgradeStar = CUIIDDefine.UI_EQUIP_UPGRADE_STAR_PANEL,
+		UI_Set_ExitPanel = CUIIDDefine.UI_EXIT_GAME_PANEL_ID,
 	}
 }

@@ -5,6 +5,6 @@ public static class CPanelManager
 {
 	public enum PANEL_ID
 	{
-		GENERAL_SKIN_PANEL = 1121,
+		GENERAL_SKIN_PANEL = CUIIDDefine.UI_CHANGE_GENERAL_SKIN,
 	}
 }

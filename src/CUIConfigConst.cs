@@ -3,5 +3,5 @@
 /// </summary>
 public static class CUIConfigConst
 {
-	public const int COMM_BUY_PANEL = 1625;
+	public const int COMM_BUY_PANEL = CUIIDDefine.UI_COMMON_BUY_PANEL;
 }

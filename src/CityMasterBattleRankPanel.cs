@@ -23,7 +23,7 @@ public class CityMasterBattleRankPanel : MonoBehaviour
     private List<CityMasterBattleRankPanelSubRoleItem> m_lstRoleItem = new List<CityMasterBattleRankPanelSubRoleItem>();
     private float m_fTopMyRankPosY = 0;                     // 自己排名的Item到顶部的Y坐标
 
-    private int nUIPanelID = 6036;
+    private int nUIPanelID = CUIIDDefine.UI_CITY_MASTER_BATTLE_RANK_PANEL;
     private int nUILoadStepCur = 0;
     private int nUILoadStep = 0;
     private string strQueryRankInfoEvent = string.Empty;       // 查询排名列表事件名字

@@ -48,7 +48,7 @@ public class CommClearCDTimePanel : MonoBehaviour
 
         // Other panels raise the same event with different ids; this id is this panel's and must
         // match the one used when it is opened.
-        if (nType == 1562)
+        if (nType == CUIIDDefine.UI_COMMON_CLEAR_CD_TIME_PANEL)
         {
             UpdateUI();
         }

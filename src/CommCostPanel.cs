@@ -60,7 +60,7 @@ public class CommCostPanel : MonoBehaviour
         int nType = EventDispatcher.GetParamValue<int>(0, objs);
 
         // Responds only to its own panel id on the shared LoadUIComplete event.
-        if(nType == 1564)
+        if(nType == CUIIDDefine.UI_COMMON_COST_PANEL)
         {
             UpdateUI();
         }

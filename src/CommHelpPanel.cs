@@ -56,7 +56,7 @@ public class CommHelpPanel : MonoBehaviour
         int nType = EventDispatcher.GetParamValue<int>(0, objs);
 
         // Only the help panel's id on the shared LoadUIComplete event triggers a rebuild.
-        if(nType == 1561)
+        if(nType == CUIIDDefine.UI_COMMON_HELP_PANEL)
         {
             InitScreen();
         }

@@ -77,7 +77,7 @@ public class CommonAwardPanel : MonoBehaviour
     {
         int nType = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the reward panel's id on the shared LoadUIComplete event triggers display.
-        if(nType == 1514)
+        if(nType == CUIIDDefine.UI_COMM_AWARD_PANEL)
         {
             UpdateDisplay();
         }

@@ -52,7 +52,7 @@ public class CommonNormalBuyPanel : MonoBehaviour
         int nType = EventDispatcher.GetParamValue<int>(0, objs);
 
         // Only the buy panel's id on the shared LoadUIComplete event triggers the update.
-        if(nType == 1123)
+        if(nType == CUIIDDefine.UI_COMMON_NORMAL_BUY_PANEL)
         {
             UpdateUI();
         }

@@ -5,6 +5,6 @@ public static class ConfigDefine
 {
 	public enum PANEL_ID
 	{
-		CONTINUE_LOGIN_PANEL = 1118,
+		CONTINUE_LOGIN_PANEL = CUIIDDefine.UI_CONTINUE_LOGIN_PANEL_ID,
 	}
 }

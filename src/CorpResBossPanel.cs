@@ -279,8 +279,8 @@ public class CorpResBossPanel : MonoBehaviour
         {
             // Other open 1628 UIs of the normal and top types are destroyed before the boss model
             // is shown.
-            CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL, 1628);
-            CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_TOP, 1628);
+            CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_NORMAL, CUIIDDefine.UI_CORP_RES_BOSS_PANEL);
+            CUIManager.singleton.DestroyUIByType(UI_TYPE.UI_TYPE_TOP, CUIIDDefine.UI_CORP_RES_BOSS_PANEL);
             ShowRoleModel();
         }
 

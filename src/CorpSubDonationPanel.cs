@@ -14,7 +14,7 @@ public class CorpSubDonationPanel : CBaseDialogPanel
     protected override void OnDialogAwake()
     {
         // The panel id must be set before base.OnDialogAwake, which runs with it.
-        m_nPanelID = 1568;
+        m_nPanelID = CUIIDDefine.UI_CORP_SUB_DONATION_PANEL;
         base.OnDialogAwake();
 
         m_labelEMoney = m_goPanel.transform.FindChild("EMoneyInfo/txtInfo").GetComponent<UILabel>();

@@ -28,7 +28,7 @@ public class CorpSubManagePanel : CBaseDialogPanel
     protected override void OnDialogAwake()
     {
         // The panel ID must be set before base.OnDialogAwake, which may depend on it.
-        m_nPanelID = 1571;
+        m_nPanelID = CUIIDDefine.UI_CORP_SUB_MANAGE_PANEL;
         base.OnDialogAwake();
 
         subInfoPanel = transform.FindChild("SelectMemberInfoPanel").GetComponent<CorpManageSubMemberInfoPanel>();

@@ -6,7 +6,7 @@ public static class DefineConst
 {
 	public enum UI_PANEL_TYPEID
 	{
-		SyndicateFiredPaperViewPanel = 6116,
+		SyndicateFiredPaperViewPanel = CUIIDDefine.UI_CORP_SUB_RED_PACKET_VIEW_PANEL,
 	}
 	public const int MAX_EQUIP_STAR_LEVEL = CommonDefine.MAX_STAR;
 }
