@@ -44,11 +44,11 @@ public class CommClearCDTimePanel : MonoBehaviour
 
     private object OnLoadUIComplete(params object[] objs)
     {
-        int nType = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
         // Other panels raise the same event with different ids; this id is this panel's and must
         // match the one used when it is opened.
-        if (nType == CUIIDDefine.UI_COMMON_CLEAR_CD_TIME_PANEL)
+        if (nPanelID == CUIIDDefine.UI_COMMON_CLEAR_CD_TIME_PANEL)
         {
             UpdateUI();
         }

@@ -57,10 +57,10 @@ public class CommCostPanel : MonoBehaviour
 
     private object OnLoadUIComplete(params object[] objs)
     {
-        int nType = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
         // Responds only to its own panel id on the shared LoadUIComplete event.
-        if(nType == CUIIDDefine.UI_COMMON_COST_PANEL)
+        if(nPanelID == CUIIDDefine.UI_COMMON_COST_PANEL)
         {
             UpdateUI();
         }

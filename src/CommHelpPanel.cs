@@ -53,10 +53,10 @@ public class CommHelpPanel : MonoBehaviour
 
     private object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nType = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
         // Only the help panel's id on the shared LoadUIComplete event triggers a rebuild.
-        if(nType == CUIIDDefine.UI_COMMON_HELP_PANEL)
+        if(nPanelID == CUIIDDefine.UI_COMMON_HELP_PANEL)
         {
             InitScreen();
         }

@@ -75,9 +75,9 @@ public class CommonAwardPanel : MonoBehaviour
 
     private object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nType = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the reward panel's id on the shared LoadUIComplete event triggers display.
-        if(nType == CUIIDDefine.UI_COMM_AWARD_PANEL)
+        if(nPanelID == CUIIDDefine.UI_COMM_AWARD_PANEL)
         {
             UpdateDisplay();
         }

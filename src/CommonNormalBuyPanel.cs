@@ -49,10 +49,10 @@ public class CommonNormalBuyPanel : MonoBehaviour
 
     private object OnLoadUIComplete(params object[] objs)
     {
-        int nType = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
         // Only the buy panel's id on the shared LoadUIComplete event triggers the update.
-        if(nType == CUIIDDefine.UI_COMMON_NORMAL_BUY_PANEL)
+        if(nPanelID == CUIIDDefine.UI_COMMON_NORMAL_BUY_PANEL)
         {
             UpdateUI();
         }
