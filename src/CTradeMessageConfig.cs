@@ -71,28 +71,28 @@ public class CTradeMessageConfig : SingletonConfig<CTradeMessageConfig>, IConfig
     /// </summary>
     public string GetTradeAwardColor(int nLevel)
     {
-        string nColor = string.Empty;
+        string strColor = string.Empty;
         if(nLevel == 1)
         {
-            nColor = "[efefef]";
+            strColor = "[efefef]";
         }
         if(nLevel == 2)
         {
-            nColor = "[bbff79]";
+            strColor = "[bbff79]";
         }
         if(nLevel == 3)
         {
-            nColor = "[00a2ff]";
+            strColor = "[00a2ff]";
         }
         if(nLevel == 4)
         {
-            nColor = "[aa65ff]";
+            strColor = "[aa65ff]";
         }
         if(nLevel == 5)
         {
-            nColor = "[ff641f]";
+            strColor = "[ff641f]";
         }
 
-        return nColor;
+        return strColor;
     }
 }

@@ -313,10 +313,10 @@ public class CorpMainPanel : MonoBehaviour {
         Utils.SetActiveSafety(goFlagBtnPageTask, leftTaskTimes > 0);
         //活动红点
         CFunConfigUnitConfig config = Utils.GetHeroVipFunConfigUnit(FunConfigHeroVipType.CorpsBossMaxTime);
-        int isGetTimes = CData.playerInfo.GetFunUserTime((int)EFunctionType.DuplicateCorpBossMaxTime);
+        int nUsedTimes = CData.playerInfo.GetFunUserTime((int)EFunctionType.DuplicateCorpBossMaxTime);
         if (config != null)
         {
-            int leftTimes = config.nFunTimes - isGetTimes;
+            int leftTimes = config.nFunTimes - nUsedTimes;
             // The activity dot shows if the player can afford the boss (donation ≥ fee) and has
             // attempts left, or if the guild war activity is open. && binds tighter than ||, so
             // the guild war alone is enough. With no config the dot keeps its previous state.
