@@ -281,23 +281,23 @@ public class CPeerageTypeUnitConfig
         List<AwardInfo> awardlist = new List<AwardInfo>();
         if (nAwardOfficalMoney > 0)
         {
-            awardlist.Add(new AwardInfo((int)ItemDefine.ITEM_TYPE_GUANJUE, nAwardOfficalMoney, 0));
+            awardlist.Add(new AwardInfo(ItemDefine.ITEM_TYPE_GUANJUE, nAwardOfficalMoney, 0));
         }
         if (nAwardGongXun > 0)
         {
-            awardlist.Add(new AwardInfo((int)ItemDefine.ITEM_TYPE_GONGXUN, nAwardGongXun, 0));
+            awardlist.Add(new AwardInfo(ItemDefine.ITEM_TYPE_GONGXUN, nAwardGongXun, 0));
         }
         if (nAwardExecutiveOrder > 0)
         {
-            awardlist.Add(new AwardInfo((int)ItemDefine.ITEM_TYPE_LING, nAwardExecutiveOrder, 0));
+            awardlist.Add(new AwardInfo(ItemDefine.ITEM_TYPE_LING, nAwardExecutiveOrder, 0));
         }
         if (nAwardMoney > 0)
         {
-            awardlist.Add(new AwardInfo((int)ItemDefine.ITEM_TYPE_MONEY, nAwardMoney, 0));
+            awardlist.Add(new AwardInfo(ItemDefine.ITEM_TYPE_MONEY, nAwardMoney, 0));
         }
         if (nAwardEMoney > 0)
         {
-            awardlist.Add(new AwardInfo((int)ItemDefine.ITEM_TYPE_RMB, nAwardEMoney, 0));
+            awardlist.Add(new AwardInfo(ItemDefine.ITEM_TYPE_RMB, nAwardEMoney, 0));
         }
         return awardlist;
     }
