@@ -129,9 +129,9 @@ public class CUIPanelContral {
             return 0;
         }
 
-        CUIManager.singleton.LoadUIPanelToScene((int)EPanelType.PANEL_ID.PANEL_GUILD_RES_BOSS);
+        CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_GUILD_RES_BOSS);
 
-        return (int)EPanelType.PANEL_ID.PANEL_GUILD_RES_BOSS;
+        return EPanelType.PANEL_ID.PANEL_GUILD_RES_BOSS;
     }
 
     public static int ShowTurnCriclePanelWithInterval(int nPage)
@@ -611,7 +611,7 @@ public class CUIPanelContral {
         // The partner type and view flag must be set before the load.
         CGlobalData.nowViewFateRolePartnerType = nRolePartnerType;
         CGlobalData.isViewFateModel = isViewModel;
-        CUIManager.singleton.LoadUIPanelToScene((int)EPanelType.PANEL_ID.PANEL_ROLE_PARTNER);
+        CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_ROLE_PARTNER);
     }
 
     static public void ShowPayPanel()
@@ -631,12 +631,12 @@ public class CUIPanelContral {
             return;
         }
             
-        CUIManager.singleton.LoadUIPanelToScene((int)EPanelType.PANEL_ID.PANEL_GAMEACTIVE);
+        CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_GAMEACTIVE);
     }
 	
 	static public void ShowRoleTransferPanel()
 	{
-		CUIManager.singleton.LoadUIPanelToScene((int)EPanelType.PANEL_ID.PANEL_ROLE_TRANSFER);
+		CUIManager.singleton.LoadUIPanelToScene(EPanelType.PANEL_ID.PANEL_ROLE_TRANSFER);
 	}
     static public void ShowOperateActivePanel()
     {

@@ -106,7 +106,7 @@ public class CorpChooseNamePanel : MonoBehaviour {
         // The load event fires for every panel, so only this panel's ID reveals the name
         // container.
         int panelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if(panelID != (int)EUIPanelID.ID_CorpChangeNamePanel)
+        if(panelID != EUIPanelID.ID_CorpChangeNamePanel)
         {
             return null;
         }

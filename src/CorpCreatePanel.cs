@@ -109,7 +109,7 @@ public class CorpCreatePanel : MonoBehaviour
     private object OnLoadUICompleteEvent(params object[] objs)
     {
         int ID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (ID == (int)EUIPanelID.ID_CorpCreatePanel)
+        if (ID == EUIPanelID.ID_CorpCreatePanel)
         {
             InitScreen();
         }
