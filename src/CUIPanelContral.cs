@@ -2128,7 +2128,7 @@ public class CUIPanelContral {
             if (nCityLevel != 0)
             {
                 int nOfficialID = CConfig.Officer.GetOfficerId(nCityLevel, nGuardPos);
-                COfficerUnitConfig officerTypeConfig = CConfig.Officer.GetOfficalUnitConfigByID((int)nOfficialID);
+                COfficerUnitConfig officerTypeConfig = CConfig.Officer.GetOfficalUnitConfigByID(nOfficialID);
                 if (null != officerTypeConfig)
                 {
                     strOfficialName = officerTypeConfig.strName;
