@@ -50,7 +50,7 @@ public class CorpManageSubEditInfoPage : MonoBehaviour
                 txtCorpNotice.value = nowCorpInfo.strNotice;
             txtMinLevel.value = nowCorpInfo.nMinLevel.ToString();
             txtMinForce.value = nowCorpInfo.nMinForce.ToString();
-            btnAutoApply.isSelect = nowCorpInfo.nJointType == ((int)CommonDefine.CORPS_JOINT_AUTOMATIC);
+            btnAutoApply.isSelect = nowCorpInfo.nJointType == CommonDefine.CORPS_JOINT_AUTOMATIC;
 
             nowIconIndex = nowCorpInfo.nFace;
             CResManager.singleton.LoadSpecialCorpIconUIRes(corpImage, nowIconIndex);
@@ -65,7 +65,7 @@ public class CorpManageSubEditInfoPage : MonoBehaviour
             if (nowCorpInfo != null)
             {
                 // The toggle maps to automatic join when selected, otherwise join by verification.
-                int nJoinType = btnAutoApply.isSelect ? (int)CommonDefine.CORPS_JOINT_AUTOMATIC : (int)CommonDefine.CORPS_JOINT_VERIFY;
+                int nJoinType = btnAutoApply.isSelect ? CommonDefine.CORPS_JOINT_AUTOMATIC : CommonDefine.CORPS_JOINT_VERIFY;
 
                 // Name and icon are not compared, so changing only the icon reports no change.
                 int nMinForce, nMinLevel;
@@ -122,7 +122,7 @@ public class CorpManageSubEditInfoPage : MonoBehaviour
 
     private void OnBtnChangeClick()
     {
-        int nJoinType = btnAutoApply.isSelect ? (int)CommonDefine.CORPS_JOINT_AUTOMATIC : (int)CommonDefine.CORPS_JOINT_VERIFY;
+        int nJoinType = btnAutoApply.isSelect ? CommonDefine.CORPS_JOINT_AUTOMATIC : CommonDefine.CORPS_JOINT_VERIFY;
         // The name is sent unchanged from the label; the page does not edit it.
         // A cleared or non-numeric minimum is sent as 0.
         int nMinForce, nMinLevel;

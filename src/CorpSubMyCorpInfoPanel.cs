@@ -221,7 +221,7 @@ public class CorpSubMyCorpInfoPanel :MonoBehaviour
             int nMaxMembers = CConfig.Config.corpBaseMemberLimit + (data.nLevel - 1) * CConfig.Config.corpLevelAddMembers;
             txtCorpMembers.text = Utils.FormatString(data.GetAlllMembers().Count, "/", nMaxMembers);
             
-            int nLevUpEXP = CConfig.LevUp.GetEXPByType((int)CCorpsData.CORP_LEVUP_TYPE_COEFFICIENT, data.nLevel);
+            int nLevUpEXP = CConfig.LevUp.GetEXPByType(CCorpsData.CORP_LEVUP_TYPE_COEFFICIENT, data.nLevel);
             
             // Floating point division, so 250 of 1000 experience gives 0.25 instead of 0; a zero
             // requirement would give infinity or NaN here.
