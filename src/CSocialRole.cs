@@ -212,9 +212,9 @@ public class CSocialRole : CStageActivityUnit {
 			}
 		}
 		if (this.m_collider == null) {
-			Transform transform = base.transform.FindChild ("collider");
-			if (transform != null) {
-				this.m_collider = transform.gameObject;
+			Transform colliderTrans = base.transform.FindChild ("collider");
+			if (colliderTrans != null) {
+				this.m_collider = colliderTrans.gameObject;
 			}
 		}
 		this.UpdateRankEffect ();
@@ -250,10 +250,10 @@ public class CSocialRole : CStageActivityUnit {
 	{
 	    if (this.m_shadow == null)
 	    {
-	        Transform transform = base.transform.FindChild("roleShadow");
-	        if (transform != null)
+	        Transform shadowTrans = base.transform.FindChild("roleShadow");
+	        if (shadowTrans != null)
 	        {
-	            this.m_shadow = transform.gameObject;
+	            this.m_shadow = shadowTrans.gameObject;
 	            this.m_shadow.transform.localScale = this.m_defaultShadowScale;
 	        }
 	    }

@@ -367,9 +367,9 @@ public class CSoundManager : MonoBehaviour
     {
         if (!bStatic)
         {
-            GameObject gameObject = new GameObject("Audio:" + audioClip.name);
-            gameObject.transform.parent = base.transform;
-            AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+            GameObject goAudio = new GameObject("Audio:" + audioClip.name);
+            goAudio.transform.parent = base.transform;
+            AudioSource audioSource = goAudio.AddComponent<AudioSource>();
             audioSource.clip = audioClip;
             // Volume is given in thousandths, so 1000 plays at full volume and 500 at half.
             audioSource.volume = (float)nVolume / 1000f;
@@ -378,7 +378,7 @@ public class CSoundManager : MonoBehaviour
             audioSource.Play();
             // The object is destroyed after the clip's length, so several one-shot effects can
             // overlap.
-            UnityEngine.Object.Destroy(gameObject, audioClip.length);
+            UnityEngine.Object.Destroy(goAudio, audioClip.length);
         }
         else
         {

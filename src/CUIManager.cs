@@ -2242,11 +2242,11 @@ public partial class CUIManager : MonoBehaviour
                 // Reparenting keeps the prefab's local position. Rotation and scale are reset so
                 // the panel matches the root's scale.
                 Vector3 vTemp = objUIPanel.transform.localPosition;
-                Transform transform = objUIPanel.transform;
-                transform.parent = objRoot.transform;// parent it to the root and normalize the scale
-                transform.localPosition = vTemp;
-                transform.localRotation = Quaternion.identity;
-                transform.localScale = Vector3.one;
+                Transform panelTrans = objUIPanel.transform;
+                panelTrans.parent = objRoot.transform;// parent it to the root and normalize the scale
+                panelTrans.localPosition = vTemp;
+                panelTrans.localRotation = Quaternion.identity;
+                panelTrans.localScale = Vector3.one;
             }
 
             // The ID is taken out of setLoadingUI before the depth is applied and the panel is

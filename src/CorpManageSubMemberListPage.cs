@@ -77,20 +77,20 @@ public class CorpManageSubMemberListPage : MonoBehaviour
             // passed to InitChilds.
             while (nCol < 1)
             {
-                Transform transform = go.transform.FindChild("" + nCol);
-                if (transform != null)
+                Transform childTrans = go.transform.FindChild("" + nCol);
+                if (childTrans != null)
                 {
-                    CorpManageMemberCell component = transform.GetComponent<CorpManageMemberCell>();
-                    if (component != null)
+                    CorpManageMemberCell memberCell = childTrans.GetComponent<CorpManageMemberCell>();
+                    if (memberCell != null)
                     {
-                        component.gameObject.SetActive(true);
+                        memberCell.gameObject.SetActive(true);
                         if (nDataIndex < this.m_lstCorpsData.Count && nDataIndex >= 0)
                         {
-                            component.data = this.m_lstCorpsData[nDataIndex];
+                            memberCell.data = this.m_lstCorpsData[nDataIndex];
                         }
                         else
                         {
-                            component.gameObject.SetActive(false);
+                            memberCell.gameObject.SetActive(false);
                             // A row whose first cell has no data is hidden completely.
                             if (nCol == 0)
                             {
