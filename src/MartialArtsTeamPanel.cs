@@ -81,7 +81,7 @@ public class MartialArtsTeamPanel : MonoBehaviour {
         m_nLoadRoleIconCount++;
         if(m_nLoadRoleIconCount == m_lstRoleItem.Count)
         {
-            CUIManager.singleton.ShowUIByID(3008);
+            CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_MARTIALARTS_TEAM_PANEL);
             CUIManager.singleton.HidePanelLoadingPanel();
         }
         return null;
@@ -92,7 +92,7 @@ public class MartialArtsTeamPanel : MonoBehaviour {
         int nID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the loading of UI 3008 triggers the first fill. The loading panel stays up until
         // OnRoleIconComplete hides it.
-        if (nID != 3008)
+        if (nID != CUIIDDefine.UI_MARTIALARTS_TEAM_PANEL)
             return null;
 
         CUIManager.singleton.ShowPanelLoadingPanel();

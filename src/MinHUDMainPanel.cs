@@ -436,14 +436,14 @@ public class MinHUDMainPanel : MonoBehaviour
 
         // A returned panel ID of 0 is ignored by RecordOpenLastPanelID, so a previously recorded
         // ID is kept.
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(6106));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_MIN_ROB_PANEL));
     }
 
     private void OnBtnRevengeClick()
     {
         Utils.SetActiveSafety(m_goBtnRevengeFlag, false);
 
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(6105));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_MIN_REVENGE_PANEL));
     }
 
     private void OnBtnBagClick()
@@ -453,7 +453,7 @@ public class MinHUDMainPanel : MonoBehaviour
         // been seen.
         CData.social.isMinAttackSuccess = false;
 
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(6104));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_MIN_BAG_PANEL));
     }
 
     private void OnBtnLeaveClick()
@@ -652,7 +652,7 @@ public class MinHUDMainPanel : MonoBehaviour
     private object OnLoadUICompleteEvent(params object[] objs)
     {
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIPanelID == 1004)
+        if (nUIPanelID == CUIIDDefine.UI_MIN_HUD_MAIN_PANEL_ID)
         {
             UpdateBaseInfo();
             UpdateHUDModel();
@@ -667,7 +667,7 @@ public class MinHUDMainPanel : MonoBehaviour
     {
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Panel 1004 is the ID this HUD answers to, both for load-complete and for show events.
-        if (nUIPanelID == 1004)
+        if (nUIPanelID == CUIIDDefine.UI_MIN_HUD_MAIN_PANEL_ID)
         {
             //防止以前MainPanel里面的MiniMapPanel的子物体，dis掉了之后，出现位置偏移
             m_goTop.GetComponent<UIWidget>().UpdateAnchors();
@@ -721,15 +721,15 @@ public class MinHUDMainPanel : MonoBehaviour
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Panel IDs 6104, 6105 and 6106 are the bag, revenge and rob panels opened by the
         // bottom-right buttons. After preload they are shown through CUIManager.
-        if (nPanelID == 6104)
+        if (nPanelID == CUIIDDefine.UI_MIN_BAG_PANEL)
         {
             ShowDigBagPanel();
         }
-        else if (nPanelID == 6105)
+        else if (nPanelID == CUIIDDefine.UI_MIN_REVENGE_PANEL)
         {
             ShowDigRevengePanel();
         }
-        else if (nPanelID == 6106)
+        else if (nPanelID == CUIIDDefine.UI_MIN_ROB_PANEL)
         {
             ShowDigRobPanel();
         }
@@ -768,15 +768,15 @@ public class MinHUDMainPanel : MonoBehaviour
 
     private void ShowDigBagPanel()
     {
-        CUIManager.singleton.ShowUIByID(6104);
+        CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_MIN_BAG_PANEL);
     }
     private void ShowDigRevengePanel()
     {
-        CUIManager.singleton.ShowUIByID(6105);
+        CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_MIN_REVENGE_PANEL);
     }
     private void ShowDigRobPanel()
     {
-        CUIManager.singleton.ShowUIByID(6106);
+        CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_MIN_ROB_PANEL);
     }
 
     #endregion
@@ -815,7 +815,7 @@ public class MinHUDMainPanel : MonoBehaviour
 
         // Force is not recalculated while panel 1102 is visible. The comment above names a
         // conflict between that screen and automatic force recalculation.
-        if (!CUIManager.singleton.IsUIPanelVisiableByID(1102))
+        if (!CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_ROLE_INFO_PANEL_ID))
         {
             UpdateForce();
         }

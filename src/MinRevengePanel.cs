@@ -45,7 +45,7 @@ public class MinRevengePanel : MonoBehaviour {
     {
         int strUIName = EventDispatcher.GetParamValue<int>(0, objs);
         // The load event fires for every UI; only 6105 starts the query here.
-        if (strUIName != 6105)
+        if (strUIName != CUIIDDefine.UI_MIN_REVENGE_PANEL)
             return null;
         // The query's reply arrives later through strDigQueryMinRevenge; SetData here draws
         // whatever the cached list holds now.

@@ -64,7 +64,7 @@ public class MinRobPanel : MonoBehaviour {
     {
         int strUIName = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the load event for UI 6106 starts the player query.
-        if (strUIName != 6106)
+        if (strUIName != CUIIDDefine.UI_MIN_ROB_PANEL)
             return null;
         CData.social.QueryMinPlayerInfo();
         SetData();

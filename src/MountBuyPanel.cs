@@ -43,7 +43,7 @@ public class MountBuyPanel : MonoBehaviour
     object OnLoadUIComplete(params object[] objs)
     {
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIPanelID == 6031)
+        if (nUIPanelID == CUIIDDefine.UI_MOUNT_BUY_PANEL)
         {
             UpdateUI();
             return null;

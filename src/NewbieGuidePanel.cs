@@ -131,7 +131,7 @@ public class NewbieGuidePanel : MonoBehaviour {
 
     object OnLoadUIComplete(params object[] objs) {
         int nUIType = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIType == 6017) {
+        if (nUIType == CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID) {
             CNewbieGuideManager.singleton.CheckAndShowNewbieGuideWidget();
         }
         return null;

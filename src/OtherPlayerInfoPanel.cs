@@ -82,7 +82,7 @@ public class OtherPlayerInfoPanel : MonoBehaviour
 	{
 		int nUIID = EventDispatcher.GetParamValue<int>(0,objs);
 		// 1512 is the UI ID this panel reacts to for both load and show events.
-		if(nUIID == 1512)
+		if(nUIID == CUIIDDefine.UI_OTHER_PALYER_PANEL)
 		{
 			// Start with the equipment list in view after each load.
 			m_subEquipListPanel.transform.localPosition = Vector3.zero;
@@ -99,7 +99,7 @@ public class OtherPlayerInfoPanel : MonoBehaviour
 		int nUIID = EventDispatcher.GetParamValue<int>(0,objs);
 		switch(nUIID)
 		{
-			case 1512:
+			case CUIIDDefine.UI_OTHER_PALYER_PANEL:
 			{
 				// The model is shown only after the UI reaches the screen; a role selected earlier
 				// waits for this flag.

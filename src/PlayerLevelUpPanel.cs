@@ -86,7 +86,7 @@ public class PlayerLevelUpPanel : MonoBehaviour
 	{
 		int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
-		if (nPanelID == 1107)
+		if (nPanelID == CUIIDDefine.UI_PLAYER_LEVEL_UP_PANEL_ID)
 		{
 			InitScreen();
 		}
@@ -99,7 +99,7 @@ public class PlayerLevelUpPanel : MonoBehaviour
 		int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
 		// Sound, face and effect wait until the panel is actually shown, not merely loaded.
-		if (nPanelID == 1107)
+		if (nPanelID == CUIIDDefine.UI_PLAYER_LEVEL_UP_PANEL_ID)
 		{
 			CSoundManager.singleton.PlayLevelUpEffect();
 			CResManager.singleton.LoadRoleFaceUIRes(playerFace, CData.playerInfo.nFace);

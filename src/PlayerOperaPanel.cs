@@ -190,7 +190,7 @@ public class PlayerOperaPanel : MonoBehaviour
     {
         // If chat panel 6002 is already visible, it switches to a private talk; otherwise the chat
         // panel is opened in that mode.
-        if (CUIManager.singleton.IsUIPanelVisiableByID(6002))
+        if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_CHAT_PANEL))
         {
             EventDispatcher.GameWorld.DispatchEvent("strChatPanelPersonTalk", CGlobalData.strPlayerOperaUserName);
         }
@@ -250,7 +250,7 @@ public class PlayerOperaPanel : MonoBehaviour
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Setup waits until this panel, 6025, finishes loading. The profile fields stay empty
         // until the server reply arrives.
-        if (nUIPanelID != 6025)
+        if (nUIPanelID != CUIIDDefine.UI_PLAYER_OPERA_PANEL_ID)
         {
             return null;
         }

@@ -38,7 +38,7 @@ public class PrivilegeDescPanel : MonoBehaviour {
     {
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Responds only to panel 1636 loading, since all load events reach this handler.
-        if (nUIPanelID == 1636)
+        if (nUIPanelID == CUIIDDefine.UI_PRIVILEGE_DESC_PANEL)
         {
             UpdateDisplay();
         }

@@ -39,7 +39,7 @@ public class ReConnectServerPanel : MonoBehaviour
     object OnShowUIEvent(params object[] objs)
     {
         int nNetID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nNetID == 6006)
+        if (nNetID == CUIIDDefine.UI_RECONNECTSERVER_PANEL_ID)
         { // 重连面板重新显示，重连倒计时继续.
             m_fTimeReConnectTime = RealTime.time;
 

@@ -54,7 +54,7 @@ public class RoleFragmentExchangePanel : MonoBehaviour
     object OnLoadUIComplete(params object[] objs)
     {
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nPanelID == 1623)
+        if (nPanelID == CUIIDDefine.UI_ROLE_FRAGMENT_EXCHANGE_PANEL)
         {
             UpdateUI();
         }
@@ -67,9 +67,9 @@ public class RoleFragmentExchangePanel : MonoBehaviour
 
         // Panel 1102 is shown alongside this one whenever this panel's update event fires and 1102
         // is not already visible.
-        if (nPanelID == 1623 && !CUIManager.singleton.IsUIPanelVisiableByID(1102))
+        if (nPanelID == CUIIDDefine.UI_ROLE_FRAGMENT_EXCHANGE_PANEL && !CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_ROLE_INFO_PANEL_ID))
         {
-            CUIManager.singleton.ShowUIByID(1102);
+            CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_ROLE_INFO_PANEL_ID);
         }
         return null;
     }

@@ -213,7 +213,7 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
     object OnLoadUICompleteEvent(params object[] objs)
     {
         int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nModelID == 1101)
+        if (nModelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
         {
             InitScreen();
             ShowScreen();
@@ -229,8 +229,8 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
         int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
         switch (nModelID)
         {
-            case 1102:
-            case 1538:
+            case CUIIDDefine.UI_ROLE_INFO_PANEL_ID:
+            case CUIIDDefine.UI_ROLE_VIEW_PANEL_ID:
                 {
                     this.gameObject.SetActive(false);
                 }
@@ -242,7 +242,7 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
     object OnUpdateUIEvent(params object[] objs)
     {
         int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nModelID == 1101)
+        if (nModelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
         {
             OnItemListSyncEvent(null);
         }
@@ -256,7 +256,7 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
     object OnHUDMainTopPanelShow(params object[] objs)
     {
         int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nModelID == 1101)
+        if (nModelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
         {
             CUIPanelContral.RegistMainHUDMainTopPanelReturnEvent(OnBtnReturnClick);
         }
@@ -515,7 +515,7 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
     object OnUpdateUI(params object[] objs)
     {
         int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nModelID == 1101)
+        if (nModelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
         {
             UpdateRoleInfo();
             CUIPanelContral.RegistMainHUDMainTopPanelReturnEvent(OnBtnReturnClick);

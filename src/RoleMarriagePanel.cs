@@ -106,7 +106,7 @@ public class RoleMarriagePanel : MonoBehaviour
     {
         int nResult = EventDispatcher.GetParamValue<int>(0, objs);
         // These events are broadcast to every panel; 1517 is the ID this panel answers to.
-        if (nResult == 1517)
+        if (nResult == CUIIDDefine.UI_ROLE_MARRIAGE_PANEL)
         {
             CheckCleanScreen();
             if (btnList.Count == 0)
@@ -121,24 +121,24 @@ public class RoleMarriagePanel : MonoBehaviour
     object OnUpdateUI(params object[] objs)
     {
         int nResult = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nResult == 1517)
+        if (nResult == CUIIDDefine.UI_ROLE_MARRIAGE_PANEL)
         {
-            int nDepth = CUIManager.singleton.GetUIPanelDepthByID(1538);
-            int nDepth2 = CUIManager.singleton.GetUIPanelDepthByID(1102);
+            int nDepth = CUIManager.singleton.GetUIPanelDepthByID(CUIIDDefine.UI_ROLE_VIEW_PANEL_ID);
+            int nDepth2 = CUIManager.singleton.GetUIPanelDepthByID(CUIIDDefine.UI_ROLE_INFO_PANEL_ID);
             // Shows whichever of panels 1538 or 1102 has the higher depth, and only if that depth
             // is non-zero.
             if (nDepth > nDepth2 && nDepth != 0)
             {
-                if (CUIManager.singleton.IsUIPanelVisiableByID(1538) == false)
+                if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_ROLE_VIEW_PANEL_ID) == false)
                 {
-                    CUIManager.singleton.ShowUIByID(1538);
+                    CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_ROLE_VIEW_PANEL_ID);
                 }
             }
             else if (nDepth2 > nDepth && nDepth2 != 0)
             {
-                if (CUIManager.singleton.IsUIPanelVisiableByID(1102) == false)
+                if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_ROLE_INFO_PANEL_ID) == false)
                 {
-                    CUIManager.singleton.ShowUIByID(1102);
+                    CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_ROLE_INFO_PANEL_ID);
                 }
             }
         }
@@ -148,7 +148,7 @@ public class RoleMarriagePanel : MonoBehaviour
     {
         int nResult = EventDispatcher.GetParamValue<int>(0, objs);
         // Once panel 1538 is shown this panel hides itself.
-        if (nResult == 1538)
+        if (nResult == CUIIDDefine.UI_ROLE_VIEW_PANEL_ID)
         {
             gameObject.SetActive(false);
         }

@@ -39,7 +39,7 @@ public class RoleUpgradeRankSuccessPanel : MonoBehaviour
     object OnLoadUICompleteEvent(params object[] objs)
     {
         int nIndex = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nIndex == 1621)
+        if (nIndex == CUIIDDefine.UI_ROLE_UPGRADE_RANK_SUCCESS_PANEL)
         {
             UpdateUI();
             // The mask cannot close the panel until 1 second after the data is shown.

@@ -114,7 +114,7 @@ public class SalaryPanel : MonoBehaviour
     private object OnLoadUIComplete(params object[] objs)
     {
         int nUIType = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIType != 3006)
+        if (nUIType != CUIIDDefine.UI_SALARY_PANEL)
         {
             return null;
         }
@@ -127,7 +127,7 @@ public class SalaryPanel : MonoBehaviour
     private object OnShowUIToScreen(params object[] objs)
     {
         int nPriority = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nPriority == 1547)
+        if (nPriority == CUIIDDefine.UI_BIG_MAP_PANEL)
         {
             gameObject.SetActive(false);
         }
@@ -142,7 +142,7 @@ public class SalaryPanel : MonoBehaviour
     private object OnGetWorldPrizeEvent(params object[] objs)
     {
         m_lstAward.Clear();
-        CUIManager.singleton.ShowUIByID(3006);
+        CUIManager.singleton.ShowUIByID(CUIIDDefine.UI_SALARY_PANEL);
         UpdateUI();
         CUIManager.singleton.HidePanelLoadingPanel();
 

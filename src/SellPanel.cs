@@ -83,7 +83,7 @@ public class SellPanel : MonoBehaviour
 
         // The panel fills itself only when the loaded panel is this one, reading the item ID set
         // by the bag's sell button.
-        if (nPanelID == 1127)
+        if (nPanelID == CUIIDDefine.UI_SELL_PANEL_ID)
         {
             CItemUnitData CItemUnitData = CData.item.GetItemByID(CGlobalData.nSellItemID);
             if (CItemUnitData == null)

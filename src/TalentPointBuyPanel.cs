@@ -75,7 +75,7 @@ public class TalentPointBuyPanel : MonoBehaviour
     {
         int nPathId = EventDispatcher.GetParamValue<int>(0, objs);
 
-        if (nPathId != 1602)
+        if (nPathId != CUIIDDefine.UI_TALENT_POINT_BUY_PANEL)
         {
             return null;
         }

@@ -43,7 +43,7 @@ public class TeamBossPanel : MonoBehaviour
     {
         int iUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only reacts to this screen's own panel ID; every other panel load is ignored.
-        if (iUIPanelID != 1114)
+        if (iUIPanelID != CUIIDDefine.UI_TEAM_BOSS_PANEL_ID)
         {
             return null;
         }

@@ -33,7 +33,7 @@ public class TextTipsPanel : MonoBehaviour
     object OnLoadUICompleteEvent(params object[] objs)
     {
         int uiID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (uiID == 1521)
+        if (uiID == CUIIDDefine.UI_COMM_TEXT_TIPS_PANEL)
         {
             ShowText();
         }

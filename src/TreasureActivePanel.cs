@@ -160,7 +160,7 @@ public class TreasureActivePanel : MonoBehaviour
         int nUIFormID = EventDispatcher.GetParamValue<int>(0, objs);
         // Reacts only to the UI form with ID 1556. It asks for the remaining lives and the
         // activity state again; the stage display is rebuilt when the query event comes back.
-        if (nUIFormID == 1556)
+        if (nUIFormID == CUIIDDefine.UI_TREASURE_ACTIVE_PANEL)
         {
             CData.duplicate.QueryTreasureActiveLeftLife();
             CData.duplicate.QueryTreasureActive();
@@ -176,7 +176,7 @@ public class TreasureActivePanel : MonoBehaviour
     {
         int nUIFormID = EventDispatcher.GetParamValue<int>(0, objs);
 
-        if (nUIFormID == 1556)
+        if (nUIFormID == CUIIDDefine.UI_TREASURE_ACTIVE_PANEL)
         {
             gameObject.SetActive(true);
         }

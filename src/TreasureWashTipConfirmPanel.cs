@@ -29,7 +29,7 @@ public class TreasureWashTipConfirmPanel : MonoBehaviour
     {
         int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only panel ID 1616 finishing its load triggers a refresh.
-        if (nPanelID == 1616)
+        if (nPanelID == CUIIDDefine.UI_TREASURE_WASH_TIP_CONFIRM_PANEL)
         {
             UpdateUI();
         }

@@ -386,7 +386,7 @@ public class UIDuplicateSubDuplicatePoint : MonoBehaviour
 		if (num >= this.m_duplicateID)
 		{
 			CGlobalData.nDuplicateInfoCfgID = this.m_duplicateID;
-			CUIManager.singleton.LoadUIPanelToScene(1120);
+			CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_DUPLICATE_INFO_PANEL_ID);
 		}
 	}
 

@@ -2740,7 +2740,7 @@ public class Utils
             // opens the title panel instead.
             if (pConfig.nUpType == 1)
             {
-                if (CUIManager.singleton.IsUIPanelVisiableByID(1608) == false)
+                if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_PEERAGE_UPGRADE_PANEL) == false)
                 {
                     CGlobalData.isPeerageAutoUpgradeModel = true;
                     CGlobalData.savePrevPeerageID = 0;
@@ -2751,7 +2751,7 @@ public class Utils
             }
             else if (pConfig.nUpType == 2)
             {
-                if (CUIManager.singleton.IsUIPanelVisiableByID(1630) == true)
+                if (CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_TITLE_MAIN_PANEL) == true)
                 {
                     return;
                 }

@@ -269,14 +269,14 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
     }
     private object OnShowUIEvent(params object[] objs) {
         int nUIId = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIId == 1116) {
+        if (nUIId == CUIIDDefine.UI_WORLD_BOSS_PANEL_ID) {
             this.ShowRoleModel();
         }
         return null;
     }
     private object OnUpdateUI(params object[] objs) {
         int nUIId = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIId == 1116) {
+        if (nUIId == CUIIDDefine.UI_WORLD_BOSS_PANEL_ID) {
             this.ShowRoleModel();
         }
         return null;
