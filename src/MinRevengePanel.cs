@@ -43,9 +43,9 @@ public class MinRevengePanel : MonoBehaviour {
 
     object OnLoadUIComplete(params object[] objs)
     {
-        int strUIName = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // The load event fires for every UI; only 6105 starts the query here.
-        if (strUIName != CUIIDDefine.UI_MIN_REVENGE_PANEL)
+        if (nPanelID != CUIIDDefine.UI_MIN_REVENGE_PANEL)
             return null;
         // The query's reply arrives later through strDigQueryMinRevenge; SetData here draws
         // whatever the cached list holds now.

@@ -62,9 +62,9 @@ public class MinRobPanel : MonoBehaviour {
 
     object OnLoadUIComplete(params object[] objs)
     {
-        int strUIName = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Only the load event for UI 6106 starts the player query.
-        if (strUIName != CUIIDDefine.UI_MIN_ROB_PANEL)
+        if (nPanelID != CUIIDDefine.UI_MIN_ROB_PANEL)
             return null;
         CData.social.QueryMinPlayerInfo();
         SetData();

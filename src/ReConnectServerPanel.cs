@@ -38,8 +38,8 @@ public class ReConnectServerPanel : MonoBehaviour
     // 事件.
     object OnShowUIEvent(params object[] objs)
     {
-        int nNetID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nNetID == CUIIDDefine.UI_RECONNECTSERVER_PANEL_ID)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_RECONNECTSERVER_PANEL_ID)
         { // 重连面板重新显示，重连倒计时继续.
             m_fTimeReConnectTime = RealTime.time;
 

@@ -212,8 +212,8 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
 
     object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nModelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
         {
             InitScreen();
             ShowScreen();
@@ -226,8 +226,8 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
     /// </summary>
     object OnShowUIEvent(params object[] objs)
     {
-        int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        switch (nModelID)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        switch (nPanelID)
         {
             case CUIIDDefine.UI_ROLE_INFO_PANEL_ID:
             case CUIIDDefine.UI_ROLE_VIEW_PANEL_ID:
@@ -241,8 +241,8 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
 
     object OnUpdateUIEvent(params object[] objs)
     {
-        int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nModelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
         {
             OnItemListSyncEvent(null);
         }
@@ -255,8 +255,8 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
     /// </summary>
     object OnHUDMainTopPanelShow(params object[] objs)
     {
-        int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nModelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
         {
             CUIPanelContral.RegistMainHUDMainTopPanelReturnEvent(OnBtnReturnClick);
         }
@@ -514,8 +514,8 @@ public class RoleListPanel : UnityEngine.MonoBehaviour
 
     object OnUpdateUI(params object[] objs)
     {
-        int nModelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nModelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_ROLE_LIST_PANEL_ID)
         {
             UpdateRoleInfo();
             CUIPanelContral.RegistMainHUDMainTopPanelReturnEvent(OnBtnReturnClick);

@@ -104,9 +104,9 @@ public class RoleMarriagePanel : MonoBehaviour
     }
     object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nResult = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // These events are broadcast to every panel; 1517 is the ID this panel answers to.
-        if (nResult == CUIIDDefine.UI_ROLE_MARRIAGE_PANEL)
+        if (nPanelID == CUIIDDefine.UI_ROLE_MARRIAGE_PANEL)
         {
             CheckCleanScreen();
             if (btnList.Count == 0)
@@ -120,8 +120,8 @@ public class RoleMarriagePanel : MonoBehaviour
     }
     object OnUpdateUI(params object[] objs)
     {
-        int nResult = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nResult == CUIIDDefine.UI_ROLE_MARRIAGE_PANEL)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_ROLE_MARRIAGE_PANEL)
         {
             int nDepth = CUIManager.singleton.GetUIPanelDepthByID(CUIIDDefine.UI_ROLE_VIEW_PANEL_ID);
             int nDepth2 = CUIManager.singleton.GetUIPanelDepthByID(CUIIDDefine.UI_ROLE_INFO_PANEL_ID);
@@ -146,9 +146,9 @@ public class RoleMarriagePanel : MonoBehaviour
     }
     object OnShowUIEvent(params object[] objs)
     {
-        int nResult = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // Once panel 1538 is shown this panel hides itself.
-        if (nResult == CUIIDDefine.UI_ROLE_VIEW_PANEL_ID)
+        if (nPanelID == CUIIDDefine.UI_ROLE_VIEW_PANEL_ID)
         {
             gameObject.SetActive(false);
         }

@@ -38,8 +38,8 @@ public class RoleUpgradeRankSuccessPanel : MonoBehaviour
 
     object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nIndex = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nIndex == CUIIDDefine.UI_ROLE_UPGRADE_RANK_SUCCESS_PANEL)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_ROLE_UPGRADE_RANK_SUCCESS_PANEL)
         {
             UpdateUI();
             // The mask cannot close the panel until 1 second after the data is shown.

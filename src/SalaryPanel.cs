@@ -113,8 +113,8 @@ public class SalaryPanel : MonoBehaviour
     /// </summary>
     private object OnLoadUIComplete(params object[] objs)
     {
-        int nUIType = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIType != CUIIDDefine.UI_SALARY_PANEL)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID != CUIIDDefine.UI_SALARY_PANEL)
         {
             return null;
         }
@@ -126,8 +126,8 @@ public class SalaryPanel : MonoBehaviour
     }
     private object OnShowUIToScreen(params object[] objs)
     {
-        int nPriority = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nPriority == CUIIDDefine.UI_BIG_MAP_PANEL)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_BIG_MAP_PANEL)
         {
             gameObject.SetActive(false);
         }

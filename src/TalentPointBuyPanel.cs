@@ -73,9 +73,9 @@ public class TalentPointBuyPanel : MonoBehaviour
 
     private object OnLoadUIComplete(params object[] objs)
     {
-        int nPathId = EventDispatcher.GetParamValue<int>(0, objs);
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
 
-        if (nPathId != CUIIDDefine.UI_TALENT_POINT_BUY_PANEL)
+        if (nPanelID != CUIIDDefine.UI_TALENT_POINT_BUY_PANEL)
         {
             return null;
         }
