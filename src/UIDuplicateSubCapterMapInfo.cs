@@ -60,30 +60,30 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 		Utils.SetActiveSafety<UILabel>(this.m_labelCapterName, false);
 		// The PointCell and StepCell children are only templates: they are cloned below and
 		// destroyed at the end, so they must exist in the prefab.
-		GameObject gameObject = base.transform.FindChild("PointCell").gameObject;
-		GameObject gameObject2 = base.transform.FindChild("StepList").gameObject;
-		GameObject gameObject3 = base.transform.FindChild("StepList/StepCell").gameObject;
+		GameObject goPointCell = base.transform.FindChild("PointCell").gameObject;
+		GameObject goStepList = base.transform.FindChild("StepList").gameObject;
+		GameObject goStepCell = base.transform.FindChild("StepList/StepCell").gameObject;
 		// Builds 10 markers and 10 rows of 10 dots each, so a chapter can show at most 10 stages
 		// and each stage path at most 10 dots; extra config entries are never drawn.
 		for (int i = 0; i < 10; i++)
 		{
-			UIDuplicateSubDuplicatePoint uIDuplicateSubDuplicatePoint = NGUITools.AddChild(base.gameObject, gameObject).GetComponent<UIDuplicateSubDuplicatePoint>();
+			UIDuplicateSubDuplicatePoint uIDuplicateSubDuplicatePoint = NGUITools.AddChild(base.gameObject, goPointCell).GetComponent<UIDuplicateSubDuplicatePoint>();
 			if (uIDuplicateSubDuplicatePoint != null)
 			{
 				uIDuplicateSubDuplicatePoint.name = "NormalPoint" + i;
 				this.m_pointList.Add(uIDuplicateSubDuplicatePoint);
 			}
 			// Row i of dots belongs to marker i; SetStep looks rows up by that same index.
-			GameObject gameObject4 = NGUITools.AddChild(gameObject2);
-			gameObject4.name = "Step_" + i;
+			GameObject goStepRow = NGUITools.AddChild(goStepList);
+			goStepRow.name = "Step_" + i;
 			List<UISprite> list = new List<UISprite>();
 			for (int j = 0; j < 10; j++)
 			{
-				UISprite component = NGUITools.AddChild(gameObject4, gameObject3).GetComponent<UISprite>();
-				if (component != null)
+				UISprite sprStep = NGUITools.AddChild(goStepRow, goStepCell).GetComponent<UISprite>();
+				if (sprStep != null)
 				{
-					component.name = "Step" + j;
-					list.Add(component);
+					sprStep.name = "Step" + j;
+					list.Add(sprStep);
 				}
 			}
 			this.m_dicStep.Add(i, list);
@@ -92,8 +92,8 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 		this.m_nActionCurrentStepIndex = 0;
 		// Templates go only after cloning, because destroying them earlier would leave nothing to
 		// copy.
-		UnityEngine.Object.Destroy(gameObject);
-		UnityEngine.Object.Destroy(gameObject3);
+		UnityEngine.Object.Destroy(goPointCell);
+		UnityEngine.Object.Destroy(goStepCell);
 	}
 
 	/// <summary>
@@ -109,10 +109,10 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 		// Hides every marker and dot first so nothing from the previously shown chapter stays
 		// visible.
 		this.ClearPoint();
-		int num = 0;
+		int nChapterID = 0;
 		if (CGlobalData.nDuplicateModel == 0)
 		{
-			num = CGlobalData.nCurrentNormalDuplicateChapterID;
+			nChapterID = CGlobalData.nCurrentNormalDuplicateChapterID;
 			if (CGlobalData.nCurrentNormalDuplicateChapterID != 101 && !CGlobalData.bFirstOpenDuplicatePanel)
 			{
 				EventDispatcher.GameWorld.DispatchEvent("ChangeDuplicateShowStatus", new object[]
@@ -123,7 +123,7 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 		}
 		else if (CGlobalData.nDuplicateModel == 1)
 		{
-			num = CGlobalData.nCurrentEssenceDuplicateChapterID;
+			nChapterID = CGlobalData.nCurrentEssenceDuplicateChapterID;
 			CData.playerInfo.QueryFunUsersInfo();
 			if (CGlobalData.nCurrentEssenceDuplicateChapterID != 701 && !CGlobalData.bFirstOpenDuplicatePanel)
 			{
@@ -133,11 +133,11 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 				});
 			}
 		}
-		CData.duplicate.QueryChapterDuplicateStar(num);
+		CData.duplicate.QueryChapterDuplicateStar(nChapterID);
 		// The label key uses the id modulo 100, so chapter 101 gives "duplicate_chapter_num_1".
-		this.m_labelCapterIndex.text = CConfig.CString.GetStr("duplicate_chapter_num_" + num % 100);
-		base.gameObject.name = "Map_" + num;
-		CDuplicateInfoUnitConfig firstDuplicateByChapter = CConfig.DuplicateInfo.GetFirstDuplicateByChapter(num);
+		this.m_labelCapterIndex.text = CConfig.CString.GetStr("duplicate_chapter_num_" + nChapterID % 100);
+		base.gameObject.name = "Map_" + nChapterID;
+		CDuplicateInfoUnitConfig firstDuplicateByChapter = CConfig.DuplicateInfo.GetFirstDuplicateByChapter(nChapterID);
 		Utils.SetActiveSafety<UITexture>(this.m_imgChapterteMapTexture, true);
 		// Markers are laid out before the map texture load starts, so they appear even if the load
 		// is slow.
@@ -179,14 +179,14 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 			CData.playerInfo.QueryFunUsersInfo();
 		}
 		// The progress step of the active mode; stages with a higher id get dimmed path dots.
-		int num = 0;
+		int nStep = 0;
 		if (CGlobalData.nDuplicateModel == 0)
 		{
-			num = CData.duplicate.nNormalDuplicateStep;
+			nStep = CData.duplicate.nNormalDuplicateStep;
 		}
 		else if (CGlobalData.nDuplicateModel == 1)
 		{
-			num = CData.duplicate.nEssenceDuplicateStep;
+			nStep = CData.duplicate.nEssenceDuplicateStep;
 		}
 		for (int i = 0; i < this.m_pointList.Count; i++)
 		{
@@ -209,7 +209,7 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 						}
 						// Stage ids are compared directly with the progress step, so ids must
 						// increase along the chapter.
-						bool isGrayModel = cDuplicateTypeUnitConfig.nID > num;
+						bool isGrayModel = cDuplicateTypeUnitConfig.nID > nStep;
 						this.SetStep(i, duplicateInfoByID.listStepPos, isGrayModel);
 					}
 				}

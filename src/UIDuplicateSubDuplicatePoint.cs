@@ -78,11 +78,11 @@ public class UIDuplicateSubDuplicatePoint : MonoBehaviour
 		for (int i = 0; i < 3; i++)
 		{
 			string path = "Star/Star" + i;
-			UISprite component = base.transform.FindChild(path).GetComponent<UISprite>();
-			if (component != null)
+			UISprite sprStar = base.transform.FindChild(path).GetComponent<UISprite>();
+			if (sprStar != null)
 			{
-				Utils.SetActiveSafety<UISprite>(component, false);
-				this.m_starList.Add(component);
+				Utils.SetActiveSafety<UISprite>(sprStar, false);
+				this.m_starList.Add(sprStar);
 			}
 		}
 		UIEventListener.Get(this.m_btnDuplicateInfo.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickPoint);
@@ -109,18 +109,18 @@ public class UIDuplicateSubDuplicatePoint : MonoBehaviour
 			return;
 		}
 		this.m_duplicateID = cfg.nID;
-		int num = CData.duplicate.GetCurrentNormalMaxDuplicateID();
+		int nMaxDuplicateID = CData.duplicate.GetCurrentNormalMaxDuplicateID();
 		if (CGlobalData.nDuplicateModel == 1)
 		{
-			num = CData.duplicate.GetCurrentEssenceMaxDuplicateID();
+			nMaxDuplicateID = CData.duplicate.GetCurrentEssenceMaxDuplicateID();
 		}
-		if (this.m_duplicateID > num)
+		if (this.m_duplicateID > nMaxDuplicateID)
 		{
 			this.HiddenStar();
 			this.HideMaxProcessEffect();
 			this.SetGrayModle();
 		}
-		else if (this.m_duplicateID == num)
+		else if (this.m_duplicateID == nMaxDuplicateID)
 		{
 			if (CConfig.DuplicateType.IsLastDuplicate(this.m_duplicateID))
 			{
@@ -142,27 +142,27 @@ public class UIDuplicateSubDuplicatePoint : MonoBehaviour
 		}
 		// nType 1 picks the second look of each icon. nIconType 0, 1 and 2 each choose their own
 		// background and star offset; any other value keeps the previous ones.
-		bool flag = cfg.nType == 1;
+		bool bEssence = cfg.nType == 1;
 		if (nIconType == 0)
 		{
-			Utils.SetActiveSafety<UILabel>(this.m_labelIndex, !flag);
-			Utils.SetActiveSafety<UILabel>(this.m_labelIndexEssence, flag);
-			this.m_sprBackground.spriteName = ((!flag) ? "f1" : "f2");
+			Utils.SetActiveSafety<UILabel>(this.m_labelIndex, !bEssence);
+			Utils.SetActiveSafety<UILabel>(this.m_labelIndexEssence, bEssence);
+			this.m_sprBackground.spriteName = ((!bEssence) ? "f1" : "f2");
 			this.m_goStarLayer.transform.localPosition = Vector3.zero;
 		}
 		else if (nIconType == 1)
 		{
 			Utils.SetActiveSafety<UILabel>(this.m_labelIndex, false);
 			Utils.SetActiveSafety<UILabel>(this.m_labelIndexEssence, false);
-			this.m_sprBackground.spriteName = ((!flag) ? "boss-1" : "boss-3");
-			this.m_goStarLayer.transform.localPosition = ((!flag) ? new Vector3(0f, -15f, 0f) : new Vector3(0f, -5f, 0f));
+			this.m_sprBackground.spriteName = ((!bEssence) ? "boss-1" : "boss-3");
+			this.m_goStarLayer.transform.localPosition = ((!bEssence) ? new Vector3(0f, -15f, 0f) : new Vector3(0f, -5f, 0f));
 		}
 		else if (nIconType == 2)
 		{
 			Utils.SetActiveSafety<UILabel>(this.m_labelIndex, false);
 			Utils.SetActiveSafety<UILabel>(this.m_labelIndexEssence, false);
-			this.m_sprBackground.spriteName = ((!flag) ? "boss-2" : "boss-4");
-			this.m_goStarLayer.transform.localPosition = ((!flag) ? new Vector3(0f, -15f, 0f) : new Vector3(0f, -25f, 0f));
+			this.m_sprBackground.spriteName = ((!bEssence) ? "boss-2" : "boss-4");
+			this.m_goStarLayer.transform.localPosition = ((!bEssence) ? new Vector3(0f, -15f, 0f) : new Vector3(0f, -25f, 0f));
 		}
 		// Resizes the sprite to its native size because the background sprites differ by type.
 		this.m_sprBackground.MakePixelPerfect();
@@ -170,14 +170,14 @@ public class UIDuplicateSubDuplicatePoint : MonoBehaviour
 		this.m_labelIndexEssence.text = cfg.nDuplicateIndex.ToString();
 		// Mode 0 shows the first equipment-fragment drop and other modes the first general drop; 0
 		// means none was found, and then no item is shown.
-		int num2 = 0;
+		int nDropItemTypeID = 0;
 		if (CGlobalData.nDuplicateModel == 0)
 		{
-			num2 = this.GetDuplicateEquipFragmentAwardItemTypeID();
+			nDropItemTypeID = this.GetDuplicateEquipFragmentAwardItemTypeID();
 		}
 		else
 		{
-			num2 = this.GetDuplicateGeneralAwardItemTypeID();
+			nDropItemTypeID = this.GetDuplicateGeneralAwardItemTypeID();
 		}
 		CFunOpenUnitConfig cFunOpenUnitConfig = CConfig.FunOpen.GetFunOpenConfigByDuplicateID(cfg.nID);
 		// A feature that is still locked takes the place of the drop item; once it is open, the
@@ -194,10 +194,10 @@ public class UIDuplicateSubDuplicatePoint : MonoBehaviour
 		else
 		{
 			Utils.SetActiveSafety<UILabel>(this.m_labelFunOpen, false);
-			if (num2 > 0)
+			if (nDropItemTypeID > 0)
 			{
 				Utils.SetActiveSafety<CommonAward>(this.m_itemDrop, true);
-				this.m_itemDrop.InitAward(num2, 1, false, false, false);
+				this.m_itemDrop.InitAward(nDropItemTypeID, 1, false, false, false);
 			}
 			else
 			{
@@ -347,16 +347,16 @@ public class UIDuplicateSubDuplicatePoint : MonoBehaviour
 	/// </summary>
 	private object OnChangeStar(params object[] objs)
 	{
-		int num = CData.duplicate.GetCurrentNormalMaxDuplicateID();
+		int nMaxDuplicateID = CData.duplicate.GetCurrentNormalMaxDuplicateID();
 		if (CGlobalData.nDuplicateModel == 1)
 		{
-			num = CData.duplicate.GetCurrentEssenceMaxDuplicateID();
+			nMaxDuplicateID = CData.duplicate.GetCurrentEssenceMaxDuplicateID();
 		}
-		if (this.m_duplicateID > num)
+		if (this.m_duplicateID > nMaxDuplicateID)
 		{
 			this.HiddenStar();
 		}
-		else if (this.m_duplicateID == num)
+		else if (this.m_duplicateID == nMaxDuplicateID)
 		{
 			if (CConfig.DuplicateType.IsLastDuplicate(this.m_duplicateID))
 			{
@@ -376,14 +376,14 @@ public class UIDuplicateSubDuplicatePoint : MonoBehaviour
 
 	public void OnClickPoint(GameObject go)
 	{
-		int num = CData.duplicate.GetCurrentNormalMaxDuplicateID();
+		int nMaxDuplicateID = CData.duplicate.GetCurrentNormalMaxDuplicateID();
 		if (CGlobalData.nDuplicateModel == 1)
 		{
-			num = CData.duplicate.GetCurrentEssenceMaxDuplicateID();
+			nMaxDuplicateID = CData.duplicate.GetCurrentEssenceMaxDuplicateID();
 		}
 		// Only stages up to the highest one reached open the details panel; the chosen stage is
 		// passed through CGlobalData.
-		if (num >= this.m_duplicateID)
+		if (nMaxDuplicateID >= this.m_duplicateID)
 		{
 			CGlobalData.nDuplicateInfoCfgID = this.m_duplicateID;
 			CUIManager.singleton.LoadUIPanelToScene(CUIIDDefine.UI_DUPLICATE_INFO_PANEL_ID);

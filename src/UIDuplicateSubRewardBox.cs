@@ -101,31 +101,31 @@ public class UIDuplicateSubRewardBox : MonoBehaviour
 	private void OnClickGetReward()
 	{
 		this.SetRewardStatus();
-		int num = CGlobalData.nCurrentNormalDuplicateChapterID;
+		int nChapterID = CGlobalData.nCurrentNormalDuplicateChapterID;
 		if (CGlobalData.nDuplicateModel == 1)
 		{
-			num = CGlobalData.nCurrentEssenceDuplicateChapterID;
+			nChapterID = CGlobalData.nCurrentEssenceDuplicateChapterID;
 		}
 		// Sends the claim only when enough stars are earned and the chest was not claimed already.
-		if (!CData.duplicate.CheckGetRewardStarIsEnough(num, this.m_index + 1))
+		if (!CData.duplicate.CheckGetRewardStarIsEnough(nChapterID, this.m_index + 1))
 		{
 			return;
 		}
-		if (CData.duplicate.CheckDuplicateGetReward(num, this.m_index))
+		if (CData.duplicate.CheckDuplicateGetReward(nChapterID, this.m_index))
 		{
 			return;
 		}
-		CData.duplicate.GetDuplicateChapterReward(num, (byte)(this.m_index + 1));
+		CData.duplicate.GetDuplicateChapterReward(nChapterID, (byte)(this.m_index + 1));
 	}
 
 	private void OnPressGetReward()
 	{
-		int num = CGlobalData.nCurrentNormalDuplicateChapterID;
+		int nChapterID = CGlobalData.nCurrentNormalDuplicateChapterID;
 		if (CGlobalData.nDuplicateModel == 1)
 		{
-			num = CGlobalData.nCurrentEssenceDuplicateChapterID;
+			nChapterID = CGlobalData.nCurrentEssenceDuplicateChapterID;
 		}
-		CAwardUnitConfig chapterReward = CConfig.Award.GetChapterReward(num, this.m_index + 1);
+		CAwardUnitConfig chapterReward = CConfig.Award.GetChapterReward(nChapterID, this.m_index + 1);
 		if (chapterReward != null)
 		{
 			CUIPanelContral.ShowBoxAwardTipsPanel(chapterReward, string.Empty);
@@ -146,24 +146,24 @@ public class UIDuplicateSubRewardBox : MonoBehaviour
 	/// </summary>
 	private void SetRewardStatus()
 	{
-		int num = CGlobalData.nCurrentNormalDuplicateChapterID;
-		int num2 = CData.duplicate.GetCurrentNormalMaxChapterID();
+		int nChapterID = CGlobalData.nCurrentNormalDuplicateChapterID;
+		int nMaxChapterID = CData.duplicate.GetCurrentNormalMaxChapterID();
 		if (CGlobalData.nDuplicateModel == 1)
 		{
-			num = CGlobalData.nCurrentEssenceDuplicateChapterID;
-			num2 = CData.duplicate.GetCurrentEssenceMaxChapterID();
+			nChapterID = CGlobalData.nCurrentEssenceDuplicateChapterID;
+			nMaxChapterID = CData.duplicate.GetCurrentEssenceMaxChapterID();
 		}
-		if (num2 >= num)
+		if (nMaxChapterID >= nChapterID)
 		{
-			if (CData.duplicate.CheckDuplicateGetReward(num, this.m_index))
+			if (CData.duplicate.CheckDuplicateGetReward(nChapterID, this.m_index))
 			{
 				this.SetGetStatus();
 			}
 			else
 			{
-				int num3 = CConfig.DuplicateInfo.GetDuplicateCountByChapter(num) * (this.m_index + 1);
-				int duplicateChapterStar = CData.duplicate.GetDuplicateChapterStar(num);
-				if (duplicateChapterStar >= num3)
+				int nNeedStar = CConfig.DuplicateInfo.GetDuplicateCountByChapter(nChapterID) * (this.m_index + 1);
+				int duplicateChapterStar = CData.duplicate.GetDuplicateChapterStar(nChapterID);
+				if (duplicateChapterStar >= nNeedStar)
 				{
 					this.SetCanGetStatus();
 				}
