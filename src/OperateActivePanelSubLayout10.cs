@@ -96,24 +96,24 @@ public class OperateActivePanelSubLayout10 : OperateActivePanelSubLayout
         list.Sort( SortAward );
         for ( int i = 0; i < list.Count; i++ )
         {
-            int num = 0;
+            int amount = 0;
             OperateActivePanelSubLayoutItem10 c = GetCell();
             if ( c != null )
             {
                 // Row i sits i * ITEM_HEIGHT below the template, e.g. the third row (i = 2) is 240
                 // units lower.
                 c.transform.localPosition = new Vector3( this.goAwardPrefab.transform.localPosition.x, this.goAwardPrefab.transform.localPosition.y - i * ITEM_HEIGHT, goAwardPrefab.transform.localPosition.z );
-                num = c.UpdateUI( data, config, list[i] );
+                amount = c.UpdateUI( data, config, list[i] );
                 // The divider line is hidden only on the last row.
                 c.showEndLine = (i < list.Count - 1);
             }
             if ( data.IsAward( list[i].data0 ) )
             {
-                yellowAmount += num;
+                yellowAmount += amount;
             }
             else
             {
-                greyAmount += num;
+                greyAmount += amount;
             }
         }
     }

@@ -722,14 +722,14 @@ public class TreasureFastCompositeCell : MonoBehaviour
     /// Restores the label gradient captured when the label was first found, unlike UpdateDisplay,
     /// which sets fixed colours.
     /// </summary>
-    private void SetGradeModel(bool flag)
+    private void SetGradeModel(bool isGray)
     {
         if (m_exButton != null)
         {
-            m_exButton.isGrayModel = flag;
+            m_exButton.isGrayModel = isGray;
         }
 
-        if (flag)
+        if (isGray)
         {
             m_labelQuality.gradientTop = CommonDefine.COL_FONT_GRAY;
             m_labelQuality.gradientBottom = CommonDefine.COL_FONT_GRAY;

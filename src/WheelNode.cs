@@ -77,9 +77,9 @@ public class WheelNode : MonoBehaviour
         else
         {
             this.m_canMove = false;
-            int num = this.m_count % 10;
-            this.m_wheel0.SetFinalStatus(num);
-            this.m_wheel1.SetFinalStatus(num);
+            int digit = this.m_count % 10;
+            this.m_wheel0.SetFinalStatus(digit);
+            this.m_wheel1.SetFinalStatus(digit);
             // Sent exactly once per stop. LotteryMoneyPanel waits for five of these.
             EventDispatcher.GameWorld.DispatchEvent("activityLotteryFinish", new object[0]);
         }

@@ -481,17 +481,17 @@ public class WorldMonsterMapPanel : MonoBehaviour
 
     void OnSelectFullEvent()
     {
-        bool nValue = m_checkClassifyFull.isSelect;
+        bool bSelected = m_checkClassifyFull.isSelect;
         // The "all" box pushes its state to all three class boxes.
-        m_checkClassify_1.isSelect = nValue;
-        m_checkClassify_2.isSelect = nValue;
-        m_checkClassify_3.isSelect = nValue;
+        m_checkClassify_1.isSelect = bSelected;
+        m_checkClassify_2.isSelect = bSelected;
+        m_checkClassify_3.isSelect = bSelected;
         UpdateMonsterList(true);
     }
 
     void OnSelectNormalEvent()
     {
-        bool nValue = m_checkClassify_1.isSelect;
+        bool bSelected = m_checkClassify_1.isSelect;
         // A class box sets "all" to true only when all three class boxes are ticked.
         m_checkClassifyFull.isSelect = IsSelectFull();
         UpdateMonsterList(true);
@@ -499,14 +499,14 @@ public class WorldMonsterMapPanel : MonoBehaviour
 
     void OnSelectEssenceEvent()
     {
-        bool nValue = m_checkClassify_2.isSelect;
+        bool bSelected = m_checkClassify_2.isSelect;
         m_checkClassifyFull.isSelect = IsSelectFull();
         UpdateMonsterList(true);
     }
 
     void OnSelectBossEvent()
     {
-        bool nValue = m_checkClassify_3.isSelect;
+        bool bSelected = m_checkClassify_3.isSelect;
         m_checkClassifyFull.isSelect = IsSelectFull();
         UpdateMonsterList(true);
     }

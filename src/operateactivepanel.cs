@@ -125,8 +125,8 @@ public class OperateActivePanel : MonoBehaviour
 
 		// Blur mode defers showing the panel until the activity query returns (via load-step
 		// events); otherwise the query is sent at once with no step tracking.
-		int bBlurMode = EventDispatcher.GetParamValue<int> (2, objs);
-		if (bBlurMode == 1)
+		int nBlurMode = EventDispatcher.GetParamValue<int> (2, objs);
+		if (nBlurMode == 1)
 			{
 			RegisterUILoadStepEvent ();
 			}
