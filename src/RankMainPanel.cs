@@ -525,7 +525,7 @@ public class RankMainPanel : MonoBehaviour
 
     void SyncRankDataList(int nRankType)
     {
-        CRankInfoUnitData rankInfoUnitData = CData.rankData.GetRankInfoByType((int)nRankType);
+        CRankInfoUnitData rankInfoUnitData = CData.rankData.GetRankInfoByType(nRankType);
 
         // No stored info for the type means no redraw at all, so the previous board stays on
         // screen.

@@ -86,7 +86,7 @@ public class RoleGrowUpPageTalentPanel : MonoBehaviour
                     else
                     {
                         // Talent ids encode type*1000+level. Type 12 at level 1 gives 12001.
-                        script.SetData((int)pair.Key * 1000 + 1, pair.Value);
+                        script.SetData(pair.Key * 1000 + 1, pair.Value);
                     }
                 }
             }
@@ -169,7 +169,7 @@ public class RoleGrowUpPageTalentPanel : MonoBehaviour
                 }
                 else
                 {
-                    script.SetData((int)pair.Key * 1000 + 1, pair.Value);
+                    script.SetData(pair.Key * 1000 + 1, pair.Value);
                 }
             }
         }

@@ -132,7 +132,7 @@ public class SignMonthChild : MonoBehaviour
 
                     CResManager.singleton.LoadItemUIRes(m_textureItem, pItemTypeConfig.nLookFace);
                     m_spriteItemQuality.gameObject.SetActive(true);
-                    m_spriteItemQuality.spriteName = Utils.GetItemQualityBackground((int)pItemTypeConfig.quality);
+                    m_spriteItemQuality.spriteName = Utils.GetItemQualityBackground(pItemTypeConfig.quality);
                     m_labItemNum.gameObject.SetActive(false);
                 }
                 else
@@ -142,7 +142,7 @@ public class SignMonthChild : MonoBehaviour
                     CResManager.singleton.LoadItemUIRes(m_textureItem, pItemTypeConfig.nLookFace);
 
                     m_spriteItemQuality.gameObject.SetActive(true);
-                    m_spriteItemQuality.spriteName = Utils.GetItemQualityBackground((int)pItemTypeConfig.quality);
+                    m_spriteItemQuality.spriteName = Utils.GetItemQualityBackground(pItemTypeConfig.quality);
 
                     m_labItemNum.gameObject.SetActive(true);
                     m_labItemNum.text = Utils.NumberToString(iCfgValue);
