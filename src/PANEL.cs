@@ -3,5 +3,5 @@
 /// </summary>
 public enum PANEL
 {
-	SIGN_PANEL = 1115,
+	SIGN_PANEL = CUIIDDefine.UI_SIGN_PANEL_ID,
 }

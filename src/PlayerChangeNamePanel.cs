@@ -123,7 +123,7 @@ public class PlayerChangeNamePanel : MonoBehaviour
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
         // LoadUIComplete is broadcast for every panel, so only the event for this panel's ID is
         // acted on.
-        if (6102 != nUIPanelID)
+        if (CUIIDDefine.UI_PLAYER_CHANGE_NAME != nUIPanelID)
         {
             return null;
         }
@@ -141,7 +141,7 @@ public class PlayerChangeNamePanel : MonoBehaviour
     {
         // This handler is not registered in Awake, so it runs only if it is hooked up elsewhere.
         int nUIPanelID = EventDispatcher.GetParamValue<int>(0, objs);
-        if (6102 != nUIPanelID)
+        if (CUIIDDefine.UI_PLAYER_CHANGE_NAME != nUIPanelID)
         {
             return null;
         }

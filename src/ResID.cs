@@ -3,5 +3,5 @@
 /// </summary>
 public enum ResID
 {
-	UI_RankPanlePanel = 1509,
+	UI_RankPanlePanel = CUIIDDefine.UI_RANK_PANEL,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum UIPageEnum
 {
-	PAGEGuildSubWarBattleField = 6212,
+	PAGEGuildSubWarBattleField = CUIIDDefine.UI_GUILD_WAR_SUB_BATTLE_FIELD_PANEL,
 }

@@ -4,6 +4,6 @@
 /// </summary>
 public enum UIPanelID
 {
-	ID_RedCloudExpedition = 6020,
+	ID_RedCloudExpedition = CUIIDDefine.UI_RED_CLOUD_MOUTAIN_PANEL,
 	ID_PopReward = 1,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum UI_Index
 {
-	UI_Index_FriendMain = 1508,
+	UI_Index_FriendMain = CUIIDDefine.UI_FRIEND_PANEL,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum UiID
 {
-	ID_equip_quality_upgrade = 1612,
+	ID_equip_quality_upgrade = CUIIDDefine.UI_EQUIP_UPGRADE_QUALITY_PANEL,
 }

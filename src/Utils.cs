@@ -1977,7 +1977,7 @@ public class Utils
                                 return false;
                             }
 
-                            CGlobalData.nowAutoOpenCityActionPanel = 1555;
+                            CGlobalData.nowAutoOpenCityActionPanel = CUIIDDefine.UI_CITY_PUB_PANEL;
                             CGlobalData.nowAutoOpenCityID = CData.cityInfo.nowPubInfo.nCityID;
                         }
                         break;
@@ -2021,13 +2021,13 @@ public class Utils
 
                             if (CData.cityInfo.nowTradeInfo.nGoodsID > 0)
                             {
-                                CGlobalData.nowAutoOpenCityActionPanel = 1552;
+                                CGlobalData.nowAutoOpenCityActionPanel = CUIIDDefine.UI_CITY_TRADE_PANEL;
 
                                 CGlobalData.nowAutoOpenCityID = CData.cityInfo.nowTradeInfo.nSaleCityID;
                             }
                             else
                             {
-                                CGlobalData.nowAutoOpenCityActionPanel = 1552;
+                                CGlobalData.nowAutoOpenCityActionPanel = CUIIDDefine.UI_CITY_TRADE_PANEL;
                                 CGlobalData.nowAutoOpenCityID = CData.cityInfo.nowTradeInfo.nBuyCityID;
                             }
                         }
@@ -2059,7 +2059,7 @@ public class Utils
                                 return false;
                             }
 
-                            CGlobalData.nowAutoOpenCityActionPanel = 1528;
+                            CGlobalData.nowAutoOpenCityActionPanel = CUIIDDefine.UI_MYSTERIOUS_STORE_PANEL;
                             CGlobalData.nowAutoOpenCityID = CData.shop.nMySteryShopCityID;
                         }
                         break;

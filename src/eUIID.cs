@@ -6,8 +6,8 @@ public static class eUIID
 {
 	public enum UTUIName
 	{
-		Privilage = 1632,
-		TitleTypeInfo = 1633,
-		TitleResult = 1631,
+		Privilage = CUIIDDefine.UI_TITLE_PRIVILAGE_PANEL,
+		TitleTypeInfo = CUIIDDefine.UI_TITLE_TYPE_INFO_PANEL,
+		TitleResult = CUIIDDefine.UI_TITLE_RESULE_PANEL,
 	}
 }

@@ -11,7 +11,7 @@ using Network;
 public class OperateActivePanel : MonoBehaviour
 {
 ///////////////////////////////////////////////////////////UILoadStep
-	private int 							nUIPanelID				= 1531;
+	private int 							nUIPanelID				= CUIIDDefine.UI_OPERATE_ACTIVE_PANEL;
 	private int 							nUILoadStepCur			= 0;
 	private int 							nUILoadStep				= 0;
 	private string							strQueryActiveInfoEvent	= string.Empty;
@@ -166,7 +166,7 @@ public class OperateActivePanel : MonoBehaviour
 	}
 	private void ClearUILoadStepEvent()
 	{
-		nUIPanelID				= 1531;
+		nUIPanelID				= CUIIDDefine.UI_OPERATE_ACTIVE_PANEL;
 		nUILoadStepCur			= 0;
 		nUILoadStep				= 0;
 		strQueryActiveInfoEvent	= string.Empty;
