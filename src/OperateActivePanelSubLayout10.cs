@@ -212,13 +212,13 @@ public class OperateActivePanelSubLayout10 : OperateActivePanelSubLayout
         CActiveUnitData data = this.m_data;
         if ( data != null )
         {
-            bool b1 = data.IsAward( award1.data0 );
-            bool b2 = data.IsAward( award2.data0 );
-            if ( b1 && !b2 )
+            bool bAward1 = data.IsAward( award1.data0 );
+            bool bAward2 = data.IsAward( award2.data0 );
+            if ( bAward1 && !bAward2 )
             {
                 return 1;
             }
-            else if ( !b1 && b2 )
+            else if ( !bAward1 && bAward2 )
             {
                 return -1;
             }

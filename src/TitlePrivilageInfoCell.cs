@@ -125,24 +125,24 @@ public class TitlePrivilageInfoCell : MonoBehaviour
                 // call.
                 if (nextCfg != null)
                 {
-                    bool bFlag1 = false;
-                    bool bFlag2 = false;
+                    bool bTitleReached = false;
+                    bool bConditionMet = false;
 
-                    bFlag1 = nextCfg.nUpgradeTitleID <= CData.playerInfo.nTitle;
+                    bTitleReached = nextCfg.nUpgradeTitleID <= CData.playerInfo.nTitle;
                     CPeerageUpgradeConditionUnitConfig conditionCfg
                         = CConfig.PeerageUpgradeCondition.GetConfigByID(nextCfg.nUpgradeReqTypeID);
                     if (conditionCfg != null)
                     {
-                        bFlag2 = Utils.CheckCondition(
+                        bConditionMet = Utils.CheckCondition(
                             conditionCfg.nType, conditionCfg.nAmount, conditionCfg.nCondition);
                     }
                     // Level 1 means activation: rank too low shows the lock and the rank needed,
                     // rank met but condition failed shows grey, both met shows activatable.
                     if (nextCfg.nLev == 1)
                     {
-                        if (bFlag1)
+                        if (bTitleReached)
                         {
-                            if (bFlag2)
+                            if (bConditionMet)
                             {
                                 Utils.SetActiveSafety(m_sprPrivilageStatus, true);
                                 m_sprPrivilageStatus.spriteName = "actFlag2";
@@ -173,7 +173,7 @@ public class TitlePrivilageInfoCell : MonoBehaviour
                         // For upgrades the flag shows only when both rank and condition are met;
                         // otherwise the level shows in normal colours.
                         Utils.SetActiveSafety(m_goLocked, false);
-                        if (bFlag1 && bFlag2)
+                        if (bTitleReached && bConditionMet)
                         {
                             Utils.SetActiveSafety(m_sprPrivilageStatus, true);
                             m_sprPrivilageStatus.spriteName = "actFlag5";

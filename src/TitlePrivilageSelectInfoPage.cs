@@ -104,10 +104,10 @@ public class TitlePrivilageSelectInfoPage : MonoBehaviour
                 // above stay hidden.
                 if (!bIsMaxLevel)//非满级状态，才需要激活和处理升级.
                 {
-                    bool bFlag1 = false;
-                    bool bFlag2 = false;
+                    bool bTitleReached = false;
+                    bool bConditionMet = false;
                     //特权激活.
-                    bFlag1 = nextCfg.nUpgradeTitleID <= CData.playerInfo.nTitle;
+                    bTitleReached = nextCfg.nUpgradeTitleID <= CData.playerInfo.nTitle;
                     string strTitleName 
                         = CConfig.PeerageType.GetPeerageNameByID(nextCfg.nUpgradeTitleID);
                     string strText1 = CConfig.CString.FormatStr(
@@ -115,7 +115,7 @@ public class TitlePrivilageSelectInfoPage : MonoBehaviour
 
                     //特权激活.
                     Utils.SetActiveSafety(m_labelConditionDesc1, true);
-                    if (bFlag1)
+                    if (bTitleReached)
                     {
                         m_labelConditionDesc1.text = Utils.FormatString("[a2ff00]", strText1);
                     }
@@ -131,7 +131,7 @@ public class TitlePrivilageSelectInfoPage : MonoBehaviour
                         = CConfig.PeerageUpgradeCondition.GetConfigByID(nextCfg.nUpgradeReqTypeID);
                     if (conditionCfg != null)
                     {
-                        bFlag2 = Utils.CheckCondition(
+                        bConditionMet = Utils.CheckCondition(
                             conditionCfg.nType, conditionCfg.nAmount, conditionCfg.nCondition);
 
                         // Current and needed amounts come from the same condition fields as the
@@ -162,9 +162,9 @@ public class TitlePrivilageSelectInfoPage : MonoBehaviour
                     {
                         Utils.SetActiveSafety(m_btnActive, true);
                         Utils.SetActiveSafety(m_btnUpgrade, false);
-                        if (bFlag1)
+                        if (bTitleReached)
                         {
-                            if (bFlag2)
+                            if (bConditionMet)
                             {
                                 m_btnActive.isGrayModel = false;
                             }
@@ -367,31 +367,31 @@ public class TitlePrivilageSelectInfoPage : MonoBehaviour
 
         if (nextCfg != null)
         {
-            bool bFlag1 = false;
-            bool bFlag2 = false;
+            bool bTitleReached = false;
+            bool bConditionMet = false;
 
-            bFlag1 = nextCfg.nUpgradeTitleID <= CData.playerInfo.nTitle;
+            bTitleReached = nextCfg.nUpgradeTitleID <= CData.playerInfo.nTitle;
             CPeerageUpgradeConditionUnitConfig conditionCfg
                 = CConfig.PeerageUpgradeCondition.GetConfigByID(nextCfg.nUpgradeReqTypeID);
             if (conditionCfg != null)
             {
-                bFlag2 = Utils.CheckCondition(
+                bConditionMet = Utils.CheckCondition(
                     conditionCfg.nType, conditionCfg.nAmount, conditionCfg.nCondition);
             }
             // Both the rank and the condition must hold; when both fail the rank message wins.
-            if (bFlag1 && bFlag2)
+            if (bTitleReached && bConditionMet)
             {
                 CData.playerInfo.UpgradePrivilage(nextCfg.nID);
             }
             else
             {
-                if (!bFlag1)
+                if (!bTitleReached)
                 {
                     CUIPanelContral.ShowTipByKey(
                         "title_privilage_title_not_enough",
                         CConfig.PeerageType.GetPeerageNameByID(nextCfg.nUpgradeTitleID));
                 }
-                else if (!bFlag2)
+                else if (!bConditionMet)
                 {
                     CUIPanelContral.ShowTipByKey("title_privilage_condition_not_enough");
                 }
