@@ -180,9 +180,9 @@ public class RoleGrowUpPageEquipmentInfoPanel: MonoBehaviour
                 if (tempItemData.IsNeedBreach())
                 {
                     m_btnArtifactBreach.gameObject.SetActive(true);
-                    bool bFlag = tempItemData.IsCanBreach();        
+                    bool bCanBreach = tempItemData.IsCanBreach();        
                     bool bSweepFlag = tempItemData.IsHasSweepBreachMaterals();
-                    if(bFlag || bSweepFlag)
+                    if(bCanBreach || bSweepFlag)
                     {
                         m_goArtifactBreachFlag.SetActive(true);
                     }
