@@ -85,7 +85,7 @@ public class OperateActiveRushShopDayItem : MonoBehaviour
         if (config.nTimeType == 2)
         {
             CActivityTypeUnitConfig LastConfig = CConfig.ActivityType.GetRushShopLastConfig(m_config.nActivityType, m_config.nData);
-            if (LastConfig != null && (object)LastConfig != (object)config)
+            if (LastConfig != null && LastConfig != config)
             {
                 DateTime lastTime = Utils.FormatDateTime(LastConfig.nStartDay.ToString(), "yyyyMMdd");
                 DateTime nowTime = Utils.FormatDateTime(m_config.nStartDay.ToString(), "yyyyMMdd");
