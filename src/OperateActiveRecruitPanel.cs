@@ -304,7 +304,7 @@ public class OperateActiveRecruitPanel : OperateActivePanelSubLayout
         Transform trSVCBg = scrollView.panel.cachedTransform;
         // The centre is converted into panel-local space so it compares directly with the rows'
         // localPosition.
-        Vector3 scrollViewClickCenterLocal = (Vector3)trSVCBg.InverseTransformPoint(scrollViewClickCenter);
+        Vector3 scrollViewClickCenterLocal = trSVCBg.InverseTransformPoint(scrollViewClickCenter);
 
         // 前面无部分
         int nLeftInvisibleWidth = -nVisibleViewHeight / 2;
