@@ -72,7 +72,7 @@ public class MinRevengePanelSubInfoCell : MonoBehaviour {
             }
             // Elapsed time is server time minus fight time, cast to int; for example 1000 minus
             // 400 gives 600.
-            m_txtTime.text = Utils.FormatPassTime((int)(CData.playerInfo.nServerTime - revengeData.nFightTime), 7);
+            m_txtTime.text = Utils.FormatPassTime(CData.playerInfo.nServerTime - revengeData.nFightTime, 7);
         }
     }
 }

@@ -198,7 +198,7 @@ public class OtherPlayerSubDetailInfoPanel : MonoBehaviour
 				// The transfer factors are per mille and the result is truncated by integer
 				// division. For example, physical 500 × 1200 plus magic 300 × 800 gives 840000,
 				// and 840000 / 1000 = 840.
-				int nFirstNormalAttackNumber = (int)((st.nPhysicalAttack * unitCfg.nPowerTranferFactor + st.nMagicAttack * unitCfg.nIntelligenceTranferFactor) / 1000);
+				int nFirstNormalAttackNumber = (st.nPhysicalAttack * unitCfg.nPowerTranferFactor + st.nMagicAttack * unitCfg.nIntelligenceTranferFactor) / 1000;
 				
 				m_labelAptitude.text = string.Empty;
 

@@ -341,7 +341,7 @@ public class RoleGrowUpMainPanel : MonoBehaviour {
         // Locked features show the unlock tip and leave the current page unchanged.
         if (!CData.playerInfo.IsFunOpen(EFuncitonOpenType.enRole_UpgradeStar))
         {
-            CUIPanelContral.ShowFunOpenTipPanel((int)EFuncitonOpenType.enRole_UpgradeStar);
+            CUIPanelContral.ShowFunOpenTipPanel(EFuncitonOpenType.enRole_UpgradeStar);
             return;
         }
 
@@ -365,7 +365,7 @@ public class RoleGrowUpMainPanel : MonoBehaviour {
     {
         if (!CData.playerInfo.IsFunOpen(EFuncitonOpenType.enRole_Telent))
         {
-            CUIPanelContral.ShowFunOpenTipPanel((int)EFuncitonOpenType.enRole_Telent);
+            CUIPanelContral.ShowFunOpenTipPanel(EFuncitonOpenType.enRole_Telent);
             return;
         }
 

@@ -174,7 +174,7 @@ public class RoleUpgradeRankSuccessPanel : MonoBehaviour
         UIAttribLineCell cell = null;
         if (m_attList.Count > nowIndex)
         {
-            cell = m_attList[nowIndex] as UIAttribLineCell;
+            cell = m_attList[nowIndex];
         }
         else
         {

@@ -155,7 +155,7 @@ public class TreasureActiveDuplicateButton : MonoBehaviour
     {
         if (saveConfig != null)
         {
-            List<CAwardUnitConfig> awardConfigList = CConfig.Award.GetAwardByTypeID((Int32)EAwardType.TreasureActiveMap);
+            List<CAwardUnitConfig> awardConfigList = CConfig.Award.GetAwardByTypeID(EAwardType.TreasureActiveMap);
             for (Int32 i = 0; i < awardConfigList.Count; ++i)
             {
                 if (awardConfigList[i].data1 == saveConfig.nID)

@@ -183,7 +183,7 @@ public class TreasureActiveDuplicateInfo : MonoBehaviour
     {
         if (saveConfig != null)
         {
-            List<CAwardUnitConfig> awardConfigList = CConfig.Award.GetAwardByTypeID((Int32)EAwardType.TreasureActiveMap);
+            List<CAwardUnitConfig> awardConfigList = CConfig.Award.GetAwardByTypeID(EAwardType.TreasureActiveMap);
             for (Int32 i = 0; i < awardConfigList.Count; ++i)
             {
                 // As in the list row, every award entry is checked, including the first (i == 0).

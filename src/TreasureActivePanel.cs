@@ -406,7 +406,7 @@ public class TreasureActivePanel : MonoBehaviour
         CDuplicateTypeUnitConfig DupConfig = CConfig.DuplicateType.GetDuplicateTypeByID(CData.duplicate.treasureActiveOldMaxDuplicateID);
         if (DupConfig != null)
         {
-            List<CAwardUnitConfig> lstConfig = CConfig.Award.GetAwardByTypeID((int)EAwardType.EAwardType_TreasureActiveStep);
+            List<CAwardUnitConfig> lstConfig = CConfig.Award.GetAwardByTypeID(EAwardType.EAwardType_TreasureActiveStep);
             for (int i = 0; i < lstConfig.Count; ++i)
             {
                 CDuplicateTypeUnitConfig awardDupConfig = CConfig.DuplicateType.GetDuplicateTypeByID(lstConfig[i].data0);

@@ -1889,7 +1889,7 @@ public class Utils
                         {
                             // The tip shows the required stage as the chapter modulo 100, a dash,
                             // then the index. For example, chapter 1003 at index 5 shows "3-5".
-                            string duplicateIndex = ((int)(durationConfig.ChapterID % 100)).ToString() + "-" + durationConfig.nDuplicateIndex.ToString();
+                            string duplicateIndex = (durationConfig.ChapterID % 100).ToString() + "-" + durationConfig.nDuplicateIndex.ToString();
                             CUIPanelContral.ShowTipByKey("tips_duplicate_need", duplicateIndex);
                             return false;
                         }
@@ -1919,7 +1919,7 @@ public class Utils
                         }
                         if (!CheckDuplicateProcess(nDropParam, CData.duplicate.GetEssenceMaxDuplicateID()))
                         {
-                            string duplicateIndex = ((int)(durationConfig.ChapterID % 100)).ToString() + "-" + durationConfig.nDuplicateIndex.ToString();
+                            string duplicateIndex = (durationConfig.ChapterID % 100).ToString() + "-" + durationConfig.nDuplicateIndex.ToString();
                             CUIPanelContral.ShowTipByKey("tips_duplicate_need", duplicateIndex);
                             return false;
                         }

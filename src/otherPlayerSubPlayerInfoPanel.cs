@@ -224,7 +224,7 @@ public class OtherPlayerSubPlayerInfoPanel : MonoBehaviour
             }
             else
             {
-                m_labelCorpName.text = CConfig.CString.GetStr("comm_key_no") as string;
+                m_labelCorpName.text = CConfig.CString.GetStr("comm_key_no");
             }
 
             // Slots past the other player's hero count are cleared to zeros so a shorter list does
