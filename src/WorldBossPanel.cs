@@ -5,11 +5,11 @@ public class WorldBossAwardChild : UnityEngine.MonoBehaviour {
     public WorldBossAwardChild() {
     }
     private void Awake() {
-        this.m_labelRank = ((UnityEngine.Component)this.transform.FindChild("RankLabel")).GetComponent<UILabel>();
+        this.m_labelRank = this.transform.FindChild("RankLabel").GetComponent<UILabel>();
         // The prefab must contain CommonAward0..CommonAward3, or FindChild returns null and this
         // throws.
         for (int index = 0; index < this.iConstShowMaxAwardCount; index++) {
-            this.m_listCommonAward.Add(((UnityEngine.Component)this.transform.FindChild("CommonAward" + index.ToString())).GetComponent<CommonAward>());
+            this.m_listCommonAward.Add(this.transform.FindChild("CommonAward" + index.ToString()).GetComponent<CommonAward>());
         }
     }
     private void OnDestroy() {
@@ -43,7 +43,7 @@ public class WorldBossAwardChild : UnityEngine.MonoBehaviour {
             if (awardList != null && index < awardList.Count) {
                 this.m_listCommonAward[index].InitAward(awardList[index].awardTypeID, awardList[index].awardValue, false, false, false);
             } else {
-                ((UnityEngine.Component)this.m_listCommonAward[index]).gameObject.SetActive(false);
+                this.m_listCommonAward[index].gameObject.SetActive(false);
             }
         }
     }
@@ -56,10 +56,10 @@ public class WorldBossAwardPanel : UnityEngine.MonoBehaviour {
     private void Awake() {
         // The child template is kept inactive and only cloned. Clones are activated when they are
         // added.
-        this.m_goChild = ((UnityEngine.Component)this.transform.FindChild("BG/WorldBossAwardChild")).gameObject;
-        this.m_goParent = ((UnityEngine.Component)this.transform.FindChild("BG/ScrollView")).gameObject;
-        UIEventListener.Get(((UnityEngine.Component)this.transform.FindChild("MaskSprite")).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickMask);
-        UIEventListener.Get(((UnityEngine.Component)this.transform.FindChild("BtnReturn")).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickMask);
+        this.m_goChild = this.transform.FindChild("BG/WorldBossAwardChild").gameObject;
+        this.m_goParent = this.transform.FindChild("BG/ScrollView").gameObject;
+        UIEventListener.Get(this.transform.FindChild("MaskSprite").gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickMask);
+        UIEventListener.Get(this.transform.FindChild("BtnReturn").gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickMask);
         this.m_goChild.SetActive(false);
     }
     private void OnDestroy() {
@@ -169,33 +169,33 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
         // The rank rows must exist as Rank0..Rank10 in the prefab, and each needs RankLabel,
         // NameLabel and DamageLabel children.
         for (int index = 0; index < 11; index++) {
-            this.m_listRankGo[index] = ((UnityEngine.Component)this.transform.FindChild("Rank/Rank" + index.ToString())).gameObject;
-            this.m_listRankNum[index] = ((UnityEngine.Component)this.transform.FindChild("Rank/Rank" + index.ToString() + "/RankLabel")).GetComponent<UILabel>();
-            this.m_listRankName[index] = ((UnityEngine.Component)this.transform.FindChild("Rank/Rank" + index.ToString() + "/NameLabel")).GetComponent<UILabel>();
-            this.m_listRankDamage[index] = ((UnityEngine.Component)this.transform.FindChild("Rank/Rank" + index.ToString() + "/DamageLabel")).GetComponent<UILabel>();
+            this.m_listRankGo[index] = this.transform.FindChild("Rank/Rank" + index.ToString()).gameObject;
+            this.m_listRankNum[index] = this.transform.FindChild("Rank/Rank" + index.ToString() + "/RankLabel").GetComponent<UILabel>();
+            this.m_listRankName[index] = this.transform.FindChild("Rank/Rank" + index.ToString() + "/NameLabel").GetComponent<UILabel>();
+            this.m_listRankDamage[index] = this.transform.FindChild("Rank/Rank" + index.ToString() + "/DamageLabel").GetComponent<UILabel>();
             this.m_listRankGo[index].SetActive(false);
         }
-        this.m_exdragbtnFight = ((UnityEngine.Component)this.transform.FindChild("FightBtn")).GetComponent<ExDragButton>();
-        this.m_goNoRankTips = ((UnityEngine.Component)this.transform.FindChild("Rank/NoRankTipsLabel")).gameObject;
-        this.m_goNoMyRank = ((UnityEngine.Component)this.transform.FindChild("Rank/NoMyRank")).gameObject;
-        this.m_labelMyName = ((UnityEngine.Component)this.transform.FindChild("Rank/NoMyRank/NameLabel")).GetComponent<UILabel>();
+        this.m_exdragbtnFight = this.transform.FindChild("FightBtn").GetComponent<ExDragButton>();
+        this.m_goNoRankTips = this.transform.FindChild("Rank/NoRankTipsLabel").gameObject;
+        this.m_goNoMyRank = this.transform.FindChild("Rank/NoMyRank").gameObject;
+        this.m_labelMyName = this.transform.FindChild("Rank/NoMyRank/NameLabel").GetComponent<UILabel>();
         UnityEngine.Transform transform = this.transform.FindChild("PanelInfo");
-        this.m_exdragbtnNormalInspire = ((UnityEngine.Component)transform.FindChild("NormalInspireBtn")).GetComponent<ExDragButton>();
-        this.m_exdragbtnSpecialInspire = ((UnityEngine.Component)transform.FindChild("SpecialInspireBtn")).GetComponent<ExDragButton>();
-        this.m_labelInsprieNum = ((UnityEngine.Component)transform.FindChild("LabelInsprieNum")).GetComponent<UILabel>();
-        this.m_twalphaDamage = ((UnityEngine.Component)transform.FindChild("Damage/DamageLabel")).GetComponent<TweenAlpha>();
-        this.m_goDecorateSprite = ((UnityEngine.Component)transform.FindChild("DecorateSprite")).gameObject;
-        this.m_goDeath = ((UnityEngine.Component)transform.transform.FindChild("DeathSprite")).gameObject;
-        this.m_labDieDesc = ((UnityEngine.Component)this.m_goDeath.transform.FindChild("Label")).GetComponent<UILabel>();
+        this.m_exdragbtnNormalInspire = transform.FindChild("NormalInspireBtn").GetComponent<ExDragButton>();
+        this.m_exdragbtnSpecialInspire = transform.FindChild("SpecialInspireBtn").GetComponent<ExDragButton>();
+        this.m_labelInsprieNum = transform.FindChild("LabelInsprieNum").GetComponent<UILabel>();
+        this.m_twalphaDamage = transform.FindChild("Damage/DamageLabel").GetComponent<TweenAlpha>();
+        this.m_goDecorateSprite = transform.FindChild("DecorateSprite").gameObject;
+        this.m_goDeath = transform.transform.FindChild("DeathSprite").gameObject;
+        this.m_labDieDesc = this.m_goDeath.transform.FindChild("Label").GetComponent<UILabel>();
         if (null != this.m_labDieDesc) {
             this.m_labDieDesc.text = CConfig.CString.FormatStr("boss_die_desc", new object[0]);
         }
-        UIEventListener.Get(((UnityEngine.Component)this.transform.FindChild("PanelInfo/AwardBtn")).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickAwardBtn);
-        UIEventListener.Get(((UnityEngine.Component)this.transform.FindChild("BtnReturn")).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickReturnBtn);
-        UIEventListener.Get(((UnityEngine.Component)this.m_exdragbtnClearTime).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickClearCDTimeBtn);
-        UIEventListener.Get(((UnityEngine.Component)this.m_exdragbtnFight).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickFightBtn);
-        UIEventListener.Get(((UnityEngine.Component)this.m_exdragbtnNormalInspire).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickNormalInspireBtn);
-        UIEventListener.Get(((UnityEngine.Component)this.m_exdragbtnSpecialInspire).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickSpecialInspireBtn);
+        UIEventListener.Get(this.transform.FindChild("PanelInfo/AwardBtn").gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickAwardBtn);
+        UIEventListener.Get(this.transform.FindChild("BtnReturn").gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickReturnBtn);
+        UIEventListener.Get(this.m_exdragbtnClearTime.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickClearCDTimeBtn);
+        UIEventListener.Get(this.m_exdragbtnFight.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickFightBtn);
+        UIEventListener.Get(this.m_exdragbtnNormalInspire.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickNormalInspireBtn);
+        UIEventListener.Get(this.m_exdragbtnSpecialInspire.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickSpecialInspireBtn);
         // Every event registered here must have a matching UnRegist in OnDestroy so that callbacks
         // do not reach a destroyed panel.
         EventDispatcher.GameWorld.Regist("LoadUIComplete", new MyEventHandler(this.OnLoadUIComplete));
@@ -211,7 +211,7 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
         // The damage label stays hidden until the first positive damage, and m_bFirst marks that
         // no life reading exists yet.
         this.m_sliderProgress.value = 0f;
-        ((UnityEngine.Component)this.m_labelDamage).gameObject.SetActive(false);
+        this.m_labelDamage.gameObject.SetActive(false);
         this.m_iWorldBossLastTurnLife = 0;
         this.m_iCDTimeTimeStamp = 0;
         this.m_bFirst = true;
@@ -352,7 +352,7 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
             } else {
                 this.Invoke("WorldBossEveryTurn", CStageDefine.UI_BOSS_CHECK_LIST_TIME);
             }
-            ((UnityEngine.Component)this.m_labelDamagePercent).gameObject.SetActive(true);
+            this.m_labelDamagePercent.gameObject.SetActive(true);
             this.m_labelDamagePercent.text = fLife.ToString() + "%";
             int iDamage = 0;
             // The first reply after the panel opens has no previous reading. The whole loss from
@@ -370,18 +370,18 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
             // A zero or negative change shows nothing, so repeated identical readings do not pop a
             // "-0" label.
             if (iDamage > 0) {
-                ((UnityEngine.Component)this.m_labelDamage).transform.localPosition = this.m_vecDamageLabelInitPosition;
-                ((UnityEngine.Component)this.m_labelDamage).gameObject.SetActive(true);
+                this.m_labelDamage.transform.localPosition = this.m_vecDamageLabelInitPosition;
+                this.m_labelDamage.gameObject.SetActive(true);
                 this.m_labelDamage.text = "-" + iDamage.ToString();
-                TweenPosition.Begin(((UnityEngine.Component)this.m_labelDamage).gameObject, 1f, this.m_vecDamageLabelAfterPosition);
+                TweenPosition.Begin(this.m_labelDamage.gameObject, 1f, this.m_vecDamageLabelAfterPosition);
                 // The label moves for 1 s but fades over 1.6 s, so it finishes moving before it is
                 // fully gone.
                 this.m_twalphaDamage.duration = m_fConstLifeDisappearTime;
                 this.m_twalphaDamage.PlayForward();
             }
-            ((UnityEngine.Component)this.m_exdragbtnSpecialInspire).gameObject.SetActive(true);
-            ((UnityEngine.Component)this.m_labelInsprieCost).gameObject.SetActive(true);
-            ((UnityEngine.Component)this.m_labelInsprieNum).gameObject.SetActive(true);
+            this.m_exdragbtnSpecialInspire.gameObject.SetActive(true);
+            this.m_labelInsprieCost.gameObject.SetActive(true);
+            this.m_labelInsprieNum.gameObject.SetActive(true);
             this.m_goDecorateSprite.SetActive(true);
             this.m_goDeath.SetActive(false);
         } else {
@@ -475,7 +475,7 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
     private void OnTweenFinish() {
         // The alpha tween is rewound so the next PlayForward starts fully visible again.
         this.m_twalphaDamage.ResetToBeginning();
-        ((UnityEngine.Component)this.m_labelDamage).gameObject.SetActive(false);
+        this.m_labelDamage.gameObject.SetActive(false);
     }
     private object UpdateWordlBossCDTime(params object[] objs) {
         this.m_iCDTime = CData.duplicate.GetWorldBossCDTime();
@@ -552,14 +552,14 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
         this.m_exdragbtnNormalInspire.isGrayModel = true;
         this.m_exdragbtnSpecialInspire.isGrayModel = true;
         this.m_exdragbtnFight.isGrayModel = true;
-        ((UnityEngine.Component)this.m_labelDamage).gameObject.SetActive(false);
+        this.m_labelDamage.gameObject.SetActive(false);
         this.m_sliderProgress.value = 0f;
         this.m_goCoolTime.SetActive(false);
-        ((UnityEngine.Component)this.m_labelDamagePercent).gameObject.SetActive(true);
+        this.m_labelDamagePercent.gameObject.SetActive(true);
         this.m_labelDamagePercent.text = string.Empty;
-        ((UnityEngine.Component)this.m_exdragbtnSpecialInspire).gameObject.SetActive(false);
-        ((UnityEngine.Component)this.m_labelInsprieCost).gameObject.SetActive(false);
-        ((UnityEngine.Component)this.m_labelInsprieNum).gameObject.SetActive(false);
+        this.m_exdragbtnSpecialInspire.gameObject.SetActive(false);
+        this.m_labelInsprieCost.gameObject.SetActive(false);
+        this.m_labelInsprieNum.gameObject.SetActive(false);
         this.m_goDecorateSprite.SetActive(false);
         this.m_goDeath.SetActive(true);
     }
