@@ -76,17 +76,17 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 			// Row i of dots belongs to marker i; SetStep looks rows up by that same index.
 			GameObject goStepRow = NGUITools.AddChild(goStepList);
 			goStepRow.name = "Step_" + i;
-			List<UISprite> list = new List<UISprite>();
+			List<UISprite> lstStep = new List<UISprite>();
 			for (int j = 0; j < 10; j++)
 			{
 				UISprite sprStep = NGUITools.AddChild(goStepRow, goStepCell).GetComponent<UISprite>();
 				if (sprStep != null)
 				{
 					sprStep.name = "Step" + j;
-					list.Add(sprStep);
+					lstStep.Add(sprStep);
 				}
 			}
-			this.m_dicStep.Add(i, list);
+			this.m_dicStep.Add(i, lstStep);
 		}
 		this.m_nActionPointIndex = 0;
 		this.m_nActionCurrentStepIndex = 0;
@@ -168,14 +168,14 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 	/// </summary>
 	public void SetDuplicatePointInfo()
 	{
-		List<CDuplicateTypeUnitConfig> list = new List<CDuplicateTypeUnitConfig>();
+		List<CDuplicateTypeUnitConfig> lstDuplicate = new List<CDuplicateTypeUnitConfig>();
 		if (CGlobalData.nDuplicateModel == 0)
 		{
-			list = CConfig.DuplicateType.GetNormalChapterDuplicateList(CGlobalData.nCurrentNormalDuplicateChapterID);
+			lstDuplicate = CConfig.DuplicateType.GetNormalChapterDuplicateList(CGlobalData.nCurrentNormalDuplicateChapterID);
 		}
 		if (CGlobalData.nDuplicateModel == 1)
 		{
-			list = CConfig.DuplicateType.GetEssenseChapterDuplicateList(CGlobalData.nCurrentEssenceDuplicateChapterID);
+			lstDuplicate = CConfig.DuplicateType.GetEssenseChapterDuplicateList(CGlobalData.nCurrentEssenceDuplicateChapterID);
 			CData.playerInfo.QueryFunUsersInfo();
 		}
 		// The progress step of the active mode; stages with a higher id get dimmed path dots.
@@ -190,13 +190,13 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 		}
 		for (int i = 0; i < this.m_pointList.Count; i++)
 		{
-			if (i < list.Count)
+			if (i < lstDuplicate.Count)
 			{
 				Utils.SetActiveSafety<UIDuplicateSubDuplicatePoint>(this.m_pointList[i], true);
 				// Clears the labels before InitPoint so a stage without config info shows no
 				// leftover text from a reused marker.
 				this.m_pointList[i].ClearDisplay();
-				CDuplicateTypeUnitConfig cDuplicateTypeUnitConfig = list[i];
+				CDuplicateTypeUnitConfig cDuplicateTypeUnitConfig = lstDuplicate[i];
 				if (cDuplicateTypeUnitConfig != null)
 				{
 					CDuplicateInfoUnitConfig duplicateInfoByID = CConfig.DuplicateInfo.GetDuplicateInfoByID(cDuplicateTypeUnitConfig.nID);
@@ -227,11 +227,11 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 		{
 			Utils.SetActiveSafety<UIDuplicateSubDuplicatePoint>(this.m_pointList[i], false);
 		}
-		foreach (KeyValuePair<int, List<UISprite>> current in this.m_dicStep)
+		foreach (KeyValuePair<int, List<UISprite>> pair in this.m_dicStep)
 		{
-			for (int j = 0; j < current.Value.Count; j++)
+			for (int j = 0; j < pair.Value.Count; j++)
 			{
-				Utils.SetActiveSafety<UISprite>(current.Value[j], false);
+				Utils.SetActiveSafety<UISprite>(pair.Value[j], false);
 			}
 		}
 	}
@@ -246,22 +246,22 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 		{
 			return;
 		}
-		List<UISprite> list = this.m_dicStep[nIndex];
-		if (list == null)
+		List<UISprite> lstStep = this.m_dicStep[nIndex];
+		if (lstStep == null)
 		{
 			return;
 		}
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < lstStep.Count; i++)
 		{
 			if (i < listVec.Count)
 			{
-				Utils.SetActiveSafety<UISprite>(list[i], true);
-				list[i].transform.localPosition = listVec[i];
-				list[i].color = (isGrayModel ? Color.black : Color.white);
+				Utils.SetActiveSafety<UISprite>(lstStep[i], true);
+				lstStep[i].transform.localPosition = listVec[i];
+				lstStep[i].color = (isGrayModel ? Color.black : Color.white);
 			}
 			else
 			{
-				Utils.SetActiveSafety<UISprite>(list[i], false);
+				Utils.SetActiveSafety<UISprite>(lstStep[i], false);
 			}
 		}
 	}
@@ -272,14 +272,14 @@ public class UIDuplicateSubCapterMapInfo : MonoBehaviour
 		{
 			return;
 		}
-		List<UISprite> list = this.m_dicStep[nIndex];
-		if (list == null)
+		List<UISprite> lstStep = this.m_dicStep[nIndex];
+		if (lstStep == null)
 		{
 			return;
 		}
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < lstStep.Count; i++)
 		{
-			list[i].color = (isGrayModel ? Color.black : Color.white);
+			lstStep[i].color = (isGrayModel ? Color.black : Color.white);
 		}
 	}
 
