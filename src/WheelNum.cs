@@ -39,16 +39,16 @@ public class WheelNum : MonoBehaviour
     /// </summary>
     public void SetPos(int speed)
     {
-        Vector3 a = this.m_wheel.localPosition + new Vector3(0f, (float)(-(float)speed));
-        if (a.y < -110f)
+        Vector3 pos = this.m_wheel.localPosition + new Vector3(0f, (float)(-(float)speed));
+        if (pos.y < -110f)
         {
             this.m_currNum = (this.m_currNum + 2) % 10;
             this.m_num.spriteName = this.m_currNum.ToString();
-            this.m_wheel.localPosition = new Vector3(a.x, 110f);
+            this.m_wheel.localPosition = new Vector3(pos.x, 110f);
         }
         else
         {
-            this.m_wheel.localPosition = a;
+            this.m_wheel.localPosition = pos;
         }
     }
 
@@ -60,14 +60,14 @@ public class WheelNum : MonoBehaviour
         if (this.m_index == 0)
         {
             this.m_num.spriteName = num.ToString();
-            Vector3 a = this.m_wheel.localPosition;
-            this.m_wheel.localPosition = new Vector3(a.x, 0f);
+            Vector3 pos = this.m_wheel.localPosition;
+            this.m_wheel.localPosition = new Vector3(pos.x, 0f);
         }
         else
         {
             this.m_num.spriteName = (num + 1).ToString();
-            Vector3 a = this.m_wheel.localPosition;
-            this.m_wheel.localPosition = new Vector3(a.x, 110f);
+            Vector3 pos = this.m_wheel.localPosition;
+            this.m_wheel.localPosition = new Vector3(pos.x, 110f);
         }
     }
 }
