@@ -130,8 +130,8 @@ public class NewbieGuidePanel : MonoBehaviour {
     }
 
     object OnLoadUIComplete(params object[] objs) {
-        int nUIType = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nUIType == CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID) {
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_NEWBIE_GUIDE_PANEL_ID) {
             CNewbieGuideManager.singleton.CheckAndShowNewbieGuideWidget();
         }
         return null;
