@@ -535,7 +535,7 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 			else if ( CData.social.IsInWorldMap() )
 			{
 				// Map id 1000 is the map entered when the player was on the world map.
-				CData.social.EnterMap(1000, 0);
+				CData.social.EnterMap(CSocialData.DEFAULT_WORLD_MAP_ID, 0);
 			}
 			else if ( CData.social.IsInGuildWarMap() )
 			{

@@ -261,7 +261,7 @@ public class CSceneManager : Singleton<CSceneManager>
         // When no current map is known (ID 0), the code falls back to map 1000.
         if (nMapID == 0)
         {
-            nMapID = 1000;
+            nMapID = CSocialData.DEFAULT_WORLD_MAP_ID;
         }
         int nSceneID = CConfig.Map.GetSceneIDByMapID(nMapID);
         LoadSocialScene(nSceneID);

@@ -67,7 +67,7 @@ public class CSocialActivityMonster : CStageAnimator
             m_lastUpdateTime = Time.time;
 
             //副本中不刷怪
-            if (CData.social.GetCurrentMapID() == 1000
+            if (CData.social.GetCurrentMapID() == CSocialData.DEFAULT_WORLD_MAP_ID
                 && Singleton<CSceneManager>.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
             {
                 return;

@@ -41,7 +41,7 @@ public class CSocialFamilyResBossObject : CStageAnimator
         {
             m_lastUpdateTime = Time.time;
 
-            if (CData.social.GetCurrentMapID() == 1000
+            if (CData.social.GetCurrentMapID() == CSocialData.DEFAULT_WORLD_MAP_ID
                 && Singleton<CSceneManager>.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
             {
                 // Forced to true here, so after return the role must first leave the range before

@@ -1280,7 +1280,7 @@ public class CSocialStage : CStage
 			if (Mathf.Abs(posX) >= 0.1f || Mathf.Abs(posY) >= 0.1f)
 			{
 				// 非世界地图，禁止摇杆
-				if (CData.social.GetCurrentMapID() == 1000 && CSceneManager.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
+				if (CData.social.GetCurrentMapID() == CSocialData.DEFAULT_WORLD_MAP_ID && CSceneManager.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
 				{
 					return;
 				}

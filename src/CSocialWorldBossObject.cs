@@ -42,7 +42,7 @@ public class CSocialWorldBossObject : CStageAnimator {
 	        this.m_lastUpdateTime = UnityEngine.Time.time;
 	        // On map 1000 outside the world HUD, the state is held at "in", so returning to the
 	        // world HUD near the boss does not open the panel again.
-	        if (CData.social.GetCurrentMapID() == 1000 && Singleton<CSceneManager>.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
+	        if (CData.social.GetCurrentMapID() == CSocialData.DEFAULT_WORLD_MAP_ID && Singleton<CSceneManager>.singleton.GetHUDModelType() != CommonDefine.HUD_MODEL_TYPE.HUD_MODEL_TYPE_WORLD)
 	        {
 	            this.m_roleIn = true;
 	        }

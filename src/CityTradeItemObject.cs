@@ -247,7 +247,7 @@ public class CityTradeItemObject : MonoBehaviour
     {
         // The first task template of require type 1006 supplies the buy limit in nData11; the
         // remaining count is that limit minus buys already made this trade.
-        List<CTaskTemplateUnitConfig> templateConfig = CConfig.Task.GetTaskByRequireType(1006);
+        List<CTaskTemplateUnitConfig> templateConfig = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_TRADE);
         if (templateConfig.Count > 0)
         {
             CTaskTemplateUnitConfig config = templateConfig[0];

@@ -282,7 +282,7 @@ public class CityTradePanel : MonoBehaviour
                 m_labelBtnResetCost.text = nRefreshCost.ToString();
             }
             #region 剩余经商次数显示
-            List<CTaskTemplateUnitConfig> taskList = CConfig.Task.GetTaskByRequireType(1006);//取得剩余经商次数
+            List<CTaskTemplateUnitConfig> taskList = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_TRADE);//取得剩余经商次数
             if (taskList != null && taskList.Count > 0)
             {
                 int lastTimes = 0;

@@ -529,7 +529,7 @@ public class FamilyHUDMainPanel :MonoBehaviour
             return;
         }
         // Leaving the zone means entering map 1000.
-        CData.social.EnterMap(1000, 0);
+        CData.social.EnterMap(CSocialData.DEFAULT_WORLD_MAP_ID, 0);
     }
 
     private void OnClickBtnHelp(GameObject go)

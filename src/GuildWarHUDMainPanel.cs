@@ -222,6 +222,6 @@ public class GuildWarHUDMainPanel : MonoBehaviour
             return;
 
         // Leaves the war by entering map 1000.
-        CData.social.EnterMap(1000, 0);
+        CData.social.EnterMap(CSocialData.DEFAULT_WORLD_MAP_ID, 0);
     }
 }

@@ -181,6 +181,6 @@ public class GuildWarSubBattleOverPanel : MonoBehaviour
         }
 
         //回主城
-        CData.social.EnterMap(1000, 0);
+        CData.social.EnterMap(CSocialData.DEFAULT_WORLD_MAP_ID, 0);
     }
 }

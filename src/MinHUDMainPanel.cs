@@ -469,7 +469,7 @@ public class MinHUDMainPanel : MonoBehaviour
         // the map's nLinkID1, narrowed to short. On any other map type the button does nothing.
         if (null != currMapConfig && 2 == currMapConfig.nType)
         {
-            CData.social.EnterMap(1000, (short)currMapConfig.nLinkID1);
+            CData.social.EnterMap(CSocialData.DEFAULT_WORLD_MAP_ID, (short)currMapConfig.nLinkID1);
         }
     }
 
