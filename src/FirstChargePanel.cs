@@ -51,9 +51,9 @@ public class FirstChargePanel : MonoBehaviour
 
     private object OnLoadUIComplete(params object[] objs)
     {
-        int num = EventDispatcher.GetParamValue<int>(0, objs);
-        // Events are broadcast to every panel; 1119 is this panel's ID, and other IDs are ignored.
-        if (num != 1119)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        // Events are broadcast to every panel; IDs other than this panel's are ignored.
+        if (nPanelID != CUIIDDefine.UI_FIRST_CHARGE_PANEL_ID)
         {
             return null;
         }
@@ -63,8 +63,8 @@ public class FirstChargePanel : MonoBehaviour
 
     private object OnUpdateUI(params object[] objs)
     {
-        int num = EventDispatcher.GetParamValue<int>(0, objs);
-        if (num == 1119)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_FIRST_CHARGE_PANEL_ID)
         {
             this.UpdateUI();
             // The hero model is only re-shown on UpdateUIPanel, not on the first LoadUIComplete.
@@ -75,8 +75,8 @@ public class FirstChargePanel : MonoBehaviour
 
     private object OnShowUIEvent(params object[] objs)
     {
-        int num = EventDispatcher.GetParamValue<int>(0, objs);
-        if (num == 1119)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_FIRST_CHARGE_PANEL_ID)
         {
             this.ShowRoleModel();
         }

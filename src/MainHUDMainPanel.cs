@@ -1156,7 +1156,7 @@ public class MainHUDMainPanel : MonoBehaviour
         // both guide buttons.
         CGlobalData.needShowGuideDesc = false;
         HideShowGuideDesc();
-        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(1119));
+        RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_FIRST_CHARGE_PANEL_ID));
     }
 
     private void OnBtnGrowUpRoad()
@@ -1683,7 +1683,7 @@ public class MainHUDMainPanel : MonoBehaviour
                 s_bLoadAvatar = true;
             }
         }
-        else if (nUIPanelID == 1566)
+        else if (nUIPanelID == CUIIDDefine.UI_RECHANGE_PANEL)
         {
             HiddenPanel();
         }

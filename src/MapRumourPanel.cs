@@ -166,7 +166,7 @@ public class MapRumourPanel : MonoBehaviour
             if (allMapEvent[i] != null)
             {
                 CTaskTemplateUnitConfig taskByID = CConfig.Task.GetTaskByID(allMapEvent[i].nTaskTemplateID);
-                if (taskByID != null && taskByID.nRequireType == 0x3ee)
+                if (taskByID != null && taskByID.nRequireType == CTaskTemplateConfig.MAP_EVENT_TRADE)
                 {
                     this.m_subItemRunBusiness.SetData(allMapEvent[i].nTaskTemplateID);
                     bFound = true;

@@ -157,7 +157,7 @@ public class MidasPanel : MonoBehaviour
     {
         int uiId = EventDispatcher.GetParamValue<int>(0, objs);
         // The dispatcher raises this event for every UI load, and other ids are ignored.
-        if (uiId != 3002)
+        if (uiId != CUIIDDefine.UI_COIN_BUY_PANEL)
             return null;
 
         // The daily limit depends on the current VIP level. If no config unit matches, nMaxTimes

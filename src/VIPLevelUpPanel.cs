@@ -30,8 +30,8 @@ public class VIPLevelUpPanel : MonoBehaviour
 
     private object OnLoadUIComplete(params object[] objs)
     {
-        int nPathId = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nPathId == 6100)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_VIP_LEVEL_UP_PANEL)
         {
             UpdateUI();
         }

@@ -44,8 +44,8 @@ public class VIPMainPanel : MonoBehaviour
 
     private object OnLoadUICompleteEvent(params object[] objs)
     {
-        int nPathId = EventDispatcher.GetParamValue<int>(0, objs);
-        if (nPathId == 1510)
+        int nPanelID = EventDispatcher.GetParamValue<int>(0, objs);
+        if (nPanelID == CUIIDDefine.UI_VIP_MAIN_PANEL)
         {
             InitScreen();
         }

@@ -237,7 +237,7 @@ public class WorldBossPanel : UnityEngine.MonoBehaviour {
     private object OnLoadUIComplete(params object[] objs) {
         int nUIId = EventDispatcher.GetParamValue<int>(0, objs);
         // Several panels share these events, so anything not carrying this panel's id is ignored.
-        if (nUIId != 1116) {
+        if (nUIId != CUIIDDefine.UI_WORLD_BOSS_PANEL_ID) {
             return null;
         }
         // Status, buffs, ranking and cooldown are each queried here. Their replies arrive later
