@@ -12,7 +12,7 @@ namespace Network
         }
         public bool Create(byte ucOperate, int nTime=1)
         {
-            if (Init(1500) == false)
+            if (Init((short)MSGID_TYPE.MSG_MONEY_BUY) == false)
             {
                 return false;
             }
