@@ -240,8 +240,8 @@ public class MainHUDMainTopPanel : MonoBehaviour
         // While panel 1100 or 1120 is visible, stamina is always shown in place of the scene's HUD
         // mode.
         bool bShowSPPanel = CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_DUPLICATE_PANEL_ID);
-        bool bShowBagPanel = CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_DUPLICATE_INFO_PANEL_ID);
-        if (bShowSPPanel || bShowBagPanel)
+        bool bShowDuplicateInfoPanel = CUIManager.singleton.IsUIPanelVisiableByID(CUIIDDefine.UI_DUPLICATE_INFO_PANEL_ID);
+        if (bShowSPPanel || bShowDuplicateInfoPanel)
         {
             m_goSP.SetActive(true);
             m_goMP.SetActive(false);
