@@ -423,7 +423,7 @@ public partial class CFightStage : CStage
 		{
 			if (roleData.Value != null
 			    && !roleData.Value.isAttendant
-		        && roleData.Value.roleFront == 1
+		        && roleData.Value.roleFront == CFightRole.ROLE_FRONT_SELF
 		        && roleData.Value.markID == markID)
 			{
 				roleData.Value.SetRescue(waitTime * 0.001f, nextEventID);

@@ -67,7 +67,7 @@ public partial class CFightStage : CStage {
                 // roleFront 1 is the player's side and 2 is the enemy's. The survivor is looked up
                 // on the other side, and the record argument order (front-1 role first, then
                 // front-2 role) is kept in both branches, with the bool marking which side won.
-                if (deadRole.roleFront == 1)
+                if (deadRole.roleFront == CFightRole.ROLE_FRONT_SELF)
                 {
                     winRole = GetMinStepFrontRole(2);
                     if (winRole != null)
@@ -76,7 +76,7 @@ public partial class CFightStage : CStage {
                         CData.fight.AppendWheelWarFightStepRecord(deadRole.roleTypeID, winRole.roleTypeID, false, deadRole.rank, winRole.rank);
                     }
                 }
-                else if (deadRole.roleFront == 2)
+                else if (deadRole.roleFront == CFightRole.ROLE_FRONT_ENEMY)
                 {
                     winRole = GetMinStepFrontRole(1);
                     if (winRole != null)
@@ -208,7 +208,7 @@ public partial class CFightStage : CStage {
                 {
                     if (deadRole != null) //友军死亡，战斗失败
                     {
-                        if (deadRole.roleFront == 1)
+                        if (deadRole.roleFront == CFightRole.ROLE_FRONT_SELF)
                         {
                             if (deadRole.roleTypeID == lose_crg.nData1)
                             {
@@ -252,7 +252,7 @@ public partial class CFightStage : CStage {
                         // nData1. Calls with a null deadRole never win through this branch.
                         if (deadRole != null) //敌军死亡，战斗指定目标死亡
                         {
-                            if (deadRole.roleFront == 2)
+                            if (deadRole.roleFront == CFightRole.ROLE_FRONT_ENEMY)
                             {
                                 if (deadRole.roleTypeID == win_cfg.nData1)
                                 {
@@ -391,7 +391,7 @@ public partial class CFightStage : CStage {
             {
                 if (fightRole != null)
                 {
-                    if (fightRole.roleFront == 1 && !fightRole.unused && !fightRole.isAttendant)
+                    if (fightRole.roleFront == CFightRole.ROLE_FRONT_SELF && !fightRole.unused && !fightRole.isAttendant)
                     {
                         if (CFightRole.controlRole != null)
                         {
@@ -455,7 +455,7 @@ public partial class CFightStage : CStage {
                 {
                     if (!item.Value.isAttendant)
                     {
-                        if (item.Value.roleID != CFightRole.controlRole.roleID && item.Value.roleFront == 1)
+                        if (item.Value.roleID != CFightRole.controlRole.roleID && item.Value.roleFront == CFightRole.ROLE_FRONT_SELF)
                         {
                             if (CFightRole.followRole1 == null)
                             {
@@ -480,7 +480,7 @@ public partial class CFightStage : CStage {
         {
             if (item.Value != null)
             {
-                if (item.Value.roleFront == 1)
+                if (item.Value.roleFront == CFightRole.ROLE_FRONT_SELF)
                 {
                     if (item.Value.CanBeEnemy())
                     {
@@ -817,7 +817,7 @@ public partial class CFightStage : CStage {
                     {
                         if (item.Value != null)
                         {
-                            if (item.Value.roleFront == 2 && item.Value.life > 0)
+                            if (item.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && item.Value.life > 0)
                             {
                                 // An enemy wakes when it is within enemyActivationDistanceLimit of
                                 // any live controllable slot. Otherwise it is put back to sleep,
@@ -951,7 +951,7 @@ public partial class CFightStage : CStage {
         {
             if (item.Value != null)
             {
-                if (item.Value.roleFront == 1 && item.Value.life > 0)
+                if (item.Value.roleFront == CFightRole.ROLE_FRONT_SELF && item.Value.life > 0)
                 {
                     if (item.Value.step == step)
                     {
@@ -969,7 +969,7 @@ public partial class CFightStage : CStage {
         {
             if (item.Value != null)
             {
-                if (item.Value.roleFront == 2 && item.Value.life > 0)
+                if (item.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && item.Value.life > 0)
                 {
                     if (item.Value.step == step)
                     {
@@ -987,7 +987,7 @@ public partial class CFightStage : CStage {
         {
             if (item.Value != null)
             {
-                if (item.Value.roleFront == 2 && item.Value.roleID != roleID && item.Value.life > 0)
+                if (item.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && item.Value.roleID != roleID && item.Value.life > 0)
                 {
                     if (item.Value.step == step)
                     {

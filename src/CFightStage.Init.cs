@@ -204,13 +204,13 @@ public partial class CFightStage : CStage
                         if (unit.nChangeCamp > 0)
                         {
                             // 改变阵营
-                            if (list[i].roleFront == 1)
+                            if (list[i].roleFront == CFightRole.ROLE_FRONT_SELF)
                             {
-                                list[i].roleFront = 2;
+                                list[i].roleFront = CFightRole.ROLE_FRONT_ENEMY;
                             }
                             else
                             {
-                                list[i].roleFront = 1;
+                                list[i].roleFront = CFightRole.ROLE_FRONT_SELF;
                             }
                         }
                     }

@@ -23,7 +23,7 @@ public partial class CFightStage : CStage
 
                 // Targets on front 2 that are still resetting their pursuit ignore the hit
                 // entirely. isGiveDamage and InFight have already been set above by this point.
-                if (targetRole.roleFront == 2 && targetRole.pursueResetting)
+                if (targetRole.roleFront == CFightRole.ROLE_FRONT_ENEMY && targetRole.pursueResetting)
                 {
                     return;
                 }

@@ -13,7 +13,7 @@ public partial class CFightStage : CStage {
     int findPosRoleStep = 100000;
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
             // The gap between bodies is the centre distance minus both radii, or minus only the
             // target's radius when the attacker id is not found.
@@ -51,7 +51,7 @@ public partial class CFightStage : CStage {
     CFightRole attackRole = GetRole(attackRoleID);
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
             float distance = 0f;
             if (attackRole != null)
@@ -74,7 +74,7 @@ public partial class CFightStage : CStage {
     CFightRole attackRole = GetRole(attackRoleID);
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.isAttendant == false && item.Value.roleID != attackRoleID && item.Value.CanBeEnemy() && lifeScale > 0) {
             // Float division gives the health share. For example, life 300 and maxLife 1000 give
             // 0.3, which passes a lifeScale of 0.5. When maxLife is 0 the result is infinity or
@@ -104,7 +104,7 @@ public partial class CFightStage : CStage {
     CFightRole attackRole = GetRole(attackRoleID);
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
             float distance = 0f;
             if (attackRole != null)
@@ -138,7 +138,7 @@ public partial class CFightStage : CStage {
           }
         }
         if (isExcept == false) {
-          if (roleFront == 0 || item.Value.roleFront == roleFront) {
+          if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
             if (item.Value.CanBeEnemy()) {
               float distance = Vector3.Distance(pos, item.Value.transform.position) - item.Value.GetBodyRadius();
               if (range >= distance) {
@@ -164,7 +164,7 @@ public partial class CFightStage : CStage {
     float roleDis = 100000f;
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.isAttendant == false && item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
             float distance = 0f;
             if (attackRole != null)
@@ -186,7 +186,7 @@ public partial class CFightStage : CStage {
       roleDis = 100000f;
       foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
         if (item.Value != null) {
-          if (roleFront == 0 || item.Value.roleFront == roleFront) {
+          if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
             if (item.Value.isAttendant == true && item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
               float distance = 0f;
               if (attackRole != null)
@@ -216,7 +216,7 @@ public partial class CFightStage : CStage {
     float roleDis = 100000f;
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.isAttendant == false && item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
             float distance = 0f;
             if (attackRole != null)
@@ -249,7 +249,7 @@ public partial class CFightStage : CStage {
       roleDis = 100000f;
       foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
         if (item.Value != null) {
-          if (roleFront == 0 || item.Value.roleFront == roleFront) {
+          if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
             if (item.Value.isAttendant == true && item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
               float distance = 0f;
               if (attackRole != null)
@@ -284,7 +284,7 @@ public partial class CFightStage : CStage {
     if (attackRole != null) {
       foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
         if (item.Value != null) {
-          if (roleFront == 0 || item.Value.roleFront == roleFront) {
+          if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
             if (item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
               if (CStageMath.IsPosInForwardRect(item.Value.transform.position, attackRolePos, attackRole.transform.rotation, width, length)) {
                 targetRoleList.Add(item.Value);
@@ -309,7 +309,7 @@ public partial class CFightStage : CStage {
       float halfAngle = angle * 0.5f;
       foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
         if (item.Value != null) {
-          if (roleFront == 0 || item.Value.roleFront == roleFront) {
+          if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
             if (item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
               distance = Vector3.Distance(item.Value.transform.position, attackPos) - attackRole.GetBodyRadius() - item.Value.GetBodyRadius();
               if (distance <= radius) {
@@ -339,7 +339,7 @@ public partial class CFightStage : CStage {
       float distance = 0;
       foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
         if (item.Value != null) {
-          if (roleFront == 0 || item.Value.roleFront == roleFront) {
+          if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
             if (item.Value.roleID != attackRoleID && item.Value.CanBeEnemy()) {
               distance = Vector3.Distance(item.Value.transform.position, attackPos) - attackRole.GetBodyRadius() - item.Value.GetBodyRadius();
               if (distance <= radius) {
@@ -359,7 +359,7 @@ public partial class CFightStage : CStage {
     List<CFightRole> inAreaRoleList = new List<CFightRole>();
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.CanBeEnemy()) {
             if (CStageMath.IsPosInForwardRect(item.Value.transform.position, pos, rotation, width, length)) {
               inAreaRoleList.Add(item.Value);
@@ -379,7 +379,7 @@ public partial class CFightStage : CStage {
     float distance = 0;
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.CanBeEnemy()) {
             if (containStatus > 0 && item.Value.roleStatus.HaveContainStatus(containStatus) == false) {
               continue;
@@ -402,7 +402,7 @@ public partial class CFightStage : CStage {
     List<CFightRole> roleList = new List<CFightRole>();
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
       if (item.Value != null) {
-        if (roleFront == 0 || item.Value.roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || item.Value.roleFront == roleFront) {
           if (item.Value.CanBeEnemy()) {
             if (containStatus > 0 && item.Value.roleStatus.HaveContainStatus(containStatus) == false) {
               continue;
@@ -428,7 +428,7 @@ public partial class CFightStage : CStage {
     int roleIndex = 0;
     float roleDis = 100000f;
     for (roleIndex = 0; roleIndex < targetRoleList.Count; roleIndex++) {
-      if (roleFront == 0 || targetRoleList[roleIndex].roleFront == roleFront) {
+      if (roleFront == CFightRole.ROLE_FRONT_NONE || targetRoleList[roleIndex].roleFront == roleFront) {
         if (targetRoleList[roleIndex].isAttendant == true && targetRoleList[roleIndex].roleID != attackRoleID && targetRoleList[roleIndex].CanBeEnemy()) {
           float distance = 0f;
           if (attackRole != null)
@@ -449,7 +449,7 @@ public partial class CFightStage : CStage {
     if (findRole == null) {
       roleDis = 100000f;
       for (roleIndex = 0; roleIndex < targetRoleList.Count; roleIndex++) {
-        if (roleFront == 0 || targetRoleList[roleIndex].roleFront == roleFront) {
+        if (roleFront == CFightRole.ROLE_FRONT_NONE || targetRoleList[roleIndex].roleFront == roleFront) {
           if (targetRoleList[roleIndex].isAttendant == false && targetRoleList[roleIndex].roleID != attackRoleID && targetRoleList[roleIndex].CanBeEnemy()) {
             float distance = 0f;
             if (attackRole != null)
@@ -482,7 +482,7 @@ public partial class CFightStage : CStage {
   }
   public CFightRole GetPursuitRole() {
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
-      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == 2 && item.Value.roleAbility == 1) {
+      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && item.Value.roleAbility == 1) {
         return item.Value;
       }
     }
@@ -490,7 +490,7 @@ public partial class CFightStage : CStage {
   }
   public CFightRole GetEscortRole() {
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
-      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == 1 && item.Value.roleAbility == 5) {
+      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == CFightRole.ROLE_FRONT_SELF && item.Value.roleAbility == 5) {
         return item.Value;
       }
     }   
@@ -532,7 +532,7 @@ public partial class CFightStage : CStage {
       InFight();
       attackRole.isGiveDamage = true;
       // A front-2 role that is resetting its pursuit ignores hits completely, with no dodge roll.
-      if (targetRole.roleFront == 2 && targetRole.pursueResetting) {
+      if (targetRole.roleFront == CFightRole.ROLE_FRONT_ENEMY && targetRole.pursueResetting) {
         return;
       }
       if (targetRole.CanBeEnemy()) {
@@ -621,7 +621,7 @@ public partial class CFightStage : CStage {
           // 1. Other misses are silent.
           if (CFightRole.controlRole != null && CFightRole.controlRole.roleID == attackRole.roleID) {
             EventDispatcher.GameWorld.DispatchEvent("fightDataRoleDodge", new object[] { attackRole.roleID, targetRole.roleID });
-          } else if (targetRole.roleFront == 1) {
+          } else if (targetRole.roleFront == CFightRole.ROLE_FRONT_SELF) {
             EventDispatcher.GameWorld.DispatchEvent("fightDataRoleDodge", new object[] { attackRole.roleID, targetRole.roleID });
           }
         }

@@ -120,7 +120,7 @@ public partial class CFightStage : CStage
             int layerID = 0;
             // Player-side roles owned by a player use the self layer. All other roles, attendants
             // included, take the shared layer from GetLayerID.
-            if (roleData.roleFront == 1 && roleData.playerID != 0)
+            if (roleData.roleFront == CFightRole.ROLE_FRONT_SELF && roleData.playerID != 0)
             {
                 layerID = CFightRole.GetSelfLayerID();
             }
@@ -223,7 +223,7 @@ public partial class CFightStage : CStage
             // Only player-side roles that have a player ID fill the three control slots, in
             // creation order. A fourth or later role gets no slot. CheckSelfAllDeadLose reads only
             // these three slots.
-            if (roleObject.playerID != 0 && roleObject.roleFront == 1)
+            if (roleObject.playerID != 0 && roleObject.roleFront == CFightRole.ROLE_FRONT_SELF)
             {// 挑战赛需要循环出场
                 if (CFightRole.controlRole1 == null)
                 {// 第一个出场角色
@@ -252,7 +252,7 @@ public partial class CFightStage : CStage
                 // For duplicate type 13, player-side roles are created without attendants. Enemy
                 // roles, and roles in every other type, get the attendant list from the fight
                 // data.
-                if (CData.fight.GetDuplicateType() == 13 && roleObject.roleFront == 1)
+                if (CData.fight.GetDuplicateType() == 13 && roleObject.roleFront == CFightRole.ROLE_FRONT_SELF)
                 {// 不是试练塔的时候才添加侍从
 
                 }
@@ -559,7 +559,7 @@ public partial class CFightStage : CStage
         {
             foreach (KeyValuePair<long, CFightRole> pair in m_roleList)
             {
-                if (pair.Value != null && pair.Value.playerID == CData.playerInfo.nAccountID && pair.Value.roleFront == 1 && (pair.Value as CFightRole).roleAbility == 0)
+                if (pair.Value != null && pair.Value.playerID == CData.playerInfo.nAccountID && pair.Value.roleFront == CFightRole.ROLE_FRONT_SELF && (pair.Value as CFightRole).roleAbility == 0)
                 {
                     SetControlRole(pair.Value as CFightRole, true);
                     break;
@@ -576,7 +576,7 @@ public partial class CFightStage : CStage
 		{
 			foreach (KeyValuePair<long, CFightRole> pair in m_roleList)
 			{
-				if (pair.Value != null && pair.Value.roleFront == 1 && (pair.Value as CFightRole).roleAbility == 5)
+				if (pair.Value != null && pair.Value.roleFront == CFightRole.ROLE_FRONT_SELF && (pair.Value as CFightRole).roleAbility == 5)
 				{
 					CFightRole.escortRole = pair.Value as CFightRole;
 					break;
@@ -809,12 +809,12 @@ public partial class CFightStage : CStage
                pair.Value.SetUnused();
                // All non-summoned, non-attendant roles are first made unused. Then only the
                // lowest-step living role on each side is made used again.
-               if (pair.Value.roleFront == 1 && pair.Value.life > 0 && pair.Value.step < frontSelfStepMin) 
+               if (pair.Value.roleFront == CFightRole.ROLE_FRONT_SELF && pair.Value.life > 0 && pair.Value.step < frontSelfStepMin) 
                {
                    frontSelfStepMin = pair.Value.step;
                    frontSelfStepMinRoleID = pair.Value.roleID;
                }
-               else if (pair.Value.roleFront == 2 && pair.Value.life > 0 && pair.Value.step < frontEnemyStepMin) 
+               else if (pair.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && pair.Value.life > 0 && pair.Value.step < frontEnemyStepMin) 
                {
                    frontEnemyStepMin = pair.Value.step;
                    frontSelfStepEnemyRoleID = pair.Value.roleID;
@@ -857,7 +857,7 @@ public partial class CFightStage : CStage
         {
             if (pair.Value != null)
             {
-                if (pair.Value.roleFront == 2 && pair.Value.life > 0)
+                if (pair.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && pair.Value.life > 0)
                 {
                     pair.Value.SetOutOffFightLifeMax();
                 }
@@ -874,14 +874,14 @@ public partial class CFightStage : CStage
             {
                 targetRole.SetFollowAttackTarget(attackRole);
             }
-            else if (targetRole.roleFront == 1)
+            else if (targetRole.roleFront == CFightRole.ROLE_FRONT_SELF)
             {
                 float distance = 0;
                 foreach (KeyValuePair<long, CFightRole> pair in m_roleList)
                 {
                     if (pair.Value != null && pair.Value.isAttendant == false)
                     {
-                        if (pair.Value.roleFront == 1)
+                        if (pair.Value.roleFront == CFightRole.ROLE_FRONT_SELF)
                         {
                             // A player-side ally joins in only when the attacker is within the
                             // control role's attack range. The distance is measured from the
@@ -895,7 +895,7 @@ public partial class CFightStage : CStage
                                 }
                             }
                         }
-                        else if (pair.Value.roleFront == 2)
+                        else if (pair.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY)
                         {
                             // An enemy summon joins in when it was summoned by the attacker.
                             // Otherwise, an enemy joins in when its step equals the target's step.
@@ -911,7 +911,7 @@ public partial class CFightStage : CStage
                     }
                 }
             }
-            else if (targetRole.roleFront == 2)
+            else if (targetRole.roleFront == CFightRole.ROLE_FRONT_ENEMY)
             {
                 foreach (KeyValuePair<long, CFightRole> pair in m_roleList)
                 {
@@ -919,7 +919,7 @@ public partial class CFightStage : CStage
                     {
                         // When an enemy is hit, every enemy of the same step, the target included,
                         // turns on the attacker.
-                        if (pair.Value.roleFront == 2 && pair.Value.step == targetRole.step)
+                        if (pair.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && pair.Value.step == targetRole.step)
                         {
                             pair.Value.SetFollowAttackTarget(attackRole);
                         }
@@ -997,7 +997,7 @@ public partial class CFightStage : CStage
             {
                 // Any living enemy blocks the win. With no enemy roles at all, the check reports a
                 // win.
-                if (pair.Value.roleFront == 2 && pair.Value.life > 0)
+                if (pair.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && pair.Value.life > 0)
                 {
                     return false;
                 }
