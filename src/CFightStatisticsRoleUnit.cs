@@ -38,7 +38,7 @@ public class CFightStatisticsRoleUnit
             //(1)计算歼灭敌军数，如果单位种类是障碍物，则计入毁坏机关数
             //我方单位死亡：
             //(2)计算损失武将数，如果死亡的是控制角色，则计数控制角色死亡数
-            if (m_roleFront == 2)
+            if (m_roleFront == CFightRole.ROLE_FRONT_ENEMY)
             {
                 // An enemy of role type 3 counts both as a destroyed object and as a killed enemy.
                 if (m_roleType == 3)
@@ -47,7 +47,7 @@ public class CFightStatisticsRoleUnit
                 }
                 m_statistics.AddKillEnemyRoleAmount();
             }
-            else if (m_roleFront == 1)
+            else if (m_roleFront == CFightRole.ROLE_FRONT_SELF)
             {
                 //判定，如果此角色时控制角色，则计数为控制角色死亡数
                 if (CFightRole.controlRole1 != null && CFightRole.controlRole1.roleServerID == roleServerID)
@@ -74,7 +74,7 @@ public class CFightStatisticsRoleUnit
     public bool IsFriendlyRole(int roleTypeID)
     {
         // Attendants never match, so type lookups see only main units.
-        if (m_isAttendant ==false && m_roleTypeID == roleTypeID && m_roleFront == 1)
+        if (m_isAttendant ==false && m_roleTypeID == roleTypeID && m_roleFront == CFightRole.ROLE_FRONT_SELF)
         {
             return true;
         }
@@ -84,7 +84,7 @@ public class CFightStatisticsRoleUnit
     //角色是不是敌人
     public bool IsEnemyRole(int roleTypeID)
     {
-        if (m_isAttendant == false && m_roleTypeID == roleTypeID && m_roleFront == 2)
+        if (m_isAttendant == false && m_roleTypeID == roleTypeID && m_roleFront == CFightRole.ROLE_FRONT_ENEMY)
         {
             return true;
         }
@@ -113,7 +113,7 @@ public class CFightStatisticsRoleUnit
     //是我方阵营的角色
     public bool IsSelfFrontRole()
     {
-        if (m_roleFront == 1)
+        if (m_roleFront == CFightRole.ROLE_FRONT_SELF)
         {
             return true;
         }

@@ -33,7 +33,7 @@ public class CFightTrajectory : MonoBehaviour
 
     private bool m_trajectoryMoving = false;
     public Vector3 targetPos = Vector3.zero;
-    private int m_targetRoleFront = 0;
+    private int m_targetRoleFront = CFightRole.ROLE_FRONT_NONE;
     /// <summary>
     /// Role IDs already hit, so one projectile hits each role at most once; the jump search skips
     /// these when picking the next target.
@@ -307,7 +307,7 @@ public class CFightTrajectory : MonoBehaviour
         {
             if (skill.skillEffectCfg.nTarget == (int)Pos_Target_Charge.TARGET_CHARGE_ANY)
             {
-                m_targetRoleFront = 0;
+                m_targetRoleFront = CFightRole.ROLE_FRONT_NONE;
             }
             else if (skill.skillEffectCfg.nTarget == (int)Pos_Target_Charge.TARGET_CHARGE_TARGET)
             {

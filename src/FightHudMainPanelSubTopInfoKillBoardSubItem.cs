@@ -124,8 +124,8 @@ public class FightHudMainPanelSubTopInfoKillBoardSubItem : MonoBehaviour
         m_roleIcon2.bGrayModel = true;
         
         // A roleFront of 1 gives green and any other value gives red.
-        m_labelName1.color = leftRole.roleFront == 1 ? Color.green : Color.red;   
-        m_labelName2.color = rightRole.roleFront == 1 ? Color.green : Color.red;
+        m_labelName1.color = leftRole.roleFront == CFightRole.ROLE_FRONT_SELF ? Color.green : Color.red;   
+        m_labelName2.color = rightRole.roleFront == CFightRole.ROLE_FRONT_SELF ? Color.green : Color.red;
     }
 
     /// <summary>
