@@ -69,7 +69,7 @@ public partial class CFightStage : CStage {
                 // front-2 role) is kept in both branches, with the bool marking which side won.
                 if (deadRole.roleFront == CFightRole.ROLE_FRONT_SELF)
                 {
-                    winRole = GetMinStepFrontRole(2);
+                    winRole = GetMinStepFrontRole(CFightRole.ROLE_FRONT_ENEMY);
                     if (winRole != null)
                     {
                         this.ClearStageForFightOver();
@@ -78,7 +78,7 @@ public partial class CFightStage : CStage {
                 }
                 else if (deadRole.roleFront == CFightRole.ROLE_FRONT_ENEMY)
                 {
-                    winRole = GetMinStepFrontRole(1);
+                    winRole = GetMinStepFrontRole(CFightRole.ROLE_FRONT_SELF);
                     if (winRole != null)
                     {
                         this.ClearStageForFightOver();

@@ -74,12 +74,12 @@ public partial class CFightStage : CStage
                     if (trapCfg.nArea == 1)
                     {
                         // 矩形范围
-                        list = singleton.GetRoleInRectArea(fightTrap.transform.position, fightTrap.transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, unit.nTargetStatusCheck, 1);
+                        list = singleton.GetRoleInRectArea(fightTrap.transform.position, fightTrap.transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, unit.nTargetStatusCheck, CFightRole.ROLE_FRONT_SELF);
                     }
                     else if (trapCfg.nArea == 2)
                     {
                         // 圆形范围
-                        list = singleton.GetRoleInRoundArea(fightTrap.transform.position, trapCfg.nSize1 * 0.001f, unit.nTargetStatusCheck, 1);
+                        list = singleton.GetRoleInRoundArea(fightTrap.transform.position, trapCfg.nSize1 * 0.001f, unit.nTargetStatusCheck, CFightRole.ROLE_FRONT_SELF);
                     }
                 }
 
@@ -91,12 +91,12 @@ public partial class CFightStage : CStage
                     if (trapCfg.nArea == 1)
                     {
                         // 矩形范围
-                        monsterList = singleton.GetRoleInRectArea(fightTrap.transform.position, fightTrap.transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, unit.nTargetStatusCheck, 2);
+                        monsterList = singleton.GetRoleInRectArea(fightTrap.transform.position, fightTrap.transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, unit.nTargetStatusCheck, CFightRole.ROLE_FRONT_ENEMY);
                     }
                     else if (trapCfg.nArea == 2)
                     {
                         // 圆形范围
-                        monsterList = singleton.GetRoleInRoundArea(fightTrap.transform.position, trapCfg.nSize1 * 0.001f, unit.nTargetStatusCheck, 2);
+                        monsterList = singleton.GetRoleInRoundArea(fightTrap.transform.position, trapCfg.nSize1 * 0.001f, unit.nTargetStatusCheck, CFightRole.ROLE_FRONT_ENEMY);
                     }
 
                     // Monsters are appended after players, so the cap below trims monsters before

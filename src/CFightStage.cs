@@ -449,7 +449,7 @@ public partial class CFightStage : CStage
     //创建武道大会自己的角色
     void CreateBudokaiSelfRole(bool createControlRole, int step)
 	{
-		List<CFightRoleUnitData> roleDataList = CData.fight.GetBudokaiRole(1, step);
+		List<CFightRoleUnitData> roleDataList = CData.fight.GetBudokaiRole(CFightRole.ROLE_FRONT_SELF, step);
 		// This follows the same immediate-first, queue-the-rest pattern as CreateSelfRole, but
 		// with the tournament role list for side 1 at the given step.
 		if (roleDataList.Count > 0)
@@ -474,7 +474,7 @@ public partial class CFightStage : CStage
 	
 	void CreateBudokaiEnemyRole(int step)
 	{
-		List<CFightRoleUnitData> roleDataList = CData.fight.GetBudokaiRole(2, step);
+		List<CFightRoleUnitData> roleDataList = CData.fight.GetBudokaiRole(CFightRole.ROLE_FRONT_ENEMY, step);
 		// Enemy tournament roles go into the self queue, not m_createRoleList. They are therefore
 		// spawned at the self cadence, after the self roles queued just before, and they also
 		// count toward CreateSelfRoleComplete.
@@ -483,7 +483,7 @@ public partial class CFightStage : CStage
     
     void CreateMultipleWheelWarSelfRole(int step)
     {
-        List<CFightRoleUnitData> roleDataList = CData.fight.GetMultipleWheelWarRole(1, step);
+        List<CFightRoleUnitData> roleDataList = CData.fight.GetMultipleWheelWarRole(CFightRole.ROLE_FRONT_SELF, step);
         // Like the tournament path, rotating-duel roles for either side go through the self queue,
         // so their creation ends with CreateSelfRoleComplete.
         CreateSelfRoleList(roleDataList, false);
@@ -491,7 +491,7 @@ public partial class CFightStage : CStage
     
     void CreateMultipleWheelWarEnemyRole(int step)
     {
-        List<CFightRoleUnitData> roleDataList = CData.fight.GetMultipleWheelWarRole(2, step);
+        List<CFightRoleUnitData> roleDataList = CData.fight.GetMultipleWheelWarRole(CFightRole.ROLE_FRONT_ENEMY, step);
         CreateSelfRoleList(roleDataList, false);
     }
 	
@@ -618,8 +618,8 @@ public partial class CFightStage : CStage
     {
         // The lowest living step on each side is chosen, leaving out attendants and summoned
         // roles. If either side has none, nothing changes and no event is sent.
-        CFightRole roleAttack = GetMinStepFrontRole(1);
-        CFightRole roleDefend = GetMinStepFrontRole(2);
+        CFightRole roleAttack = GetMinStepFrontRole(CFightRole.ROLE_FRONT_SELF);
+        CFightRole roleDefend = GetMinStepFrontRole(CFightRole.ROLE_FRONT_ENEMY);
         if (roleAttack != null && roleDefend != null)
         {
             HideAirWall(CConfig.Config.GetWheelWarFightAirWallID());
@@ -710,11 +710,11 @@ public partial class CFightStage : CStage
     void CheckMultipleWheelWarEmpty()
     {
         // A side with no front role at step 1 is moved on to its next step.
-        if (CData.fight.HaveFrontStepRole(1, 1) == false)
+        if (CData.fight.HaveFrontStepRole(CFightRole.ROLE_FRONT_SELF, 1) == false)
         {   //玩家没有任何角色了
             m_multipleWheelWarSelfStep++;
         }
-        if (CData.fight.HaveFrontStepRole(2, 1) == false)
+        if (CData.fight.HaveFrontStepRole(CFightRole.ROLE_FRONT_ENEMY, 1) == false)
         {   //玩家没有任何角色了
             m_multipleWheelWarEnemyStep++;
         }
