@@ -13,7 +13,7 @@ public class CFightAllNoSelfTargetSkill : CFightSkill
         if (CanCast())
         {
             // Config distances are in thousandths of a world unit, so 3000 means 3.0.
-            CFightRole nearestRole = CFightStage.singleton.GetRoleInAttackRange(m_role.roleID, m_role.transform.position, skillEffectCfg.nDistance * 0.001f, 0);
+            CFightRole nearestRole = CFightStage.singleton.GetRoleInAttackRange(m_role.roleID, m_role.transform.position, skillEffectCfg.nDistance * 0.001f, CFightRole.ROLE_FRONT_NONE);
             if (nearestRole != null)
             {
                 return true;
@@ -26,7 +26,7 @@ public class CFightAllNoSelfTargetSkill : CFightSkill
     {
         if (CanCast())
         {
-            CFightRole nearestRole = CFightStage.singleton.GetLifeScaleRoleInAttackRange(m_role.roleID, m_role.transform.position, skillEffectCfg.nDistance * 0.001f, 0, lifeScale);
+            CFightRole nearestRole = CFightStage.singleton.GetLifeScaleRoleInAttackRange(m_role.roleID, m_role.transform.position, skillEffectCfg.nDistance * 0.001f, CFightRole.ROLE_FRONT_NONE, lifeScale);
             if (nearestRole != null)
             {
                 return true;
@@ -39,7 +39,7 @@ public class CFightAllNoSelfTargetSkill : CFightSkill
     {
         if (CanCast())
         {
-            CFightRole nearestRole = CFightStage.singleton.GetRoleInAttackRange(m_role.roleID, m_role.transform.position, skillEffectCfg.nDistance * 0.001f, 0);
+            CFightRole nearestRole = CFightStage.singleton.GetRoleInAttackRange(m_role.roleID, m_role.transform.position, skillEffectCfg.nDistance * 0.001f, CFightRole.ROLE_FRONT_NONE);
             if (nearestRole != null)
             {
                 // The event fires only when a skill is castable and has a target. Its arguments
@@ -53,7 +53,7 @@ public class CFightAllNoSelfTargetSkill : CFightSkill
     {
         if (CanCast())
         {
-            CFightRole nearestRole = CFightStage.singleton.GetLifeScaleRoleInAttackRange(m_role.roleID, m_role.transform.position, skillEffectCfg.nDistance * 0.001f, 0, lifeScale);
+            CFightRole nearestRole = CFightStage.singleton.GetLifeScaleRoleInAttackRange(m_role.roleID, m_role.transform.position, skillEffectCfg.nDistance * 0.001f, CFightRole.ROLE_FRONT_NONE, lifeScale);
             if (nearestRole != null)
             {
                 EventDispatcher.GameWorld.DispatchEvent("fightDataHaveTargetToCastSkill", m_role.roleID, index);
@@ -66,7 +66,7 @@ public class CFightAllNoSelfTargetSkill : CFightSkill
         if (Correct())
         {
             return CFightStage.singleton.GetNearestRoleInAttackRange(m_role.roleID, m_role.transform.position,
-                skillEffectCfg.nDistance * 0.001f, 0, true);
+                skillEffectCfg.nDistance * 0.001f, CFightRole.ROLE_FRONT_NONE, true);
         }
         return null;
     }
@@ -77,7 +77,7 @@ public class CFightAllNoSelfTargetSkill : CFightSkill
         if (Correct())
         {
             roleList = CFightStage.singleton.GetRolesInAttackLine(m_role.roleID, targetPos,
-            skillEffectCfg.nAngle * 0.001f, skillEffectCfg.nRadius * 0.001f, 0);
+            skillEffectCfg.nAngle * 0.001f, skillEffectCfg.nRadius * 0.001f, CFightRole.ROLE_FRONT_NONE);
         }
         return roleList;
     }
@@ -88,7 +88,7 @@ public class CFightAllNoSelfTargetSkill : CFightSkill
         if (Correct())
         {
             roleList = CFightStage.singleton.GetRolesInAttackSector(m_role.roleID, targetPos, m_role.transform.forward,
-                skillEffectCfg.nAngle, skillEffectCfg.nRadius * 0.001f, 0);
+                skillEffectCfg.nAngle, skillEffectCfg.nRadius * 0.001f, CFightRole.ROLE_FRONT_NONE);
         }
         return roleList;
     }
@@ -98,7 +98,7 @@ public class CFightAllNoSelfTargetSkill : CFightSkill
         List<CFightRole> roleList = new List<CFightRole>();
         if (Correct())
         {
-            roleList = CFightStage.singleton.GetRolesInAttackRound(m_role.roleID, targetPos, skillEffectCfg.nRadius * 0.001f, 0);
+            roleList = CFightStage.singleton.GetRolesInAttackRound(m_role.roleID, targetPos, skillEffectCfg.nRadius * 0.001f, CFightRole.ROLE_FRONT_NONE);
         }
         return roleList;
     }

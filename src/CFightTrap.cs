@@ -84,11 +84,11 @@ public class CFightTrap : MonoBehaviour
         List<CFightRole> objs = new List<CFightRole>();
         if (trapCfg.nArea == AREA_TYPE_RECT)
         {
-            objs = CFightStage.singleton.GetRoleInRectArea(transform.position, transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, TRIGGER_ROLE_TYPE_ALL, 1);
+            objs = CFightStage.singleton.GetRoleInRectArea(transform.position, transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, TRIGGER_ROLE_TYPE_ALL, CFightRole.ROLE_FRONT_SELF);
         }
         else if (trapCfg.nArea == AREA_TYPE_ROUND)
         {
-            objs = CFightStage.singleton.GetRoleInRoundArea(transform.position, trapCfg.nSize1 * 0.001f, TRIGGER_ROLE_TYPE_ALL, 1);
+            objs = CFightStage.singleton.GetRoleInRoundArea(transform.position, trapCfg.nSize1 * 0.001f, TRIGGER_ROLE_TYPE_ALL, CFightRole.ROLE_FRONT_SELF);
         }
         for (int i = 0; i < objs.Count; ++i)
         {
@@ -118,11 +118,11 @@ public class CFightTrap : MonoBehaviour
         List<CFightRole> objs = new List<CFightRole>();
         if (trapCfg.nArea == AREA_TYPE_RECT)
         {
-            objs = CFightStage.singleton.GetRoleInRectArea(transform.position, transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, TRIGGER_ROLE_TYPE_ALL, 1);
+            objs = CFightStage.singleton.GetRoleInRectArea(transform.position, transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, TRIGGER_ROLE_TYPE_ALL, CFightRole.ROLE_FRONT_SELF);
         }
         else if (trapCfg.nArea == AREA_TYPE_ROUND)
         {
-            objs = CFightStage.singleton.GetRoleInRoundArea(transform.position, trapCfg.nSize1 * 0.001f, TRIGGER_ROLE_TYPE_ALL, 1);
+            objs = CFightStage.singleton.GetRoleInRoundArea(transform.position, trapCfg.nSize1 * 0.001f, TRIGGER_ROLE_TYPE_ALL, CFightRole.ROLE_FRONT_SELF);
         }
 
         if (objs.Count > 0)
@@ -170,11 +170,11 @@ public class CFightTrap : MonoBehaviour
         List<CFightRole> objs = new List<CFightRole>();
         if (trapCfg.nArea == AREA_TYPE_RECT)
         {
-            objs = CFightStage.singleton.GetRoleInRectArea(transform.position, transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, TRIGGER_ROLE_TYPE_ALL, 2);
+            objs = CFightStage.singleton.GetRoleInRectArea(transform.position, transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, TRIGGER_ROLE_TYPE_ALL, CFightRole.ROLE_FRONT_ENEMY);
         }
         else if (trapCfg.nArea == AREA_TYPE_ROUND)
         {
-            objs = CFightStage.singleton.GetRoleInRoundArea(transform.position, trapCfg.nSize1 * 0.001f, TRIGGER_ROLE_TYPE_ALL, 2);
+            objs = CFightStage.singleton.GetRoleInRoundArea(transform.position, trapCfg.nSize1 * 0.001f, TRIGGER_ROLE_TYPE_ALL, CFightRole.ROLE_FRONT_ENEMY);
         }
 
         return objs.Count > 0;
@@ -189,11 +189,11 @@ public class CFightTrap : MonoBehaviour
         List<CFightRole> objs = new List<CFightRole>();
         if (trapCfg.nArea == AREA_TYPE_RECT)
         {
-            objs = CFightStage.singleton.GetRoleInRectArea(transform.position, transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, TRIGGER_ROLE_TYPE_ALL, 2);
+            objs = CFightStage.singleton.GetRoleInRectArea(transform.position, transform.rotation, trapCfg.nSize1 * 0.001f, trapCfg.nSize2 * 0.001f, TRIGGER_ROLE_TYPE_ALL, CFightRole.ROLE_FRONT_ENEMY);
         }
         else if (trapCfg.nArea == AREA_TYPE_ROUND)
         {
-            objs = CFightStage.singleton.GetRoleInRoundArea(transform.position, trapCfg.nSize1 * 0.001f, TRIGGER_ROLE_TYPE_ALL, 2);
+            objs = CFightStage.singleton.GetRoleInRoundArea(transform.position, trapCfg.nSize1 * 0.001f, TRIGGER_ROLE_TYPE_ALL, CFightRole.ROLE_FRONT_ENEMY);
         }
         for (int i = 0; i < objs.Count; ++i)
         {
