@@ -529,7 +529,7 @@ public class CFightData : Singleton<CFightData>
             {
                 long callRoleID = Convert.ToInt64(strSubArr[index++]);
                 int callRoleSkillID = Convert.ToInt32(strSubArr[index++]);
-                CFightRoleUnitData roleData = ParseToRoleData(0, index, strSubArr);
+                CFightRoleUnitData roleData = ParseToRoleData(CFightRole.ROLE_FRONT_NONE, index, strSubArr);
                 roleData.callRoleID = callRoleID;
                 roleData.callRoleSkillID = callRoleSkillID;
                 m_roleList.Add(roleData);

@@ -82,7 +82,7 @@ public class CFightOperaTrigger  {
 	{
 		if (eventTriggerCfg.nFightGenerals > 0)
 		{
-			if (CData.fight.HaveFrontRoleType(eventTriggerCfg.nFightGenerals, 1) == false)
+			if (CData.fight.HaveFrontRoleType(eventTriggerCfg.nFightGenerals, CFightRole.ROLE_FRONT_SELF) == false)
 			{
 				return false;
 			}

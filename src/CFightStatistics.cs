@@ -233,7 +233,7 @@ public class CFightStatistics
     public float GetEnemyLifeScale(int roleTypeID)
     {
         //查询角色的剩余血量百分比。 
-        CFightRole enemyRole = CFightStage.singleton.GetRoleByRoleTypeID(roleTypeID, 2);
+        CFightRole enemyRole = CFightStage.singleton.GetRoleByRoleTypeID(roleTypeID, CFightRole.ROLE_FRONT_ENEMY);
         if (enemyRole != null)
         {
             return (enemyRole.life * 1f / enemyRole.maxLife);
@@ -245,7 +245,7 @@ public class CFightStatistics
     public int GetFriendlyRoleLifeAmount()
     {
         int liveAmount = 0;
-        List<CFightRole> friendlyRoleList = CFightStage.singleton.GetAllRoles(1, false);
+        List<CFightRole> friendlyRoleList = CFightStage.singleton.GetAllRoles(CFightRole.ROLE_FRONT_SELF, false);
         for (int i = 0; i < friendlyRoleList.Count; i++)
         {
             // A role counts only when it is alive and differs from all three control roles. An

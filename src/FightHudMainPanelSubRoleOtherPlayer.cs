@@ -87,7 +87,7 @@ public class FightHudMainPanelSubRoleOtherPlayer : MonoBehaviour
 
         int nDuplicateType = CData.fight.GetDuplicateType();
         int nCount = 0;
-        var roles = CFightStage.singleton.GetAllRoles(2, false);
+        var roles = CFightStage.singleton.GetAllRoles(CFightRole.ROLE_FRONT_ENEMY, false);
         for (int i = 0; i < roles.Count; ++i)
         {
             CFightRole role = roles[i];

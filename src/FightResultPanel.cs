@@ -171,7 +171,7 @@ public class FightResultPanel : MonoBehaviour
 
         // Scans the player's side (first argument 1) and skips attendants, roles whose ability is
         // neither 0 nor 3, and roles with playerID 0.
-        List<CFightRole> lstFightRole = CFightStage.singleton.GetAllRoles(1, true);
+        List<CFightRole> lstFightRole = CFightStage.singleton.GetAllRoles(CFightRole.ROLE_FRONT_SELF, true);
         if (null != lstFightRole)
         {
             foreach (CFightRole role in lstFightRole)
