@@ -474,7 +474,7 @@ public partial class CFightStage : CStage {
   /// </summary>
   public CFightRole GetGuardRole(int roleFront) {
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
-      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == roleFront && item.Value.roleAbility == 2) {
+      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == roleFront && item.Value.roleAbility == CFightRole.ROLE_ABILITY_TYPE_GUARD) {
         return item.Value;
       }
     }
@@ -482,7 +482,7 @@ public partial class CFightStage : CStage {
   }
   public CFightRole GetPursuitRole() {
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
-      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && item.Value.roleAbility == 1) {
+      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == CFightRole.ROLE_FRONT_ENEMY && item.Value.roleAbility == CFightRole.ROLE_ABILITY_TYPE_PURSUIT) {
         return item.Value;
       }
     }
@@ -490,7 +490,7 @@ public partial class CFightStage : CStage {
   }
   public CFightRole GetEscortRole() {
     foreach (KeyValuePair<long, CFightRole> item in m_roleList) {
-      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == CFightRole.ROLE_FRONT_SELF && item.Value.roleAbility == 5) {
+      if (item.Value != null && item.Value.isAttendant == false && item.Value.roleFront == CFightRole.ROLE_FRONT_SELF && item.Value.roleAbility == CFightRole.ROLE_ABILITY_TYPE_ESCORT) {
         return item.Value;
       }
     }   

@@ -559,7 +559,7 @@ public partial class CFightStage : CStage
         {
             foreach (KeyValuePair<long, CFightRole> pair in m_roleList)
             {
-                if (pair.Value != null && pair.Value.playerID == CData.playerInfo.nAccountID && pair.Value.roleFront == CFightRole.ROLE_FRONT_SELF && (pair.Value as CFightRole).roleAbility == 0)
+                if (pair.Value != null && pair.Value.playerID == CData.playerInfo.nAccountID && pair.Value.roleFront == CFightRole.ROLE_FRONT_SELF && (pair.Value as CFightRole).roleAbility == CFightRole.ROLE_ABILITY_TYPE_NORMAL)
                 {
                     SetControlRole(pair.Value as CFightRole, true);
                     break;
@@ -576,7 +576,7 @@ public partial class CFightStage : CStage
 		{
 			foreach (KeyValuePair<long, CFightRole> pair in m_roleList)
 			{
-				if (pair.Value != null && pair.Value.roleFront == CFightRole.ROLE_FRONT_SELF && (pair.Value as CFightRole).roleAbility == 5)
+				if (pair.Value != null && pair.Value.roleFront == CFightRole.ROLE_FRONT_SELF && (pair.Value as CFightRole).roleAbility == CFightRole.ROLE_ABILITY_TYPE_ESCORT)
 				{
 					CFightRole.escortRole = pair.Value as CFightRole;
 					break;
@@ -1031,7 +1031,7 @@ public partial class CFightStage : CStage
         // dead, so with all three slots null this reports a loss.
         if (CFightRole.controlRole1 != null && CFightRole.controlRole1.life > 0)
         {
-            if (CFightRole.controlRole1.roleAbility == 3)
+            if (CFightRole.controlRole1.roleAbility == CFightRole.ROLE_ABILITY_TYPE_RESCUE_ROLE)
             {
                 if (m_fightStatistics.HaveRescueRole(CFightRole.controlRole1.roleTypeID))
                 {
@@ -1045,7 +1045,7 @@ public partial class CFightStage : CStage
         }
         if (CFightRole.controlRole2 != null && CFightRole.controlRole2.life > 0)
         {
-            if (CFightRole.controlRole2.roleAbility == 3)
+            if (CFightRole.controlRole2.roleAbility == CFightRole.ROLE_ABILITY_TYPE_RESCUE_ROLE)
             {
                 if (m_fightStatistics.HaveRescueRole(CFightRole.controlRole2.roleTypeID))
                 {
@@ -1059,7 +1059,7 @@ public partial class CFightStage : CStage
         }
         if (CFightRole.controlRole3 != null && CFightRole.controlRole3.life > 0)
         {
-            if (CFightRole.controlRole3.roleAbility == 3)
+            if (CFightRole.controlRole3.roleAbility == CFightRole.ROLE_ABILITY_TYPE_RESCUE_ROLE)
             {
                 if (m_fightStatistics.HaveRescueRole(CFightRole.controlRole3.roleTypeID))
                 {
