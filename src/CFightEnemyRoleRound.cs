@@ -42,7 +42,7 @@ public class CFightEnemyRoleRound : MonoBehaviour
     {
         // Only enemy-front roles with a select effect get the marker; role types 3 and 5 are
         // excluded. Any other role leaves the current mark unchanged.
-        if ((role.roleFront == CFightRole.ROLE_FRONT_ENEMY) &&(role.roleType != 3) &&(role.roleType != 5) &&(role.showSelectEffect != 0))
+        if ((role.roleFront == CFightRole.ROLE_FRONT_ENEMY) &&(role.roleType != CFightRole.ROLE_TYPE_DESTROY_OBJ) &&(role.roleType != CFightRole.ROLE_TYPE_CONSTRUCTION) &&(role.showSelectEffect != 0))
         {
             m_enemyTargetRole = role;
             Reset();

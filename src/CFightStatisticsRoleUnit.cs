@@ -41,7 +41,7 @@ public class CFightStatisticsRoleUnit
             if (m_roleFront == CFightRole.ROLE_FRONT_ENEMY)
             {
                 // An enemy of role type 3 counts both as a destroyed object and as a killed enemy.
-                if (m_roleType == 3)
+                if (m_roleType == CFightRole.ROLE_TYPE_DESTROY_OBJ)
                 {
                     m_statistics.AddKillEnemyDestroyObjectRoleAmount();
                 }

@@ -101,7 +101,7 @@ public class FightHudMainPanelSubLife : MonoBehaviour {
         }
 
         // 非竞技场战头目没有头顶血条
-        if (kRoleFight.roleType == 4 && CData.fight.GetDuplicateBattleType() != 13) {
+        if (kRoleFight.roleType == CFightRole.ROLE_TYPE_BOSS && CData.fight.GetDuplicateBattleType() != 13) {
             return null;
         }
 
@@ -253,7 +253,7 @@ public class FightHudMainPanelSubLife : MonoBehaviour {
             nDepth = nDepthEnemy;
             nDepthEnemy += DEFALT_DEPTH_STEP;
 
-            if (kFightRole.roleType == 4) {
+            if (kFightRole.roleType == CFightRole.ROLE_TYPE_BOSS) {
                 nDepth = DEFALT_DEPTH_ENEMY_BOSS;
             }
         }

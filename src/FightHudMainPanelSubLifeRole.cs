@@ -180,19 +180,19 @@ public class FightHudMainPanelSubLifeRole : MonoBehaviour
 
         // The boss bar needs both roleType 4 and the show flag; a roleType 4 without the flag
         // falls through to the ability checks.
-        if (role.roleType == 4 && role.showLifeFlag == SHOW_BOSS_LIFE_FLAG) //boss类型显示 boss血条
+        if (role.roleType == CFightRole.ROLE_TYPE_BOSS && role.showLifeFlag == SHOW_BOSS_LIFE_FLAG) //boss类型显示 boss血条
         {
             m_nLifeRoleType = LIFE_ROLE_TYPE.LIFE_ROLE_TYPE_BOSS;
         }
-        else if (role.roleAbility == 2)
+        else if (role.roleAbility == CFightRole.ROLE_ABILITY_TYPE_GUARD)
         {
             m_nLifeRoleType = LIFE_ROLE_TYPE.LIFE_ROLE_TYPE_DEFENCE_NPC;
         }
-        else if (role.roleAbility == 4)
+        else if (role.roleAbility == CFightRole.ROLE_ABILITY_TYPE_RESCUE_NPC)
         {
             m_nLifeRoleType = LIFE_ROLE_TYPE.LIFE_ROLE_TYPE_RESCUE_NPC;
         }
-        else if (role.roleAbility == 5)
+        else if (role.roleAbility == CFightRole.ROLE_ABILITY_TYPE_ESCORT)
         {
             m_nLifeRoleType = LIFE_ROLE_TYPE.LIFE_ROLE_TYPE_ESCORT;
         }      
@@ -240,7 +240,7 @@ public class FightHudMainPanelSubLifeRole : MonoBehaviour
         }
 
         //boss 模式下小怪也要和boss 显示法
-        if (role.roleType == 4)
+        if (role.roleType == CFightRole.ROLE_TYPE_BOSS)
         {
             Utils.SetActiveSafety(m_uiSubNormal, true);
             m_uiSubNormal.UpdateLife(role);
@@ -300,7 +300,7 @@ public class FightHudMainPanelSubLifeRole : MonoBehaviour
         }
 
         //boss 模式下小怪也要和boss 显示法
-        if (flightRole.roleType == 4)
+        if (flightRole.roleType == CFightRole.ROLE_TYPE_BOSS)
         {
             m_uiSubNormal.LifeChange(nLifeType, nValue);
         }

@@ -271,7 +271,7 @@ public class FightHudMainPanelSubRole : MonoBehaviour
 
             // A role whose roleAbility is 3 is shown at once in the waiting-for-rescue state,
             // because a rebuild clears the rescue marker.
-            if (CFightRole.controlRole1.roleAbility == 3)
+            if (CFightRole.controlRole1.roleAbility == CFightRole.ROLE_ABILITY_TYPE_RESCUE_ROLE)
                 m_uiRoleItem1.RoleWaitRescue(CFightRole.controlRole1.roleID);
         }
         else
@@ -286,7 +286,7 @@ public class FightHudMainPanelSubRole : MonoBehaviour
             Utils.SetActiveSafety(m_uiRoleItem2, true);
             m_uiRoleItem2.UpdateUI(2, CFightRole.controlRole2, nDuplicateType);
 
-            if (CFightRole.controlRole2.roleAbility == 3)
+            if (CFightRole.controlRole2.roleAbility == CFightRole.ROLE_ABILITY_TYPE_RESCUE_ROLE)
                 m_uiRoleItem2.RoleWaitRescue(CFightRole.controlRole2.roleID);
         }
         else
@@ -301,7 +301,7 @@ public class FightHudMainPanelSubRole : MonoBehaviour
             Utils.SetActiveSafety(m_uiRoleItem3, true);
             m_uiRoleItem3.UpdateUI(3, CFightRole.controlRole3, nDuplicateType);
 
-            if (CFightRole.controlRole3.roleAbility == 3)
+            if (CFightRole.controlRole3.roleAbility == CFightRole.ROLE_ABILITY_TYPE_RESCUE_ROLE)
                 m_uiRoleItem3.RoleWaitRescue(CFightRole.controlRole3.roleID);
         }
         else

@@ -182,7 +182,7 @@ public class FightResultPanel : MonoBehaviour
                 if (role.isAttendant)
                     continue;
 
-                if (role.roleAbility != 0 && role.roleAbility != 3)
+                if (role.roleAbility != CFightRole.ROLE_ABILITY_TYPE_NORMAL && role.roleAbility != CFightRole.ROLE_ABILITY_TYPE_RESCUE_ROLE)
                     continue;
 
                 if (0 == role.playerID)
