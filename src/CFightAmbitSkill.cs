@@ -216,7 +216,7 @@ public class CFightAmbitSkill
                         {
                             // Only the third combo stage counts, so roles without a 3-step combo
                             // never trigger this.
-                            if (attackIndex == 3)
+                            if (attackIndex == CFightRole.ATTACK_THREE)
                             {
                                 CalculateSkill(m_role, targetRole, targetRole.transform.position);
                             }

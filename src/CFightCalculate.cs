@@ -31,15 +31,15 @@ public class CFightCalculate
             // weighted by the role's physical and magic scale and the two results are summed.
             damage = ((attackRole.GetPhysicalAttack() + defendLevelData) * attackRole.physicalScale + (attackRole.GetMagicAttack() + defendLevelData) * attackRole.magicScale);
             // Any attackIndex other than 1, 2 or 3 leaves the base damage unscaled.
-            if (attackIndex == 1)
+            if (attackIndex == CFightRole.ATTACK_ONE)
             {
                 damage = damage * attackRole.attackDamageIndex1;
             }
-            else if (attackIndex == 2)
+            else if (attackIndex == CFightRole.ATTACK_TWO)
             {
                 damage = damage * attackRole.attackDamageIndex2;
             }
-            else if (attackIndex == 3)
+            else if (attackIndex == CFightRole.ATTACK_THREE)
             {
                 damage = damage * attackRole.attackDamageIndex3;
             }

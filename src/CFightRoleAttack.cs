@@ -301,15 +301,15 @@ public class CFightRoleAttack
 
     public int GetAttackCastEffectID(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_castEffect1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_castEffect2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_castEffect3;
         }
@@ -318,15 +318,15 @@ public class CFightRoleAttack
 
     public int GetAttackTrajectoryEffectID(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_trajectoryEffect1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_trajectoryEffect2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_trajectoryEffect3;
         }
@@ -335,15 +335,15 @@ public class CFightRoleAttack
 
     public int GetAttackHitEffectID(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_hitEffect1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_hitEffect2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_hitEffect3;
         }
@@ -352,15 +352,15 @@ public class CFightRoleAttack
 
     public int GetAttackTrajectoryEndEffectID(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_endEffect1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_endEffect2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_endEffect3;
         }
@@ -369,15 +369,15 @@ public class CFightRoleAttack
 
     public int GetAttackHitMove(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_move1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_move2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_move3;
         }
@@ -386,15 +386,15 @@ public class CFightRoleAttack
 
     public int GetAttackHitTypeEffect(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_hitTypeEffect1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_hitTypeEffect2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_hitTypeEffect3;
         }
@@ -403,15 +403,15 @@ public class CFightRoleAttack
 
     public int GetAttackHitPower(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_hitPower1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_hitPower2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_hitPower3;
         }
@@ -420,15 +420,15 @@ public class CFightRoleAttack
 
     public int GetAttackHitTargetAmount(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_hitTargetAmount1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_hitTargetAmount2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_hitTargetAmount3;
         }
@@ -437,15 +437,15 @@ public class CFightRoleAttack
 
     public float GetAttackHitAreaWidth(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_hitAreaWidth1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_hitAreaWidth2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_hitAreaWidth3;
         }
@@ -454,15 +454,15 @@ public class CFightRoleAttack
 
     public float GetTrajectoryHigh(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_trajectoryHigh1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_trajectoryHigh2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_trajectoryHigh3;
         }
@@ -471,15 +471,15 @@ public class CFightRoleAttack
 
     public float GetTrajectorySpeed(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_trajectorySpeed1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_trajectorySpeed2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_trajectorySpeed3;
         }
@@ -488,15 +488,15 @@ public class CFightRoleAttack
 
     public float GetAttackHitTime(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_attackHitTime1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_attackHitTime2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_attackHitTime3;
         }
@@ -505,15 +505,15 @@ public class CFightRoleAttack
     
     public float GetAttackCancelTime(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_attackCancelTime1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_attackCancelTime2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_attackCancelTime3;
         }
@@ -522,15 +522,15 @@ public class CFightRoleAttack
 
     public int GetAttackShake(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_attackShake1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_attackShake2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_attackShake3;
         }
@@ -539,15 +539,15 @@ public class CFightRoleAttack
 
     public float GetAttackOverTime(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_attackOverTime1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_attackOverTime2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_attackOverTime3;
         }
@@ -649,15 +649,15 @@ public class CFightRoleAttack
 
     public int GetAttackStatusEffect(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_attackStatus1;
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_attackStatus2;
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_attackStatus3;
         }
@@ -670,15 +670,15 @@ public class CFightRoleAttack
     /// </summary>
     public string GetAttackCastSound(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_castSound1.ToString();
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_castSound2.ToString();
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_castSound3.ToString();
         }
@@ -687,15 +687,15 @@ public class CFightRoleAttack
 
     public string GetAttacTrajectorySound(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_trajectorySound1.ToString();
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_trajectorySound2.ToString();
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_trajectorySound3.ToString();
         }
@@ -704,15 +704,15 @@ public class CFightRoleAttack
 
     public string GetAttackHitSound(int attackIndex)
     {
-        if (attackIndex == 1)
+        if (attackIndex == CFightRole.ATTACK_ONE)
         {
             return m_hitSound1.ToString();
         }
-        else if (attackIndex == 2)
+        else if (attackIndex == CFightRole.ATTACK_TWO)
         {
             return m_hitSound2.ToString();
         }
-        else if (attackIndex == 3)
+        else if (attackIndex == CFightRole.ATTACK_THREE)
         {
             return m_hitSound3.ToString();
         }
