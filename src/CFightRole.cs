@@ -136,8 +136,8 @@ public class CFightRole : CStageActivityUnit
 	public int roleAttackSoundID								= 0;
 	public int roleAttackEffectID								= 0;
 	public int lookface											= 0;
-	public int roleType											= 0;
-	public int roleAttackType									= 0;
+	public int roleType											= ROLE_TYPE_PLAYER;
+	public int roleAttackType									= ROLE_ATTACK_TYPE_STATIC;
 	public float physicalScale									= 1.0f;
 	public float magicScale										= 1.0f;
 	public float attackDamageIndex1								= 1.0f;
@@ -146,8 +146,8 @@ public class CFightRole : CStageActivityUnit
 	public int roleDamageType									= DAMAGE_TYPE_PHYSICAL;
 	public int deadAction										= 0;
 	public int drapFlag											= 0;
-	public int killFlag											= 0;
-	public int comboFlag										= 0;
+	public int killFlag											= KILL_FLAG_TYPE_NULL;
+	public int comboFlag										= COMBO_TYPE_NULL;
 	public int attackRangeType									= ATTACK_RANGE_TYPE_NEAR;
 	public float attackSpeed									= 0.0f;
 	public int defendParamA										= 0;
