@@ -321,21 +321,21 @@ public class CFightAmbitSkill
                         {
                             // Normal hits use the attacker's current roleDamageType, which a
                             // shapeshift may have changed.
-                            if (attackRole.roleDamageType == 1)
+                            if (attackRole.roleDamageType == CFightRole.DAMAGE_TYPE_PHYSICAL)
                             {
                                 CalculateSkill(attackRole, m_role, m_role.transform.position);
                             }
                         }
                         else if (treasureUpgradeCfg.nEffectType == CFightRoleAmbitSkill.EFFECT_UNDER_ATTACK_TYPE_MAGIC_ATTACK)
                         {
-                            if (attackRole.roleDamageType == 2)
+                            if (attackRole.roleDamageType == CFightRole.DAMAGE_TYPE_MAGIC)
                             {
                                 CalculateSkill(attackRole, m_role, m_role.transform.position);
                             }
                         }
                         else if (treasureUpgradeCfg.nEffectType == CFightRoleAmbitSkill.EFFECT_UNDER_ATTACK_TYPE_IGNORE_ATTACK)
                         {
-                            if (attackRole.roleDamageType == 3)
+                            if (attackRole.roleDamageType == CFightRole.DAMAGE_TYPE_IGNORE)
                             {
                                 CalculateSkill(attackRole, m_role, m_role.transform.position);
                             }
