@@ -170,7 +170,7 @@ public class CFightTrajectory : MonoBehaviour
                 {
                     // Side 0 is passed so that any role may be picked, matching m_targetRoleFront
                     // for the ANY case.
-                    aroundRole = CFightStage.singleton.GetRoleInAttackRange(attackRole.roleID, transform.position, ((float)skill.skillEffectCfg.nDistance) * 0.001f, 0);
+                    aroundRole = CFightStage.singleton.GetRoleInAttackRange(attackRole.roleID, transform.position, ((float)skill.skillEffectCfg.nDistance) * 0.001f, CFightRole.ROLE_FRONT_NONE);
                     if (aroundRole != null)
                     {
                         pos = aroundRole.transform.position;
