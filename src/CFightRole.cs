@@ -6882,10 +6882,10 @@ public class CFightRole : CStageActivityUnit
 	}
 
 	// roleAbility: 0 a plain role, 3 one waiting for rescue (FightHudMainPanelSubRole); the guard
-	// target has no number in the code: 1.
+	// target is ROLE_ABILITY_TYPE_GUARD, as a guard battle sets it.
 	public enum ROLE_ABILITY
 	{
-		GUARD = 1,
+		GUARD = ROLE_ABILITY_TYPE_GUARD,
 	}
 
 	// Monster features (feature, from CMonsterDataUnitConfig.nFeature): CMonsterDataConfig's
