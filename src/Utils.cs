@@ -1660,40 +1660,40 @@ public class Utils
         {
             switch (dropConfig.nDropType)
             {
-                case 1: return CData.playerInfo.IsFunOpen(4001);
-                case 2: return CData.playerInfo.IsFunOpen(4002);
+                case 1: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE);
+                case 2: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP);
                 case 3:
                     //乐园探险
                     switch (dropConfig.nDropParam)
                     {
                         case 0: return true;
-                        case 1: return CData.playerInfo.IsFunOpen(3002);
-                        case 4: return CData.playerInfo.IsFunOpen(3004);
-                        case 3: return CData.playerInfo.IsFunOpen(3010);
-                        case 5: return CData.playerInfo.IsFunOpen(3005);
-                        case 2: return CData.playerInfo.IsFunOpen(3007);
-                        case 8: return CData.playerInfo.IsFunOpen(3011);
-                        case 7: return CData.playerInfo.IsFunOpen(3006);
-                        case 6: return CData.playerInfo.IsFunOpen(3003);
-                        case 9: return CData.playerInfo.IsFunOpen(3010);
+                        case 1: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA);
+                        case 4: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_BOSS);
+                        case 3: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_BGMZ);
+                        case 5: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE);
+                        case 2: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE);
+                        case 8: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MAN_ZU);
+                        case 7: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE);
+                        case 6: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EXPEDITION);
+                        case 9: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_BGMZ);
                         default: return false;
                     }
                 case 4: return CheckDuplicateProcess(dropConfig.nDropParam, CData.duplicate.GetNormalMaxDuplicateID());
                 case 9: return true;
-                case 11: return CData.playerInfo.IsFunOpen(2006);
-                case 206: return CData.playerInfo.IsFunOpen(5001);
-                case 6: return CData.playerInfo.IsFunOpen(1010);
-                case 14: return CData.playerInfo.IsFunOpen(4008);
-                case 12: return CData.playerInfo.IsFunOpen(4011);
+                case 11: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE);
+                case 206: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUIDE);
+                case 6: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD);
+                case 14: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_OPERATE_ACTIVE);
+                case 12: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CONTINUE_LOGIN);
                 case 7:
                     switch (dropConfig.nDropParam)
                     {
                         case 0: return true;
-                        case 1: return CData.playerInfo.IsFunOpen(3002);
-                        case 2: return CData.playerInfo.IsFunOpen(3005);
-                        case 3: return CData.playerInfo.IsFunOpen(5001);
-                        case 4: return CData.playerInfo.IsFunOpen(4002);
-                        case 5: return CData.playerInfo.IsFunOpen(3003);
+                        case 1: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA);
+                        case 2: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE);
+                        case 3: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUIDE);
+                        case 4: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP);
+                        case 5: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EXPEDITION);
                         case 6:
                         case 7:
                         case 8:
@@ -1703,18 +1703,18 @@ public class Utils
                             {
                                 // This is the only branch of IsCanJump that shows UI, so calling
                                 // it can open a tip panel.
-                                if (!CData.playerInfo.IsFunOpen(1009) || CConfig.FunOpen.IsLocked(1009))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PRESTIGE) || CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_PRESTIGE))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(1009);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_PRESTIGE);
                                     return false;
                                 }
                                 return true;
                             }
-                        case 13: return CData.playerInfo.IsFunOpen(1007);
+                        case 13: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MYSTERIOUS);
                         case 14:
-                        case 15: return CData.playerInfo.IsFunOpen(4001);
-                        case 16: return CData.playerInfo.IsFunOpen(6000);
-                        case 17: return CData.playerInfo.IsFunOpen(3005);
+                        case 15: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE);
+                        case 16: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PLAYER_STATE);
+                        case 17: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE);
                         default: return false;
                     }
                 case 5:
@@ -1732,7 +1732,7 @@ public class Utils
                                     return true;
                                 }
                             }
-                            else if (dropConfig.nDropParam == 0 && CData.playerInfo.IsFunOpen(3001))
+                            else if (dropConfig.nDropParam == 0 && CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_DUPLICATE_ESSENCE))
                             {
                                 return true;
                             }
@@ -1740,7 +1740,7 @@ public class Utils
                         return false;
                     }
                 case 17: return true;
-                case 18: return CData.playerInfo.IsFunOpen(3001);
+                case 18: return CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_DUPLICATE_ESSENCE);
                 case 201: return true;
                 case 203:
                 case 205: return true;
@@ -1770,18 +1770,18 @@ public class Utils
         {
             case 1:
                 {
-                    if (!CData.playerInfo.IsFunOpen(4001))
+                    if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE))
                     {
-                        CUIPanelContral.ShowFunOpenTipPanel(4001);
+                        CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE);
                         return false;
                     }
                 }
                 break;
             case 2:
                 {
-                    if (!CData.playerInfo.IsFunOpen(4002))
+                    if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP))
                     {
-                        CUIPanelContral.ShowFunOpenTipPanel(4002);
+                        CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP);
                         return false;
                     }
                 }
@@ -1792,72 +1792,72 @@ public class Utils
                     {
                         case 1:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3002))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3002);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ARENA);
                                     return false;
                                 }
                             }
                             break;
                         case 2:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3007))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3007);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE);
                                     return false;
                                 }
                             }
                             break;
                         case 3:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3008))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_FIGHT_BACKROOM))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3008);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_FIGHT_BACKROOM);
                                     return false;
                                 }
                             }
                             break;
                         case 4:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3004))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_BOSS))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3004);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ROLE_BOSS);
                                     return false;
                                 }
                             }
                             break;
                         case 5:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3005))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3005);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE);
                                     return false;
                                 }
                             }
                             break;
                         case 6:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3003))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EXPEDITION))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3003);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_EXPEDITION);
                                     return false;
                                 }
                             }
                             break;
                         case 7:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3006))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3006);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE);
                                     return false;
                                 }
                             }
                             break;
                         case 10:
                             {
-                                if (!CData.playerInfo.IsFunOpen(1014))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(1014);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI);
                                     return false;
                                 }
                             }
@@ -1900,9 +1900,9 @@ public class Utils
             case 5:
             case 18:
                 {
-                    if (!CData.playerInfo.IsFunOpen(3001))
+                    if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_DUPLICATE_ESSENCE))
                     {
-                        CUIPanelContral.ShowFunOpenTipPanel(3001);
+                        CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_DUPLICATE_ESSENCE);
                         return false;
                     }
 
@@ -1938,27 +1938,27 @@ public class Utils
                     case 0:
                     case 6:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1010))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1010);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_WORLD);
                                 return false;
                             }
                         }
                         break;
                     case 1:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1008))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_SALARY))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1008);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_SALARY);
                                 return false;
                             }
                         }
                         break;
                     case 2:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1005))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_PUB))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1005);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CITY_PUB);
                                 return false;
                             }
 
@@ -1983,27 +1983,27 @@ public class Utils
                         break;
                     case 3:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1001))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ACTION_TASK))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1001);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ACTION_TASK);
                                 return false;
                             }
                         }
                         break;
                     case 4:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1002))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TASK))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1002);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CITY_TASK);
                                 return false;
                             }
                         }
                         break;
                     case 5:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1004))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TRADE))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1004);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CITY_TRADE);
                                 return false;
                             }
 
@@ -2034,18 +2034,18 @@ public class Utils
                         break;
                     case 7:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1004))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TRADE))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1004);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CITY_TRADE);
                                 return false;
                             }
                         }
                         break;
                     case 8:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1006))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD_BOSS))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1006);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_WORLD_BOSS);
                                 return false;
                             }
                         }
@@ -2053,9 +2053,9 @@ public class Utils
 
                     case 9:
                         {
-                            if (!CData.playerInfo.IsFunOpen(1007))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MYSTERIOUS))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(1007);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_MYSTERIOUS);
                                 return false;
                             }
 
@@ -2070,9 +2070,9 @@ public class Utils
                         break;
                     case 12:
                         {
-                            if (!CData.playerInfo.IsFunOpen(4023))
+                            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CORP_RES_BOSS))
                             {
-                                CUIPanelContral.ShowFunOpenTipPanel(4023);
+                                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CORP_RES_BOSS);
                                 return false;
                             }
                         }
@@ -2091,45 +2091,45 @@ public class Utils
                                 // This type needs both the player unlock and the config id not to
                                 // be locked. The two ids differ, while the tip names the
                                 // player-unlock id.
-                                if (!CData.playerInfo.IsFunOpen(3002) || CConfig.FunOpen.IsLocked(4019))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA) || CConfig.FunOpen.IsLocked(4019))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3002);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ARENA);
                                     return false;
                                 }
                             }
                             break;
                         case 2:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3005) || CConfig.FunOpen.IsLocked(4016))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE) || CConfig.FunOpen.IsLocked(4016))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3005);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE);
                                     return false;
                                 }
                             }
                             break;
                         case 3:
                             {
-                                if (!CData.playerInfo.IsFunOpen(5001) || CConfig.FunOpen.IsLocked(4018))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUIDE) || CConfig.FunOpen.IsLocked(4018))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(5001);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_GUIDE);
                                     return false;
                                 }
                             }
                             break;
                         case 4:
                             {
-                                if (!CData.playerInfo.IsFunOpen(4002) || CConfig.FunOpen.IsLocked(4021))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP) || CConfig.FunOpen.IsLocked(4021))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(4002);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP);
                                     return false;
                                 }
                             }
                             break;
                         case 5:
                             {
-                                if (!CData.playerInfo.IsFunOpen(3003) || CConfig.FunOpen.IsLocked(4017))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EXPEDITION) || CConfig.FunOpen.IsLocked(4017))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(3003);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_EXPEDITION);
                                     return false;
                                 }
                             }
@@ -2141,18 +2141,18 @@ public class Utils
                         case 10:
                         case 11:
                             {
-                                if (!CData.playerInfo.IsFunOpen(1009) || CConfig.FunOpen.IsLocked(1009))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PRESTIGE) || CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_PRESTIGE))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(1009);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_PRESTIGE);
                                     return false;
                                 }
                             }
                             break;
                         case 13:
                             {
-                                if (!CData.playerInfo.IsFunOpen(1007))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MYSTERIOUS))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(1007);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_MYSTERIOUS);
                                     return false;
                                 }
                             }
@@ -2160,18 +2160,18 @@ public class Utils
                         case 14:
                         case 15:
                             {
-                                if (!CData.playerInfo.IsFunOpen(4001))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(4001);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE);
                                     return false;
                                 }
                             }
                             break;
                         case 16:
                             {
-                                if (!CData.playerInfo.IsFunOpen(6000))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PLAYER_STATE))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(6000);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_PLAYER_STATE);
                                     return false;
                                 }
                             }
@@ -2192,9 +2192,9 @@ public class Utils
                             break;
                         case 2:
                             {
-                                if (!CData.playerInfo.IsFunOpen(4011))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CONTINUE_LOGIN))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(4011);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CONTINUE_LOGIN);
                                     return false;
                                 }
                             }
@@ -2203,9 +2203,9 @@ public class Utils
                             break;
                         case 4:
                             {
-                                if (!CData.playerInfo.IsFunOpen(4014))
+                                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_SIGN_DAY))
                                 {
-                                    CUIPanelContral.ShowFunOpenTipPanel(4014);
+                                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_SIGN_DAY);
                                     return false;
                                 }
                             }
@@ -2220,18 +2220,18 @@ public class Utils
                 break;
             case 14:
                 {
-                    if (!CData.playerInfo.IsFunOpen(4008))
+                    if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_OPERATE_ACTIVE))
                     {
-                        CUIPanelContral.ShowFunOpenTipPanel(4008);
+                        CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_OPERATE_ACTIVE);
                         return false;
                     }
                 }
                 break;
             case 206:
                 {
-                    if (!CData.playerInfo.IsFunOpen(5001))
+                    if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUIDE))
                     {
-                        CUIPanelContral.ShowFunOpenTipPanel(5001);
+                        CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_GUIDE);
                         return false;
                     }
                 }
@@ -2247,9 +2247,9 @@ public class Utils
                 break;
             case 210:
                 {
-                    if (!CData.playerInfo.IsFunOpen(1020))
+                    if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD_MONSTER))
                     {
-                        CUIPanelContral.ShowFunOpenTipPanel(1020);
+                        CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_WORLD_MONSTER);
                         return false;
                     }
                 }
@@ -2782,7 +2782,7 @@ public class Utils
     /// <returns></returns>
     public static bool IsCanUpgradePeerage()
     {
-        if (!CData.playerInfo.IsFunOpen(6000))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PLAYER_STATE))
         {
             return false;
         }
@@ -2805,7 +2805,7 @@ public class Utils
         {
             return false;
         }
-        if (!CData.playerInfo.IsFunOpen(6000))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PLAYER_STATE))
         {
             return false;
         }
