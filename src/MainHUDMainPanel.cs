@@ -1122,9 +1122,9 @@ public class MainHUDMainPanel : MonoBehaviour
     {
         // Each feature button follows the same pattern: if its function ID is still closed, show
         // the unlock tip for that ID instead of the panel.
-        if (!CData.playerInfo.IsFunOpen(4014))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_SIGN_DAY))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4014);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_SIGN_DAY);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_SIGN_PANEL_ID));
@@ -1132,9 +1132,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnContinueLoginClick()
     {
-        if (!CData.playerInfo.IsFunOpen(4011))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CONTINUE_LOGIN))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4011);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CONTINUE_LOGIN);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_CONTINUE_LOGIN_PANEL_ID));
@@ -1161,9 +1161,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnGrowUpRoad()
     {
-        if (!CData.playerInfo.IsFunOpen(4012))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GROWUP))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4012);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_GROWUP);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_GROW_UP_ROAD_PANEL));
@@ -1204,9 +1204,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnWeaponClick()
     {
-        if (!CData.playerInfo.IsFunOpen(4002))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4002);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_LOTTERY_EQUIP_PANEL_ID));
@@ -1230,9 +1230,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnJoinClick()
     {
-        if (!CData.playerInfo.IsFunOpen(4001))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4001);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_LOTTERY_GENERAL_PANEL_ID));
@@ -1262,9 +1262,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnSalaryClick()
     {
-        if (!CData.playerInfo.IsFunOpen(1008))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_SALARY))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(1008);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_SALARY);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_SALARY_PANEL));
@@ -1279,12 +1279,12 @@ public class MainHUDMainPanel : MonoBehaviour
     {
         // The event button works if any of functions 1004 to 1007 is open. The tip always names
         // 1007. UpdateTopRightMenu uses the same four-way check for visibility.
-        if(!CData.playerInfo.IsFunOpen(1004) && 
-           !CData.playerInfo.IsFunOpen(1005) && 
-           !CData.playerInfo.IsFunOpen(1006) && 
-           !CData.playerInfo.IsFunOpen(1007))
+        if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TRADE) && 
+           !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_PUB) && 
+           !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD_BOSS) && 
+           !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MYSTERIOUS))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(1007);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_MYSTERIOUS);
             return;
         }
         // The world-boss killer query is sent before the panel opens, so the panel can receive the
@@ -1295,9 +1295,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnPrestigeClick()
     {
-        if (!CData.playerInfo.IsFunOpen(1009))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PRESTIGE))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(1009);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_PRESTIGE);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_HONOR_PANEL_ID));
@@ -1307,7 +1307,7 @@ public class MainHUDMainPanel : MonoBehaviour
     {
         // Before function 1010 opens, the main button opens panel 6101 instead of entering world
         // mode.
-        if (!CData.playerInfo.IsFunOpen(1010))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD))
         {
             RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_BIG_WORLD_PANEL));
             return;
@@ -1327,9 +1327,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnBagClick()
     {
-        if (!CData.playerInfo.IsFunOpen(4007))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_BAG))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4007);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_BAG);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_BAG_PANEL_ID));
@@ -1337,9 +1337,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnEquipClick()
     {
-        if (!CData.playerInfo.IsFunOpen(2007))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(2007);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_EQUIP_PANEL_ID));
@@ -1356,9 +1356,9 @@ public class MainHUDMainPanel : MonoBehaviour
     }
     private void OnBtnArtifactClick()
     {
-        if (!CData.playerInfo.IsFunOpen(4015))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARTIFACT))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4015);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ARTIFACT);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_ARTIFACT_PANEL));
@@ -1366,9 +1366,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnTreasureClick()
     {
-        if (!CData.playerInfo.IsFunOpen(2006))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(2006);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_TREASURE);
             return;
         }
 
@@ -1403,9 +1403,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnRankClick()
     {
-        if (!CData.playerInfo.IsFunOpen(4005))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_RANK))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4005);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_RANK);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowForceRankPanelWithInterval());
@@ -1413,9 +1413,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnFriendClick()
     {
-        if (!CData.playerInfo.IsFunOpen(4013))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_FRIEND))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4013);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_FRIEND);
             return;
         }
         CUIPanelContral.ShowFriendPanel();
@@ -1529,9 +1529,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnUserStateClick()
     {
-        if (!CData.playerInfo.IsFunOpen(6000))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PLAYER_STATE))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(6000);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_PLAYER_STATE);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_TITLE_MAIN_PANEL));
@@ -1539,9 +1539,9 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private void OnBtnTaskClick()
     {
-        if (!CData.playerInfo.IsFunOpen(4003))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_DAY_TASK))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(4003);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_DAY_TASK);
             return;
         }
         RecordOpenLastPanelID(CUIPanelContral.ShowPanelWithIntervalByID(CUIIDDefine.UI_DAY_TASK_PANEL));
@@ -2262,7 +2262,7 @@ public class MainHUDMainPanel : MonoBehaviour
     /// </summary>
     bool CheckAndShowShowContinueLoginPanel()
     {
-        if (CData.playerInfo.IsFunOpen(4011) && 
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CONTINUE_LOGIN) && 
             CNewbieGuideManager.singleton.IsNewbieGuideChooseName() && 
             CData.playerInfo.CheckOpenEightDaysLogin() && 
             !CData.playerInfo.CheckShowContinueLogin() && 
@@ -2369,7 +2369,7 @@ public class MainHUDMainPanel : MonoBehaviour
 
     void CheckLotteryEquipFlag()
     {
-        if(CData.playerInfo.IsFunOpen(4002))
+        if(CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP))
         {
             int equipStatus = 0;
             // Any non-zero type returned means an equipment draw dot. equipStatus is filled but
@@ -2395,7 +2395,7 @@ public class MainHUDMainPanel : MonoBehaviour
         #region state level
         // Before function 1010 opens, the main button is shown black and grey with its lock icon,
         // and the activity dot is left as it was.
-        if(!CData.playerInfo.IsFunOpen(1010))
+        if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD))
         {
             m_btnMain.GetComponent<UISprite>().color = Color.black;
             m_btnMain.isGrayModel = true;
@@ -2435,7 +2435,7 @@ public class MainHUDMainPanel : MonoBehaviour
         bool hasDuplicate = CData.duplicate.IsHasCanGetAwardChapter();
         Utils.SetActiveSafety(m_flagDuplicate, hasDuplicate);
 
-        if (CData.playerInfo.IsFunOpen(2006))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE))
         {
             bool hasTreasureCanComp = CData.item.IsHasTreasureCanCompose();
             bool hasTreasureCanUpgradeLevel = CData.item.IsHasTreasureCanUpgradeLevel();
@@ -2449,7 +2449,7 @@ public class MainHUDMainPanel : MonoBehaviour
             Utils.SetActiveSafety(m_btnTreasure, false);
         }
 
-        if (CData.playerInfo.IsFunOpen(4007))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_BAG))
         {
             Utils.SetActiveSafety(m_btnBag, true);
             Utils.SetActiveSafety(m_flagBag, false);
@@ -2459,7 +2459,7 @@ public class MainHUDMainPanel : MonoBehaviour
             Utils.SetActiveSafety(m_btnBag, false);
         }
 
-        if (CData.playerInfo.IsFunOpen(2007))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH))
         {
             Utils.SetActiveSafety(m_btnEquip, true);
             Utils.SetActiveSafety(m_flagEquip, false);
@@ -2469,7 +2469,7 @@ public class MainHUDMainPanel : MonoBehaviour
             Utils.SetActiveSafety(m_btnEquip, false);
         }
 
-        if (CData.playerInfo.IsFunOpen(4015))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARTIFACT))
         {
             bool bHasArtifactHint = CData.artifact.CheckArtifactHint();
             Utils.SetActiveSafety(m_btnArtifact, true);
@@ -2499,7 +2499,7 @@ public class MainHUDMainPanel : MonoBehaviour
         }
 
         // Tujian needs the function to be both open for the player and not locked in config.
-        if(CData.playerInfo.IsFunOpen(9000) && !CConfig.FunOpen.IsLocked(9000))
+        if(CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GENERALS_MAP) && !CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_GENERALS_MAP))
         {
             Utils.SetActiveSafety(m_btnTuJian.gameObject, true);
             bool bHaveCanCome = CConfig.GeneralsMap.IsHaveCanCome();
@@ -2652,7 +2652,7 @@ public class MainHUDMainPanel : MonoBehaviour
     void UpdateHUDRightColomnMenu()
     {
         List<ExButton> listVisible = new List<ExButton>();
-        if (CData.playerInfo.IsFunOpen(3002))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA))
         {
             Utils.SetActiveSafety(m_btnGameActive.gameObject, true);
             listVisible.Add(m_btnGameActive);
@@ -2662,7 +2662,7 @@ public class MainHUDMainPanel : MonoBehaviour
             Utils.SetActiveSafety(m_btnGameActive.gameObject, false);
         }
 
-        if (CData.playerInfo.IsFunOpen(4001))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_ROLE))
         {
             Utils.SetActiveSafety(m_btnLuckDrawRole.gameObject, true);
             listVisible.Add(m_btnLuckDrawRole);
@@ -2672,7 +2672,7 @@ public class MainHUDMainPanel : MonoBehaviour
             Utils.SetActiveSafety(m_btnLuckDrawRole.gameObject, false);
         }
 
-        if (CData.playerInfo.IsFunOpen(4002))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP))
         {
             Utils.SetActiveSafety(m_btnLuckDrawEquipment.gameObject, true);
             listVisible.Add(m_btnLuckDrawEquipment);
@@ -3180,7 +3180,7 @@ public class MainHUDMainPanel : MonoBehaviour
             }
         }
 
-        if (!CConfig.FunOpen.IsLocked(1009))
+        if (!CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_PRESTIGE))
         {
             m_btnPrestige.gameObject.SetActive(true);
             listVisible.Add(m_btnPrestige);
@@ -3190,7 +3190,7 @@ public class MainHUDMainPanel : MonoBehaviour
             m_btnPrestige.gameObject.SetActive(false);
         }
 
-        if (!CData.playerInfo.IsFunOpen(1004) && !CData.playerInfo.IsFunOpen(1005) && !CData.playerInfo.IsFunOpen(1006) && !CData.playerInfo.IsFunOpen(1007))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TRADE) && !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_PUB) && !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD_BOSS) && !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MYSTERIOUS))
         {
             m_btnEvent.gameObject.SetActive(false);
         }
@@ -3209,11 +3209,11 @@ public class MainHUDMainPanel : MonoBehaviour
         }
 
         // Hidden when both functions are config-locked. Shown when the player has either one open.
-        if (CConfig.FunOpen.IsLocked(1001) && CConfig.FunOpen.IsLocked(1002))
+        if (CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_ACTION_TASK) && CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_CITY_TASK))
         {
             m_btnReward.gameObject.SetActive(false);
         }
-        else if (CData.playerInfo.IsFunOpen(1001) || CData.playerInfo.IsFunOpen(1002))
+        else if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ACTION_TASK) || CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TASK))
         {
             m_btnReward.gameObject.SetActive(true);
             listVisible.Add(m_btnReward);
@@ -3233,7 +3233,7 @@ public class MainHUDMainPanel : MonoBehaviour
             m_btnReward.gameObject.SetActive(false);
         }
 
-        if (!CConfig.FunOpen.IsLocked(1008))
+        if (!CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_SALARY))
         {
             m_btnSalary.gameObject.SetActive(true);
             listVisible.Add(m_btnSalary);
@@ -3273,7 +3273,7 @@ public class MainHUDMainPanel : MonoBehaviour
 
     private bool IsEventShowFlag()
     {
-        if (!CData.playerInfo.IsFunOpen(1005) && !CData.playerInfo.IsFunOpen(1004))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_PUB) && !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TRADE))
         {
             return false;
         }
@@ -3330,7 +3330,7 @@ public class MainHUDMainPanel : MonoBehaviour
     /// </summary>
     private int GetWorldBossLeftTime()
     {
-        if (!CData.playerInfo.IsFunOpen(1006))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD_BOSS))
         {
             return 0;
         }
