@@ -1653,7 +1653,7 @@ public class CGuildWarData : Singleton<CGuildWarData>
         {
             // The activity config is looked up once by fun-open ID 4024 and cached until Clear().
             // If the lookup fails, it is retried on every call.
-            List<CFixAcitivityUnitConfig> configList = CConfig.fixActivity.GetActivityByFunOpenID(4024);
+            List<CFixAcitivityUnitConfig> configList = CConfig.fixActivity.GetActivityByFunOpenID(CFunOpenConfig.FUN_TYPE_GUILD_WAR);
             if (configList != null && configList.Count > 0)
             {
                 m_activityConfig = configList[0];
@@ -1675,7 +1675,7 @@ public class CGuildWarData : Singleton<CGuildWarData>
 
         // This returns -1 when the feature is locked or not unlocked for the player, or when the
         // player has no corps.
-        if (CConfig.FunOpen.IsLocked(4024) || !CData.playerInfo.IsFunOpen(4024) || CData.playerInfo.nCorpsID == 0)
+        if (CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_GUILD_WAR) || !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUILD_WAR) || CData.playerInfo.nCorpsID == 0)
         {
             return t;
         }
@@ -1683,7 +1683,7 @@ public class CGuildWarData : Singleton<CGuildWarData>
         //是否开启
         if (m_activityConfig == null)
         {
-            List<CFixAcitivityUnitConfig> configList = CConfig.fixActivity.GetActivityByFunOpenID(4024);
+            List<CFixAcitivityUnitConfig> configList = CConfig.fixActivity.GetActivityByFunOpenID(CFunOpenConfig.FUN_TYPE_GUILD_WAR);
             if (configList != null && configList.Count > 0)
             {
                 m_activityConfig = configList[0];

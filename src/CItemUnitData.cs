@@ -436,11 +436,11 @@ public class CItemUnitData
         bool result;
         if (this.IsEquipment())
         {
-            if (!CData.playerInfo.IsFunOpen(2007))
+            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH))
             {
                 result = false;
             }
-            else if (7 == this.nPosition && !CData.playerInfo.IsFunOpen(2014))
+            else if (7 == this.nPosition && !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_GOD_WEAPON))
             {
                 result = false;
             }
@@ -496,7 +496,7 @@ public class CItemUnitData
         bool result;
         if (this.IsEquipment())
         {
-            if (!CData.playerInfo.IsFunOpen(2007))
+            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH))
             {
                 result = false;
             }
@@ -530,7 +530,7 @@ public class CItemUnitData
         bool result;
         if (this.IsEquipment())
         {
-            if (!CData.playerInfo.IsFunOpen(2007))
+            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH))
             {
                 result = false;
             }
@@ -603,7 +603,7 @@ public class CItemUnitData
         bool result;
         if (this.IsEquipment())
         {
-            if (!CData.playerInfo.IsFunOpen(2007))
+            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH))
             {
                 result = false;
             }
@@ -711,7 +711,7 @@ public class CItemUnitData
         bool result;
         if (this.IsTreasure())
         {
-            if (!CData.playerInfo.IsFunOpen(2011))
+            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_WASH))
             {
                 result = false;
             }
@@ -781,7 +781,7 @@ public class CItemUnitData
         bool result;
         if (this.IsEquipment())
         {
-            if (!CData.playerInfo.IsFunOpen(2008))
+            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_UPGRADE_STAR))
             {
                 result = false;
             }
@@ -807,7 +807,7 @@ public class CItemUnitData
                 }
             }
         }
-        else if (!CData.playerInfo.IsFunOpen(2010))
+        else if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_UPGRADE_STAR))
         {
             result = false;
         }

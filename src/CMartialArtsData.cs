@@ -126,7 +126,7 @@ public class CMartialArtsData : Singleton<CMartialArtsData>
     public void QueryLeagueBase()
     {
         // Function 1014 must be unlocked before the league base info is requested.
-        if (!CData.playerInfo.IsFunOpen(1014))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI))
         {
             return;
         }
@@ -175,7 +175,7 @@ public class CMartialArtsData : Singleton<CMartialArtsData>
     /// </summary>
     public void QueryLeagueEstablish()
     {
-        if (!CData.playerInfo.IsFunOpen(1014))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI))
         {
             return;
         }

@@ -952,7 +952,7 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 			return;
 		}
 		
-		if ( CConfig.FunOpen.IsLocked(3004) || !CData.playerInfo.IsFunOpen(3004) )
+		if ( CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_ROLE_BOSS) || !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_BOSS) )
 		{
 			return;
 		}
@@ -2568,19 +2568,19 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 	
 	public bool IsFunOpenChallenge()
 	{
-		if ( IsFunOpen(3002) ) {
+		if ( IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA) ) {
 			return true;
-		} else if ( IsFunOpen(3004) ) {
+		} else if ( IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_BOSS) ) {
 			return true;
-		} else if ( IsFunOpen(3003) ) {
+		} else if ( IsFunOpen(CFunOpenConfig.FUN_TYPE_EXPEDITION) ) {
 			return true;
-		} else if ( IsFunOpen(3005) ) {
+		} else if ( IsFunOpen(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE) ) {
 			return true;
-		} else if ( IsFunOpen(3007) ) {
+		} else if ( IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE) ) {
 			return true;
-		} else if ( IsFunOpen(3008) ) {
+		} else if ( IsFunOpen(CFunOpenConfig.FUN_TYPE_FIGHT_BACKROOM) ) {
 			return true;
-		} else if ( IsFunOpen(3006) ) {
+		} else if ( IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE) ) {
 			return true;
 		}
 		return false;
@@ -3307,7 +3307,7 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 	/// </summary>
 	public bool IsCanActivePrivilege()
     {
-        if (!CData.playerInfo.IsFunOpen(6001))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PLAYER_PRIVILEGE))
         {
             return false;
         }

@@ -317,7 +317,7 @@ public class CRoleUnitData
     /// </summary>
     public bool IsCanUpgradeRank()
     {
-        if (!CData.playerInfo.IsFunOpen(2002))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_RANK))
         {
             return false;
         }
@@ -374,7 +374,7 @@ public class CRoleUnitData
     //进阶是否有材料可扫荡
     public bool IsHasUpgradeRankMateralCanSweep()
     {
-        if (!CData.playerInfo.IsFunOpen(2002))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_RANK))
         {
             return false;
         }
@@ -444,7 +444,7 @@ public class CRoleUnitData
     }
     public bool IsCanUpgradeStar()
     {
-        if (!CData.playerInfo.IsFunOpen(2001))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_UPDATE_STAT))
         {
             return false;
         }
@@ -580,7 +580,7 @@ public class CRoleUnitData
     }
     public bool IsCanEquipmentUpgradeStar()
     {
-        if(!CData.playerInfo.IsFunOpen(2008))
+        if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_UPGRADE_STAR))
         {
             return false;
         }
@@ -620,7 +620,7 @@ public class CRoleUnitData
     }
     public bool IsCanUpgradeTalent()
     {
-        if(!CData.playerInfo.IsFunOpen(2003))
+        if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_TALENT))
         {
             return false;
         }

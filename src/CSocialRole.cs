@@ -654,7 +654,7 @@ public class CSocialRole : CStageActivityUnit {
 	    }
 	    // The fire effect also depends on feature 1016 being unlocked. While it is locked, any
 	    // existing effect is left unchanged.
-	    if (CConfig.FunOpen.IsLocked(1016))
+	    if (CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_FAMILY_FIRE))
 	    {
 	        return;
 	    }

@@ -196,13 +196,13 @@ public class CTaskData : Singleton<CTaskData>
             switch (cfg.nRequireType)
             {
                 case 104:
-                    if (CData.playerInfo.IsFunOpen(3002))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA))
                     {
                         return true;
                     }
                     break;
                 case 105:
-                    if (CData.playerInfo.IsFunOpen(2007))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH))
                     {
                         return true;
                     }
@@ -214,7 +214,7 @@ public class CTaskData : Singleton<CTaskData>
                     }
                     break;
                 case 101:
-                    if (CData.playerInfo.IsFunOpen(4002))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP))
                     {
                         return true;
                     }
@@ -226,49 +226,49 @@ public class CTaskData : Singleton<CTaskData>
                     }
                     break;
                 case 110:
-                    if (CData.playerInfo.IsFunOpen(1010))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD))
                     {
                         return true;
                     }
                     break;
                 case 112:
-                    if (CData.playerInfo.IsFunOpen(2006))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE))
                     {
                         return true;
                     }
                     break;
                 case 113:
-                    if (CData.playerInfo.IsFunOpen(3004))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_BOSS))
                     {
                         return true;
                     }
                     break;
                 case 114:
-                    if (CData.playerInfo.IsFunOpen(3007))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE))
                     {
                         return true;
                     }
                     break;
                 case 115:
-                    if (CData.playerInfo.IsFunOpen(3003))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EXPEDITION))
                     {
                         return true;
                     }
                     break;
                 case 116:
-                    if (CData.playerInfo.IsFunOpen(3006))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE))
                     {
                         return true;
                     }
                     break;
                 case 117:
-                    if (CData.playerInfo.IsFunOpen(3005))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE))
                     {
                         return true;
                     }
                     break;
                 case 118:
-                    if (CData.playerInfo.IsFunOpen(3008))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_FIGHT_BACKROOM))
                     {
                         return true;
                     }
@@ -292,13 +292,13 @@ public class CTaskData : Singleton<CTaskData>
                     }
                     break;
                 case 130:
-                    if (CData.playerInfo.IsFunOpen(5003) && (CData.playerInfo.nCorpsID > 0 ? true : false))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CORP_TASK) && (CData.playerInfo.nCorpsID > 0 ? true : false))
                     {
                         return true;
                     }
                     break;
                 case 123:
-                    if (CData.playerInfo.IsFunOpen(5001) && (CData.playerInfo.nCorpsID > 0 ? true : false))
+                    if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUIDE) && (CData.playerInfo.nCorpsID > 0 ? true : false))
                     {
                         return true;
                     }
@@ -338,7 +338,7 @@ public class CTaskData : Singleton<CTaskData>
     //是否有领取的活跃任务
     public bool CheckActiveTaskFinish()
     {
-        if( !CData.playerInfo.IsFunOpen( 4003 )){
+        if( !CData.playerInfo.IsFunOpen( CFunOpenConfig.FUN_TYPE_DAY_TASK )){
             return false;
         }
         foreach (KeyValuePair<long, CTaskUnitData> kvp in task_map)
