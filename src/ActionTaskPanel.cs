@@ -100,9 +100,9 @@ public class ActionTaskPanel : MonoBehaviour
         if (isCallByOpen == false && m_nPage == ActionTask)
             return;
 
-        if (!CData.playerInfo.IsFunOpen(1001))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ACTION_TASK))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(1001);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ACTION_TASK);
             return;
         }
 
@@ -132,9 +132,9 @@ public class ActionTaskPanel : MonoBehaviour
             return;
 
         // Function 1002 must be open, with the same tip and early return as the action tab.
-        if (!CData.playerInfo.IsFunOpen(1002))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TASK))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(1002);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CITY_TASK);
             return;
         }
 
@@ -164,7 +164,7 @@ public class ActionTaskPanel : MonoBehaviour
     /// </summary>
     void InitBaseScreen()
     {
-        if (!CData.playerInfo.IsFunOpen(1002))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_TASK))
         {
             btnCityTask.gameObject.SetActive(false);
             m_nPage = ActionTask;

@@ -233,8 +233,8 @@ public class ActionTaskSubCityTaskListPage : MonoBehaviour {
 
     private void OnBtnPublishTaskClick() {
         //功能没开启
-        if (CData.playerInfo.IsFunOpen(1003) == false) {
-            CUIPanelContral.ShowFunOpenTipPanel(1003);
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_CARRISON) == false) {
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CITY_CARRISON);
             return;
         }
         CUIPanelContral.ShowCityTaskPublishPanel();

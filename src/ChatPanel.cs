@@ -203,7 +203,7 @@ public class ChatPanel : MonoBehaviour
 				return;
 			}
 
-			if(!CData.playerInfo.IsFunOpen(3007))
+			if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE))
 			{
 				//"功能未开启"
 				CUIPanelContral.ShowTipByKey("fun_open_tips_normal");

@@ -298,22 +298,22 @@ public class CityBarrackPanelSubInfo : MonoBehaviour
             // Each opened function 1011..1013 allows one more occupied city, capped by the config
             // limit.
             int nLimitCount = 0;
-            if(CData.playerInfo.IsFunOpen(1011))
+            if(CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_1))
             {
                 nLimitCount++;
             }
-            if (CData.playerInfo.IsFunOpen(1012))
+            if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_2))
             {
                 nLimitCount++;
             }
-            if (CData.playerInfo.IsFunOpen(1013))
+            if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_3))
             {
                 nLimitCount++;
             }
             nLimitCount = Mathf.Min(nLimitCount, CConfig.Config.cityOccupationNumber);
             if (0 == nLimitCount)
             {
-                CUIPanelContral.ShowFunOpenTipPanel(1011);
+                CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_1);
                 return;
             }
             // Re-entering a city the player already holds is allowed even when the count is at the

@@ -180,7 +180,7 @@ public class CitySalary : MonoBehaviour {
 	{
 		// Function 1003 must be open, and so must this slot's own unlock (m_isFunOpen); the map
 		// opens only if the player's title allows a city level above 0.
-		if(CData.playerInfo.IsFunOpen(1003))	// 功勋之路 1.6
+		if(CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_CARRISON))	// 功勋之路 1.6
 		{
 			if(m_isFunOpen){
 				int maxlv = CConfig.CityType.GetHighestLevelByPeerage(CData.playerInfo.nTitle);
@@ -246,15 +246,15 @@ public class CitySalary : MonoBehaviour {
 		if (m_cityIndex == 1) {
 			m_isFunOpen = CData.playerInfo.IsFunOpen (1011);
 			m_btnGo.gameObject.SetActive (m_isFunOpen);
-			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(1011);
+			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_1);
 		} else if (m_cityIndex == 2) {
 			m_isFunOpen = CData.playerInfo.IsFunOpen (1012);
 			m_btnGo.gameObject.SetActive (m_isFunOpen);
-			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(1012);
+			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_2);
 		} else if (m_cityIndex == 3) {
 			m_isFunOpen = CData.playerInfo.IsFunOpen (1013);
 			m_btnGo.gameObject.SetActive (m_isFunOpen);
-			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(1013);
+			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_3);
 		}
 
 		if (!m_isFunOpen && funConfig != null){

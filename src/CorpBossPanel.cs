@@ -173,7 +173,7 @@ public class CorpBossPanel : MonoBehaviour
         }
         // Takes the first activity entry for this open id; if none exists, m_saveFixActivity stays
         // null and the event timer in Update never runs.
-        List<CFixAcitivityUnitConfig> listConfigData = CConfig.fixActivity.GetActivityByFunOpenID(5004);
+        List<CFixAcitivityUnitConfig> listConfigData = CConfig.fixActivity.GetActivityByFunOpenID(CFunOpenConfig.FUN_TYPE_CORP_BOSS);
         if (listConfigData.Count > 0)
         {
             m_saveFixActivity = listConfigData[0];

@@ -266,9 +266,9 @@ public class EquipPanel : MonoBehaviour
 		}
 		// Composing is gated by function 2012. When it is closed, a tip is shown and the current
 		// tab stays.
-		if(!CData.playerInfo.IsFunOpen(2012))
+		if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_COMPOSE))
 		{
-			CUIPanelContral.ShowFunOpenTipPanel(2012);
+			CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_EQUIP_COMPOSE);
 			return;
 		}
 		if (m_iChooseIndex != 3)

@@ -24,7 +24,7 @@ public class EquipPanelSellContainer : MonoBehaviour
         m_btnExchange.SetActive(false);
         // The exchange button only shows when the 2013 feature is open, and it is checked once at
         // Awake.
-        m_btnExchange.SetActive(CData.playerInfo.IsFunOpen(2013));
+        m_btnExchange.SetActive(CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_SELL));
         UIEventListener.Get(transform.FindChild("SellButton").gameObject).onClick = OnClickSellBtn;
         UIEventListener.Get(m_btnExchange).onClick = OnClickExchangeBtn;
 

@@ -428,18 +428,18 @@ public class EquipUpgradeStarPanel : MonoBehaviour
             {
                 // Fate items and other equipment are gated by different function IDs. Non-fate
                 // items look up the config with role type 0 instead of SaverRoleType.
-                if (!CData.playerInfo.IsFunOpen(2009))
+                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARTIFACY_UPGRADE_STAR))
                 {
-                    CUIPanelContral.ShowFunOpenTipPanel(2009);
+                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ARTIFACY_UPGRADE_STAR);
                     return;
                 }
                 upgradeInfo = CConfig.ItemUpgradeStar.GetItemUpgradeStarConfig(item.nItemTypeID, item.SaverRoleType, item.nStar + 1);
             }
             else
             {
-                if (!CData.playerInfo.IsFunOpen(2008))
+                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_UPGRADE_STAR))
                 {
-                    CUIPanelContral.ShowFunOpenTipPanel(2008);
+                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_EQUIP_UPGRADE_STAR);
                     return;
                 }
                 upgradeInfo = CConfig.ItemUpgradeStar.GetItemUpgradeStarConfig(item.nItemTypeID, 0, item.nStar + 1);

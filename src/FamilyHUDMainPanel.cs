@@ -291,9 +291,9 @@ public class FamilyHUDMainPanel :MonoBehaviour
 
             // The boss button shows only when the feature 5004 is unlocked in config and open for
             // this player; the boss status and info are queried only then.
-            if(!CConfig.FunOpen.IsLocked(5004))
+            if(!CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_CORP_BOSS))
             {
-                if(CData.playerInfo.IsFunOpen(5004))
+                if(CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CORP_BOSS))
                 {
                     Utils.SetActiveSafety(m_btnBoss, true);
                     //BOSS

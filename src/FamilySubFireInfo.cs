@@ -58,13 +58,13 @@ public class FamilySubFireInfo : MonoBehaviour
         }
 		// Function 1016 gates the whole panel; while it is locked the object is deactivated and
 		// m_bInit stays false, so a later load event tries again.
-		if ( CConfig.FunOpen.IsLocked(1016) )
+		if ( CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_FAMILY_FIRE) )
         {
 			Utils.SetActiveSafety(gameObject, false);
             return;
         }
 
-        m_lstActivity = CConfig.fixActivity.GetActivityByFunOpenID(1016);
+        m_lstActivity = CConfig.fixActivity.GetActivityByFunOpenID(CFunOpenConfig.FUN_TYPE_FAMILY_FIRE);
         // Seeds the open state so the first UpdateUI only raises an event if the state really
         // differs.
         m_bFireOpen = CData.corps.IsFamilyFireOpenNow();
@@ -99,7 +99,7 @@ public class FamilySubFireInfo : MonoBehaviour
 
     void UpdateUI()
     {
-        if (m_lstActivity == null || m_lstActivity.Count == 0 || (CData.playerInfo != null && !CData.playerInfo.IsFunOpen(1016)))
+        if (m_lstActivity == null || m_lstActivity.Count == 0 || (CData.playerInfo != null && !CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_FAMILY_FIRE)))
         {
             HideInfo();
             return;

@@ -62,7 +62,7 @@ public class GuildWarHUDSubTimer : MonoBehaviour
         m_nEndSeconds = 0;
 
         // The first activity entry gives the end time as seconds past midnight of the server day.
-        System.Collections.Generic.List<CFixAcitivityUnitConfig> lstConfigs = CConfig.fixActivity.GetActivityByFunOpenID(4024);
+        System.Collections.Generic.List<CFixAcitivityUnitConfig> lstConfigs = CConfig.fixActivity.GetActivityByFunOpenID(CFunOpenConfig.FUN_TYPE_GUILD_WAR);
         if(lstConfigs == null || lstConfigs.Count == 0)
         {
             return;

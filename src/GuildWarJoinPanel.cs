@@ -289,7 +289,7 @@ public class GuildWarJoinPanel : MonoBehaviour
                 CUIPanelContral.ShowTipByKey("guild_war_has_guard_in_other_castle");
                 return ;
             }
-            if (!CData.playerInfo.IsFunOpen(4024))
+            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUILD_WAR))
             {
                 return ;
             }

@@ -213,7 +213,7 @@ public class GuildWarPanel : MonoBehaviour
         // Cleared every time so a reopen on a day without the activity leaves the timer stopped
         // and the countdown still.
         m_timer.Clear();
-        List<CFixAcitivityUnitConfig> lstFixConfig = CConfig.fixActivity.GetActivityByFunOpenID(4024);
+        List<CFixAcitivityUnitConfig> lstFixConfig = CConfig.fixActivity.GetActivityByFunOpenID(CFunOpenConfig.FUN_TYPE_GUILD_WAR);
         // Only the first config entry for 4024 decides whether the countdown runs today.
         if (lstFixConfig != null && lstFixConfig.Count > 0 && lstFixConfig[0] != null && lstFixConfig[0].IsOpenToday())
             m_timer.Startup(TICK);

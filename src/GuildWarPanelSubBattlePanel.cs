@@ -332,7 +332,7 @@ public class GuildWarPanelSubBattlePanel : MonoBehaviour
             }
 
             // Returns without any tip when function 4024 is not open for the player.
-            if (!CData.playerInfo.IsFunOpen(4024))
+            if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUILD_WAR))
             {
                 return;
             }

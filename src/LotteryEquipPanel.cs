@@ -118,7 +118,7 @@ public class LotteryEquipPanel : MonoBehaviour
 
         // The extreme-draw button needs both the config unlock (8002) and the player-side function
         // flag. It is decided once at Awake.
-        if (!CConfig.FunOpen.IsLocked(8002) && CData.playerInfo.IsFunOpen(FunType.FUN_EQUIP_DRAW_EXTREME))
+        if (!CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_LOTTERY_EQUIP_EXTREME) && CData.playerInfo.IsFunOpen(FunType.FUN_EQUIP_DRAW_EXTREME))
         {
             m_btnExtreme.SetActive(true);
         }
@@ -249,7 +249,7 @@ public class LotteryEquipPanel : MonoBehaviour
         SetUseItemProcess();
         m_btnPlus.gameObject.SetActive(false);
 
-        if (!CConfig.FunOpen.IsLocked(8001) && CData.playerInfo.IsFunOpen(FunType.FUN_EQUIP_DRAW_PLUS))
+        if (!CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_VIP_SHOP_ITEM_EQUIP) && CData.playerInfo.IsFunOpen(FunType.FUN_EQUIP_DRAW_PLUS))
         {
             m_btnPlus.gameObject.SetActive(true);
         }

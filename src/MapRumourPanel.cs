@@ -186,7 +186,7 @@ public class MapRumourPanel : MonoBehaviour
     /// </summary>
     private void RepositionCell()
     {
-        CFunOpenUnitConfig funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(0x3eb);
+        CFunOpenUnitConfig funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_CARRISON);
         if (funOpenConfigUnit != null)
         {
             this.m_subCityWar.openStateID = funOpenConfigUnit.nUnlockTitleLevel;
@@ -194,19 +194,19 @@ public class MapRumourPanel : MonoBehaviour
             // the same name.
             this.m_subCityWar.transform.name = funOpenConfigUnit.nUnlockTitleLevel.ToString();
         }
-        funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(0x3ec);
+        funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_TRADE);
         if (funOpenConfigUnit != null)
         {
             this.m_subItemRunBusiness.openStateID = funOpenConfigUnit.nUnlockTitleLevel;
             this.m_subItemRunBusiness.transform.name = funOpenConfigUnit.nUnlockTitleLevel.ToString();
         }
-        funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(0x3ef);
+        funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_MYSTERIOUS);
         if (funOpenConfigUnit != null)
         {
             this.m_subItemMysteryShop.openStateID = funOpenConfigUnit.nUnlockTitleLevel;
             this.m_subItemMysteryShop.transform.name = funOpenConfigUnit.nUnlockTitleLevel.ToString();
         }
-        funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(0x3ed);
+        funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_PUB);
         if (funOpenConfigUnit != null)
         {
             this.m_subItemPub.openStateID = funOpenConfigUnit.nUnlockTitleLevel;

@@ -104,7 +104,7 @@ public class MapRumourPanelSubCityWar : MapRumourPanelSubItemBase
         string strStart = startTime.ToString("HH:mm");
         string strEnd = endTime.ToString("HH:mm");
         this.m_labelTime.text = strStart + "-" + strEnd;
-        if (CData.playerInfo.IsFunOpen(0x3eb))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_CARRISON))
         {
             // The button and tip depend on IsCityMasterWarTime, not on the times computed above,
             // which are only displayed.
@@ -126,7 +126,7 @@ public class MapRumourPanelSubCityWar : MapRumourPanelSubItemBase
             Utils.SetActiveSafety<UILabel>(this.m_labelTime, false);
             Utils.SetActiveSafety<UILabel>(this.m_labelOpenCondition, true);
             Utils.SetActiveSafety<UILabel>(this.m_labelTip, false);
-            CFunOpenUnitConfig funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(0x3eb);
+            CFunOpenUnitConfig funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_CARRISON);
             if (funOpenConfigUnit != null)
             {
                 this.m_labelOpenCondition.text = CStringUtils.GetFunOpenShortDesc(funOpenConfigUnit.nID);
@@ -145,13 +145,13 @@ public class MapRumourPanelSubCityWar : MapRumourPanelSubItemBase
     /// </summary>
     private void OnBtnGo(GameObject go)
     {
-        if (CData.playerInfo.IsFunOpen(0x3eb))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CITY_CARRISON))
         {
             CUIPanelContral.ShowMiniMapCityListPanel();
         }
         else
         {
-            CUIPanelContral.ShowFunOpenTipPanel(0x3eb);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_CITY_CARRISON);
         }
     }
 }

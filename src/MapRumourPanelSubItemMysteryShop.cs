@@ -71,7 +71,7 @@ public class MapRumourPanelSubItemMysteryShop : MapRumourPanelSubItemBase
         {
             this.m_bg.isGrayModel = false;
         }
-        if (CData.playerInfo.IsFunOpen(0x3ef))
+        if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MYSTERIOUS))
         {
             this.UpdateTimeUI();
             // CancelInvoke stops any earlier repeat, so repeated UpdateUI calls never stack
@@ -84,7 +84,7 @@ public class MapRumourPanelSubItemMysteryShop : MapRumourPanelSubItemBase
             this.m_btnConfirm.isGrayModel = true;
             this.m_btnConfirm.isEnabled = false;
             this.m_labelTime.alpha = 0f;
-            CFunOpenUnitConfig funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(0x3ef);
+            CFunOpenUnitConfig funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_MYSTERIOUS);
             if (funOpenConfigUnit != null)
             {
                 Utils.SetActiveSafety<UILabel>(this.m_labelOpenCondition, true);

@@ -110,14 +110,14 @@ public class MapRumourPanelSubItemWorldBoss : MapRumourPanelSubItemBase
 		{
 			m_bg.isGrayModel = false;
 		}
-		if (!CData.playerInfo.IsFunOpen(1006))
+		if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD_BOSS))
 		{
 			m_widgetBoss.alpha = 1f;
 			m_widgetNoBoss.alpha = 0f;
 			m_btnConfirm.isGrayModel = true;
 			m_btnConfirm.isEnabled = false;
 			m_labelTime.alpha = 0f;
-			CFunOpenUnitConfig funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(1006);
+			CFunOpenUnitConfig funOpenConfigUnit = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_WORLD_BOSS);
 			if (funOpenConfigUnit != null)
 			{
 				// Without a function-open config entry the whole boss widget stays hidden instead
@@ -204,7 +204,7 @@ public class MapRumourPanelSubItemWorldBoss : MapRumourPanelSubItemBase
 
 	private int GetWorldBossLeftTime()
 	{
-		if (!CData.playerInfo.IsFunOpen(1006))
+		if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD_BOSS))
 		{
 			return 0;
 		}

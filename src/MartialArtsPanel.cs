@@ -162,7 +162,7 @@ public class MartialArtsPanel : MonoBehaviour
         }
 
         // Feature 1014 locked hides the ranking button.
-        if (CConfig.FunOpen.IsLocked(1014))
+        if (CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI))
             m_btnRank.gameObject.SetActive(false);
         return (null);
     }

@@ -80,9 +80,9 @@ public class OperateActiveCopyDouble : OperateActivePanelSubLayout
 	{
 		// The target screen opens only once feature 3002 is unlocked; otherwise the unlock tip is
 		// shown.
-		if (CData.playerInfo.IsFunOpen(3002) == false)
+		if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA) == false)
 		{
-			CUIPanelContral.ShowFunOpenTipPanel(3002);
+			CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ARENA);
 			return;
 		}
 		

@@ -121,9 +121,9 @@ public class OperateActiveCopyTimes : OperateActivePanelSubLayout
 		case 12: 
 			// Cases 12, 55/63 and 56/64 open their screen only when the feature is unlocked;
 			// otherwise they show the unlock tip and stop.
-			if(!CData.playerInfo.IsFunOpen(3002))
+			if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA))
 			{
-				CUIPanelContral.ShowFunOpenTipPanel(3002);
+				CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ARENA);
 				return;
 			}
 			Utils.JumpPanel(3, 1);
@@ -131,9 +131,9 @@ public class OperateActiveCopyTimes : OperateActivePanelSubLayout
 		
 		case 55:
 		case 63:
-			if(!CData.playerInfo.IsFunOpen(3003))
+			if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EXPEDITION))
 			{
-				CUIPanelContral.ShowFunOpenTipPanel(3003);
+				CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_EXPEDITION);
 				return;
 			}
 			Utils.JumpPanel(3, 6);
@@ -141,9 +141,9 @@ public class OperateActiveCopyTimes : OperateActivePanelSubLayout
 		
 		case 56:
 		case 64:
-			if(!CData.playerInfo.IsFunOpen(3004))
+			if(!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_BOSS))
 			{
-				CUIPanelContral.ShowFunOpenTipPanel(3004);
+				CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ROLE_BOSS);
 				return;
 			}
 			Utils.JumpPanel(3, 4);

@@ -101,7 +101,7 @@ public class RoleFragmentExchangePanel : MonoBehaviour
 
         // Premium fallback needs function 8000 both unlocked in config and opened for this player;
         // the click handlers check the same pair.
-        bool bShopItemOpend = (CConfig.FunOpen.IsLocked(8000) == false && CData.playerInfo.IsFunOpen(8000));
+        bool bShopItemOpend = (CConfig.FunOpen.IsLocked(CFunOpenConfig.FUN_TYPE_VIP_SHOP_ITEM_FRAGMENT) == false && CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_VIP_SHOP_ITEM_FRAGMENT));
 
         int dwItemIcon = CConfig.ItemType.GetItemLookFaceByID(300004);
         int dwItemAmount = CData.item.GetAmountByTypeID(300004L);

@@ -488,9 +488,9 @@ public class RoleGrowUpPageEquipmentInfoPanel: MonoBehaviour
             {
                 // Artifacts are gated by function 2009 instead of the normal equipment star
                 // function.
-                if (!CData.playerInfo.IsFunOpen(2009))
+                if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARTIFACY_UPGRADE_STAR))
                 {
-                    CUIPanelContral.ShowFunOpenTipPanel(2009);
+                    CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_ARTIFACY_UPGRADE_STAR);
                     return;
                 }
             }

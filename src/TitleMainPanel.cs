@@ -265,9 +265,9 @@ public class TitleMainPanel : MonoBehaviour
 
     void OnBtnPrivilegeClick(GameObject go)
     {
-        if (!CData.playerInfo.IsFunOpen(6001))
+        if (!CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_PLAYER_PRIVILEGE))
         {
-            CUIPanelContral.ShowFunOpenTipPanel(6001);
+            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_PLAYER_PRIVILEGE);
             return;
         }
         CUIPanelContral.ShowPeeragePrivilegeTipPanel();

@@ -392,29 +392,29 @@ public class TreasureSubTreasureListPage : MonoBehaviour
             {
                 // Star upgrade is opened whenever it is unlocked; rerolling is used only if
                 // upgrading is still locked.
-                if (CData.playerInfo.IsFunOpen(2010))
+                if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_UPGRADE_STAR))
                 {
                     CUIPanelContral.ShowTreasureUpgradeStarPanel(nId);
                 }
-                else if (CData.playerInfo.IsFunOpen(2011))
+                else if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_WASH))
                 {
                     CUIPanelContral.ShowTreasureWashPanel(nId);
                 }
                 else
                 {
-                    CFunOpenUnitConfig washCfg = CConfig.FunOpen.GetFunOpenConfigUnit(2011);
-                    CFunOpenUnitConfig upgradeCfg = CConfig.FunOpen.GetFunOpenConfigUnit(2010);
+                    CFunOpenUnitConfig washCfg = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_TREASURE_WASH);
+                    CFunOpenUnitConfig upgradeCfg = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_TREASURE_UPGRADE_STAR);
                     if (washCfg != null && upgradeCfg != null)
                     {
                         // When neither is unlocked, the hint is for the feature with the lower
                         // priority value.
                         if (washCfg.nPriority < upgradeCfg.nPriority)
                         {
-                            CUIPanelContral.ShowFunOpenTipPanel(2011);
+                            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_TREASURE_WASH);
                         }
                         else
                         {
-                            CUIPanelContral.ShowFunOpenTipPanel(2010);
+                            CUIPanelContral.ShowFunOpenTipPanel(CFunOpenConfig.FUN_TYPE_TREASURE_UPGRADE_STAR);
                         }
                     }
                 }
