@@ -233,10 +233,10 @@ public class ChatPanel : MonoBehaviour
 			int nTaskCnfgID = System.Convert.ToInt32(strData);
 			if(nTaskCnfgID > 0)
 			{
-				if (!CData.playerInfo.IsFunOpen (1002)) 
+				if (!CData.playerInfo.IsFunOpen (CFunOpenConfig.FUN_TYPE_CITY_TASK)) 
 				{
 					//未开放 
-					CUIPanelContral.ShowFunOpenTipPanel (1002);
+					CUIPanelContral.ShowFunOpenTipPanel (CFunOpenConfig.FUN_TYPE_CITY_TASK);
 				} 
 				else 
 				{

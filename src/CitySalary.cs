@@ -244,15 +244,15 @@ public class CitySalary : MonoBehaviour {
 		// 获取功能开启的结构体
 		CFunOpenUnitConfig funConfig = null;
 		if (m_cityIndex == 1) {
-			m_isFunOpen = CData.playerInfo.IsFunOpen (1011);
+			m_isFunOpen = CData.playerInfo.IsFunOpen (CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_1);
 			m_btnGo.gameObject.SetActive (m_isFunOpen);
 			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_1);
 		} else if (m_cityIndex == 2) {
-			m_isFunOpen = CData.playerInfo.IsFunOpen (1012);
+			m_isFunOpen = CData.playerInfo.IsFunOpen (CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_2);
 			m_btnGo.gameObject.SetActive (m_isFunOpen);
 			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_2);
 		} else if (m_cityIndex == 3) {
-			m_isFunOpen = CData.playerInfo.IsFunOpen (1013);
+			m_isFunOpen = CData.playerInfo.IsFunOpen (CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_3);
 			m_btnGo.gameObject.SetActive (m_isFunOpen);
 			funConfig = CConfig.FunOpen.GetFunOpenConfigUnit(CFunOpenConfig.FUN_TYPE_CITY_OCCUPY_3);
 		}
