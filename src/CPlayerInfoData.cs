@@ -2737,31 +2737,31 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 		result.funOpenID = nFunOpenID;
 		switch (nFunOpenID)
 		{
-		case 3002:
+		case CFunOpenConfig.FUN_TYPE_ARENA:
 			result.freeTimes = CConfig.Config.arenaFreeTimes;
 			result.freeTimes += CConfig.Config.GetCopyDoubleTimes(3002);
 			result.buyTimes = GetFunUserTime(5);
 			result.useTimes = GetFunUserTime(4);
 			break;
-		case 3003:
+		case CFunOpenConfig.FUN_TYPE_EXPEDITION:
 			result.freeTimes = CConfig.Config.expeditionDuplicateBaseBattleTimes;
 			result.freeTimes += CConfig.ActivityType.GetCopyDoubleTimes(63);
 			result.buyTimes = 0;
 			result.useTimes = GetFunUserTime(55);
 			break;
-		case 3004:
+		case CFunOpenConfig.FUN_TYPE_ROLE_BOSS:
 			result.freeTimes = CConfig.Config.GetRoleBossFreeFightTimes();
 			result.freeTimes += CConfig.ActivityType.GetCopyDoubleTimes(64);
 			result.buyTimes = GetFunUserTime(32);
 			result.useTimes = GetFunUserTime(10);
 			break;
-		case 3005:
+		case CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE:
 			result.freeTimes = CConfig.Config.militrayDuplicateBaseBattleTimes;
 			result.freeTimes += CConfig.Config.GetCopyDoubleTimes(3005);
 			result.buyTimes = GetFunUserTime(25);
 			result.useTimes = GetFunUserTime(24);
 			break;
-		case 3006:
+		case CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE:
 			result.freeTimes = CConfig.Config.treasureActiveFreeTimes;
 			result.freeTimes += CConfig.Config.GetCopyDoubleTimes(3006);
 			result.buyTimes = GetFunUserTime(27);
@@ -2772,25 +2772,25 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 			result.resetBuyTimes = GetFunUserTime(30);
 			result.resetUseTimes = GetFunUserTime(29);
 			break;
-		case 3007:
+		case CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE:
 			result.freeTimes = CConfig.Config.teamDuplicateBaseBattleTimes;
 			result.freeTimes += CConfig.Config.GetCopyDoubleTimes(3007);
 			result.buyTimes = GetFunUserTime(47);
 			result.useTimes = GetFunUserTime(12);
 			break;
-		case 3010:
+		case CFunOpenConfig.FUN_TYPE_BGMZ:
 			result.freeTimes = CConfig.Config.GetBGMZMaxTimes();
 			result.freeTimes += CConfig.Config.GetCopyDoubleTimes(3010);
 			result.buyTimes = GetFunUserTime(33);
 			result.useTimes = GetFunUserTime(14);
 			break;
-		case 3011:
+		case CFunOpenConfig.FUN_TYPE_MAN_ZU:
 			result.freeTimes = CConfig.Config.GetNMRQMaxTimes();
 			result.freeTimes += CConfig.Config.GetCopyDoubleTimes(3011);
 			result.buyTimes = GetFunUserTime(23);
 			result.useTimes = GetFunUserTime(22);
 			break;
-		case 1014:
+		case CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI:
 			result.freeTimes = CConfig.League.GetFreeFightTimes(CData.martialArts.m_BaseInfo.ucGroup);
 			// Group 0 falls back to the free times of group 1.
 			if(CData.martialArts.m_BaseInfo.ucGroup == 0)
@@ -3535,16 +3535,16 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 	public bool IsHasGameActiveTimes()
 	{
 		List<int> funOpenIDs = new List<int>();
-		funOpenIDs.Add(3002);
-		funOpenIDs.Add(3004);
-		funOpenIDs.Add(3007);
-		funOpenIDs.Add(3003);
-		funOpenIDs.Add(3006);
-		funOpenIDs.Add(3005);
-		funOpenIDs.Add(3008);
-		funOpenIDs.Add(3010);
-		funOpenIDs.Add(3011);
-		funOpenIDs.Add(1014);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_ARENA);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_ROLE_BOSS);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_EXPEDITION);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_FIGHT_BACKROOM);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_BGMZ);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_MAN_ZU);
+		funOpenIDs.Add(CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI);
 		for(int n = 0; n < funOpenIDs.Count; ++n)
 		{
 			if( CData.playerInfo.IsFunOpen(funOpenIDs[n]) )
@@ -3554,23 +3554,23 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 				{
 					int lastTimes = 0;
 					int lastSum = 0;
-					if(pData.funOpenID == 3006)
+					if(pData.funOpenID == CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE)
 					{
 						lastTimes = pData.lastResetTimes;
 					}
-					else if(pData.funOpenID == 3005)
+					else if(pData.funOpenID == CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE)
 					{
 						lastTimes = pData.lastTimes;
 					}
-					else if(pData.funOpenID == 3004)
+					else if(pData.funOpenID == CFunOpenConfig.FUN_TYPE_ROLE_BOSS)
 					{
 						lastTimes = pData.lastTimes;
 					}
-					else if(pData.funOpenID == 3003)
+					else if(pData.funOpenID == CFunOpenConfig.FUN_TYPE_EXPEDITION)
 					{
 						lastTimes = pData.lastTimes;
 					}
-					else if(pData.funOpenID == 3002)
+					else if(pData.funOpenID == CFunOpenConfig.FUN_TYPE_ARENA)
 					{
 						lastTimes = CData.arena.HasRedPoint ? 1 : 0;
 					}

@@ -152,11 +152,11 @@ public class FunOpenPanel : MonoBehaviour
 	{
 		switch (nFunOpenID)
 		{
-			case 5004:
+			case CFunOpenConfig.FUN_TYPE_CORP_BOSS:
 				CData.duplicate.QueryCorpBossStatus();
 				CData.duplicate.QueryCorpBossInfo();
 				break;
-            case 1006:
+            case CFunOpenConfig.FUN_TYPE_WORLD_BOSS:
                 CData.duplicate.QueryWorldBossStatus();
                 CData.duplicate.QueryWorldBossInfo();
                 break;

@@ -2271,7 +2271,7 @@ public class Utils
     {
         // These corps features fail with a tip before any unlock check when the player is not in a
         // corps.
-        if (nFunOpenID == 1016 || nFunOpenID == 5004 || nFunOpenID == 4023 || nFunOpenID == 4024)
+        if (nFunOpenID == CFunOpenConfig.FUN_TYPE_FAMILY_FIRE || nFunOpenID == CFunOpenConfig.FUN_TYPE_CORP_BOSS || nFunOpenID == CFunOpenConfig.FUN_TYPE_CORP_RES_BOSS || nFunOpenID == CFunOpenConfig.FUN_TYPE_GUILD_WAR)
         {
             if (CData.playerInfo.nCorpsID == 0L)
             {
@@ -2298,25 +2298,25 @@ public class Utils
 
         switch (nFunOpenID)
         {
-            case 1014:
+            case CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI:
                 JumpPanel(3, 10);
                 break;
-            case 1006:
+            case CFunOpenConfig.FUN_TYPE_WORLD_BOSS:
                 if (CData.duplicate.GetWorldBossStatus() == 1)
                 {
                     JumpPanel(6, 8);
                 }
                 break;
-            case 1016:
+            case CFunOpenConfig.FUN_TYPE_FAMILY_FIRE:
                 if (CData.playerInfo.nCorpsID != 0L && CData.playerInfo.nCorpFireMapID != 0)
                 {
                     CData.social.EnterMap(CData.playerInfo.nCorpFireMapID, (int)CConfig.SOCIAL_ENTER_MAP_FROM.SOCIAL_MAP_MERGE);
                 }
                 break;
-            case 1015:
+            case CFunOpenConfig.FUN_TYPE_WORLD_MINE:
                 CData.social.EnterMap(1021, (int)CConfig.SOCIAL_ENTER_MAP_FROM.SOCIAL_MAP_MERGE);
                 break;
-            case 5004:
+            case CFunOpenConfig.FUN_TYPE_CORP_BOSS:
                 if (CData.duplicate.GetCorpBossStatus() == 1)
                 {
                     if (CData.playerInfo.nCorpsID != 0L && CData.playerInfo.nCorpFireMapID != 0)
@@ -2333,10 +2333,10 @@ public class Utils
                         CUIPanelContral.ShowTipByKey("boss_award_no_activity");
                 }
                 break;
-            case 1020:
+            case CFunOpenConfig.FUN_TYPE_WORLD_MONSTER:
                 JumpPanel(210, 0);
                 break;
-            case 4023:
+            case CFunOpenConfig.FUN_TYPE_CORP_RES_BOSS:
                 if (CData.corps.GetCorpResBossStatus() == 1)
                 {
                     JumpPanel(6, 12);
@@ -2349,7 +2349,7 @@ public class Utils
                         CUIPanelContral.ShowTipByKey("boss_award_no_activity");
                 }
                 break;
-            case 4024:
+            case CFunOpenConfig.FUN_TYPE_GUILD_WAR:
                 JumpPanel(206, 5);
                 break;
             default:
