@@ -165,11 +165,11 @@ public class CFixActivityConfig : SingletonConfig<CFixActivityConfig>, IConfigLo
             if (state == 1) {
 
                 
-                if (exAcitivityList[i].nFunOpen == 1006) {
+                if (exAcitivityList[i].nFunOpen == CFunOpenConfig.FUN_TYPE_WORLD_BOSS) {
                     if (exAcitivityList[i].GetState() == 1 && CData.duplicate.GetWorldBossStatus() == 2) {
                         continue;
                     }
-                } else if (exAcitivityList[i].nFunOpen == 4023) {
+                } else if (exAcitivityList[i].nFunOpen == CFunOpenConfig.FUN_TYPE_CORP_RES_BOSS) {
 
                     if (exAcitivityList[i].GetState() == 1 && CData.corps.GetCorpResBossStatus() == 2)
                     {
@@ -180,7 +180,7 @@ public class CFixActivityConfig : SingletonConfig<CFixActivityConfig>, IConfigLo
             } else if (state == 0 || state == 3) {
                 // A starting pick that is a running 1006 whose world boss has status 2 is replaced
                 // by any not-started entry.
-                if (curActivity.nFunOpen == 1006 && curActivity.GetState() == 1 && CData.duplicate.GetWorldBossStatus() == 2) {
+                if (curActivity.nFunOpen == CFunOpenConfig.FUN_TYPE_WORLD_BOSS && curActivity.GetState() == 1 && CData.duplicate.GetWorldBossStatus() == 2) {
                         curActivity = exAcitivityList[i];
                 }
 
