@@ -200,7 +200,7 @@ public class CFunOpenUnitConfig
     // equipment god weapon function).
     public enum SYSTEM
     {
-        EQUIP_STRENGTH = 2007,	// CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH
-        POSITION_1 = 2014,	// CFunOpenConfig.FUN_TYPE_EQUIP_GOD_WEAPON
+        EQUIP_STRENGTH = CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH,	// CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH
+        POSITION_1 = CFunOpenConfig.FUN_TYPE_EQUIP_GOD_WEAPON,	// CFunOpenConfig.FUN_TYPE_EQUIP_GOD_WEAPON
     }
 }

@@ -9,7 +9,7 @@ public class ItemExchangePanel : MonoBehaviour
     /// The buy-material button shows only when this function is unlocked in config and opened for
     /// the player.
     /// </summary>
-    const int EXCHANGE_FUN_ID = 8001;//兑换功能id
+    const int EXCHANGE_FUN_ID = CFunOpenConfig.FUN_TYPE_VIP_SHOP_ITEM_EQUIP;//兑换功能id
     /// <summary>
     /// The material is bought from the shop of this type, not from the exchange item's own shop.
     /// </summary>

@@ -6,12 +6,12 @@
 /// </summary>
 public enum PlayerFuncType
 {
-	DayTask = 4003,
-	ExJob = 1001,
-	CityTrade = 1004,
-	CityHouse = 1005,
-	ArrestCriminal = 1002,
-	AchieveBtn = 4004,
-	WorldBossHearsay = 1006,
-	MysterShopHearsay = 1007,
+	DayTask = CFunOpenConfig.FUN_TYPE_DAY_TASK,
+	ExJob = CFunOpenConfig.FUN_TYPE_ACTION_TASK,
+	CityTrade = CFunOpenConfig.FUN_TYPE_CITY_TRADE,
+	CityHouse = CFunOpenConfig.FUN_TYPE_CITY_PUB,
+	ArrestCriminal = CFunOpenConfig.FUN_TYPE_CITY_TASK,
+	AchieveBtn = CFunOpenConfig.FUN_TYPE_ACHIEVEMENT,
+	WorldBossHearsay = CFunOpenConfig.FUN_TYPE_WORLD_BOSS,
+	MysterShopHearsay = CFunOpenConfig.FUN_TYPE_MYSTERIOUS,
 }
