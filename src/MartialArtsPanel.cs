@@ -335,7 +335,7 @@ public class MartialArtsPanel : MonoBehaviour
 
     void OnViewRival()
     {
-        CFixAcitivityUnitConfig unitConfig = CConfig.fixActivity.GetMostCloseAcitivity(1014);
+        CFixAcitivityUnitConfig unitConfig = CConfig.fixActivity.GetMostCloseAcitivity(CFunOpenConfig.FUN_TYPE_LEAGUE_BUDOKAI);
         // Activity 1014 must be in state 1. Otherwise the next open time is shown, or a generic
         // closed tip when no activity is found.
         if(null != unitConfig && 1 != unitConfig.GetState())

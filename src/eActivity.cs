@@ -14,5 +14,5 @@ public enum eActivity
 /// </summary>
 public enum EActivity
 {
-	MIN_ROB = 1015,
+	MIN_ROB = CFunOpenConfig.FUN_TYPE_WORLD_MINE,
 }
