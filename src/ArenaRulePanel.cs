@@ -198,7 +198,7 @@ public class ArenaRulePanel : MonoBehaviour
     {
         // Rank reward ranges are read from award type 9 and sorted by their first rank so the
         // table runs from best rank down.
-        List<CAwardUnitConfig> awards = CConfig.Award.GetAwardByTypeID(9);
+        List<CAwardUnitConfig> awards = CConfig.Award.GetAwardByTypeID(CAwardConfig.AWARD_TYPE_ARENA_CIRCLE);
         awards.Sort((l, r) => { return l.data0.CompareTo(r.data0); });
         // First row starts 50 below the section header; each following row steps down by the
         // previous row's height.

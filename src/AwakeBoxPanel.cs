@@ -333,7 +333,7 @@ public class AwakeBoxPanel : MonoBehaviour {
     }
 
     private void ShowRankAward() {
-        List<CAwardUnitConfig> awardList = CConfig.Award.GetAwardByTypeID( 1060 );
+        List<CAwardUnitConfig> awardList = CConfig.Award.GetAwardByTypeID( CAwardConfig.AWARD_TYPE_ACTIVITY_SCORE_RANK );
         for ( int i = 0; i < awardList.Count; i++ ) {
             AwakeBoxAwardItem prefab = NGUITools.AddChild( m_awardScrollView.gameObject, m_awardItem.gameObject ).GetComponent<AwakeBoxAwardItem>();
             prefab.gameObject.SetActive( true );
@@ -343,7 +343,7 @@ public class AwakeBoxPanel : MonoBehaviour {
     }
 
     private void InitPointBox() {
-        List<CAwardUnitConfig> awardList = CConfig.Award.GetAwardByTypeID( 1059 );
+        List<CAwardUnitConfig> awardList = CConfig.Award.GetAwardByTypeID( CAwardConfig.AWARD_TYPE_ACTIVITY_SCORE );
         for ( int i = 0; i < awardList.Count; i++ ) {
             AwakeBoxPointBoxItem boxPrefab = NGUITools.AddChild( m_goBoxPanel, m_boxItem.gameObject ).GetComponent<AwakeBoxPointBoxItem>();
             boxPrefab.gameObject.SetActive( true );

@@ -350,19 +350,19 @@ public class BossDamageRankPanel:MonoBehaviour
         // empty and hides every row.
         if (m_chooseIndex == 0)
         {
-            listAwardData = CConfig.Award.GetAwardByTypeID(18);
+            listAwardData = CConfig.Award.GetAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_RANK_PRIZE_1);
         }
         else if (m_chooseIndex == 1)
         {
-            listAwardData = CConfig.Award.GetAwardByTypeID(19);
+            listAwardData = CConfig.Award.GetAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_RANK_PRIZE_2);
         }
         else if (m_chooseIndex == 2)
         {
-            listAwardData = CConfig.Award.GetAwardByTypeID(20);
+            listAwardData = CConfig.Award.GetAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_RANK_PRIZE_3);
         }
         else if (m_chooseIndex == 3)
         {
-            listAwardData = CConfig.Award.GetAwardByTypeID(21);
+            listAwardData = CConfig.Award.GetAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_RANK_PRIZE_4);
         }
         int index = 0;
         bool bStatus;

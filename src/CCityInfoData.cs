@@ -1337,7 +1337,7 @@ public class CCityInfoData : Singleton<CCityInfoData>
 		List<AwardInfo> awardList = new List<AwardInfo>();
 		if (prizeType == CWorldPrizeData.WORLD_PRIZE_TYPE.PRIZE_TYPE_NORMAL)
 		{
-			CAwardUnitConfig awardCfg = CConfig.Award.GetUniqueAwardByTypeID(63, CData.playerInfo.nTitle);
+			CAwardUnitConfig awardCfg = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_WORLD_PRIZE_NORMAL, CData.playerInfo.nTitle);
 			if (awardCfg != null)
 			{
 				awardList = awardCfg.GetAwardList(false);
@@ -1348,7 +1348,7 @@ public class CCityInfoData : Singleton<CCityInfoData>
 			CCityTypeUnitConfig cityCfg = CConfig.CityType.GetCityByID(nCityID);
 			if (cityCfg != null)
 			{
-				CAwardUnitConfig awardCfg = CConfig.Award.GetUniqueAwardByTypeID(64, cityCfg.nLevel, nOfficalIdx);
+				CAwardUnitConfig awardCfg = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_WORLD_PRIZE_GARRISON, cityCfg.nLevel, nOfficalIdx);
 				if (awardCfg != null)
 				{
 					awardList = awardCfg.GetAwardList(false);

@@ -301,8 +301,8 @@ public class FightHudMainPanelSubLifeRoleBoss : MonoBehaviour
 
         // Award type ids 42..46 are the damage reward tiers; data0 holds the threshold in tenths
         // of a percent.
-        int nAwardType = 42;
-        for (int nLoop = 42; nLoop <= 46; ++nLoop)
+        int nAwardType = CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_1;
+        for (int nLoop = CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_1; nLoop <= CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_5; ++nLoop)
         {
             CAwardUnitConfig itemConfig = CConfig.Award.GetUniqueAwardByTypeID(nLoop);
             if (itemConfig != null)
@@ -315,8 +315,8 @@ public class FightHudMainPanelSubLifeRoleBoss : MonoBehaviour
         }
 
         // Past the last tier the tip keeps showing tier 46 as the target.
-        if (nAwardType > 46)
-            nAwardType = 46;
+        if (nAwardType > CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_5)
+            nAwardType = CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_5;
 
         CAwardUnitConfig nextAwardConfig = CConfig.Award.GetUniqueAwardByTypeID(nAwardType);
         if (nextAwardConfig != null)

@@ -83,7 +83,7 @@ public class FightResultPanelSubBoss : MonoBehaviour
 		nAwardIndexCur = 0;
 		nAwardIndexAward = 0;
 		uiSpriteAwardFG.width = 0;
-		CAwardUnitConfig uniqueAwardByTypeID = CConfig.Award.GetUniqueAwardByTypeID(16);
+		CAwardUnitConfig uniqueAwardByTypeID = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_PRIZE);
 		if (uniqueAwardByTypeID != null)
 		{
 			List<AwardInfo> awardList = uniqueAwardByTypeID.GetAwardList(false);
@@ -126,7 +126,7 @@ public class FightResultPanelSubBoss : MonoBehaviour
 				m_labelKillTime.alpha = 0f;
 			}
 		}
-		CAwardUnitConfig awardConfig1 = CConfig.Award.GetUniqueAwardByTypeID(42);
+		CAwardUnitConfig awardConfig1 = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_1);
 		// Markers are spaced over the background width less 50. Milestone data0 is in tenths of a
 		// percent, so dividing by 10 turns 500 into 50%.
 		int nWidth = uiSpriteAwardBG.width - 50;
@@ -134,17 +134,17 @@ public class FightResultPanelSubBoss : MonoBehaviour
 		{
 			uiSubAward1.UpdateUI(nWidth, awardConfig1.data0 / 10);
 		}
-		CAwardUnitConfig awardConfig2 = CConfig.Award.GetUniqueAwardByTypeID(43);
+		CAwardUnitConfig awardConfig2 = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_2);
 		if (awardConfig2 != null)
 		{
 			uiSubAward2.UpdateUI(nWidth, awardConfig2.data0 / 10);
 		}
-		CAwardUnitConfig awardConfig3 = CConfig.Award.GetUniqueAwardByTypeID(44);
+		CAwardUnitConfig awardConfig3 = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_3);
 		if (awardConfig3 != null)
 		{
 			uiSubAward3.UpdateUI(nWidth, awardConfig3.data0 / 10);
 		}
-		CAwardUnitConfig awardConfig4 = CConfig.Award.GetUniqueAwardByTypeID(45);
+		CAwardUnitConfig awardConfig4 = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_4);
 		if (awardConfig4 != null)
 		{
 			uiSubAward4.gameObject.SetActive(true);
@@ -154,7 +154,7 @@ public class FightResultPanelSubBoss : MonoBehaviour
 		{
 			uiSubAward4.gameObject.SetActive(false);
 		}
-		CAwardUnitConfig awardConfig5 = CConfig.Award.GetUniqueAwardByTypeID(46);
+		CAwardUnitConfig awardConfig5 = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_5);
 		if (awardConfig5 != null)
 		{
 			uiSubAward5.gameObject.SetActive(true);
@@ -170,7 +170,7 @@ public class FightResultPanelSubBoss : MonoBehaviour
 		while (enumerator.MoveNext())
 		{
 			KeyValuePair<int, List<AwardInfo>> current = enumerator.Current;
-			int nAwardIndex = current.Key - 42 + 1;
+			int nAwardIndex = current.Key - CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_1 + 1;
 			if (nAwardIndex > nAwardIndexAward)
 			{
 				nAwardIndexAward = nAwardIndex;
@@ -187,7 +187,7 @@ public class FightResultPanelSubBoss : MonoBehaviour
 			CheckAllTweenFinish();
 			return;
 		}
-		CAwardUnitConfig uniqueAwardByTypeID = CConfig.Award.GetUniqueAwardByTypeID(42 + nAwardIndexCur);
+		CAwardUnitConfig uniqueAwardByTypeID = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_1 + nAwardIndexCur);
 		if (uniqueAwardByTypeID == null)
 		{
 			CheckAllTweenFinish();
@@ -224,19 +224,19 @@ public class FightResultPanelSubBoss : MonoBehaviour
 		switch (nAwardIndexCur)
 		{
 		case 0:
-			bAwardShown = uiSubAward1.UpdateAward(42);
+			bAwardShown = uiSubAward1.UpdateAward(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_1);
 			break;
 		case 1:
-			bAwardShown = uiSubAward2.UpdateAward(43);
+			bAwardShown = uiSubAward2.UpdateAward(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_2);
 			break;
 		case 2:
-			bAwardShown = uiSubAward3.UpdateAward(44);
+			bAwardShown = uiSubAward3.UpdateAward(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_3);
 			break;
 		case 3:
-			bAwardShown = uiSubAward4.UpdateAward(45);
+			bAwardShown = uiSubAward4.UpdateAward(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_4);
 			break;
 		case 4:
-			bAwardShown = uiSubAward5.UpdateAward(46);
+			bAwardShown = uiSubAward5.UpdateAward(CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_5);
 			break;
 		}
 		nAwardIndexCur++;

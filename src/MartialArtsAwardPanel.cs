@@ -38,7 +38,7 @@ public class MartialArtsAwardPanel : MonoBehaviour
     Vector3 BasePos = Vector3.zero;
 
     //think: 默认为每日奖励5级组
-    int nAwardType = 68;
+    int nAwardType = CAwardConfig.AWARD_TYPE_LEAGUE_DAY;
     int nAwardLevel = 5;
     List<MartialArtsAwardItem> m_lstItem = new List<MartialArtsAwardItem>();
     void Awake () {
@@ -102,7 +102,7 @@ public class MartialArtsAwardPanel : MonoBehaviour
     {
         // Pressing the tab that is already active only recolours its label and does not reload the
         // list.
-        if (nAwardType == 68)
+        if (nAwardType == CAwardConfig.AWARD_TYPE_LEAGUE_DAY)
         {
             SelectLabelShow(btnDayLabel, true);
             SelectLabelShow(btnWeekLabel, false);
@@ -111,7 +111,7 @@ public class MartialArtsAwardPanel : MonoBehaviour
         //think: 精灵的更换
         btnDaySprite.SetActive(true);
         btnWeekSprite.SetActive(false);
-        nAwardType = 68;
+        nAwardType = CAwardConfig.AWARD_TYPE_LEAGUE_DAY;
         ShowAwardBy(nAwardType, nAwardLevel);
         LabelReward.text = CConfig.CString.FormatStr("league_rewards_day");
     }
@@ -121,7 +121,7 @@ public class MartialArtsAwardPanel : MonoBehaviour
     /// </summary>
     void onBtnWeek()
     {
-        if (nAwardType == 69)
+        if (nAwardType == CAwardConfig.AWARD_TYPE_LEAGUE_WEEK)
         {
             SelectLabelShow(btnDayLabel, false);
             SelectLabelShow(btnWeekLabel, true);
@@ -130,7 +130,7 @@ public class MartialArtsAwardPanel : MonoBehaviour
         //think: 精灵的更换
         btnDaySprite.SetActive(false);
         btnWeekSprite.SetActive(true);
-        nAwardType = 69;
+        nAwardType = CAwardConfig.AWARD_TYPE_LEAGUE_WEEK;
         ShowAwardBy(nAwardType, nAwardLevel);
         LabelReward.text = CConfig.CString.FormatStr("league_rewards_week");
     }

@@ -252,7 +252,7 @@ public class RedCloudZhenItem : MonoBehaviour
                 else
                 {
                     var lst = new System.Collections.Generic.List<AwardInfo>();
-                    CAwardUnitConfig cfg = CConfig.Award.GetUniqueAwardByTypeID(70, m_awardDuplicateID);
+                    CAwardUnitConfig cfg = CConfig.Award.GetUniqueAwardByTypeID(CAwardConfig.AWARD_TYPE_EXPEDITION_DUPLICATE_PRIZE, m_awardDuplicateID);
                     if (cfg != null)
                     {
                         lst = cfg.GetAwardList(false);

@@ -283,7 +283,7 @@ public class TreasureActivePanel : MonoBehaviour
 
         // Award type 48 lists the stage milestones. data0 is the stage ID, and entries with data1
         // of 0 are skipped.
-        List<CAwardUnitConfig> info = CConfig.Award.GetAwardByTypeID(48);
+        List<CAwardUnitConfig> info = CConfig.Award.GetAwardByTypeID(CAwardConfig.AWARD_TYPE_TREASURE_CHALLENGE_BOX);
 
         int nShowNum = 0;
         int nSelectNum = -1;
