@@ -286,7 +286,7 @@ public class ActionTaskTalkPanel : MonoBehaviour {
             if (cdata != null) {
                 // Only task type 1 unlocks movement here; other tasks are told to go on to their
                 // next step with this panel's UI type 1524.
-                if (cdata.nTaskType == 1) {
+                if (cdata.nTaskType == CTaskTemplateConfig.TYPE_MAIN) {
                     isNpcTask = true;
                     if (CSocialRole.controlRole != null) {
                         CSocialRole.controlRole.SetLockMove(false);

@@ -659,7 +659,7 @@ public class CSocialStage : CStage
 	{
 		int visualModelID = 0;
 
-		if (taskTemplateCfg.nTaskType == 1)
+		if (taskTemplateCfg.nTaskType == CTaskTemplateConfig.TYPE_MAIN)
 		{
 			visualModelID = taskTemplateCfg.nData4;
 		}

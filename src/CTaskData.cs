@@ -195,121 +195,121 @@ public class CTaskData : Singleton<CTaskData>
         {
             switch (cfg.nRequireType)
             {
-                case 104:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_ARENA:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ARENA))
                     {
                         return true;
                     }
                     break;
-                case 105:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_ITEM_STRENGTH:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EQUIP_STRENGTH))
                     {
                         return true;
                     }
                     break;
-                case 102:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_LUCKY_DRAW_GENERALS:
                     if (CData.playerInfo.IsFunOpen((int)PlayerFuncType.DayTask))
                     {
                         return true;
                     }
                     break;
-                case 101:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_LUCKY_DRAW_ITEM:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_LUCK_DRAW_EQUIP))
                     {
                         return true;
                     }
                     break;
-                case 107:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_PROACTIVE:
                     if (CData.playerInfo.IsFunOpen((int)PlayerFuncType.ExJob))
                     {
                         return true;
                     }
                     break;
-                case 110:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_GONG_XUN:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_WORLD))
                     {
                         return true;
                     }
                     break;
-                case 112:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_TREASURE_STRENGTH:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE))
                     {
                         return true;
                     }
                     break;
-                case 113:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_SINGLE_BOSS_FIGHT:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_BOSS))
                     {
                         return true;
                     }
                     break;
-                case 114:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_TEAM_FIGHT:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_ROLE_SOUL_DUPLICATE))
                     {
                         return true;
                     }
                     break;
-                case 115:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_BGMZ_FIGHT:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_EXPEDITION))
                     {
                         return true;
                     }
                     break;
-                case 116:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_TREASURE_FIGHT:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_TREASURE_DUPLICATE))
                     {
                         return true;
                     }
                     break;
-                case 117:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_RANK_FIGHT:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_MILITRAY_DUPLICATE))
                     {
                         return true;
                     }
                     break;
-                case 118:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_MAN_ZU_FIGHT:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_FIGHT_BACKROOM))
                     {
                         return true;
                     }
                     break;
-                case 127:
+                case CTaskTemplateConfig.EVERYDAY_TASK_ERQUIRE_TYPE_TRADE:
                     if (CData.playerInfo.IsFunOpen((int)PlayerFuncType.CityTrade))
                     {
                         return true;
                     }
                     break;
-                case 128:
+                case CTaskTemplateConfig.EVERYDAY_TASK_ERQUIRE_TYPE_PUB:
                     if (CData.playerInfo.IsFunOpen((int)PlayerFuncType.CityHouse))
                     {
                         return true;
                     }
                     break;
-                case 129:
+                case CTaskTemplateConfig.EVERYDAY_TASK_ERQUIRE_TYPE_CITY_TASK:
                     if (CData.playerInfo.IsFunOpen((int)PlayerFuncType.ArrestCriminal))
                     {
                         return true;
                     }
                     break;
-                case 130:
+                case CTaskTemplateConfig.EVERYDAY_TASK_ERQUIRE_TYPE_CORP_TASK:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_CORP_TASK) && (CData.playerInfo.nCorpsID > 0 ? true : false))
                     {
                         return true;
                     }
                     break;
-                case 123:
+                case CTaskTemplateConfig.EVERYDAY_TASK_ERQUIRE_TYPE_CORP_DONATION:
                     if (CData.playerInfo.IsFunOpen(CFunOpenConfig.FUN_TYPE_GUIDE) && (CData.playerInfo.nCorpsID > 0 ? true : false))
                     {
                         return true;
                     }
                     break;
-                case 103:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_NORMAL_DUPLICATE_TIMES:
                 case (int)taskRequireType.monthVip:
                 case (int)taskRequireType.evedayVip:
-                case 119:
-                case 120:
-                case 121:
-                case 126:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_LOGIN:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_STRENGTH_BUY:
+                case CTaskTemplateConfig.EVERYDAY_TASK_REQUIRE_TYPE_MONEY_BUY:
+                case CTaskTemplateConfig.EVERYDAY_TASK_ERQUIRE_TYPE_PROACTIVE_BUY:
                 case 131:
                     return true;
             }

@@ -365,7 +365,7 @@ public class CityPubPanel : MonoBehaviour {
     {
         if (CData.cityInfo.nowPubInfo != null)
         {
-            List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(1008);
+            List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_PUB);
             if (lstTask.Count > 0)
             {
                 CTaskTemplateUnitConfig task = lstTask[0];
@@ -936,7 +936,7 @@ public class CityPubPanel : MonoBehaviour {
             }
             if (CGlobalData.nowSelectCity != null)
             {
-                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(1008);
+                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_PUB);
                 if (lstTask.Count > 0)
                 {
                     CTaskTemplateUnitConfig task = lstTask[0];
@@ -1033,7 +1033,7 @@ public class CityPubPanel : MonoBehaviour {
             string strCityName = CConfig.CityType.GetCityName(cityPubInfo.nCityID);
             if (CGlobalData.nowSelectCity != null && roleTypeUnit != null)
             {
-                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(1008);
+                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_PUB);
                 if (lstTask.Count > 0)
                 {
                     CTaskTemplateUnitConfig task = lstTask[0];
@@ -1251,7 +1251,7 @@ public class CityPubPanel : MonoBehaviour {
             CRoleTypeUnitConfig roleTypeUnit = CConfig.RoleType.GetRoleTypeByID(cityPubInfo.RoleTypeID);
             if (CGlobalData.nowSelectCity != null && roleTypeUnit != null)
             {
-                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(1008);
+                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_PUB);
                 if (lstTask.Count > 0)
                 {
                     CTaskTemplateUnitConfig task = lstTask[0];
@@ -1309,7 +1309,7 @@ public class CityPubPanel : MonoBehaviour {
             CRoleTypeUnitConfig roleTypeUnit = CConfig.RoleType.GetRoleTypeByID(cityPubInfo.RoleTypeID);
             if (CGlobalData.nowSelectCity != null && roleTypeUnit != null)
             {
-                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(1008);
+                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_PUB);
                 if (lstTask.Count > 0)
                 {
                     CTaskTemplateUnitConfig task = lstTask[0];
@@ -1359,7 +1359,7 @@ public class CityPubPanel : MonoBehaviour {
             CRoleTypeUnitConfig roleTypeUnit = CConfig.RoleType.GetRoleTypeByID(cityPubInfo.RoleTypeID);
             if (CGlobalData.nowSelectCity != null && roleTypeUnit != null)
             {
-                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(1008);
+                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_PUB);
                 if (lstTask.Count > 0)
                 {
                     goResultPanel.SetActive(true);
@@ -1390,7 +1390,7 @@ public class CityPubPanel : MonoBehaviour {
             CRoleTypeUnitConfig roleTypeUnit = CConfig.RoleType.GetRoleTypeByID(cityPubInfo.RoleTypeID);
             if (CGlobalData.nowSelectCity != null && roleTypeUnit != null)
             {
-                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(1008);
+                List<CTaskTemplateUnitConfig> lstTask = CConfig.Task.GetTaskByRequireType(CTaskTemplateConfig.MAP_EVENT_PUB);
                 if (lstTask.Count > 0)
                 {
                     CTaskTemplateUnitConfig task = lstTask[0];

@@ -241,7 +241,7 @@ public class CityTaskItem : MonoBehaviour, ICell<CTaskUnitData>
                 var taskConfig = CConfig.Task.GetTaskByID(m_taskData.nTaskTemplateID);
                 // Only tasks with require type 400 can be fought or swept; other types fall
                 // through with no feedback.
-                if ((taskConfig != null) && (taskConfig.nRequireType == 400))
+                if ((taskConfig != null) && (taskConfig.nRequireType == CTaskTemplateConfig.ACTION_TASK_BATTLE_COMMON))
                 {
                     if (CData.role.HaveDuplicateAttRole() == false)
                     {
@@ -286,7 +286,7 @@ public class CityTaskItem : MonoBehaviour, ICell<CTaskUnitData>
             else
             {
                 var taskConfig = CConfig.Task.GetTaskByID(m_taskData.nTaskTemplateID);
-                if ((taskConfig != null) && (taskConfig.nRequireType == 400))
+                if ((taskConfig != null) && (taskConfig.nRequireType == CTaskTemplateConfig.ACTION_TASK_BATTLE_COMMON))
                 {
                     if (CData.role.HaveDuplicateAttRole() == false)
                     {

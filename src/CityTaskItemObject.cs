@@ -220,7 +220,7 @@ public class CityTaskItemObject : MonoBehaviour
 			else
 			{
 				CTaskTemplateUnitConfig taskConfig = CConfig.Task.GetTaskByID(saveData.nTaskTemplateID);
-				if ((taskConfig != null) && (taskConfig.nRequireType == 400))
+				if ((taskConfig != null) && (taskConfig.nRequireType == CTaskTemplateConfig.ACTION_TASK_BATTLE_COMMON))
 				{
 					if (CData.role.HaveDuplicateAttRole() == false)
 					{

@@ -159,7 +159,7 @@ public class DayTaskItemCell : MonoBehaviour
             {
                 // Only task type 3 jumps to another panel, using the template's nRequireType;
                 // other types do nothing on go-to.
-                if(tConfig.nTaskType == 3)
+                if(tConfig.nTaskType == CTaskTemplateConfig.TYPE_DAY)
                 {
                     EventDispatcher.GameWorld.DispatchEvent("strJumpToPanel", new object[] { tConfig.nRequireType });
                 }

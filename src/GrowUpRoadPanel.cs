@@ -280,7 +280,7 @@ public class GrowUpRoadPanel : MonoBehaviour
     
     void InitRoad()
     {
-        List<CTaskTemplateUnitConfig> taskConfigList = CConfig.Task.GetTaskByTaskType(9);
+        List<CTaskTemplateUnitConfig> taskConfigList = CConfig.Task.GetTaskByTaskType(CTaskTemplateConfig.TASK_TYPE_GROW);
         if (taskConfigList == null)
             return;
 

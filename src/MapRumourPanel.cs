@@ -142,7 +142,7 @@ public class MapRumourPanel : MonoBehaviour
             {
                 CTaskTemplateUnitConfig taskByID = CConfig.Task.GetTaskByID(allMapEvent[i].nTaskTemplateID);
                 // A task id with no template is skipped rather than treated as a match.
-                if (taskByID != null && taskByID.nRequireType == 0x3f0)
+                if (taskByID != null && taskByID.nRequireType == CTaskTemplateConfig.MAP_EVENT_PUB)
                 {
                     this.m_subItemPub.SetData(allMapEvent[i].nTaskTemplateID);
                     bFound = true;
