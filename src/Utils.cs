@@ -2314,7 +2314,7 @@ public class Utils
                 }
                 break;
             case CFunOpenConfig.FUN_TYPE_WORLD_MINE:
-                CData.social.EnterMap(1021, (int)CConfig.SOCIAL_ENTER_MAP_FROM.SOCIAL_MAP_MERGE);
+                CData.social.EnterMap(CSocialData.DEFAULT_MINE_MAP_ID, (int)CConfig.SOCIAL_ENTER_MAP_FROM.SOCIAL_MAP_MERGE);
                 break;
             case CFunOpenConfig.FUN_TYPE_CORP_BOSS:
                 if (CData.duplicate.GetCorpBossStatus() == 1)
