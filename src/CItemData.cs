@@ -1448,11 +1448,11 @@ public class CItemData : Singleton<CItemData>
 
                 return false;
             }
-            else if (saveItemConfig.nShopType == 18 && saveItemConfig.nConsumeAmount1 > CData.item.GetAmountByTypeID(200004))//玺印店
+            else if (saveItemConfig.nShopType == 18 && saveItemConfig.nConsumeAmount1 > CData.item.GetAmountByTypeID(Constants.EItemID_EquipFragment))//玺印店
             {
                 if (isShowTip == true)
                 {
-                    CUIPanelContral.ShowTipByKey("err_item_not_enough", CConfig.ItemType.GetItemQulityName(200004));
+                    CUIPanelContral.ShowTipByKey("err_item_not_enough", CConfig.ItemType.GetItemQulityName(Constants.EItemID_EquipFragment));
                 }
 
                 return false;

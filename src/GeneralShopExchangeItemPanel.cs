@@ -215,7 +215,7 @@ public class GeneralShopExchangeItemPanel : MonoBehaviour
         {
             currencyUnit.SetUnitType(200004);
             currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);
-            currencyUnit.SetTextColor(CData.item.GetAmountByTypeID(200004) >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
+            currencyUnit.SetTextColor(CData.item.GetAmountByTypeID(Constants.EItemID_EquipFragment) >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
         }
         if (saveItemConfig.nShopType == (int)CShopDataManager.eShopType.CombatShop)
         {
@@ -248,7 +248,7 @@ public class GeneralShopExchangeItemPanel : MonoBehaviour
                 currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);
                 currencyUnit.SetTextColor(haveAmount >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
             }
-            else if (saveItemConfig.nConsumeItem1 == 200004)
+            else if (saveItemConfig.nConsumeItem1 == Constants.EItemID_EquipFragment)
             {
                 currencyUnit.SetUnitType(200004);
                 currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);

@@ -460,7 +460,7 @@ public class LotteryEquipPanel : MonoBehaviour
 
     void OnBtnPlusClickEvent()
     {
-        CShopItemUnitConfig config = CConfig.ShopItem.GetShopItemConfigByItemType(200004);
+        CShopItemUnitConfig config = CConfig.ShopItem.GetShopItemConfigByItemType(Constants.EItemID_EquipFragment);
         if (null != config)
         {
             //等级足够
@@ -634,7 +634,7 @@ public class LotteryEquipPanel : MonoBehaviour
 
     private void OnClickFragemnt(GameObject go)
     {
-        CUIPanelContral.ShowItemInfoTipsPanel(new ItemTipsInfo(0, 200004, 0, -1, 0, 0, 0, 1));
+        CUIPanelContral.ShowItemInfoTipsPanel(new ItemTipsInfo(0, Constants.EItemID_EquipFragment, 0, -1, 0, 0, 0, 1));
     }
 
     /// <summary>

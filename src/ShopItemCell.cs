@@ -370,7 +370,7 @@ public class ShopItemCell : MonoBehaviour {
         {
             currencyUnit.SetUnitType(200004);
             currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);
-            currencyUnit.SetTextColor(CData.item.GetAmountByTypeID(200004) >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
+            currencyUnit.SetTextColor(CData.item.GetAmountByTypeID(Constants.EItemID_EquipFragment) >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
         }
         if (saveItemConfig.nShopType == 21) //远征商店
         {
@@ -401,7 +401,7 @@ public class ShopItemCell : MonoBehaviour {
                 currencyUnit.SetUnitType(400000);          
                 currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);
                 currencyUnit.SetTextColor(nextAmount >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");  
-            }else if (saveItemConfig.nConsumeItem1 == 200004) 
+            }else if (saveItemConfig.nConsumeItem1 == Constants.EItemID_EquipFragment) 
             {
                 currencyUnit.SetUnitType(200004);          
                 currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);
