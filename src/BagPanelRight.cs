@@ -145,9 +145,9 @@ public class BagPanelRight : MonoBehaviour {
                     if (CData.playerInfo.nTitle >= itemTypeConfig.nUseLimit)
                     {
                         if (itemTypeConfig.nAction != 0
-                            || itemTypeConfig.nID == 200010
-                            || itemTypeConfig.nID == 405003
-                            || itemTypeConfig.nID == 405004)
+                            || itemTypeConfig.nID == CItemTypeConfig.ITEM_CHANGE_NAME_ID
+                            || itemTypeConfig.nID == CItemTypeConfig.ITEM_GUIZHEN_ROLE
+                            || itemTypeConfig.nID == CItemTypeConfig.ITEM_GUIZHEN_WEAPON)
                         {
                             m_exdragbtnUse.isGrayModel = false;
                             m_exdragbtnOpenOne.isGrayModel = false;
@@ -249,14 +249,14 @@ public class BagPanelRight : MonoBehaviour {
             #region 点击东方为虚界面
             // These item IDs open their own panels instead of being used directly; the matching
             // success events then refresh the bag.
-            if (itemID == 200010)
+            if (itemID == CItemTypeConfig.ITEM_CHANGE_NAME_ID)
             {
                 CUIPanelContral.ShowChangeNamePanel();
             }
-            else if (itemID == 405003 || itemID == 405004)
+            else if (itemID == CItemTypeConfig.ITEM_GUIZHEN_ROLE || itemID == CItemTypeConfig.ITEM_GUIZHEN_WEAPON)
             {
                 CGlobalData.roleBattleSelectPanelOpenModel = 16;
-                if (itemID == 405003)
+                if (itemID == CItemTypeConfig.ITEM_GUIZHEN_ROLE)
                 {
                     CGlobalData.isGuiZhenRole = true;
                 }

@@ -106,10 +106,10 @@ public class CGuiZhenData : Singleton<CGuiZhenData>
         // The item types are tried in this order, and each takes what it can from what the
         // previous ones left. None of these calls passes isLast, so a remainder below the last
         // item's nEXP is not returned.
-        AddEXPItemUData(ref nTotalEXP, 141108);
-        AddEXPItemUData(ref nTotalEXP, 141105);
-        AddEXPItemUData(ref nTotalEXP, 141103);
-        AddEXPItemUData(ref nTotalEXP, 141102);
+        AddEXPItemUData(ref nTotalEXP, CItemTypeConfig.ITEM_LIQUID_EXP_4);
+        AddEXPItemUData(ref nTotalEXP, CItemTypeConfig.ITEM_LIQUID_EXP_3);
+        AddEXPItemUData(ref nTotalEXP, CItemTypeConfig.ITEM_LIQUID_EXP_2);
+        AddEXPItemUData(ref nTotalEXP, CItemTypeConfig.ITEM_LIQUID_EXP_1);
     }
 
     private void GetRoleAdvanceMaterial()
@@ -288,10 +288,10 @@ public class CGuiZhenData : Singleton<CGuiZhenData>
             }
             total += itemdata.nStrengthExp;
             total = (int)(total * fBili);
-            AddEXPItemUData(ref total, 232108);
-            AddEXPItemUData(ref total, 232105);
-            AddEXPItemUData(ref total, 232103);
-            AddEXPItemUData(ref total, 232102);
+            AddEXPItemUData(ref total, CItemTypeConfig.ITEM_GODWEAPON_EXP_4);
+            AddEXPItemUData(ref total, CItemTypeConfig.ITEM_GODWEAPON_EXP_3);
+            AddEXPItemUData(ref total, CItemTypeConfig.ITEM_GODWEAPON_EXP_2);
+            AddEXPItemUData(ref total, CItemTypeConfig.ITEM_GODWEAPON_EXP_1);
         }
     }
 

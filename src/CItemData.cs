@@ -2718,9 +2718,9 @@ public class CItemData : Singleton<CItemData>
        {
            if (pair.Value != null)
            {
-               if (pair.Value.nItemTypeID == 400003 ||
-                   pair.Value.nItemTypeID == 400002 ||
-                   pair.Value.nItemTypeID == 400001)
+               if (pair.Value.nItemTypeID == CItemTypeConfig.ITEM_MIN_PICK_GOLD ||
+                   pair.Value.nItemTypeID == CItemTypeConfig.ITEM_MIN_PICK_SILVER ||
+                   pair.Value.nItemTypeID == CItemTypeConfig.ITEM_MIN_PICK_COPPER)
                {
                    lists.Add(pair.Value);
                }

@@ -35,13 +35,13 @@ public class DigBtn : MonoBehaviour {
         // Flag index 0, 1 and 2 map to shop items 400001 to 400003; any other index dispatches
         // item ID 0.
         if (nFlagIndex == 0) {
-            nShopItemID = 400001;
+            nShopItemID = CItemTypeConfig.ITEM_MIN_PICK_COPPER;
         }
         else if (nFlagIndex == 1) {
-            nShopItemID = 400002;
+            nShopItemID = CItemTypeConfig.ITEM_MIN_PICK_SILVER;
         }
         else if (nFlagIndex == 2) {
-            nShopItemID = 400003;
+            nShopItemID = CItemTypeConfig.ITEM_MIN_PICK_GOLD;
         }
         EventDispatcher.GameWorld.DispatchEvent("strDigClickDigBtn", nFlagIndex, nShopItemID);   
     }
@@ -64,11 +64,11 @@ public class DigBtn : MonoBehaviour {
         }
         else if (nFlagIndex == 1)
         {
-            nShopItemID = 400002;
+            nShopItemID = CItemTypeConfig.ITEM_MIN_PICK_SILVER;
         }
         else if (nFlagIndex == 2)
         {
-            nShopItemID = 400003;
+            nShopItemID = CItemTypeConfig.ITEM_MIN_PICK_GOLD;
         }
 
         // Only a config found for the item under type 23 opens the buy panel; otherwise the click

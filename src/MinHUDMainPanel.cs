@@ -350,15 +350,15 @@ public class MinHUDMainPanel : MonoBehaviour
             int nAddNum = shopConfig.nAmount * data.nBuyTimes;
             // The item type IDs 400001 to 400003 map to dig buttons 0 to 2. The same mapping is
             // used in SetBottomDigBtn, so both places must change together.
-            if(400001 == shopConfig.nItemTypeID)
+            if(CItemTypeConfig.ITEM_MIN_PICK_COPPER == shopConfig.nItemTypeID)
             {
                 m_lstBtnDig[0].nNum += nAddNum;
             }
-            else if(400002 == shopConfig.nItemTypeID)
+            else if(CItemTypeConfig.ITEM_MIN_PICK_SILVER == shopConfig.nItemTypeID)
             {
                 m_lstBtnDig[1].nNum += nAddNum;
             }
-            else if(400003 == shopConfig.nItemTypeID)
+            else if(CItemTypeConfig.ITEM_MIN_PICK_GOLD == shopConfig.nItemTypeID)
             {
                 m_lstBtnDig[2].nNum += nAddNum;
             }
@@ -517,7 +517,7 @@ public class MinHUDMainPanel : MonoBehaviour
             //这里就不用循环了，如果采集按钮个数 or itemTypeID的值改变了，就需要循环了
             for (int i = 0; i < lstMinPicks.Count; i++)
             {
-                if (400001 == lstMinPicks[i].nItemTypeID)
+                if (CItemTypeConfig.ITEM_MIN_PICK_COPPER == lstMinPicks[i].nItemTypeID)
                 {
                     // These indexes assume Awake found all three DigBtn children. The null checks
                     // do not cover a list shorter than three, since indexing past the end throws
@@ -525,12 +525,12 @@ public class MinHUDMainPanel : MonoBehaviour
                     if (null != m_lstBtnDig[0])
                         m_lstBtnDig[0].nNum = lstMinPicks[i].nAmount;
                 }
-                else if (400002 == lstMinPicks[i].nItemTypeID)
+                else if (CItemTypeConfig.ITEM_MIN_PICK_SILVER == lstMinPicks[i].nItemTypeID)
                 {
                     if (null != m_lstBtnDig[1])
                         m_lstBtnDig[1].nNum =lstMinPicks[i].nAmount;
                 }
-                else if (400003 == lstMinPicks[i].nItemTypeID)
+                else if (CItemTypeConfig.ITEM_MIN_PICK_GOLD == lstMinPicks[i].nItemTypeID)
                 {
                     if (null != m_lstBtnDig[2])
                         m_lstBtnDig[2].nNum = lstMinPicks[i].nAmount;
