@@ -426,26 +426,26 @@ public class GrowUpRoadPanel : MonoBehaviour
             return;
         switch (taskData.nRequireType)
         {
-            case 40001:
-            case 40002:
-            case 40003:
-            case 40004:
-            case 40005:
-            case 40007:
-            case 40008:
-            case 40009:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_GENERALS_QUALITY:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_GENERALS_STAR:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_GENERALSFATE:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_GENERALS_LEV:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_GENERALS_RANK:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_ITEM_STRENGTH:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_ITEM_QUALITY:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_ITEM_STAR:
                 Utils.JumpPanel(9, 0);
                 break;
-            case 40011:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_GOD_HEART:
                 Utils.JumpPanel(11, 0);
                 break;
-            case 40006:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_LUCKY_DRAW_GENERALS:
                 Utils.JumpPanel(1, 0);
                 break;
-            case 40012:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_ITEM_DRAW:
                 Utils.JumpPanel(2, 0);
                 break;
-            case 40010:
+            case (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.GROW_TASK_REQUIRE_TYPE_TITLE:
                 Utils.JumpPanel(202, 0);
                 break;
             default:

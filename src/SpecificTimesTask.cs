@@ -93,7 +93,7 @@ public class SpecificTimesTask
         }
         if (null != taskConfig && CTaskTemplateConfig.TaskSpecificTimeSet.Contains(taskConfig.nTaskType) && hash.Contains(taskData.nTaskTemplateID))
         {
-            if (taskConfig.nRequireType == 45001)
+            if (taskConfig.nRequireType == (int)CTaskTemplateConfig.ACHIEVE_REQUIRE_TYPE.DAILY_TASK_EVENT_SPECIFY_DUPLICATE)
             {
                 taskData.nNeedCount = taskConfig.nData2;
                 taskData.nCurrCount = taskData.nData2;
