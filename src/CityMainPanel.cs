@@ -400,7 +400,7 @@ public class CityMainPanel : MonoBehaviour
         tempList.Add(btnCityEscort, btnCityEscort.transform.localPosition);
 
         // Key 1000 is the map ID that SetCityPostion looks up.
-        posList.Add(1000, tempList);
+        posList.Add(CSocialData.DEFAULT_WORLD_MAP_ID, tempList);
     }
 
     void SetCityPostion(int nMapID)
