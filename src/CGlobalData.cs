@@ -740,11 +740,11 @@ public class CGlobalData
                 break;
             // The Boss encouragement channels are matched by raw value 42 to 46; each value gets
             // its own entry in awardListBoss, keyed by the same number.
-            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)42:
-            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)43:
-            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)44:
-            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)45:
-            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)46:
+            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_1:
+            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_2:
+            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_3:
+            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_4:
+            case (CommonDefine.COMMON_PRIZE_CHANNEL_TYPE)CAwardConfig.AWARD_TYPE_BOSS_DAMAGE_PRIZE_5:
                 {
                     //Boss 鼓舞奖励
                     bDelayAwardCommonPrize = false;
