@@ -130,11 +130,11 @@ public class ArtifactPanelAttrPage : MonoBehaviour
     {
         // The stone stock is read fresh on every refresh, and the same item ID is used for the
         // cost checks below.
-        Int32 nStoneNum = CData.item.GetAmountByTypeID(405002);
+        Int32 nStoneNum = CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE);
 
         m_stoneIcon.isShowDragPanel = true;
         m_stoneIcon.isShowDropJumpButton = true;
-        m_stoneIcon.SetData(405002, 0, nStoneNum, true, true);
+        m_stoneIcon.SetData(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE, 0, nStoneNum, true, true);
 
         // Re-lays the amount label beside the icon because its width changes with the count.
         Utils.AdjustTwoWidgets(m_labelStone, m_textureStone, CommonDefine.ADJUST_TWO_WIDGETS_TYPE.LEFT, 5.0f);
@@ -199,9 +199,9 @@ public class ArtifactPanelAttrPage : MonoBehaviour
             Utils.SetActiveSafety(m_forgeIcon1 , true);
             m_forgeIcon1.isShowDragPanel = true;
             m_forgeIcon1.isShowDropJumpButton = true;
-            m_forgeIcon1.SetData(405002, 0, unitRefineConfig.nStoneCost, false, true);
+            m_forgeIcon1.SetData(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE, 0, unitRefineConfig.nStoneCost, false, true);
 
-            if (unitRefineConfig.nStoneCost > CData.item.GetAmountByTypeID(405002))
+            if (unitRefineConfig.nStoneCost > CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE))
             {
                 strAmountColor = "[ff3131]";
             }
@@ -246,7 +246,7 @@ public class ArtifactPanelAttrPage : MonoBehaviour
         }
 
         // set btn disable
-        Int32 nStoneNum = CData.item.GetAmountByTypeID(405002);
+        Int32 nStoneNum = CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE);
         // Other modes count as 0 currency, so they are enabled only when their currency cost is 0
         // or less.
         Int32 nCurrencyNum = 0;
@@ -408,21 +408,21 @@ public class ArtifactPanelAttrPage : MonoBehaviour
             return;
 
         // check stone
-        Int32 nStoneNum = CData.item.GetAmountByTypeID(405002);
+        Int32 nStoneNum = CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE);
 
         // When stones run short, the item info panel opens so the player can see how to get more,
         // followed by a shortage tip. Nothing is requested.
         if (unitRefineConfig.nStoneCost > nStoneNum)
         {
-            CItemTypeUnitConfig itemConfig = CConfig.ItemType.GetItemTypeByID(405002);
+            CItemTypeUnitConfig itemConfig = CConfig.ItemType.GetItemTypeByID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE);
 
             if (null != itemConfig)
             {
-                CItemTypeUnitConfig unitItemConfig = CConfig.ItemType.GetItemTypeByID(405002);
+                CItemTypeUnitConfig unitItemConfig = CConfig.ItemType.GetItemTypeByID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE);
 
                 if (null != unitItemConfig)
                 {
-                    ItemTipsInfo itemTipsInfo = new ItemTipsInfo(0, 405002, 0, -1, 0, 0, 0, 1);
+                    ItemTipsInfo itemTipsInfo = new ItemTipsInfo(0, CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE, 0, -1, 0, 0, 0, 1);
                     CUIPanelContral.ShowItemInfoTipsPanel(itemTipsInfo, true, true, true);
                 }
 
@@ -487,21 +487,21 @@ public class ArtifactPanelAttrPage : MonoBehaviour
             return;
 
         // check stone
-        Int32 nStoneNum = CData.item.GetAmountByTypeID(405002);
+        Int32 nStoneNum = CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE);
         
         // The full ten-times stone cost must be in stock. Nothing is sent for fewer than ten
         // affordable refines.
         if (unitRefineConfig.nStoneCost * 10 > nStoneNum)
         {
-            CItemTypeUnitConfig itemConfig = CConfig.ItemType.GetItemTypeByID(405002);
+            CItemTypeUnitConfig itemConfig = CConfig.ItemType.GetItemTypeByID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE);
 
             if (null != itemConfig)
             {
-                CItemTypeUnitConfig unitItemConfig = CConfig.ItemType.GetItemTypeByID(405002);
+                CItemTypeUnitConfig unitItemConfig = CConfig.ItemType.GetItemTypeByID(CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE);
 
                 if (null != unitItemConfig)
                 {
-                    ItemTipsInfo itemTipsInfo = new ItemTipsInfo(0, 405002, 0, -1, 0, 0, 0, 1);
+                    ItemTipsInfo itemTipsInfo = new ItemTipsInfo(0, CommonDefine.SPECIAL_TYPE_ARTIFACT_STONE, 0, -1, 0, 0, 0, 1);
                     CUIPanelContral.ShowItemInfoTipsPanel(itemTipsInfo, true, true, true);
                 }
 

@@ -797,7 +797,7 @@ public class CPlayerInfoData : Singleton<CPlayerInfoData>
 	{
 		get
 		{
-			return CData.item.GetAmountByTypeID(300004);
+			return CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT);
 		}
 	}
 	////副本总星数

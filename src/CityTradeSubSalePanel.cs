@@ -101,7 +101,7 @@ public class CityTradeSubSalePanel : MonoBehaviour
         if (m_baseHonor > 0)
         {
             awardHonorBase.gameObject.SetActive(true);
-            awardHonorBase.SetData(new AwardInfo(405001, m_baseHonor, 0), true, false, false, false);
+            awardHonorBase.SetData(new AwardInfo(CommonDefine.SPECIAL_TYPE_HONNOR_TOKEN, m_baseHonor, 0), true, false, false, false);
         } 
         #endregion
         //有额外收入

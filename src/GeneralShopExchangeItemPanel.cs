@@ -209,7 +209,7 @@ public class GeneralShopExchangeItemPanel : MonoBehaviour
         {
             currencyUnit.SetUnitType(300004);
             currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);
-            currencyUnit.SetTextColor(CData.item.GetAmountByTypeID(300004) >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
+            currencyUnit.SetTextColor(CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT) >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
         }
         if (saveItemConfig.nShopType == (int)CShopDataManager.eShopType.BingMayShop)
         {

@@ -189,7 +189,7 @@ public class LotteryGeneralPanel : MonoBehaviour {
 	/// </summary>
 	private void UpdateGeneralFragmentAmount()
 	{
-		CItemTypeUnitConfig itemType = CConfig.ItemType.GetItemTypeByID(300004);
+		CItemTypeUnitConfig itemType = CConfig.ItemType.GetItemTypeByID(CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT);
 		if (itemType != null)
 		{
 			m_labelGeneralFragmentAmount.text = CConfig.CString.FormatStr("general_exchange_tips"
@@ -693,7 +693,7 @@ public class LotteryGeneralPanel : MonoBehaviour {
 	
 	private void OnClickComSoul( GameObject go )
 	{
-		CUIPanelContral.ShowItemInfoTipsPanel( new ItemTipsInfo( 0L , 300004 , 0 , -1 , 0 , 0 , 0 , 1 ) , false , false , true );
+		CUIPanelContral.ShowItemInfoTipsPanel( new ItemTipsInfo( 0L , CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT , 0 , -1 , 0 , 0 , 0 , 1 ) , false , false , true );
 	}
 	
 	// 刷新兑换点信息显示

@@ -69,7 +69,7 @@ public class LotteryGeneralPanelTenResult : MonoBehaviour
     {
         if (m_bComSoul)
         {
-            this.m_scriptLotteryResultItem.SetData(iIndex, 300004, iNum);
+            this.m_scriptLotteryResultItem.SetData(iIndex, CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT, iNum);
         }
         else
         {

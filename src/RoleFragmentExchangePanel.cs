@@ -456,7 +456,7 @@ public class RoleFragmentExchangePanel : MonoBehaviour
 
     void OnBtnExchangeClickEvent()
     {
-        CShopItemUnitConfig shopItemConfig = CConfig.ShopItem.GetShopItemConfigByItemType(300004, 23);
+        CShopItemUnitConfig shopItemConfig = CConfig.ShopItem.GetShopItemConfigByItemType(CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT, 23);
         if (shopItemConfig != null)
         {
             // Multi-buy panel for the exchange item opens only once the player level reaches the

@@ -364,7 +364,7 @@ public class ShopItemCell : MonoBehaviour {
         if (saveItemConfig.nShopType == 15 ) { //功勋兑换商店
             currencyUnit.SetUnitType(300004);
             currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);
-            currencyUnit.SetTextColor(CData.item.GetAmountByTypeID(300004) >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
+            currencyUnit.SetTextColor(CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT) >= saveItemConfig.nConsumeAmount1 ? "[e7e7e7]" : "[ff3131]");
         }
         if (saveItemConfig.nShopType == 18)  //军团副本兑换商店
         {

@@ -25,7 +25,7 @@ public class TeamBossNoTeam : MonoBehaviour
     public void InitNoTeam()
     {
         // The award icon is a fixed item ID, not derived from the team.
-        CResManager.singleton.LoadItemUIRes(m_iconRandomGeneral, 400301, string.Empty, false, false);
+        CResManager.singleton.LoadItemUIRes(m_iconRandomGeneral, CommonDefine.SPECIAL_TYPE_RANDOM_GENERAL_ICON_ID, string.Empty, false, false);
     }
 
     void OnClickCreateBtn(GameObject go)
