@@ -242,7 +242,7 @@ public class GeneralShopExchangeItemPanel : MonoBehaviour
             int haveAmount = CData.item.GetAmountByTypeID(saveItemConfig.nConsumeItem1);
 
             // These three consume IDs all display under the 400000 currency type.
-            if (saveItemConfig.nConsumeItem1 == 400000 || saveItemConfig.nConsumeItem1 == 400002 || saveItemConfig.nConsumeItem1 == 400003)
+            if (saveItemConfig.nConsumeItem1 == CommonDefine.SPECIAL_TYPE_ORE_1 || saveItemConfig.nConsumeItem1 == CommonDefine.SPECIAL_TYPE_ORE_2 || saveItemConfig.nConsumeItem1 == CommonDefine.SPECIAL_TYPE_ORE_3)
             {
                 currencyUnit.SetUnitType(400000);
                 currencyUnit.SetUnitAmount(saveItemConfig.nConsumeAmount1);

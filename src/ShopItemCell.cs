@@ -392,9 +392,9 @@ public class ShopItemCell : MonoBehaviour {
 
         if (saveItemConfig.nConsumeItem1 > 0){
             int nextAmount = CData.item.GetAmountByTypeID(saveItemConfig.nConsumeItem1);
-            if(saveItemConfig.nConsumeItem1 == 400000 || 
-               saveItemConfig.nConsumeItem1 == 400002 ||
-               saveItemConfig.nConsumeItem1 == 400003)
+            if(saveItemConfig.nConsumeItem1 == CommonDefine.SPECIAL_TYPE_ORE_1 || 
+               saveItemConfig.nConsumeItem1 == CommonDefine.SPECIAL_TYPE_ORE_2 ||
+               saveItemConfig.nConsumeItem1 == CommonDefine.SPECIAL_TYPE_ORE_3)
             {
                 // The three consume ids share one display type, which SetUnitType maps to a single
                 // icon.
