@@ -261,7 +261,7 @@ public class CommonAward : MonoBehaviour
             || iCfgID == 18
             || iCfgID == 21
             || iCfgID == 22
-            || (iCfgID >= 900 && iCfgID <= 1000)
+            || (iCfgID >= CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MIN_ID && iCfgID <= CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MAX_ID)
             )
         {
             m_goItem.SetActive(true);
@@ -272,7 +272,7 @@ public class CommonAward : MonoBehaviour
             m_heroIcon.gameObject.SetActive(false);
 
             CResManager.singleton.LoadItemUIRes(m_textureItem, iCfgID, string.Empty, bPriorityFlag);
-            if (iCfgID >= 900 && iCfgID <= 1000)
+            if (iCfgID >= CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MIN_ID && iCfgID <= CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MAX_ID)
             {
                 m_spriteItemQuality.gameObject.SetActive(false);
             }

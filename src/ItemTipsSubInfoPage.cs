@@ -144,7 +144,7 @@ public class ItemTipsSubInfoPage : MonoBehaviour {
         {
             // Type IDs from 900 to 1000 inclusive take their description from a localization key
             // built from the ID, for example "luck_draw_item_desc_950".
-            if (info.nItemTypeID >= 900 && info.nItemTypeID <= 1000)
+            if (info.nItemTypeID >= CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MIN_ID && info.nItemTypeID <= CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MAX_ID)
             {
                 m_itemDesc.gameObject.SetActive(true);
                 m_itemDesc.SetData(CConfig.CString.GetStr("luck_draw_item_desc_" + info.nItemTypeID));

@@ -76,7 +76,7 @@ public class ItemTipsSubItemInfoObject : MonoBehaviour
         {
             // Type IDs 900 to 1000 are handled before the item type table and shown as consumables
             // with their own name keys.
-            if (nInfo.nItemTypeID >= 900 && nInfo.nItemTypeID <= 1000)
+            if (nInfo.nItemTypeID >= CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MIN_ID && nInfo.nItemTypeID <= CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MAX_ID)
             {
                 m_itemIcon.SetData(nInfo.nItemTypeID, 0, 0, false, false, 0, false, true);
                 m_labelItemName.text = CConfig.CString.GetStr("luck_draw_item_name_" + nInfo.nItemTypeID);

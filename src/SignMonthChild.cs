@@ -95,9 +95,9 @@ public class SignMonthChild : MonoBehaviour
             || 8 == iCfgID
             || 9 == iCfgID
             || 10 == iCfgID
-            || 300004 == iCfgID
+            || CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT == iCfgID
             || 11 == iCfgID
-            || (900 <= iCfgID && 1000 >= iCfgID) //900-1000特殊显示
+            || (CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MIN_ID <= iCfgID && CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MAX_ID >= iCfgID) //900-1000特殊显示
             )
         {
             m_goItem.SetActive(true);
@@ -106,7 +106,7 @@ public class SignMonthChild : MonoBehaviour
 
             // Both branches enable the quality frame; only IDs outside 900 to 1000 get the frame
             // for quality 0, so IDs in that range keep whatever sprite the template had.
-            if (900 <= iCfgID && 1000 >= iCfgID)
+            if (CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MIN_ID <= iCfgID && CommonDefine.SPECIAL_TYPE_LUCK_DRAW_ITEM_MAX_ID >= iCfgID)
             {
                 m_spriteItemQuality.gameObject.SetActive(true);
             }
