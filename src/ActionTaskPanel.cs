@@ -302,14 +302,14 @@ public class ActionTaskPanel : MonoBehaviour
     {
         CUIPanelContral.ShowTipByKey("city_task_no_exist");
         // Both the failure and the drop response show a tip and then query task list 7 again.
-        CData.taskData.QueryTaskList(7);
+        CData.taskData.QueryTaskList(CTaskTemplateConfig.TYPE_CITY_TASK);
         return null;
     }
 
     object onDropCityTaskEvent(params object[] objs)
     {
         CUIPanelContral.ShowTipByKey("city_task_drop_task_success");
-        CData.taskData.QueryTaskList(7);
+        CData.taskData.QueryTaskList(CTaskTemplateConfig.TYPE_CITY_TASK);
         return null;
     }
 

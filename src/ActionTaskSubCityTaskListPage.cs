@@ -106,7 +106,7 @@ public class ActionTaskSubCityTaskListPage : MonoBehaviour {
         // list that stays empty does not keep re-requesting.
         if (m_queryTimes < 3 && m_tasksList.Count < 1) {
             m_queryTimes++;
-            CData.taskData.QueryTaskList(7);
+            CData.taskData.QueryTaskList(CTaskTemplateConfig.TYPE_CITY_TASK);
         }
         m_taskList.UpdateData(m_tasksList);
         m_grid.Reposition();

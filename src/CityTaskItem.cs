@@ -221,7 +221,7 @@ public class CityTaskItem : MonoBehaviour, ICell<CTaskUnitData>
         else if (m_status == TaskStatus.TimeOut)
         {
             CUIPanelContral.ShowTipByKey("city_task_tip_time_over_get_award");
-            CData.taskData.QueryTaskList(4);
+            CData.taskData.QueryTaskList(CTaskTemplateConfig.TYPE_ACTION);
         }
     }
 

@@ -236,7 +236,7 @@ public class CorpMainPanel : MonoBehaviour {
         // 6 and the guild detail before the screen is shown.
         int ID = EventDispatcher.GetParamValue<int>(0, objs);
         if (ID == CUIIDDefine.UI_CORP_MAIN_PANEL) {
-            CData.taskData.QueryTaskList(6);
+            CData.taskData.QueryTaskList(CTaskTemplateConfig.TYPE_CORP);
             InitScreen();
         }
         

@@ -220,7 +220,7 @@ public class GrowUpRoadPanel : MonoBehaviour
         // "GrowUpRoadTaskListQuery".
         if (id != CUIIDDefine.UI_GROW_UP_ROAD_PANEL)
             return null;
-        CData.taskData.QueryTaskList(9);
+        CData.taskData.QueryTaskList(CTaskTemplateConfig.TASK_TYPE_GROW);
         return null;
     }
 
@@ -246,7 +246,7 @@ public class GrowUpRoadPanel : MonoBehaviour
     {
         // A claim changes task state, so the list is queried again to refresh the road and
         // buttons.
-        CData.taskData.QueryTaskList(9);
+        CData.taskData.QueryTaskList(CTaskTemplateConfig.TASK_TYPE_GROW);
         return null;
     }
 
