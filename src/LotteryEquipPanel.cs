@@ -276,7 +276,7 @@ public class LotteryEquipPanel : MonoBehaviour
 
     private void UpdateEquipFragmentAmount()
     {
-        m_labelEquipFragmentAmount.text = CConfig.CString.FormatStr("equip_exchange_tips", CData.item.GetAmountByTypeID(200004u));
+        m_labelEquipFragmentAmount.text = CConfig.CString.FormatStr("equip_exchange_tips", CData.item.GetAmountByTypeID(Constants.EItemID_EquipFragment));
     }
     
     /// <summary>

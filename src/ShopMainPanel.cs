@@ -621,7 +621,7 @@ public class ShopMainPanel : MonoBehaviour
             this.labelCurrencyName.text = CConfig.CString.GetStr("shop_award_role_fracmaie");
             // The fragment balance is the count of the item type given here, not a player currency
             // field.
-            this.currencyUnit1.SetUnitAmount(CData.item.GetAmountByTypeID(300004L));
+            this.currencyUnit1.SetUnitAmount(CData.item.GetAmountByTypeID(CommonDefine.SPECIAL_TYPE_ROLE_FRAGMENT));
         }
         //装备碎片
         else if (CGlobalData.nowShopType == (int)stShopOpt.TYPE.SHOP_FRAGMENT_EQUIPMENT)
@@ -629,7 +629,7 @@ public class ShopMainPanel : MonoBehaviour
             this.currencyUnit1.gameObject.SetActive(true);
             this.currencyUnit1.SetUnitType((int)stShopOpt.PRICE_UINT.PRICE_UINT_FRAGMENT_EQUIPMENT);
             this.labelCurrencyName.text = CConfig.CString.GetStr("shop_award_item_fravemnt");
-            this.currencyUnit1.SetUnitAmount(CData.item.GetAmountByTypeID(200004L));
+            this.currencyUnit1.SetUnitAmount(CData.item.GetAmountByTypeID(Constants.EItemID_EquipFragment));
         }
         //远征商店
         else if (CGlobalData.nowShopType == (int)stShopOpt.TYPE.SHOP_EXPEDITION)
