@@ -334,7 +334,7 @@ public class CommonAward : MonoBehaviour
 
             UpdateRoleStar();
         }
-        else if (iCfgID > 100000)
+        else if (iCfgID > CommonDefine.AWARD_TYPE_ITEM_BEGIN)
         {
             CItemTypeUnitConfig itemCfg = CConfig.ItemType.GetItemTypeByID(iCfgID);
             if (null != itemCfg)

@@ -119,7 +119,7 @@ public class SignMonthChild : MonoBehaviour
             m_labItemNum.gameObject.SetActive(true);
             m_labItemNum.text = Utils.NumberToString(iCfgValue);
         }
-        else if (100000 < iCfgID)
+        else if (CommonDefine.AWARD_TYPE_ITEM_BEGIN < iCfgID)
         {
             CItemTypeUnitConfig pItemTypeConfig = CConfig.ItemType.GetItemTypeByID(iCfgID);
             if (null != pItemTypeConfig)
