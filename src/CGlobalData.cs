@@ -958,7 +958,7 @@ public class CGlobalData
                     default:
                         // Award types at or above 100000 are looked up as item type IDs; smaller
                         // unlisted types produce no notice.
-                        if(unit.awardTypeID >= 100000)
+                        if(unit.awardTypeID >= CommonDefine.AWARD_TYPE_ITEM_BEGIN)
                         {
                             CItemTypeUnitConfig pConfig = CConfig.ItemType.GetItemTypeByID(unit.awardTypeID);
                             if(pConfig != null)

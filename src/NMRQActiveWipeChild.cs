@@ -70,7 +70,7 @@ public class NMRQActiveWipeChild : MonoBehaviour
                         }
                         break;
                     default:
-                        if (sub.nPrizeType >= 100000)
+                        if (sub.nPrizeType >= CommonDefine.AWARD_TYPE_ITEM_BEGIN)
                         {
                             //add a item
                             bool isAdded = false;
